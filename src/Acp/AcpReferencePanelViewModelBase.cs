@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.Acpr;
+using Agilent.SA.Measurements.PowerRefTypeStateFactory;
+using Keysight.SA.Data;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using Agilent.SA.Types;
+using Xsa.Presentation.Util;
+using Methods = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+
+
+namespace Xsa.Presentation.Acp
+{
+    public abstract partial class AcpReferencePanelViewModelBase : SettingsPanelViewModelEx
+    {
+        /// <summary>
+        /// When set, reference panels skip adding child dialogs such as the configuration table. It
+        /// is static, so it affects every instance.
+        /// </summary>
+        public static bool SuppressAddChildCalls { get; set; }
+
+        protected AcpReferencePanelViewModelBase(IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext) { }
+
+        /// <summary>
+        /// The measurement type choice appears only when the measurement maps that parameter.
+        /// </summary>
+        protected void AddMeasurementType(ValuesInfo valuesInfo, MappedParameter mappedParameter)
+        {
+            if (mappedParameter.ItemExists("AcpMeasurementType"))
+            {
+                var choicesDict = new Dictionary<object, LabelProvider>
+                {
+                    { MeasurementType.TotalPowerReference, new LabelProvider { LabelFunc = Methods.TotalPowerReference, ShortLabelFunc = Methods.TotalPowerRef } },
+                    { MeasurementType.PsdReference, new LabelProvider { LabelFunc = Methods.PsdReference, ShortLabelFunc = Methods.PsdRef } }
+                };
+
+                Values.Add(new EnumParamValue(Data, "AcpMeasurementType", choicesDict, valuesInfo.KeyMap) { LabelFunc = Methods.MeasurementType});
+            }
+        }
+
+        /// <summary>
+        /// The total power reference is read-only while the type is total power reference and
+        /// editable under any other type; the modifier refreshes this whenever the measurement type
+        /// changes.
+        /// </summary>
+        protected void AddTotalPowerReference(IParameter indexParam, MappedParameter mappedParameter)
+        {
+            if (mappedParameter.ItemExists("AcpTotalPowerReference"))
+            {
+                var measurementType = mappedParameter.GetParameter("AcpMeasurementType");
+
+                var v = new NumericParamValue(Data, "AcpTotalPowerReference", indexParam, ViewData.ValuesInfo.KeyMap, true)
+                {
+                    LabelFunc = Methods.TotalPowerRef,
+                    Units = UnitTerminations.DbmOnlyUnits,
+                    UseParamEnabled = false,
+                    IsReadOnly = ((MeasurementType)measurementType.Value) == MeasurementType.TotalPowerReference,
+                    Modifier = new ValueModifier<ParamValue>(pv => pv.IsReadOnly = ((MeasurementType)measurementType.Value) != MeasurementType.TotalPowerReference, measurementType),
+                    DisabledMessageFunc = Methods.FuncUnavailableWithThisMeasType
+                };
+
+                AddValue(v);
+            }
+        }
+
+        /// <summary>
+        /// PSD unit gets its read-only state from the measurement type and is refreshed whenever
+        /// that type changes.
+        /// </summary>
+        protected void AddPsdUnit(ValuesInfo valuesInfo, MappedParameter mappedParameter)
+        {
+            if (mappedParameter.ItemExists("PSD Unit"))
+            {
+                var measurementType = mappedParameter.GetParameter("AcpMeasurementType");
+
+                var choicesDict = new Dictionary<object, LabelProvider>
+                {
+                    { PowerSpectralDensityUnit.DbmPerHz, new LabelProvider { LabelFunc = Methods.DbmPerHz } },
+                    { PowerSpectralDensityUnit.DbmPerMHz, new LabelProvider { LabelFunc = Methods.DbmPerMHz } }
+                };
+
+                Values.Add(new EnumParamValue(Data, "PSD Unit", choicesDict, valuesInfo.KeyMap)
+                { LabelFunc = Methods.PsdUnit,
+                    IsReadOnly = ((MeasurementType)measurementType.Value) == MeasurementType.PsdReference,
+                    Modifier = new ValueModifier<ParamValue>(pv =>
+                    {
+                        // Editable only in PSD reference mode.
+                        pv.IsReadOnly = !((MeasurementType)measurementType.Value == MeasurementType.PsdReference);
+                        pv.DisabledMessageFunc = Methods.FuncUnavailableWithThisMeasType;
+
+                    }, measurementType)
+
+                });
+            }
+        }
+    }
+}

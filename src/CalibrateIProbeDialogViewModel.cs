@@ -1,0 +1,49 @@
+using Agilent.SA.Application;
+using Agilent.SA.Application.ResourceCatalog;
+using Keysight.SA.Data;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using Agilent.SA.Instrument.Shared.Utils;
+using Agilent.SA.Instrument.Shared;
+using Agilent.SA.Utils;
+
+namespace Xsa.Presentation
+{
+    [View(typeof(CalibrateProbeDialogView))]
+    internal class CalibrateIProbeDialogViewModel : CalibrateProbeDialogViewModel
+    {
+        public CalibrateIProbeDialogViewModel(IViewDataEx viewdata, IViewModel parent, Locator viewlocator, ServiceContext serviceContext)
+            : base(viewdata, parent, viewlocator, serviceContext)
+        {
+            // Only the exact type initializes here, so a further derived type does not add values
+            // twice.
+            if (GetType() == typeof(CalibrateIProbeDialogViewModel))
+            {
+                Initialize();
+            }
+            // Initial title only. UpdateImageAndStrings replaces it with the current step's title
+            // when the page is activated.
+            Name.Value = SoftpanelResources.TitleProbeI;
+
+        }
+
+        /// <summary>
+        /// Do the work of adding our values and calibrator
+        /// </summary>
+        protected void Initialize()
+        {
+            base.Initialize();
+
+            // The calibrator and view data must be set before the page is activated, because
+            // Activated uses both.
+            _probeCalibrator = new BbiqIProbeCalibrator();
+            _viewData = new IProbeCalViewData(ServiceContext);
+            ValueUtils.AddValuesByName(this, _viewData);
+
+            AddButtons();
+
+            // The instruction keys must exist before UpdateImageAndStrings reads them.
+            AddCalInstructions();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Agilent.SA.InstInterfaces;
+
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+
+namespace Xsa.Presentation.Cdp
+{
+    /// <summary>
+    /// Base view model for a code-domain power test; subclasses may derive from it.
+    /// </summary>
+    public class OnexEvRlCdpViewModel : MeasurementViewModelBaseEx
+    {
+        public OnexEvRlCdpViewModel(
+            IMeasurementEx measurement,
+            IViewModel parent,
+            Locator locator,
+            ServiceContext serviceContext)
+            : base(measurement, parent, locator, serviceContext)
+        {
+            // Initializes only when this exact type is built; a subclass skips it here so it can
+            // initialize after its own constructor has run.
+            if (GetType() == typeof(OnexEvRlCdpViewModel))
+            {
+                Initialize();
+            }
+        }
+
+        protected void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

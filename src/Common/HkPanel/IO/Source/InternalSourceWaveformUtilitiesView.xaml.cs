@@ -1,0 +1,13 @@
+using Keysight.XFramework.Controls;
+
+namespace Xsa.Presentation.Common.HkPanel.IO.Source
+{
+	#region InternalSourceWaveformUtilitiesView
+	// --------------------------------------------
+	// InternalSourceWaveformUtilitiesView
+	// --------------------------------------------
+	public partial class InternalSourceWaveformUtilitiesView : View
+	{
+	}
+	#endregion
+}

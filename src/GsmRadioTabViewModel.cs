@@ -1,0 +1,26 @@
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+
+namespace Xsa.Presentation
+{
+	[View(typeof(GsmRadioTabView))]
+	internal class GsmRadioTabViewModel : SettingsPanelViewModelEx
+	{
+		public GsmRadioTabViewModel(IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+			: base(viewData, parent, viewLocator, serviceContext)
+		{
+			// Initialize runs only for this exact type so a subclass can call it after its own
+			// setup.
+			if (GetType() == typeof(GsmRadioTabViewModel))
+			{
+				Initialize();
+			}
+		}
+		protected void Initialize()
+		{
+			base.Initialize();
+
+			ValueUtils.AddValuesByName(this, ViewData);
+		}
+	}
+}

@@ -1,0 +1,610 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.Lte;
+using Agilent.SA.Measurements.LteAdvEvm;
+using Agilent.SA.Serialize;
+using Agilent.SA.Types;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+
+namespace Xsa.Presentation
+{
+  public abstract partial class LteEvmMeasSetupViewData : LteViewDataBase
+  {
+    /// <summary>
+    /// Registers every channel-profile view value for the active component carrier: include or
+    /// exclude switches, control-channel power boosts, cross-carrier scheduling, PHICH,
+    /// PRS/MBSFN/PMCH and CSI-RS settings, and their summary tables. It then hands off to the
+    /// downlink, uplink and MPDCCH builders. Values are registered in order, so anything later read
+    /// back through Values by key must already exist when it is looked up.
+    /// </summary>
+    protected virtual void AddChanProfileDialogViewData()
+    {
+      ILteAdvUserDataProviders lteAdvUserDataProviders = Measurement.GetInterface<ILteAdvUserDataProviders>();
+      // The four user-index providers are set only when the measurement exposes
+      // ILteAdvUserDataProviders. Otherwise the fields keep whatever they held before.
+      if (lteAdvUserDataProviders != null)
+      {
+        this._ulAutoUserIndexProvider = lteAdvUserDataProviders.UlAutoUserIndexProvider;
+        this._ulUserIndexProvider = lteAdvUserDataProviders.UlUserIndexProvider;
+        this._dlAutoUserIndexProvider = lteAdvUserDataProviders.DlAutoUserIndexProvider;
+        this._dlUserIndexProvider = lteAdvUserDataProviders.DlUserIndexProvider;
+      }
+      ILteAdvUserMappingGetter lteAdvUserMappingGetter = Measurement.GetInterface<ILteAdvUserMappingGetter>();
+      // 
+      // DLCompositIncludeAllTatbeString
+      //
+      ActionValue actionValue1 = new ActionValue("CompositeIncludeAll", (IEnumerable) null);
+      actionValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.CompositeIncludeAll);
+      // The mapping is fetched when the action runs, not during setup. Each click therefore acts
+      // on the mapping returned at that moment.
+      actionValue1.Action = (Action) (() => lteAdvUserMappingGetter.GetUserMapping(-1).DLIncludeAll());
+      this.AddValue((IViewValue) actionValue1);
+      // 
+      // DLCompositExcludeAllTatbeString
+      //
+      ActionValue actionValue2 = new ActionValue("CompositeExcludeAll", (IEnumerable) null);
+      actionValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.CompositeExcludeAll);
+      actionValue2.Action = (Action) (() => lteAdvUserMappingGetter.GetUserMapping(-1).DLExcludeAll());
+      this.AddValue((IViewValue) actionValue2);
+      // 
+      // EditBasicCtrlChButtonString
+      //
+      ActionValue actionValue3 = new ActionValue("EditBasicCtrlCh", (IEnumerable) null);
+      actionValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditBasicCtrlCh);
+      this.AddValue((IViewValue) actionValue3);
+      // 
+      // EditPDCCHCtrlChButtonString
+      //
+      ActionValue actionValue4 = new ActionValue("EditPDCCHCtrlCh", (IEnumerable) null);
+      actionValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditPDCCHCtrlCh);
+      this.AddValue((IViewValue) actionValue4);
+      // 
+      // PSSIncludeString
+      // 
+      EnumParamValue enumParamValue1 = new EnumParamValue(this._activeCcProvider, "PSSInclude", (IEnumerable<object>) null);
+      enumParamValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.PSSInclude);
+      enumParamValue1.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue1);
+      // 
+      // SSSIncludeString
+      // 
+      EnumParamValue enumParamValue2 = new EnumParamValue(this._activeCcProvider, "SSSInclude", (IEnumerable<object>) null);
+      enumParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.SSSInclude);
+      enumParamValue2.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue2);
+      // 
+      // PBCHIncludeString
+      // 
+      EnumParamValue enumParamValue3 = new EnumParamValue(this._activeCcProvider, "PBCHInclude", (IEnumerable<object>) null);
+      enumParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.PBCHInclude);
+      enumParamValue3.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue3);
+      // 
+      // PCFICHIncludeString
+      // 
+      EnumParamValue enumParamValue4 = new EnumParamValue(this._activeCcProvider, "PCFICHInclude", (IEnumerable<object>) null);
+      enumParamValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.PCFICHInclude);
+      enumParamValue4.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue4);
+      // 
+      // PHICHIncludeString
+      // 
+      EnumParamValue enumParamValue5 = new EnumParamValue(this._activeCcProvider, "PHICHInclude", (IEnumerable<object>) null);
+      enumParamValue5.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHInclude);
+      enumParamValue5.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue5);
+      // 
+      // RSIncludeString
+      // 
+      EnumParamValue enumParamValue6 = new EnumParamValue(this._activeCcProvider, "RSInclude", (IEnumerable<object>) null);
+      enumParamValue6.LabelFunc = new Func<string>(SoftpanelResources.Methods.RSInclude);
+      enumParamValue6.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue6);
+      // 
+      // PDCCHIncludeString
+      // 
+      EnumParamValue enumParamValue7 = new EnumParamValue(this._activeCcProvider, "PDCCHInclude", (IEnumerable<object>) null);
+      enumParamValue7.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHInclude);
+      enumParamValue7.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue7);
+      // 
+      // PRSIncludeString
+      // 
+      EnumParamValue enumParamValue8 = new EnumParamValue(this._activeCcProvider, "PRSInclude", (IEnumerable<object>) null);
+      enumParamValue8.LabelFunc = new Func<string>(SoftpanelResources.Methods.PRSInclude);
+      enumParamValue8.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue8);
+      // 
+      // MBSFNRSIncludeString
+      // 
+      EnumParamValue enumParamValue9 = new EnumParamValue(this._activeCcProvider, "MBSFNRSInclude", (IEnumerable<object>) null);
+      enumParamValue9.LabelFunc = new Func<string>(SoftpanelResources.Methods.MBSFNRSInclude);
+      enumParamValue9.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue9);
+      // 
+      // PMCHIncludeString
+      // 
+      EnumParamValue enumParamValue10 = new EnumParamValue(this._activeCcProvider, "PMCHInclude", (IEnumerable<object>) null);
+      enumParamValue10.LabelFunc = new Func<string>(SoftpanelResources.Methods.PMCHInclude);
+      enumParamValue10.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue10);
+      // 
+      // CsiRsIncludeString
+      // 
+      EnumParamValue enumParamValue11 = new EnumParamValue(this._activeCcProvider, "CsiRsInclude", (IEnumerable<object>) null);
+      enumParamValue11.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsInclude);
+      enumParamValue11.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue11);
+      // 
+      // NonAllocIncludeString
+      // 
+      EnumParamValue enumParamValue12 = new EnumParamValue(this._activeCcProvider, "NonAllocInclude", (IEnumerable<object>) null);
+      // This downlink non-allocated switch has no direction modifier, unlike the other include
+      // switches. Its visibility is therefore not tied to downlink.
+      enumParamValue12.LabelFunc = new Func<string>(SoftpanelResources.Methods.NonAllocInclude);
+      this.AddValue((IViewValue) enumParamValue12);
+      // 
+      // NonAllocIncludeString
+      this.ValuesInfo.KeyMap.Add("ULNonAllocInclude", "NonAllocInclude");
+      // 
+      // ULNonAllocInclude
+      //
+      EnumParamValue enumParamValue13 = new EnumParamValue(this._activeCcProvider, "ULNonAllocInclude", typeof (LteInclude), this.ValuesInfo.KeyMap);
+      // The uplink switch is created with the KeyMap entry added just above, which links
+      // "ULNonAllocInclude" to "NonAllocInclude". It reuses the same label and is shown through
+      // the uplink modifier.
+      enumParamValue13.LabelFunc = new Func<string>(SoftpanelResources.Methods.NonAllocInclude);
+      enumParamValue13.Modifier = this._modUlVisible;
+      this.AddValue((IViewValue) enumParamValue13);
+      // 
+      // DemodLTEAutoDetectCtlChPowerLevels
+      //
+      BooleanParamValue booleanParamValue1 = new BooleanParamValue(this._activeCcProvider, "DemodLTEAutoDetectCtlChPowerLevels", (IDictionary<string, string>) null);
+      // Auto-detect is kept in autoDetCtlChPwrLvl because several modifiers below read its value
+      // and list it as a dependency.
+      booleanParamValue1.InitLabelType = BoolLabelType.Default;
+      booleanParamValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.AutoDetectCtlChPowerBoost);
+      booleanParamValue1.Modifier = this._modDlVisible;
+      // Input parameters
+      // AutoDetect - AutoDetect Control Channels and Power Boost state
+      BooleanParamValue autoDetCtlChPwrLvl = booleanParamValue1;
+      this.AddValue((IViewValue) autoDetCtlChPwrLvl);
+      LocalDataTable localDataTable1 = new LocalDataTable("BasicCtrlInclude1Table");
+      // The row count must equal the length of cellFuncsBasicCtrlInclude1 and the number of keys
+      // given to the wrapper column. A larger count makes the row header index past the array.
+      localDataTable1.RowCountFunction = (Func<int>) (() => 4);
+      this.AddValue((IViewValue) localDataTable1);
+
+      System.Func<string>[] cellFuncsBasicCtrlInclude1 = {
+                           SoftpanelResources.Methods.PSSInclude,
+                           SoftpanelResources.Methods.SSSInclude,
+                           SoftpanelResources.Methods.PBCHInclude,
+                           SoftpanelResources.Methods.PCFICHInclude
+                          };
+
+      // The cell index i selects the label function, so row order follows the array: PSS, SSS,
+      // PBCH, PCFICH.
+      localDataTable1.AddColumn(new TableResultColumn("RowHeader") { GetFunction = i => cellFuncsBasicCtrlInclude1[i]() });
+      // The keys must be listed in the same order as the row-header array, so each row edits the
+      // switch whose label it shows.
+      localDataTable1.AddColumn(new EnumViewValueWrapperColumn("BasicCtrlInclude1", Values, "PSSInclude", "SSSInclude", "PBCHInclude", "PCFICHInclude") { LabelFunction = SoftpanelResources.Methods.Include });
+
+      LocalDataTable localDataTable2 = new LocalDataTable("BasicCtrlInclude2Table");
+      // This count of 4 is tied to cellFuncsBasicCtrlInclude2 and the four keys in
+      // BasicCtrlInclude2 in the same way.
+      localDataTable2.RowCountFunction = (Func<int>) (() => 4);
+      this.AddValue((IViewValue) localDataTable2);
+
+      System.Func<string>[] cellFuncsBasicCtrlInclude2 = {
+                           SoftpanelResources.Methods.PHICHInclude,
+                           SoftpanelResources.Methods.PDCCHInclude,
+                           SoftpanelResources.Methods.RSInclude,
+                           SoftpanelResources.Methods.NonAllocInclude
+                          };
+
+      localDataTable2.AddColumn(new TableResultColumn("RowHeader1") { GetFunction = i => cellFuncsBasicCtrlInclude2[i]() });
+      localDataTable2.AddColumn(new EnumViewValueWrapperColumn("BasicCtrlInclude2", Values, "PHICHInclude", "PDCCHInclude", "RSInclude", "NonAllocInclude") { LabelFunction = SoftpanelResources.Methods.Include });
+
+      // 
+      // BasicCtrlInclude3Table table
+      // 
+      LocalDataTable userCreatedTable3 = new LocalDataTable("BasicCtrlInclude3Table");
+      // This single row must match the one entry in cellFuncsBasicCtrlInclude3 and the single
+      // "MpdcchInclude" key.
+      userCreatedTable3.RowCountFunction = (Func<int>) (() => 1);
+      // The licence check depends on whether the parent's saved name contains "TDD". Data.Parent
+      // must implement ISaveRecallable, or the access to Name fails.
+      bool isNBIoTLicensed = LteAdvEvmParamsChecker.IsNBIoT_eMTCLicensed((this.Data.Parent as ISaveRecallable).Name.Contains("TDD"));
+
+      // The MPDCCH include table is registered only when licensed. Its columns are still built
+      // below either way, but an unregistered table is never added to the view.
+      if(isNBIoTLicensed)
+      {
+          this.AddValue((IViewValue) userCreatedTable3);
+      }
+
+      System.Func<string>[] cellFuncsBasicCtrlInclude3 = {
+                           SoftpanelResources.Methods.MpdcchInclude
+                          };
+
+      userCreatedTable3.AddColumn(new TableResultColumn("RowHeader1") { GetFunction = i => cellFuncsBasicCtrlInclude3[i]() });
+      userCreatedTable3.AddColumn(new EnumViewValueWrapperColumn("BasicCtrlInclude3", Values, "MpdcchInclude") { LabelFunction = SoftpanelResources.Methods.Include });
+
+      // One modifier is shared by all boost fields that auto-detect may overwrite. They are shown
+      // only on downlink and are locked while auto-detect is on. It lists autoDetCtlChPwrLvl and
+      // _direction as dependencies, so toggling either one refreshes every field that uses it.
+      ValueModifier<ParamValue> autoCtrlChPwrModifier = new ValueModifier<ParamValue>(pv =>
+      {
+        pv.IsVisible = _direction.Value == LteLinkType.DownLink;
+        pv.IsReadOnly = (bool)autoDetCtlChPwrLvl.Value;
+      }, autoDetCtlChPwrLvl, _direction);
+
+      // 
+      // PowerBoostdB Table
+      // 
+      LocalDataTable userCreatedTable = new LocalDataTable("PowerBoostdBTable");
+      // Each boost is a column rather than a row, so one row holds all five values.
+      userCreatedTable.RowCountFunction = () => 1; //only 0th row exists
+      this.AddValue((IViewValue)userCreatedTable);
+      userCreatedTable.AddColumn(new NumericViewValueWrapperColumn("P-SS")
+      {
+        LabelFunction = SoftpanelResources.Methods.PSSInclude, // P-SS
+        CellGetter = GetSimpleNumericCellGetter("DemodLTEPSCHScaleFactor", autoCtrlChPwrModifier)
+      });
+      userCreatedTable.AddColumn(new NumericViewValueWrapperColumn("S-SS")
+      {
+        LabelFunction = SoftpanelResources.Methods.SSSInclude, // S-SS
+        CellGetter = GetSimpleNumericCellGetter("DemodLTESSCHScaleFactor", autoCtrlChPwrModifier)
+      });
+      userCreatedTable.AddColumn(new NumericViewValueWrapperColumn("PBCH")
+      {
+        LabelFunction = SoftpanelResources.Methods.PBCHInclude, // PBCH
+        CellGetter = GetSimpleNumericCellGetter("DemodLTEPBCHScaleFactor", autoCtrlChPwrModifier)
+      });
+      userCreatedTable.AddColumn(new NumericViewValueWrapperColumn("PCFICH")
+      {
+        LabelFunction = SoftpanelResources.Methods.PCFICHInclude, // PCFICH
+        CellGetter = GetSimpleNumericCellGetter("DemodLTEPCFICHScaleFactor", autoCtrlChPwrModifier)
+      });
+      userCreatedTable.AddColumn(new NumericViewValueWrapperColumn("C-RS")
+      {
+        LabelFunction = SoftpanelResources.Methods.CellRS, // C-RS
+        CellGetter = GetSimpleNumericCellGetter("DemodLTEDLRSScaleFactor", this._modDlVisible)
+      });
+      // 
+      // PDCCH Alloc Symbol description table by subframe and MBSFN
+      // 
+      this.AddPDCCHAllocSymbol4SubFrameAndMBSFNConfigTable();
+      // 
+      // DemodLTEPDCCHScaleFactor
+      // 
+      NumericParamValue numericParamValue1 = new NumericParamValue(this._activeCcProvider, "DemodLTEPDCCHScaleFactor", (IDictionary<string, string>) null, true);
+      numericParamValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      numericParamValue1.Modifier = autoCtrlChPwrModifier;
+      this.AddValue((IViewValue) numericParamValue1);
+      // This cast reads a value registered before this method runs, not one created here. If
+      // "DemodLTEPDCCHBitVectorSelect" is not yet in Values, or is not an EnumParamValue, setup
+      // fails here. The modifier below depends on it, so it must stay ahead of that modifier.
+      EnumParamValue pdcchDecodeType = (EnumParamValue) this.Values["DemodLTEPDCCHBitVectorSelect"];
+      // 
+      // DemodLTEPDCCHScaleFactorIncr
+      // 
+      NumericParamValue numericParamValue2 = new NumericParamValue(this._activeCcProvider, "DemodLTEPDCCHScaleFactorIncr", (IDictionary<string, string>) null, true);
+      numericParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHScaleFactorIncr);
+      numericParamValue2.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      {
+        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        // The field is read-only in two cases. The first is when control-channel power auto-detect
+        // is on. The second is when PDCCH decode is Auto, unless RB auto-detect is enabled in
+        // Added mode. For example, decode Auto with auto-detect off, RB auto-detect on and mode
+        // Added gives (true || false) && (false || false || false), which is false, so the field
+        // stays editable.
+        bool flag = ((LtePDCCHDecodeType)pdcchDecodeType.Value == LtePDCCHDecodeType.Auto || (bool)autoDetCtlChPwrLvl.Value) && (!(bool)this._rbAutoDetectEnabled.Value || (LteDLAutoDetectMode)this._rbAutoDetectMode.Value != LteDLAutoDetectMode.Added || (bool)autoDetCtlChPwrLvl.Value);
+        pv.IsReadOnly = (bool) flag;
+      }), this._direction, this._rbAutoDetectEnabled, this._rbAutoDetectMode, autoDetCtlChPwrLvl, pdcchDecodeType);
+      this.AddValue((IViewValue) numericParamValue2);
+      // 
+      // DemodLTECrossCarrierSchedulingEnabled
+      // 
+      BooleanParamValue booleanParam1 = new BooleanParamValue(this._activeCcProvider, "DemodLTECrossCarrierSchedulingEnabled", (IDictionary<string, string>) null);
+      booleanParam1.InitLabelType = BoolLabelType.Default;
+      booleanParam1.LabelFunc = new Func<string>(SoftpanelResources.Methods.CrossCarrierSchedulingEnabled);
+      booleanParam1.Modifier = this._modDlVisible;
+      BooleanParamValue crossCarrierSchedulingEnabled = booleanParam1;
+      this.AddValue((IViewValue) crossCarrierSchedulingEnabled);
+      // 
+      // DemodLTECarrierIndicatorFieldPresent
+      // 
+      BooleanParamValue booleanParam2 = new BooleanParamValue(this._activeCcProvider, "DemodLTECarrierIndicatorFieldPresent", (IDictionary<string, string>) null);
+      booleanParam2.InitLabelType = BoolLabelType.Default;
+      booleanParam2.LabelFunc = new Func<string>(SoftpanelResources.Methods.CarrierIndicatorFieldPresent);
+      booleanParam2.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      {
+        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        // The carrier-indicator flag is locked while cross-carrier scheduling is on.
+        pv.IsReadOnly = (bool) crossCarrierSchedulingEnabled.Value;
+      }), this._direction, (object) crossCarrierSchedulingEnabled);
+      this.AddValue((IViewValue) booleanParam2);
+      // 
+      // DemodLTESchedulingCellID
+      // 
+      NumericParamValue numericParamValue3 = new NumericParamValue(this._activeCcProvider, "DemodLTESchedulingCellID", (IDictionary<string, string>) null, true);
+      numericParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.SchedulingCellID);
+      numericParamValue3.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      {
+        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        // The scheduling cell ID can be edited only while cross-carrier scheduling is on. This is
+        // the reverse of the carrier-indicator rule above.
+        pv.IsReadOnly = !(bool) crossCarrierSchedulingEnabled.Value;
+      }), this._direction, (object) crossCarrierSchedulingEnabled);
+      this.AddValue((IViewValue) numericParamValue3);
+      // 
+      // DemodLTEPdschStartOfdmSym
+      // 
+      NumericParamValue numericParamValue4 = new NumericParamValue(this._activeCcProvider, "DemodLTEPdschStartOfdmSym", (IDictionary<string, string>) null, true);
+      numericParamValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.PdschStartOfdmSym);
+      numericParamValue4.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      {
+        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        // The PDSCH start symbol follows the same rule as the scheduling cell ID: it is editable
+        // only with cross-carrier scheduling on.
+        pv.IsReadOnly = !(bool) crossCarrierSchedulingEnabled.Value;
+      }), this._direction, (object) crossCarrierSchedulingEnabled);
+      this.AddValue((IViewValue) numericParamValue4);
+      // 
+      // DemodLTEPHICHScaleFactor
+      //
+      NumericParamValue numericParamValue5 = new NumericParamValue(this._activeCcProvider, "DemodLTEPHICHScaleFactor", (IDictionary<string, string>) null, true);
+      numericParamValue5.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      // The PHICH boost and its increment share the auto-detect modifier, so both are locked
+      // together when auto-detect is on.
+      numericParamValue5.Modifier = autoCtrlChPwrModifier;
+      this.AddValue((IViewValue) numericParamValue5);
+      // 
+      // DemodLTEPHICHScaleFactorIncr
+      // 
+      NumericParamValue numericParamValue6 = new NumericParamValue(this._activeCcProvider, "DemodLTEPHICHScaleFactorIncr", (IDictionary<string, string>) null, true);
+      numericParamValue6.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHScaleFactorIncr);
+      numericParamValue6.Modifier = autoCtrlChPwrModifier;
+      this.AddValue((IViewValue) numericParamValue6);
+      // 
+      // DemodLTEPHICHDespread
+      // 
+      BooleanParamValue booleanParamValue2 = new BooleanParamValue(this._activeCcProvider, "DemodLTEPHICHDespread", (IDictionary<string, string>) null);
+      booleanParamValue2.InitLabelType = BoolLabelType.Default;
+      booleanParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHDespread);
+      booleanParamValue2.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) booleanParamValue2);
+      // 
+      // DemodLTEPhichAlloc
+      // 
+      EnumParamValue enumParamValue14 = new EnumParamValue(this._activeCcProvider, "DemodLTEPhichAlloc", (IEnumerable<object>) null);
+      enumParamValue14.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHAlloc);
+      enumParamValue14.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue14);
+      // 
+      // DemodLTEPhichDurationMode
+      // 
+      EnumParamValue enumParamValue15 = new EnumParamValue(this._activeCcProvider, "DemodLTEPhichDurationMode", (IEnumerable<object>) null);
+      enumParamValue15.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHDuration);
+      enumParamValue15.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) enumParamValue15);
+      // 
+      // EditPRSMBMSCtrlChButtonString
+      //
+      ActionValue actionValue5 = new ActionValue("EditPRSMBMSCtrlCh", (IEnumerable) null);
+      actionValue5.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditPRSMBMSCtrlCh);
+      this.AddValue((IViewValue) actionValue5);
+      // 
+      // EditCSIRSCtrlChButtonString
+      //
+      ActionValue actionValue6 = new ActionValue("EditCSIRSCtrlCh", (IEnumerable) null);
+      actionValue6.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditCSIRSCtrlCh);
+      this.AddValue((IViewValue) actionValue6);
+      // 
+      // DemodLTECSIRSActive
+      //
+      BooleanParamValue booleanParamValue3 = new BooleanParamValue(this._activeCcProvider, "DemodLTECSIRSActive", (IDictionary<string, string>) null);
+      booleanParamValue3.InitLabelType = BoolLabelType.Default;
+      booleanParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.CSIRSActive);
+      booleanParamValue3.Modifier = this._modDlVisible;
+      BooleanParamValue csiRsActive = booleanParamValue3;
+      this.AddValue((IViewValue) csiRsActive);
+      // This modifier is shared by the CSI-RS port, boost and configuration fields. They stay
+      // visible on downlink but are locked until CSI-RS is marked active.
+      ValueModifier<ParamValue> csiRsModifier = new ValueModifier<ParamValue>(pv =>
+      {
+        pv.IsVisible = _direction.Value == LteLinkType.DownLink;
+        pv.IsReadOnly = !(bool)csiRsActive.Value;
+      }, _direction, csiRsActive);
+      LocalDataTable summaryTable1 = new LocalDataTable("OtherCtrlInclude1Table");
+      // Both rows pair a label with an Active key and an Include key at the same index: PRS with
+      // DemodLTEPRSActive and PRSInclude, and MBSFN-RS with DemodLTEMBSFNActive and
+      // MBSFNRSInclude.
+      summaryTable1.RowCountFunction = (Func<int>) (() => 2);
+      this.AddValue((IViewValue) summaryTable1);
+
+      System.Func<string>[] cellFuncsOtherCtrlInclude1 = {
+                           SoftpanelResources.Methods.PRSInclude,
+                           SoftpanelResources.Methods.MBSFNRSInclude
+                          };
+
+      summaryTable1.AddColumn(new TableResultColumn("RowHeader") { GetFunction = i => cellFuncsOtherCtrlInclude1[i]() });
+      // "DemodLTEPRSActive" and "DemodLTEMBSFNActive" are not registered in this method. They must
+      // already be in Values when the column is built.
+      summaryTable1.AddColumn(new EnumViewValueWrapperColumn("Active1", Values, "DemodLTEPRSActive", "DemodLTEMBSFNActive") { LabelFunction = SoftpanelResources.Methods.Active });
+      summaryTable1.AddColumn(new EnumViewValueWrapperColumn("Include1", Values, "PRSInclude", "MBSFNRSInclude") { LabelFunction = SoftpanelResources.Methods.Include });
+
+      LocalDataTable summaryTable2 = new LocalDataTable("OtherCtrlInclude2Table");
+      summaryTable2.RowCountFunction = (Func<int>) (() => 2);
+      this.AddValue((IViewValue) summaryTable2);
+
+      System.Func<string>[] cellFuncsOtherCtrlInclude2 = {
+                           SoftpanelResources.Methods.PMCHInclude,
+                           SoftpanelResources.Methods.CsiRsInclude
+                          };
+
+      summaryTable2.AddColumn(new TableResultColumn("RowHeader1") { GetFunction = i => cellFuncsOtherCtrlInclude2[i]() });
+      // Dummy row to appear in place of Downlink Link PMCH activeness row
+      summaryTable2.AddColumn(new EnumViewValueWrapperColumn("Active2", Values, "DummyTrue", "DemodLTECSIRSActive") { LabelFunction = SoftpanelResources.Methods.Active });
+      summaryTable2.AddColumn(new EnumViewValueWrapperColumn("Include2", Values, "PMCHInclude", "CsiRsInclude") { LabelFunction = SoftpanelResources.Methods.Include });
+
+      // 
+      // DemodLTEMBSFNRSScaleFactor
+      // 
+      NumericParamValue numericParamValue7 = new NumericParamValue(this._activeCcProvider, "DemodLTEMBSFNRSScaleFactor", (IDictionary<string, string>) null, true);
+      numericParamValue7.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnScaleFactor);
+      // MBSFN scale factor, area ID and region length all follow _modDlMbsfnActive, so they are
+      // gated by MBSFN activity rather than by direction alone.
+      numericParamValue7.Modifier = this._modDlMbsfnActive;
+      this.AddValue((IViewValue) numericParamValue7);
+      // 
+      // DemodLTEMBSFNAreaId
+      // 
+      NumericParamValue numericParamValue8 = new NumericParamValue(this._activeCcProvider, "DemodLTEMBSFNAreaId", (IDictionary<string, string>) null, true);
+      numericParamValue8.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnAreaId);
+      numericParamValue8.Modifier = this._modDlMbsfnActive;
+      this.AddValue((IViewValue) numericParamValue8);
+      // 
+      // DemodLTENonMBSFNRegionLength
+      // 
+      NumericParamValue numericParamValue9 = new NumericParamValue(this._activeCcProvider, "DemodLTENonMBSFNRegionLength", (IDictionary<string, string>) null, true);
+      numericParamValue9.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnRegionLength);
+      numericParamValue9.Modifier = this._modDlMbsfnActive;
+      this.AddValue((IViewValue) numericParamValue9);
+      // 
+      // DemodLTEPRSBandwidth
+      // 
+      EnumParamValue enumParamValue16 = new EnumParamValue(this._activeCcProvider, "DemodLTEPRSBandwidth", (IEnumerable<object>) null);
+      enumParamValue16.LabelFunc = new Func<string>(SoftpanelResources.Methods.BandWidth2);
+      // The PRS bandwidth, boost, configuration index and subframe count share _modDlPrsActive.
+      enumParamValue16.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) enumParamValue16);
+      // 
+      // DemodLTEPRSScaleFactor
+      // 
+      NumericParamValue numericParamValue10 = new NumericParamValue(this._activeCcProvider, "DemodLTEPRSScaleFactor", (IDictionary<string, string>) null, true);
+      numericParamValue10.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      numericParamValue10.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) numericParamValue10);
+      // 
+      // DemodLTEPRSConfigIndex
+      // 
+      NumericParamValue numericParamValue11 = new NumericParamValue(this._activeCcProvider, "DemodLTEPRSConfigIndex", (IDictionary<string, string>) null, true);
+      numericParamValue11.LabelFunc = new Func<string>(SoftpanelResources.Methods.PrsConfigIndex);
+      numericParamValue11.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) numericParamValue11);
+      // 
+      // DemodLTEPRSNumSubframes
+      // 
+      EnumParamValue enumParamValue17 = new EnumParamValue(this._activeCcProvider, "DemodLTEPRSNumSubframes", (IEnumerable<object>) null);
+      enumParamValue17.LabelFunc = new Func<string>(SoftpanelResources.Methods.PrsNprs);
+      enumParamValue17.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) enumParamValue17);
+      // 
+      // DemodLTEMBSFNActive
+      // 
+      BooleanParamValue booleanParamValue4 = ViewDataExtension.SafeGetValue<BooleanParamValue>(this.Values, "DemodLTEMBSFNActive");
+      // 
+      // DemodLTEPMCHScaleFactorV
+      // 
+      NumericParamValue numericParamValue12 = new NumericParamValue(this._activeCcProvider, "DemodLTEPMCHScaleFactorV", (IUiDataProvider<int>) new SimpleUiIndexProvider(0), (IDictionary<string, string>) null, true);
+      numericParamValue12.LabelFunc = new Func<string>(SoftpanelResources.Methods.PmchScaleFactorArray);
+      numericParamValue12.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      {
+        // PMCH is shown only on downlink with RB auto-detect enabled. It is editable only while
+        // MBSFN is active, so it can appear locked.
+        pv.IsVisible = this._direction.Value == LteLinkType.DownLink && (bool) this._rbAutoDetectEnabled.Value;
+        pv.IsReadOnly = !(bool) booleanParamValue4.Value;
+      }), (object) booleanParamValue4, this._direction, (object) this._rbAutoDetectEnabled);
+      this.AddValue((IViewValue) numericParamValue12);
+      // 
+      // DemodLTECSIRSNumPorts
+      // 
+      EnumParamValue enumParamValue18 = new EnumParamValue(this._activeCcProvider, "DemodLTECSIRSNumPorts", (IEnumerable<object>) null);
+      enumParamValue18.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNumPorts);
+      enumParamValue18.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) enumParamValue18);
+      // 
+      // DemodLTECsiRscaleFactor
+      //
+      NumericParamValue numericParamValue13 = new NumericParamValue(this._activeCcProvider, "DemodLTECsiRscaleFactor", (IDictionary<string, string>) null, true);
+      numericParamValue13.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      numericParamValue13.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) numericParamValue13);
+      // 
+      // DemodLTECSIRSNonZeroConfigIndex
+      // 
+      NumericParamValue numericParamValue14 = new NumericParamValue(this._activeCcProvider, "DemodLTECSIRSNonZeroConfigIndex", (IDictionary<string, string>) null, true);
+      numericParamValue14.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNonZeroConfigIndex);
+      numericParamValue14.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) numericParamValue14);
+      // 
+      // DemodLTECSIRSNonZeroSubframeConfigIndex
+      // 
+      NumericParamValue numericParamValue15 = new NumericParamValue(this._activeCcProvider, "DemodLTECSIRSNonZeroSubframeConfigIndex", (IDictionary<string, string>) null, true);
+      numericParamValue15.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNonzeroSubframeConfigIndex);
+      numericParamValue15.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) numericParamValue15);
+      // 
+      // EditUserMappingSlideKeyButtonString
+      // 
+      ActionValue actionValue7 = new ActionValue("EditUserMappingSlideKey", (IEnumerable) null);
+      actionValue7.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditUserMappingSlideKey);
+      this.AddValue((IViewValue) actionValue7);
+      // 
+      // QPSK Include
+      // 
+      EnumParamValue enumParamValue19 = new EnumParamValue(this._activeCcProvider, "QPSKInclude", (IEnumerable<object>) null);
+      // All four modulation switches use the generic Include label. They are told apart only by
+      // their key and by where the view places them.
+      enumParamValue19.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      // The modulation include switches follow _modDlPowerBasedVisible rather than the plain
+      // downlink modifier.
+      enumParamValue19.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) enumParamValue19);
+      // 
+      // 16-QAM Include
+      // 
+      EnumParamValue enumParamValue20 = new EnumParamValue(this._activeCcProvider, "QAM16Include", (IEnumerable<object>) null);
+      enumParamValue20.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      enumParamValue20.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) enumParamValue20);
+      // 
+      // 64-QAM Include
+      // 
+      EnumParamValue enumParamValue21 = new EnumParamValue(this._activeCcProvider, "QAM64Include", (IEnumerable<object>) null);
+      enumParamValue21.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      enumParamValue21.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) enumParamValue21);
+      // 
+      // 256-QAM Include
+      // 
+      EnumParamValue enumParamValue22 = new EnumParamValue(this._activeCcProvider, "QAM256Include", (IEnumerable<object>) null);
+      enumParamValue22.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      enumParamValue22.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) enumParamValue22);
+      // The downlink builders run after every shared value above has been registered, in
+      // auto-detect, user tables, summaries, PDSCH, per-slot order.
+      this.AddDownlinkAutoDetectionViewData();
+      this.AddDownlinkUserChanTables();
+      this.AddDownlinkUserChanSummaryTables();
+      this.AddDownlinkPdschViewData();
+      this.AddDownlinkPerSlotAlloc();
+
+      // The uplink builders follow the same pattern, ending with MPDCCH.
+      this.AddUplinkAutoDetectionViewData();
+      this.AddUplinkUserSummaryTables();
+      this.AddUplinkUserChanSummaryTables();
+      this.AddUplinkPuschViewData();
+      this.AddUplinkPucchViewData();
+      this.AddUplinkSrsViewData();
+      this.AddUplinkPrachViewData();
+      this.AddMpdcchViewData();
+    }
+  }
+}

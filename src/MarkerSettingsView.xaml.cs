@@ -1,0 +1,11 @@
+using Keysight.XFramework.Controls;
+
+namespace Xsa.Presentation
+{
+    public partial class MarkerSettingsView : View
+    {
+        public MarkerSettingsView()
+        {
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System.Collections.Specialized;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements;
+using Keysight.XFramework.Utils;
+using Agilent.SA.Utils;
+using Agilent.SA.Data;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.UserInterface;
+using Agilent.SA.Measurements.LteAdvCommon;
+using Agilent.SA.Vsa.Lte;
+using Agilent.SA.Application.ResourceCatalog.CommonResources;
+using Agilent.SA.Application.Catalog;
+using Agilent.SA.Vsa.Lte.Utilities;
+using Agilent.SA.Measurements.UserInterface.ViewData;
+using System.Collections.Generic;
+
+namespace Xsa.Presentation.MonitorSpectrum
+{
+    /// <summary>
+    /// Measurement setup dialog with only two tabs, Settings and Advanced, in that order.
+    /// </summary>
+    public class MonitorSpectrumMeasSetupHardkeyPanelViewModel : MeasSetupHardkeyPanelViewModel
+    {
+        public MonitorSpectrumMeasSetupHardkeyPanelViewModel(
+            IViewDataEx viewData,
+            IViewModel parent,
+            Locator viewLocator,
+            ServiceContext serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+            // The exact type check keeps a derived class from running Initialize twice.
+            if (GetType() == typeof(MonitorSpectrumMeasSetupHardkeyPanelViewModel))
+            {
+                Initialize();
+            }
+        }
+
+        protected void Initialize()
+        {
+            base.Initialize();
+
+            Name.GetFunction = () => SoftpanelResources.Methods.MeasSetup();
+        }
+
+        protected override void ConfigureTabs(MeasSetupViewData viewData)
+        {
+            // OrderedDictionary keeps insertion order, so Settings shows before Advanced. A tab
+            // can be a plain view model type or a HardkeyPanelTabInfo that carries a title.
+            var tabList = new OrderedDictionary
+            {
+                { "Settings", typeof(MonitorSpectrumSettingsPanelViewModel) },
+                {
+                    "Advanced",
+                    new HardkeyPanelTabInfo(
+                        typeof(StdSettingsPanelViewModel<MeasAdvancedPanelView>),
+                        SoftpanelResources.Methods.AdvancedTitle)
+                },
+            };
+
+            TabList = tabList;
+        }
+    }
+}

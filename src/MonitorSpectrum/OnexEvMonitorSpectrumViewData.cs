@@ -1,0 +1,47 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Common;
+
+namespace Xsa.Presentation.MonitorSpectrum
+{
+    /// <summary>
+    /// Panel set for the OnexEv monitor-spectrum measurement. Setup adds averaging, preset,
+    /// standard and global options.
+    /// </summary>
+    class OnexEvMonitorSpectrumViewData : MonitorSpectrumSharedViewData
+    {
+        public OnexEvMonitorSpectrumViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext) { }
+
+        protected override void Initialize()
+        {
+            // Base initialization must finish before the frequency, bandwidth and input/output
+            // panels are added.
+            base.Initialize();
+
+            AddFrequencyViewData();
+            AddBwViewData();
+            AddInputOutputViewData(true);
+            Merge(new OnexEvMeasStandardViewData(this.Measurement, this.ValuesInfo, this.ServiceContext));
+            AddMeasBarViewData();
+        }
+        
+        protected override void AddMeasSetupViewData()
+        {
+            // Setup parts read only from this local map, not the caller's, so keys outside it stay
+            // unmapped there.
+            ValuesInfo info = new ValuesInfo();
+            info.KeyMap.Add("Average Number", "Average Number");
+            info.KeyMap.Add("Average State", "Average State");
+            info.KeyMap.Add("Average Mode", "Average Mode");
+            info.KeyMap.Add("Measurement Preset Immediate Action", "Measurement Preset Immediate Action");
+
+            MeasSetupViewData vd = new MeasSetupViewData(this.Measurement, info, this.ServiceContext);
+            vd.Merge(new MeasSetupSettingsViewData(this.Measurement, info, this.ServiceContext));
+            vd.Merge(new MeasSetupAdvancedViewData(this.Measurement, info, this.ServiceContext));
+            vd.Merge(new OnexEvMeasStandardViewData(this.Measurement, info, this.ServiceContext));
+            vd.Merge(new GlobalViewData(this.Measurement, info, this.ServiceContext));
+
+            MeasSetup = vd;
+        }
+    }
+}

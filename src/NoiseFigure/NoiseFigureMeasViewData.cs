@@ -1,0 +1,214 @@
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Display;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.NoiseFigure;
+using Keysight.XFramework.Common;
+using System;
+using System.Collections.Generic;
+
+namespace Xsa.Presentation.NoiseFigure
+{
+  internal class NoiseFigureMeasViewData : MeasurementViewDataEx
+  {
+    public NoiseFigureMeasViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+      : base(meas, info, serviceContext)
+    {
+    }
+
+    /// <summary>
+    /// Panel order matters: Frequency merges the Sweep panel, and the measurement bar reads
+    /// MeasSetup, so Sweep and MeasSetup must be built before those steps.
+    /// </summary>
+    protected override void Initialize()
+    {
+      base.Initialize();
+
+      this.AddAmplitudeViewData();
+      this.AddBandWidthViewData();
+      this.AddSweepViewData();
+      this.AddFrequencyViewData();
+      this.AddMeasSetupViewData(ValuesInfo);
+      this.AddMeasBarViewData();
+      this.AddDisplayViewData();
+      this.AddTraceViewData();
+      this.AddInputOutputViewData(true);
+    }
+
+    private void AddTraceViewData()
+    {
+      // The trace panel gets a fresh, empty ValuesInfo and so uses none of the shared key maps.
+      NfigTraceViewData traceViewData1 = new NfigTraceViewData(Measurement, new ValuesInfo(), ServiceContext);
+
+      Trace = traceViewData1;
+    }
+
+    private void AddFrequencyViewData()
+    {
+      FrequencyViewData frequencyViewData1 = new FrequencyViewData(Measurement, ValuesInfo, ServiceContext);
+      List<string> sweepExcludedList1 = new List<string>();
+      sweepExcludedList1.Add("Sweep Points");
+      // Frequency takes on the sweep settings except "Sweep Points", so the frequency panel does
+      // not show the point count.
+      frequencyViewData1.Merge((ViewData)Sweep, null, sweepExcludedList1);
+
+      Frequency = frequencyViewData1;
+    }
+
+    private void AddMeasBarViewData()
+    {
+      ValuesInfo measBarInfo = new ValuesInfo();
+      // Both the attenuation key and PowerRange share the "Mechanical Atten" label here, as they
+      // do in the amplitude panel.
+      measBarInfo.KeyMap.Add("MechanicalAttenWithoutAuto", "Mechanical Atten");
+      measBarInfo.KeyMap.Add("PowerRange", "Mechanical Atten");
+      // Stored as a delegate so visibility is worked out each time it is asked for, not fixed when
+      // the panel is built.
+      measBarInfo.MiscItems.Add("PassFailVisible", (Func<bool>) IsPassFailAnnotationVisible);
+
+      measBarInfo.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Attenuation);
+
+      NfigMeasBarViewData measBarViewData1 = new NfigMeasBarViewData(Measurement, measBarInfo, ServiceContext);
+      // Relies on AddMeasSetupViewData having run first and stored an NfigMeasSetupViewData; if
+      // MeasSetup is unset or another type, the cast yields null and the next line throws.
+      NfigMeasSetupViewData measSetupViewData1 = MeasSetup as NfigMeasSetupViewData;
+      DutSetupViewData dutSetupViewData1 = measSetupViewData1.MeasSetupSettingsViewData.DutSetupViewData;
+      // DUT setup keys left off the bar: the system and DUT down/up-conversion, sideband, LO mode
+      // and context settings are not shown there.
+      List<string> dutSetupExcludedList1 = new List<string>();
+      dutSetupExcludedList1.Add("SysDownConv");
+      dutSetupExcludedList1.Add("SystDownConvSideband");
+      dutSetupExcludedList1.Add(Agilent.SA.Names.NFSysLOFreqMode);
+      dutSetupExcludedList1.Add("LOFixedFreqSystDownConv");
+      dutSetupExcludedList1.Add("IFFixedFreqSystDownConv");
+      dutSetupExcludedList1.Add("DUT");
+      dutSetupExcludedList1.Add("DutSidebandAnnot");
+      dutSetupExcludedList1.Add("DownconvSideband");
+      dutSetupExcludedList1.Add("UpConvSideband");
+      dutSetupExcludedList1.Add("DutSidebandDep");
+      dutSetupExcludedList1.Add("LOFreqMode");
+      dutSetupExcludedList1.Add("Context");
+
+      measBarViewData1.Merge(dutSetupViewData1, null, dutSetupExcludedList1);
+
+      // Sweep averaging settings from measurement setup are kept off the bar.
+      List<string> measSetupSettingExcludedList1 = new List<string>();
+      measSetupSettingExcludedList1.Add("Sweep Average Number");
+      measSetupSettingExcludedList1.Add("Sweep Average State");
+
+      measBarViewData1.Merge(measSetupViewData1.MeasSetupSettingsViewData, null, measSetupSettingExcludedList1);
+
+      List<string> calSetupExcludedList1 = new List<string>();
+      calSetupExcludedList1.Add("ApplyCal");
+
+      measBarViewData1.Merge(measSetupViewData1.CalSetupViewData, null, calSetupExcludedList1);
+
+      MeasBar = measBarViewData1;
+    }
+
+    private void AddAmplitudeViewData()
+    {
+      ValuesInfo ampInfo = new ValuesInfo();
+      ampInfo.KeyMap.Add("ReferenceLevel", NameStrings.noiseFigureYRefValue);
+      ampInfo.KeyMap.Add("ScalePerDivision", NameStrings.noiseFigureYScalePerDiv);
+      ampInfo.KeyMap.Add("YRefPosition", NameStrings.noiseFigureRefPosition);
+      ampInfo.KeyMap.Add("YAutoScaling", NameStrings.AutoScaling1);
+      ampInfo.KeyMap.Add("PowerRange", "Mechanical Atten");
+
+      // Only these three reference positions are offered, in this order: top, center, bottom.
+      List<object> yRefPos = new List<object>();
+      yRefPos.Add(NoiseFigureEnums.RefPosition.Top);
+      yRefPos.Add(NoiseFigureEnums.RefPosition.Center);
+      yRefPos.Add(NoiseFigureEnums.RefPosition.Bottom);
+      ampInfo.EnumTypeLists.Add("YRefPosition", yRefPos);
+
+      ampInfo.KeyMap.Add("MechanicalAttenWithoutAuto", "Mechanical Atten");
+      ampInfo.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Attenuation);
+
+      ampInfo.KeyMap.Add("InternalPreamp", "Internal Preamp Auto");
+      ampInfo.KeyMap.Add("InternalPreampBand", "Internal Preamp");
+
+      // The preamp band value is shown as On/Off, keyed by the boolean true and false.
+      Dictionary<object, LabelProvider> internalPreampEnabledLabels = new Dictionary<object, LabelProvider>
+      {
+        { true,  new LabelProvider {LabelFunc = SoftpanelResources.Methods.On}},
+        { false, new LabelProvider {LabelFunc = SoftpanelResources.Methods.Off}}
+      };
+
+      ampInfo.EnumTypeDictionary.Add("InternalPreampBand", internalPreampEnabledLabels);
+
+      SignalPathViewData signalPath = new NfigSignalPathViewData(Measurement, ampInfo, ServiceContext);
+      // The signal path panel is placed in MiscItems before the AmplitudeViewData is made, so it
+      // is already there when that object is built from ampInfo.
+      ampInfo.MiscItems.Add(AmplitudeViewData.AmplitudeSignalPathViewData, signalPath);
+
+      NfigAmpYScaleViewData ampYScale = new NfigAmpYScaleViewData(Measurement, ampInfo, ServiceContext);
+
+      // The Y scale is set after construction, so the noise-figure scale panel replaces whatever
+      // the constructor set.
+      Amplitude = new AmplitudeViewData(Measurement, ampInfo, ServiceContext);
+      (Amplitude as AmplitudeViewData).YScale = ampYScale;
+    }
+
+    private void AddBandWidthViewData()
+    {
+      ValuesInfo bandWidthInfo = new ValuesInfo();
+      bandWidthInfo.KeyMap.Add("Rbw", "Resolution Band Width");
+      bandWidthInfo.KeyMap.Add("RbwMode", "Resolution Bandwidth Auto");
+
+      BandwidthViewData bandWidth = new BandwidthViewData(Measurement, bandWidthInfo, ServiceContext);
+      BandWidth = bandWidth;
+    }
+
+    protected override void AddSweepViewData()
+    {
+      Sweep = new SweepViewData(Measurement, null, ServiceContext);
+    }
+
+    /// <summary>
+    /// Writes into the shared ValuesInfo passed in, so these labels and the excluded
+    /// "SourceOrderSelected" key also reach the Frequency and Display panels built from that same
+    /// object.
+    /// </summary>
+    private void AddMeasSetupViewData(ValuesInfo info)
+    {
+      info.KeyMap.Add("ExtDeviceLanAddress", NameStrings.NoiseFigureExtLOLanAddress);
+      info.KeyMap.Add("ExtDeviceManufacturerList", NameStrings.NoiseFigureExtLOManufactorList);
+      info.KeyMap.Add("ExtDeviceSerialNumberList", NameStrings.NoiseFigureExtLOSerialNumberList);
+      info.KeyMap.Add("ExtDeviceModelList", NameStrings.NoiseFigureExtLOModelList);
+      info.KeyMap.Add("ExtDeviceVisaAddressList", NameStrings.NoiseFigureExtLOAddressList);
+      info.KeyMap.Add("ExtDeviceCount", NameStrings.NoiseFigureExtLOCount);
+      info.KeyMap.Add("ExtDeviceGpibAddress", NameStrings.NoiseFigureExtLOGpibAddress);
+      info.LabelFuncs.Add("SelectSource", SoftpanelResources.Methods.ExtLOSelectSourceAsDutLO);
+      info.ExcludeKeys.Add("SourceOrderSelected");
+
+      NfigMeasSetupViewData measSetupViewData = new NfigMeasSetupViewData(Measurement, info, ServiceContext);
+      MeasSetup = measSetupViewData;
+    }
+
+    private void AddDisplayViewData()
+    {
+      NfigDisplayViewData displayViewData1 = new NfigDisplayViewData(Measurement, ValuesInfo, ServiceContext);
+
+      Display = displayViewData1;
+    }
+
+    /// <summary>
+    /// The pass/fail marker shows only when the measurement has a limit handler and it reports at
+    /// least one limit line; with no handler it stays hidden.
+    /// </summary>
+    private bool IsPassFailAnnotationVisible()
+    {
+      var isVisible = false;
+
+      INoiseFigureLimitHandler limitHandler = Measurement.GetInterface<INoiseFigureLimitHandler>();
+
+      if (limitHandler != null)
+      {
+        var totalLineCounts = limitHandler.CLimit();
+        isVisible = (totalLineCounts > 0);
+      }
+
+      return isVisible;
+    }
+  }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using Agilent.SA.Application.ResourceCatalog;
+
+namespace Xsa.Presentation.Obw
+{
+	/// <summary>
+	/// Td Obw Meas Setup Hardkey Panel View Model. Arranges the panels within the Meas Setup Hardkey context.
+	/// </summary>
+	class TdObwMeasSetupHardkeyPanelViewModel : MeasSetupHardkeyPanelViewModel
+	{
+        /// <summary>
+        /// TD setup tabs. Meas Standard is removed and Limits is inserted at index 2.
+        /// </summary>
+        public TdObwMeasSetupHardkeyPanelViewModel(IViewDataEx vdata, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+            : base(vdata, parent, viewLocator, serviceContext)
+		{
+            if (GetType() == typeof(TdObwMeasSetupHardkeyPanelViewModel)) Initialize();
+			
+			Name.GetFunction = () => SoftpanelResources.Methods.MeasSetup();
+		}
+
+		protected override void ConfigureTabs(MeasSetupViewData viewData)
+		{
+			TabList = GetDefaultTabList();
+			TabList.Remove("Meas Standard");
+
+			TabList["Settings"] = typeof(ObwSettingsPanelViewModel);
+			// Index 2 applies to the list after removal, so Limits is the third tab.
+			TabList.Insert(2, "Limits", typeof(ObwLimitsPanelViewModel));
+			// Advanced is replaced by the shared advanced panel with its title.
+			TabList["Advanced"] = new HardkeyPanelTabInfo(
+				typeof(StdSettingsPanelViewModel<MeasAdvancedPanelView>), 
+				() => SoftpanelResources.Methods.AdvancedTitle());
+		}
+	}
+}

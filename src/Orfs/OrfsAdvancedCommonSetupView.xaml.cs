@@ -1,0 +1,25 @@
+namespace Xsa.Presentation.Orfs
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Markup;
+    using Agilent.SA.Application.ResourceCatalog;
+    using Agilent.SA.Vsa.UI.ValueObject;
+    using Xsa.Presentation.Controls;
+
+    /// <summary>
+    /// Interaction logic for OrfsAdvancedCommonSetupView.xaml
+    /// </summary>
+    public partial class OrfsAdvancedCommonSetupView
+    {
+        /// <summary>
+        /// The constructor body stays empty, so no component initialization runs from this
+        /// code-behind.
+        /// </summary>
+        public OrfsAdvancedCommonSetupView()
+        {
+        }
+    }
+}

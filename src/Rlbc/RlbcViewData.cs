@@ -1,0 +1,25 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Common.Flight;
+using Keysight.XFramework.Presentation;
+using Keysight.XFramework.Presentation.DataViews;
+using Xsa.Presentation.SweptSA;
+
+namespace Xsa.Presentation.Rlbc {
+    internal class RlbcViewData : SweptSaViewData {
+        public RlbcViewData(IMeasurementEx meas, ServiceContext serviceContext)
+            : base(meas, serviceContext) {
+        }
+
+        protected override void Initialize() {
+            base.Initialize();
+        }
+
+        /// <summary>
+        /// Gives this mode its own setup view data in place of the swept SA one.
+        /// </summary>
+        protected override IViewDataEx CreateMeasSetupViewData(ValuesInfo info) {
+            return new RlbcMeasSetupViewData(Measurement, info, ServiceContext);
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+
+using Agilent.SA.Common;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Serialize;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using Agilent.SA.Application.ResourceCatalog;
+using Keysight.SA.Data;
+
+using Xsa.Presentation.SaveRecall;
+using Xsa.Presentation.SweptSA.SaveRecall;
+
+namespace Xsa.Presentation.Rtsa.SaveRecall
+{
+    /// <summary>
+    /// This ViewModel is used for displaying the State/Trace save dialog box which shows the available settings for saving.
+    /// It build off of the Swept SA version of this dialog.
+    /// </summary>
+    [Keysight.XFramework.Presentation.View(typeof(Xsa.Presentation.SaveRecall.SaveRecallSelectionPanelView))]
+    internal class RtsaSaveStateTraceViewModel : SaveStateTraceViewModel
+    {
+        #region Construction / Destruction
+        /// <summary>
+        /// Initializes a new instance of the RtsaSaveStateTraceViewModel class.
+        /// </summary>
+        public RtsaSaveStateTraceViewModel
+        (
+            IViewDataEx model,
+            IViewModel parent,
+            Locator viewLocator,
+            ServiceContext serviceContext
+        )
+            : base(model, parent, viewLocator, serviceContext)
+        {
+            // Exact-type guard, so Initialize runs once even when a subclass calls it.
+            if (GetType() == typeof(RtsaSaveStateTraceViewModel))
+            {
+                Initialize();
+            }
+        }
+
+        #endregion // Construction / Destruction
+
+        /// <summary>
+        /// Create a trace viewdata manager in a manner that is specific to this derivation.
+        /// This will enable further specialization of just the iswp ViewModels needed.
+        /// </summary>
+        /// <param name="valueName"></param>
+        /// <param name="labelFunc"></param>
+        /// <returns></returns>
+        protected override SaveTraceViewDataManager CreateTraceViewDataManager(string valueName, Func<string> labelFunc)
+        {
+            // Both trailing flags are true here. The measurement-results save passes false for the
+            // first flag, so state/trace saving differs from it in that flag.
+            return new RtsaSaveTraceViewDataManager(ViewData, Data, AddValue, valueName, labelFunc, true, true);
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+
+using Agilent.SA.Application.ResourceCatalog;
+
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+
+using Xsa.Presentation.Shared;
+
+namespace Xsa.Presentation.Sem
+{
+    internal class CmmbSemMeasSetupHardkeyPanelViewModel : MeasSetupHardkeyPanelViewModel
+    {
+        public CmmbSemMeasSetupHardkeyPanelViewModel(IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+            if (GetType() == typeof(CmmbSemMeasSetupHardkeyPanelViewModel))
+            {
+                Initialize();
+            }
+        }
+
+        protected void Initialize()
+        {
+            base.Initialize();
+
+            Name.GetFunction = SoftpanelResources.Methods.MeasSetup;
+        }
+
+        protected override void ConfigureTabs(MeasSetupViewData viewData)
+        {
+            TabList = this.GetDefaultTabList();
+
+            // Removing "Meas Standard" first keeps Carrier at index 2 below; otherwise the insert
+            // lands one slot earlier.
+            TabList.Remove("Meas Standard");
+
+            // Assigning to an existing key replaces the panel type and keeps the tab in its
+            // default position.
+            TabList["Settings"] = typeof(SemSettingsPanelViewModel);
+
+            TabList.Insert(2, "Carrier", typeof(SemCarrierPanelViewModel));
+
+            TabList["Reference"] = typeof(SemReferencePanelViewModel);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Windows;
+using System.Windows.Controls;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+
+namespace Xsa.Presentation.Sem
+{
+    [View(typeof(SemMetricsResultView))]
+    public class SemMetricsResultViewModel : SemMetricsResultViewModelBase
+    {
+        public SemMetricsResultViewModel(IViewDataEx viewData, IViewModel parent, Locator locator, ServiceContext serviceContext) : base(viewData, parent, locator, serviceContext)
+        {
+            // Only an instance of exactly this type initializes here; derived types skip this
+            // call.
+            if (GetType() == typeof(SemMetricsResultViewModel))
+            {
+                Initialize();
+            }
+        }
+
+        private void Initialize()
+        {
+            base.Initialize();
+            InitializeMetricResultView();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+
+namespace Xsa.Presentation.Sem
+{
+    /// <summary>
+    /// Setup view Settings for Sem.
+    /// sets the view data for softpanel at startup.
+    /// </summary>
+    internal class VmaSemMeasSetupViewData : SemMeasSetupViewData
+    {
+        public VmaSemMeasSetupViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext context) : base(meas, info, context)
+        {
+        }
+
+        /// <summary>
+        /// Only the standard setup differs from the base; it supplies the VMA view data.
+        /// </summary>
+        protected override void AddMeasStandard(IMeasurementEx meas, ValuesInfo info, ServiceContext context)
+        {
+            Merge(new VmaMeasStandardViewData(meas, info, context));
+        }
+    }
+}

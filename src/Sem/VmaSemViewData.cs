@@ -1,0 +1,58 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Common;
+
+namespace Xsa.Presentation.Sem
+{
+    class VmaSemViewData : SemSharedViewData
+    {
+        public VmaSemViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+
+        }
+
+        protected override void Initialize()
+        {
+            base.Initialize();
+            AddSweepViewData();
+            AddBwViewData();
+            AddTriggerViewData();
+            AddMeasSetupViewData();
+            AddFrequencyViewData();
+            AddAmplitudeviewData();
+            AddMeasBarViewData();
+            AddDisplayViewData();
+            AddInputOutputViewData(true);
+        }
+
+        private void AddFrequencyViewData()
+        {
+            var obj = new ValuesInfo();
+            // Maps to the plain center frequency key. Span is hidden because it is not set from
+            // this panel.
+            obj.KeyMap.Add("CenterFrequency", "Center Frequency");
+            obj.VisibleState.Add("Span", false);
+            var freqViewData = new FrequencyViewData(Measurement, obj, _serviceContext);
+            Frequency = freqViewData;
+        }
+
+        private void AddMeasSetupViewData()
+        {
+            var obj = new ValuesInfo();
+            // Only the outer offset definition is remapped. No standard panel is merged here, only
+            // global and advanced.
+            obj.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
+
+            var measSetupViewData = new VmaSemMeasSetupViewData(Measurement, obj, _serviceContext);
+            measSetupViewData.Merge(new GlobalViewData(Measurement, obj, _serviceContext));
+            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, obj, _serviceContext));
+
+            MeasSetup = measSetupViewData;
+        }
+
+        private void AddDisplayViewData()
+        {
+            Display = new DisplayViewData(Measurement, new ValuesInfo(), _serviceContext);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Common;
+using Xsa.Presentation.Common.Util;
+
+namespace Xsa.Presentation.Sem
+{
+    class WlanSemViewData : CommonSemViewData
+    {
+        public WlanSemViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+
+        }
+
+        /// <summary>
+        /// Only the setup panel type differs. The merged global, standard and advanced parts come
+        /// from the base class.
+        /// </summary>
+        protected override SemMeasSetupViewData GetMeasSetupViewData(ValuesInfo info)
+        {
+            return new WlanSemMeasSetupViewData(Measurement, info, _serviceContext);
+        }
+
+        protected override void AddFrequencyViewData()
+        {
+            var obj = new ValuesInfo();
+            // Maps to the plain center frequency key rather than the UI variant the base class
+            // uses.
+            obj.KeyMap.Add("CenterFrequency", "Center Frequency");
+            obj.VisibleState.Add("Span", false);
+            // Segment-related keys and visibility are added to the same ValuesInfo before the view
+            // data reads it.
+            WlanFrequencyDataUtil.ConfigFrequencySegmentValuesInfo(Data, ref obj);
+            var freqViewData = new FrequencyViewData(Measurement, obj, _serviceContext);
+            Frequency = freqViewData;
+        }
+    }
+}

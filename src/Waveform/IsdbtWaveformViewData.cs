@@ -1,0 +1,17 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.ViewModels;
+
+namespace Xsa.Presentation.Waveform
+{
+    /// <summary>
+    /// Uses the common waveform panels unchanged, with no standard-specific items.
+    /// </summary>
+    class IsdbtWaveformViewData : CommonWaveformViewData
+    {
+        public IsdbtWaveformViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+        }
+    }
+}

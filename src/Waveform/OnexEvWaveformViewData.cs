@@ -1,0 +1,19 @@
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Utils;
+using Keysight.XFramework.Common;
+using Xsa.Presentation.OnexEv;
+
+namespace Xsa.Presentation.Waveform
+{
+
+    /// <summary>
+    /// Uses the common waveform panels unchanged, with no standard-specific items.
+    /// </summary>
+    class OnexEvWaveformViewData : CommonWaveformViewData
+    {
+        public OnexEvWaveformViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Utils;
+using Keysight.XFramework.Common;
+
+namespace Xsa.Presentation.Waveform
+{
+    /// <summary>
+    /// Uses the common waveform panels, with no standard-specific items.
+    /// </summary>
+    class WimaxOfdmaWaveformViewData : CommonWaveformViewData
+    {
+        public WimaxOfdmaWaveformViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+        }
+    }
+}
