@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

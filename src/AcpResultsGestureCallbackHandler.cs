@@ -1,5 +1,6 @@
 using System;
 using Agilent.SA.Measurements.Acpr;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

@@ -1,4 +1,6 @@
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.Acpr;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
+using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation
 {

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation
 {

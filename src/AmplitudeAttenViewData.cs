@@ -1,10 +1,10 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Aq = Keysight.XFramework.Common.AppQuery;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 
 using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

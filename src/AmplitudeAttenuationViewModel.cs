@@ -5,6 +5,7 @@ using Agilent.SA.Utils;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 
-using Agilent.SA.Utils.Database;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
@@ -13,6 +12,8 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

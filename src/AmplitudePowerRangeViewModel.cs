@@ -1,6 +1,6 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Library;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

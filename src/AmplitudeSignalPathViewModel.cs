@@ -2,6 +2,7 @@ using Keysight.SA.Data;
 
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

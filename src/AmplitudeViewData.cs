@@ -3,6 +3,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Agilent.SA.Utils;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

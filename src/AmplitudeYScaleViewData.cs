@@ -7,9 +7,9 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ParamValues;
 using System;
 using System.Collections.Generic;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,5 +1,4 @@
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Utils.ResultsDescriptors;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
@@ -9,6 +8,7 @@ using Keysight.XFramework.Presentation;
 
 using Xsa.Presentation.Common;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -2,17 +2,10 @@ using Keysight.XFramework.Presentation;
 using System; 
 using System.Windows; 
 using System.Windows.Controls; 
-using Keysight.SA.Wpf;
 using Agilent.SA.Application.ResourceCatalog; 
-using Agilent.SA.Wpf.GraphControls; 
-using Agilent.SA.Vsa.Display.WPF; 
 using Agilent.SA.InstInterfaces; 
 using Agilent.SA.MAC;
-using Agilent.SA.GpsaEngine.PluginTypes;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Host;
-using LocalizationCommon;
-using Agilent.SA.Wpf;
 
 namespace Xsa.Presentation
 {

@@ -5,8 +5,9 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Measurements;
+using Keysight.XFramework;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

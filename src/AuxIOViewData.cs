@@ -2,6 +2,7 @@ using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,8 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.BluetoothInstParameters.Meas;
 using Keysight.XFramework.Common;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -5,6 +5,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
 using static Agilent.SA.Measurements.BtModeStateFactory;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

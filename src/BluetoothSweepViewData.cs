@@ -4,8 +4,9 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Xsa.Arguments;
 using Xsa.Presentation;
+using Keysight.SA.Presentation;
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation
 {
     /// <summary>

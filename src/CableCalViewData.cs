@@ -1,16 +1,11 @@
 using Agilent.Sa.SystemApplication;
 using static Agilent.Sa.SystemApplication.ShowContent;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Physics.Interface;
-using Agilent.SA.Units;
-using Agilent.SA.Vsa.UI.Grid;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
-using Xsa.Presentation.Host;
 
 namespace Xsa.Presentation
 {

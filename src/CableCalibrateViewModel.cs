@@ -7,12 +7,12 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog.SCPI;
 using System.Threading.Tasks;
-using Keysight.Ccl.Api.SCPI;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Instrument.Shared;
 using Keysight.SA.Data;
 
-using Keysight.SA.FrameworkData;
+using Agilent.SA.Vsa;
+using Data;
+using System.Windows.Threading;
 
 namespace Xsa.Presentation
 {

@@ -3,9 +3,10 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Media.Imaging;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
@@ -10,6 +9,9 @@ using Keysight.XFramework.Presentation;
 using System.Windows;
 using System.Windows.Markup;
 using System.Threading.Tasks;
+using Agilent.SA.Vsa;
+using Data;
+using System.Windows.Threading;
 
 namespace Xsa.Presentation
 {

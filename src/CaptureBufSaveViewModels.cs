@@ -2,6 +2,7 @@ using Agilent.SA.Serialize;
 using Xsa.Presentation.SaveRecall;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,10 +1,11 @@
-using Agilent.Sa.System;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Hooks;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

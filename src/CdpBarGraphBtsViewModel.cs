@@ -3,11 +3,11 @@ using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

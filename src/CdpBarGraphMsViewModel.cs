@@ -1,13 +1,8 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
-using Agilent.SA.Instrument.Local;
-using Agilent.SA.Instrument.Shared.DisplayTrace;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Measurements.DemodMeasUtil;
-using Agilent.SA.Measurements.UiKernel.ViewModels;
-using Agilent.SA.Measurements.UiKernel.Views;
-using Agilent.SA.ModelFramework;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
@@ -17,7 +12,7 @@ using Keysight.Ccl.Api.UI;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Common;
 using Xsa.Presentation.Common.Graphs;
-using Keysight.XFramework.Presentation.Touch;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -6,7 +6,6 @@ using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.WcdmaEnums;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.Common;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
@@ -16,6 +15,9 @@ using System;
 using System.Collections.Generic;
 using Xsa.Presentation.Cdp;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

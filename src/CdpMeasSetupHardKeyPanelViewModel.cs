@@ -4,6 +4,7 @@ using Xsa.Presentation.Cdp;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

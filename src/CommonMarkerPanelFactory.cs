@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 

@@ -11,12 +11,11 @@ using Keysight.SA.Data;
 
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Core.Utils;
 
-using Keysight.Ccl.Api.Lxi;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Common;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

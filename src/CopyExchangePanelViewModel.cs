@@ -1,15 +1,13 @@
 using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Ui;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ServiceModel;
-using Keysight.XFramework.Views;
 using Agilent.SA.Types;
 using System.Windows;
-using Agilent.SA.Hooks;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

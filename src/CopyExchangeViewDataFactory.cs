@@ -2,8 +2,6 @@ using System;
 using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Presentation.Shared;
-using Agilent.SA.Service;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;

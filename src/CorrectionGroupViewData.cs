@@ -1,5 +1,4 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
@@ -10,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using UnitNames = Keysight.XFramework.Controls.SemanticNames;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

@@ -1,10 +1,11 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation
 {
     using System;
     using System.Collections.Generic;
     using System.Linq.Expressions;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.PlatformDatabase;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

@@ -2,23 +2,17 @@ using System;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
-using Agilent.SA.Application.UIResourceCatalog;
 using Agilent.SA.Measurements.WcdmaEnums;
-using Agilent.SA.Measurements.InterPlugin.Wcdma;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.Types;
-using Agilent.SA.Data;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.Scpi;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Model.Common;
-using Keysight.SA.Hooks.InterPlugin;
 using Xsa.Presentation.Common.Util;
-using Xsa.Presentation.ModSpecifications;
-using Keysight.SA.GpsaDsp;
-using Xsa.Presentation.Common.Measurement;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -6,6 +6,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Measurements;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {   

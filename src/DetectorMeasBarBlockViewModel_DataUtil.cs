@@ -2,6 +2,8 @@ using System.Windows.Controls;
 using Agilent.SA.Types;
 using System;
 using System.Windows.Media;
+using Agilent.SA.GPSA;
+using Agilent.SA.Measurements;
 
 namespace Xsa.Presentation
 {   

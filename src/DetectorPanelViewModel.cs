@@ -1,12 +1,11 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Ui;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ServiceModel;
-using Keysight.XFramework.Views;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -2,6 +2,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Windows;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

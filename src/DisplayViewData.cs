@@ -5,6 +5,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

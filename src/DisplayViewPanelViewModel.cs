@@ -6,6 +6,8 @@ using Keysight.SA.Data;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -1,25 +1,12 @@
 using Xsa.Presentation;
 using Xsa.Presentation.Utils;
 
-using Agilent.SA.Vsa.UI;
-using Agilent.SA.Vsa.Data;
-using Agilent.SA.Data;
-using Agilent.SA.Functionality;
-using Agilent.SA.Functionality.Mmr;
-using Agilent.SA.Functionality.Mmr.MetricQuery;
-using Agilent.SA.Functionality.Mmr.Traces;
-using Agilent.SA.Functionality.Mmr.Data;
-using Agilent.SA.Shared.Client;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.FmtXxE;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Vsa;
-using Keysight.SA.Functionality.Mmr.Data;
-using Keysight.SA.Functionality.Mmr.MetricQuery;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Logging;
 using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation

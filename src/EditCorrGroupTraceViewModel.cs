@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
-using Agilent.SA.GpsaTypes.Sa.Utility;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 
 namespace Xsa.Presentation

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using System;
@@ -8,7 +9,6 @@ namespace Xsa.Presentation
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Controls;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.GestureLibrary;
     using Xsa.Presentation.SweptSA;
 
     /// <summary>

@@ -12,6 +12,7 @@ using System;
 using System.Linq;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

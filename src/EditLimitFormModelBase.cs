@@ -4,7 +4,8 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Reflection;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

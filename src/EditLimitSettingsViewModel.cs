@@ -6,7 +6,8 @@ using Agilent.SA.Presentation;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Reflection;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -4,11 +4,10 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.FrequencyScan.PluginInterfaces.Presentation;
 using System.Collections.Generic;
 using Keysight.SA.Data;
-using Agilent.SA.PresentationInterfaces;
-using Agilent.Measure;
+using Agilent.SA.Measurements;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.FrequencyScan.PluginInterfaces.Presentation;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.PresentationInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -9,8 +9,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Application;
-using Agilent.SA.InstConfInterfaces;
-using Agilent.SA.Instrument.Shared.Exceptions.Instrument;
 using Agilent.SA.Presentation;
 using Agilent.SA.Types;
 using Agilent.SA.InstInterfaces;
@@ -19,8 +17,8 @@ using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 
 using Keysight.SA.Data;
-using Keysight.XFramework.Presentation.Host.Popup;
 using Microsoft.Win32;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

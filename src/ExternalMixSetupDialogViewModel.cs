@@ -1,25 +1,18 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Hooks;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Instrument.Shared.Ui;
-using Agilent.SA.Shared;
 using Agilent.SA.Types;
-using Agilent.Support.BlockMemoryManager;
-using Keysight.Ccl.Api.Lxi;
 using Keysight.SA.Data;
-using Keysight.XFramework.AppModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Controls.CommonDialogs;
 using Keysight.XFramework.Controls.Infrastructure;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ServiceModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 { 

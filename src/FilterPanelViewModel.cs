@@ -1,8 +1,8 @@
-using Agilent.SA.Vsa.UI.Graph;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,7 +1,6 @@
 using System;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Agilent.SA.ScpiControl;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Agilent.SA.Types;
@@ -9,10 +8,10 @@ using Keysight.SA.Data;
 using Agilent.SA.Dsp;
 using Agilent.SA.Graph.DrawEngine;
 
-using Agilent.SA.Instrument.Resources;
-using Agilent.SA.MeasurementResources;
 using Agilent.SA.Measurements;
 using Xsa.Presentation.Rtsa;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation
 {
     [View(typeof(FmtSetupView))]

@@ -3,16 +3,15 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements;
 using System;
 using Agilent.SA.Application;
-using Agilent.SA.Application.FileTypes.State;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Data;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

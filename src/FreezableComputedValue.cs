@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -1,9 +1,9 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using System.Diagnostics.CodeAnalysis;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.PlatformDatabase;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

@@ -4,18 +4,16 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
 using Agilent.SA.Graph.DrawEngine;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Requests;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.AcpMeasurement;
 using Agilent.SA.Measurements.IbemMeasurement;
 using Agilent.SA.Measurements.IbspMeasurement;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -4,9 +4,9 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Agilent.SA.Utils.SoftpanelHelpers;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {    

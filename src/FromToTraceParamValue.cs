@@ -1,8 +1,5 @@
-using Agilent.SA.Data;
-using Agilent.SA.Hooks;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Instrument.Shared.Ui;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls.Infrastructure;

@@ -1,4 +1,5 @@
 using Keysight.SA.Data;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

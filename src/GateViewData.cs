@@ -1,8 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Hooks;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Misc;
-using Agilent.SA.Platform.Database;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;

@@ -1,4 +1,5 @@
 using Keysight.SA.Data;
+using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation
 {

@@ -3,6 +3,8 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Graph;
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

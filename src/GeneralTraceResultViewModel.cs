@@ -1,5 +1,4 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
@@ -7,6 +6,7 @@ using Keysight.XFramework.Presentation;
 
 using System;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -6,7 +6,7 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Application;
 using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
-using Keysight.XFramework.Presentation.InterPlugins;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

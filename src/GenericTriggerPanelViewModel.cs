@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -3,13 +3,13 @@ using System.Threading;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
-using Xsa.Presentation.Host.Popup;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Application;
 using Keysight.XFramework.Common;
 using Units = Keysight.XFramework.Common.Units;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

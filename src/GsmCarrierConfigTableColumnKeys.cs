@@ -1,4 +1,3 @@
-using Agilent.SA.App.Common.UI.xFramework.Common;
 using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation

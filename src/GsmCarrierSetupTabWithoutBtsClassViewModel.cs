@@ -1,8 +1,8 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Library;
 
     [View(typeof(GsmCarrierSetupTabView))]
     internal class GsmCarrierSetupTabWithoutBtsClassViewModel : GsmCarrierSetupTabViewModel

@@ -5,6 +5,8 @@ using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Xsa.Presentation.Common.Util;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Agilent.SA.InstInterfaces;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -4,6 +4,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,12 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.MAC.Orfs;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using System;
 using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

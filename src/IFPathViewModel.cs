@@ -3,19 +3,16 @@ using System.Collections.Generic;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.LogicalLicenses;
 using Agilent.SA.Measurements;
 using Agilent.SA.Presentation;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.Sa.System;
-using Agilent.Sa.System.Licensing.Interfaces;
 
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Reflection;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

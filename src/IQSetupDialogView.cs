@@ -3,7 +3,10 @@ using System;
 
 using Keysight.SA.Data;
 
-using Keysight.SA.FrameworkData;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Common;
 
 
 namespace Xsa.Presentation

@@ -1,6 +1,7 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

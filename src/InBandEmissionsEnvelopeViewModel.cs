@@ -9,7 +9,8 @@ using System;
 using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Data.SpecialParams;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -2,26 +2,11 @@ using System.Windows;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Domain;
-using Agilent.SA.Interfaces;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.XFramework.Presentation.Hardkey;
-using Keysight.SA.Hardkeys;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Measurements;
-using Agilent.SA.PlatformDatabase.Types;
-using Agilent.SA.PlatformDatabase.Error;
-using Agilent.SA.Instruments.Shared;
-using Agilent.Licenses;
-using Agilent.SA.Licensing;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.MeasUIInterfaces.SoftPanels;
-using Agilent.SA.MeasUIInterfaces;
-using Keysight.XFramework.Presentation.GestureLibrary;
-using InBandEmissions;
-using Agilent.SA.MeasUIInterfaces.Annotation;
-using Agilent.SA.MeasUIInterfaces.Defaults;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

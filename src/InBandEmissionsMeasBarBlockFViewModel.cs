@@ -1,35 +1,15 @@
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.AutoGesture;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
-using Keysight.XFramework.Presentation.Hardkey;
-using Keysight.XFramework.Common.WpfExtensions;
 
-using Keysight.SA.Domain;
 
-using Agilent.SA.PlatformDatabase;
-using Agilent.SA.PlatformDatabase.Error;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Marker;
-using Agilent.SA.PlatformDatabase.Types;
 using Agilent.SA.Graph;
-using BitUtils;
-using Agilent.SA.Hardkeys.Markers;
-using Keysight.XFramework.VectorTypes;
-using Keysight.XFramework.InstrumentBrowser;
-using Keysight.XFramework.Presentation.ListItemConverter;
 
 using Keysight.SA.Measurements;
 using Agilent.SA.Measurements;
-using Agilent.SA.ModelInterfaces;
-using Agilent.SA.PlatformDatabase.AdvancedAmplitude;
-using Agilent.SA.ModelInterfaces.AdvancedAmplitude;
-using Agilent.SA.MeasUIInterfaces.AmplPanel;
-using LicenseInterfaces;
-using Agilent.SAPhysics;
-using Keysight.XFramework.Presentation.GestureLibrary;
-using Agilent.SA.MeasUIInterfaces;
 using Agilent.SA.LogicalLicenseInterfaces;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,24 +1,12 @@
-using System.ComponentModel.Composition;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Domain;
-using Keysight.XFramework.Presentation.Hardkey;
 using Keysight.XFramework.Model.Common;
-using Keysight.XFramework.Common.WpfExtensions;
 
-using Keysight.SA.Hardkeys;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Measurements;
-using Agilent.SA.PlatformDatabase.Types;
-using Keysight.XFramework.AutoGesture;
-using Agilent.SA.ReferenceData;
-using Keysight.XFramework.Presentation.GestureLibrary;
-using Agilent.SA.Annotations;
-using Agilent.SA.MeasUIInterfaces.Annotation;
-using Keysight.XFramework.Presentation.XAnnotation;
 using Keysight.XFramework.Presentation.InterPlugin;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation

@@ -2,13 +2,10 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 
 using Keysight.XFramework.Common;
-using Keysight.SA.Domain;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.GestureLibrary;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Measurements;
-using Agilent.SA.PlatformDatabase.Error;
-using Keysight.XFramework.Presentation.Hardkey;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

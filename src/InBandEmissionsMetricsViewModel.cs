@@ -6,6 +6,8 @@ using System.Windows.Media;
 using Keysight.XFramework.Common;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -1,8 +1,7 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Domain;
-using Agilent.SA.Interfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

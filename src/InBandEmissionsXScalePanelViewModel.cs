@@ -1,13 +1,8 @@
 using Keysight.XFramework.Common;
-using Keysight.SA.Domain;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Common.WpfExtensions;
-using Keysight.XFramework.Presentation.GestureLibrary;
-using Keysight.XFramework.InstrumentBrowser;
-using Keysight.XFramework.Presentation.ListItemConverter;
-using Agilent.SA.Interfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

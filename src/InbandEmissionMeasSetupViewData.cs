@@ -6,6 +6,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

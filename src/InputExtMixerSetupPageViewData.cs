@@ -1,11 +1,12 @@
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SAPhysics.ExternalMixing;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
+using Keysight.XFramework;
+using System.Windows.Threading;
 
 namespace Xsa.Presentation
 {

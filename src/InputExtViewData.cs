@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Hooks;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

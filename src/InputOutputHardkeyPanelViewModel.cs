@@ -1,4 +1,3 @@
-using Agilent.BasebandStudio.Framework.Bsp.Infrastructure;
 using Keysight.XFramework.Presentation;
 using GestureLib = Keysight.XFramework.Presentation.Gestures;
 using Keysight.XFramework.Common;
@@ -8,8 +7,9 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InternalSource;
 using Keysight.SA.Data;
-using Xsa.Measurement.Core;
 using Xsa.Presentation.Common.HkPanel.IO.Source;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

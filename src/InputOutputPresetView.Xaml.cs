@@ -4,24 +4,17 @@ using System.Threading;
 
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.Graph;
-using Agilent.SA.Hooks;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.Utils;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.Types;
 
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
-using Keysight.XFramework.Presentation.HostDialogs;
-using Keysight.XFramework.Presentation.Ribbon;
-using Keysight.XFramework.Presentation.VIM;
-using Xsa.Presentation.Host.Popup;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Hooks;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.Types;
@@ -11,8 +9,6 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.NativeMemory.Arrays;
-using Xsa.Presentation.Host.Popup;
 
 namespace Xsa.Presentation
 {

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using System;
@@ -5,10 +6,8 @@ namespace Xsa.Presentation
     using System.Linq;
     using System.Windows.Media;
 
-    using Agilent.Common.MemoryManager;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Graph.DrawEngine.Wpf;
-    using Agilent.SA.Instrument.Shared.Utils;
     using Agilent.SA.Measurements;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using static Agilent.SA.Application.ResourceCatalog.EnumDisplayNames;
-using Agilent.SA.GpsaTypes;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation

@@ -5,7 +5,7 @@ using Agilent.SA.Presentation;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Reflection;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Agilent.SA.GpsaTypes;
 using static Agilent.SA.Application.ResourceCatalog.EnumDisplayNames;
 using Keysight.XFramework.Common;
 using System.Linq;

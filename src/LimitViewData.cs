@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
     using System;
@@ -8,7 +10,6 @@ namespace Xsa.Presentation
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.GPSA;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.Measurements.StateFactories;
     using Agilent.SA.Types;
     using Keysight.Ccl.Api.UI;
     using Keysight.SA.Data;

@@ -10,7 +10,9 @@ using Keysight.SA.Data;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Properties;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
+using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation
 {

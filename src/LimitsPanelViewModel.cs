@@ -8,6 +8,8 @@ using Keysight.XFramework.Presentation;
 using Xsa;
 using ViewModelBase = Keysight.XFramework.Presentation.ViewModelBase;
 using IViewValue = Keysight.XFramework.Common.IViewValue;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

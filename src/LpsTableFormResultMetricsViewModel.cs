@@ -4,6 +4,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,13 +1,12 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using System;
     using Keysight.SA.Data;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Measurement.Common;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Measurements;
-    using System.Windows.Forms;
     using Agilent.SA.Measurements.VSA;
 
     [ViewAttribute(typeof(LteAcpWndView))]

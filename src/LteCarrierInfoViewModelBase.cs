@@ -1,13 +1,13 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.LteAdv;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

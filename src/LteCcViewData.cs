@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.HFRX.Licensing;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Shared.Wizard;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;

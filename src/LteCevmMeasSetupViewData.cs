@@ -4,6 +4,7 @@ using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Lte;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

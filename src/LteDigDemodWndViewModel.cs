@@ -1,9 +1,9 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using Keysight.SA.Data;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Measurement.Common;
     using Agilent.SA.Measurements;
     using Agilent.SA.Application.ResourceCatalog;
 

@@ -10,6 +10,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using Keysight.SA.Hooks;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation
 {

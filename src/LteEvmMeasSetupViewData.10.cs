@@ -1,11 +1,7 @@
 using System;
-using Agilent.SA.App.BaseTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Physics;
 using Agilent.SA.Types;
-using Agilent.SA.UserInterface;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.XFramework.Common;

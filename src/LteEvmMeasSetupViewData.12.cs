@@ -1,18 +1,11 @@
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Vsa.LTE.ObjectModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.XFramework.Presentation.InterPlugin.Analysis;
 using System.Collections.Generic;
 using Agilent.SA.Measurements.Lte;
-using Keysight.XFramework.Common.Measurement;
-using Keysight.XFramework.Presentation.GestureLibrary;
-using Keysight.CCL.Api.UI.Scpi;
 using LocalDataTable = Keysight.XFramework.Presentation.LocalDataTable;
-using Keysight.CCL.Api.UI.Scpi.InterfaceModel;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
 
 
 namespace Xsa.Presentation

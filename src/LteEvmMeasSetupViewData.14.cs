@@ -1,14 +1,11 @@
 using System;
 using System.ComponentModel;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Lte;
 using Agilent.SA.Measurements.LteAdvEvm;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.GeneralInstAutoSettingsApi;
-using Keysight.XFramework.Presentation.GestureLibrary;
 using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation

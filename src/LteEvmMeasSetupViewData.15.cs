@@ -1,11 +1,11 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.LteAdvEvm;
 using Agilent.SA.Measurements.Lte;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using System;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

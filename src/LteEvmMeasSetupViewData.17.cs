@@ -11,13 +11,10 @@ namespace Xsa.Presentation
     using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.Lte;
     using Agilent.SA.Measurements.LteAdvEvm;
-    using Agilent.SA.PlatformDatabase;
     using Agilent.SA.Types;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Measurement.Lte;
-    using Xsa.Measurement.Lte.Headless;
 
     public abstract partial class LteEvmMeasSetupViewData : LteViewDataBase
     {

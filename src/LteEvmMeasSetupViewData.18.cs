@@ -2,35 +2,16 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Color;
 using Agilent.SA.Measurements.Lte;
 using Agilent.SA.Measurements.LteAdvEvm;
-using Agilent.SA.Plugins.Presentation;
 using Agilent.SA.Types;
-using Agilent.SA.Vsa.LteAdvEvmShared.Infrastructure.Properties;
-using Agilent.SA.Vsa.LTE.UI.Grid;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using InstConfiguration;
-using Keysight.Ccl.Api.Lxi;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
-using Keysight.SA.FrameworkCore;
-using Keysight.SA.MeasCoreCommon.BasicData.Datasets;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Global;
-using Keysight.XFramework.Model.InterPlugin;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Commands;
-using Keysight.XFramework.Presentation.Exceptions;
-using Keysight.XFramework.Presentation.Extensions;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.XFramework.Presentation.Tokens;
-using Keysight.XFramework.Presentation.Utilities;
 using Microsoft.Win32;
 using System;
 using System.Linq;
-using Xsa.Presentation.Data;
 
 namespace Xsa.Presentation
 {

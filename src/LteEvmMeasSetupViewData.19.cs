@@ -7,6 +7,7 @@ using Agilent.SA.Measurements.LteAdvEvm;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -5,14 +5,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Lte;
-using Agilent.Sa.System;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Platform;
-using Agilent.SA.Vsa.Lte.Control;
 using Agilent.SA.Measurements.LteAdvEvm;
-using Agilent.SA.Vsa.LteAdvEvm.Control;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -3,7 +3,6 @@ namespace Xsa.Presentation
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using Agilent.SA.GpsaTypes;
 	using Agilent.SA.InstInterfaces;
 	using Agilent.SA.Measurements;
 	using Agilent.SA.Measurements.Lte;
@@ -11,7 +10,6 @@ namespace Xsa.Presentation
 	using Agilent.SA.Types;
 	using Keysight.XFramework.Common;
 	using Keysight.XFramework.Presentation;
-	using Keysight.XFramework.Presentation.Charts;
 
 	public abstract partial class LteEvmMeasSetupViewData : LteViewDataBase
 	{

@@ -9,7 +9,6 @@ namespace Xsa.Presentation
     using Agilent.SA.Measurements.LteAdvEvm;
     using Agilent.SA.Serialize;
     using Agilent.SA.Types;
-    using Keysight.NativeMemory.Arrays;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

@@ -2,39 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Agilent.BasebandStudio.AgtWfmPkgLib2;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaInterface;
 using Agilent.SA.Graph.DrawEngine;
-using Agilent.SA.Graph.Gui;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements.Lte;
-using Agilent.SA.Measurements.LteAdvEvmCommon;
 using Agilent.SA.Measurements.LteAdvEvm;
 using Agilent.SA.Measurements.VSA;
-using Agilent.SA.Menu;
-using Agilent.SA.PlatformDatabase;
-using Agilent.SA.Query;
-using Agilent.SA.Trace.DrawEngine;
 using Agilent.SA.Types;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Agilent.SAPhysics;
-using FrameworkPresentationCommon;
-using MeasPresentationCommon;
-using Agilent.SA.Recall;
-using Agilent.SA.Recall.Xsd;
-using Keysight.SA.Common;
 using Keysight.SA.Data;
-using Keysight.SA.Serialize;
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ViewModel;
-using Keysight.XFramework.ViewModel.Controls;
-using Keysight.XFramework.ViewModel.Controls.EventArgs;
 
 
 namespace Xsa.Presentation

@@ -1,9 +1,5 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Dsp.Multimode;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Types.Markers;
-using Agilent.SA.Types.Measurements;
-using InstConfInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 

@@ -3,7 +3,6 @@ namespace Xsa.Presentation
     #region Using
 
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Data;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.Lte;

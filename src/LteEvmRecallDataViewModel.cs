@@ -11,6 +11,7 @@ using System.IO;
 using System.Windows;
 using XPresWpf = Keysight.XFramework.Presentation;
 using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -2,17 +2,11 @@ using System;
 using System.CodeDom.Compiler;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.Ccl.Api.UI.Model.CclUi;
-using Keysight.Ccl.Api.UI.Model.Scpi;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Agilent.SA.Vsa.LTE.UI.Grid;
 
 namespace Xsa.Presentation
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
-using Keysight.XFramework.Util;
 
 namespace Xsa.Presentation
 {

@@ -1,18 +1,14 @@
 namespace Xsa.Presentation
 {
-	using BaseServices;
 	using System;
 	using System.Collections.Generic;
 	using Agilent.SA.Application.ResourceCatalog;
 	using Agilent.SA.InstInterfaces;
-	using Agilent.SA.InstConfInterfaces;
 	using Agilent.SA.Vsa;
 	using Agilent.SA.Dsp;
-	using Agilent.SA.Dsp.BlockProcDM;
 	using Agilent.SA.Measurements;
 	using Keysight.XFramework.Common;
 	using Keysight.XFramework.Presentation;
-	using Keysight.SA.Physics;
     using Keysight.SA.Data;
     using Agilent.SA.Measurements.VSA;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.CcApplicationFramework.Presentation.Internal;
-using Agilent.SA.Graph.Presentation;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.LteAdv;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.SA.Data;

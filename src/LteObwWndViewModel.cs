@@ -1,10 +1,9 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using Keysight.SA.Data;
-    using Keysight.SA.Domain;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Measurement.Common;
     using Agilent.SA.Measurements;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Measurements.VSA;

@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -3,6 +3,7 @@ using Agilent.SA.Serialize;
 using Keysight.XFramework.Presentation;
 using System;
 using System.IO;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
 using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation

@@ -1,6 +1,7 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using XPresWpf = Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
-using Keysight.XFramework.Util;
 
 namespace Xsa.Presentation
 {

@@ -1,8 +1,7 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation
 {
-	using Keysight.SA.Domain;
-	using Keysight.SA.Domain.PQD;
-	using Keysight.XFramework.Measurement.Common;
 	using Keysight.XFramework.Common;
 	using Keysight.XFramework.Presentation;
     using Agilent.SA.InstInterfaces;

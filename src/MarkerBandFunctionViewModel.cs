@@ -3,8 +3,6 @@ namespace Xsa.Presentation
 	using Agilent.SA.Application.ResourceCatalog;
 	using Agilent.SA.GPSA;
 	using Agilent.SA.InstInterfaces;
-	using Agilent.SA.MeasPresentationWpf;
-	using Agilent.Vsa.Display;
 	using Keysight.XFramework.Presentation;
 	using Keysight.XFramework.Common;
 

@@ -3,7 +3,6 @@ namespace Xsa.Presentation
     using System;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.PlatformDatabase;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

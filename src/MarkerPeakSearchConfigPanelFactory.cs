@@ -2,12 +2,10 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ViewComponents;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.InstInterfaces;
-using Keysight.XFramework.Common.Collections;
 
 namespace Xsa.Presentation
 {

@@ -5,7 +5,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using SD147 = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;

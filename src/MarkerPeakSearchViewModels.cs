@@ -1,7 +1,6 @@
 namespace Xsa.Presentation
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Instrument.Shared.X.Defs;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

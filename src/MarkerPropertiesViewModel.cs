@@ -1,10 +1,10 @@
-using Agilent.SA.Application.Components;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using System;
 using Keysight.XFramework.Common;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -3,8 +3,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Collections;
-using Keysight.XFramework.Control;
 using Keysight.XFramework.Presentation;
 using LocatorTokens = MeasCore.LocatorTokens;
 

@@ -8,7 +8,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
-using FuncUnitsWithPrecision = System.Func<System.Func<System.Func<Agilent.SA.Dsp.Units>, Agilent.SA.Dsp.Units>, System.Func<System.Func<Agilent.SA.Dsp.Units>, Agilent.SA.Dsp.Units>>;
+using FuncUnitsWithPrecision = System.Func<System.Func<System.Func<Keysight.XFramework.Common.Units>, Keysight.XFramework.Common.Units>, System.Func<System.Func<Keysight.XFramework.Common.Units>, Keysight.XFramework.Common.Units>>;
+using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation
 {

@@ -4,6 +4,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
+using Data;
 
 namespace Xsa.Presentation
 {

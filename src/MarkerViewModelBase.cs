@@ -1,3 +1,4 @@
+using Xsa.Presentation.Audio;
 namespace Xsa.Presentation
 {
     using Keysight.XFramework.Common;

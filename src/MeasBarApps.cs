@@ -1,11 +1,9 @@
-using Keysight.SA.Presentation.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Designtime;
-using Keysight.XFramework.Controls.Command;
 using Keysight.XFramework.Presentation;
 using System;
-using Agilent.Instr.ControlObject.MeasurementPanel;
-using Keysight.SA.Vsa.LTE.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation
 {

@@ -1,13 +1,12 @@
 using Keysight.XFramework.Common;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.Types;
 using Keysight.XFramework.Presentation;
 using System;
 using Keysight.SA.Data;
 
-using Keysight.SA.FrameworkData;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

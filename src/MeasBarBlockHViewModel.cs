@@ -1,12 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.BlockMemoryManager;
-using Agilent.SA.Measurements.Settings;
-using Agilent.SA.Measurements.Settings.Framework.Standard;
-using Agilent.SA.Models;
-using Agilent.SA.Presentation.Schedulers;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using FrameworkPresentationWpf.NavigationPanelObjects;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
@@ -15,14 +9,9 @@ using System.Xaml;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Dsp;
-using Agilent.SA.Dsp.Calculations;
-using Agilent.SA.Measurements.Adapters.RSA.AmplitudeCorrections;
 using Agilent.SA.Measurements.Misc;
-using Agilent.SA.Measurements.Spectrum;
-using Agilent.SA.Measurements.VLink;
-using Agilent.SA.Presentation.ResXmlResources;
-using Keysight.SA.Data.Core;
 using FwAdapters = Agilent.SA.Measurements.Adapters.Framework;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

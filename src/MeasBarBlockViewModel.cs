@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.BssSetupServices;
-using Agilent.SA.Instrument.Shared.Security;
 using Agilent.SA.Measurements.Misc;
-using Agilent.SA.Models;
-using Agilent.SA.Names;
-using Agilent.SA.Presentation.ResXmlResources;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Keysight.SA.Data.Core;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
+using Keysight.SA.Data;
 
 namespace Xsa.Presentation
 {

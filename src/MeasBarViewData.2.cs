@@ -1,3 +1,4 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
     using System;
@@ -6,25 +7,15 @@ namespace Xsa.Presentation
     using System.Text;
 
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Common;
     using Agilent.SA.GpsaEngine;
-    using Agilent.SA.PlatformDatabase;
     using Agilent.SA.Types;
-    using Agilent.SA.UIDirector.Layout;
     using Agilent.SA.Utils;
-    using Agilent.SA.Utils.Communication;
-    using Agilent.SA.Vsa.UI;
-    using Agilent.SA.Vsa.UI.Presentation;
-    using Agilent.SAPhysics.Interfaces11;
 
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Model.Common;
-    using Keysight.XFramework.Model.InterPlugin;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Host;
 
-    using Xsa.Presentation.Commands;
     using Xsa.Presentation.Common;
     using Xsa.Presentation.Utils;
 

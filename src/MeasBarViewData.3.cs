@@ -1,12 +1,11 @@
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
     using Agilent.SA.Application;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Application.ResourceCatalog.files.Common;
-    using Agilent.SA.Data;
     using Agilent.SA.GpsaEngine;
-    using Agilent.SA.GpsaTypes;
-    using Agilent.SA.Hooks;
     using Agilent.SA.Types;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;

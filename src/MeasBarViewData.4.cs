@@ -7,6 +7,8 @@ using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

@@ -6,20 +6,17 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Graph;
-using Agilent.SA.Graph.Specialized;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Types;
 using Agilent.SA.GPSA;
-using Agilent.SA.Frequency.UI;
-using Agilent.SA.Spa.UI;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.Plugins;
 using Agilent.SA.LogicalLicenseInterfaces;
+using Agilent.SA.Measurements.TxSpur;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -2,18 +2,11 @@ using Agilent.SA;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
-using Agilent.SA.DataModel;
 using Agilent.SA.Dsp;
-using Agilent.SA.GpsaTypes;
-using Agilent.SA.PlatformDatabase.Interfaces;
 using Agilent.SA.Presentation;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.SA.Graph.DrawEngine;
-using Keysight.SA.Graph.DrawEngine.Wpf;
-using Keysight.SA.Hooks.View.Values;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.ValueRange;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Linq;
@@ -21,6 +14,8 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using Agilent.SA.InstInterfaces;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,10 +1,10 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
 	using Agilent.SA.Application.ResourceCatalog;
 	using Keysight.SA.Data;
 	using Agilent.SA.InstInterfaces;
 	using Agilent.SA.MAC.Sem;
-	using Agilent.SAPhysics.Interfaces13;
 	using Keysight.XFramework.Common;
 	using Keysight.XFramework.Presentation;
 	using System;
@@ -12,17 +12,13 @@ namespace Xsa.Presentation
 	using System.Collections.ObjectModel;
 	using System.Linq;
 	using System.Text;
-	using Agilent.SA.Application.ResourceCatalog.Hardware;
 	using Agilent.SA.Application.ResourceCatalog.files.Common;
 	using Agilent.SA.Measurements.WlanEvm;
 	using Xsa.Presentation.Common;
-	using Xsa.Presentation.LteUi;
 	using Agilent.SA.Types;
 	using Xsa.Presentation.BluetoothTxAnalysis;
 	using Agilent.SA.Measurements;
 	using Agilent.SA.InternalSource;
-	using Xsa.Model;
-	using Keysight.SA.Logging;
 
 	public partial class MeasBarViewData : ViewData
 	{

@@ -1,14 +1,11 @@
 using Agilent.SA.Application;
-using Agilent.SA.ApplicationUI;
-using Agilent.SA.Data;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Types;
-using Keysight.NativeMemory;
 using Keysight.XFramework.Common;
 using ResType = Agilent.SA.Application.ResourceCatalog.SCPI.Subsys.VSA.Signal.Input5G.FastFrame;
 using Keysight.SA.Data;
 
-using Keysight.SA.FrameworkData;
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
     public partial class MeasBarViewData : ViewData

@@ -2,27 +2,19 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Agilent.SA;
-using Agilent.SA.Hardware.Impedance;
 using Agilent.SA.Application;
-using Agilent.SA.Application.Defaults;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
-using Agilent.SA.Hardware.Attenuators;
-using Agilent.SA.Hardware.Pathways;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.ManualDesign;
-using Keysight.XFramework.Common.Validation;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using MeasCore;
-using Keysight.SA.Shared.Preselector.InstrumentSettings;
-using Xsa.Measurement.Core;
 using System.Windows.Media.Media3D;
 using System.Runtime.CompilerServices;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,10 +1,9 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Data;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
-    using Keysight.SA.Vsa.Presentation;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using System.Collections.Generic;

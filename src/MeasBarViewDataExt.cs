@@ -1,11 +1,9 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
-    using Agilent.SA.Data;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Types;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
-    using Keysight.SA.Vsa.Presentation;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using System.Collections.Generic;

@@ -1,9 +1,8 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Types;
     using Keysight.SA.Data;
-    using Keysight.SA.Vsa.Presentation;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using System.Linq;

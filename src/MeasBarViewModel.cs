@@ -1,15 +1,13 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Keysight.SA.Data;
 
-using Keysight.SA.FrameworkData;
 using Agilent.SA.Instrument.Shared;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -9,6 +9,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using MeasurementType = Agilent.SA.Measurements.Acpr.MeasurementType;
 using DisplayType = Agilent.SA.Measurements.Acpr.DisplayType;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -2,11 +2,10 @@ using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.UeCommonEnum;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.SoftPanel.Params;
 using System;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

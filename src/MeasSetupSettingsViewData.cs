@@ -5,9 +5,7 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using System.Collections.Generic;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
-using Keysight.XFramework.Common.UeCommonEnum;
-using Keysight.XFramework.Common.Parsers;
-using Keysight.XFramework.Presentation.SoftPanel.Params;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

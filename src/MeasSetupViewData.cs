@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.UeCommonEnum;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

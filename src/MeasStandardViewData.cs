@@ -6,6 +6,7 @@ using Agilent.SA.Types;
 using Agilent.SA.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -6,6 +6,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
 using IN = Agilent.SA.Measurements.IFMonitorSpectrum.NameStrings;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -6,6 +6,8 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

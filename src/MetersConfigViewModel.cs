@@ -2,22 +2,15 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Background;
-using Agilent.SA.Background.Tasks;
 using Agilent.SA.Graph;
-using Agilent.SA.HostInterfaces;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Markers;
-using Agilent.SA.Presentation.Shared;
-using Agilent.SA.Service;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.Vsa.Display.Interop;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Host;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

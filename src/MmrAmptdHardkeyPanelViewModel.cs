@@ -3,6 +3,8 @@ using Keysight.XFramework.Presentation;
 using Each = Keysight.XFramework.Collections.Enumerable;
 
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

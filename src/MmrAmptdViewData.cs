@@ -1,5 +1,4 @@
 using Keysight.XFramework.Common;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation

@@ -1,8 +1,9 @@
-using Keysight.SA.Functionality.Mmr.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 
 namespace Xsa.Presentation

@@ -1,31 +1,12 @@
 #pragma warning disable 108
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Data.Utility;
-using Keysight.SA.Hooks.UI;
 using Keysight.XFramework.Common;
-using Keysight.Ccl.Api.Common.DataObjects;
-using Keysight.Ccl.Api.PXIT.UI;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using Keysight.Ccl.Api.Common.Registrator;
-using Keysight.Ccl.Api.Common.Utility;
-using Keysight.Ccl.Api.PXIT;
-using Keysight.Ccl.Api.PXIT.DataManager;
-using Keysight.Ccl.Api.PXIT.InstrumentDataProvider;
-using Keysight.SA.InstConfInterfaces.UI;
 using InstInterfaces = Agilent.SA.InstInterfaces;
-using Agilent.SA.App5GMeasurements.Vsg.UI;
 using Agilent.SA.Measurements;
 using Util = Keysight.XFramework.Common.Utility;
-using Agilent.SA.App5GMeasurements.UI;
 using Agilent.SA.Types;
-using Agilent.SA.InstInterfaces.Configuration;
-using Agilent.SA.DataSinks;
-using Keysight.SA.Data.Base;
-using Keysight.SA.Data.Host;
-using Keysight.XFramework.Data;
-using Keysight.Ccl.Api.Lxi;
-using Keysight.SA.Data.Services.Loaders;
 
 namespace Xsa.Presentation {
 	#region Summary Row

@@ -2,7 +2,6 @@ using System.Threading;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DemodMeasUtil;
-using Agilent.SA.ModelFramework;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;

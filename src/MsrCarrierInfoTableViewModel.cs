@@ -1,9 +1,8 @@
-using Keysight.Agilent.Platform.ObservableObjects;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.Msr;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,8 +1,6 @@
 namespace Xsa.Presentation
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Data;
-    using Agilent.SA.Measurements.Msr;
     using Agilent.SA.Types;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

@@ -2,13 +2,13 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Msr;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using MsrSoftPanelResource = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

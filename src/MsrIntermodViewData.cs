@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Msr;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace  Xsa.Presentation
 {

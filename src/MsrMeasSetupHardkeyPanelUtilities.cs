@@ -7,6 +7,7 @@ using Agilent.SA.Utils;
 using Xsa.Presentation.Msr;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.SystemInternal;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -2,7 +2,7 @@ using Agilent.SA.InstInterfaces;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.GraphObjects;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -6,10 +6,9 @@ using Keysight.XFramework.Controls;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Msr;
 
-using Agilent.SA.Shared;
 using Agilent.SA.Utils;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -9,6 +9,8 @@ using Agilent.SA.SystemInternal;
 using System.Diagnostics;
 using Keysight.Ccl.Api;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -2,6 +2,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -3,7 +3,6 @@ using Agilent.SA.Measurements.Lte;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Util;
 
 namespace Xsa.Presentation
 {

@@ -5,6 +5,7 @@ using Keysight.XFramework.Presentation.InterPlugin;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -3,6 +3,7 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

@@ -13,7 +13,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Xsa.Measurement.Core;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,24 +1,18 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Dsp;
     using Agilent.SA.Instrument.Shared;
-    using Agilent.SA.Instrument.Shared.Internal.Fga;
-    using Agilent.SA.InstConfInterfaces;
-    using Agilent.SA.Internal;
     using Agilent.SA.Types;
 
     using Keysight.SA.Data;
-    using Keysight.SA.MeasAppCommon.Presentation;
 
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
 
     using Xsa.Presentation.Graph;
-    using Xsa.Presentation.Trace;
-    using Xsa.Presentation.TraceColorStore;
 
-    using TraceInfo = Xsa.Presentation.XBarRSigmaResult.TraceInfo;
 
     /// <summary>
     /// The abstract base of overlay traces result View Model.

@@ -4,6 +4,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using System;
 using System.Collections.Generic;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

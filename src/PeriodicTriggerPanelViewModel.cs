@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

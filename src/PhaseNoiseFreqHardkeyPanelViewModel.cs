@@ -2,6 +2,7 @@ using System.Diagnostics.Contracts;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,7 +1,9 @@
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation
 {
     using System.Collections.Generic;
-    using System.Windows.Forms;
 
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;

@@ -10,9 +10,6 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
-using Agilent.SAPhysics;
-using Agilent.SA.Physics;
-using Agilent.SA.Application.SmartFileServices;
 
 namespace Xsa.Presentation
 {

@@ -8,6 +8,7 @@ using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

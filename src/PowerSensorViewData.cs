@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.NoiseFigure;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

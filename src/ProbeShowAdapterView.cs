@@ -1,9 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.BasebandStudio.Measurements.IQStreaming.UI.Flow;
-using Agilent.SA.Instrument.Shared.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Windows.Media.Imaging;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,6 +1,7 @@
 using System;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     /// <summary>

@@ -4,10 +4,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Utils;
 using Agilent.SA.InstInterfaces;
 using System.Threading;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -5,7 +5,8 @@ using Keysight.XFramework.Presentation;
 using Microsoft.Win32;
 using System.Drawing.Printing;
 using System.Windows.Media.Imaging;
-using Agilent.SA.Instrument.Shared.Utils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

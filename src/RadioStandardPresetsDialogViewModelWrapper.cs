@@ -15,7 +15,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.XFramework.Presentation.GestureLibrary;
 
 namespace Xsa.Presentation 
 {

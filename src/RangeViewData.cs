@@ -1,7 +1,7 @@
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.PlatformDatabase;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

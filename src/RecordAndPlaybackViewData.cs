@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using System;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

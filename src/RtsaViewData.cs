@@ -1,18 +1,15 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Agilent.SA.InputOutput;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Physics;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph;
-using Agilent.SA.Helpers;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.SA.Res;
 using Xsa.Presentation.SweptSA;
 using Xsa.Presentation.Utils;
+using Keysight.XFramework.Presentation;
 
 
 namespace Xsa.Presentation

@@ -1,3 +1,6 @@
+using Agilent.SA.Measurements.TxSpur;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation
 {
     using Agilent.SA.Application.ResourceCatalog;
@@ -6,7 +9,6 @@ namespace Xsa.Presentation
     using Agilent.SA.Measurements;
     using Agilent.SA.Types;
     using Keysight.SA.Data;
-    using Keysight.XFramework.Common.DataModeling;
     using System;
     using System.Collections.Generic;
     using System.Linq;

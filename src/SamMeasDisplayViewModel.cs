@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
 using System;
@@ -11,7 +12,6 @@ using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;

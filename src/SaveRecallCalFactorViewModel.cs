@@ -2,17 +2,15 @@ using System;
 using System.Xml;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Physics.Ifc13;
 using Agilent.SA.Types;
-using Agilent.SAPhysics.Interfaces13;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Serialize;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
-    using Keysight.XFramework.Presentation.Library;
 
     /// <summary>
     /// Save or recall panel for the calibration-factor table; the direction is fixed by the

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
     using System;
@@ -5,8 +6,6 @@ namespace Xsa.Presentation
     using Agilent.SA.Application;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.Measurements.Msr;
-    using Agilent.SA.Msr;
     using Agilent.SA.Serialize;
     using Agilent.SA.SystemInternal;
     using Agilent.SA.Types;

@@ -1,7 +1,6 @@
-using Agilent.SA.Functionality.Mmr;
-using Agilent.SA.Shared.Client;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

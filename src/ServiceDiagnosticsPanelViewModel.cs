@@ -2,15 +2,12 @@ using System;
 using System.Linq;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Instrument.Resources;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Model.Common;
-using Agilent.SA.ScpiControl;
-using Agilent.SA.HardwareIOInterfaces;
 using Agilent.SA.LogicalLicenseInterfaces;
-using Agilent.SA.LicenseHandlerInterfaces;
 using Agilent.SA.Utils;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -1,13 +1,13 @@
 using System;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Instrument.Resources;
 using Keysight.SA.Data;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using System.Collections;
 using Agilent.SA.Types;
-using Agilent.SA.GpsaTypes;
+using Agilent.SA.Application.ResourceCatalog;
+using Data;
 
 namespace Xsa.Presentation
 {

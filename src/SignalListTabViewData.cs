@@ -1,3 +1,5 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Keysight.XFramework;
 namespace Xsa.Presentation
 {
     using System;
@@ -10,7 +12,6 @@ namespace Xsa.Presentation
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.Host.Popup;
 
     /// <summary>
     /// ViewData Class for SignalListTab

@@ -9,6 +9,7 @@ using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

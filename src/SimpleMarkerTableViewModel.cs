@@ -4,6 +4,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {   /// <summary>

@@ -1,8 +1,8 @@
 using Keysight.XFramework.Common;
-using Keysight.XFramework.HostCommon;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Utils;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 namespace Xsa.Presentation
 {
 using System;

@@ -4,15 +4,13 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
 using Agilent.SA.GPSA;
 using Agilent.SA.Measurements;
-using Agilent.Sa.System;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host.Serialization;
-using Keysight.XFramework.Presentation.Utilities;
 using Units = Keysight.XFramework.Common.Units;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

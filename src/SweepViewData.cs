@@ -1,3 +1,5 @@
+using Agilent.SA.Measurements;
+using Keysight.XFramework;
 // ====================
 // SweepViewData.cs
 // ====================
@@ -6,7 +8,6 @@ namespace Xsa.Presentation
     using Agilent.SA.Application;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Application.ResourceCatalog.files.Common;
-    using Agilent.SA.Graph.Win;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Types;
     using Keysight.SA.Data;

@@ -3,6 +3,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.Controls;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

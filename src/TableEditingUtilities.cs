@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using System.Linq;
 using Agilent.SA.GPSA;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InternalSource;
 using Agilent.SA.Application;
@@ -12,16 +11,9 @@ using Keysight.SA.Hooks;
 using Agilent.SA.Instrument.Shared;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.LocalDataTable;
-using Keysight.XFramework.Presentation.SoftPanel.Params;
-using KEYSIGHT.XPLATFORM.SupportLibrary.DB;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Agilent.SA.Xml;
-using Keysight.Ccl.Api.Utility;
-using Keysight.XFramework.Presentation.SoftPanel;
 using Agilent.SA.Types;
-using Keysight.XFramework.SoftPanel.Params;
 
 namespace Xsa.Presentation
 {

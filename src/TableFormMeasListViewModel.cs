@@ -3,10 +3,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application;
-using Keysight.XFramework.Presentation.InterPlugins;
 using Agilent.SA.InstInterfaces;
-using Xsa.Presentation.ACP;
-using Keysight.XFramework.Graphing;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Diagnostics.Contracts;
-using Agilent.SA.Instruments;
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
 using MeasurementType = Agilent.SA.Measurements.Acpr.MeasurementType;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -4,6 +4,7 @@ using Keysight.XFramework.Presentation;
 
 using Point = System.Windows.Point;
 using Int32Rect = System.Windows.Int32Rect;
+using Keysight.SA.Data;
 
 namespace Xsa.Presentation
 {

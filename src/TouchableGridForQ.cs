@@ -1,6 +1,5 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Touch;
 
 namespace Xsa.Presentation
 {

@@ -1,14 +1,12 @@
 using Agilent.SA.Application;
-using Agilent.SA.Application.Menus;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Ui;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ServiceModel;
-using Keysight.XFramework.Views;
 using System;
 using System.Windows;
+using Agilent.SA.Vsa;
+using Data;
 
 
 namespace Xsa.Presentation

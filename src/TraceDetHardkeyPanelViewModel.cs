@@ -3,10 +3,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows;
 using Agilent.SA.Utils;
-using Keysight.XFramework.HostCommon;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

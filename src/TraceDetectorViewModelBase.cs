@@ -1,6 +1,6 @@
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ServiceModel;
-using Keysight.XFramework.Views;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {

@@ -7,6 +7,8 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,29 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.SA.AberrationCorrection;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Dsp.AnalogDemod;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.StateFactories;
-using Agilent.SA.Presentation.VmaCommon.Controls;
 using Agilent.SA.Types;
-using Agilent.SA.View;
 using Agilent.SpecAn.VMA.DataStore;
-using Agilent.Standards.DigitalDemod;
-using Agilent.Standards.Radio;
-using Agilent.Vsa.WlanMeasurements.Parameters;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Presentation.Common.Helper;
-using Keysight.SA.Presentation.Common.ViewModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls.Infrastructure;
 using Keysight.XFramework.Presentation;
 using PhysicalAnalysisResult = Agilent.SpecAn.VMA.DataStore.PhysicalAnalysisResult;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -4,6 +4,7 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation
 {

@@ -7,12 +7,12 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
-using XSys.GraphTraces;
 using Dispatcher = System.Windows.Threading.Dispatcher;
 using DrawingColor = System.Drawing.Color;
 using WindowsColor = System.Windows.Media.Color;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

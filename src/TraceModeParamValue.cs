@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Core;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.SA.InstApp.Common.UI;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Threading;

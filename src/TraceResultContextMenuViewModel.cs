@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Utils;
-using Keysight.XFramework.Presentation.XView.Events;
 using Keysight.XFramework.Model.Common;
 using Agilent.SA.Application.ResourceCatalog;
 

@@ -11,14 +11,12 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.GestureLibrary;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.InstConfiguration;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Graph.BasicGraph;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

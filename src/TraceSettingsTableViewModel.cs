@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -8,6 +8,7 @@ using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

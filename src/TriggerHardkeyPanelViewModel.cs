@@ -3,12 +3,11 @@ using System.Linq;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.GestureLibrary;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.UI;
-using Agilent.SA.Measurements.Spectrum.UI;
 using Agilent.SA.Measurements.Misc;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation
 {

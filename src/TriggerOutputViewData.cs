@@ -9,6 +9,7 @@ using Agilent.SA.Utils;
 
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Agilent.SA.Vsa;
-using Agilent.SA.Vsa.UI;
-using Keysight.SA.FrameworkWpf.Controls;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 

@@ -1,3 +1,6 @@
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Controls;
 namespace Xsa.Presentation
 {
     using System;
@@ -12,13 +15,11 @@ namespace Xsa.Presentation
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.Misc;
-    using Agilent.SA.Presentation.Wpf;
     using Agilent.SA.Types;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.SA.Hooks;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Common.Infrastructure;
     using Keysight.XFramework.Presentation;
 
     [View(typeof(TriggerSettingsPageView))]

@@ -1,17 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.SA.Graph.Drawing.Shared;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
-using Keysight.SA.Framework;
 using Keysight.SA.Data;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.Misc;
 using Agilent.SA.Utils;
 using XConvert = Keysight.XFramework.Common.Utilities.TypeConverter;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

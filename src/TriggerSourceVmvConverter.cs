@@ -6,6 +6,7 @@ using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
+using Agilent.SA.Application.ResourceCatalog;
 
 
 namespace Xsa.Presentation

@@ -6,12 +6,11 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.Controls;
-using Keysight.XFramework.Presentation.Graph;
-using Keysight.XFramework.Presentation.Common;
 using Keysight.SA.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

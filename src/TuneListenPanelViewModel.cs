@@ -1,15 +1,12 @@
 using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Instruments;
-using Agilent.SA.Presentation.Shared;
-using Agilent.SA.Service;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Host;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

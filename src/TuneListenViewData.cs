@@ -7,6 +7,7 @@ using Agilent.SA.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Units = Keysight.XFramework.Common.Units;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

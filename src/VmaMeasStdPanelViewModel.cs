@@ -4,18 +4,13 @@ using System.Linq;
 using System.Text;
 using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.Utilities;
-using Agilent.SA.HostInterfaces;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Presentation.Shared;
-using Agilent.SA.Presentation.Utilities;
-using Agilent.SA.Service;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Host;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

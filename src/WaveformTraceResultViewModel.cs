@@ -10,6 +10,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.ComplexSpectrum;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -1,9 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

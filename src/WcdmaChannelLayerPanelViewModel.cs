@@ -2,6 +2,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

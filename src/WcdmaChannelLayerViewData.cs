@@ -9,7 +9,7 @@ using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.WcdmaEnums;
-using Agilent.SA.Measurements.TestModel;
+using Keysight.XFramework;
 
 
 namespace Xsa.Presentation

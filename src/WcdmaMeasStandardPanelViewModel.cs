@@ -1,7 +1,7 @@
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

@@ -2,7 +2,7 @@ using System;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Model.Common.Views;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.GpsaEnginePluginInterface;
 using Agilent.SA.Types;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -1,9 +1,9 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Common.Controls;
 using Keysight.XFramework.Presentation.Controls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

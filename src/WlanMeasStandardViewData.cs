@@ -5,9 +5,9 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Controls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.Types;
 using Agilent.SA.LogicalLicenseInterfaces;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -2,25 +2,15 @@ using System;
 using System.Collections.Generic;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using Keysight.Ccl.InstConfInterfaces;
-using Agilent.SA.ConfigAlgo.Tools;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ViewModel.Base;
-using Agilent.SA.Measurements.Common.Interfaces;
 using Agilent.SA.Utils;
-using Agilent.SA.Measurements.WMultiFunc.UI;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Types;
-using Keysight.Ccl.Services;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.ParameterValue;
-using Agilent.SA.DataManager.PhysicalQuantity;
-using Agilent.SA.Physics;
-using Agilent.SA.PresentationPhysics;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

@@ -2,6 +2,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

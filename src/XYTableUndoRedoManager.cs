@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
-using Keysight.SA.Hooks.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.LocalDataTable;
 
 namespace Xsa.Presentation
 {

@@ -4,26 +4,16 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.BuiltIns;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Controls.Behaviors;
 
-using Xsa.Presenters;
-using Xsa.ViewModels;
-using Xsa.ViewModels.GswtSA;
-using Xsa.Views.Hardkeys.GswtSA;
-using Xsa.Presenters.GswtSA;
 using Agilent.SA.IACUI;
-using Keysight.XFramework.Controls.GestureLibrary;
 using Keysight.XFramework.Presentation.Controls;
-using Agilent.SA.Data;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Application;
-using Xsa.Presentation.GswtSA;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Vsa.Common.Presenters;
+using Agilent.SA.Vsa;
 
 
 

@@ -3,16 +3,13 @@ using System.Collections.Specialized;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Controls.Prediction;
 using Keysight.XFramework.Presentation;
 
-using Xsa.Common;
-using Agilent.SA.Data;
 using Agilent.SA.IACUI;
 using System.Collections.Generic;
 
-using Xsa.Presenters;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation
 {

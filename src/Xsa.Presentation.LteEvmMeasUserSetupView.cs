@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.NativeMemory.Arrays;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.LteAdvEvm;

@@ -8,6 +8,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using System.Linq;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation
 {

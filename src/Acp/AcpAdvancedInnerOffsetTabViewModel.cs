@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Acp
 {
     using System.Collections.Generic;

@@ -3,10 +3,10 @@ using Agilent.SA.Measurements;
 using Agilent.SA.MAC;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Text;
 using System;
 using System.Collections.Generic;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Acp

@@ -4,13 +4,13 @@ using System.ComponentModel;
 
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Interface;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.LocalDataTable;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.Acpr;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -3,6 +3,7 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

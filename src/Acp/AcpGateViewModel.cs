@@ -3,9 +3,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Util;
 using GateViewViewModel = Xsa.Presentation.Result.GateViewViewModel;
 using IZeroSpanTraceHolder = Agilent.SA.Measurements.IZeroSpanTraceHolder;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

@@ -2,7 +2,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using System.Linq;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Host;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

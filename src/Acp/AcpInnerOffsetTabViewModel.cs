@@ -6,7 +6,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
-using Agilent.SA.Vsa.AcpWpfPresentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

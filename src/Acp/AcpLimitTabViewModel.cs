@@ -1,7 +1,8 @@
 using System.Linq;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Host;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
-using Keysight.XFramework.Presentation.Host;
 using Agilent.SA.Measurements.Acpr;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

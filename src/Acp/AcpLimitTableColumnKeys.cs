@@ -2,9 +2,7 @@ using System;
 
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Interface;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.LocalDataTable;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 

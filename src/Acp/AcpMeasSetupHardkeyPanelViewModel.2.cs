@@ -7,12 +7,12 @@ using Agilent.SA.Dsp;
 
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Interface;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.SA.Hooks.ExtensionProvider;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -6,6 +6,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Windows.Media;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Acp
 {

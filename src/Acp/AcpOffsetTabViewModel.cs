@@ -1,15 +1,11 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Graph.FrameworkCore;
 using Agilent.SA.Types;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.Ccl.Api.Lxi;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Keysight.XFramework.Presentation.Host;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

@@ -5,11 +5,10 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Acpr;
 using Keysight.SA.Data;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
-using Keysight.XFramework.Presentation.Host;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

@@ -5,6 +5,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Methods = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

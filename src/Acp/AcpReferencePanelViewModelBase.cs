@@ -7,8 +7,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
-using Xsa.Presentation.Util;
 using Methods = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Acp

@@ -8,6 +8,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
+using Agilent.SA;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Acp
 {

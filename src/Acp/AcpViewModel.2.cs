@@ -6,15 +6,12 @@ using Agilent.SA.Vsa;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.MeasCommon;
-using Xsa.Vsa.Data;
-using Xsa.Vsa.ObjectModel;
 using Xsa.Presentation.SaveRecall;
-using Xsa.Presentation.Measurements.Acp;
 using Xsa.Presentation.Utils;
 using LocalDataTable = Keysight.XFramework.Presentation.LocalDataTable;
 using TableResultColumn = Keysight.XFramework.Presentation.TableResultColumn;
 using ValueMetadataBase = Keysight.XFramework.Presentation.ValueMetadataBase;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Acp
 {

@@ -3,7 +3,6 @@ namespace Xsa.Presentation.Acp
     using System;
     using System.Collections.Generic;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.Acpr;

@@ -3,6 +3,8 @@ using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

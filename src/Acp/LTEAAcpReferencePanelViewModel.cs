@@ -5,7 +5,8 @@ using Agilent.SA.MAC;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Text;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -1,6 +1,5 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.LteAdv;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Acpr;
 using Agilent.SA.Measurements.LteAdvCommon;
@@ -9,6 +8,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Acp
 {

@@ -3,6 +3,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -1,21 +1,19 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Core;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Xsa.Presentation.Graph;
 using MarkerMode = Agilent.SA.Types.MarkerMode;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -1,6 +1,7 @@
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
+using Agilent.SA.Vsa;
 
 
 

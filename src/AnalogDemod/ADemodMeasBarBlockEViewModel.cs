@@ -9,7 +9,8 @@ using Keysight.SA.Data;
 
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Types;
-using Agilent.SA.Infrastructure;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 
 namespace Xsa.Presentation.AnalogDemod

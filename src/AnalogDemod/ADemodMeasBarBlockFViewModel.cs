@@ -4,6 +4,7 @@ using Keysight.XFramework.Model.Common;
 
 
 using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.AnalogDemod

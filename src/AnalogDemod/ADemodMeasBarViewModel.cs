@@ -1,10 +1,10 @@
-using Agilent.SA.Presentation.MeasCommon;
 
 
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Xsa.Presentation.AnalogDemod;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.AnalogDemod

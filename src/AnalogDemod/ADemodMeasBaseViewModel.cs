@@ -7,21 +7,11 @@ using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Physics;
 using Agilent.SA.Types;
-using Agilent.SA.Util.Service;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.DisplayElement;
-using MeasPresentationCommon.Display;
-using MeasPresentationCommon.Markers;
-using MeasPresentationCommon.Measurements;
-using MeasPresentationCommon.MeasBar;
-using MeasPresentationCommon.Properties;
-using MeasPresentationCommon.Utilities;
-using MeasPresentationCommon.Display.Menu;
-using XMLViewModel;
 using Units = Keysight.XFramework.Common.Units;
 using NumericConverter = Keysight.XFramework.Common.NumericConverter;
+using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation.AnalogDemod
 {

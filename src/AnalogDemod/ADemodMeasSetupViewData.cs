@@ -3,7 +3,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using XStringResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Agilent.SA.InstInterfaces;
-using MeasPresentationInterfaces;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -1,5 +1,4 @@
 using System;
-using Xsa.PresentationCommon.AnalogDemod;
 using Agilent.SA.Types;
 using Graph = Agilent.SA.Graph.DrawEngine;
 
@@ -8,6 +7,8 @@ using Agilent.SA.Measurements.ADemod;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -4,15 +4,15 @@ using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;  // for EnumUtils
-using Agilent.SAPhysics;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Diagnostics;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -5,6 +5,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -4,11 +4,11 @@ using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.XFramework.Model.Common;
 using System;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

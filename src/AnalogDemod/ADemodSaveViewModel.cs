@@ -2,10 +2,11 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Serialize;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.Framework.Presentation.DataViewModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.AnalogDemod

@@ -8,6 +8,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using SystemServices = Keysight.SA.Hooks.SystemServices;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.AnalogDemod
 {

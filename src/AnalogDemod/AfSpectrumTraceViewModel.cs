@@ -1,16 +1,16 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.FrameworkAdapter;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -8,7 +8,6 @@ namespace Xsa.Presentation.AnalogDemod
     using Keysight.SA.Hooks;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Host;
     using System;
     using System.Collections.Generic;
 

@@ -7,6 +7,7 @@ using Agilent.SA.Types;
 using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

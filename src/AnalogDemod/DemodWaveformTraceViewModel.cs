@@ -1,6 +1,6 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.AnalogDemod
 {
-    using Agilent.Sa.Instrument.Shared;
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.SA.Data;
     using Agilent.SA.Dsp;
@@ -9,7 +9,6 @@ namespace Xsa.Presentation.AnalogDemod
     using Agilent.SA.Utils;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Host;
     using System;
     using System.Collections.Generic;
     using Xsa.Presentation.Graph;

@@ -4,15 +4,10 @@ using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 
-using Keysight.SA.SoftPanel;
-using Keysight.SA.SoftPanel.ViewModel;
-using Keysight.SA.SoftPanel.View;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Measurements.Settings;
-using Keysight.XFramework.Measurements.Results;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.LinkedCaptions;
-using Keysight.XFramework.Measurements.PowerResult;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

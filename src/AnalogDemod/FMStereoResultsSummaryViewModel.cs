@@ -4,9 +4,10 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.Framework.Presentation.DataViewModel;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation.AnalogDemod
 {
     /// <summary>

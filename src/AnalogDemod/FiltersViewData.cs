@@ -1,6 +1,5 @@
 using System;
 
-using Agilent.SA.ComponentModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using XStringResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
@@ -8,12 +7,11 @@ using XStringResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResourc
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.ADemod;
-using MeasPresentationInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 
-using Keysight.SA.UI;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
+using Keysight.XFramework;
 
 
 namespace Xsa.Presentation.AnalogDemod

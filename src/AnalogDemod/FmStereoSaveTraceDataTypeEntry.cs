@@ -1,5 +1,7 @@
 using Agilent.SA.Measurements.ADemod;
 using Xsa.Presentation.SaveRecall;
+using Keysight.SA.Data;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -5,6 +5,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.AnalogDemod
 {

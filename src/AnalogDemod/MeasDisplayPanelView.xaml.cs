@@ -25,6 +25,7 @@ using Action = System.Action;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

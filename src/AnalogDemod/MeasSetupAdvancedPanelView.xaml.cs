@@ -23,6 +23,7 @@ using LogicalOperatorParamValue = Keysight.XFramework.Presentation.LogicalOperat
 using Action = System.Action;
 
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

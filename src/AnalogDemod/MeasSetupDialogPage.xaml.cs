@@ -26,6 +26,7 @@ using Action = System.Action;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

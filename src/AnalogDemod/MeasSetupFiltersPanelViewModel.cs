@@ -2,15 +2,12 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.Present.Ccl.Controls;
 using Keysight.SA.Data;
-using Agilent.SA.Graph.Core;
-using Agilent.SA.Infrastructure;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Presentation.MeasCommon;
-using Agilent.SA.Trace;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

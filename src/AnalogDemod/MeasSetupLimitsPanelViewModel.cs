@@ -2,11 +2,11 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using System.Collections.Generic;
-using Keysight.Present.Ccl.Controls;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Infrastructure;
+using Agilent.SA.Vsa;
+using Data;
 
 
 namespace Xsa.Presentation.AnalogDemod

@@ -1,14 +1,13 @@
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.Present.Ccl.Controls;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Presentation.MeasCommon;
-using Agilent.SA.Trace;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -3,6 +3,9 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.AnalogDemod
 {

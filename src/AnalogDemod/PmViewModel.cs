@@ -5,7 +5,6 @@ using Agilent.SA.Measurements.ADemod;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.AnalogDemod {

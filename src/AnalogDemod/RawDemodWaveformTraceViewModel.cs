@@ -12,6 +12,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -7,19 +7,18 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Keysight.Ccl.Api.ComponentRuntime;
-using Keysight.Ccl.Api.UI.Scpi;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.Ccl.Api.UI;
 
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
+using Data;
 #endregion
 
 namespace Xsa.Presentation.AnalogDemod

@@ -1,5 +1,4 @@
 #region Import Directives
-using Agilent.SA.Vsa.AnalogDemod.UI.ObjectModel;
 using System;
 using System.Collections.Generic;
 
@@ -8,7 +7,6 @@ using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
@@ -17,7 +15,8 @@ using System.Windows;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using SA89601Model;
+using Agilent.SA.Vsa;
+using Data;
 #endregion
 
 namespace Xsa.Presentation.AnalogDemod

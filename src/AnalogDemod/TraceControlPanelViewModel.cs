@@ -2,11 +2,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ViewModels;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -13,6 +13,7 @@ using SelectionService = Keysight.XFramework.Model.Common.SelectionService;
 using SsettingsPanelPresentationBase = Keysight.XFramework.Presentation.SettingsPanelPresentationBase;
 using ViewLoadedEventArgs = Keysight.XFramework.Presentation.ViewLoadedEventArgs;
 using PresentationException = Keysight.XFramework.Presentation.PresentationException;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod
 {

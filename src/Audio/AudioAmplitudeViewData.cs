@@ -1,6 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Audio
 {

@@ -1,9 +1,10 @@
 using System;
-using Agilent.SA.Measurements.Audio;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Audio
 {

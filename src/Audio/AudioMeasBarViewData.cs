@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Audio
 {

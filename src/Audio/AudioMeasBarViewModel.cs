@@ -1,6 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.Audio
 {

@@ -3,12 +3,12 @@ using System.Linq;
 using System.Text;
 using Keysight.SA.Data;
 using Agilent.SA.Instrument;
-using Agilent.SA.Measurements.Audio;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.RangeCommon;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Audio
 {

@@ -2,6 +2,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Audio
 {

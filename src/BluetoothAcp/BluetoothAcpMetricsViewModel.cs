@@ -7,7 +7,6 @@ using Xsa.Presentation.Pfer;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Graph;
 using Agilent.SA.Types;
-using Keysight.XFramework.Presentation.ChannelViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using Keysight.XFramework.Common;
@@ -15,6 +14,7 @@ using Agilent.SA.Utils;
 using System.Linq;
 using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.BluetoothAcp

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothAcp
 {

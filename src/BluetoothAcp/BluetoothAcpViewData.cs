@@ -1,12 +1,12 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.AcpMeasurement;
-using Agilent.SA.Measurements.BluetoothEnums;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
+using Agilent.SA.Measurements.IbspMeasurement;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.BluetoothAcp
 {

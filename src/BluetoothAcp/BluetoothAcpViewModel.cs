@@ -1,13 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.AcpMeasurement;
-using Agilent.SA.Measurements.BluetoothEnums;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
 using System.Collections.Generic;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.MonitorSpectrum;
 
 
 namespace Xsa.Presentation.BluetoothAcp

@@ -4,6 +4,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.BluetoothAcp;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothAcp
 {

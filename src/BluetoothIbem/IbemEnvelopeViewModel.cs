@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Agilent.SA.Data.Util;
-using Agilent.SA.Instrument.Graph.Markers;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
@@ -9,6 +7,7 @@ using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
 
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothIbem
 {

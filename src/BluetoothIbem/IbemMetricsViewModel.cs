@@ -1,6 +1,5 @@
 using System;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Instrument.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Presentation;
@@ -8,6 +7,8 @@ using Keysight.SA.Data;
 using Math = System.Math;
 
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.BluetoothIbem
 {

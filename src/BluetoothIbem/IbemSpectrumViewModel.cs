@@ -1,10 +1,6 @@
 using System;
-using Agilent.SA.Common.Util;
-using Agilent.SA.Data.Util;
 using Agilent.SA.Instrument;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Instrument.Graph;
-using Agilent.SA.Instrument.Graph.Markers;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
@@ -13,6 +9,7 @@ using Keysight.SA.Data;
 using IbemMeasurement = Agilent.SA.Measurements.IbemMeasurement;
 
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothIbem
 {

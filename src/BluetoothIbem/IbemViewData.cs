@@ -6,11 +6,12 @@ using Agilent.SA.InstInterfaces;
 
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.IbemMeasurement;
-using Agilent.SA.Measurements.BluetoothEnums;
 using Agilent.SA.Measurements;
 
 using Xsa.Presentation.Utils;
 using Agilent.SA.Types;
+using Agilent.SA.Measurements.IbspMeasurement;
+using Keysight.XFramework.Presentation;
 
 
 namespace Xsa.Presentation.BluetoothIbem

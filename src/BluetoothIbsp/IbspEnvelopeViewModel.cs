@@ -7,6 +7,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothIbsp
 {

@@ -2,12 +2,13 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.BluetoothEnums;
 using Agilent.SA.Measurements.IbspMeasurement;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.TransmitAnalysisMeasurement;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothIbsp
 {

@@ -8,6 +8,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothIbsp
 {

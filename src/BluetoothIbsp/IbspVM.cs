@@ -1,22 +1,16 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.InstrumentModelDHal;
-using Agilent.SA.Measurements.Base;
-using Agilent.SA.Measurements.BluetoothEnums;
-using Agilent.SA.Measurements.BluetoothIbsp;
-using Agilent.SA.Measurements.MeasurementEngine;
-using Agilent.SA.Measurements.SensorDrivens;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using MeasPresentationWpf.Source;
-using MeasPresentationWpf.Source.Utils;
 using System;
 using System.Collections.Generic;
 using Xsa.Presentation.Utils;
 using IbspMeasurement = Agilent.SA.Measurements.IbspMeasurement;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
+using Agilent.SA.Measurements.MonitorSpectrum;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothIbsp
 {

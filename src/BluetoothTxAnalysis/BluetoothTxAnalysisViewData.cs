@@ -1,25 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Model.Common;
-using Agilent.SA.Model.Common.Framework;
-using Agilent.SA.Presentation.Common;
-using Agilent.SA.Presentation.Common.Framework;
-using Agilent.SA.Presentation.Common.InterPlugin;
 using Agilent.SA.Types;
-using Keysight.WPF.Infrastructure.CommandServices;
-using Keysight.WPF.Infrastructure.Framework;
-using Keysight.WPF.Infrastructure.PresentationFramework;
 using Keysight.XFramework.Common;
 
-using Xsa.Model.Common.Converter;
 using Xsa.Presentation.Utils;
 using Keysight.SA.Data;
-using Keysight.SA.Presentation.Framework;
 using System;
 using System.Collections.Generic;
-using Keysight.WPF.Infrastructure.ModelFramework;
-using Xsa.Model.Common.XFWServices;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -3,11 +3,9 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     using System;
     using System.Collections.Generic;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Instrument.Shared;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements;
-    using Agilent.SA.PhysicsInfrastructure.Units;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

@@ -7,6 +7,7 @@ using Keysight.XFramework.Controls;
 using System;
 using System.Resources;
 using PacketTypeEnum = Agilent.SA.MAC.BTEnums.PacketTypeEnum;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

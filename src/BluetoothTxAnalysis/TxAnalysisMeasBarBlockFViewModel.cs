@@ -1,6 +1,7 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Controls;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

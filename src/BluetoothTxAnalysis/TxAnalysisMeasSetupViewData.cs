@@ -2,18 +2,14 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
 {
     using System;
 
-    using Agilent.SA.ApplicationFramework;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Data;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements;
-    using Agilent.SA.TracePipeline;
     using Agilent.SA.Visualization;
 
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.Xsa.Trace;
 
     using LabelAlign = Agilent.SA.Visualization.LabelAlign;
     using MeasSetupViewData = Agilent.SA.Presentation.Measurement.MeasSetupViewData;

@@ -3,33 +3,23 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Media.Converters;
-using Agilent.SA.Action;
-using Agilent.SA.Application.Commands;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.InternalSource;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Common.View;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Vsa;
-using Agilent.SA.Vsa.LTE.UI.Grid;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 #if STUB_PROJECT
 using Keysight.XFramework.Presentation.InterPlugin;
 #endif
-using Keysight.XFramework.UnitTest.Presentation;
-using Keysight.XLink.Model;
-using NORVEVO.HostPresentation.Common.ViewModel;
 
 
 using DataObject = Keysight.SA.Data.DataObject;
-using Keysight.XLink.Presentation.Wpf.Common;
 using IDataObject = Keysight.SA.Data.IDataObject;
 using IEnumValue = Keysight.SA.Data.IEnumValue;
-using Keysight.Ccl.Api.Scpi;
-using Agilent.SA.Instrument.Base;
+using Data;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -1,5 +1,4 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Hooks;
 using Agilent.SA.MAC.BTEnums;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
@@ -7,6 +6,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -10,6 +10,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.BluetoothTxCommon;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -5,12 +5,12 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
-using Arr = Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.BluetoothTxCommon;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

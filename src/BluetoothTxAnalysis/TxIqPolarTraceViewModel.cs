@@ -5,10 +5,8 @@ using System;
 using Keysight.XFramework.Controls;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Keysight.XFramework.Local.Constants;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Agilent.Common.MemoryManager;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 

@@ -2,12 +2,11 @@ using System;
 using Agilent.SA.MAC.BTEnums;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Data.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Xsa.Presentation.Common;
 using static Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

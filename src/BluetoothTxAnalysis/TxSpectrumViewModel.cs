@@ -6,11 +6,10 @@ using Agilent.SA.Utils;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Data.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Xsa.Presentation.Common;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -3,6 +3,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Ccdf
 {

@@ -1,3 +1,6 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.ListPowerStep;
 namespace Xsa.Presentation.Ccdf
 {
     using System;

@@ -2,6 +2,10 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Ccdf;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
+using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Ccdf
 {

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Ccdf {
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

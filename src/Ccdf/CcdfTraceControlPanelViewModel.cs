@@ -8,6 +8,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
+using Agilent.SA.Measurements.NoiseFigure;
+using Data;
 
 namespace Xsa.Presentation.Ccdf
 {

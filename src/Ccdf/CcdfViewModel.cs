@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Ccdf;
@@ -11,10 +10,9 @@ using Xsa.Presentation.SaveRecall;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SAPhysics;
-using Agilent.SAPhysics.Interfaces13.AppState;
-using Keysight.XFramework.Common.Xml;
 using Agilent.SA.Instrument.Shared;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Ccdf
 {

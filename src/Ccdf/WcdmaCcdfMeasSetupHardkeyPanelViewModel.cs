@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Ccdf {
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Common;

@@ -1,3 +1,4 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation.Ccdf {
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.Ccdf;

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Ccdf {
     using System;
     using Agilent.SA.InstInterfaces;

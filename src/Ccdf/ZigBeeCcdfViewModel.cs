@@ -1,7 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using MeasPresentationCommon;
 
 namespace Xsa.Presentation.Ccdf
 {

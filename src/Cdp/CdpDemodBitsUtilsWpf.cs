@@ -4,7 +4,6 @@ using System.Linq;
 using Agilent.SA.Measurements.WcdmaEnums;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using System.Windows.Media;
-using Agilent.SA.MAC.WcdmaDemodCommon;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Keysight.XFramework.Common;
 

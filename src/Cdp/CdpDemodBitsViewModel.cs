@@ -1,9 +1,10 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Cdp
 {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Measurements.CodeDomainWcdma;
-    using Agilent.SA.MAC.WcdmaCodeSearch;
-    using Agilent.SA.MAC.WcdmaDemodCommon;
     using Agilent.SA.Measurements.DemodMeasUtil;
     using Agilent.SA.Measurements.WcdmaEnums;
     using Agilent.SA.Utils;

@@ -1,10 +1,9 @@
-using Agilent.SA.Measurements.ScpiStrings;
 using Agilent.SA.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
-using MeasPresentationCommon.Xsa.Presentation.Models;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp
 {

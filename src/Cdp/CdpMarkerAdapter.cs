@@ -10,6 +10,10 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -5,6 +5,8 @@ using Agilent.SA.Measurements.CodeDomainWcdma;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
+using Data;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.Contracts;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Contracts;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Globalization;
-using Agilent.SA.Measurements.Common.Presentation;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Application;
 using Agilent.SA.Types;
-using CoreApplication.Dao;
-using CoreApplication.DaoTypes;
-using CoreResourceCatalog.Instrument;
-using Agilent.SA.Physics;
 using Agilent.SA.Utils;
 using Agilent.SA.GpsaEngine;
 using GpsaUtilLib = global::Agilent.SA.GpsaEngine.Util;
-using Agilent.SA.GpsaEngine.Data.Structure;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Agilent.SA.Shared.CommonCtrl;
 using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Cdp

@@ -7,6 +7,8 @@ using Keysight.SA.Data;
 
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -1,11 +1,10 @@
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaEngine.Data.Structure;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.MAC;
 using Agilent.SA.Measurements.DemodMeasUtil;
-using Agilent.SA.Data.Support;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp
 {

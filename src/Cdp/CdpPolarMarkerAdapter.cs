@@ -9,6 +9,7 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 
 using NameStrings = Agilent.SA.Measurements.CodeDomainWcdma.NameStrings;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp
 {

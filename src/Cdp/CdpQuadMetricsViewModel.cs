@@ -1,15 +1,15 @@
 using System;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Globalization;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.Common.Presentation;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Types;
 using Agilent.SA.MAC;
 using Agilent.SA.Measurements.DemodMeasUtil;
-using Agilent.SA.Physics;
 using Agilent.SA.Utils;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Cdp
 {

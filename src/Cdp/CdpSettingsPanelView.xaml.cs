@@ -1,12 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.BlockNames;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -4,6 +4,8 @@ using Agilent.SA.Measurements.CodeDomainWcdma;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Cdp
 {

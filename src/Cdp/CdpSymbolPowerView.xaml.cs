@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.BlockNames;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Measurements.MarkerDepInfos;
@@ -13,6 +12,10 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -2,9 +2,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.CodeDomainWcdma;
-using Agilent.SA.Measurements.UI.Measurement.CodeDomainWcdma;
-using Agilent.SA.PhysicalLayerC81;
 using Keysight.XFramework.Common;
+using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -3,6 +3,8 @@ using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -1,6 +1,3 @@
-using Keysight.XFramework.Data;
-using Keysight.XFramework.Event;
-using Keysight.XFramework.Model.Document;
 using System.Windows.Controls;
 
 namespace Xsa.Presentation.Cdp

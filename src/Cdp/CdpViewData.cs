@@ -5,6 +5,7 @@ using Agilent.SA.Measurements.WcdmaEnums;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Utils;
+using YRefPosition = Agilent.SA.Types.YRefPosition;
 
 namespace Xsa.Presentation.Cdp
 {

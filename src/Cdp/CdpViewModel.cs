@@ -7,10 +7,11 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Measurement.CodeDomainWcdma;
 using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.CodeDomainWcdma;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -3,6 +3,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cgsm
 {

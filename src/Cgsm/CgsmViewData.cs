@@ -5,8 +5,8 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Runtime.ExtensibilityFramework;
 using Xsa.Presentation.Utils;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Cgsm
 {

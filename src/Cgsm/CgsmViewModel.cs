@@ -7,8 +7,10 @@ using Keysight.SA.Data;
 using Xsa.Presentation.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Xsa.Presentation.Common.GSM;
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Cgsm
 {

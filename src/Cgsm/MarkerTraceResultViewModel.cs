@@ -1,16 +1,12 @@
-using Agilent.SA.GpsaTypes;
-using Agilent.SA.GpsaTypes.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Infrastructure.Graph;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Xml;
-using Xsa.Presentation.ViewModel.Utils.SA;
 using System.Linq.Expressions;
 using Keysight.XFramework.Controls.Infrastructure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cgsm
 {

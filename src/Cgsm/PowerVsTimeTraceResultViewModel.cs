@@ -5,13 +5,14 @@ using System.Text;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.CombinedGsm;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Graph.DrawEngine.Wpf;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cgsm
 {

@@ -1,8 +1,9 @@
 using System;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Agilent.SA.Shared.ViewModel.Panels.MeasSetup;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

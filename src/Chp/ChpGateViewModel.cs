@@ -1,10 +1,10 @@
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
-using Agilent.SA.Vsa.AcpViewModel;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Chp
 {

@@ -1,6 +1,7 @@
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurement;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.Chp
 {

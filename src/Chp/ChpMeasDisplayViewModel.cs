@@ -1,19 +1,14 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.InstInterfaces.UI;
-using Agilent.SA.IrLib;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.ChannelPower;
-using Agilent.SA.Measurements.ObwMc;
-using Agilent.SA.Measurements.Obw;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Helpers;
 using Xsa.Presentation.Utils;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

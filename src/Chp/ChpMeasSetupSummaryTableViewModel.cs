@@ -1,10 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Measurement;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Chp
 {

@@ -1,12 +1,12 @@
 using System;
 using Agilent.SA.Types;
-using Xsa.Presentation.SoftKeys;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using System.Collections.Generic;
+using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation.Chp
 {

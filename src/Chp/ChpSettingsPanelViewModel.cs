@@ -1,12 +1,12 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Measurement;
-using Keysight.XFramework.Color;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.InstInterfaces.UI;
-using Agilent.SA.IrLib;
-using Agilent.SA.Measurements.ChannelPower;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.WlanEvm;
@@ -14,9 +11,10 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Helpers;
 using Xsa.Presentation.Utils;
 using EnumUtils = Agilent.SA.Utils.EnumUtils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Dsp.Math.Numerical.Frequency.UI;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.IotViewModel;
-using Agilent.SA.Measurements.LTE;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
@@ -15,6 +12,7 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common.Util;
 using Xsa.Presentation.Utils;
 using Xsa.Presentation.Utils.Lte;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Chp
 {

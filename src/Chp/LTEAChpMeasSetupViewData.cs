@@ -1,4 +1,3 @@
-using Xsa.Presentation.MCP.ViewData;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using Agilent.SA.Measurements.ChannelPower;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Chp
 {

@@ -1,13 +1,11 @@
 using System.Collections.Specialized;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Vsa.AcpViewModel;
-using Agilent.SA.Vsa.AcpViewModel.Cdma2k;
-using Agilent.SA.Vsa.AcpViewModel.Nr;
-using Agilent.SA.Vsa.AcpViewModel.Wlan;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -2,11 +2,12 @@ using System;
 using System.Globalization;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Msr;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

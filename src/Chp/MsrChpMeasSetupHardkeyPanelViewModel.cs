@@ -1,8 +1,8 @@
 using System.Collections.Specialized;
-using Xsa.Presentation.SoftKeys;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.SoftKeys;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -1,11 +1,11 @@
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Msr;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Chp
 {

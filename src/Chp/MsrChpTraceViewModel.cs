@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.SA.Measurements.Msr;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Chp
 {

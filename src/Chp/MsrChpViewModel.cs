@@ -9,7 +9,6 @@ namespace Xsa.Presentation.Chp
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Host;
     using Xsa.Presentation.SaveRecall;
     using System.Collections.Generic;
     using System.Linq;

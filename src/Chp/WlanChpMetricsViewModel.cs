@@ -8,10 +8,9 @@ using Keysight.XFramework.Presentation.Controls;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.WlanEvm.SpecAn;
 using System.Windows.Media;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Presentation.Commands;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Chp

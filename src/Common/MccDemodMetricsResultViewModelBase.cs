@@ -8,7 +8,7 @@ using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Dsp;
-using Agilent.SA.InstConfInterfaces;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Common

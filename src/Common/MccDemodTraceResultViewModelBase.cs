@@ -9,11 +9,11 @@ using Keysight.XFramework.Controls.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Agilent.SA.InstConfInterfaces;
 
 #pragma warning disable 649 //"unassigned field" warning
 
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Common
 {

@@ -1,10 +1,10 @@
 using System;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.ComplexSpectrumDefinitions;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Instrument;
-using Xsa.Presentation.StdPanels;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

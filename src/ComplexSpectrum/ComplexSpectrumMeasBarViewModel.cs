@@ -1,8 +1,8 @@
 using Agilent.SA.InstInterfaces;
-using Xsa.Presentation.SoApp;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

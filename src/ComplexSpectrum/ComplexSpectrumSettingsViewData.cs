@@ -1,17 +1,13 @@
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.Map;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Interop;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Dsp;
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.AverageStateFactory;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.UI.GpSA;
 using Keysight.SA.Hooks;
+using Agilent.SA.Measurements.TxSpur;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

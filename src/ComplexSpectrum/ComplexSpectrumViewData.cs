@@ -6,12 +6,12 @@ using Agilent.SA.Measurements;
 using System;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements.ComplexSpectrum;
-using Agilent.SA.Dsp.FourierTransform;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Utils;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
+using Keysight.XFramework;
 namespace Xsa.Presentation.ComplexSpectrum
 {
     internal class FilterSettingsViewData : ViewData

@@ -5,11 +5,12 @@ using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ComplexSpectrum;
 using Keysight.SA.Data;
-using Xsa.Presentation.Common.Spec;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.LtePvT;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -1,4 +1,3 @@
-using Agilent.SA.GpsaEngine.TraceDataBlocks;
 using Agilent.SA.Measurements.ComplexSpectrum;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Presentation;
@@ -6,8 +5,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ClassExtensions;
 using Keysight.SA.Data;
+using Agilent.SA.Measurements.Waveform;
+using Agilent.SA.Vsa;
+using eMarkerMode = Agilent.SA.Measurements.Waveform.eMarkerMode;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -1,4 +1,5 @@
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

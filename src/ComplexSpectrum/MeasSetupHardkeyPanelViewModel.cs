@@ -3,9 +3,10 @@ using Agilent.SA.InstInterfaces;
 using Xsa.Presentation;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using Keysight.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -1,10 +1,11 @@
 using System;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaEngine.TraceDataBlocks;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements.ComplexSpectrum;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -3,6 +3,7 @@ using Xsa.Presentation.Graph;
 using Keysight.XFramework.Presentation;
 using System.Linq.Expressions;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

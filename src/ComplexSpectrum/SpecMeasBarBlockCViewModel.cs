@@ -1,11 +1,11 @@
 using Agilent.SA.InstInterfaces;
-using Xsa.Presentation.SoApp;
 using Keysight.SA;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Linq.Expressions;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ClassExtensions;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -1,14 +1,11 @@
 using Agilent.SA.InstInterfaces;
-using Xsa.Presentation.SoApp;
 using System;
 using Keysight.SA;
-using Keysight.SA.Device;
-using Keysight.SA.Dsp;
-using Keysight.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ClassExtensions;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

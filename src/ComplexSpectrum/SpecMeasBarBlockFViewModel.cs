@@ -4,8 +4,8 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Linq.Expressions;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ClassExtensions;
-using Xsa.Presentation.SoApp;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -7,6 +7,7 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

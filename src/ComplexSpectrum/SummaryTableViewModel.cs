@@ -1,4 +1,7 @@
 using System;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.ComplexSpectrum
 {

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using Xsa.Presentation.Common.Util;
 using Keysight.XFramework.Controls.Infrastructure;
-using Keysight.XFramework.Runtime.ExtensibilityFramework;
 
 namespace Xsa.Presentation.Controls
 {

@@ -1,8 +1,8 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.CustomOfdm
 {
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Application.ResourceCatalog;
 
     /// <summary>

@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.CustomOfdm
 {
     using System;
@@ -11,28 +13,11 @@ namespace Xsa.Presentation.CustomOfdm
     using Keysight.XFramework.Model.Common;
     using System.Windows;
 
-    using Agilent.SA.Ccl.CclPluginModel;
-    using Agilent.SA.Vsa.LTE.UI.Grid;
-    using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-    using Agilent.SA.Application.ResourceCatalog.VsaResources;
-    using Agilent.SA.Vsa.Spectrogram;
 
-    using Agilent.SA.Measurements.CustomOfdm;
-    using Agilent.SA.Utils.Xml;
-    using Agilent.SA.GpsaTypes;
-    using Agilent.SA.Data.GuiTraceData;
-    using Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
     using Keysight.Ccl.Api.UI;
-    using Keysight.CCL.UI;
     using Keysight.SA.Data;
 
-    using MeasCoreCommon;
-    using MeasCoreCommon.Enums;
-    using MeasCoreCommon.Util;
 
-    using Data.GuiTraceData;
-    using Agilent.SA.Data;
-    using Agilent.SA.Filter;
 
     /// <summary>
     /// Shows one table row per burst type or user, read from a flat float list that holds five

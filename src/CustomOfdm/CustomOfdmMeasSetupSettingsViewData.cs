@@ -1,6 +1,5 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.CustomOfdm;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 

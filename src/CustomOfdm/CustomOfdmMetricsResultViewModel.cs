@@ -1,10 +1,11 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.CustomOfdm;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -1,24 +1,18 @@
+using Agilent.SA.Vsa;
+using Keysight.SA.Data;
 namespace Xsa.Presentation.CustomOfdm
 {
     using System;
     using System.Linq;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Data;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.Instrument.Data;
-    using Agilent.SA.Instrument.UI;
-    using Agilent.SA.Measurements.Framework.Resources;
     using Agilent.SA.Serialize;
     using Agilent.SA.SystemInternal;
     using Agilent.SA.Types;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Model.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Host;
-    using Keysight.XFramework.Presentation.XmlProperties;
     using System.Diagnostics;
-    using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-    using Agilent.SA.Measurements.CustomOfdm;
 
     [ViewAttribute(typeof(CustomOfdmSaveRecallDemodInfoView))]
     public class CustomOfdmRecallDemodInfoViewModel : SaveRecallBaseViewModel

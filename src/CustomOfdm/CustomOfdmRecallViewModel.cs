@@ -1,8 +1,7 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.CustomOfdm
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Instrument.Data;
-    using Agilent.SA.Instrument.UI;
     using Agilent.SA.Serialize;
 
     using Keysight.XFramework.Common;

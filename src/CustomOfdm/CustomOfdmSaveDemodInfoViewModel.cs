@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.CustomOfdm;
 using Agilent.SA.Serialize;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
@@ -11,6 +10,7 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -5,6 +5,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.CustomOfdm
 {

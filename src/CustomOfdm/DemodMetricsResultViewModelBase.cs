@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.CustomOfdm
 {
     using System;
@@ -9,18 +10,10 @@ namespace Xsa.Presentation.CustomOfdm
     using System.Windows;
 
     using Agilent.SA.Utils;
-    using Agilent.SA.Data;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Application.ResourceCatalog.VsaResources;
-    using Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
-    using Data.GuiTraceData;
-    using Agilent.SA.Utils.Collections;
 
-    using Agilent.SA.Measurements.CustomOfdm;
-    using Agilent.SA.GpsaTypes;
     using Keysight.XFramework.Controls.Infrastructure;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.Gpsa.Dsp.UI.Infrastructure;
 
     /// <summary>
     /// Base for metric views that show results for one component carrier, picked from the title

@@ -1,21 +1,12 @@
 namespace Xsa.Presentation.CustomOfdm
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
-    using Agilent.SA.Data;
-    using Agilent.SA.Filter;
-    using Agilent.SA.GpsaTypes;
-    using Agilent.SA.Measurements.CustomOfdm;
     using Agilent.SA.Utils;
-    using Agilent.SA.Vsa.LTE.UI.ObjectModel;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using System.Windows;
     using System.Windows.Controls;
     using MeasCore;
-    using MeasCoreCommon;
-    using MeasCoreCommon.Enums;
-    using MeasCoreCommon.Util;
     using System.Runtime.CompilerServices;
 
     /// <summary>

@@ -3,10 +3,9 @@ using System;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.CustomOfdm;
-using Agilent.SA.Measurements.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.CustomOfdm
 {
     using System;
@@ -8,19 +9,12 @@ namespace Xsa.Presentation.CustomOfdm
     using Agilent.SA.Utils;
     using Agilent.SA.InstInterfaces;
     using Keysight.XFramework.Model.Common;
-    using Agilent.SA.Data;
 
     using MeasCore;
-    using MeasCoreCommon.Util;
-    using MeasCoreCommon.InstCoreUtil;
-    using MeasCoreCommon;
     using Agilent.SA.Instrument.Shared;
-    using MeasCoreCommon.Enums;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Measurements.CustomOfdm;
     using System.Windows;
     using Keysight.XFramework.Controls.Infrastructure;
-    using Agilent.SA.GpsaTypes;
 
     /// <summary>
     /// Base for trace views that show results for one component carrier, picked from the title

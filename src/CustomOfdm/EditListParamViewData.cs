@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Common;
 using Keysight.Ccl.Api;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls.Infrastructure;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.LocalDataTable;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.Common.MemoryManager;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.CustomOfdm;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -17,7 +15,10 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using System.Windows.Media;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.Utils;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -1,8 +1,9 @@
 using System;
 using System.Threading;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.CustomOfdm;
 using Keysight.SA.Data;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -2,7 +2,8 @@ using System;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.Custom_OFDM.UI;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.CustomOfdm
 {

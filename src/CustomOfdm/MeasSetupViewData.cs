@@ -1,7 +1,8 @@
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.CustomOfdm;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.CustomOfdm
 {

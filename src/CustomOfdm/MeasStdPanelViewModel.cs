@@ -4,6 +4,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -1,9 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.CustomOfdm;
-using Agilent.SA.Measurements.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -1,13 +1,11 @@
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.CustomOfdm
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Data;
-    using Agilent.SA.Graph.Datatypes;
     using Agilent.SA.Graph.DrawEngine.Wpf;
-    using Agilent.SA.Graphics.Text;
     using Agilent.SA.Instrument;
-    using Agilent.SA.Instrument.Data;
-    using Agilent.SA.Instrument.SettingSetArray;
     using Agilent.SA.Measurements.DDemod;
     using Agilent.SA.SystemInternal;
     using Agilent.SA.Types;
@@ -20,7 +18,6 @@ namespace Xsa.Presentation.CustomOfdm
     using System.Linq;
     using Xsa.Presentation.DDemod;
     using Xsa.Presentation.Graph;
-    using Xsa.Presentation.Utility;
     using Keysight.Ccl.Api.UI;
     using Keysight.Ccl.Api;
 

@@ -7,8 +7,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DDemod;
-using Agilent.SA.Instrument.Enums;
-using FrameworkCore;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.DDemod
 {

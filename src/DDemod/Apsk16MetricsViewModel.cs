@@ -5,6 +5,8 @@ using Agilent.SA.Measurements.DDemod;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 #pragma warning disable 1591
 
 namespace Xsa.Presentation.DDemod
@@ -7,11 +8,9 @@ namespace Xsa.Presentation.DDemod
    using Agilent.SA.Measurements.DDemod;
    using Keysight.SA.Data;
    using Xsa.Presentation.Common;
-   using Xsa.Presentation.FrameworkCommon.Extensions;
    using Keysight.XFramework.Model.Common;
    using Keysight.XFramework.Presentation;
    using Keysight.XFramework.Common;
-   using Keysight.XFramework.GestureLibrary;
 
    [View(typeof(Apsk32MetricsView))]
    public class Apsk32MetricsViewModel : DDemodMetricsResultViewModelBase

@@ -5,6 +5,8 @@ using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,12 +1,12 @@
 using System;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.DDemod;
-using Keysight.SA.Och.UI.Shared;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,9 +1,6 @@
 using System.Windows.Media;
 using Keysight.XFramework.Common;
-using Keysight.Ccl.Api.UI.SCPI;
 using Keysight.SA.Data;
-using Xsa.Model;
-using Xsa.Model.DDemod;
 using Keysight.Ccl.Api.UI;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,10 +3,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DDemod;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.DDemod.Configuration;
 using Agilent.SA.Vsa;
 using Agilent.SA.Vsa.CommonUI.Diagram;
 using ColorConverter = Keysight.XFramework.Common.ColorConverter;
+using Agilent.SA.Measurements.ADemod;
+using Data;
 
 namespace Xsa.Presentation.DDemod {
   [View(typeof(CaptureTimeDialogView))]

@@ -1,13 +1,14 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph;
 using Agilent.SA.Measurements.DDemod;
-using MeasCoreCommon;
 using System;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using System.Windows.Threading;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

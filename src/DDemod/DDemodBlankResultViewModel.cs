@@ -1,10 +1,9 @@
-using MeasCoreCommon;
-using MeasPresentationCommon;
 using Xsa.Presentation.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Available;
+using Agilent.SA.Vsa;
+using Data;
 
 
 namespace Xsa.Presentation.DDemod

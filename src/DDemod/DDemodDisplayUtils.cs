@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DDemod;
-using Agilent.SA.UI.Wpf;
-using Agilent.SAPhysics.Interfaces13;
 using Keysight.SA.Data;
-using Keysight.XFramework.Model.Common.Commands;
 using Keysight.XFramework.Presentation;
 using Math = System.Math;
 using System.Collections;
 using System.Windows.Media;
 using Agilent.SA.InstInterfaces;
-using Keysight.XFramework.Model.InterPlugin;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -3,18 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using Xsa.Common.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Application;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Model.Common;
 using Keysight.SA.Data;
-using Keysight.XFramework.Model.Common.Xml;
 using Agilent.SA.Measurements.DDemod;
-using Agilent.SA.Measurements.DDemod.UI.Utility;
-using Xsa.SA.Host.Common.Presentation.Resource;
-using MeasUI.Common;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.DDemod
 {

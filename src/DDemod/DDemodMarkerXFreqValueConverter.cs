@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Xsa.Model;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
-using Agilent.SA.Vsa.Ddemod;
 using Keysight.Ccl.Api.UI;
 using System.Windows;
 using System.Windows.Data;

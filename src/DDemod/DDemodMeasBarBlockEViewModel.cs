@@ -1,8 +1,7 @@
 using System;
-using Agilent.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Localization;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

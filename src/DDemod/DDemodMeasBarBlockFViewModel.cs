@@ -1,8 +1,8 @@
 using System;
-using Agilent.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Localization;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,14 +1,11 @@
-using Agilent.SA.Application.Control;
-using Agilent.SA.Application.Control.Previewing;
-using Agilent.SA.Application.Displays;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Utils;
-using Agilent.SA.BlockControls.Wpf;
-using Agilent.SA.BlockControls;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using System.Windows;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

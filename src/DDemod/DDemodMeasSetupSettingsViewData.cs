@@ -8,7 +8,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Graph.DrawEngine;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using MeasScience;
 
 namespace Xsa.Presentation.DDemod
 {

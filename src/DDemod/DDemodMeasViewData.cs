@@ -4,13 +4,10 @@ using System.Linq;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Licensing.Interface.Common;
 using Agilent.SA.Measurements.DDemod;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
-using Keysight.XFramework.Controls.RemoteOperation;
 using Xsa.Presentation.Utils;
-using Agilent.SA.InstConfInterfaces;
 using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation.DDemod

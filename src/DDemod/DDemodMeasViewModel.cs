@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DDemod;
@@ -12,6 +11,9 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Measurements.MonitorSpectrum;
 
 namespace Xsa.Presentation.DDemod
 {

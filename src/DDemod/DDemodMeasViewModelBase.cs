@@ -1,12 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.InstConfInterfaces;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DDemod;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Controls.RemoteOperation;
-using Keysight.XFramework.DataFlow;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;

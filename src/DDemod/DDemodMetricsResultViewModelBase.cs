@@ -1,13 +1,11 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.DDemod
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using Agilent.SA.Measurements.DDemod;
-    using Keysight.Platform.SA.View.Extensions.Legacy.Application;
     using Keysight.SA.Data;
-    using Keysight.Ux.Base.SA.View.Extensions;
-    using Keysight.Ux.Base.SA.View.Extensions.Actions;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Controls;
     using Keysight.XFramework.Controls.Infrastructure;

@@ -2,6 +2,7 @@ using Agilent.SA.Measurements.DDemod;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

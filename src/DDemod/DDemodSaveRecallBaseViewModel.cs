@@ -9,6 +9,7 @@ using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -2,6 +2,7 @@ using Xsa.Presentation.SaveRecall;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements.DDemod;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -4,6 +4,7 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Types;
 using ValueConverter = Keysight.XFramework.Common.ValueConverter;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ComponentModel;
 using System.Windows;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Controls.Infrastructure;
@@ -13,6 +12,8 @@ using Agilent.SA.GPSA;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DDemod;
+using Agilent.SA.Vsa;
+using DataObject = System.Windows.DataObject;
 
 namespace Xsa.Presentation.DDemod
 {

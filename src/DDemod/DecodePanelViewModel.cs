@@ -1,28 +1,10 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.DDemod;
-using Agilent.SA.Measurements.DDemod.Configuration;
 using Agilent.SA.Vsa;
-using Agilent.SA.Vsa.DDemod.Configuration;
 using Agilent.SA.Vsa.CommonUI.Diagram;
-using Agilent.SA.Vsa.GridControlWpf;
 using Agilent.SA.Vsa.CommonUI;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Vsa.LTE.Uplink.UI.ObjectModel;
-using Agilent.SA.Vsa.SoftpanelWpf;
-using Keysight.XFramework.Presentation.Marker;
-using Keysight.Ccl.Api.UI.Scpi;
-using Agilent.SA.Vsa.Ui;
-using Agilent.SA.Vsa.Ui.SpecificResultDisplay;
-using Agilent.SA.Vsa.CommonUI.Marker;
-using Agilent.SA.Vsa.LTE.UI;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Agilent.SA.Vsa.DoubleDGraphControlWpf;
-using Agilent.SA.Vsa.DoubleDGraphControlWpf.BarGraph;
-using Agilent.SA.Vsa.GridControlWpf.ViewModel;
-using Agilent.SA.Vsa.GridControlWpf.ViewModel.PrbTable;
-using Agilent.SA.Vsa.ConstellationGraphControlWpf;
-using Agilent.SA.Vsa.MarkerWpf.ViewModel;
 using EvmTrace = Agilent.SA.Vsa.CommonUI.Diagram.EvmTrace;
 
 

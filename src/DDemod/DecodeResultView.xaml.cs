@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Controls.DataBinding;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Presentation.DataBinding;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -7,7 +7,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Graph;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
-using Keysight.XFramework.Model.Common.Common;
+using Agilent.SA.GPSA;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,5 +1,4 @@
 using Agilent.SA.Measurements.DDemod;
-using Keysight.NativeMemory.Arrays;
 using System.Linq.Expressions;
 using Keysight.SA.Data;
 using System;
@@ -7,21 +6,11 @@ using System.Linq;
 using System.Text;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Collections;
-using Agilent.SA.Vsa.LTE.UI.Grid;
-using Keysight.XFramework.Documentation;
-using Keysight.SA.Data.Common;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.DDemod.InterPlugin;
 using Agilent.SA.Utils;
-using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Common;
-using Agilent.SA.Vsa.Display.Interop;
-using Keysight.XFramework.Presentation.ValueConverters;
-using Xsa.Common.Utility;
-using Xsa.Measurements.Common;
-using D = Agilent.SA.Vsa.Display.Interop;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -5,6 +5,7 @@ using Keysight.XFramework.Presentation;
 using System;
 using Xsa.Presentation.Common;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

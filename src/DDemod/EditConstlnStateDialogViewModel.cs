@@ -4,8 +4,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.InterPlugin.Services;
 using Xsa.Presentation.Graphs;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

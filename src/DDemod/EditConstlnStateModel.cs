@@ -4,6 +4,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graphs;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

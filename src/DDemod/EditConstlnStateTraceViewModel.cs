@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -2,7 +2,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Keysight.SA.Data;
-using Keysight.SA.Fx;
 
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DDemod;
@@ -12,6 +11,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 
 using Keysight.XFramework.Controls.Infrastructure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -5,6 +5,8 @@ using Keysight.XFramework.Presentation;
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,9 +1,9 @@
-using System.ComponentModel.Composition;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

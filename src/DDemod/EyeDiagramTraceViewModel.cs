@@ -1,9 +1,10 @@
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.DDemod;
 
-using Agilent.Common.MemoryManager;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;

@@ -5,6 +5,8 @@ using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Common;
 using Agilent.SA.Measurements.DDemod;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

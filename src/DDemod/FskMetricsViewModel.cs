@@ -6,6 +6,7 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.DDemod;
 using sp = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
 using StyleResx = Xsa.Presentation.Common.FilledColorMethods;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,26 +1,21 @@
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.DDemod
 {
     using System;
     using System.Collections.Generic;
     using System.Windows.Media;
     using Keysight.Ccl.Api.UI;
-    using Agilent.Common.MemoryManager;
-    using Keysight.NativeMemory.Interop.Managed;
     using Keysight.SA.Data;
-    using Keysight.SA.Data.DataObjects;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Common;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Dsp;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Graph.DrawEngine.Wpf;
-    using Agilent.SA.Instrument.Shared.Utils;
-    using Agilent.SA.Vsa.LTE.UI.Grid;
     using Agilent.SA.Measurements.DDemod;
     using Xsa.Presentation.Graph;
     using Xsa.Presentation.Graphs.RenderCallbacks;
-    using Agilent.SAPhysics;
 
     [View(typeof(IqConstellationTraceView))]
     class IqConstlnTrcViewModel : DDemodTraceResultViewModelBase

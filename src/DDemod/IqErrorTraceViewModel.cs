@@ -7,12 +7,14 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.GestureLibrary;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Utils;
 using Agilent.SA.Dsp;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

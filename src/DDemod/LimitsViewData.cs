@@ -4,6 +4,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DDemod;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
+using Keysight.XFramework;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.DDemod
 {

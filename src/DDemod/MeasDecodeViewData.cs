@@ -1,23 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.SA.Manager.Common;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DDemod;
-using Agilent.SA.Names;
-using Agilent.SA.Parameters;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.ToolTips;
-using Agilent.SA.Application.ResourceCatalog.StatusBar;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Common.Schedulers;
 using Keysight.XFramework.Common;
-using Keysight.SA.Parameters.Backend;
 using Keysight.SA.Data;
-using Keysight.XFramework.Common.Parsers;
-using Keysight.XFramework.Presentation.Host;
 using Agilent.SA.Types;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.DDemod
 {

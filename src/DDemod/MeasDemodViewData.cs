@@ -8,6 +8,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.QpskEvm;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.DDemod
 {

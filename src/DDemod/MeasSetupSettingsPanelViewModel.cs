@@ -1,13 +1,10 @@
-using Agilent.SA.Vsa.LTE.UI.Grid;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Collections;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Documentation;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Common;
-using Xsa.Common.Utility;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.DDemod
 {

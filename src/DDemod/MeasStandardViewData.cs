@@ -1,18 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Data.Settings;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Common;
-using Keysight.XFramework.Presentation.Host;
-using Keysight.XFramework.Presentation.Host.Command;
-using Keysight.XFramework.Presentation.Host.Navigation;
-using MeasScience;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.DDemod
 {

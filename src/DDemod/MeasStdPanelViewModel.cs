@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Agilent.SA;
-using Agilent.SA.Application.Forms.SettingsPanels;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.Instruments;
-using Agilent.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

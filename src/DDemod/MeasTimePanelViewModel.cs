@@ -1,9 +1,8 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.Instruments;
-using Agilent.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

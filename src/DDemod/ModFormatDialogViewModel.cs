@@ -7,9 +7,9 @@ using Agilent.SA.Utils;
 using Agilent.SA.Measurements.DDemod;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ValueDefinitions;
 using System.Windows.Data;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -5,8 +5,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
-using Xsa.Presentation.DDemod.Base;
 using Locator = Keysight.XFramework.Common.Locator;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

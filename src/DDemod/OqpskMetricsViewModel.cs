@@ -5,6 +5,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod {
 

@@ -1,6 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.DDemod.Common;
 using Agilent.SA.Measurements.DDemod;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

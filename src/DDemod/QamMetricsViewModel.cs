@@ -1,10 +1,11 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.DDemod
 {
     using System;
     using System.Runtime.CompilerServices;
     using Keysight.XFramework;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.InterPlugin;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Presentation.InterPlugin;
 

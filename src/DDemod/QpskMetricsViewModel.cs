@@ -1,23 +1,13 @@
 using System;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
-using Agilent.SA.Presentation.Executable;
-using Agilent.SA.Application.Common.ObjectModel;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.HostData;
 using Agilent.SA.Measurements.DDemod;
 using Keysight.SA.Hooks;
 using Keysight.SA.Data;
-using Agilent.SA.UserData;
-using Keysight.XFramework.Instr;
 using Keysight.XFramework;
-using Agilent.SA.Application.ResourceCatalog.Applications.VSA;
-using Agilent.SA.Measurements.DDemod.QPSKMeasUtil;
-using Keysight.XFramework.Presentation.ResultData;
-using Agilent.SA.Application.BaseModel;
-using Agilent.SA.Presentation.Utility.Module;
-using Agilent.SA.Application.ResourceCatalog.Docking;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.DDemod

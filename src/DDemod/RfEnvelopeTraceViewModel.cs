@@ -14,6 +14,10 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.DDemod {
 /// <summary>

@@ -2,6 +2,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.DDemod
 {

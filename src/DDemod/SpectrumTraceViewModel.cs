@@ -1,42 +1,26 @@
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.DDemod {
     using System;
 
-    using Keysight.SA.Infrastructure.Annotation.AutoGeneratable;
-    using Keysight.SA.Infrastructure.Grouping;
     using Keysight.Ccl.Api.UI;
-    using Keysight.NativeMemory;
     
-    using Keysight.SA.Instrument.Shared;
     using Keysight.SA.Measurements;
     using Keysight.SA.Data;
-    using Keysight.SA.Graph;
     using Keysight.SA.Hooks;
     
     using Agilent.SA.Utils;
     using Agilent.SA.Dsp;
     using Agilent.SA.Graph.DrawEngine.Wpf;
-    using Agilent.SA.Graph.Infrastructure.Interface;
-    using Agilent.SA.Instrument.Interface;
     using Agilent.SA.GpsaEngine;
-    using Agilent.SA.GpsaTypes;
-    using Agilent.SA.Licensing;
-    using Agilent.SA.PlatformDatabase;
-    using Agilent.SA.InstUi.SCPI;
-    using Agilent.SA.Application.ModeUserProperty;
     using Agilent.SA.Measurements.DDemod;
-    using Agilent.SA.Measurements.Instrumentation;
-    using Agilent.SA.Measurements.Instrumentation.Display;
-    using Agilent.SA.Measurements.Instrumentation.Marker;
-    using Agilent.SA.Application.DataService;
-    using Agilent.SA.Context;
-    using Agilent.SA.ProgramLogic;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Types;
     
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation.Controls;
-    using Keysight.XFramework.Presentation.BasicTable;
     
     using Xsa.Presentation;
     using Xsa.Presentation.Graph;

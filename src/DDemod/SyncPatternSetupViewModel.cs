@@ -9,6 +9,7 @@ using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.Composition;
 using System.Runtime.Serialization.Formatters;
 
 using Keysight.XFramework.Common;
@@ -9,7 +8,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
-using Agilent.SA.Vsa.Analog.Settings;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

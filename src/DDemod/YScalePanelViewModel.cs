@@ -2,20 +2,14 @@ using System;
 using System.Diagnostics;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.Instrument;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Impl;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.CCl.Api.Scpi;
-using Keysight.CCl.Api.Scpi.Impl;
-using Keysight.XFramework.Common.Tools;
-using Agilent.Physics;
-using Keysight.CCl.Api.UI.Scpi;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.DDemod
 {

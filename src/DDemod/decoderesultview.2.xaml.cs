@@ -5,8 +5,10 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.DataBinding;
 using Agilent.SA.Measurements.DDemod;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.DDemod
 {

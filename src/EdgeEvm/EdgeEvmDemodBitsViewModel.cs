@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Media;
-using Agilent.SA.Controls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Keysight.Ccl.Api.UI;
@@ -11,6 +10,8 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation.Controls;
 using Xsa.Presentation.Controls;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

@@ -1,5 +1,5 @@
-using Agilent.SA.Measurements.EdgeEvm;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.EdgeEvm
 {
 	internal class EdgeEvmMarkerAdapter : Xsa.Presentation.Graph.MarkerAdapter

@@ -3,9 +3,8 @@ using Keysight.XFramework.Presentation;
 
 using Agilent.SA.InstInterfaces;
 
-using Xsa.Common.Definition;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.Common.Helper;
+using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

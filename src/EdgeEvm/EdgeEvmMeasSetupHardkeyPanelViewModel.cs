@@ -9,6 +9,8 @@ using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 
 using Xsa.Presentation.Common.HkPanel.Setup;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

@@ -1,12 +1,11 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation.EdgeEvm
 {
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.EdgeEvm;
 using Agilent.SA.Types;
-using Agilent.SA.Types.SystemServices;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;

@@ -1,12 +1,13 @@
 using System;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.EdgeEvm;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

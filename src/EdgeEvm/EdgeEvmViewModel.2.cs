@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.EdgeEvm;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Measurements.ADemod;
 
 namespace Xsa.Presentation.EdgeEvm
 {

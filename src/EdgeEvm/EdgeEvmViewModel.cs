@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.Composition;
 using System.Windows;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Application.ResourceCatalog;

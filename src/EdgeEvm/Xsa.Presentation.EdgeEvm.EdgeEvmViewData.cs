@@ -1,3 +1,4 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation.EdgeEvm
 {
     using Agilent.SA.Application.ResourceCatalog;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Types;
@@ -13,6 +12,7 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Xsa.Presentation.Utils;
 using static Keysight.XFramework.Presentation.InterPlugin.WpfInterPluginExtensions;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi
 {

@@ -1,9 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Names;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi
 {

@@ -1,5 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi
 {

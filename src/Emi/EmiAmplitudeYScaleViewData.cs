@@ -3,14 +3,9 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
-using Keysight.XFramework.Common.InstAgent;
-using MeasPresentationCommon;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Reflection;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Offscreen;
 using Agilent.SA.Measurements;
-using Keysight.XFramework.Model.Base;
 
 namespace Xsa.Presentation.Emi
 {

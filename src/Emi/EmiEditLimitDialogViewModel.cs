@@ -1,8 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Measure.Limits.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
+using Agilent.SA.Vsa;
 
 // ReSharper disable once CheckNamespace
 

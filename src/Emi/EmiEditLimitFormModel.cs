@@ -1,10 +1,10 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Measure.Limits.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi
 {

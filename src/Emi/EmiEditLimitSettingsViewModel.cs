@@ -5,8 +5,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Agilent.SA.Data;
-using Keysight.XFramework.Measure.Limits.Data;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.Utils;
 
 namespace Xsa.Presentation.Emi
 {

@@ -3,7 +3,8 @@ using Agilent.SA.Instrument.Shared;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XInstrument.Util;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Emi
 {

@@ -4,6 +4,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi
 {

@@ -2,6 +2,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.Emi
 {

@@ -3,6 +3,7 @@ using Keysight.XFramework.Presentation;
 using System.Windows;
 using System.Windows.Controls;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi
 {

@@ -1,13 +1,9 @@
 using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Demod;
 using Agilent.SA.Graph;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.FrequencyScan;
-using Agilent.SA.Names;
-using Agilent.SA.Presentation.CommonTypes;
 using Agilent.SA.Types;
-using Agilent.SAPhysics;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
@@ -15,6 +11,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Xsa.Presentation.Common;
+using Agilent.SA.Measurements.NoiseFigure;
+using Keysight.XFramework;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Emi
 {

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
-using Agilent.SA.Graph.DrawEngine.Plot;
-using Agilent.SA.Graph.DrawEngine.Plot.Wpf;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.PlatformDatabase;
-using Keysight.NativeMemory.Arrays;
+using Agilent.SA.Vsa;
+using Data;
+using IDataObject = System.Windows.IDataObject;
 
 namespace Xsa.Presentation.Emi
 {

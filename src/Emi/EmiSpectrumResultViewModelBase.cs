@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CC = System.Convert;
 
-using Agilent.SA.Plugin;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Keysight.SA.Data;
@@ -10,10 +9,10 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Hooks;
 using System.Windows.Markup;
 using Keysight.XFramework.Common;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi
 {

@@ -1,11 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.FrequencyScan;
-using Agilent.SAPhysics;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using static Keysight.XFramework.Presentation.InterPlugin.WpfInterPluginExtensions;
+using Agilent.SA.Measurements.NoiseFigure;
+using Data;
 
 namespace Xsa.Presentation.Emi
 {

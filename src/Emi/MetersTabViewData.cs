@@ -9,6 +9,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Action = System.Action;
 using NameStrings = Agilent.SA.Measurements.FrequencyScan.NameStrings;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi
 {

@@ -4,6 +4,8 @@ using Agilent.SA.Measurements.IFMonitorSpectrum;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Emi
 {

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using CC = System.Convert;
 
-using Agilent.SA.Plugin;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Keysight.SA.Data;
@@ -10,7 +9,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Hooks;
 using System.Windows.Data;
 using System.Windows.Markup;
 

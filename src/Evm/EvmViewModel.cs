@@ -5,7 +5,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Evm;
 
 namespace Xsa.Presentation.Evm
 {

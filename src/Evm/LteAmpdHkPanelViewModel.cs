@@ -1,9 +1,9 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.LteAdvEvm;
 using Keysight.SA.Data;
-using Keysight.SA.Measurements.LteAdvEvmUI;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

@@ -2,18 +2,13 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.GeneralSettings;
 using Agilent.SA.Measurements.LteAdvEvm;
-using Agilent.SA.Measurements.LTE;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.ViewModels;
 using Keysight.XFramework.Presentation.Controls;
-using Keysight.XFramework.Presentation.Host;
-using Keysight.XFramework.Presentation.Personalities;
 using Agilent.SA.Measurements.VSA;
-using Keysight.XFramework.Commands;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Evm

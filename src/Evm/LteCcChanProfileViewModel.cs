@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
    using System;
@@ -7,9 +8,7 @@ namespace Xsa.Presentation.Evm
     using Keysight.XFramework.Presentation;
     using Keysight.SA.Data;
     using Agilent.SA.Types;
-    using Agilent.SA.Vsa.LTE.UI.Grid;
     using Agilent.SA.InstInterfaces;
-    using Keysight.SA.Measurements.LteAdvEvmUI;
     using System.Windows;
 
     /// <summary>

@@ -1,9 +1,9 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.LteAdvEvm;
-    using Agilent.SA.Measurements.LteAdvEvm.Adaptation;
     using Agilent.SA.Serialize;
     using Agilent.SA.Types;
     using Keysight.XFramework.Common;

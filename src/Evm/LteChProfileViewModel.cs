@@ -3,6 +3,8 @@ using MeasCore;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Evm
 {

@@ -1,6 +1,4 @@
-using Keysight.XFramework.Base;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.View;
 
 namespace Xsa.Presentation.Evm
 {

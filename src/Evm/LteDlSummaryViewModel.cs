@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
     using System.Diagnostics.CodeAnalysis;
@@ -5,7 +6,6 @@ namespace Xsa.Presentation.Evm
     using Keysight.XFramework.Presentation;
 
     using Agilent.SA.Application.ResourceCatalog;
-    using Keysight.XFramework.Presentation.Host;
 
     /// <summary>
     /// The view model for DL user summary. The view page corresponding to this view model: LteDlSummaryView.xaml.

@@ -4,9 +4,9 @@ using System.Windows;
 
 
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

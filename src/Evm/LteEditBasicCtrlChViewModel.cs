@@ -5,6 +5,7 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.LteAdvEvm;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Serialize;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

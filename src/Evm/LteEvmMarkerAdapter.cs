@@ -1,14 +1,12 @@
-using Xsa.Presentation.Container;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Spectrum;
 
 using Agilent.SA.Measurements.LteAdvEvm;
-using VSA_System;
-using VSA_TraceView;
 using Agilent.SA.Measurements.VSA;
-using Agilent.Vsa.Util;
-using Agilent.SA.ShortQueryInterface;
-using Agilent.SA.GpsaEngine.Common;
+using Agilent.SA.Types;
+using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
+using Keysight.SA.Data;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation.Evm
 {

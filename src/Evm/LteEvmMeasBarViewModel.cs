@@ -1,12 +1,10 @@
-using Agilent.SA.Gpsa.PersistState;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Xsa.Presentation.Evm;
 using Agilent.SA.Measurements.LteAdvEvm;
-using Agilent.SA.GpsaEngine.Common;
-using Keysight.View.Infra;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Evm

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Agilent.SA.Measurements.VSA;
-using Agilent.SA.PlatformDatabase;
 using Xsa.Presentation.SaveRecall;
 
 using Keysight.XFramework.Common;
@@ -11,14 +10,13 @@ using Keysight.Ccl.Api;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Common;
 using Agilent.SA.InstInterfaces;
-using PS = Xsa.Presentation.Common.PresentationService;
 using Agilent.SA.Types;
-using Keysight.XFramework.Common.QueryServices;
 using Agilent.SA.Serialize;
 using Agilent.SA.Utils;
 using AccessLevelType = Keysight.XFramework.Common.AccessLevelType;
 using Agilent.SA.SystemInternal;
 using System.Diagnostics;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

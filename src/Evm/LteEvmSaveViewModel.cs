@@ -1,19 +1,11 @@
 using System.Linq;
-using Keysight.SA.Infrastructure.Logging;
-using Keysight.SA.Infrastructure.Utility;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Attributes;
-using Keysight.XFramework.Presentation.BindingBehaviors;
-using Keysight.XFramework.Presentation.BindingBehaviors.Interface;
-using Keysight.XFramework.Presentation.ScreenTypes;
-using Xsa.Presentation.Base;
-using Keysight.XFramework.Presentation.Utilities;
 using Xsa.Presentation.SaveRecall;
 
-using Agilent.SA.Measurements.Fsk;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

@@ -1,13 +1,13 @@
+using Agilent.SA.Vsa;
+using Xsa.Presentation.CustomOfdm;
 namespace Xsa.Presentation.Evm
 {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.LteAdvEvm;
-    using Agilent.SA.Vsa.LTE.UI.Grid;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.LTEA;
 
     /// <summary>
     /// Implementation of the LTE ADV EVM Hardkey panel View Model

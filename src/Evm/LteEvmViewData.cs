@@ -8,6 +8,7 @@ using Agilent.SA.Measurements.VSA;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Utils;
 using Xsa.Presentation.Utils.Lte;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Evm
 {

@@ -3,33 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using Agilent.SAPhysics;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Common;
 using Agilent.SA.Dsp;
-using Agilent.SA.Graph.ObjectModel;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.LteAdvEvm;
 using Agilent.SA.Measurements.VSA;
-using Agilent.SA.Physics;
-using Agilent.SA.Scpi.Commands;
 using Agilent.SA.Types;
-using Agilent.SA.Vsa.LTE.UI.Grid;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Agilent.SA.VSA;
-using Agilent.SA.VSA.GraphView;
-using Agilent.SA.VSA.SoftpanelView;
 using Keysight.SA.Data;
-using Keysight.SA.Resources;
-using Keysight.SA.XFUiFramework.DockManager;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ModelBrowser;
 using Units = Keysight.XFramework.Common.Units;
 using System.Windows.Controls;
-using Keysight.SA.Application.ResourceCatalog;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 
 namespace Xsa.Presentation.Evm

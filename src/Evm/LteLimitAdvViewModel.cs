@@ -1,9 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.LTE;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.Controls;
-using Keysight.XFramework.Presentation.Personalities;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

@@ -9,6 +9,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation.Evm
 {

@@ -10,14 +10,11 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Controls.Infrastructure;
 using Keysight.SA.Data;
-using Agilent.SA.Data;
 using AgtMMF = Agilent.SA.Drawing.AgtMMF;
-using Keysight.XFramework.Presentation.Nexus;
-using Agilent.SA.GpsaTypes;
 using System.Windows.Media;
-using Agilent.SA.Utilities.Functional;
 using Agilent.SA.Types;
 using System.Windows.Controls;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

@@ -5,9 +5,10 @@ using System.Windows;
 
 
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Evm
 {

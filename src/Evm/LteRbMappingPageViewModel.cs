@@ -1,10 +1,13 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Controls.Infrastructure;
+using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.Evm
 {
     using System.Diagnostics.CodeAnalysis;
     using System.Threading;
     using System.Windows.Controls;
     using Agilent.SA.Measurements.LteAdvEvm;
-    using Agilent.SA.PI;
 
     using Keysight.XFramework.Presentation;
 

@@ -4,9 +4,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.Controls;
-using Keysight.XFramework.Presentation.Personalities;
 using Agilent.SA.Measurements.VSA;
-using Agilent.SA.Measurements.LTE;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

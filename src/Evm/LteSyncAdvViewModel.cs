@@ -1,11 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Measurements.LTE;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.ViewModels;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation.Controls;
-using Keysight.XFramework.Presentation.Personalities;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Evm

@@ -7,6 +7,8 @@ using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Evm
 {

@@ -1,18 +1,9 @@
 using System.Windows;
 
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.BindingBehaviors;
-using Keysight.XFramework.Presentation.BindingBehaviors.Interface;
-using Keysight.XFramework.Presentation.BindingBehaviors.Support;
-using Keysight.XFramework.Presentation.Core;
-using Keysight.XFramework.Presentation.NavigationTypes;
-using Keysight.XFramework.Presentation.ScreenTypes;
-using Keysight.XFramework.Presentation.Utilities;
 using Keysight.XFramework.Common;
 using Agilent.SA.Utils;
-using Keysight.XFramework.Controls.MarkerModel;
 
-using Asf.Ssa.Grammar;
 using Keysight.XFramework.Controls;
 using Xsa.Presentation.Graph;
 

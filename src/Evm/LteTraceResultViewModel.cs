@@ -4,33 +4,23 @@ using System.Linq;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Attributes;
-using Keysight.XFramework.Presentation.BindingBehaviors;
-using Keysight.XFramework.Presentation.BindingBehaviors.Interface;
-using Keysight.XFramework.Presentation.NavigationTypes;
-using Keysight.XFramework.Presentation.ScreenTypes;
-using Keysight.XFramework.Presentation.ScreenTypes.ResultTypes;
-using Keysight.XFramework.Presentation.Utilities;
 using Agilent.SA.Utils;
 using System.Windows;
 
 using System.Diagnostics;
 
 using Keysight.XFramework.Controls.Infrastructure;
-using Keysight.XFramework.Presentation.Threading;
 
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Measurements.LteAdvEvm;
-using Agilent.SA.Graph.Series;
-using Agilent.SA.Graph.DataModel;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Graph.Markers;
 using Agilent.SA.Types;
 using Xsa.Presentation.Graph;
-using Keysight.Ccl.Api.UI.Scpi;
 
-using Keysight.XFramework.Controls.MarkerModel;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.Evm
 {

@@ -3,7 +3,8 @@ using MeasCore;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.SoftpanelTypes;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Evm
 {

@@ -1,9 +1,9 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
     using Agilent.SA.InstInterfaces;
 
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.Host;
 
     /// <summary>
     /// The base class for DL/UL user mapping dialog view models.

@@ -1,6 +1,4 @@
 using Agilent.SA.Utils;
-using Keysight.SA.GpsaTypes;
-using Agilent.SA.Measurements.LteAdvEvmTypes;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.VSA;
 

@@ -1,21 +1,18 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.DataModel;
 using Agilent.SA.Measurements.Lte;
-using Agilent.SA.Measurements.Lte.Services;
 using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Commands;
-using Keysight.XFramework.Presentation.ValueTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

@@ -1,17 +1,11 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Keysight.NativeMemory.Arrays;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.MiniRes;
     using Keysight.XFramework.Presentation;
 
-    using Keysight.NativeMemory.Handles;
 
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Application.Evm.Lte;
-    using Xsa.Presentation.Evm.Ui;
-    using CliteApiNBIoT;
-    using Ccl.Api.UI;
 
     /// <summary>
     /// Implements the view model for the LTE downlink RB mapping, view 1 for per allocation parameters.

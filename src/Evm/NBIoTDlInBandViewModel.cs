@@ -1,16 +1,10 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Agilent.SA.Application.Evm.Lte;
     using Agilent.SA.Application.ResourceCatalog;
-    using CliteApiNBIoT;
-    using Ccl.Api.UI;
 
-    using Keysight.NativeMemory.Arrays;
-    using Keysight.NativeMemory.Handles;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.MiniRes;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.Evm.Ui;
 
     /// <summary>
     /// Implements the view model for the LTE downlink, LTE FDD / LTE TDD RB mapping, view 1 inBand Parameters.

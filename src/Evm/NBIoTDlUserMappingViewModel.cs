@@ -1,12 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
 
 using Keysight.XFramework.Common;
-using Keysight.XFramework.MiniRes;
 using Keysight.XFramework.Presentation;
 
-using CliteApiNBIoT;
-using Ccl.Api.UI;
-using Xsa.Presentation.Evm.Ui;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {

@@ -1,16 +1,11 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Keysight.NativeMemory.Arrays;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.MiniRes;
     using Keysight.XFramework.Presentation;
 
-    using Keysight.NativeMemory.Handles;
 
-    using Xsa.Presentation.Evm.Ui;
     using Agilent.SA.Application.ResourceCatalog;
-    using CliteApiNBIoT;
-    using Ccl.Api.UI;
 
     /// <summary>
     /// Implements the view model for the NBIoT downlink RB mapping, view for other control channel parameters.

@@ -1,16 +1,11 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Ccl.Api.UI;
 
-    using Keysight.NativeMemory.Arrays;
-    using Xsa.Presentation.Evm.Ui;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.MiniRes;
     using Keysight.XFramework.Presentation;
-    using Keysight.NativeMemory.Handles;
 
     using Agilent.SA.Application.ResourceCatalog;
-    using CliteApiNBIoT;
 
     /// <summary>
     /// Implements the view model for the NBIoT Tx antenna settings.

@@ -1,14 +1,10 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Keysight.NativeMemory.Arrays;
-    using Xsa.Presentation.Evm.Ui;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
 
-    using Keysight.NativeMemory.Handles;
     using Agilent.SA.Application.ResourceCatalog;
-    using CliteApiNBIoT;
-    using Ccl.Api.UI;
 
     /// <summary>
     /// Implements the view model for the NBIoT uplink RB mapping, view for NPUSCH parameters.

@@ -1,15 +1,9 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Keysight.NativeMemory.Arrays;
-    using Agilent.SA.Application.Evm.Lte;
-    using Xsa.Presentation.Evm.Ui;
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.MiniRes;
     using Keysight.XFramework.Presentation;
-    using Keysight.NativeMemory.Handles;
-    using CliteApiNBIoT;
-    using Ccl.Api.UI;
 
     /// <summary>
     /// Implements the view model for the LTE NBIoT Uplink RB mapping, view User Channel Summary.

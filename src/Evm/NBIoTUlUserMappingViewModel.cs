@@ -1,4 +1,6 @@
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Evm
 {

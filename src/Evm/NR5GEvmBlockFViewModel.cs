@@ -1,13 +1,11 @@
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.Evm
 {
 	using System;
-    using System.Windows.Forms;
     using Keysight.SA.Data;
-    using Keysight.SA.Domain.PQD;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Measurements;
-    using Measurements.VSA;
     using Agilent.SA.Application.ResourceCatalog;
     internal class NR5GEvmBlockFViewModel : SoAppsMeasBarBlockFViewModel
     {

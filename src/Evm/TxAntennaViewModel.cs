@@ -1,6 +1,6 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Evm
 {
-    using Xsa.Presentation.Evm.Ui;
 
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

@@ -1,4 +1,3 @@
-using Xsa.Presentation.InputOutput;
 
 using IViewModel = Keysight.XFramework.Presentation.IViewModel;
 using ViewValueAccess = Keysight.XFramework.Common.ViewValueAccess;
@@ -6,6 +5,8 @@ using ServiceContext = Keysight.XFramework.Common.ServiceContext;
 using IValue = Keysight.XFramework.Common.IValue;
 using IViewValue = Keysight.XFramework.Common.IViewValue;
 using Locator = Keysight.XFramework.Common.Locator;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.FreqCounter
 {

@@ -3,6 +3,8 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 using System.Collections.Specialized;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.FreqCounter
 {

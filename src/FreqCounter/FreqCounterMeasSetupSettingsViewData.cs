@@ -3,7 +3,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using InputValue = Keysight.XFramework.Common.InputValue;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Locators;
 
 namespace Xsa.Presentation.FreqCounter
 {

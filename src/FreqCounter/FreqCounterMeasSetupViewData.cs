@@ -1,7 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Locators;
 
 namespace Xsa.Presentation.FreqCounter
 {

@@ -5,7 +5,6 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.InputOutput;
 using ViewModelEx = Keysight.XFramework.Presentation.ViewModelBase;
 using InputValue = Keysight.XFramework.Common.InputValue;
 using Locator = Keysight.XFramework.Common.Locator;
@@ -16,6 +15,8 @@ using IViewModel = Keysight.XFramework.Presentation.IViewModel;
 using IDiagnosticsService = Keysight.XFramework.Common.IDiagnosticsService;
 using MetadataBase = Keysight.XFramework.Presentation.MetadataBase;
 using System.Text;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.FreqCounter
 {

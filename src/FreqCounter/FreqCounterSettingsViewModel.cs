@@ -2,7 +2,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
-using Xsa.Presentation.InputOutput;
 using ViewModelEx = Keysight.XFramework.Presentation.ViewModelBase;
 using InputValue = Keysight.XFramework.Common.InputValue;
 using Locator = Keysight.XFramework.Common.Locator;
@@ -12,6 +11,9 @@ using ValueMetadataBase = Keysight.XFramework.Presentation.ValueMetadataBase;
 using IViewModel = Keysight.XFramework.Presentation.IViewModel;
 using IDiagnosticsService = Keysight.XFramework.Common.IDiagnosticsService;
 using MetadataBase = Keysight.XFramework.Presentation.MetadataBase;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.FreqCounter
 {

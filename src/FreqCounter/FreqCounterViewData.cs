@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation.FreqCounter
 {

@@ -4,7 +4,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.GraphResult;
 
 namespace Xsa.Presentation.FreqCounter
 {

@@ -1,9 +1,10 @@
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.Fsp
 {
 	using Keysight.XFramework.Common;
 	using Keysight.XFramework.Presentation;
 	using Xsa.Presentation.SweptSA;
-	using Keysight.SA.Utility;
 	using Agilent.SA.Application.ResourceCatalog;
 
 	/// <summary>

@@ -1,13 +1,9 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Vsa.LTE.UI.CCL;
-using Keysight.CCL.Wrapper.UI;
-using Keysight.XFramework.BaseClasses;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Instrument.Shared.PanelGridEditingSupport;
-using Agilent.SA.Vsa.LTE.UI.LteFCGridTableSupport.Base;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Fsp
 {

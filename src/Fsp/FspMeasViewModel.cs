@@ -8,9 +8,6 @@ namespace Xsa.Presentation.Fsp
 	using Agilent.SA.InstInterfaces;
 	using Xsa.Presentation.Waveform;
 	using Xsa.Presentation.SweptSA;
-	using Keysight.SA.Foundation;
-	using Agilent.SA.Measurements.FSP;
-	using Keysight.SA.Utility;
 	using Keysight.SA.Data;
 	using Agilent.SA.Application;
 

@@ -1,8 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Shared.PanelGridEditingSupport;
-using Keysight.XFramework.BaseClasses;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Fsp
 {

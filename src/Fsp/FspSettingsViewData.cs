@@ -1,5 +1,4 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Dsp.Library;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Types;

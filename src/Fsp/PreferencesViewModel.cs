@@ -1,11 +1,10 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Fsp
 {
 	using System;
 	using Keysight.XFramework.Common;
 	using Keysight.XFramework.Presentation;
 	using Agilent.SA.Application.ResourceCatalog;
-	using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-	using Agilent.SA.Vsa.LTE.UI.Grid;
 
 	[View(typeof(PreferencesView))]
 	class PreferencesViewModel : DialogPageViewModelEx

@@ -1,5 +1,4 @@
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Xsa.Presentation.ViewModel.BarChart.ViewModels;
 using System.Collections.Generic;
 using System.Drawing;
 using System;

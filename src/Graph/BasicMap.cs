@@ -1,11 +1,9 @@
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation.Graph
 {
     using System.Windows;
 
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Graph.DrawEngine.Wpf;
-    using Agilent.SA.Measurements.Common;
-    using Xsa.Presentation.Measurements.Common.Markers;
     /// <summary>
     /// The basic map.
     /// </summary>

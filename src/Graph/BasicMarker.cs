@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using Agilent.SA.Utils;
 using Point = System.Windows.Point;
 using Rectangle = System.Drawing.Rectangle;
+using Agilent.SA.Types;
 
 namespace Xsa.Presentation.Graph
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using Agilent.SA.Graph;
 
 namespace Xsa.Presentation.Graph
 {

@@ -3,6 +3,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 using System.Drawing;
 using System.Windows.Shapes;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -1,3 +1,4 @@
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation.Graph
 {
     using System.Drawing;
@@ -6,7 +7,6 @@ namespace Xsa.Presentation.Graph
     using System.Windows.Media.Imaging;
 
     using Agilent.SA.Measurements.SweptSA;
-    using Agilent.SA.WindowsAPI;
 
     /// <summary>
     /// The color bar graph

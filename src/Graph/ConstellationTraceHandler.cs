@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Ccl.Api.Data;
 using System.Windows.Media;
 
 namespace Xsa.Presentation.Graph

@@ -1,12 +1,11 @@
 using System;
 using System.Collections;
-using Agilent.Common.MemoryManager;
 using Agilent.SA.Graph.DrawEngine;
-using Agilent.SA.GpsaEngine.Graph;
 using Agilent.SA.Utils;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
+using Agilent.SA.Graph.DrawEngine.Wpf;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Graph
 {

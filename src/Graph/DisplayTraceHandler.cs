@@ -2,11 +2,8 @@ using System;
 using System.Linq;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Graph;
-using Ccl.Api.Data;
-using Ccl.Api.Instr;
 using Agilent.SA.Dsp;
 using Agilent.SA.Utils;
-using Keysight.NativeMemory.Arrays;
 
 namespace Xsa.Presentation.Graph
 {

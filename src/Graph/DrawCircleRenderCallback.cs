@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Data;
 using Keysight.XFramework.Controls.Infrastructure;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -6,6 +6,7 @@ using System.Globalization;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Types;
 using DrawPoint = System.Windows.Point;
+using Agilent.SA.Utils;
 
 namespace Xsa.Presentation.Graph
 {

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Data;
 using Agilent.SA.Types;
 using SaData = Keysight.SA.Data;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows;
 using System.Windows.Data;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -1,10 +1,10 @@
-using Agilent.SA.Vsa.Shared;
 using System;
 using System.Drawing;
 using Agilent.SA.Utils;
 using System.Windows.Data;
 using System.Windows;
 using System.Drawing.Drawing2D;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

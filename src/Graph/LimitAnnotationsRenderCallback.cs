@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Drawing = System.Drawing;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Graph
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using Agilent.SA.Types;
-using Xsa.Data;
 
 namespace Xsa.Presentation.Graph
 {

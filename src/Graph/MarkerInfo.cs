@@ -1,3 +1,5 @@
+using Agilent.SA.Types;
+using Agilent.SA.Utils;
 namespace Xsa.Presentation.Graph
 {
     /// <summary>

@@ -6,6 +6,7 @@ using System.Windows.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.Dsp;
 using System.Drawing.Drawing2D;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -1,4 +1,4 @@
-using System.Windows.Forms;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Graph
 {

@@ -1,7 +1,6 @@
 using System;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using System.Drawing.Drawing2D;
-using Xsa.Data;
 
 namespace Xsa.Presentation.Graph
 {

@@ -6,7 +6,6 @@ namespace Xsa.Presentation.Graph
     using Agilent.SA.Graph;
     using Agilent.SA.Graph.DrawEngine.Wpf;
 
-    using Keysight.XFramework.Presentation.GraphDrawingEx.DrawEngineHandler.Wrapper;
 
     /// <summary>
     /// DrawEngine manual control points sample for constellation trace.

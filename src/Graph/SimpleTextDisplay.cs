@@ -1,4 +1,3 @@
-using Agilent.SA.Graph.Interfaces;
 
 namespace Xsa.Presentation.Graph
 {

@@ -4,6 +4,7 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Threading;
 using System.Drawing;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 
 namespace Xsa.Presentation.Graph

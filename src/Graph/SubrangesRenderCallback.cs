@@ -1,3 +1,4 @@
+using Agilent.SA.Graph.DrawEngine.Wpf;
 namespace Xsa.Presentation.Graph
 {
     using System;

@@ -1,7 +1,4 @@
-using Agilent.SA.Graph.Interfaces;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.Resources.Help;
-using Xsa.Data;
 
 namespace Xsa.Presentation.Graph
 {

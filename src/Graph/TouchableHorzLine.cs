@@ -1,4 +1,5 @@
 using Keysight.XFramework.Presentation;
+using Keysight.SA.Data;
 
 namespace Xsa.Presentation.Graph
 {

@@ -5,6 +5,7 @@ using System.Windows.Media;
 using System.Windows.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graph
 {

@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Common.Measurements;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Graph.DrawEngine.Wpf.Internal;
 
 namespace Xsa.Presentation.Graph
 {

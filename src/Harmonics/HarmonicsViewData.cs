@@ -8,7 +8,6 @@ namespace Xsa.Presentation.Harmonics
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Types;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Input;
     using Keysight.XFramework.Model.Common;
     using Keysight.XFramework.Presentation;
 

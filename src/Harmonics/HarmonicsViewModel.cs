@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements;
 namespace Xsa.Presentation.Harmonics
 {
     using System;
@@ -8,7 +9,6 @@ namespace Xsa.Presentation.Harmonics
     using Agilent.SA.Types;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.LTEA;
     using Xsa.Presentation.SaveRecall;
 
     /// <summary>

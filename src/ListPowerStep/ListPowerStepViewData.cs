@@ -3,7 +3,6 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Xsa.Presentation.ListPowerStep;
 using Xsa.Presentation.Utils;
-using Xsa.Presentation.Wcdma;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.ListPowerStep

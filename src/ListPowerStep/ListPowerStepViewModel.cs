@@ -4,19 +4,16 @@ using System.Collections.Generic;
 
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Instrument.Support;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.ListPowerStep;
-using Agilent.SA.Measurements.Utility;
 
-using InstConfiguration.SystemConfiguration;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.GestureLibrary;
 
 using Locator = Keysight.XFramework.Common.Locator;
 using ServiceContext = Keysight.XFramework.Common.ServiceContext;
 using LocatorTokenFlags = Keysight.XFramework.Common.LocatorTokenFlags;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.ListPowerStep
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Agilent.SA.FrameworkFramework;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Types;
@@ -11,6 +10,8 @@ using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.ListPowerStep
 {

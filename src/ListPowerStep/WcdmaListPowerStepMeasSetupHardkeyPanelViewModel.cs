@@ -1,8 +1,7 @@
-using Agilent.SA.FrameworkFramework;
-using Agilent.UX.Framework.Model;
-using Xsa.Presentation.Wcdma;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.ListPowerStep
 {

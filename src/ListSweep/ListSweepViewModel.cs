@@ -4,6 +4,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Diagnostics.CodeAnalysis;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ListSweep
 {

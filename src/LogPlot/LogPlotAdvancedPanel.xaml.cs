@@ -1,9 +1,8 @@
-using Agilent.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.Adapter;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,23 +1,16 @@
 using Agilent.SA.Application;
-using Agilent.SA.Application.Common.Measurement;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.GpsaTypes;
-using Agilent.SA.Hooks;
-using Agilent.SA.InstConfInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Common;
-using Agilent.SA.Measurements.LogPlot;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Utils.Instrumentation.Local;
-using Agilent.SA.Vsa.Adapter;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

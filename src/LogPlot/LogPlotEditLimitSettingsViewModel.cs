@@ -1,11 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.LogPlot;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Keysight.SA.Data;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,10 +1,9 @@
 using Agilent.SA.GPSA;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot
 {

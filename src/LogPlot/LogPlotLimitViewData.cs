@@ -1,15 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.SAFramework;
-using Keysight.SAFramework.FrameworkUtilities;
-using Keysight.NativeMemory.Arrays;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Linq;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,13 +1,11 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.CompositeImage;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,14 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.Graph;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Measurements.MonitorSpectrum;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot
 {

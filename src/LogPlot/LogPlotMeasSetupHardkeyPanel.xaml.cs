@@ -1,15 +1,11 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.GpsaTypes;
-using Agilent.SA.Hooks.KeyDefinition;
-using Agilent.SA.Measurements.Common.User;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Utils.UI;
-using Agilent.SA.Vsa.Adapter;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Specialized;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -5,11 +5,10 @@ using System.Diagnostics.CodeAnalysis;
 
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.LogPlot;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.CommonLib.Modifiers;
-using Xsa.Presentation.Metadata;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Application.ResourceCatalog;
+using Keysight.SA.Data;
 
 namespace Xsa.Presentation.LogPlot
 {

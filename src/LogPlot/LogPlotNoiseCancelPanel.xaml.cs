@@ -1,7 +1,7 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.Adapter;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.LogPlot;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,10 +1,12 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.LogPlot;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,3 +1,6 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.LogPlot
 {
     using System;
@@ -8,7 +11,6 @@ namespace Xsa.Presentation.LogPlot
     using Agilent.SA.Graph.DrawEngine;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements;
-    using Agilent.SA.Measurements.LogPlot;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.Ccl.Api.UI;

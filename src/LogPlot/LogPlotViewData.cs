@@ -1,12 +1,14 @@
 using System;
 using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.LogPlot;
 using Keysight.SA.Data;
 using Xsa.Presentation.Utils;
 using System.Collections.Generic;
 
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Types;
 
 
 namespace Xsa.Presentation.LogPlot

@@ -7,11 +7,10 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.LogPlot;
-using Agilent.SA.Measurements.LogPlot.UI.Vsa;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Agilent.SA.Data.Modules.Vsa.Bundles;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.MonitorSpectrum;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -1,9 +1,10 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.LteAdvCevm
 {
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.LTEA;
 
     internal class CevmMeasSetupHardkeyPanelViewModel : MeasSetupHardkeyPanelViewModel
     {

@@ -4,6 +4,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LteAdvCevm
 {

@@ -5,7 +5,7 @@ using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using FrameworkPresentationCommon;
+using Agilent.SA.Application.ResourceCatalog;
 
 // ReSharper disable once CheckNamespace
 namespace Xsa.Presentation.LteAdvCevm

@@ -1,6 +1,5 @@
 using System.Windows;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Controls.Behaviors.ControllingAndPageHidden;
 using Xsa.Presentation.Graph;
 
 namespace Xsa.Presentation.LteAdvCevm

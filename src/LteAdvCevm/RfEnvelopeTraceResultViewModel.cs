@@ -8,8 +8,9 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.DataExtension;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
+using DataObject = System.Windows.DataObject;
 
 namespace Xsa.Presentation.LteAdvCevm
 {

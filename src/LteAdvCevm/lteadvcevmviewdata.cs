@@ -6,8 +6,8 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Xsa.Presentation.Utils;
 using LteMeasSetupUtils = Xsa.Presentation.Utils.Lte.LteMeasSetupUtils;
-using Agilent.SA.Vsa.LTE.UI.Grid;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 // ReSharper disable once CheckNamespace
 namespace Xsa.Presentation.LteAdvCevm

@@ -1,21 +1,8 @@
-using Agilent.SA.FrameworkCore;
-using Agilent.SA.FrameworkPresentation.Common;
-using Agilent.SA.FrameworkPresentation.Defines;
-using Agilent.SA.FrameworkPresentation.Host;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Interfaces;
-using Agilent.SA.MeasCore.Common;
-using Agilent.SA.MeasUI.ViewModels;
-using Agilent.SA.Platform;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.PresentationInterfaces;
-using Agilent.SA.PresentationInterfaces.Services;
 using Agilent.SA.Types;
-using Agilent.SA.XPresentation;
-using Agilent.SA.XPresentation.SoftPanel;
-using Xsa.Presentation.MeasResults;
-using Xsa.Presentation.MeasResults.Interfaces;
-using Agilent.SA.Instrument.Gpsa;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
-using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

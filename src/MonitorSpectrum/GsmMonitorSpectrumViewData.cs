@@ -6,12 +6,7 @@ using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
-using Agilent.SA.App;
-using Agilent.SA.MeasurementCapabilities;
-using Agilent.SA.AppCommon;
-using Agilent.SA.App.Common;
-using Xsa.Model.MeasCommon;
-using Xsa.Model;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,8 +1,8 @@
-using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Xsa.Presentation.LTEA;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

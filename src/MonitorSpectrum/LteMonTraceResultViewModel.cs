@@ -1,10 +1,11 @@
 using Xsa.Presentation.Graph;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
-using Keysight.SA.Measurements.Shared.Attribute;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.MonitorSpectrum;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

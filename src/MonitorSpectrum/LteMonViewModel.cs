@@ -1,44 +1,14 @@
 using System.Collections.Generic;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.FrameworkCore;
-using Agilent.SA.FrameworkPresentation.Common;
-using Agilent.SA.FrameworkPresentation.Defines;
-using Agilent.SA.FrameworkPresentation.Host;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Interfaces;
-using Agilent.SA.Measurements.LTE;
 using Agilent.SA.Measurements.MonitorSpectrum;
-using Agilent.SA.Measurements.MonitorSpectrum.ExtGain;
-using Agilent.SA.Messages;
-using Agilent.SA.MeasCore.Common;
-using Agilent.SA.MeasUI.ViewModels;
-using Agilent.SA.Platform;
-using Agilent.SA.Hooks;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.PresentationInterfaces;
-using Agilent.SA.PresentationInterfaces.Defines;
-using Agilent.SA.PresentationInterfaces.Messages;
-using Agilent.SA.PresentationInterfaces.Navigation;
-using Agilent.SA.PresentationInterfaces.Services;
-using Agilent.SA.Resources;
-using Agilent.SA.Resources.Utils;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Utils.Extensions;
-using Agilent.SA.XPresentation;
-using Agilent.SA.XPresentation.PanelFactory;
-using Agilent.SA.XPresentation.SoftPanel;
-using Agilent.SA.XPresentation.UnitTermination;
-using Xsa.Presentation.Annotation;
-using Xsa.Presentation.Constants;
-using Xsa.Presentation.Graticule;
-using Xsa.Presentation.MeasResults;
-using Xsa.Presentation.MeasResults.Interfaces;
-using Xsa.Presentation.SoftPanel;
-using Agilent.SA.Instrument.Gpsa;
-using Split = Xsa.Presentation.MeasResults.Split;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

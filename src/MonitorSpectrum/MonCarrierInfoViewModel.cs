@@ -1,13 +1,11 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.CommonResources;
-using Agilent.SA.Application.ResourceCatalog.LteAdvResources;
-using Agilent.SA.Application.ResourceCatalog.SoAppsResources;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.LteAdvCommon;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

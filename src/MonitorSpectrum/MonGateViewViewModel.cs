@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using Agilent.SA.Application.ResourceCatalog.CommonResources;
 
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MonitorSpectrum;
@@ -7,6 +6,7 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,8 +1,8 @@
-using Agilent.SA.Application.ResourceCatalog.CommonResources;
 
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

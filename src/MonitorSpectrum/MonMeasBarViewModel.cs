@@ -1,7 +1,7 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.LTEA;
 using Xsa.Presentation.BluetoothTxAnalysis;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

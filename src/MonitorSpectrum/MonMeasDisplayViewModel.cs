@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.ResourceCatalog.CommonResources;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MonitorSpectrum;

@@ -6,11 +6,13 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Util;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MonitorSpectrum;
 using Agilent.SA.Utils;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,11 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Msr;
 using Agilent.SA.Measurements.MonitorSpectrum;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Generic;
-using Xsa.Presentation.Generic.Helpers;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

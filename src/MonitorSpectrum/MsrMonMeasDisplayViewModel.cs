@@ -3,12 +3,9 @@ namespace Xsa.Presentation.MonitorSpectrum
     using System.Collections.Generic;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.Measurements.Msr;
     using Agilent.SA.Measurements.MonitorSpectrum;
-    using Agilent.SA.Vsa.UI.ValueObject;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.Generic;
 
     /// <summary>
     /// Display View Model for the Multi Carrier measurement

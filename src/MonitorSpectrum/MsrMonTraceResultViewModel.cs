@@ -1,14 +1,11 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Enumerations;
-using Agilent.SA.Measurements.Msr;
 using Agilent.SA.Measurements.MonitorSpectrum;
-using Agilent.SA.Vsa.UI.ValueObject;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Generic;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

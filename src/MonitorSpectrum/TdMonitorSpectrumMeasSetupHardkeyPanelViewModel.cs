@@ -1,19 +1,12 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
-using Keysight.XFramework.Utils;
 using Agilent.SA.Utils;
-using Agilent.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.TdLte;
-using Agilent.SA.Measurements.UserInterface;
 using Agilent.SA.Measurements.LteAdvCommon;
-using Agilent.SA.Vsa.Lte;
-using Agilent.SA.Application.ResourceCatalog.CommonResources;
-using Agilent.SA.Application.Catalog;
-using Agilent.SA.Vsa.Lte.Utilities;
-using Agilent.SA.Measurements.UserInterface.ViewData;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,15 +1,7 @@
-using Agilent.SA.FrameworkCore;
-using Agilent.SA.FrameworkPresentation.Common;
-using Agilent.SA.FrameworkPresentation.Defines;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Interfaces;
-using Agilent.SA.Platform;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.PresentationInterfaces;
-using Agilent.SA.PresentationInterfaces.Services;
-using Agilent.SA.XPresentation;
-using Agilent.SA.XPresentation.UnitTermination;
-using Agilent.SA.Instrument.Gpsa;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -1,12 +1,11 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.View;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Presentation;
 using System;
-using Xsa.CustomNavigation.Presentation.View;
-using Xsa.CustomNavigation.Presentation.ViewModel;
-using Xsa.Measurement.Core;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Msr
 {

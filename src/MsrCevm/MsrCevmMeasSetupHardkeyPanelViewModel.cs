@@ -1,6 +1,9 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Specialized;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.MsrCevm
 {

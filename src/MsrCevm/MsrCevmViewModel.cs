@@ -7,6 +7,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MsrCevm
 {

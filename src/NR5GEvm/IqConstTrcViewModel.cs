@@ -2,31 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
-using Agilent.BasebandStudio.AgtWfmPkgLib2;
-using Agilent.Common.MemoryManager;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Dsp;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Constraints;
-using Keysight.XFramework.Presentation.GestureLibrary.LongPress;
 using Xsa.Presentation.DDemod;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
-using Xsa.Presentation.Graphs.TraceDrawFeatures;
-using Xsa.Presentation.Plots;
 using Xsa.Presentation.Utils;
-using Keysight.XFramework.Presentation.Host;
 using Xsa.Presentation.Common;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation.NR5GEvm
 {

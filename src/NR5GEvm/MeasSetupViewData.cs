@@ -1,10 +1,11 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 namespace Xsa.Presentation.NR5GEvm
 {
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Types;
-    using Keysight.Ccl.Api.Lxi;
     using Keysight.Ccl.Api.UI;
     using Ccl4 = Keysight.Ccl.Api;
     using MeasurementSerializerServiceType = Agilent.SA.Serialize.MeasurementSerializerService;

@@ -6,6 +6,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Evm;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.NR5GEvm

@@ -1,15 +1,13 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Charts;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.InstInterfaces;
-using Keysight.SA.Extensions.Data;
-using Keysight.SA.MeasCommon;
 using Xsa.Presentation.Common;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.NR5GEvm;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NR5GEvm
 {

@@ -4,21 +4,17 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.SystemInternal;
-using Agilent.SA.FileDataService;
 using Agilent.SA.Types;
-using Keysight.Ccl.Api.Lxi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.AnalyzerFramework;
-using Keysight.XFramework.Presentation.HostFramework;
 using Xsa.Presentation.SaveRecall;
 using Ccl4 = Keysight.Ccl.Api;
 using FrameworkInterfaces = Agilent.SA.FrameworkInterfaces;
 using MeasurementSerializerServiceType = Agilent.SA.Serialize.MeasurementSerializerService;
-using Xsa.Presentation.Common.WpfContainers;
 
 using SelectedValue = Keysight.XFramework.Presentation.Controls.RibbonSelector.SelectedValue;
 using Xsa.Presentation.DDemod;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NR5GEvm
 {

@@ -2,25 +2,21 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Dsp;
-using Agilent.SA.Measurements.Constants;
 using Agilent.SA.Measurements.DDemod;
-using Agilent.SA.Measurements.Common;
 using Agilent.SA.Serialize;
 using Agilent.SA.Types;
-using Agilent.SAPhysics;
 using Keysight.SA.Data;
 using Xsa.Presentation.Common;
-using Xsa.Presentation.Common.Marker;
 using Xsa.Presentation.DDemod;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.ViewAdapters;
-using Agilent.SA.DataAccess;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
-using Keysight.XFramework.Presentation.HostFramework;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.NR5GEvm
 {

@@ -1,6 +1,6 @@
+using Keysight.XFramework;
 namespace Xsa.Presentation.NR5GEvm
 {
-    using Agilent.SA.App.XFramework;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Instrument.Shared;

@@ -3,7 +3,6 @@ namespace Xsa.Presentation.NR5GEvm
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Instrument.Shared;
-    using Agilent.SA.Vsa.LTE.UI.ObjectModel;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

@@ -2,6 +2,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

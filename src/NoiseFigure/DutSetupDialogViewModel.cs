@@ -3,6 +3,8 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.SA.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

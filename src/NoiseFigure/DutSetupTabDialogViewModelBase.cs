@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 namespace Xsa.Presentation.NoiseFigure
 {
     /// <summary>

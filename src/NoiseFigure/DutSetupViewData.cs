@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpotFrequency;
 namespace Xsa.Presentation.NoiseFigure
 {
     #region Using Directives

@@ -1,8 +1,9 @@
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.NoiseFigure
 {
     using System;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Measurements.NoiseFigure;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

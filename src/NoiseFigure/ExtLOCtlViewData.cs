@@ -5,8 +5,8 @@ using Agilent.SA.InstInterfaces;
 
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Graphics;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,8 +1,7 @@
-using Keysight.XFramework.Application;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Application.Presentation.FloatingEditor;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure 
 {

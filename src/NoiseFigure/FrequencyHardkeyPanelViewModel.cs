@@ -3,6 +3,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

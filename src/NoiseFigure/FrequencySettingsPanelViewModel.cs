@@ -5,6 +5,9 @@ using Keysight.SA.Data;
 using Keysight.SA.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

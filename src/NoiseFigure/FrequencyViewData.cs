@@ -1,12 +1,13 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Decomposition.Applications;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

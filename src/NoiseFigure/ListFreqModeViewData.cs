@@ -11,6 +11,8 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,8 +1,11 @@
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
+using Xsa.Presentation.FreqCounter;
 namespace Xsa.Presentation.NoiseFigure
 {
     using System;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Measurements.NoiseFigure;
     using Keysight.XFramework.Presentation;
 

@@ -2,6 +2,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

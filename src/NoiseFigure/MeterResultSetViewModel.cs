@@ -4,7 +4,8 @@ using System.Collections.Generic;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.XFramework.Presentation.DataValue;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

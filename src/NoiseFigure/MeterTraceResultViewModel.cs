@@ -2,17 +2,16 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.GraphTypes;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using System.Linq;
 using System.Drawing;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Keysight.Ccl.Api.UI;
-using Keysight.XFramework.Presentation.Graph;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Presentation.DataValue;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -4,6 +4,8 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

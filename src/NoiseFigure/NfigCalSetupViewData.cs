@@ -1,9 +1,10 @@
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.NoiseFigure.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,12 +1,8 @@
-using Agilent.SA.Dsp.Shared.Hardkeys;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Model;
 using Keysight.SA.Data;
-using Keysight.SA.Drivers.DataObject;
-using Keysight.SA.Graph.Data;
-using Xsa.Presentation.Graph2D;
 using Keysight.XFramework.Model.Common;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.NoiseFigure

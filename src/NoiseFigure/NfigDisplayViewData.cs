@@ -6,6 +6,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using MethodsResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -3,6 +3,7 @@ using Xsa.Presentation.NoiseFigure;
 using Agilent.SA.Measurements;
 using System.Windows;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,8 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Application.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Triggers;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure {
     internal class NfigEditLimitDialogViewModel : DialogViewModelEx {

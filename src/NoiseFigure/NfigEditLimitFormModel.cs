@@ -1,8 +1,8 @@
 using System.Collections.Generic;
-using Keysight.XFramework.Application.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure {
     [ViewAttribute(typeof(NfigEditLimitFormView))]

@@ -1,7 +1,7 @@
 using Agilent.SA.GPSA;
-using Keysight.XFramework.Application;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure {
     [ViewAttribute(typeof(NfigLimitPropertyPanelView))]

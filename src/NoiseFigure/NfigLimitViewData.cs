@@ -6,8 +6,8 @@ using Agilent.SA.Presentation;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Diagnostics;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,9 +1,8 @@
-using Keysight.XFramework.Application;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Expressions.Parser;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure {
     [ViewAttribute(typeof(LimitsPanelView))]

@@ -1,23 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Controls;
-using Agilent.SA.Data;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.Guies;
 using Agilent.SA.Instrument;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.InstrumentDesign;
-using Agilent.SA.InstrumentDesign.Shared;
-using Agilent.SA.Interfaces;
-using Agilent.SA.Layout;
-using Agilent.SA.Physics;
-using Agilent.SA.ResultData;
 using Agilent.SA.Types;
-using Agilent.SA.Units;
 using Agilent.SA.Utils;
-using Agilent.SAPhysics;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.InstInterfaces;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,17 +1,9 @@
-using Agilent.Common.Licensing;
-using Agilent.Licensing.Constants;
-using Agilent.SA.Controls;
-using Agilent.SA.Guies;
 using Agilent.SA.Instrument;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.InstrumentDesign;
-using Agilent.SA.InstrumentDesign.Shared;
-using Agilent.SA.Interfaces;
-using Agilent.SA.Layout;
 using Agilent.SA.Types;
-using Agilent.SA.Units;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -5,6 +5,7 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.NoiseFigure.Common;
-using Agilent.SA.Measurements.Presentation.Commands;
-using Agilent.SA.Measurements.Presentation.Views;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -7,17 +7,15 @@ using System.Windows.Documents;
 
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Agilent.SA.Vsa.Resources;
-using Agilent.SA.Vsa.LoggingUtil;
 using Xsa.Presentation.SaveRecall;
-using Keysight.SA.GpsaEngine;
 using Keysight.SA.Data;
 using Agilent.SA.Serialize;
 using Keysight.SA.Hooks;
-using Agilent.SA.Instrument.Shared.Interface;
-using Agilent.SA.WpfPresentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 
 namespace Xsa.Presentation.NoiseFigure

@@ -2,10 +2,10 @@ using System;
 using Agilent.SA.Serialize;
 using Xsa.Presentation.SaveRecall;
 using Keysight.SA.Data;
-using Keysight.SA.Common;
-using Keysight.SA.Drivers.DataObject;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -9,6 +9,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,5 +1,4 @@
 using System.Windows;
-using Agilent.SA.Application.UserInterface.Wpf;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Agilent.SA.Types;

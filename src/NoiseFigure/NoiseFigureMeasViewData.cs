@@ -1,10 +1,11 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Display;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -6,23 +6,19 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
-using Keysight.SA.Framework.DataHub;
 using Agilent.SA.Graph.DrawEngine;
-using Keysight.XFramework.UI;
 using Agilent.SA.Application.ResourceCatalog;
 using System.Windows.Threading;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Xsa.Presentation.TouchScreen;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.GpsaEngine;              // for Instrument Shared Action
 using Agilent.SA.Instrument.Shared;       // Marker stuff
-using Xsa.Presentation.MarkerSettingsPanel;
 using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
-using Agilent.SA.Measurements.NoiseFigure.SmartLabelHelpVM;
-using Xsa.Presentation.RecallPanel;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

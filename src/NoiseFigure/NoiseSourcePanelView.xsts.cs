@@ -1,7 +1,7 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.NoiseFigure
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Measurements.NoiseFigure;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

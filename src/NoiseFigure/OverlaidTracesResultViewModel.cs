@@ -1,3 +1,8 @@
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Keysight.SA.Data;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Model.Common;
 namespace Xsa.Presentation.NoiseFigure
 {
     using global::System;
@@ -8,7 +13,6 @@ namespace Xsa.Presentation.NoiseFigure
     using global::System.Windows.Media;
     using global::System.Windows.Threading;
     using global::Agilent.SA.Application.ResourceCatalog;
-    using global::Agilent.SA.Data;
     using global::Agilent.SA.Graph.DrawEngine.Wpf;
     using global::Agilent.SA.GPSA;
     using global::Agilent.SA.Measurements;
@@ -16,7 +20,6 @@ namespace Xsa.Presentation.NoiseFigure
     using global::Agilent.SA.Measurements.NoiseFigure;
     using global::Agilent.SA.Types;
     using global::Agilent.SA.Utils;
-    using global::Agilent.SA.Utils.Timer;
     using global::Keysight.XFramework.Controls;
     using global::Keysight.XFramework.Controls.Infrastructure;
     using global::Keysight.XFramework.Presentation;

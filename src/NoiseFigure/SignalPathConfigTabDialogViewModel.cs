@@ -1,8 +1,9 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Utility;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,8 +1,8 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.DataValue;
 using System.Collections.Generic;
 using System.Windows;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

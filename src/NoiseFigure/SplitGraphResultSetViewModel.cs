@@ -1,4 +1,3 @@
-using Agilent.SA.DataPowerBoxSequence;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -6,6 +5,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

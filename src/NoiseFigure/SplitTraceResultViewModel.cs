@@ -1,24 +1,19 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.ApplicationApi.ManagedShim;
-using Agilent.SA.Display;
-using Agilent.SA.Display.DisplayFramework;
 using Agilent.SA.GPSA;
-using Agilent.SA.InstConfInterfaces.Channel;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Utils.Internal;
-using Agilent.SA.Utils.SaErrorMessageParser;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.Sa.FW.Data;
-using Keysight.Sa.FW.Data.Enums;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Linq;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Graph.DrawEngine.Wpf;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -1,3 +1,5 @@
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.NoiseFigure
 {
     using Agilent.SA.InstInterfaces;

@@ -9,9 +9,9 @@ using Keysight.Ccl.Api.UI;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Graph.NativeProcedures;
-using Keysight.XFramework.Legacy;
-using Xsa.Presentation.Graph.NativeProcedures.Modeless;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

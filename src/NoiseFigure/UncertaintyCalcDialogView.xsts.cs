@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 namespace Xsa.Presentation.NoiseFigure
 {
     using Agilent.SA.Application.ResourceCatalog;

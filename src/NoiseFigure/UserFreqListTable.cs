@@ -9,6 +9,7 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure
 {

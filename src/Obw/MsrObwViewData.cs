@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Dsp;
-using Xsp.Presentation.Utils;
 
 using Xsa.Presentation.Utils;
 

@@ -3,12 +3,13 @@ using System.Windows.Media;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Container;
 using Keysight.SA.Data;
 
 using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -5,6 +5,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Xsa.Presentation.Graph;
 using System.Linq.Expressions;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Obw
 {

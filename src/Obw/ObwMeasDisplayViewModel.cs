@@ -5,6 +5,7 @@ using Keysight.XFramework.Common;
 
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Obw
 { 

@@ -9,6 +9,8 @@ using Agilent.SA.Measurements.OccupiedBW;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -9,6 +9,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Services;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ViewServices;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Presentation;
-using Agilent.SA.Presentation.WpfShared.Commands;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements;
-using Agilent.SA.XApp;
 using Agilent.SA.Types;
 
 

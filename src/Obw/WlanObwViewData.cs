@@ -5,8 +5,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Dsp;
-using Xsp.Presentation.Utils;
-using Agilent.SA.GpsaTypes;
 
 using Xsa.Presentation.Utils;
 

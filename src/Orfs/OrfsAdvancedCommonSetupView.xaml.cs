@@ -6,7 +6,6 @@ namespace Xsa.Presentation.Orfs
     using System.Windows.Controls;
     using System.Windows.Markup;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Vsa.UI.ValueObject;
     using Xsa.Presentation.Controls;
 
     /// <summary>

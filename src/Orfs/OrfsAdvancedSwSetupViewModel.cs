@@ -4,7 +4,8 @@ using Agilent.SA.LogicalLicenseInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
-using Xsa.Physics;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Orfs
 {

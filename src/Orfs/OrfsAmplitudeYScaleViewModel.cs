@@ -1,8 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Orfs
 {

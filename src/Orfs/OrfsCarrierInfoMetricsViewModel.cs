@@ -3,14 +3,12 @@ using System.Windows;
 using System.Windows.Media;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.MAC.Orfs;
-using Agilent.SA.MeasCore;
-using Agilent.SA.Spectrum.Graph;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Orfs
 {

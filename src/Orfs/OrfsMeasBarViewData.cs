@@ -1,9 +1,9 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Orfs;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Orfs
 {

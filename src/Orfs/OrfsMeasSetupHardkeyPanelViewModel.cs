@@ -5,7 +5,8 @@ using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Physics;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Orfs
 {

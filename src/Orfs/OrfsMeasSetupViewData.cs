@@ -2,13 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.MAC.Orfs;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.MeasSetupViewData;
 using MemberValue = Keysight.XFramework.Common.MemberValue;
 using rs = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Orfs
 {

@@ -4,10 +4,9 @@ using Keysight.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Agilent.SA.MAC.Orfs;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Utils;
-using Agilent.SA.Measurements.Orfs;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Orfs
 {

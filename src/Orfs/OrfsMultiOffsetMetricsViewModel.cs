@@ -2,11 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.MAC.Orfs;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Orfs
 {

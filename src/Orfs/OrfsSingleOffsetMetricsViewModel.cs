@@ -1,13 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Agilent.SA.MAC.Orfs;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Utils;
 using Agilent.SA.Types;
-using Xsa.Presentation.Orfs.Common;
 using Xsa.Presentation.Common;
 using System.Windows.Media;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Orfs
 {

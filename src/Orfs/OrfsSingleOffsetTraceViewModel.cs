@@ -3,18 +3,17 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Graph;
-using Agilent.SA.MAC.Orfs;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Agilent.SA.Measurements.Orfs;
 using Agilent.SA.Types;
-using Xsa.Presentation.Application;
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Presentation.InterPlugin;
 using ParamValue=Keysight.XFramework.Presentation.ParamValue;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.Meas.Orfs;
 
 namespace Xsa.Presentation.Orfs
 {

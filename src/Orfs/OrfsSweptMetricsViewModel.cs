@@ -1,23 +1,16 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data.MemberRegistration;
-using Agilent.SA.Dsp.Internal;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Types;
-using Keysight.SA.Data.Components;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.PropertyEditor;
-using Keysight.XFramework.Presentation.View;
-using Xsa.Measurements;
 using Xsa.Presentation.Common;
-using Keysight.CCL.Shell;
-using Keysight.CCL.Shell.Editor;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Orfs
 {
-    using BaseType;
 
     [View(typeof(OrfsSweptMetricsView))]
     public class OrfsSweptMetricsViewModel : OrfsMetricsViewModelBase

@@ -2,6 +2,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
 using System;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Orfs
 {

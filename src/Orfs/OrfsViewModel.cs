@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.MAC.Orfs;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Orfs;
-using Agilent.SA.Physics.External;
-using Agilent.SA.Graphics.Wpf.D3D9;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.Presentation.Control.View;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Keysight.XFramework;

@@ -1,8 +1,9 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Commands;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.ListPowerStep;
 
 namespace Xsa.Presentation.PAvT
 {

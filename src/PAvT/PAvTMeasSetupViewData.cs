@@ -2,12 +2,10 @@ using System;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Localization;
 using Agilent.SA.Types;
-using Keysight.XFramework.Common.Globalization;
-using Keysight.XFramework.X901.Model.Services.Grid;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.PAvT
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Keysight.SA.Measurements.PAvT;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Utils;
-using Keysight.XFramework.Common.Globalization;
 using Agilent.SA.Types;
 using Agilent.SA.InstInterfaces;
 

@@ -1,29 +1,22 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Pfer
 {
   using System.Windows.Media;
-  using Agilent.SAPhysics;
   using Keysight.XFramework.Common;
   using Keysight.XFramework.Controls;
   using Keysight.XFramework.Presentation;
   using Keysight.SA.Presentation.Common;
-  using Agilent.SA.Presentation.Common;
   using MVVM = Keysight.SA.Presentation.Common.MVVM;
   using Keysight.SA.Data;
   using MeasCore;
-  using Agilent.SAPhysics.WCDMABasic;
   using System.Collections.Generic;
   using Keysight.Ccl.Api.UI;
-  using Agilent.SA.Measurements.Common;
   using Agilent.SA.Measurements.DemodMeasUtil;
   using Agilent.SA.Utils;
   using Agilent.SA.Application.ResourceCatalog;
   using Xsa.Presentation.Controls;
   using System;
-  using FrameworkPresentationCommon;
-  using Agilent.SA.Measurements.GmskPfer;
-  using MeasCoreEx;
   using System.Linq.Expressions;
-  using Enums;
 
 
   /// <summary>

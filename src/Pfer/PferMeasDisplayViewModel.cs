@@ -2,6 +2,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using Agilent.SA.Application.ResourceCatalog;
+using Data;
 
 namespace Xsa.Presentation.Pfer
 {

@@ -2,8 +2,9 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Common;
 using Xsa.Presentation.Common.HkPanel.Setup;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pfer
 {

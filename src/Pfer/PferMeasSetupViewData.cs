@@ -7,6 +7,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common.ViewData;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Pfer
 {

@@ -1,18 +1,13 @@
 using System;
-using Agilent.Common.CommonUtils.EnumExtensions;
-using Agilent.SA.Application.RemoteCommands.ScpiPath;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.GmskPfer;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Screens;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Platform;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using Xsa.Presentation.Controls;

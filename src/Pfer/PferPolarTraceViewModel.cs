@@ -1,21 +1,16 @@
 using System;
 using System.Windows;
 
-using Agilent.Common.MemoryManager;
-using Agilent.SA.Application.RemoteCommands.ScpiPath;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.GmskPfer;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Screens;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Platform;
 using Keysight.XFramework.Presentation;
 
 using Xsa.Presentation.Common;

@@ -1,15 +1,12 @@
 using Agilent.SA.Dsp;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
-using Keysight.Encoding;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Storage;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ScreenLayout;
 using Xsa.Presentation.Common.ViewData;
 using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Pfer
 {

@@ -5,22 +5,16 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaTypes;
-using Agilent.SA.GpsaTypes.Graphics;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.GmskPfer;
 using Agilent.SA.Presentation;
-using Agilent.SA.Presentation.UIModel;
 using Xsa.Presentation.Utils;
 using Xsa.Presentation.Common.Util;
 using Xsa.Presentation.Common;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Xsa.Presentation.Common.Properties;
-using MeasurementMarker = Xsa.Presentation.Common.Util.MeasurementMarker;
 using Agilent.SA.Vsa;
-using Agilent.SA.Vsa.Common;
+using Agilent.SA.Measurements.ADemod;
 
 namespace Xsa.Presentation.Pfer
 {

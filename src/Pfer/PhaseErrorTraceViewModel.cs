@@ -1,12 +1,8 @@
-using Agilent.Common.CommonUtils.EnumExtensions;
-using Agilent.SA.Application.RemoteCommands.ScpiPath;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Screens;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Platform;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Controls;
 using Xsa.Presentation.Graph;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.PowerControl
 {

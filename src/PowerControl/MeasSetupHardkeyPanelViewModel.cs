@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.PowerStep;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.PowerControl
 {

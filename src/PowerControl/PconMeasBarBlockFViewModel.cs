@@ -1,8 +1,9 @@
-using Agilent.SA.UI.ViewModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using GenMeas = Agilent.SA.Measurements.PowerStep;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.PowerControl
 {

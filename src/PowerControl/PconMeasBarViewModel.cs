@@ -2,6 +2,7 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation;
 using GenMeas = Agilent.SA.Measurements.PowerStep;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.PowerControl
 {

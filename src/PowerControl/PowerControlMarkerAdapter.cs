@@ -1,3 +1,5 @@
+using Agilent.SA.Measurements.VSA;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.PowerControl
 {
   using System;

@@ -1,9 +1,6 @@
-using Agilent.SA.Application.MeasSystem;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.MAC.PowerStep;
 using Agilent.SA.Measurements.PowerStep;
-using Agilent.SA.Measurements.TestModel;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;

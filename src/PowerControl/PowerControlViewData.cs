@@ -5,6 +5,7 @@ using Agilent.SA.Types;
 using Xsa.Presentation.Utils;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.MAC.PhysicsEnums;
+using Agilent.SA.Application.ResourceCatalog;
 
 namespace Xsa.Presentation.PowerControl
 {

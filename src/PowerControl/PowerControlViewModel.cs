@@ -9,12 +9,13 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.MAC.PowerStep;
 using Agilent.SA.Measurements.PowerStep;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
 using MeasDepInfos = Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Measurements.VSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.PowerControl
 {

@@ -1,17 +1,16 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Applications.PowerControl;
 using Agilent.SA.Measurements.PowerStep;
 using Agilent.SA.MAC;
 using Agilent.SA.MAC.PhysicsEnums;
-using Agilent.SA.MAC.PowerStep;
 using Agilent.SA.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Hosting;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.PowerControl
 {

@@ -3,7 +3,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
-using Keysight.Ccl.Api.UI.Scpi.Candidates;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.PowerControl
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.PowerControl
 {

@@ -1,13 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Common.Extensions;
 using Agilent.SA.Measurements.Pulse;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ViewData;
 using System;
 using resultData = Agilent.SA.Measurements.Pulse.ResultData;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 
 using DrawEngine = Agilent.SA.Graph.DrawEngine.Wpf;
 using Xsa.Presentation.Graph;
-using Keysight.XFramework.ViewData;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -1,4 +1,3 @@
-using Common.Framework.Sa.UI.InstrumentQuery;
 using Agilent.SA.Application.ResourceCatalog;
 using System;
 using System.Collections.Generic;
@@ -11,6 +10,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -11,6 +11,8 @@ using Agilent.SA.Utils;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -5,7 +5,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
+using Agilent.SA.Vsa;
+using Data;
+using System.Windows.Threading;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -2,11 +2,11 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows;
 
-using SaCommon = Agilent.SA.Common;
 using DrawEngine = Agilent.SA.Graph.DrawEngine.Wpf;
 using ViewData = Keysight.XFramework.ViewData;
 using Xsa.Presentation.Graph;
 using Point = System.Drawing.Point;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -10,6 +10,7 @@ using Agilent.SA.Dsp;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Types;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pulse
 {

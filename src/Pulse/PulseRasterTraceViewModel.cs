@@ -12,6 +12,7 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using S = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using ValueMetadataBase = Keysight.XFramework.Presentation.ValueMetadataBase;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Pulse

@@ -3,7 +3,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using System;
 using Keysight.XFramework.Presentation;
 using System.Windows.Media;
-using Keysight.XFramework.Presentation.Host;
 namespace Xsa.Presentation.Pulse
 {
 	[Keysight.XFramework.Presentation.View(typeof(global::Xsa.Presentation.Pulse.PulseRasterView))]

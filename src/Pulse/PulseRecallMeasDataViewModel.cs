@@ -8,6 +8,7 @@ using Xsa.Presentation.SaveRecall;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Serialize;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -10,6 +10,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using DescriptionWordOnlyInformaiton = Agilent.SA.Measurements.Pulse.DescriptionWordOnlyInformaiton;
 using ResultData = Agilent.SA.Measurements.Pulse.ResultData;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -4,6 +4,7 @@ using Agilent.SA.Serialize;
 using Xsa.Presentation.SaveRecall;
 using System;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -1,5 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -17,6 +17,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pulse
 {

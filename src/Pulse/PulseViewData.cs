@@ -1,4 +1,3 @@
-using Agilent.Sa.System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
@@ -14,6 +13,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Xsa.Presentation.Utils;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -5,22 +5,18 @@ using System.Text;
 using System.Xml.Linq;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GuiGraphEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.Pulse;
-using Agilent.SA.SpecAn;
-using Agilent.SA.SpecAn.Pulse;
-using Agilent.SA.SpecAn.Pulse.UnitConverter;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Hosts;
-using Xsa.Presentation.Host;
 using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -3,8 +3,9 @@ using System.Linq;
 using Agilent.SA.Measurements.Pulse;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Filter;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -2,9 +2,9 @@ using System.Linq;
 using ResultData = Agilent.SA.Measurements.Pulse.ResultData;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Common.Extensions;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.ViewData;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using SaCommon = Agilent.SA.Common;
 using DrawEngine = Agilent.SA.Graph.DrawEngine.Wpf;
 using ViewData = Keysight.XFramework.ViewData;
 using Xsa.Presentation.Graph;

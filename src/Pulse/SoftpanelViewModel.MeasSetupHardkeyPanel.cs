@@ -1,10 +1,10 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Pulse {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Graph.DrawEngine.Wpf;
     using Agilent.SA.Instrument.Shared;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using MeasPresentationWpf;
 
     /// <summary>
     /// The <see cref="PulseMeasSetupHardkeyPanelViewModel"/> provides the Soft Panel settings for Pulse Measurement.

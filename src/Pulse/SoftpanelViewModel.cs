@@ -1,10 +1,10 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Pulse {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Graph.DrawEngine.Wpf;
     using Agilent.SA.Instrument.Shared;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using MeasPresentationWpf;
     using System;
 
     internal sealed class PulseSettingsDialogViewModel : DialogViewModelEx {

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Pvt
 {
 	using Agilent.SA.Application.ResourceCatalog;
@@ -5,11 +6,7 @@ namespace Xsa.Presentation.Pvt
 	using Keysight.XFramework.Presentation;
 	using System.Collections.Specialized;
 	using Agilent.SA.Measurements;
-	using Agilent.SA.SoftkeyDefinitionInterface;
 	using HkPanelController=Keysight.XFramework.Presentation.HardkeyPanelController;
-	using Agilent.SA.DataViewLibCommon;
-	using DataView_v2002;
-	using Agilent.SA.Measurements.FSP;
 	using Xsa.Presentation.Common.HkPanel.Setup;
 
 	class EdgePvtMeasSetupHkPanelViewModel : PvtMeasSetupHardkeyPanelViewModel

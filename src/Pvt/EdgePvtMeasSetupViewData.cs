@@ -8,6 +8,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.PvT;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -1,11 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Xsa.Presentation.Pvt;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -6,6 +6,8 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pvt
 {

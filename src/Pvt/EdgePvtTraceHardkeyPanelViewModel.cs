@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Pvt
 {
 	using Xsa.Presentation.Common.ViewData;
@@ -5,7 +7,6 @@ namespace Xsa.Presentation.Pvt
 	using Agilent.SA.InstInterfaces;
 	using Keysight.XFramework.Common;
 	using Agilent.SA.Application.ResourceCatalog;
-	using Agilent.SA.SoftkeyDefinitionInterface;
 
 	public class EdgePvtTraceHardkeyPanelViewModel : HardkeyPanelViewModelEx
 	{

@@ -2,19 +2,16 @@ using System;
 using System.Text;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Measurements;
 using Xsa.Presentation.Graph;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
-using Agilent.SA.Vsa.UI.ObjectModel.Display;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using PvtYRefPosition = Agilent.SA.Measurements.PvT.YRefPosition;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Pvt
 {
-    using Keysight.SA.Houston;
 
     /// <summary>
     /// Result pane view model of pvt trace like "Pvt Trace", "Power Ramp" or something else.

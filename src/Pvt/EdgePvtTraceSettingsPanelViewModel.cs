@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Pvt
 {
 	using Xsa.Presentation.Common.ViewData;
@@ -5,8 +6,6 @@ namespace Xsa.Presentation.Pvt
 	using Agilent.SA.InstInterfaces;
 	using Keysight.XFramework.Common;
 	using Agilent.SA.Application.ResourceCatalog;
-	using Agilent.SA.SoftkeyDefinitionInterface;
-	using Agilent.SA.Measurements.FSP;
 
 	/// <summary>
 	/// View model part of the hard key panel dedicated to the trace control.

@@ -3,6 +3,8 @@ using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Xsa.Presentation;
+using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -1,21 +1,17 @@
 using System;
 using System.Collections.Generic;
-using Agilent.SA.Application.KnownData;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.MockMeasurement;
 using Agilent.SA.Measurements.PvT;
-using Agilent.SA.Vsa.LTE.UI.Grid;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.MAC.PhysicsEnums;
-using Keysight.SA.Hooks.GsmEdgeHooks;
 using Xsa.Presentation.Common;
 using Xsa.Presentation.Meas;
-using Keysight.Licensing;
-using MeasPresentationCommon;
+using Agilent.SA.Measurements;
+using Agilent.SA.Types;
+using YRefPosition = Agilent.SA.Types.YRefPosition;
 
 namespace Xsa.Presentation.Pvt
 {

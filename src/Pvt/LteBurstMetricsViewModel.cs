@@ -8,6 +8,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pvt
 {

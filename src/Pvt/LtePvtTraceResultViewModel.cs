@@ -8,6 +8,8 @@ using YType = Agilent.SA.Types.YRefPosition;
 using XEXCEPTION = System.ArgumentOutOfRangeException;
 using LtePvT = Agilent.SA.Measurements.LtePvT;
 using XD = Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Graph;
 
 namespace Xsa.Presentation.Pvt
 {

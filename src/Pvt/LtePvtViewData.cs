@@ -1,11 +1,10 @@
 using System;
-using Agilent.SA.Graph.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Xsa.Application.Utility;
 using Xsa.Presentation.Utils.Lte;
 using Xsa.Presentation.Utils;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Pvt
 {

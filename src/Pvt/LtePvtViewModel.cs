@@ -1,9 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.Meas;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.LtePvT;
-using Keysight.SA.Meas;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;

@@ -1,14 +1,11 @@
 using System.Collections.Specialized;
 
-using Keysight.SA.SFPSheet.GuiModel;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 
-using Xsa.Presentation.GPSA;
-using Xsa.Presentation.Wlan;
-using Xsa.Presentation.LTEA;
-using Agilent.SA.Wlan.Apps.Measurements.Shared;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pvt 
 {

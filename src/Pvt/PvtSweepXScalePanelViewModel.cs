@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Properties;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Pvt
 {

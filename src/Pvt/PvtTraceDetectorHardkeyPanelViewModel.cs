@@ -2,6 +2,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Properties;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -1,16 +1,14 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Pvt
 {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Dsp;
     using Agilent.SA.Graph.DrawEngine.Wpf;
-    using Agilent.SA.Gui;
-    using Agilent.SA.Gui.Commands.Wpf;
     using Agilent.SA.Measurements;
     using Agilent.SA.Types;
     using Agilent.SA.Utils;
     using Keysight.Ccl.Api.UI;
-    using Keysight.CommonServices.Modules.LicenseInterfaces;
-    using Keysight.NativeMemory;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
-using Xsa.Application.Utility;
 using Xsa.Presentation.Utils;
 using Xsa.Presentation.Utils.Lte;
 using Agilent.SA.Vsa;
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
-using Agilent.SA.Vsa.NfUtility;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -7,6 +7,8 @@ using XData = Xsa.Presentation.Graph.DisplayTrace;
 using YType = Agilent.SA.Types.YRefPosition;
 using XEXCEPTION = System.ArgumentOutOfRangeException;
 using WlanPvt = Agilent.SA.Measurements.WlanPvT;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Graph;
 
 namespace Xsa.Presentation.Pvt
 {

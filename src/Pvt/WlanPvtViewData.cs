@@ -4,6 +4,9 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.MAC.PhysicsEnums;
 using Agilent.SA.Types;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Application.ResourceCatalog;
+using Keysight.XFramework;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Pvt
 {

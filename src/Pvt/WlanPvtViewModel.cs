@@ -1,13 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanPvT;
-using Agilent.Sa.System;
-using Keysight.SA.Meas;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.LtePvT;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -1,22 +1,13 @@
-using Agilent.Vsa.Display.Interop;
 using Agilent.SA.Dsp;
-using Agilent.SA.GraphModel;
-using Agilent.SA.ErrorInfo;
-using Agilent.SA.ErrorHandling;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.QpskEvm;
 using Xsa.Presentation.Common;
-using Keysight.XFramework.BaseClasses;
 using InstrumentModes = Agilent.SA.InstrumentModes;
 using Agilent.SA.Instrument.Shared;
 using Keysight.XFramework.Common;
-using Agilent.SA.GpsaEngine.Views.Traces;
-using Agilent.SA.GpsaEngine.Traces;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.Instrument.Shared.GpsaEngine;
-using Agilent.SA.GpsaEngine.UI;
-using EditPrefView = Xsa.Presentation.Grid.EditPreferencesIQPolarView;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.QpskEvm
 {

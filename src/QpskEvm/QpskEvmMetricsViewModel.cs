@@ -1,14 +1,15 @@
 using System;
 
-using Ccl = Keysight.CCL.Wrapper;
 using Assm = Xsa.Presentation.Common;
 using ICore = Keysight.XFramework.Common;
-using Scpi = Keysight.CCL.Wrapper.Scpi;
-using IHost = Keysight.XFramework.Hosting;
 using Core = Keysight.XFramework.Presentation;
 using Qpsk = Agilent.SA.Measurements.QpskEvm;
 using QpskSa = Agilent.SA.Measurements.QpskEvm.SA;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.QpskEvm
 {

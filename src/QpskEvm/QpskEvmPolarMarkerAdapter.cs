@@ -1,4 +1,3 @@
-using Keysight.CCL.Wrapper;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation.InterPlugin;
 using System;
@@ -10,21 +9,16 @@ using Keysight.XFramework.Common;
 using ResultValueEx = Xsa.Presentation.ResultValueEx;
 using Keysight.XFramework.Presentation;
 
-using Ccl = Keysight.CCL.Wrapper;
 using Assm = Xsa.Presentation.Common;
 using Core = Keysight.XFramework.Presentation;
 using Meas = Agilent.SA.Measurements;
 using MCore = MeasCore;
-using MScpi = MeasPresentationCommon;
 using Acore = Agilent.SA.Application.Core;
 using AcoMgr = Agilent.SA.Application.Core.Manager;
 using AStore = Agilent.SA.Application.ResourceCatalog;
-using Helpers = Xsa.Presentation.Helpers;
-using IHost = Keysight.XFramework.Hosting;
 using IPres = Keysight.XFramework.Presentation;
-using Scpi = Keysight.CCL.Wrapper.Scpi;
 using Sdt = Agilent.SA.DataTypes;
-using SweepTrace = Xsa.Presentation.Graph.SweptTrace;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.QpskEvm

@@ -7,7 +7,6 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
-using Keysight.XFramework.Presentation.Host;
 using Xsa.Presentation.Utils;
 using YRefPosition = Agilent.SA.Measurements.WcdmaEnums.YRefPosition;
 

@@ -7,6 +7,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.QpskEvm;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.ADemod;
 
 namespace Xsa.Presentation.QpskEvm
 {

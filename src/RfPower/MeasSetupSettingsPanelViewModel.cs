@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Xsa.Presentation.FreqCounter;
 namespace Xsa.Presentation.RfPower
 {
     using Keysight.XFramework.Common;

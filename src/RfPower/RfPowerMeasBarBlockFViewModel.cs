@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.RfPower
 {
     using Keysight.XFramework.Common;

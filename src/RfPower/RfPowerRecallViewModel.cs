@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.RfPower
 {
     using Keysight.XFramework.Common;

@@ -2,7 +2,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.MeasCommon;
 using Xsa.Presentation.SaveRecall;
 
 namespace Xsa.Presentation.RfPower

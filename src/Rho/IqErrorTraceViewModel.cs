@@ -1,5 +1,6 @@
 using System;
 using Agilent.SA.Measurements.DemodMeasUtil;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rho
 {

@@ -3,7 +3,6 @@ using Agilent.SA.Dsp;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DemodMeasUtil;
-using Agilent.SA.Measurements.WcdmaRho;
 using Agilent.SA.Types;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
@@ -13,6 +12,9 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.Rho
 {

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.Common;
-using Xsa.Presentation.SelectChoice;
-using Xsa.Presentation.Main;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.Traces;
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
 using Keysight.Ccl.Api.UI;
@@ -14,6 +11,8 @@ using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Rho
 {

@@ -1,5 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Rho
 {

@@ -8,8 +8,8 @@ using Agilent.SA.Measurements.WcdmaEnums;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.InfoBar;
 using Xsa.Presentation;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Rho
 {

@@ -1,7 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Measurements.WcdmaEnums;
-using Agilent.SA.Measurements.WcdmaRho;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
@@ -10,6 +9,7 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Linq;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rho
 {

@@ -7,9 +7,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.WcdmaRho;
 using Keysight.XFramework.Model.Common;
 using Keysight.Ccl.Api.UI;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rho
 {

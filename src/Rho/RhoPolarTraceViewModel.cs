@@ -7,6 +7,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rho
 {

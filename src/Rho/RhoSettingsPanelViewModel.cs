@@ -1,11 +1,10 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Framework;
 using Agilent.SA.Measurements;
-using Agilent.SA.Vsa.ModularGpsaSASpecific;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.InfoBar;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Rho
 {

@@ -6,6 +6,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WcdmaEnums;
 using Keysight.SA.Data;
 using Xsa.Presentation;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Rho
 {

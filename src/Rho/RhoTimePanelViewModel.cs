@@ -1,10 +1,11 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Rho
 {
     using System;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
     using Agilent.SA.Application.ResourceCatalog;
-    using Keysight.XFramework.Presentation.Host;
 
     /// <summary>
     /// Settings panel for the time settings, with a button that opens the capture-time diagram as a

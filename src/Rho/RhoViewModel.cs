@@ -11,11 +11,11 @@ using Xsa.Presentation.SaveRecall;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.WcdmaRho;
 
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Vsa;
+using Agilent.SA.Measurements.ADemod;
 
 namespace Xsa.Presentation.Rho
 {

@@ -4,6 +4,7 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rho
 {

@@ -8,7 +8,6 @@ namespace Xsa.Presentation.Rlbc {
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.Host;
 
     /// <summary>
     /// One row of the command error log; fields start empty so a row never shows null text.

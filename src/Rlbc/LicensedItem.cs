@@ -6,7 +6,6 @@ namespace Xsa.Presentation.Rlbc {
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.Host;
 
     /// <summary>
     /// One licensed-option record; fields start empty so formatting never meets null.

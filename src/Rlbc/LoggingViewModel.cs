@@ -6,6 +6,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Rlbc
 {
     [ViewAttribute(typeof(LoggingView))]

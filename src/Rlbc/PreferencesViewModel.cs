@@ -1,5 +1,7 @@
 using System.Linq;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Rlbc
 {

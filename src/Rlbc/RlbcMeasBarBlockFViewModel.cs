@@ -2,9 +2,10 @@ using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Flight;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.Rlbc {
     internal class RlbcMeasBarBlockFViewModel : SweptSaMeasBarBlockFViewModel {

@@ -1,13 +1,10 @@
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.SweptSA.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Flight;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.DataViews;
-using Keysight.XFramework.Presentation.DataViews.MapperLibrary;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rlbc {
     internal class RlbcMeasBarMeasBarViewModel : SweptSaMeasBarViewModel {

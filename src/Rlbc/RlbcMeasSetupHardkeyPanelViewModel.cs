@@ -1,3 +1,5 @@
+using Agilent.SA;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Rlbc
 {
     using System;

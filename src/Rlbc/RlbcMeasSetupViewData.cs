@@ -1,4 +1,3 @@
-using Agilent.Sa.GpsaPhysics;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.SweptSA;

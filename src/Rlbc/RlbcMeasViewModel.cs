@@ -1,9 +1,7 @@
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.SweptSA.ResourceCatalog;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Flight;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SweptSA;
 

@@ -7,8 +7,6 @@ namespace Xsa.Presentation.Rlbc {
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Keysight.XFramework.Presentation.DataTemplates;
-    using Xsa.Presentation.Host;
 
     /// <summary>
     /// View Data for Soft Panel Settings

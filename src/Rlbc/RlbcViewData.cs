@@ -1,9 +1,8 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Flight;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.DataViews;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rlbc {
     internal class RlbcViewData : SweptSaViewData {

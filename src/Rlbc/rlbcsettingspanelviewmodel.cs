@@ -2,6 +2,7 @@ using System.Linq;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rlbc
 {

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Rtsa
 {
     using Xsa.Presentation.SweptSA;
@@ -6,7 +7,6 @@ namespace Xsa.Presentation.Rtsa
     using Keysight.XFramework.Common;
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Presentation;
-    using Agilent.SA.Measurements.Common;
 
     /// <summary>
     /// Settings panel that lists the density view data's values.

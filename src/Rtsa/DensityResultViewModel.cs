@@ -14,6 +14,7 @@ using System.Windows;
 using System.Windows.Media;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rtsa
 {

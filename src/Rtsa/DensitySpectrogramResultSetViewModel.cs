@@ -6,9 +6,7 @@ using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 
 using Xsa.Presentation.SweptSA;
-using Agilent.SA.LocalCommon;
-using Agilent.SA.HelpIds;
-using Keysight.Metrics;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rtsa
 {

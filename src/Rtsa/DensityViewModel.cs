@@ -4,6 +4,7 @@ using System.Windows;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Rtsa

@@ -1,4 +1,5 @@
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rtsa
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Logging.Interfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Dsp;
@@ -14,11 +13,11 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Agilent.SA.Vsa.LTE.MeasurementModel;
 
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.SweptSA;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Rtsa
 {

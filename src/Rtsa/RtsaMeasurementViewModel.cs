@@ -12,6 +12,8 @@ using System.Windows;
 using Xsa.Presentation.SweptSA;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.Rtsa;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Rtsa
 {

@@ -6,6 +6,8 @@ using Agilent.SA.Measurements.Apd;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.SaveRecall
 {

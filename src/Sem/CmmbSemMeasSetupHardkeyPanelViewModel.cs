@@ -5,7 +5,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Xsa.Presentation.Shared;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Sem
 {

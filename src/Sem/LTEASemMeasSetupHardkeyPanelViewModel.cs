@@ -1,9 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Physics;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using MeasCore;
-using Xsa.Presentation.LTEA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Msr;
 using Agilent.SA.MAC.Sem;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;

@@ -5,6 +5,7 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.MAC.Sem;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

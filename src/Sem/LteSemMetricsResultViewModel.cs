@@ -6,6 +6,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.LteAdvCommon;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

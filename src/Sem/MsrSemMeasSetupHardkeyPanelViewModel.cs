@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Shared;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

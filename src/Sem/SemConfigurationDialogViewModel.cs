@@ -4,7 +4,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 
-using Xsa.Presentation.Shared;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Sem
 {

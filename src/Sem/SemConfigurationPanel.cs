@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Sem
 {
     using System;
@@ -6,29 +8,20 @@ namespace Xsa.Presentation.Sem
     using Keysight.SA.Data;
     using Keysight.SA.Hooks;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Hooks.UI;
-    using Agilent.SA.UI;
-    using Agilent.SA.UI.WPF;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Model.Common;
     using Keysight.XFramework.Presentation;
 
     using ModelBooleanMetadata = Keysight.XFramework.Model.Common.BooleanMetadata;
     using ModelDoubleMetadata = Keysight.XFramework.Model.Common.DoubleMetadata;
-    using Keysight.XFramework.Presentation.Host;
 
-    using HostWpfEx = Xsa.Presentation.Host.HostWpfEx;
     using LocalizationInformationContract = Agilent.SA.Application.ResourceCatalog.LocalizationInformationContract;
     using System.Windows;
-    using Keysight.XFramework.Presentation.Loc;
-    using Xsa.Presentation.ResourceCatalog;
 	using Agilent.SA.GpsaEngine;
 	using Agilent.SA.Measurements;
     using Agilent.SA.MAC.Sem;
     using Agilent.SA.Types;
     using Agilent.SA.Measurements.Sem;
-    using MeasCore.Interfaces;
-    using Keysight.XFramework.Common.Analysis;
 
     /// <summary>
     /// Carrier settings panel. It shows the channel sweep settings taken by name from the view data

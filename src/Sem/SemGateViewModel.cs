@@ -3,6 +3,7 @@ using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

@@ -4,30 +4,16 @@ using Keysight.XFramework;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Keysight.XFramework.GestureLibrary.Lib;
 
 using Agilent.SA.Dsp;
 using Keysight.SA.Data;
-using Agilent.SA.Vsa.IOBase;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaEngine.Scripting;
-using Agilent.SA.GpsaEngine.Scripting.Vsa;
-using Agilent.SA.Graph.DrawEngine.Graphics;
 
-using Agilent.SA.Meas;
-using Agilent.SA.Meas.Application;
-using Agilent.SA.Meas.Application.SoftpanelInterPlugin;
-using Agilent.SA.Meas.Application.ResourceCatalog;
-using Agilent.SA.Meas.Application.DrawEngine;
-using Agilent.SAPhysics;
 using Agilent.SA.Types;
-using Agilent.SA.GpsaTypes;
-using Agilent.SA.UIPlugin;
-using Agilent.SA.Platform;
-using PerformanceData;
 
-using Agilent.SA.Meas.Application.GpsaInterPlugin;
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Sem

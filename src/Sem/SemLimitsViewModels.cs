@@ -6,6 +6,8 @@ using Agilent.SA.Measurements.Sem;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Sem
 {

@@ -1,25 +1,10 @@
-using Agilent.SA.Vsa.Sem.UI.Measurement;
-using Agilent.SA.Vsa.VsaSem;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.VisualComponents.ExtensibleFindView;
 using System.Collections.Generic;
 
-using Xsa.Common.Config;
-using Xsa.Common.Data.VsaSem;
-using Xsa.Common.Global;
-using Xsa.Common.Markers;
-using Xsa.Common.Markers.TunedRf;
-using Xsa.Common.Math.Graph;
-using Xsa.Common.Math.Graph.VsaSem;
-using Xsa.Common.Math.ObjectModel.Sem;
-using Xsa.Common.Math.Settings;
-using Xsa.Common.Math.Settings.VsaSem;
-using Xsa.Common.Util.Sem;
-using Xsa.Model.Sem;
-using Xsa.Presentation.Sem.Marker;
-using Xsa.Presentation.Sem.Marker.TunedRf;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Sem
 {

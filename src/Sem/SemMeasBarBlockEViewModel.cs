@@ -1,7 +1,7 @@
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Framework;
-using Xsa.Presentation.SA;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.Sem
 {   

@@ -2,7 +2,8 @@ using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Framework;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.ListPowerStep;
 
 namespace Xsa.Presentation.Sem
 {

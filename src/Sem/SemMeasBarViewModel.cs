@@ -1,7 +1,6 @@
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Framework;
-using Xsa.Presentation.SA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

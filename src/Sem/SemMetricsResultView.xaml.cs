@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

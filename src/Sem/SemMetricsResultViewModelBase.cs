@@ -8,8 +8,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.MAC.Sem;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Sem;
-using Agilent.SA.MeasPresentationCommon;
-using Xsa.Measurements.Sem;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Sem
 {

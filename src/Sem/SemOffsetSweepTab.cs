@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.Sem
 {
     using System;
@@ -5,15 +7,11 @@ namespace Xsa.Presentation.Sem
 
 	using Keysight.SA.Data;
 	using Agilent.SA.Dsp;
-	using Agilent.SA.PlatformDatabase;
 	using Keysight.XFramework.Common;
-	using Keysight.XFramework.Common.Analysis;
 	using Keysight.XFramework.Presentation;
 
 	using ModelBooleanMetadata = Keysight.XFramework.Model.Common.BooleanMetadata;
-    using Xsa.Presentation.ResourceCatalog;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.UI;
     using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.Sem;
     using Agilent.SA.MAC.Sem;

@@ -2,12 +2,11 @@ using System;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.Sem;
-using Agilent.SA.Measurements.Sem.UI;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Xsa.Presentation.Shared;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

@@ -10,7 +10,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 
 using Xsa.Presentation.Sem;
-using Xsa.Presentation.Shared;
 
 namespace Xsa.Presentation.Sem
 {

@@ -5,26 +5,18 @@ using Agilent.SA.MAC.PhysicsEnums;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Measurements.Sem;
-using Agilent.Sa.System;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SA.Utils;
-using HostPresentationWpf;
-using Keysight.Ccl.Api.Core;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Infrastructure;
-using Keysight.XFramework.Presentation.Infrastructure.Interplugin;
-using Keysight.XFramework.Presentation.Infrastructure.Theme.Extension;
 using MeasCore;
-using MeasPresentationWpf.Services;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 
-using Agilent.Sa.System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
@@ -16,7 +15,6 @@ using Keysight.XFramework.Presentation;
 
 using Xsa.Presentation.SaveRecall;
 
-using Keysight.SA.DeviceInterface;
 
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
  

@@ -1,13 +1,12 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Sem {
     using System;
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Measurements.WlanEvm;
     using Agilent.SA.Types;
     using Agilent.SA.Utils;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Common.Flight;
     using Keysight.XFramework.Presentation;    
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Sem {
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;

@@ -6,7 +6,11 @@ using Keysight.SA.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.InstInterfaces;
 
-using Agilent.SA.Measurements.SpectralFlatness;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
+using Xsa.Presentation.WlanEvm;
 
 
 namespace Xsa.Presentation.SpectralFlatness

@@ -1,12 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.SpectralFlatness;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

@@ -2,21 +2,13 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
-using Keysight.SA.Data.HostEx;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Extensions;
-using Agilent.Sa.System.HostEx;
 using System.Windows;
-using Keysight.SA.Presentation.HostEx;
-using Keysight.SA.Hooks.Runtime;
-using Keysight.NativeMemory.Arrays;
 using Agilent.SA.Instrument;
-using Agilent.SA.Instrument.HostEx;
-using Agilent.SA.Instrument.Enums;
-using Keysight.XFramework.Common.Model;
-using Keysight.XFramework.Common.Results;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

@@ -1,23 +1,15 @@
-using Keysight.XFramework.Common.FrequencyData;
-using Agilent.Sa.System.HostEx;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Graphics.HostEx;
 using Agilent.SA.Instrument;
-using Agilent.SA.Instrument.Enums;
-using Agilent.SA.Instrument.HostEx;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Extensions;
-using Keysight.SA.Data.HostEx;
-using Keysight.SA.Hooks.Runtime;
-using Keysight.SA.Presentation.HostEx;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Model;
-using Keysight.XFramework.Common.Results;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

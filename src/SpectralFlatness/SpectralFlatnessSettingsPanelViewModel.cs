@@ -1,26 +1,16 @@
-using Agilent.Sa.System.HostEx;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument;
-using Agilent.SA.Instrument.Enums;
-using Agilent.SA.Instrument.HostEx;
-using Agilent.SA.Vsa.Shared.ResultsRetrievers;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Extensions;
-using Keysight.SA.Data.HostEx;
-using Keysight.SA.Hooks.Runtime;
-using Keysight.SA.Presentation.HostEx;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.FrequencyData;
-using Keysight.XFramework.Common.Model;
-using Keysight.XFramework.Common.Results;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Windows;
-using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Types;
 using Agilent.SA.Instrument.Shared;
-using Keysight.SA.Presentation.Shared;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.SpectralFlatness;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
+using Keysight.XFramework.Common;
 
 
 namespace Xsa.Presentation.SpectralFlatness

@@ -3,9 +3,7 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.LTEObjectModel;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 
@@ -14,6 +12,10 @@ using Keysight.XFramework.Presentation;
 
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

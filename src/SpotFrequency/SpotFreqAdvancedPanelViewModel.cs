@@ -1,15 +1,12 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.SpotFrequency {
         using Agilent.SA.Types;
         using Agilent.SA.Application.ResourceCatalog;
         using Agilent.SA.Measurements.SpotFrequency;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels.MeasSetup;
         using Keysight.XFramework.Common;
         using Keysight.XFramework.Presentation;
-        using Keysight.SA.SoAppsSweptPackageData;
         using Keysight.SA.Data;
         using Agilent.SA.InstInterfaces;
-        using Keysight.XFramework.Common.Resources;
 
         /// <summary>
         /// Advanced tab of Measurement Setup.

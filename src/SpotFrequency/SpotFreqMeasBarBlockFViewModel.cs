@@ -1,13 +1,10 @@
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.SpotFrequency {
         using System;
         using Agilent.SA.Application.ResourceCatalog;
-        using Agilent.SA.Presentation.Wpf;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels.MeasSetup;
         using Keysight.XFramework.Common;
         using Keysight.XFramework.Presentation;
-        using Keysight.SA.SoAppsSweptPackageData;
-        using Keysight.XFramework.Common.Resources;
 
         /// <summary>
         /// Measurement bar block F, showing frequency and then averaging.

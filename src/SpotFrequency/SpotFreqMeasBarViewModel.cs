@@ -1,6 +1,6 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.SpotFrequency {
         using Agilent.SA.Application.ResourceCatalog;
-        using Agilent.SA.Presentation.Wpf;
         using Keysight.XFramework.Common;
         using Keysight.XFramework.Presentation;
 

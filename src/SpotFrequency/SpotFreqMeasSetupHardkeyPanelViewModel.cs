@@ -1,19 +1,12 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.SpotFrequency {
         using System.Collections.Generic;
-        using Agilent.Mta.PSA.MeasurementLib;
         using Agilent.SA.Application.ResourceCatalog;
-        using Agilent.SA.Measurements.Utils.CCL;
         using Agilent.SA.Measurements.SpotFrequency;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels.MeasSetup;
-        using Agilent.SA.Presentation.Wpf.DialogPanels.SelectResolutionBw;
-        using Agilent.SA.Presentation.Wpf.DrawEngine;
         using Keysight.XFramework.Common;
         using Keysight.XFramework.Presentation;
         using Keysight.SA.Data;
-        using Agilent.SA.PackageData;
-        using Keysight.SA.SoAppsSweptPackageData;
-        using Agilent.SA.Presentation.Wpf.Enums;
 
         /// <summary>
         /// Measurement Setup hard-key panel for the spot-frequency measurement, with its own tab

@@ -1,15 +1,11 @@
+using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.SpotFrequency {
     using Agilent.SA.Measurements.SpotFrequency;
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.Measurements.Utils.CCL;
-    using Agilent.SA.Presentation.Wpf.Controls;
     using Agilent.SA.Types;
-    using Agilent.SA.Presentation.Wpf;
-    using Agilent.SA.Presentation.Wpf.Enums;
-    using Agilent.SA.Presentation.Wpf.HardkeyPanels.MeasSetup;
     using Keysight.SA.Data;
     using Agilent.SA.InternalSource;
 

@@ -1,22 +1,12 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.SpotFrequency {
         using System;
         using Agilent.SA.Application.ResourceCatalog;
-        using Agilent.SA.Presentation.Wpf;
-        using Agilent.SA.Presentation.Wpf.Advanced;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels;
-        using Agilent.SA.Presentation.Wpf.HardkeyPanels.MeasSetup;
         using Agilent.SA.Types;
         using Keysight.XFramework.Common;
         using Keysight.XFramework.Presentation;
-        using Keysight.SA.SoAppsSweptPackageData;
         using Keysight.SA.Data;
         using Agilent.SA.InstInterfaces;
-        using Keysight.XFramework.Common.Resources;
-        using Agilent.SA.PackageData;
-        using Agilent.SA.Presentation.Wpf.Enums;
-        using Agilent.SA.Presentation.Wpf.Controls;
-        using Keysight.XFramework.Common.Service;
-        using Keysight.SA.Plugin;
 
         /// <summary>
         /// Settings tab of Measurement Setup, which also opens the setup summary table dialog.

@@ -1,12 +1,10 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.SpotFrequency {
         using Keysight.XFramework.Presentation;
         using Agilent.SA.Application.ResourceCatalog;
         using Keysight.SA.Data;
-        using Agilent.SA.Presentation.Wpf;
-        using Agilent.SA.Presentation.Wpf.DrawEngine;
-        using Keysight.SA.SoAppsSweptPackageData;
         using Keysight.XFramework.Common;
-        using Keysight.XFramework.Common.Resources;
         using Agilent.SA.InstInterfaces;
         using Agilent.SA.Measurements.SpotFrequency;
 

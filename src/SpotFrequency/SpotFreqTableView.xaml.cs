@@ -9,7 +9,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.Ccl.Api.UI;
 using Hooks = Keysight.SA.Hooks;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Presentation.Host;
 
 namespace Xsa.Presentation.SpotFrequency
 {

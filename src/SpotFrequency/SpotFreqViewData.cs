@@ -5,13 +5,12 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using MeasCore;
 using Xsa.Presentation.Utils;
-using Keysight.XFramework.App;
-using Keysight.XFramework.App.Infra;
 using Agilent.SA.Instrument.Shared;
 using Keysight.XFramework.Presentation;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.SpotFrequency
 {

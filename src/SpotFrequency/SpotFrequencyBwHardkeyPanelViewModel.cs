@@ -1,11 +1,10 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.SpotFrequency {
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Measurements.SpotFrequency;
-    using Agilent.SA.Presentation.Wpf.HardkeyPanels;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Agilent.SA.PackageData;
-    using Agilent.SA.Presentation.Wpf;
     using Agilent.SA.InstInterfaces;
 
     

@@ -1,9 +1,9 @@
+using Agilent.SA.Vsa;
+using Data;
 namespace Xsa.Presentation.SpotFrequency {
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Agilent.SA.PackageData;
-    using Agilent.SA.Presentation.Wpf;
     using Keysight.SA.Data;
     using Agilent.SA.InstInterfaces;
     

@@ -1,15 +1,14 @@
+using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 namespace Xsa.Presentation.SpotFrequency {
-    using Agilent.SA.PackageData;
-    using Agilent.SA.Presentation.Wpf;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using Keysight.SA.Data;
-    using Agilent.SA.Presentation.Wpf.Enums;
-    using Keysight.XFramework.Common.Resources;
     using Agilent.SA.InstInterfaces;
 
     using SpottedStrings = Agilent.SA.Measurements.SpotFrequency.NameStrings;
-    using Agilent.SA.ViewD.PackageModels;
 
     /// <summary>
     /// ViewData for the data in the "Settings" panel on the "BW" hard-key.

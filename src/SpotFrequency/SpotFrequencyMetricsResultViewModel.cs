@@ -1,15 +1,15 @@
 #region Using Directives
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
-using Keysight.Ccl.Api.Lxi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Xaml.Schema;
+using Agilent.SA.Vsa;
+using Data;
 
 
 #endregion

@@ -8,7 +8,7 @@ using Xsa.Presentation.Utils;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Agilent.Sa.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpotFrequency
 {

@@ -5,9 +5,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.Ccl.Api.UI;
-using Keysight.XFramework.Presentation.Host;
 using Agilent.SA.Application.ResourceCatalog;
 using Hooks = Keysight.SA.Hooks;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpotFrequency
 {

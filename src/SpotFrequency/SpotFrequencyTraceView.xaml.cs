@@ -8,7 +8,6 @@ using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.Ccl.Api.UI;
-using Agilent.Vsa.Display.Interop;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Keysight.XFramework.Controls;

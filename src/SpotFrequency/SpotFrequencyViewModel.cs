@@ -5,16 +5,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.SpotFrequency;
-using Agilent.SA.Measurements.SpotFrequencyDefinitions;
 using Agilent.SA.Types;
-using InputOutput.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Trigger.Presentation;
 using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
-using Xsa.Presentation.Scpi;
-using XSteps.Presentation;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.SpotFrequency
 {

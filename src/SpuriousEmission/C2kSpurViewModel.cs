@@ -1,4 +1,5 @@
-using Xsa.Presentation.MeasViews;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -1,4 +1,3 @@
-using Xsa.Presentation.MeasViews;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -1,5 +1,6 @@
-using Xsa.Presentation.MeasViews;
 using Xsa.Presentation.SaveRecall;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -1,3 +1,5 @@
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation.SpuriousEmission
 {
     public class OnexEvSpurViewModel : SpurViewModel

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.MAC.SpuriousEmissionEngine;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.SpuriousEmission;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

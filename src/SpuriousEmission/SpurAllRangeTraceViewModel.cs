@@ -1,7 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.SpuriousEmission;
-using Agilent.SA.Range;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
@@ -12,6 +11,8 @@ using Xsa.Presentation.Graph;
 using Agilent.SA.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -1,18 +1,12 @@
-using Agilent.DetectorConfigurationLib;
-using Agilent.SA.App.AsyncAPI;
-using Agilent.SA.Controller;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Spectrum005;
 using Agilent.SA.Measurements.SpuriousEmission;
-using Agilent.SA.Physics;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Drawing;
 using System;
-using Agilent.SA.Core.FixedServices;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Presentation;
-using SAPhysics = Agilent.SAPhysics;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

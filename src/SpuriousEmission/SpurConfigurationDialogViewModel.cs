@@ -1,11 +1,10 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.SpuriousEmission
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.Controller;
     using Agilent.SA.Measurements.SpuriousEmission;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
-    using Xsa.Presentation.Measurements.SpuriousEmission.HardkeyPanels.MeasSetup.ConfigurationDialog;
 
     /// <summary>
     /// Tabbed dialog holding the range settings; every tab shares the same model, so all of them

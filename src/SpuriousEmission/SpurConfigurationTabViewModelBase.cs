@@ -1,22 +1,12 @@
-using Agilent.SA.Physics;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Drawing;
 using System;
-using SAPhysics = Agilent.SAPhysics;
 using Agilent.SA.Measurements.SpuriousEmission;
-using Agilent.SA.Measurements.Spectrum005;
-using Agilent.SA.Measurements.MeasurementParamState;
-using Agilent.SA.Gpsa.InstrumentRun;
-using Agilent.SA.Gpsa.InstrumentIO;
 using Agilent.SA.Measurements;
-using Agilent.SA.Controller;
-using Agilent.SA.App.AsyncAPI;
-using Agilent.DetectorConfigurationLib;
 using Agilent.SA.Presentation;
-using Agilent.SA.Core.FixedServices;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

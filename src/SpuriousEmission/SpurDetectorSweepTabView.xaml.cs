@@ -1,5 +1,4 @@
 using Keysight.XFramework.Controls;
-using Keysight.XFramework.Presentation.Drawing;
 using System.Windows;
 using System.Windows.Controls;
 

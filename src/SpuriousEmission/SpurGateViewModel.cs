@@ -3,6 +3,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.SpuriousEmission;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.SpuriousEmission

@@ -3,6 +3,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

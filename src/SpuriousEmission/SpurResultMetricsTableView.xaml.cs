@@ -5,7 +5,6 @@ namespace Xsa.Presentation.SpuriousEmission
     using System.Windows;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.MAC.SpuriousEmissionEngine;
     using Agilent.SA.Measurements.SpuriousEmission;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

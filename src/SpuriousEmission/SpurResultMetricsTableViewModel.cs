@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpuriousEmission
 {
@@ -10,7 +11,6 @@ namespace Xsa.Presentation.SpuriousEmission
     using System.Windows.Media;
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.InstInterfaces;
-    using Agilent.SA.MAC.SpuriousEmissionEngine;
     using Agilent.SA.Measurements.SpuriousEmission;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;

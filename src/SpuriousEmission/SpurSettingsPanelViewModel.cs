@@ -7,6 +7,7 @@ using Agilent.SA.Measurements.SpuriousEmission;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -9,6 +9,8 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.SpuriousEmission;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

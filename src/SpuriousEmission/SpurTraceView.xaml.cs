@@ -4,12 +4,10 @@ namespace Xsa.Presentation.SpuriousEmission
 {
     using System.Windows;
     using Agilent.SA.Graph;
-    using Agilent.SA.Graph.Settings;
     using Agilent.SA.Measurements.SpuriousEmission;
     using Xsa.Presentation.Graph;
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
-    using Keysight.XFramework.Extensions;
     using Keysight.XFramework.Presentation;
 
     using RectangleF = System.Drawing.RectangleF;

@@ -1,18 +1,10 @@
-using Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Bursts;
-using Agilent.SA.Measurements.Sweep;
 using Agilent.SA.Measurements.SpuriousEmission;
-using Agilent.SA.Measurements.TOI;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Amplitude;
-using Xsa.Presentation.Displays;
-using Xsa.Presentation.Frequency;
 using Xsa.Presentation.Measurement;
-using Xsa.Presentation.Sweep;
 using Xsa.Presentation.Utils;
 
 namespace Xsa.Presentation.SpuriousEmission

@@ -8,19 +8,14 @@ using Agilent.SA.Measurements.SpuriousEmission;
 using Agilent.SA.MAC.SpuriousEmission;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Xsa.Presentation.AmptPanel;
-using Xsa.Presentation.SpuriousEmission.Markers;
 using Xsa.Presentation.Utils;
 
 
-using Xsa.Presentation.SpuriousEmission.Markers;
 
 using HeatMapNameStrings = Agilent.SA.Measurements.HttMs.HeatMapNameStrings;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
-using UpdateLayoutUtils = Xsa.Presentation.SpuriousEmission.UpdateLayoutUtils;
 using SpurDataName = Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings;
-using Keysight.XFramework.Model.Common.Layout;
-using Keysight.XFramework.Presentation.Common.Graph;
+using Keysight.XFramework.Common;
 
 
 namespace Xsa.Presentation.SpuriousEmission

@@ -1,9 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -1,10 +1,8 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.SweptSA
 {
     using Keysight.XFramework.Presentation;
-    using HP.ScopeSA.Data;
     using Keysight.XFramework.Common;
-    using HP.ScopeSA.Presentation;
-    using HP.ScopeSA.Presentation.Graph;
     using System.Windows;
 
     public class GateViewModel : ResultSetViewModelEx

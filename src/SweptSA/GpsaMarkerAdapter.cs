@@ -1,6 +1,5 @@
 using System;
 
-using Agilent.SA.Display.Wpf;
 using Agilent.SA.GPSA;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine.Wpf;
@@ -8,11 +7,18 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
 using Microsoft.CSharp.RuntimeBinder;
-using Keysight.Ccl.Api.UnitConversions;
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
 using SATypes = Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Agilent.SA.Vsa.CommonUI;
+using Keysight.Ccl.Api;
+using Keysight.SA;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation.SweptSA
 {

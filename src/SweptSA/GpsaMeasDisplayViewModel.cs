@@ -2,10 +2,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.AdjustDialog;
 using System;
 using System.Linq;
 using System.Windows;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.SweptSA
 {

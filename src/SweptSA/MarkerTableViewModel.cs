@@ -10,6 +10,14 @@ using __XFramework2 = Keysight.XFramework.Common;
 using __System = System;
 using Xsa.Presentation.Graph;
 using Agilent.SA.GPSA;
+using Agilent.SA.Types;
+using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.SA.Data;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -2,6 +2,9 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -3,6 +3,9 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using System;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.SweptSA
 {

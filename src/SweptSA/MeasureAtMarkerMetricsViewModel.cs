@@ -3,11 +3,11 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Display.Wpf;
 using Agilent.SA.Measurements;
 
 using Keysight.SA.Data;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
@@ -12,6 +11,9 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Data;
+using DataObject = System.Windows.DataObject;
 
 namespace Xsa.Presentation.SweptSA
 {

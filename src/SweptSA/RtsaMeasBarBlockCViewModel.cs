@@ -1,10 +1,11 @@
 using System;
-using Agilent.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.SweptSA;
 using Keysight.SA.Data;
 using Keysight.XFramework.Controls;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -1,8 +1,9 @@
 using System;
-using Agilent.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.SweptSA
 {

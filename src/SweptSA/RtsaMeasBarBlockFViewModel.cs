@@ -3,6 +3,8 @@ using Agilent.SA.Measurements.Rtsa;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.SweptSA
 {

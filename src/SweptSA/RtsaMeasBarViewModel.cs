@@ -1,6 +1,7 @@
 using Xsa.Presentation.SweptSA;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

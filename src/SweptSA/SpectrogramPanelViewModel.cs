@@ -1,7 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.AdjustDialog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

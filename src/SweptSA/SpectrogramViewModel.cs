@@ -5,6 +5,9 @@ using __AgilentTkEx = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using __XFramework2 = Keysight.XFramework.Common;
 using __XAPL = Keysight.XFramework.Presentation;
 using __System = System;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Model.Common;
+using Keysight.XFramework.Presentation;
 
 
 namespace Xsa.Presentation.SweptSA

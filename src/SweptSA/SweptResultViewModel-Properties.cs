@@ -3,11 +3,9 @@ using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;
 using Agilent.SA.Types;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.DrawEngineBase;
 using Xsa.Presentation.Graph;
 using Color = System.Drawing.Color;
 

@@ -1,4 +1,3 @@
-using Agilent.Common.MemoryManager;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;
@@ -8,8 +7,6 @@ using Agilent.SA.Measurements.SweptSA;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UnitConversions;
-using Keysight.NativeMemory.Arrays;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
@@ -21,9 +18,13 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Xsa.Presentation.DrawEngineBase;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
+using Agilent.SA.Measurements.TxSpur;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.SA;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation.SweptSA
 {

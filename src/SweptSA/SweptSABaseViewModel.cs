@@ -6,18 +6,17 @@ using System.Windows.Threading;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Services;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
-using MeasPresentationWpf.UserView.ViewModel;
-using Xsa.Presentation.Interfaces;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 
 namespace Xsa.Presentation.SweptSA
 {

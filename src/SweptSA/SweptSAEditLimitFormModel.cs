@@ -5,8 +5,8 @@ using Agilent.SA.Measurements;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.View.Common.Gesture;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

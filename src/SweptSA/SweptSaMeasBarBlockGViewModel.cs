@@ -1,14 +1,13 @@
 using System;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.BasicMeasurements;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

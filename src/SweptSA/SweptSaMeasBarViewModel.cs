@@ -3,26 +3,14 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
-using Keysight.XFramework.Presentation.Graph;
 using Agilent.SA.Instrument.Shared;
 using System.Windows;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.Common;
 using Agilent.SA.Vsa;
-using Agilent.SA.Gpsa;
-using Agilent.SA.Utility;
-using Agilent.SA.Utilities.Localization;
-using MeasCommon;
-using Agilent.SA.Utility.Logging;
 
 
-using Keysight.XFramework.Model.Common.Logging;
 using Agilent.SA.Application.ResourceCatalog;
 
-using System.ComponentModel.Composition;
-using SesExpectEnvelope;
-using Agilent.SA.Vsa.Attributes;
-using Meas.UI;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.Rtsa;
 

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Agilent.SA.Gpsa.Data;
-using MeasurementModel.SweptSa;
-using Xfp.Graph.Draw.Wpf;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 namespace Xsa.Presentation.SweptSA
 {
     using System;

@@ -1,37 +1,18 @@
 using Agilent.SA.Utils;
 using System.Collections.Generic;
-using Keysight.XFramework.Common.ValueTransformers;
-using Keysight.XFramework.Model.Common.ValueTransformers;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
-using Keysight.SA.RecipeLibrary.Data;
-using Agilent.SA.Hooks;
 
-using Host = Keysight.XFramework.Host;
 using Keysight.XFramework.Common;
-using Keysight.SA.UtilsCLR.Shared.Application;
 using System;
-using Keysight.XFramework.Model.Common.ValueTransformers.Primitives;
-using Agilent.SA.Utils.ExtensionMethods;
-using Keysight.SAP.Core.Extensibility.ModuleData;
-using Keysight.SAP.Core.Extensibility.MV;
-using Keysight.XFramework.Presentation.ValueTransformers;
 using Keysight.XFramework.Presentation;
-using Keysight.SA.Utils.ValueTransformers;
-using Agilent.SA.Utils.Logging;
-using Agilent.SA.Utils.Graphing;
 using Xsa.Presentation;
-using Agilent.SAPlugins;
 using Xsa.Presentation.Utils;
-using Keysight.XFramework.Presentation.Metadata;
-using Keysight.SA.Data.Requests;
-using Keysight.SA.Vsa.LTE.UI.ObjectModel;
-using System.ComponentModel.Composition;
 using Keysight.SA.Data;
-using Agilent.SA.Utils.Text;
-using Keysight.SA.Utils.Logging;
+using Agilent.SA.Measurements.TxSpur;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

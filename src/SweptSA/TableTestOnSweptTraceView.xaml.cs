@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;

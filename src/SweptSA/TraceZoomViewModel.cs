@@ -1,12 +1,12 @@
 using System;
 
-using Agilent.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
 using Keysight.SA.Hooks;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -1,39 +1,21 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.CoreTypes;
-using Agilent.SA.CoreTypes.Graph;
-using Agilent.SA.Data;
 using Agilent.SA.GPSA;
-using Agilent.SA.GPSADataSourcePath;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.GRClasses;
-using Agilent.SA.GRUIClasses;
 using Agilent.SA.Measurements;
-using Agilent.SA.SignalPath;
 using Agilent.SA.Types;
-using Agilent.SA.Types.Parameter;
 using System;
-using System.Reactive;
 using Keysight.SA.Data;
-using Keysight.SA.Eventing;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Framework;
-using Keysight.SA.Extractors;
-using Keysight.XFramework.Presentation.ValueTransformers;
-using Keysight.XFramework.Model.Common.ValueTransformers;
-using Keysight.SA.Data.LoggingExt;
 
-using Host = Keysight.XFramework.Host;
 using System.Linq.Expressions;
 using Agilent.SA.Dsp;
 using Agilent.SA.Utils;
-using Agilent.SA.Utils.ExtensionMethods;
 using Xsa.Presentation;
-using Keysight.XFramework.Common.ValueTransformers;
 using Xsa.Presentation.Graph;
 using System.Collections.Concurrent;
-using Keysight.SA.Utils.Logging;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -1,6 +1,10 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework;
+using Xsa.Presentation.Harmonics;
 
 namespace Xsa.Presentation.Toi
 {

@@ -5,34 +5,19 @@
 using System;
 using System.Linq;
 
-using Keysight.Ccl.Api.CommonSupport;
 
-using Agilent.SA.Dsp.Measurement;
 
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Settings;
 
-using Agilent.XFramework.ValueControls;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Dsp;
-using Agilent.SA.GpsaTypes;
-using Keysight.XFramework.Graph.DrawEngine;
-using Keysight.XFramework.Graph.DrawEngine320.Atomic;
-using Keysight.XFramework.Graph.DrawEngine320;
 using Keysight.XFramework.Common;
 
-using Keysight.XFramework.ValueControls.ValuesInfo;
 
-using Xsa.Presentation.XsaViewData;
-using Xsa.Model.Base;
-using Xsa.Model.Base.Constants;
-using Xsa.Model.XsaGraph;
-using Xsa.Model.XsaGraph.XsaData;
-using Xsa.Presentation.Base.LocalViewData;
 
-using MeasBaseMeasurementName = Xsa.Model.Base.Constants.MeasurementName;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Toi

@@ -1,10 +1,11 @@
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.Toi;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Toi
 {

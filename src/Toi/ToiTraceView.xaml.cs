@@ -6,7 +6,8 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.Toi;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Toi
 {

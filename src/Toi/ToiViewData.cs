@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.Toi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application;

@@ -1,10 +1,10 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.SAUL.Meas;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Windows;
-using Xsa.Presentation.MeasSetup;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.Trfl
 {

@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Trfl
 {

@@ -1,6 +1,8 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.Trfl
 {

@@ -3,8 +3,8 @@ using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.MeasSetup;
-using XsaContracts;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Trfl
 {

@@ -2,22 +2,13 @@ namespace Xsa.Presentation.Trfl
 {
   using Agilent.SA.InstInterfaces;
   using DS = Agilent.SA.DSP.ProcessingServices;
-  using DT = Agilent.SA.DSP.Tools;
   using CDF = Agilent.SA.DSP.Common.ElementFramework;
-  using Agilent.SA.Graphics;
-  using Keysight.ObjectModel.V2;
   using Keysight.XFramework.Presentation;
-  using Keysight.XFramework.Presentation.Input;
   using SA = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
   using Keysight.XFramework.Common;
   using DP = Keysight.SA.Data;
   using DIMeas = Agilent.SA.Dsp.InstrumentModel.Measurement;
-  using Agilent.SA.Dsp.HardwareModel;
   using System.Xml.Serialization;
-  using DataModel;
-  using Agilent.Common.UiUtilities;
-  using Agilent.SA.GpsaEngine.Core.UI;
-  using Agilent.SA.GpsaEngine.Core;
 
   /// <summary>
   /// Trfl Meas Setup View Data class implementation.  This will create the necessary DataModel view

@@ -1,14 +1,13 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Trfl
 {
   using System;
   using System.Text;
   using SA = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
   using DP = Keysight.SA.Data;
-  using Keysight.ObjectModel.V2;
   using Keysight.XFramework.Common;
   using Keysight.XFramework.Presentation;
   using Agilent.SA.InstInterfaces;
-  using Agilent.SA.PlatformDatabase;
   using Agilent.SA.Types;
 
   /// <summary>

@@ -1,12 +1,9 @@
 namespace Xsa.Presentation.Trfl
 {
-  using Keysight.ObjectModel.V2;
   using Keysight.XFramework.Presentation;
   using SA = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
   using Keysight.XFramework.Common;
   using DP = Keysight.SA.Data;
-  using Agilent.SA.PlatformDatabase;
-  using Agilent.SA.DSP.Tools;
   using Agilent.SA.InstInterfaces;
   using Agilent.SA.Application;
   using Xsa.Presentation.Utils;

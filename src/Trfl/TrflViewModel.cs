@@ -1,6 +1,5 @@
 namespace Xsa.Presentation.Trfl
 {
-  using Keysight.ObjectModel.V2;
   using Keysight.XFramework.Presentation;
   using Agilent.SA.InstInterfaces;
   using Keysight.XFramework.Common;

@@ -2,6 +2,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.TxSpur;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Common.ViewData;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.TxBandSpur
 {

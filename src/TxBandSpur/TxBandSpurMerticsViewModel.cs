@@ -8,6 +8,8 @@ using Keysight.XFramework.Presentation;
 
 using System;
 using System.Windows.Media;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.TxBandSpur
 {

@@ -1,5 +1,7 @@
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common.ViewData;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.TxBandSpur
 {

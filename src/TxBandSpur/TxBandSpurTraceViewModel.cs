@@ -2,6 +2,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common.ViewData;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.TxBandSpur
 {

@@ -7,6 +7,7 @@ using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
 using Agilent.SA.Measurements.TxSpur;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.TxBandSpur
 {

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.UI.Commands;
 using Agilent.SA.Types;
 using Keysight.XFramework.Presentation;
-using Agilent.Gpsa.UI.ApplicationLayer;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.DataContextInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.Gsm;
 using Agilent.SA.Measurements.TxSpur;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.TxBandSpur
 {

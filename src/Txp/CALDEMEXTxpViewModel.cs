@@ -1,8 +1,6 @@
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using SaveViewModel = Xsa.Presentation.SaveRecall.SaveViewModel;
-using RecallViewModel = Xsa.Presentation.SaveRecall.RecallViewModel;
 
 namespace Xsa.Presentation.Txp
 {

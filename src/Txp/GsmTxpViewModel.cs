@@ -1,7 +1,5 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using SaveViewModel = Xsa.Presentation.SaveRecall.SaveViewModel;
-using RecallViewModel = Xsa.Presentation.SaveRecall.RecallViewModel;
 
 namespace Xsa.Presentation.Txp
 {

@@ -8,9 +8,10 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
-using Keysight.SA.InstConfiguration.Interfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Meas = Agilent.SA.Measurements;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Txp
 {

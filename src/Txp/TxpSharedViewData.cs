@@ -7,6 +7,7 @@ using Agilent.SA.MAC.PhysicsEnums;
 using Agilent.SA.Measurements.TxPower;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Txp
 {

@@ -1,4 +1,3 @@
-using Keysight.SA.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +13,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements;
+using Keysight.XFramework;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils
 {

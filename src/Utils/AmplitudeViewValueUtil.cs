@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Text;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils
 {

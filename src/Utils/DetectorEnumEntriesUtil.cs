@@ -10,6 +10,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Types;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Utils
 {

@@ -18,6 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Utils
 {

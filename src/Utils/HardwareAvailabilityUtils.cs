@@ -5,15 +5,12 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Serialize;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel.Values;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel.Values.New;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections;
 using System.Linq;
-using Xsa.Measurement.Core;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils
 {

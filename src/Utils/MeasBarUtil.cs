@@ -2,6 +2,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 
 using Keysight.SA.Data;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Utils
 {

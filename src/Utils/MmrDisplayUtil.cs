@@ -1,8 +1,8 @@
-using Agilent.SA.Measurements.Trfl;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.RfPower;
 using Xsa.Presentation.Trfl;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Utils
 {

@@ -7,9 +7,10 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Application.ResourceCatalog;
 
-using Agilent.SA.Measurements.SpectrumAnalyzerMode;
 
 using Agilent.SA.Types;
+using Agilent.SA.Measurements.NoiseFigure;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils
 {

@@ -1,21 +1,15 @@
 using System.Windows;
-using Agilent.SA.Application.Misc;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Readouts;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Geometry;
-using Keysight.XFramework.Composition;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.XFramework.Presentation.Modal;
-using Agilent.SA.DataObjects;
 using Agilent.SA.Application;
-using Agilent.SA.Application.Measurements;
-using Agilent.SA.Application.UI;
 using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.ComplexSpectrum;
 
 namespace Xsa.Presentation.Waveform
 {

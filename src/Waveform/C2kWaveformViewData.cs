@@ -1,7 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
-using Xsa.Presentation.Cdma2k.Waveform;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,7 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.FSP;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.ListPowerStep;
 
 namespace Xsa.Presentation.Waveform
 {

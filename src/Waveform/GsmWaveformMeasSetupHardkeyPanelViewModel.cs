@@ -1,19 +1,14 @@
 using System.Windows;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Blocks;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.Sa.System;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Infra;
-using Keysight.XFramework.Composition;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.XFramework.Requirements;
-using Agilent.SA.Application.UI;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Waveform
 {

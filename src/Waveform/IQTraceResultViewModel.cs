@@ -8,8 +8,10 @@ using Agilent.SA.Measurements.Waveform;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Converter;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.ComplexSpectrum;
 
 namespace Xsa.Presentation.Waveform
 {

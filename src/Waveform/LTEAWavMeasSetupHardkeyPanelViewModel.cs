@@ -1,25 +1,13 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
-using Keysight.XFramework.Composition;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.LTEA;
-using Keysight.Ccl.Api.Lxi;
 using Agilent.SA.Application;
-using Agilent.SA.Application.Restore;
-using Keysight.Ccl.Api.UI.Scpi;
-using Agilent.SA.Application.UI.Instruments;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.PlatformDatabase;
-using Keysight.XFramework.Common.Geometry;
 using Agilent.SA.Measurements;
 using Agilent.SA.Dsp;
-using Agilent.SA.Application.Misc;
-using Agilent.SA.Application.UI;
 using System.Windows;
-using Keysight.XFramework.Requirements;
-using Agilent.SA.Hooks;
-using Keysight.XFramework.Host;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Waveform
 {

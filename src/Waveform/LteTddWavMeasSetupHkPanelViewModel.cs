@@ -1,15 +1,10 @@
 using System.Collections.Specialized;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Agilent.SA.Application;
-using Agilent.SA.Application.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Blocks;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Application.UI;
-using Keysight.XFramework.Composition;
-using Xsa.Presentation.LTEA;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,10 +1,9 @@
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Composition;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Readouts;
 using Agilent.SA.Instrument.Shared;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Waveform

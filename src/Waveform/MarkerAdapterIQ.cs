@@ -5,6 +5,7 @@ using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements.Waveform;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,21 +1,14 @@
 using System;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Dialogs;
-using Agilent.SA.Application.UI.Panels;
-using Agilent.SA.Application.UI.Plots;
-using Agilent.SA.Application.UI.Readouts;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Extensions;
-using Keysight.XFramework.Common.Geometry;
-using Keysight.XFramework.Common.Infra;
-using Keysight.XFramework.Composition;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application;
-using Agilent.SA.Application.UI;
-using Agilent.SA.DataObjects;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.Waveform
 {

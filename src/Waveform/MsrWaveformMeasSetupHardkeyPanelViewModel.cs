@@ -1,19 +1,12 @@
 using System.Collections.Specialized;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Presentation.Host;
-using Keysight.XFramework.Composition;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Application.UI.Panels;
-using Agilent.SA.Application.UI.Blocks;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Application.UI.Dialogs;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Agilent.SA.Application.UI;
-using Agilent.SA.MSRMeasurement;
-using Keysight.XFramework.AppServices;
-using Agilent.SA.Application.Misc;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Waveform
 {

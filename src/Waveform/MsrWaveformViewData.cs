@@ -1,6 +1,7 @@
 using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,6 +1,5 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Agilent.UI.UIModel.Standard;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Waveform
@@ -10,7 +9,6 @@ namespace Xsa.Presentation.Waveform
     using Agilent.SA.Types;
     using Agilent.SA.Utils;
 
-    using Keysight.XFramework.ViewModels;
 
 
     /// <summary>

@@ -2,13 +2,16 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Measurements.FSP;
 using Agilent.SA.Measurements.Waveform;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.LteAdvCevm;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,6 +1,7 @@
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -2,14 +2,11 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Plots;
-using Agilent.SA.Application.UI.Readouts;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Extensions;
-using Keysight.XFramework.Common.Geometry;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Application.UI;
-using Agilent.SA.DataObjects;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.ComplexSpectrum;
 
 namespace Xsa.Presentation.Waveform
 {

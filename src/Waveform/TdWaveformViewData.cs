@@ -1,9 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
-using Agilent.UI.UIModel.Standard;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ViewModels;
-using Xsa.Presentation.GsmEdge;
 
 namespace Xsa.Presentation.Waveform
 {

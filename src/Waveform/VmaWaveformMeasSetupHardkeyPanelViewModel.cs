@@ -1,18 +1,12 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 using Agilent.SA.Application;
-using Agilent.SA.Application.Programmer;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Blocks;
 using Agilent.SA.Instrument.Shared;
-using Keysight.XFramework.Composition;
-using Agilent.SA.PlatformDatabase;
-using Keysight.XFramework.Common.Geometry;
 using Keysight.XFramework.Model;
 using Agilent.SA.Measurements;
-using Agilent.SA.Application.UI;
-using Agilent.SA.Application.Misc;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,7 +1,6 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ViewModels;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,16 +1,13 @@
 using System.Windows;
-using Agilent.SA.Application.UI.Readouts;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Geometry;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Composition;
 using Agilent.SA.Application;
 using Agilent.SA.Dsp;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,19 +1,12 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Plots;
-using Agilent.SA.Application.UI.Readouts;
-using Agilent.SA.DataObjects;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Measurements;
-using Agilent.SA.PlatformDatabase;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.XFramework.Common;
-using Keysight.Ccl.Api.Lxi;
-using Keysight.Ccl.Api.UI.Scpi;
 using Agilent.SA.Instrument.Shared;
-using Keysight.XFramework.Requirements;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -1,12 +1,8 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Readouts;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Geometry;
-using Keysight.XFramework.Composition;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Application.Misc;
-using Agilent.SA.Application.UI;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform
 {

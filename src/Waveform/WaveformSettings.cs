@@ -4,8 +4,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Service;
 using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Waveform
 {

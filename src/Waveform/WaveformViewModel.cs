@@ -2,28 +2,25 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using Agilent.BasebandStudio.AgtWfmPkgLib;
-using Agilent.SA.Data;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Waveform;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.Waveform.MarkerUiDependencyProperties;
 using Xsa.Presentation.SaveRecall;
 using Keysight.SA.Presentation;
 using Keysight.XFramework.Model.Common;
 using Locator = Keysight.XFramework.Common.Locator;
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.XFramework.Presentation.Host;
 
 using ISoftpanel = Agilent.SA.Instrument.Shared.ISoftpanel;
 using Agilent.SA.Instrument.Shared;
-using Keysight.XFramework.Platform;
 using ServiceContext = Keysight.XFramework.Common.ServiceContext;
 using UnitTerminations = Keysight.XFramework.Common.UnitTerminations;
 using Units = Keysight.XFramework.Common.Units;
+using Agilent.SA.Measurements.LtePvT;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform
 {

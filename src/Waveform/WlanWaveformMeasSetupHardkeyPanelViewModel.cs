@@ -1,14 +1,10 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
-using Agilent.Sa.System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.UI.Blocks;
 using Agilent.SA.Instrument.Shared;
-using Keysight.XFramework.Common.Geometry;
-using Agilent.SA.Application.UI;
-using Agilent.SA.Application.Misc;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Waveform
 {

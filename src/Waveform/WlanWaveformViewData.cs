@@ -1,9 +1,7 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Utils;
-using Agilent.UI.UIModel.Standard;
 
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ViewModels;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -4,9 +4,8 @@ using Keysight.SA.Data;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Graph.WinVisual;
-using Keysight.SA.UI.Data;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 // associate a view with this class
 

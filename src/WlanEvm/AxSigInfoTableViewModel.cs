@@ -1,16 +1,16 @@
 using System;
 using System.Windows;
-using Keysight.XFramework.Common.DynamicData;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.GpsaTypes;
 
 using Agilent.SA.Dsp;
 using SADataModel = Keysight.SA.Data;
 using Agilent.SA.Utils;
-using Agilent.SA.Presentation.Wpf;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.WlanEvm;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,13 +1,14 @@
 using Keysight.SA.Data;
 using Agilent.SA.Types;
 using System;
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.UI;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

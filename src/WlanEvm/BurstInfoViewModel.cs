@@ -4,6 +4,7 @@ using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

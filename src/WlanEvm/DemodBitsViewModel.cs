@@ -1,11 +1,15 @@
 using System;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.DataStructure;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.DDemod;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.WlanEvm
 {

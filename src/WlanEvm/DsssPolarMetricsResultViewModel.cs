@@ -1,11 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.DataManager;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Util;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

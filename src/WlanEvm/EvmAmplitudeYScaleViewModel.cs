@@ -1,3 +1,6 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.WlanEvm
 {
     using Agilent.SA.Application.ResourceCatalog;

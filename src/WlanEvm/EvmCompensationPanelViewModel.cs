@@ -1,10 +1,9 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
-using Keysight.SA.Infra.UI;
-using Keysight.SA.Infra.UI.Wpf;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Wpf;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

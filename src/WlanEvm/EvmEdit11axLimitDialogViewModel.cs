@@ -1,8 +1,8 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Keysight.SA.Infra.UI;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Wpf;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,10 +1,10 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.UI.Plugin;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.WlanEvm.DisplayResources;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

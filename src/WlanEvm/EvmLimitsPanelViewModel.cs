@@ -1,10 +1,11 @@
-using Agilent.SA.UI.Plugin;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation.InterPlugin;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,3 +1,5 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
 namespace Xsa.Presentation.WlanEvm
 {
     using System;

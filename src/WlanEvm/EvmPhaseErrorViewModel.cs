@@ -1,7 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
@@ -9,6 +8,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Windows;
 using System.Windows.Controls;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

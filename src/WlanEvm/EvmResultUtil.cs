@@ -6,7 +6,7 @@ using SA = Agilent.SA;
 using Xsa;
 using W = Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.ViewModel;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,13 +1,14 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.Vsa.LTE.UI.Grid;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.UI.Plugin;
 
-using Xsa.Presentation.WlanEvm.DisplayResources;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

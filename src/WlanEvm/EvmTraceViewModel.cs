@@ -1,15 +1,13 @@
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.GraphPresentation.Gestures;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.PowerModel.Font;
-using Agilent.SAPhysics;
-using Agilent.Vsa.Display.Interop;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Linq.Expressions;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,5 +1,4 @@
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Graph.SpanBased.DataTransformation;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
@@ -7,6 +6,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Linq.Expressions;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

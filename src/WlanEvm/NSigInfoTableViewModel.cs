@@ -1,6 +1,8 @@
 using System;
 using Keysight.XFramework;
 using NameSpace_WLAN = Agilent.SA.Measurements.WlanEvm;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,19 +1,11 @@
 using Keysight.SA.Data;
-using Keysight.CCL.Ifc.UI;
 using Agilent.SA.Graph.DrawEngine;
 using System;
-using Agilent.SA.Cpe.Types;
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.UI;
-using Keysight.CCL.IDL.UI;
-using Keysight.CCL.IDL.UI.Scpi;
 using Keysight.XFramework.Presentation;
-using Keysight.CCL.IDL.UI.Lxi;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.Cpe.Prof;
 using Keysight.XFramework.Common;
-using Agilent.SA.InstConfInterfaces;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

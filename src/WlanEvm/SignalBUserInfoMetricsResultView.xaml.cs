@@ -5,7 +5,6 @@ using Keysight.XFramework.Presentation;
 
 using Keysight.SA.Data;
 
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.Measurements.WlanEvm;
 
 using Keysight.Ccl.Api.UI;
@@ -13,6 +12,10 @@ using Keysight.Ccl.Api.UI;
 using Agilent.SA.Application.ResourceCatalog;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Agilent.SA.Instrument.Shared;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -2,8 +2,9 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Utils;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,11 +1,11 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
-using Keysight.SA.Data.Common;
-using Keysight.SA.Infra.UI;
-using Keysight.XFramework.Business;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -7,16 +7,18 @@ using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.Measurements.WlanEvm;
 
 using Agilent.SA.Application.ResourceCatalog;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 
 using Keysight.Ccl.Api.UI;
-using Keysight.Ccl.Api.UI.Scpi;
 
 using System.Runtime.CompilerServices;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {
@@ -99,8 +101,8 @@ namespace Xsa.Presentation.WlanEvm
             _radioStd = Data.SafeGet<IEnumParameter>("WLANRadioStd");
             _activeRuIndex = Data.SafeGet<IIntParameter>("Ofdm11axActiveRuIndex");
 
-            _mcsofTriggerbasedPpdu = Data.SafeGet<IntParameter>(Agilent.SA.Measurements.WlanEvm.NameStrings.AxTriggerBasedMcs);
-            _maxPowerofMcs7 = Data.SafeGet<IAmplitudeParameter>(Agilent.SA.Measurements.WlanEvm.NameStrings.MaxPowerofMcs7);
+            _mcsofTriggerbasedPpdu = Data.SafeGet<IntParameter>(Agilent.SA.Measurements.NoiseFigure.NameStrings.AxTriggerBasedMcs);
+            _maxPowerofMcs7 = Data.SafeGet<IAmplitudeParameter>(Agilent.SA.Measurements.NoiseFigure.NameStrings.MaxPowerofMcs7);
             _r = Data.SafeGet<IIntParameter>("UnusedToneError_R");
             _usedToneErrorRms = Data.SafeGet<IDoubleParameter>("UsedToneErrorRms");
 
@@ -116,7 +118,7 @@ namespace Xsa.Presentation.WlanEvm
             WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<float>>("Ofdm11axUnusedToneErrorVsRuV").Value, ref _unusedToneErrorVsRuV);
             WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<float>>("UnusedToneErrorLimitMask").Value, ref _unusedToneErrorLimitMaskV);
 
-            WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<float>>(Agilent.SA.Measurements.WlanEvm.NameStrings.OFDM11acUserInfoV).Value, ref _userInfoV);
+            WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<float>>(Agilent.SA.Measurements.NoiseFigure.NameStrings.OFDM11acUserInfoV).Value, ref _userInfoV);
             WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<float>>("UnusedToneErrorMargin").Value, ref _unusedToneErrorMarginV);
             WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<float>>("UnusedToneErrorDistanceV").Value, ref _unusedToneErrorDistanceV);
             WLANMeasUtilities.CopyToArray(Data.SafeGet<SAListParameter<bool>>("UnusedToneErrorFailIndicator").Value, ref _unusedToneErrorFailIndicatorV);

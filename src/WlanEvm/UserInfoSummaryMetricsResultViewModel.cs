@@ -1,15 +1,14 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.Sa.Vsa;
-using Agilent.SA.Measurements.WLANMeasUtil;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.PresentationServices.MeasFramework;
-using Agilent.SA.PresentationServices.MeasPresentationServices;
-using Agilent.SA.Vsa.Dom.Support;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Windows.Media;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

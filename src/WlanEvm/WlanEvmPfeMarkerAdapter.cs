@@ -3,6 +3,10 @@ using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
 using System;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

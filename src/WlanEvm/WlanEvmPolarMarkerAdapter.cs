@@ -8,7 +8,10 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
-using Xsa.Presentation.Graph.MarkerAdapter;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.WlanEvm
 {

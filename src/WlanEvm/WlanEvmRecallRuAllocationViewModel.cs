@@ -1,6 +1,5 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.SystemInternal;
@@ -8,8 +7,9 @@ using Agilent.SA.Types;
 using Xsa.Presentation.SaveRecall;
 using System;
 using System.Diagnostics;
-using Xsa.Application;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

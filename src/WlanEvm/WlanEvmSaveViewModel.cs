@@ -1,23 +1,14 @@
 using Agilent.SA.Application;
-using Agilent.SA.FileImportExport;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
-using Agilent.SA.Serialize.File;
-using Agilent.SA.Serialize.SaveRecall;
-using Agilent.SA.Serialize.Xml;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
-using MeasPresentationCommon;
-using MeasPresentationCommon.XPackReports;
-using MeasPresentationCommon.XPackSaveRecall;
-using Xsa.Presentation.Views;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
-using Xsa.Application;
 using Xsa.Presentation;
 using Agilent.SA.Dsp;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -4,15 +4,16 @@ using System.Linq;
 using System.Linq.Expressions;
 using Agilent.SA.Application.ResourceCatalog;
 using System.Windows.Threading;
-using Agilent.SA.Wlan.Common;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Hooks;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
+using Agilent.SA.Measurements.ADemod;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -1,9 +1,7 @@
 using Agilent.SA.InstInterfaces;
-using Keysight.SA.Infra.UI;
-using Keysight.XFramework.Business;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Wpf;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

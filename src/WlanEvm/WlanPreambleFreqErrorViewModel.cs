@@ -1,20 +1,20 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.Composition;
-using Agilent.Common.GraphDrawing;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
-using Agilent.SA.Utils.Data;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.MarkerDepInfos;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

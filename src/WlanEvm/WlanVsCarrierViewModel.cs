@@ -1,4 +1,3 @@
-using Agilent.SA.Graph.SpanBased.DataTransformation;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.SA.Data;
@@ -6,6 +5,9 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Linq.Expressions;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -6,8 +6,8 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Collections.ObjectModel;
 using Xsa.Presentation.Graph;
-using Xsa.Presentation.Graph.OpenGl;
-using Xsa.Presentation.Graph.Common;
+using Agilent.SA.Types;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Common.Graphs
 {

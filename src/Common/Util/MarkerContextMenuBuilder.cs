@@ -7,6 +7,8 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
 using Methods = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Common.Util
 {

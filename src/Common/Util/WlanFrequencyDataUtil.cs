@@ -1,3 +1,4 @@
+using Keysight.XFramework.Common;
 namespace Xsa.Presentation.Common.Util
 {
     using System.Collections.Generic;

@@ -5,10 +5,9 @@ using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.Host.Popup;
 using System.Windows;
-using Agilent.SAPhysics.Interfaces13;
 using Agilent.SA.Measurements;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Emi.Apd

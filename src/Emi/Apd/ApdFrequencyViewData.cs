@@ -5,7 +5,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.Host.Popup;
 using System.Windows;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.Apd;

@@ -1,3 +1,4 @@
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Emi.Apd
 {
     using Agilent.SA.Measurements.Apd;

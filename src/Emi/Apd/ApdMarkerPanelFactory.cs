@@ -1,5 +1,4 @@
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Host.Popup;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Apd;
 using Agilent.SA.Application;
@@ -11,6 +10,8 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
+using Agilent.SA.Measurements.FrequencyScan;
+using Agilent.SA.Measurements.NoiseFigure;
 
 
 namespace Xsa.Presentation.Emi.Apd

@@ -2,12 +2,13 @@ using System;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Internal;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Measurements.Apd;
 using Agilent.SA.Measurements;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -3,7 +3,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Emi;
-using Xsa.Presentation.Internal;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -2,6 +2,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Apd;
 using Keysight.XFramework.Common;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -1,6 +1,7 @@
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.Apd
 {

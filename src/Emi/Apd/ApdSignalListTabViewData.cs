@@ -1,11 +1,11 @@
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
-using Xsa.Presentation.Host.Popup;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using Keysight.XFramework;
 namespace Xsa.Presentation.Emi.Apd
 {
     /// <summary>

@@ -8,6 +8,9 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using System.Windows;
 using System.Windows.Media;
+using Agilent.SA.Vsa;
+using Data;
+using IDataObject = System.Windows.IDataObject;
 
 namespace Xsa.Presentation.Emi.Apd
 {

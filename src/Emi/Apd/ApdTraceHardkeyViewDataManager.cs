@@ -2,6 +2,7 @@ using Agilent.SA.Measurements.Apd;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
+using Agilent.SA.Measurements;
 
 namespace Xsa.Presentation.Emi.Apd
 {

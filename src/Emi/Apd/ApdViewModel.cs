@@ -6,10 +6,12 @@ using Keysight.SA.Data;
 using System.Diagnostics;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Graph;
-using Agilent.SA.PlatformDatabase;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.Apd;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.Emi.Apd
 {

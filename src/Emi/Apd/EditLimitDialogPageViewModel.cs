@@ -5,8 +5,8 @@ using Agilent.SA.Measurements;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Internal;
 using Xsa.Presentation.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -2,7 +2,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Internal;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -6,7 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
-using Xsa.Presentation.Internal;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.Apd
 {

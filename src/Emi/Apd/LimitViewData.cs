@@ -9,6 +9,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls.Infrastructure;
 using Keysight.XFramework.Presentation;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.Apd
 {

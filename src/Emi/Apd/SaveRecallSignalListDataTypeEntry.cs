@@ -1,4 +1,3 @@
-using Agilent.Measurements.Utilities;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.Apd;

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
-using Agilent.SA.Measurements.Emi.Time;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

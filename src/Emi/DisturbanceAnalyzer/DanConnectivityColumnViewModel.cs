@@ -4,10 +4,10 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using XPresentation = Keysight.XFramework.Presentation;
-using WUtil = Keysight.XFramework.Presentation.Util;
 using Keysight.SA.Data;
 using Raw = Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

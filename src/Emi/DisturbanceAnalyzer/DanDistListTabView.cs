@@ -10,6 +10,10 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

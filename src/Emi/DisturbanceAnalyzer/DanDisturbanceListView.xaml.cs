@@ -4,6 +4,9 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

@@ -1,9 +1,10 @@
 using System.Windows;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Host.Presentation;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

@@ -7,7 +7,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using XPresentation = Keysight.XFramework.Presentation;
-using WUtil = Keysight.XFramework.Presentation.Util;
 using Keysight.SA.Data;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer

@@ -2,9 +2,9 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using XPresentation = Keysight.XFramework.Presentation;
-using WUtil = Keysight.XFramework.Presentation.Util;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

@@ -9,6 +9,8 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
+using Agilent.SA.Measurements.NoiseFigure;
+using Data;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

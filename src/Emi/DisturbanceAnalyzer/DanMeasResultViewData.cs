@@ -5,7 +5,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using WUtil = Keysight.XFramework.Presentation.Util;
+using Agilent.SA.Measurements.NoiseFigure;
+using Keysight.XFramework;
 
 #pragma warning disable 1591      // Missing XML comment for publicly visible type or member
 

@@ -5,7 +5,8 @@ using Keysight.XFramework.Presentation;
 
 using LocalLabel = Keysight.XFramework.Presentation.LocalLabel;
 using XPresentation = Keysight.XFramework.Presentation;
-using WUtil = Keysight.XFramework.Presentation.Util;
+using Agilent.SA.Vsa;
+using Data;
 
 #pragma warning disable 1591      // Missing XML comment for publicly visible type or member
 

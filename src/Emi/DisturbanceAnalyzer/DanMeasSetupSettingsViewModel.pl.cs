@@ -3,6 +3,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

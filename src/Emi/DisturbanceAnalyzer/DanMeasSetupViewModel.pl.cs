@@ -3,6 +3,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

@@ -1,9 +1,9 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.Measurements.DisturbanceAnalyzer;
-    using Agilent.SA.Measurements.Interfaces;
     using Agilent.SA.SystemInternal;
     using Agilent.SA.Types;
     using Keysight.XFramework.Common;

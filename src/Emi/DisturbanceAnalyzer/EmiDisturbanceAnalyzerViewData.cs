@@ -1,7 +1,7 @@
+using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {
     using Agilent.SA.Application.ResourceCatalog;
-    using Agilent.SA.GpsaTypes;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.DisturbanceAnalyzer;
     using Agilent.SA.Types;

@@ -2,27 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Common.Serialization;
-using Agilent.SA.Graph.Services;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Common.FscCommon;
-using Agilent.SA.Measurements.DataConvert;
-using Agilent.SA.Measurements.DataConvert.FscDataConverter;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Agilent.SA.Measurements.MarkerService;
-using Agilent.SA.Transport.Framework.Interface;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
-using Keysight.Ccl.Api.Lxi;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Xsa.Presentation.Emi.Result;
 using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.Utils;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

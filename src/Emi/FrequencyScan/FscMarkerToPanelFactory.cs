@@ -5,7 +5,6 @@ using Xsa.Presentation;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application;
-using Xsa.Presentation.Host.Popup;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -1,5 +1,4 @@
 using Xsa.Presentation;
-using Xsa.Presentation.Host;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;

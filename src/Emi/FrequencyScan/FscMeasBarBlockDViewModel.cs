@@ -2,6 +2,7 @@ using System;
 using Xsa.Presentation;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -3,6 +3,9 @@ using Xsa.Presentation;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements.FrequencyScan;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Acp;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -2,17 +2,15 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data.Utilities;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Keysight.SA.Instr.Shared.Presentation;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
-using Keysight.SA.Instr.Spectrum.Presentation;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -3,13 +3,12 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.Utility;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Types;
-using Keysight.XFramework.Presentation.Infrastructure;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -2,6 +2,7 @@ using Xsa.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.Emi.FrequencyScan

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Infrastructure;
 using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
@@ -14,6 +13,9 @@ using Agilent.SA.Serialize;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Emi.DisturbanceAnalyzer;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

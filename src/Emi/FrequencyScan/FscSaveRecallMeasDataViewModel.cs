@@ -6,9 +6,8 @@ using Agilent.SA.Measurements.FrequencyScan;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Xsa.Presentation.Emi.SaveRecall;
-using Xsa.Presentation.ProgressDialog;
-using Keysight.SA.Instr.Shared.Presentation;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -3,13 +3,9 @@ using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Application;
 using Agilent.SA.InstInterfaces;
-using Keysight.XFramework.UI.Registration;
-using Keysight.XFramework.UI.Base.Button;
-using Agilent.SA.Physics;
 using Agilent.SA.Application;
-using Agilent.SA.Vsa.LTE.UI.Grid.Data;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -1,4 +1,3 @@
-using Agilent.SA.Database;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Types;
@@ -12,6 +11,9 @@ using System.Collections.Generic;
 using PresentCommon = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Xsa.Presentation;
 using Resx = Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -6,6 +6,9 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using PresentCommon = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Vsa;
+using Keysight.SA.Data;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

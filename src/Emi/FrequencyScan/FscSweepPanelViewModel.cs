@@ -7,8 +7,7 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application;
-using Xsa.Presentation.Host;
-using Xsa.Presentation.Host.Popup;
+using Agilent.SA.Measurements.NoiseFigure;
 
 
 namespace Xsa.Presentation.Emi.FrequencyScan

@@ -6,6 +6,8 @@ using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
 using Keysight.SA.Data;
 using Xsa.Presentation;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -1,10 +1,10 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Emi.FrequencyScan
 {
 	using System;
 	using System.Collections.Generic;
-	using Agilent.Common.MemoryManager;
 	using Agilent.SA.Application.ResourceCatalog;
-	using Agilent.SA.GpsaTypes;
 	using Agilent.SA.Measurements;
 	using Agilent.SA.Measurements.FrequencyScan;
 	using Agilent.SA.Types;

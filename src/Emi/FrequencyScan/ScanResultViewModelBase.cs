@@ -6,7 +6,8 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
-using Xsa.Presentation.Graph.DrawEngineAdapter;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -1,4 +1,3 @@
-using figure.plugins.core.Framework.Support;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
@@ -6,6 +5,8 @@ using System;
 using Agilent.SA.Measurements.FrequencyScan;
 using Xsa.Presentation;
 using SOFTPANEL_RESOURCE = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

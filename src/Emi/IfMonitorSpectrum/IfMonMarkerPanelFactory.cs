@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Windows.Documents;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
-using Agilent.SA.Presentation.Wpf.Emi;
 using Keysight.SA.Data;
 using Xsa.Presentation;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Agilent.SA.Application;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Xsa.Presentation.Host.SystemClasses;
 using Xsa.Presentation.Utils;
-using Xsa.Presentation.ViewData.MeasBar;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

@@ -1,14 +1,13 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
-using Keysight.Ccl.Api.Lxi.UI.Scpi;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.RTBlackMan;
 using Xsa.Presentation.Measurement;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Library;
+using Agilent.SA.Measurements.NoiseFigure;
+using Data;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

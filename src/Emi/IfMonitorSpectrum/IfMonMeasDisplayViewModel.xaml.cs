@@ -7,7 +7,6 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Res;
 using Xsa.Presentation.Utils;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum

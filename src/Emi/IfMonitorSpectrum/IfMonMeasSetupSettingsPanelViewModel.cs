@@ -1,9 +1,9 @@
-using Keysight.Ccl.Api.Lxi.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

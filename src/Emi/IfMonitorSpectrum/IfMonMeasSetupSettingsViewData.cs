@@ -4,6 +4,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.TxSpur;
+using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

@@ -1,27 +1,15 @@
-using Agilent.Common.CciCore.Factories;
-using Agilent.Common.UnitFramework;
 
-using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.Lxi;
 using Keysight.SA.Hooks;
-using Keysight.SA.Server.Shared;
 
-using Agilent.SA.Data;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 
 using Xsa.Presentation;
-using Xsa.Presentation.Shared;
-using Xsa.Plugin.EmiPresentation;
-using Xsa.Plugin.EmiPresentation.Shared;
-using Xsa.Plugin.ElectromagneticInterferencePresentation;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 
-using FrameworkPresentationCommon = Keysight.SA.FrameworkPresentation.Common;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {         

@@ -1,30 +1,20 @@
 using System;
 
-using Agilent.Common.CciCore.Factories;
-using Agilent.Common.UnitFramework;
 
-using Keysight.Ccl.Api.UI.Scpi;
-using Keysight.Ccl.Api.Lxi;
 using Keysight.SA.Hooks;
-using Keysight.SA.Server.Shared;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Data;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 
 using Xsa.Presentation;
-using Xsa.Presentation.Shared;
-using Xsa.Plugin.EmiPresentation;
-using Xsa.Plugin.EmiPresentation.Shared;
-using Xsa.Plugin.ElectromagneticInterferencePresentation;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Host;
 
-using FrameworkPresentationCommon = Keysight.SA.FrameworkPresentation.Common;
+using Agilent.SA.Vsa;
+using Data;
+using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {   

@@ -1,7 +1,7 @@
-using Keysight.SA.FrameworkPresentation.Common;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

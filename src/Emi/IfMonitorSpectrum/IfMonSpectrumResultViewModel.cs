@@ -1,3 +1,5 @@
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {
     using System;

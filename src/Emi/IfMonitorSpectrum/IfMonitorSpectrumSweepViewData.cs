@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Agilent.SA.Application;
-using Agilent.SA.Application.MeasurementFramework;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
 using Agilent.SA.Types;
@@ -14,19 +12,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
-using Xsa.Presentation.Common.Common;
-using Xsa.Presentation.Host.Popup;
-using Xsa.Presentation.Host.SystemClasses;
-using Xsa.Presentation.Hooks;
 using Xsa.Presentation.Utils;
-using Xsa.Presentation.ViewData.MeasBar;
-using Xsa.Presentation.ViewData.SweepControl;
-using Xsa.Presentation.Wpf;
-using Xsa.Presentation.Wpf.Host.Config;
-using Xsa.Presentation.Wpf.Host.DMView;
-using Xsa.Presentation.Wpf.Host.Toolbar;
-using Xsa.WpfModel.Host.GraphicsData;
-using Xsa.WpfModel.Host.Tasks;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

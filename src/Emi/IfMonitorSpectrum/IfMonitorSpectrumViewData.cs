@@ -1,12 +1,12 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;
-using Agilent.SA.Measure.Presentation;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
-using Agilent.SA.PlatformCore;
 using Keysight.XFramework.Common;
 using System.Collections.Generic;
 using Xsa.Presentation.Utils;
 using IFMonitorSpectrum = Agilent.SA.Measurements.IFMonitorSpectrum;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.TxSpur;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

@@ -9,9 +9,11 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
-using Xsa.Presentation.Res;
 using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.Utils;
+using Agilent.SA.GPSA;
+using Agilent.SA.Measurements;
+using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

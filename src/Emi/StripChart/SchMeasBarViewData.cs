@@ -1,6 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.Utils;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Emi.StripChart
 {

@@ -10,6 +10,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Graph;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.StripChart
 {

@@ -7,6 +7,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.StripChart;
 using Xsa.Presentation.Utils;
 using NameStrings = Agilent.SA.Measurements.StripChart.NameStrings;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Emi.StripChart
 {

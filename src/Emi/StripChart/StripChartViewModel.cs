@@ -6,23 +6,15 @@ using Agilent.SA.Dsp;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.GpsaEngine;
-using Agilent.SA.GpsaTypes;
 using Agilent.SA.Instrument.Shared;
-using Keysight.NativeMemory.Arrays;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.StripChart;
-using Agilent.SA.Presentation.Wpf;
-using Keysight.Ccl.Api.Lxi.UI.Scpi;
 using Keysight.SA.Data;
-using Xsa.Library;
 using Xsa.Presentation.Measurement;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Presentation.Wpf.Emi;
 using Keysight.XFramework.Controls;
-using Xsa.Presentation.Library;
-using Xsa.Presentation.Library.BlockDiagram;
-using MeasurementViewModelBase = Xsa.Presentation.Measurement.MeasurementViewModelBase;
+using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Emi.StripChart
 {
     public class StripChartViewModel : MeasurementViewModelBaseEx

@@ -3,6 +3,7 @@ using System.Drawing;
 using Agilent.SA.Graph;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Types;
+using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Graphs.RenderCallbacks
 {

@@ -5,7 +5,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
 using Keysight.SA.Data;
-using Keysight.SA.Drivers.DataObject;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot.SaveRecall
 {

@@ -3,23 +3,19 @@ using System.Collections.Generic;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
-using Keysight.Ccl.Api.Action;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Application.Presentation.Rpq2;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.GpsaEngine;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.InstConfInterfaces.InstControl;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.Orfs;
 using Agilent.SA.Presentation.Rpq2;
-using Agilent.SA.Presentation.Rpq2.Grid;
 using Agilent.SA.Presentation.Rpq2.Graph;
 using Agilent.SA.Types;
-using InstrumentConfigurator;
 
 using IEnumParameterArray = Keysight.SA.Data.IEnumParameterArray;
 using GraphPropertiesPlugIn = Agilent.SA.Presentation.Rpq2.Graph.GraphPropertiesPlugIn;
+using Agilent.SA.Vsa;
+using Xsa.Presentation.Graph;
 
 namespace Xsa.Presentation.Meas.Orfs
 {

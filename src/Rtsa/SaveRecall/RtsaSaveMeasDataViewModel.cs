@@ -1,3 +1,5 @@
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 namespace Xsa.Presentation.Rtsa.SaveRecall
 {
     using System;

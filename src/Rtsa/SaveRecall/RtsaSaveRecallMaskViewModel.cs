@@ -1,12 +1,13 @@
 using System;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Keysight.XFramework.Common;
 
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Rtsa.SaveRecall
 {

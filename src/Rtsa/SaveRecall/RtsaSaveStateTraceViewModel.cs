@@ -1,6 +1,5 @@
 using System;
 
-using Agilent.SA.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Keysight.XFramework.Common;
@@ -10,6 +9,7 @@ using Keysight.SA.Data;
 
 using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.SweptSA.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rtsa.SaveRecall
 {

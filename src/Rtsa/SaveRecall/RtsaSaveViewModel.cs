@@ -7,6 +7,7 @@ using Agilent.SA.Application.ResourceCatalog;
 
 using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.SweptSA.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rtsa.SaveRecall
 {

@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
-using Agilent.SA.Common;
 using Agilent.SA.Serialize;
 
 using Xsa.Presentation.SaveRecall;

@@ -1,8 +1,7 @@
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.Swept;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.SaveRecall;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SweptSA.SaveRecall
 {

@@ -8,13 +8,9 @@ using Agilent.SA.Instrument;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Serialize;
 using Agilent.SA.Types;
-using InstConfigurator;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel;
-using Keysight.Plugin.Constants;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel.Values;
-using Agilent.SA.Vsa.LTE.UI.ObjectModel.Values.New;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils.Lte
 {

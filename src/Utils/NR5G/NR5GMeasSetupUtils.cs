@@ -3,6 +3,7 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Presentation;
 
 using Xsa.Presentation.Utils.Lte;
+using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils.NR5G
 {

@@ -6,12 +6,11 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InternalSource;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Logging;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.DataTransferObjects;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

@@ -4,9 +4,9 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InternalSource;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Logging;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.DataTransferObjects;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

@@ -3,6 +3,8 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

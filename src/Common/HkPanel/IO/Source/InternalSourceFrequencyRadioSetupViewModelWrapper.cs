@@ -11,6 +11,7 @@ using System.Windows.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using System.Diagnostics;
 using System.Text;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

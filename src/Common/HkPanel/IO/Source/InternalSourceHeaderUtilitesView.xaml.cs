@@ -1,7 +1,5 @@
-using System.ComponentModel.Composition;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.Docking;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source 
 {

@@ -4,6 +4,8 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.InternalSource;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Vsa;
+using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

@@ -3,6 +3,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.Collections;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

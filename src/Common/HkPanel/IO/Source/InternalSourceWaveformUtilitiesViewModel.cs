@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.Composition;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
@@ -9,9 +8,8 @@ using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InternalSource;
-using Agilent.SA.LicenseHandlerInterfaces;
 using Agilent.SA.LogicalLicenseInterfaces;
-using Agilent.SA.LogicalLicenses;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

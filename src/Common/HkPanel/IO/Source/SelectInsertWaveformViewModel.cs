@@ -10,12 +10,12 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.InternalSource;
 using Keysight.Ccl.Api;
-using Keysight.Ccl.Api.UI.Scpi;
 using Keysight.XFramework.Common;
-using Keysight.XFramework.Common.Logging;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.DataTransferObjects;
 using Microsoft.Win32;
+using Agilent.SA.Vsa;
+using Data;
+using System.Windows.Threading;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

@@ -1,18 +1,14 @@
 using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Common;
-using Agilent.SA.Data;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements.SpotFrequency;
-using Agilent.SA.Types.Grid;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Keysight.XFramework.Presentation.ObservableCollections;
-using Xsa.Presentation.Hostables.Panels.Layout;
 using Xsa.Presentation.SpotFrequency;
-using Xsa.Presentation.SpotFrequency.Utils;
+using Agilent.SA.Measurements.NoiseFigure;
+using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Measurements.SpotFrequency.HardkeyPanels.Amplitude
 {

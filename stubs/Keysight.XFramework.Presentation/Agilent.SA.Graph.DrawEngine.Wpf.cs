@@ -1,0 +1,330 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.Graph.DrawEngine.Wpf, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.Graph.DrawEngine.Wpf
+{
+    public partial class Annotation
+    {
+        public virtual bool IsLinesTopAuto { get; set; }
+        public Annotation() { }
+    }
+    public partial class BarDrawType
+    {
+        public static dynamic Solid { get; set; }
+        public BarDrawType() { }
+    }
+    public partial class BorderType
+    {
+        public static dynamic Flat { get; set; }
+        public static dynamic ThinLine { get; set; }
+        public BorderType() { }
+    }
+    public partial class DisposableUserControlBase : global::System.Windows.FrameworkElement
+    {
+        protected virtual void Dispose(bool disposing) { }
+        public virtual void OnApplyTemplate() { }
+        public virtual event global::System.Windows.Controls.ContextMenuEventHandler ContextMenuOpening;
+        public virtual event global::System.Windows.DependencyPropertyChangedEventHandler DataContextChanged;
+        public virtual event global::System.Windows.RoutedEventHandler Loaded;
+        public virtual event global::System.EventHandler<dynamic> SizeChanged;
+        public virtual void AddChild(global::System.Windows.Controls.Grid grid) { }
+        public virtual dynamic FindResource(string p0) => default;
+        public virtual dynamic GetLineTypes() => default;
+        public virtual dynamic GetValue(global::System.Windows.DependencyProperty slotsProperty) => default;
+        public virtual void SetResourceReference(global::System.Windows.DependencyProperty gridBackColorProperty, string p1) { }
+        public virtual dynamic SetValue(global::System.Windows.DependencyProperty slotsProperty, dynamic value) => default;
+        public virtual dynamic ContextMenu { get; set; }
+        public virtual dynamic DataContext { get; set; }
+        public virtual dynamic Margin { get; set; }
+        public virtual string Name { get; set; }
+        public virtual dynamic Resources { get; set; }
+        public DisposableUserControlBase() { }
+    }
+    public partial class DrawEngineCtl : global::System.Windows.Controls.Control
+    {
+        public virtual event global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> DrawAfterBackground;
+        public virtual event global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> DrawAfterDataTrace;
+        public virtual void Dispose() { }
+        public virtual void Refresh(dynamic redraw) { }
+        public virtual void Refresh() { }
+        public virtual void RefreshIfChanged() { }
+        public virtual dynamic ActualHeight { get; set; }
+        public virtual dynamic ActualWidth { get; set; }
+        public virtual bool AnnIsLinesTopAuto { get; set; }
+        public virtual global::System.Windows.Media.Color AnnXColor { get; set; }
+        public virtual dynamic AnnXNumberType { get; set; }
+        public virtual bool AnnXVisible { get; set; }
+        public virtual bool AnnXYIsForeColor { get; set; }
+        public virtual global::System.Windows.Media.Color AnnYColor { get; set; }
+        public virtual dynamic AnnYNumberType { get; set; }
+        public virtual bool AnnYVisible { get; set; }
+        public virtual global::System.Windows.Media.SolidColorBrush Background { get; set; }
+        public virtual dynamic BorderStyle { get; set; }
+        public virtual dynamic CAnnotation { get; set; }
+        public virtual dynamic CData { get; set; }
+        public virtual dynamic CDraw { get; set; }
+        public virtual dynamic CGrid { get; set; }
+        public virtual dynamic CMap { get; set; }
+        public virtual dynamic CMarkers { get; set; }
+        public virtual dynamic CScale { get; set; }
+        public virtual int DataCount { get; set; }
+        public virtual dynamic DataScan { get; set; }
+        public virtual dynamic DrawAfterData { get; set; }
+        public virtual global::System.Windows.Media.Color DrawAltColor { get; set; }
+        public virtual dynamic DrawBeforeBackground { get; set; }
+        public virtual dynamic DrawBeforeData { get; set; }
+        public virtual global::System.Windows.Media.Color DrawColor { get; set; }
+        public virtual dynamic DrawCustomMarker { get; set; }
+        public virtual dynamic DrawGraphType { get; set; }
+        public virtual dynamic DrawLimit { get; set; }
+        public virtual float DrawLineWidth { get; set; }
+        public virtual dynamic DrawPointType { get; set; }
+        public virtual global::System.Windows.Media.SolidColorBrush Foreground { get; set; }
+        public virtual global::System.Windows.Media.Color GridBackColor { get; set; }
+        public virtual global::System.Windows.Media.Color GridBorderColor { get; set; }
+        public virtual float GridBorderLineWidth { get; set; }
+        public virtual global::System.Windows.Media.Color GridColor { get; set; }
+        public virtual dynamic GridLineWidth { get; set; }
+        public virtual bool GridVisible { get; set; }
+        public virtual dynamic GridXLineType { get; set; }
+        public virtual int GridXMaxDecades { get; set; }
+        public virtual dynamic GridXTicks { get; set; }
+        public virtual dynamic GridYLineType { get; set; }
+        public virtual int GridYTicks { get; set; }
+        public virtual bool IsRefreshOnChanged { get; set; }
+        public virtual global::System.Windows.Media.Color MkrColor { get; set; }
+        public virtual dynamic MkrShape { get; set; }
+        public virtual float MkrsLineWidth { get; set; }
+        public virtual bool MkrVisible { get; set; }
+        public virtual dynamic SclXCoordinate { get; set; }
+        public virtual int SclXDataMax { get; set; }
+        public virtual dynamic SclXStyle { get; set; }
+        public virtual dynamic SclYCoordinate { get; set; }
+        public virtual dynamic SclYStyle { get; set; }
+        public DrawEngineCtl() { }
+    }
+    public partial class DrawLimitType
+    {
+        public static dynamic AltColor { get; set; }
+        public static dynamic Hide_invalid_data { get; set; }
+        public DrawLimitType() { }
+    }
+    public partial class DrawTraceEventArgs
+    {
+        public DrawTraceEventArgs(global::System.Drawing.Graphics g, global::System.Drawing.Font p1, double p2, bool p3) { }
+        public virtual global::System.Drawing.Graphics Graphics { get; set; }
+        public virtual int Index { get; set; }
+        public DrawTraceEventArgs() { }
+    }
+    public partial class GraphDrawType
+    {
+        public static implicit operator global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType(int value) => default;
+        public static implicit operator int(global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType value) => default;
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Bar { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType BarGraph { get; set; }
+        public static dynamic ConnectingLines { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType ConstantDistance { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Cont { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType DensityPlot { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Discrete { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType DrawLine { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType FilledCircle { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Graph { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Line { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType LINE { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType LineDrawType { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType LineListData { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType LinePoint { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Lines { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Normal { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Overlay { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType PlusMinusNonSymmetric { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType PlusMinusSymmetric { get; set; }
+        public static dynamic Point { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Points { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Quick { get; set; }
+        public static dynamic Rectangular { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Relative { get; set; }
+        public static dynamic SignalBar { get; set; }
+        public static dynamic SignalSymbol { get; set; }
+        public static dynamic SignalXY { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType SINGLE_Y_AXIS_WITH_MARKERS { get; set; }
+        public static dynamic SymbAlongLines { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType Symbol { get; set; }
+        public static dynamic SymbolOnly { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType TdVsRfEnvelope { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType TimeContinuous { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType TransformalYLin { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType TrIMAGEAV { get; set; }
+        public GraphDrawType() { }
+    }
+    public partial class GridDrawType
+    {
+        public static dynamic Fine { get; set; }
+        public static dynamic Line { get; set; }
+        public static dynamic Log { get; set; }
+        public static dynamic Solid { get; set; }
+        public GridDrawType() { }
+    }
+    public partial interface IBarGraph
+    {
+    }
+    public partial interface IDataScan
+    {
+    }
+    public partial interface IDrawEngineTraceHandler
+    {
+    }
+    public partial interface IRenderCallback
+    {
+        void SetDataContext(object value);
+    }
+    public partial interface IScanCollection
+    {
+        dynamic GetData(int iScan);
+        double GetDurationForScans(int iScan, int nScans);
+        int GetScanIndexAtDuration(ref double dDuration, int iScan, int nMaxScans);
+        int GetScanIndexAtId(int iScanId);
+        int GetScanIndexAtTime(double timeSec);
+        int GetScanIndexAtTimeNear(double timeSec, int scanFirst, int scanLast, int scanNear);
+        double GetTime(int iScan);
+        bool Cleared { get; set; }
+        int CurrentScanId { get; }
+        dynamic NumberOfScans { get; }
+        dynamic XDelta { get; }
+        dynamic XFirst { get; }
+    }
+    public partial class MapType
+    {
+        public static dynamic Color { get; set; }
+        public static dynamic OnlySpectrogram { get; set; }
+        public static dynamic Scalar { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.MapType SpectrogramterSpectrum { get; set; }
+        public MapType() { }
+    }
+    public partial class MkrShapeType
+    {
+        public static dynamic None { get; set; }
+        public MkrShapeType() { }
+    }
+    public partial class NumberType
+    {
+        public static dynamic Automatic { get; set; }
+        public static dynamic AutoRange { get; set; }
+        public static dynamic Double { get; set; }
+        public NumberType() { }
+    }
+    public partial class PenBrushFontFactory
+    {
+        public PenBrushFontFactory() { }
+    }
+    public partial class Perimeter
+    {
+        public Perimeter(int p0, object gridTopPerimeterPercentage, int p2, int p3, object pct) { }
+        public Perimeter() { }
+    }
+    public partial class PerimeterUnit
+    {
+        public static dynamic Divs { get; set; }
+        public static dynamic Pct { get; set; }
+        public static dynamic Percent { get; set; }
+        public static dynamic Pixel { get; set; }
+        public PerimeterUnit() { }
+    }
+    public partial class PointDrawType
+    {
+        public static dynamic Ruled { get; set; }
+        public static dynamic Small { get; set; }
+        public PointDrawType() { }
+    }
+    public partial class PulseHighlightInfo
+    {
+        public virtual int BarkerState { get; set; }
+        public virtual int EmitterId { get; set; }
+        public virtual bool IsNumberVisible { get; set; }
+        public virtual int Number { get; set; }
+        public virtual dynamic Part { get; set; }
+        public virtual double StartTime { get; set; }
+        public virtual double StopTime { get; set; }
+        public PulseHighlightInfo() { }
+    }
+    public partial class RefreshType
+    {
+        public static dynamic All { get; set; }
+        public static dynamic Background { get; set; }
+        public static dynamic Display { get; set; }
+        public static dynamic Redraw { get; set; }
+        public RefreshType() { }
+    }
+    public partial class ScaleConvert
+    {
+        public virtual dynamic PixAtX(double value, bool p1) => default;
+        public virtual dynamic XAtPix(dynamic xCoordinate) => default;
+        public virtual dynamic YAtPix(int p0) => default;
+        public ScaleConvert() { }
+    }
+    public enum StateType
+    {
+        Circle = 0,
+        Cross = 1,
+        Free = 2,
+        None = 3,
+        PlaneWave = 4,
+        Square = 5,
+        Triangle = 6,
+    }
+    public partial class SymbolDrawType
+    {
+        public static dynamic AmptHorizontal { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType Blob_1 { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType Circle { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType CircleFilled { get; set; }
+        public static dynamic CircleSolid { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType Crosshair1 { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType Dot { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType HollowSquare { get; set; }
+        public static dynamic None { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType Pixel { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.SymbolDrawType Square { get; set; }
+        public static dynamic X { get; set; }
+        public SymbolDrawType() { }
+    }
+    public partial class VsaDrawEngineCtl : global::Agilent.SA.Graph.DrawEngine.Wpf.DrawEngineCtl
+    {
+        public VsaDrawEngineCtl() { }
+    }
+    public partial class XAxisType
+    {
+        public static dynamic Boundaries { get; set; }
+        public static dynamic Center { get; set; }
+        public static dynamic Manual { get; set; }
+        public XAxisType() { }
+    }
+    public partial class XCoordType
+    {
+        public static dynamic Lin { get; set; }
+        public static dynamic Linear { get; set; }
+        public static dynamic Log { get; set; }
+        public XCoordType() { }
+    }
+    public partial class YAxisType
+    {
+        public static dynamic Boundaries { get; set; }
+        public static dynamic Center { get; set; }
+        public static dynamic LeftWithLabel { get; set; }
+        public static dynamic Manual { get; set; }
+        public static dynamic RightWithLabel { get; set; }
+        public YAxisType() { }
+    }
+    public partial class YCoordType
+    {
+        public static dynamic Constellation { get; set; }
+        public static dynamic Eye { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType Linear { get; set; }
+        public static dynamic LogGraticule { get; set; }
+        public static dynamic Time { get; set; }
+        public static dynamic YLinear { get; set; }
+        public static dynamic YLogLinear { get; set; }
+        public YCoordType() { }
+    }
+}

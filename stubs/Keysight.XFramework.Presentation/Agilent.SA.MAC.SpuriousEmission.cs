@@ -1,0 +1,11 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.MAC.SpuriousEmission, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.MAC.SpuriousEmission
+{
+    public partial class DetectorSelection
+    {
+        public static dynamic Off { get; set; }
+        public DetectorSelection() { }
+    }
+}

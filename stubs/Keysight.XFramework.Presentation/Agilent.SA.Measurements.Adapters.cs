@@ -1,0 +1,10 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.Measurements.Adapters, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.Measurements.Adapters
+{
+    public partial class Framework
+    {
+        public Framework() { }
+    }
+}

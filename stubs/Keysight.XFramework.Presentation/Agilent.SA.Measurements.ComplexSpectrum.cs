@@ -1,0 +1,12 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.Measurements.ComplexSpectrum, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.Measurements.ComplexSpectrum
+{
+    public enum eMarkerMode
+    {
+        Delta = 0,
+        Normal = 1,
+        Off = 2,
+    }
+}

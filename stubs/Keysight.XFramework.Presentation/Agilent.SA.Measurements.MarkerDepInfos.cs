@@ -1,0 +1,68 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.Measurements.MarkerDepInfos, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.Measurements.MarkerDepInfos
+{
+    public enum BandFunctionMode
+    {
+        Band = 0,
+        Density = 1,
+        NdBandwidth = 2,
+        Noise = 3,
+        Off = 4,
+        Power = 5,
+        Rms = 6,
+    }
+    public enum MarkerType
+    {
+        Band = 0,
+        BandPower = 1,
+        Delta = 2,
+        DELTA = 3,
+        DELTA_PAIR = 4,
+        DeltaFixed = 5,
+        DeltaFixedPeak = 6,
+        DeltaMarker = 7,
+        DeltaPair = 8,
+        DeltapairDelta = 9,
+        DeltapairRef = 10,
+        DELTATIME = 11,
+        DeltaTraceMarker = 12,
+        Difference = 13,
+        ExtBandPower = 14,
+        Fixed = 15,
+        FixedDeltaRef = 16,
+        FixedPeak = 17,
+        FUNCTION = 18,
+        MARKER_TYPE_ABSOLUTE = 19,
+        MARKER_TYPE_DELTA = 20,
+        MARKER_TYPE_OFF = 21,
+        MarkerDeltaRef = 22,
+        MarkerPeakTrack = 23,
+        Noise = 24,
+        NoiseNormalized = 25,
+        Normal = 26,
+        NORMAL = 27,
+        NormalMarker = 28,
+        Off = 29,
+        OFF = 30,
+        Offset = 31,
+        On = 32,
+        Pair = 33,
+        PdBm = 34,
+        PeakAbsolute = 35,
+        PeakDelta = 36,
+        Position = 37,
+        POSITION = 38,
+        Reference = 39,
+        Single = 40,
+        Span = 41,
+        SPECTRUM = 42,
+        Time = 43,
+        TIME = 44,
+        Trace = 45,
+        Tracking = 46,
+        Tvoff = 47,
+        ZoomIn = 48,
+    }
+}

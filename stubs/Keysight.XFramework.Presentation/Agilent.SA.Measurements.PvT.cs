@@ -1,0 +1,12 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.Measurements.PvT, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.Measurements.PvT
+{
+    public enum YRefPosition
+    {
+        Bottom = 0,
+        Center = 1,
+        Top = 2,
+    }
+}

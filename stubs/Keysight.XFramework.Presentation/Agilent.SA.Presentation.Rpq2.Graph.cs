@@ -1,0 +1,10 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.SA.Presentation.Rpq2.Graph, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.SA.Presentation.Rpq2.Graph
+{
+    public partial class GraphPropertiesPlugIn
+    {
+        public GraphPropertiesPlugIn() { }
+    }
+}

@@ -1,0 +1,11 @@
+// <stubgen> Plain stand-in for the host's namespace Agilent.XFramework, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Agilent.XFramework
+{
+    public partial class CommonUtilities
+    {
+        public static dynamic ComplexityAnalysis { get; set; }
+        public CommonUtilities() { }
+    }
+}

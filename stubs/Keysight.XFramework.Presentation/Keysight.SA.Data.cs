@@ -1,0 +1,1453 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.SA.Data, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.SA.Data
+{
+    public partial class AclrEnum
+    {
+        public AclrEnum() { }
+        public enum MeasurementMethod
+        {
+            Cdma2000 = 0,
+            ChannelPower = 1,
+            ClearWrite = 2,
+            Fast = 3,
+            FastAclr = 4,
+            FastPower = 5,
+            FilteredIBW = 6,
+            FPOW = 7,
+            GSM = 8,
+            IntegrationBW = 9,
+            MinHold = 10,
+            Preset = 11,
+            Rbw = 12,
+            RBW = 13,
+            Standard = 14,
+        }
+    }
+    public partial class ADemodResults
+    {
+        public virtual dynamic Metrics { get; set; }
+        public ADemodResults() { }
+    }
+    public partial class AdvEVMSetupDialogData
+    {
+        public static dynamic AdvancedDemodSetupActionKey { get; set; }
+        public static dynamic AdvancedSyncSetupActionKey { get; set; }
+        public static dynamic EMTCSetupActionKey { get; set; }
+        public static dynamic TxAntennaActionKey { get; set; }
+        public AdvEVMSetupDialogData() { }
+    }
+    public partial class AmplitudeParameter : global::Keysight.SA.Data.IAmplitudeParameter
+    {
+        public virtual dynamic Accuracy { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual string FormattedValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual double MaxValue { get; set; }
+        public virtual double MinValue { get; set; }
+        public virtual dynamic SaveRecallType { get; set; }
+        public virtual dynamic Value { get; set; }
+        public AmplitudeParameter() { }
+        dynamic global::Keysight.SA.Data.IAmplitudeParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IAmplitudeParameter.Key { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IAmplitudeParameter.InternalUnit { get => default; set { } }
+        string global::Keysight.SA.Data.IAmplitudeParameter.FormatString { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IAmplitudeParameter.FormattedValue { get => default; }
+        dynamic global::Keysight.SA.Data.IAmplitudeParameter.AmplitudeUnit { get => default; }
+        dynamic global::Keysight.SA.Data.IAmplitudeParameter.GetValue(dynamic value) { return default; }
+        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
+    }
+    public enum AntennaAmplitudeUnit
+    {
+        A = 0,
+        Amps = 1,
+        AmpsPerMHz = 2,
+        Current_dBuVperMeter = 3,
+        dB = 4,
+        DbAmps = 5,
+        DbAmpsPerMHz = 6,
+        dBG = 7,
+        dBm = 8,
+        Dbm = 9,
+        dBmA = 10,
+        dBmAPerM = 11,
+        DbmAPerM = 12,
+        DbmAPerMPerMHz = 13,
+        dBmV = 14,
+        Dbmv = 15,
+        DbmVPerAntFactor = 16,
+        DbmVPerAntFactorPerMHz = 17,
+        dBmVPerM = 18,
+        DbmvPerMHz = 19,
+        DbPerAntFactor = 20,
+        DbPerAntFactorPerMHz = 21,
+        dBpW = 22,
+        Dbpw = 23,
+        dBT = 24,
+        dBu = 25,
+        dBuAPerm = 26,
+        dBuApm = 27,
+        Dbuv = 28,
+        dBuVPerm = 29,
+        DbuvPerMHz = 30,
+        dBuW = 31,
+        DbVoltsPerM = 32,
+        DbVoltsPerMInDbPerMHz = 33,
+        dBµA = 34,
+        dBµT = 35,
+        dBµV = 36,
+        dBµW = 37,
+        DegreesC = 38,
+        DegreesCPerMHz = 39,
+        DegreesF = 40,
+        DegreesFPerMHz = 41,
+        Kelvins = 42,
+        KelvinsPerMHz = 43,
+        LinearAmperePerMeter = 44,
+        Log = 45,
+        Meter = 46,
+        NanoVoltsPerM = 47,
+        NanoVoltsPerMPerMHz = 48,
+        None = 49,
+        RfEnvelope = 50,
+        UVoltsPerAntFactor = 51,
+        UVoltsPerAntFactorPerMHz = 52,
+        V = 53,
+        Volt = 54,
+        VoltFromCompensationConnector = 55,
+        Volts = 56,
+        VoltsPerM = 57,
+        VoltsPerMHz = 58,
+        VoltsPerMPerMHz = 59,
+        W = 60,
+        Watts = 61,
+    }
+    public partial class ArraySegmentEx<T0>
+    {
+        public virtual object this[int i] { get => default; set { } }
+        public virtual dynamic Length { get; set; }
+        public ArraySegmentEx() { }
+    }
+    public partial class AttenuationUtils
+    {
+        public static void AdjustAttenForMinClip() { }
+        public AttenuationUtils() { }
+    }
+    public partial class BluetoothArgs
+    {
+        public static dynamic AcquistionTimeTag { get; set; }
+        public static dynamic SweepNumberTag { get; set; }
+        public static dynamic SweepTimeTag { get; set; }
+        public BluetoothArgs() { }
+    }
+    public partial class BluetoothReserveConstants
+    {
+        public static dynamic BtMeasMethodParameterTag { get; set; }
+        public BluetoothReserveConstants() { }
+    }
+    public partial class BooleanParameter : global::Keysight.SA.Data.IBooleanParameter
+    {
+        public virtual bool Value { get; set; }
+        public BooleanParameter() { }
+        dynamic global::Keysight.SA.Data.IBooleanParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IBooleanParameter.Key { get => default; set { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IBooleanParameter.AfterValueChanged { add { } remove { } }
+        bool global::Keysight.SA.Data.IBooleanParameter.DefaultValue { get => default; set { } }
+        bool global::Keysight.SA.Data.IBooleanParameter.Enabled { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
+        string global::Keysight.SA.Data.IParameter.Key { get => default; }
+        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
+        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
+    }
+    public partial class BooleanParameterArray : global::Keysight.SA.Data.IBooleanParameterArray
+    {
+        public virtual int Size { get; set; }
+        public virtual dynamic Value { get; set; }
+        public BooleanParameterArray() { }
+        dynamic global::Keysight.SA.Data.IBooleanParameterArray.this[int j] { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IBooleanParameterArray.Size { get => default; }
+        dynamic global::Keysight.SA.Data.IBooleanParameterArray.Value { get => default; }
+        dynamic global::Keysight.SA.Data.IParameterArray.this[int p0] { get => default; set { } }
+        global::System.Collections.Generic.IEnumerator<dynamic> global::Keysight.SA.Data.IParameterArray.GetEnumerator() { yield break; }
+        string global::Keysight.SA.Data.IParameterArray.Key { get => default; }
+        int global::Keysight.SA.Data.IParameterArray.Size { get => default; }
+    }
+    public partial class CellViewValue
+    {
+        public CellViewValue() { }
+    }
+    public partial class ConversionUtils
+    {
+        public static dynamic ConvertBackYScaleValue(double yValue, global::Agilent.SA.Types.ScaleType p1, global::Keysight.SA.Data.IImpedanceParameter impedance) => default;
+        public static dynamic ConvertIndexNumberToColumnName(int index) => default;
+        public static dynamic ConvertYScaleValue(dynamic thresholdLineAmplitude, global::Agilent.SA.Types.ScaleType yScaleType, dynamic impedance) => default;
+        public ConversionUtils() { }
+    }
+    public partial class DataObject
+    {
+        public DataObject() { }
+    }
+    public partial class DataObjectSaveRecallType
+    {
+        public static dynamic None { get; set; }
+        public DataObjectSaveRecallType() { }
+    }
+    public partial class DataSourceSoapp
+    {
+        public static implicit operator global::Keysight.SA.Data.DataSourceSoapp(int value) => default;
+        public static global::Keysight.SA.Data.DataSourceSoapp Measurement { get; set; }
+        public DataSourceSoapp() { }
+    }
+    public partial class DDemodMeasUtils
+    {
+        public static dynamic GetBitsPerSymbol(dynamic data) => default;
+        public static float[] GetConstlnNormalizedIqPoints(dynamic data, dynamic ideal) => default;
+        public static string[] GetContlnStatesAnnotations(dynamic data) => default;
+        public static dynamic GetNumberOfState(dynamic data) => default;
+        public static dynamic IsApskFormat(dynamic data) => default;
+        public static bool IsAskFormat(dynamic data) => default;
+        public static bool IsChannelFreqResponse(dynamic resultIndex) => default;
+        public static bool IsCosineMeasFilter(global::Agilent.SA.Measurements.DDemod.MeasFilterType p0) => default;
+        public static bool IsCosineRefFilter(global::Agilent.SA.Measurements.DDemod.RefFilterType p0) => default;
+        public static bool IsCpmFmFormat(dynamic data) => default;
+        public static bool IsEqImpulseResponse(dynamic resultIndex) => default;
+        public static bool IsFskFormat(dynamic data) => default;
+        public static bool IsGaussianMeasFilter(global::Agilent.SA.Measurements.DDemod.MeasFilterType p0) => default;
+        public static bool IsGaussianRefFilter(global::Agilent.SA.Measurements.DDemod.RefFilterType p0) => default;
+        public static dynamic IsIqModulation(dynamic data) => default;
+        public static bool IsOffsetQpskFormat(dynamic data) => default;
+        public static bool IsOnlyBinaryInString(string binString) => default;
+        public static bool IsOnlyHexInString(string hexString) => default;
+        public static bool IsPhaseError(dynamic resultIndex) => default;
+        public static bool IsShapedOqpskFormat(dynamic data) => default;
+        public DDemodMeasUtils() { }
+    }
+    public enum DeltaMarkerScale
+    {
+        dB = 0,
+        dBPerDecade = 1,
+        dBPerOctave = 2,
+        Decade = 3,
+        Decades = 4,
+        Frequency = 5,
+        Hz = 6,
+        Octave = 7,
+        Octaves = 8,
+    }
+    public partial class DemodMeasUtil
+    {
+        public static dynamic WcdmaCommonUtil { get; set; }
+        public DemodMeasUtil() { }
+    }
+    public partial class DetectorMetricState
+    {
+        public static dynamic Normal { get; set; }
+        public static dynamic PeakPlus { get; set; }
+        public static dynamic PkToPk { get; set; }
+        public static global::Keysight.SA.Data.DetectorMetricState Rms { get; set; }
+        public static dynamic RmsOnly { get; set; }
+        public static dynamic RmsRatio { get; set; }
+        public DetectorMetricState() { }
+    }
+    public partial class DistortionDisplay
+    {
+        public static global::Keysight.SA.Data.DistortionDisplay dB { get; set; }
+        public static dynamic DistortionDb { get; set; }
+        public static dynamic DistortionPercent { get; set; }
+        public DistortionDisplay() { }
+    }
+    public partial class DoubleArray
+    {
+        public DoubleArray(object numPoints) { }
+        public virtual dynamic this[int i] { get => default; set { } }
+        public virtual void Dispose() { }
+        public virtual dynamic Length { get; set; }
+        public DoubleArray() { }
+    }
+    public partial class DoubleParameter : global::Keysight.SA.Data.IDoubleParameter, global::Keysight.SA.Data.INumericParameter
+    {
+        public virtual double DefaultValue { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual string FormattedValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual bool NanAllowed { get; set; }
+        public virtual int SaveRecallType { get; set; }
+        public virtual dynamic Value { get; set; }
+        public DoubleParameter() { }
+        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
+        string global::Keysight.SA.Data.INumericParameter.FormattedValueSuffix { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
+        string global::Keysight.SA.Data.IParameter.Key { get => default; }
+        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
+        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
+    }
+    public partial class EmtcTypesUtil
+    {
+        public static dynamic ParamNamesLite { get; set; }
+        public EmtcTypesUtil() { }
+    }
+    public partial class EnumCellViewValue : global::Keysight.SA.Data.CellViewValue
+    {
+        public EnumCellViewValue(object p0, object p1) { }
+        public EnumCellViewValue() { }
+    }
+    public partial class EnumLabelProvider : global::Agilent.SA.Application.ResourceCatalog.LabelProvider
+    {
+        public EnumLabelProvider(object normal, object maxMixerLevelRuleNormalLong) { }
+        public EnumLabelProvider(object immediate) { }
+        public EnumLabelProvider() { }
+    }
+    public partial class EnumParameter : global::Keysight.SA.Data.IEnumParameter
+    {
+        public EnumParameter(global::System.Type p0, bool p1, object p2) { }
+        public EnumParameter(object p0, bool p1) { }
+        public EnumParameter(global::System.Type p0) { }
+        public virtual dynamic GetEnumMemberInfo(dynamic i25MHz) => default;
+        public virtual dynamic DefaultValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual dynamic Value { get; set; }
+        public EnumParameter() { }
+        dynamic global::Keysight.SA.Data.IEnumParameter.Value { get => default; set { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IEnumParameter.ValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IEnumParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IEnumParameter.Members { get => default; }
+        string global::Keysight.SA.Data.IEnumParameter.Key { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IEnumParameter.PreviousValue { get => default; }
+        dynamic global::Keysight.SA.Data.IEnumParameter.FormattedValue { get => default; }
+        dynamic global::Keysight.SA.Data.IEnumParameter.GetEnumMemberInfo(dynamic source) { return default; }
+        bool global::Keysight.SA.Data.IEnumParameter.Enabled { get => default; }
+        bool global::Keysight.SA.Data.IEnumParameter.Is11ax() { return default; }
+    }
+    public enum FftIfGainUI
+    {
+        Auto = 0,
+        Autorange = 1,
+        High = 2,
+        HighGain = 3,
+        Low = 4,
+        LowGain = 5,
+    }
+    public partial class FpowRbwMode
+    {
+        public static global::Keysight.SA.Data.FpowRbwMode Sweep { get; set; }
+        public FpowRbwMode() { }
+    }
+    public partial class FrequencyParameter : global::Keysight.SA.Data.IFrequencyParameter, global::Keysight.SA.Data.INumericParameter
+    {
+        public virtual global::Keysight.XFramework.Presentation.ComplexAccuracy Accuracy { get; set; }
+        public virtual bool DefaultEnableState { get; set; }
+        public virtual bool Enabled { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual string FormattedValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual int SaveRecallType { get; set; }
+        public virtual double Value { get; set; }
+        public FrequencyParameter() { }
+        dynamic global::Keysight.SA.Data.IFrequencyParameter.FormatString { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IFrequencyParameter.Value { get => default; set { } }
+        global::Keysight.Ccl.Api.UI.Precision global::Keysight.SA.Data.IFrequencyParameter.Precision { get => default; set { } }
+        string global::Keysight.SA.Data.IFrequencyParameter.FormattedValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IFrequencyParameter.Accuracy { get => default; set { } }
+        double global::Keysight.SA.Data.IFrequencyParameter.MinValue { get => default; }
+        dynamic global::Keysight.SA.Data.IFrequencyParameter.FormatValue(string formatter) { return default; }
+        string global::Keysight.SA.Data.IFrequencyParameter.Key { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IFrequencyParameter.MaxValue { get => default; }
+        bool global::Keysight.SA.Data.IFrequencyParameter.Enabled { get => default; set { } }
+        string global::Keysight.SA.Data.INumericParameter.FormattedValueSuffix { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
+        string global::Keysight.SA.Data.IParameter.Key { get => default; }
+        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
+        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
+    }
+    public partial class FrequencyUnit
+    {
+        public static dynamic Carrier { get; set; }
+        public static dynamic Hz { get; set; }
+        public FrequencyUnit() { }
+    }
+    public enum GateInfoType
+    {
+        GateStart = 0,
+        GateStop = 1,
+        None = 2,
+    }
+    public partial class GestureUndoRedoInfo
+    {
+        public GestureUndoRedoInfo(string p0, global::System.Func<dynamic> p1) { }
+        public virtual dynamic ItemName { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public GestureUndoRedoInfo() { }
+    }
+    public partial class HertzPpm
+    {
+        public static implicit operator global::Keysight.SA.Data.HertzPpm(int value) => default;
+        public static global::Keysight.SA.Data.HertzPpm Hertz { get; set; }
+        public static dynamic ppm { get; set; }
+        public static global::Keysight.SA.Data.HertzPpm Ppm { get; set; }
+        public static dynamic PPM { get; set; }
+        public HertzPpm() { }
+    }
+    public partial interface IAcpResultsHolder
+    {
+        dynamic CarrierResults { get; }
+        dynamic InnerOffsetResults { get; }
+        bool IsDataReady { get; }
+        dynamic OffsetResults { get; }
+        dynamic ReferenceResults { get; }
+    }
+    public partial interface IAmplitudeParameter : global::Keysight.SA.Data.IDoubleParameter
+    {
+        dynamic GetValue(dynamic value);
+        dynamic AmplitudeUnit { get; }
+        string FormatString { get; set; }
+        dynamic FormattedValue { get; }
+        dynamic InternalUnit { get; set; }
+        string Key { get; set; }
+        dynamic Value { get; set; }
+    }
+    public partial interface IAmplitudeParameterArray
+    {
+        dynamic this[int traceIndex] { get; set; }
+    }
+    public partial interface IAmplitudeUnitParameter
+    {
+        dynamic GetEnumMemberInfo(global::Keysight.SA.Data.AntennaAmplitudeUnit enumValue);
+        dynamic Value { get; }
+    }
+    public partial interface IBooleanParameter : global::Keysight.SA.Data.IParameter
+    {
+        event global::System.EventHandler AfterValueChanged;
+        bool DefaultValue { get; set; }
+        bool Enabled { get; set; }
+        string Key { get; set; }
+        dynamic Value { get; set; }
+    }
+    public partial interface IBooleanParameterArray : global::Keysight.SA.Data.IParameterArray
+    {
+        dynamic this[int j] { get; set; }
+        dynamic Size { get; }
+        dynamic Value { get; }
+    }
+    public partial interface ICommonMarkerDataHandler
+    {
+        dynamic GetMarkerAbsYPosition(int index);
+    }
+    public partial interface IDataObject
+    {
+        dynamic Value { get; }
+    }
+    public partial interface IDoubleParameter
+    {
+        double Value { get; set; }
+        event global::System.EventHandler AfterValueChanged;
+        dynamic FormatValue(string p0);
+        double DefaultValue { get; set; }
+        dynamic FormatString { get; }
+        string FormattedValue { get; set; }
+        string Key { get; set; }
+    }
+    public partial interface IDoubleParameterArray
+    {
+        dynamic this[int activeMkrIndex] { get; set; }
+    }
+    public partial interface IEnumParameter
+    {
+        event global::System.EventHandler ValueChanged;
+        dynamic GetEnumMemberInfo(dynamic source);
+        bool Is11ax();
+        dynamic DefaultValue { get; set; }
+        bool Enabled { get; }
+        dynamic FormattedValue { get; }
+        string Key { get; set; }
+        dynamic Members { get; }
+        dynamic PreviousValue { get; }
+        dynamic Value { get; set; }
+    }
+    public partial interface IEnumParameter<T0> : global::Keysight.SA.Data.IEnumParameter
+    {
+        dynamic Value { get; set; }
+    }
+    public partial interface IEnumParameterArray
+    {
+        dynamic this[int j] { get; set; }
+        int FindIndex(object sender);
+        dynamic Size { get; }
+    }
+    public partial interface IEnumParameterArray<T0>
+    {
+    }
+    public partial interface IEnumValue
+    {
+    }
+    public partial interface IFrequencyParameter : global::Keysight.SA.Data.IDoubleParameter
+    {
+        dynamic FormatValue(string formatter);
+        dynamic Accuracy { get; set; }
+        bool Enabled { get; set; }
+        dynamic FormatString { get; set; }
+        string FormattedValue { get; set; }
+        string Key { get; set; }
+        dynamic MaxValue { get; }
+        double MinValue { get; }
+        global::Keysight.Ccl.Api.UI.Precision Precision { get; set; }
+        dynamic Value { get; set; }
+    }
+    public partial interface IFrequencyParameterArray
+    {
+        dynamic this[int i] { get; set; }
+        int Size { get; }
+    }
+    public partial interface IGpsaEngineSource
+    {
+        dynamic Engine { get; }
+    }
+    public partial interface IGpsaMarkerHandler
+    {
+        void UpdateMarkerTable();
+    }
+    public partial interface IImpedanceParameter
+    {
+        string FormattedValue { get; }
+        dynamic Value { get; }
+    }
+    public partial interface IIntParameter : global::Keysight.SA.Data.IParameter
+    {
+        event global::System.EventHandler AfterValueChanged;
+        dynamic DefaultValue { get; set; }
+        bool Enabled { get; set; }
+        string FormattedValue { get; }
+        string FormattedValueSuffix { get; set; }
+        string Key { get; set; }
+        int MaxValue { get; }
+        int MinValue { get; }
+        dynamic PreviousValue { get; }
+        dynamic Value { get; set; }
+    }
+    public partial interface IIntParameterArray
+    {
+        dynamic this[int index] { get; set; }
+        int Size { get; }
+    }
+    public partial interface IListParameter
+    {
+        event global::System.EventHandler AfterValueChanged;
+        dynamic DefaultValue { get; }
+        dynamic ElementType { get; }
+        dynamic Key { get; }
+        dynamic Value { get; }
+    }
+    public partial interface IListParameterArray
+    {
+        dynamic this[int i] { get; set; }
+        int Size { get; }
+        dynamic Value { get; }
+    }
+    public partial interface IMarkerYParameterArray
+    {
+        dynamic this[int index] { get; set; }
+    }
+    public partial class ImmediateAction
+    {
+        public virtual dynamic CallbackDelegate { get; set; }
+        public virtual bool Enabled { get; set; }
+        public ImmediateAction() { }
+    }
+    public partial interface INumericParameter : global::Keysight.SA.Data.IParameter
+    {
+        string FormattedValueSuffix { get; set; }
+    }
+    public partial interface IParameter
+    {
+        event global::System.EventHandler AfterValueChanged;
+        event global::System.EventHandler ValueChanged;
+        dynamic DisplayName { get; }
+        bool Enabled { get; set; }
+        string FormattedValue { get; }
+        string Key { get; }
+        dynamic Value { get; }
+    }
+    public partial interface IParameter<T0>
+    {
+        dynamic Value { get; }
+    }
+    public partial interface IParameterArray
+    {
+        global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator();
+        dynamic this[int p0] { get; set; }
+        string Key { get; }
+        int Size { get; }
+    }
+    public partial interface IRelativeAmplitudeParameter
+    {
+        bool Enabled { get; }
+        dynamic FormattedValue { get; }
+        dynamic Value { get; set; }
+    }
+    public partial interface ISaveRecallSelectionViewDataManager<T0>
+    {
+        int GetSelectionIndex(bool p0);
+        void Initialize();
+        void RefreshOnReentry();
+        dynamic SelectedValue { get; }
+    }
+    public partial interface ISpectrum
+    {
+        bool IsFreqDomain { get; }
+    }
+    public partial interface ISupportedInputParameter
+    {
+        bool SupportsBBIQ { get; }
+    }
+    public partial interface ITimeFreqParameter
+    {
+        dynamic FormatString { get; set; }
+        string FormattedValue { get; }
+        global::Keysight.Ccl.Api.UI.Precision FrequencyPrecision { get; set; }
+        dynamic InternalUnit { get; set; }
+        dynamic Value { get; set; }
+    }
+    public partial interface ITimeParameter : global::Keysight.SA.Data.IDoubleParameter
+    {
+        dynamic FormattedValue { get; }
+        dynamic Value { get; set; }
+    }
+    public partial interface ITimeParameterArray
+    {
+        dynamic this[int i] { get; set; }
+    }
+    public partial interface ITouchableHorzLineHandler
+    {
+    }
+    public partial interface ITouchableLineHandler
+    {
+    }
+    public partial interface IUndoRedoManager
+    {
+        event global::System.EventHandler UndoRedoListsChanged;
+        void TransactChange(dynamic startName, global::System.Func<dynamic> labelFunc, global::System.Action changeAction, bool p3);
+        void TransactChange(global::System.Func<string> transactionNameFunc, global::System.Action p1);
+        void TransactChange(dynamic p0, global::System.Action traceTypeCallback);
+        void TransactChange(dynamic itemName, global::System.Func<dynamic> labelFunc, global::System.Action changeAction);
+    }
+    public partial class ListParameter
+    {
+        public virtual int MaxLength { get; set; }
+        public virtual dynamic Value { get; set; }
+        public ListParameter() { }
+    }
+    public partial class LocalBoolValueEx
+    {
+        public LocalBoolValueEx(string p0) { }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<bool>> Modifier { get; set; }
+        public virtual bool Value { get; set; }
+        public LocalBoolValueEx() { }
+    }
+    public partial class LowHigh
+    {
+        public static dynamic High { get; set; }
+        public static dynamic Low { get; set; }
+        public LowHigh() { }
+    }
+    public partial class LteProxy
+    {
+        public LteProxy() { }
+        public partial class Params
+        {
+            public static dynamic DemodEMTCAnalysis { get; set; }
+            public static dynamic DemodEmtcAutoDetectMode { get; set; }
+            public static dynamic DemodEmtcCeModeDownlink { get; set; }
+            public static dynamic DemodEmtcCeModeUplink { get; set; }
+            public static dynamic DemodEmtcConsecutiveSubframeNum { get; set; }
+            public static dynamic DemodEmtcPdschAbsSubFrameNum { get; set; }
+            public static dynamic DemodEmtcPuschAbsSubFrameNum { get; set; }
+            public static dynamic DemodLTEAntDetThresh { get; set; }
+            public static dynamic DemodLTEAntennaPort { get; set; }
+            public static dynamic DemodLTECarrierAllocated { get; set; }
+            public static dynamic DemodLTECellId { get; set; }
+            public static dynamic DemodLTECellIdMode { get; set; }
+            public static dynamic DemodLTEMIMODecoding { get; set; }
+            public static dynamic DemodLTENumTxAntenna { get; set; }
+            public static dynamic DemodLTEPDSCHCellSpecificRatio { get; set; }
+            public static dynamic DemodLTEPilotPRS { get; set; }
+            public static dynamic DemodLTEPuschDftSwap { get; set; }
+            public static dynamic DemodLTEServingCellIdx { get; set; }
+            public static dynamic DemodLTESyncSigAntennaPort { get; set; }
+            public static dynamic DemodLTEULHalfSubcarShift { get; set; }
+            public static dynamic DLSyncType { get; set; }
+            public static dynamic InactiveAntPathInclude { get; set; }
+            public static dynamic LTEAntennaAutoLocal { get; set; }
+            public static dynamic MpdcchStartSymbolNumber { get; set; }
+            public static dynamic PbchRepetitionActive { get; set; }
+            public static dynamic ULSyncType { get; set; }
+            public Params() { }
+        }
+    }
+    public partial class LteUiNames
+    {
+        public static dynamic Aperture { get; set; }
+        public static dynamic DemodFreqUnit { get; set; }
+        public static dynamic DemodShow2DAvgLine { get; set; }
+        public static dynamic DemodStateShape { get; set; }
+        public static dynamic DemodStateSize { get; set; }
+        public static dynamic DemodSymbolShape { get; set; }
+        public static dynamic DemodTblFormat { get; set; }
+        public static dynamic DemodTimeUnit { get; set; }
+        public static dynamic ObwPower { get; set; }
+        public static dynamic PhsOffset { get; set; }
+        public static dynamic UnwrapRef { get; set; }
+        public static dynamic VectXCtr { get; set; }
+        public static dynamic XEyeLength { get; set; }
+        public static dynamic XRefPos { get; set; }
+        public static dynamic XRefValue { get; set; }
+        public static dynamic XScaleAuto { get; set; }
+        public static dynamic XWidth { get; set; }
+        public static dynamic YLogRatio { get; set; }
+        public static dynamic YPerDiv { get; set; }
+        public static dynamic YRefLevel { get; set; }
+        public static dynamic YRefPosEnum { get; set; }
+        public static dynamic YRefTrackRange { get; set; }
+        public static dynamic YRefVisible { get; set; }
+        public static dynamic YUnit { get; set; }
+        public LteUiNames() { }
+    }
+    public partial class MarkerDataHandlerBase : global::Keysight.SA.Data.NoiseFigureMarkerDataHandler
+    {
+        public virtual int GetMarkerTrace(int index) => default;
+        public MarkerDataHandlerBase() { }
+    }
+    public partial class MarkerDisplayAdapter
+    {
+        public static string FormatCountResult(dynamic value) => default;
+        public MarkerDisplayAdapter() { }
+    }
+    public enum MarkerRmsNoiseType
+    {
+        Amplitude = 0,
+        dBc = 1,
+        Degrees = 2,
+        I = 3,
+        Phase = 4,
+        Q = 5,
+        Radians = 6,
+        Seconds = 7,
+    }
+    public partial class MarkerTypeEnum
+    {
+        public static dynamic Delta { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic Off { get; set; }
+        public MarkerTypeEnum() { }
+    }
+    public enum MeasMethod
+    {
+        AboveThresholdLevel = 0,
+        AutoBurstPowerSearch = 1,
+        BurstWidth = 2,
+        ByFreq = 3,
+        Multi = 4,
+        MultipleOffset = 5,
+        Pvt = 6,
+        Single = 7,
+        SingleOffset = 8,
+        SingleOffsets = 9,
+        SptsWidth = 10,
+        Swept = 11,
+        ThresholdLevel = 12,
+    }
+    public partial class MEqualizerModeType
+    {
+        public MEqualizerModeType() { }
+    }
+    public partial class ModAverage
+    {
+        public static dynamic AvgPower { get; set; }
+        public static dynamic LogAvgVideoDb { get; set; }
+        public ModAverage() { }
+    }
+    public partial class MultiOffsetFreqencyList
+    {
+        public static dynamic CustomList { get; set; }
+        public static global::Keysight.SA.Data.MultiOffsetFreqencyList Forget1 { get; set; }
+        public static dynamic LimitedCustomList { get; set; }
+        public static dynamic ShortList { get; set; }
+        public static dynamic StandardList { get; set; }
+        public static global::Keysight.SA.Data.MultiOffsetFreqencyList UserDefinedOffset { get; set; }
+        public MultiOffsetFreqencyList() { }
+    }
+    public partial class NameStringAcp
+    {
+        public static dynamic AcpAlphaArray { get; set; }
+        public static dynamic AcpBwArray { get; set; }
+        public static dynamic AcpLimitsArray { get; set; }
+        public static dynamic AcpLimitsOnArray { get; set; }
+        public static dynamic AcpOffsetArray { get; set; }
+        public static dynamic AcpOffsetRrc { get; set; }
+        public static dynamic AcpOffsetRrcArray { get; set; }
+        public static dynamic AcpOnArray { get; set; }
+        public static dynamic AcpRefAlpha { get; set; }
+        public static dynamic AcpRefAlphaArray { get; set; }
+        public static dynamic AcpRefBw { get; set; }
+        public static dynamic AcpRefBwArray { get; set; }
+        public static dynamic AcpRefOffset { get; set; }
+        public static dynamic AcpRefOffsetArray { get; set; }
+        public static dynamic AcpRefRrc { get; set; }
+        public static dynamic AcpRefRrcArray { get; set; }
+        public static dynamic AcpVisible { get; set; }
+        public static dynamic AcpVisibleArray { get; set; }
+        public NameStringAcp() { }
+    }
+    public partial class NameStringMeas
+    {
+        public static dynamic AverageFast { get; set; }
+        public static dynamic AverageUpdate { get; set; }
+        public static dynamic AverageUpdateIsCnt { get; set; }
+        public static dynamic DisplayLayout { get; set; }
+        public static dynamic ObwThreshold { get; set; }
+        public static dynamic ObwThresholdArray { get; set; }
+        public static dynamic ObwThresholdOn { get; set; }
+        public static dynamic ObwThresholdOnArray { get; set; }
+        public static dynamic ObwVisible { get; set; }
+        public static dynamic ObwVisibleArray { get; set; }
+        public static dynamic XCenterFreq { get; set; }
+        public NameStringMeas() { }
+    }
+    public partial class NameStringTrace
+    {
+        public static string Aperture { get; set; }
+        public static dynamic DataName { get; set; }
+        public static string DemodFreqUnit { get; set; }
+        public static string DemodShow2DAvgLine { get; set; }
+        public static string DemodStateShape { get; set; }
+        public static string DemodStateSize { get; set; }
+        public static string DemodSymbolShape { get; set; }
+        public static string DemodTblFormat { get; set; }
+        public static string DemodTimeUnit { get; set; }
+        public static dynamic ObwPower { get; set; }
+        public static string PhsOffset { get; set; }
+        public static dynamic TraceArray { get; set; }
+        public static string UnwrapRef { get; set; }
+        public static dynamic VectXCtr { get; set; }
+        public static string XEyeLength { get; set; }
+        public static dynamic XRefPos { get; set; }
+        public static dynamic XRefValue { get; set; }
+        public static dynamic XScaleAuto { get; set; }
+        public static dynamic XWidth { get; set; }
+        public static dynamic YAutoScale { get; set; }
+        public static dynamic YCoordinate { get; set; }
+        public static dynamic YLogRatio { get; set; }
+        public static dynamic YPerDiv { get; set; }
+        public static dynamic YRefLevel { get; set; }
+        public static dynamic YRefPosEnum { get; set; }
+        public static dynamic YRefTrackRange { get; set; }
+        public static dynamic YRefVisible { get; set; }
+        public static dynamic YUnit { get; set; }
+        public NameStringTrace() { }
+    }
+    public partial class NameStringTraces
+    {
+        public static string ActiveTrace { get; set; }
+        public static dynamic ActiveTraceShadowAcpTabView { get; set; }
+        public static dynamic ActiveTraceShadowObwTabView { get; set; }
+        public static dynamic DisplayAllLines { get; set; }
+        public NameStringTraces() { }
+    }
+    public partial class NativeSingleListValue
+    {
+        public virtual dynamic HookBuffer { get; set; }
+        public virtual dynamic HookOffset { get; set; }
+        public virtual int Length { get; set; }
+        public NativeSingleListValue() { }
+    }
+    public enum NFTraceDataType
+    {
+        G = 0,
+        Gain = 1,
+        NF = 2,
+        Nfac = 3,
+        NFAC = 4,
+        Nfig = 5,
+        NfigColdPowerRatio = 6,
+        NfigFactorRatio = 7,
+        NfigGainLogRatio = 8,
+        NfigHotPowerRatio = 9,
+        NfigLogRatio = 10,
+        NfigTEffRatio = 11,
+        NfigYFactorRatio = 12,
+        NoiseFactor = 13,
+        NoiseFigure = 14,
+        None = 15,
+        PCold = 16,
+        PCOLD = 17,
+        Phor = 18,
+        PHot = 19,
+        PHOT = 20,
+        Polf = 21,
+        Teff = 22,
+        TEff = 23,
+        TEffective = 24,
+        Temperature = 25,
+        TNF = 26,
+        Y_FACTOR = 27,
+        Yfac = 28,
+        YFAC = 29,
+        YFactor = 30,
+    }
+    public partial class NoiseFigureAmptUtil
+    {
+        public static global::Keysight.SA.Data.IDoubleParameter GetCurrentMeterViewScalePerDivParameter(global::Agilent.SA.InstInterfaces.IDataDictionary data) => default;
+        public static global::Keysight.SA.Data.IDoubleParameter GetCurrentMeterViewYRefValueParameter(global::Agilent.SA.InstInterfaces.IDataDictionary data) => default;
+        public NoiseFigureAmptUtil() { }
+    }
+    public partial class NoiseFigureFunctions
+    {
+        public static dynamic AllTracesOn(dynamic data) => default;
+        public static void ClearTable(dynamic data, global::Keysight.SA.Data.IListParameter selectedUserFreqList) { }
+        public static void FillFreqListFromStartStop(dynamic data, double startFreq, double stopFreq, int points) { }
+        public static dynamic GetCurrentFixedFrequency(dynamic data) => default;
+        public static dynamic GetCurrentIFFixedFreq(dynamic data) => default;
+        public static dynamic GetCurrentLOFixedFreq(dynamic data) => default;
+        public static dynamic GetIFStartFrequency(dynamic data) => default;
+        public static dynamic GetIFStopFrequency(dynamic data) => default;
+        public static dynamic GetLOStartFrequency(dynamic data) => default;
+        public static dynamic GetLOStopFrequency(dynamic data) => default;
+        public static dynamic GetRFFixedFrequency(dynamic data) => default;
+        public static dynamic GetRFStartFrequency(dynamic data) => default;
+        public static dynamic GetRFStopFrequency(dynamic data) => default;
+        public static global::Keysight.SA.Data.IListParameter GetSelectedUserFreqList(dynamic data) => default;
+        public static global::Keysight.SA.Data.IFrequencyParameter GetSweptModeStartFreq(dynamic data) => default;
+        public static global::Keysight.SA.Data.IFrequencyParameter GetSweptModeStopFreq(dynamic data) => default;
+        public static dynamic GetSysDownconvSideband(dynamic data) => default;
+        public static dynamic GetUnitsFromDataType(global::Keysight.SA.Data.NFTraceDataType resultType) => default;
+        public static bool IsNfa(dynamic data) => default;
+        public NoiseFigureFunctions() { }
+    }
+    public partial class NoiseFigureMarkerDataHandler
+    {
+        public virtual dynamic GetMarkerAbsYPosition(int index, int p1) => default;
+        public virtual dynamic GetTraceValues(int p0, int traceIndex) => default;
+        public NoiseFigureMarkerDataHandler() { }
+    }
+    public partial class NoiseSourceEnumType
+    {
+        public static dynamic NoiseSourceNormal { get; set; }
+        public static dynamic NoiseSourceSNS { get; set; }
+        public NoiseSourceEnumType() { }
+    }
+    public partial class NonContiguousRegion
+    {
+        public static dynamic Inner { get; set; }
+        public static dynamic Outer { get; set; }
+        public NonContiguousRegion() { }
+    }
+    public partial class NrArgs
+    {
+        public static dynamic SweepPointsTag { get; set; }
+        public NrArgs() { }
+    }
+    public partial class OfdmModulationType
+    {
+        public static implicit operator int(global::Keysight.SA.Data.OfdmModulationType value) => default;
+        public static global::Keysight.SA.Data.OfdmModulationType None { get; set; }
+        public OfdmModulationType() { }
+    }
+    public enum OfdmResourceType
+    {
+        BoostLevelMapping = 0,
+        CellIdModPayload = 1,
+        DataPayload = 2,
+        ModulationEvmMapping = 3,
+        Pilot = 4,
+        UnmodulatedCarr = 5,
+    }
+    public partial class OnOffHighAuto
+    {
+        public static dynamic Auto { get; set; }
+        public static dynamic High { get; set; }
+        public static dynamic Off { get; set; }
+        public OnOffHighAuto() { }
+    }
+    public partial class OnOffValue
+    {
+        public static dynamic Off { get; set; }
+        public static dynamic On { get; set; }
+        public static dynamic ON { get; set; }
+        public OnOffValue() { }
+    }
+    public partial class PeakSearchCriteria
+    {
+        public static dynamic Amplitude { get; set; }
+        public static dynamic Freq { get; set; }
+        public static dynamic Sorted { get; set; }
+        public PeakSearchCriteria() { }
+    }
+    public enum PowerSpectralDensityUnit
+    {
+        DbmPerHz = 0,
+        dBmPerMHz = 1,
+        DbmPerMhz = 2,
+        DbmPerMHz = 3,
+        PerHz = 4,
+        PerMegaHertz = 5,
+        PowerSpectralDensityUnit_PerHz = 6,
+        WattsPerMHz = 7,
+        WPerMHz = 8,
+    }
+    public partial class PreselectorCenterUndoRedoItem
+    {
+        public PreselectorCenterUndoRedoItem(object adjustParameter, object preselCenter, global::System.Func<dynamic> p2, global::System.Action preselectorCenterCallBack) { }
+        public PreselectorCenterUndoRedoItem() { }
+    }
+    public partial class PropertyNames
+    {
+        public static dynamic AcqsPerTrigger { get; set; }
+        public static dynamic AutoDensityLevels { get; set; }
+        public static dynamic AverageHoldTraceNote { get; set; }
+        public static dynamic CaptureTime { get; set; }
+        public static dynamic CenterFrequency { get; set; }
+        public static dynamic CoupleTrigToNumTraces { get; set; }
+        public static dynamic FmtSetup { get; set; }
+        public static dynamic FullSpan { get; set; }
+        public static dynamic GateFrameSyncHoldoff { get; set; }
+        public static dynamic GateFrameSyncHoldoffState { get; set; }
+        public static dynamic GateSource { get; set; }
+        public static dynamic HistogramBottomHuePosition { get; set; }
+        public static dynamic HistogramHuePosition { get; set; }
+        public static dynamic HistogramWeight { get; set; }
+        public static dynamic LevelTrigger { get; set; }
+        public static dynamic MaxCaptureTraces { get; set; }
+        public static dynamic MaxPersistence { get; set; }
+        public static dynamic Pause { get; set; }
+        public static dynamic PeriodicRfBurstAbsoluteTrigLevel { get; set; }
+        public static dynamic PeriodicRfBurstTrigDelay { get; set; }
+        public static dynamic PeriodicRfBurstTrigSlope { get; set; }
+        public static dynamic Persistence { get; set; }
+        public static dynamic PowergramAutoAdjustHuePosition { get; set; }
+        public static dynamic PowergramBottomHuePosition { get; set; }
+        public static dynamic PowergramHue { get; set; }
+        public static dynamic PowergramRefHuePosition { get; set; }
+        public static dynamic PreselectorAdjust { get; set; }
+        public static dynamic PreselectorCenter { get; set; }
+        public static dynamic Restart { get; set; }
+        public static dynamic ResumeIO { get; set; }
+        public static dynamic RtsaColorPalette { get; set; }
+        public static dynamic RtsaMaxRatio { get; set; }
+        public static dynamic RtsaRbwOnKeys1 { get; set; }
+        public static dynamic RtsaRbwOnKeys2 { get; set; }
+        public static dynamic RtsaRbwOnKeys3 { get; set; }
+        public static dynamic RtsaRbwOnKeys4 { get; set; }
+        public static dynamic RtsaRbwOnKeys5 { get; set; }
+        public static dynamic RtsaRbwOnKeys6 { get; set; }
+        public static dynamic Span { get; set; }
+        public static dynamic SpectrogramAutoAdjustHuePosition { get; set; }
+        public static dynamic SpectrogramBottomHuePosition { get; set; }
+        public static dynamic SpectrogramHue { get; set; }
+        public static dynamic SpectrogramRefHuePosition { get; set; }
+        public static dynamic StartFrequency { get; set; }
+        public static dynamic StopFrequency { get; set; }
+        public static dynamic SweepMeasure { get; set; }
+        public static dynamic SweepPoints { get; set; }
+        public static dynamic SweepTime { get; set; }
+        public static dynamic SweepTimeAuto { get; set; }
+        public static dynamic TriggerSource { get; set; }
+        public static dynamic XScaleAuto { get; set; }
+        public static dynamic XScalePerDiv { get; set; }
+        public static dynamic XScaleRef { get; set; }
+        public static dynamic XScaleRefPos { get; set; }
+        public PropertyNames() { }
+    }
+    public enum RangePreset
+    {
+        CisprA = 0,
+        CisprB = 1,
+        CisprC = 2,
+        CisprCD = 3,
+        CisprD = 4,
+        CisprE = 5,
+        MILStd_10kHz = 6,
+        MILStd_150kHz = 7,
+        MILStd_1GHz = 8,
+        MILStd_1kHz = 9,
+        MILStd_30MHz = 10,
+        MILStd_More1GHz = 11,
+    }
+    public partial class RecallMeasDataTraceViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual global::Keysight.SA.Data.ISaveRecallSelectionViewDataManager<global::Keysight.SA.Data.TraceWOAll> CreateTraceViewDataManager(string traceValueName, global::System.Func<string> traceLabelFunc) => default;
+        public RecallMeasDataTraceViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void Initialize() { }
+        public virtual global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> AddValue { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public RecallMeasDataTraceViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class RecallTraceViewDataManager
+    {
+        protected virtual global::Keysight.SA.Data.IIntParameter GetSelectedParameter(out string key, out global::Agilent.SA.InstInterfaces.IDataDictionary data) { key = default; data = default; return default; }
+        protected virtual string GetSelectedValueLabel(int i) => default;
+        protected virtual void InitializeNumberOfEntries() { }
+        protected virtual int DefaultNumberOfEntries { get; set; }
+        public RecallTraceViewDataManager(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> addValue, string traceValueName, global::System.Func<string> traceLabelFunc) { }
+        public virtual int NumberOfEntries { get; set; }
+        public RecallTraceViewDataManager() { }
+    }
+    public partial class RelativeAmplitudeParameter : global::Keysight.SA.Data.IDoubleParameter
+    {
+        public virtual dynamic DefaultValue { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual string FormattedValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual int MaxValue { get; set; }
+        public virtual int MinValue { get; set; }
+        public virtual double Value { get; set; }
+        public RelativeAmplitudeParameter() { }
+        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
+    }
+    public partial class ResultMarkerModeEnum
+    {
+        public static dynamic Off { get; set; }
+        public static dynamic Polar { get; set; }
+        public static dynamic PolarDelta { get; set; }
+        public ResultMarkerModeEnum() { }
+    }
+    public partial class RtsaBWType
+    {
+        public static dynamic Five { get; set; }
+        public static dynamic Four { get; set; }
+        public static dynamic One { get; set; }
+        public static dynamic Six { get; set; }
+        public static dynamic Three { get; set; }
+        public static dynamic Two { get; set; }
+        public RtsaBWType() { }
+    }
+    public partial class RtsaColorPalette
+    {
+        public RtsaColorPalette() { }
+    }
+    public partial class RtsaFilterType
+    {
+        public RtsaFilterType() { }
+    }
+    public partial class SAListParameter<T0> : global::Keysight.SA.Data.IListParameter
+    {
+        public virtual dynamic Value { get; set; }
+        public SAListParameter() { }
+        dynamic global::Keysight.SA.Data.IListParameter.Value { get => default; }
+        dynamic global::Keysight.SA.Data.IListParameter.ElementType { get => default; }
+        dynamic global::Keysight.SA.Data.IListParameter.Key { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IListParameter.AfterValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IListParameter.DefaultValue { get => default; }
+    }
+    public partial class SAListParameterArray<T0>
+    {
+        public virtual dynamic this[int traceIndex] { get => default; set { } }
+        public virtual string Key { get; set; }
+        public virtual int Size { get; set; }
+        public SAListParameterArray() { }
+    }
+    public partial class SAListValue : global::Keysight.XFramework.Presentation.HookSAListValue
+    {
+        public virtual dynamic HookBuffer { get; set; }
+        public virtual dynamic HookOffset { get; set; }
+        public virtual int Length { get; set; }
+        public SAListValue() { }
+    }
+    public partial class SAListValue<T0> : global::Keysight.SA.Data.SAListValue
+    {
+        public SAListValue(float[] p0) { }
+        public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { yield break; }
+        public virtual dynamic this[int i] { get => default; set { } }
+        public virtual int Length { get; set; }
+        public virtual dynamic RefArray { get; set; }
+        public virtual dynamic RefArrayInnerOffset { get; set; }
+        public SAListValue() { }
+    }
+    public partial class SASimonConstants
+    {
+        public static dynamic SweepPointsAutoTag { get; set; }
+        public SASimonConstants() { }
+    }
+    public partial class SASimonParameters
+    {
+        public static dynamic BTMODE_ACQ_TIME { get; set; }
+        public static dynamic SWEEP_NUM { get; set; }
+        public static dynamic SWEEP_POINTS { get; set; }
+        public static dynamic SWEEP_TIME { get; set; }
+        public SASimonParameters() { }
+    }
+    public partial class SaveRecallOnOffDataTypeEntry<T0> : global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<T0>
+    {
+        public SaveRecallOnOffDataTypeEntry(object histogram, object histogram1, global::Keysight.SA.Data.IBooleanParameter param, string disabledMessage, int serializerIndex) { }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public SaveRecallOnOffDataTypeEntry() { }
+    }
+    public partial class SaveRecallUndoRedoItem
+    {
+        public SaveRecallUndoRedoItem(object clearAndWrite, object clearAndWrite1, global::System.Action traceTypeCallback) { }
+        public SaveRecallUndoRedoItem(string name, global::System.Func<string> label, global::System.Action restartMeasurement) { }
+        public SaveRecallUndoRedoItem() { }
+    }
+    public partial class SaveTraceViewDataManager
+    {
+        protected virtual global::Keysight.SA.Data.IIntParameter GetSelectedParameter(out string key, out global::Agilent.SA.InstInterfaces.IDataDictionary data) { key = default; data = default; return default; }
+        protected virtual string GetSelectedValueLabel(int i) => default;
+        protected virtual void InitializeNumberOfEntries() { }
+        protected virtual int DefaultNumberOfEntries { get; set; }
+        public SaveTraceViewDataManager(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> addValue, string traceValueName, global::System.Func<string> traceLabelFunc) { }
+        public virtual int NumberOfEntries { get; set; }
+        public SaveTraceViewDataManager() { }
+    }
+    public partial class ScaleTypeEnumParam
+    {
+        public virtual dynamic Value { get; set; }
+        public ScaleTypeEnumParam() { }
+    }
+    public enum ScanSequence
+    {
+        FinalSearch = 0,
+        RemeasureType = 1,
+        Scan = 2,
+        ScanSearch = 3,
+        ScanSearchMeasure = 4,
+        Search = 5,
+        SearchMeasure = 6,
+        SeqUserController = 7,
+    }
+    public partial class SingleArray
+    {
+        public virtual object At(int i) => default;
+        public SingleArray() { }
+    }
+    public partial class SoftpanelParameters
+    {
+        public static dynamic FftPerSpan { get; set; }
+        public static dynamic RtsaRBWs { get; set; }
+        public static dynamic RtsaRBWShape { get; set; }
+        public SoftpanelParameters() { }
+    }
+    public partial class SpannedArray<T0> : global::System.Collections.Generic.IList<float>
+    {
+        void global::System.Collections.Generic.ICollection<float>.Add(float item) { }
+        void global::System.Collections.Generic.ICollection<float>.Clear() { }
+        bool global::System.Collections.Generic.ICollection<float>.Contains(float item) { return default; }
+        void global::System.Collections.Generic.ICollection<float>.CopyTo(float[] array, int arrayIndex) { }
+        int global::System.Collections.Generic.ICollection<float>.Count { get => default; }
+        bool global::System.Collections.Generic.ICollection<float>.IsReadOnly { get => default; }
+        bool global::System.Collections.Generic.ICollection<float>.Remove(float item) { return default; }
+        global::System.Collections.Generic.IEnumerator<float> global::System.Collections.Generic.IEnumerable<float>.GetEnumerator() { return default; }
+        int global::System.Collections.Generic.IList<float>.IndexOf(float item) { return default; }
+        void global::System.Collections.Generic.IList<float>.Insert(int index, float item) { }
+        void global::System.Collections.Generic.IList<float>.RemoveAt(int index) { }
+        float global::System.Collections.Generic.IList<float>.this[int index] { get => default; set { } }
+        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() { return default; }
+        public SpannedArray(object length) { }
+        public virtual dynamic this[int num2] { get => default; set { } }
+        public virtual dynamic Length { get; set; }
+        public SpannedArray() { }
+    }
+    public partial class SpectrumType
+    {
+        public SpectrumType() { }
+    }
+    public enum StateShape
+    {
+        Circle = 0,
+        Cross = 1,
+        None = 2,
+        Square = 3,
+        Triangle = 4,
+    }
+    public partial class SupportedInputParameter : global::Agilent.SA.InstInterfaces.IDataDictionary
+    {
+        public SupportedInputParameter() { }
+        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGet<TM0>(dynamic keyOfDataObject) { return default; }
+        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGet(dynamic maxPos500kHzTxPower) { return default; }
+        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.this[string key] { get => default; set { } }
+        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.Parent { get => default; }
+        bool global::Agilent.SA.InstInterfaces.IDataDictionary.Contains(dynamic drawCrossLine) { return default; }
+        TM0 global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGetValue<TM0>(dynamic nF2FPLicense) { return default; }
+        string global::Agilent.SA.InstInterfaces.IDataDictionary.Name { get => default; }
+        TM0 global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGetIfExists<TM0>(string p0) { return default; }
+        bool global::Agilent.SA.InstInterfaces.IDataDictionary.ExtTriggerPulseSetAvailable() { return default; }
+        bool global::Agilent.SA.InstInterfaces.IDataDictionary.ZeroSpanDelayCompAvailable() { return default; }
+        void global::Agilent.SA.InstInterfaces.IDataDictionary.AllChangesCommitted() { }
+        void global::Agilent.SA.InstInterfaces.IDataDictionary.ModifyList(dynamic p0, global::System.Action<dynamic> p1) { }
+    }
+    public partial class SymbolShape
+    {
+        public static dynamic Bars { get; set; }
+        public static dynamic Dots { get; set; }
+        public static dynamic None { get; set; }
+        public SymbolShape() { }
+    }
+    public partial class TableFormat
+    {
+        public static dynamic Binary { get; set; }
+        public static dynamic Hex { get; set; }
+        public TableFormat() { }
+    }
+    public partial class TableViewParameterArrayColumn
+    {
+        protected virtual global::Keysight.SA.Data.CellViewValue CreateCellViewValue(int rowIndex) => default;
+        public TableViewParameterArrayColumn(string name, global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) { }
+        public virtual dynamic LabelFunction { get; set; }
+        public virtual string Name { get; set; }
+        public virtual string ParameterKeyName { get; set; }
+        public TableViewParameterArrayColumn() { }
+    }
+    public partial class TestLimitExceptionType
+    {
+        public static dynamic Adaptive { get; set; }
+        public static dynamic Custom { get; set; }
+        public static dynamic TalkNoListenCustom { get; set; }
+        public static dynamic TalkNoListenFixed { get; set; }
+        public TestLimitExceptionType() { }
+    }
+    public partial class TimeFrequencyUnit
+    {
+        public static dynamic Frequency { get; set; }
+        public static dynamic Hz { get; set; }
+        public static dynamic s { get; set; }
+        public static dynamic Second { get; set; }
+        public TimeFrequencyUnit() { }
+    }
+    public partial class TimeUnit
+    {
+        public static dynamic Sec { get; set; }
+        public static dynamic Sym { get; set; }
+        public TimeUnit() { }
+    }
+    public partial class TraceNames
+    {
+        public static implicit operator int(global::Keysight.SA.Data.TraceNames value) => default;
+        public static string RtsaRecallTrace { get; set; }
+        public static string RtsaSaveTrace { get; set; }
+        public static dynamic Trace1 { get; set; }
+        public static dynamic Trace2 { get; set; }
+        public static dynamic Trace3 { get; set; }
+        public TraceNames() { }
+    }
+    public partial class TraceSelectionAxisType
+    {
+        public TraceSelectionAxisType() { }
+    }
+    public partial class TraceWAll
+    {
+        public TraceWAll() { }
+    }
+    public partial class TraceWOAll
+    {
+        public TraceWOAll() { }
+    }
+    public partial class TransformedEnumParamValue<T0> : global::Keysight.SA.Data.TransformedParamValue<T0>
+    {
+        public TransformedEnumParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, string p1, object strDemodPuschArrayFreqHoppingAuto, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object keyMap) { }
+        public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
+        public virtual dynamic Value { get; set; }
+        public TransformedEnumParamValue() { }
+    }
+    public partial class TransformedParamValue<T0>
+    {
+        public TransformedParamValue(object sel, object selectedRowNum) { }
+        public TransformedParamValue(object data, string p1, string p2) { }
+        public TransformedParamValue(object data, object selectedGateSource, object gateSource, object p3) { }
+        public virtual global::System.Func<global::Keysight.SA.Data.IParameter, dynamic> GetFunction { get; set; }
+        public virtual global::System.Action LabelFunc { get; set; }
+        public virtual global::System.Action<global::Keysight.SA.Data.IParameter, global::Keysight.XFramework.Presentation.IViewModel> SetFunction { get; set; }
+        public virtual dynamic Value { get; set; }
+        public TransformedParamValue() { }
+    }
+    public partial class TransRefPowerType
+    {
+        public static dynamic Average { get; set; }
+        public static dynamic MaxHold { get; set; }
+        public TransRefPowerType() { }
+    }
+    public partial class TrigOutMode
+    {
+        public static dynamic AcquisitionComplete { get; set; }
+        public static dynamic AcquisitionInProgress { get; set; }
+        public static dynamic Cal { get; set; }
+        public static dynamic GateIn { get; set; }
+        public static dynamic InputTrigger { get; set; }
+        public static dynamic LmpllLock { get; set; }
+        public static dynamic LogSweepMarker { get; set; }
+        public static dynamic Off { get; set; }
+        public static dynamic RangeComplete { get; set; }
+        public static dynamic ScanMarker { get; set; }
+        public static dynamic ScanPause { get; set; }
+        public static dynamic SrcEvenPulseOut { get; set; }
+        public static dynamic SrcIdle { get; set; }
+        public static dynamic SrcPulseOut { get; set; }
+        public static dynamic SrcWaiting { get; set; }
+        public static dynamic Sweeping { get; set; }
+        public static dynamic TriggerArmIn { get; set; }
+        public static dynamic TriggerIn { get; set; }
+        public TrigOutMode() { }
+    }
+    public partial class WCDMAType
+    {
+        public static dynamic Base { get; set; }
+        public WCDMAType() { }
+    }
+    public enum XRefPosition
+    {
+        Center = 0,
+        Centered = 1,
+        CenterFrequency = 2,
+        Left = 3,
+        RefValueAtCenter = 4,
+        RefValueAtLeft = 5,
+        RefValueAtRight = 6,
+        Right = 7,
+        StartFrequency = 8,
+        StopFrequency = 9,
+    }
+    public partial class XSigDigits
+    {
+        public static void Format(global::Keysight.SA.Data.ISpectrum trace, global::Keysight.SA.Data.ITimeFreqParameter param) { }
+        public XSigDigits() { }
+    }
+}

@@ -1,0 +1,14 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.SA.Measurements.PAvT, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.SA.Measurements.PAvT
+{
+    public partial interface IPAvTSetupActions
+    {
+        void MeasureFrequencyError();
+    }
+    public partial class PAvTMeasType
+    {
+        public PAvTMeasType() { }
+    }
+}

@@ -1,0 +1,13 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.SA.Measurements, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.SA.Measurements
+{
+    public partial class Common
+    {
+        public static dynamic CommonMeasurement { get; set; }
+        public static dynamic Keysight_RfVsaCustomFormats_Demod { get; set; }
+        public static dynamic Sweep { get; set; }
+        public Common() { }
+    }
+}

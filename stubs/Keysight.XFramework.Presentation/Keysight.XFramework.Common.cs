@@ -1,0 +1,1036 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.XFramework.Common, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.XFramework.Common
+{
+    public partial class AccessLevelType
+    {
+        public AccessLevelType() { }
+    }
+    public partial class ActionValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
+    {
+        public ActionValue(object summaryTable, object commands) { }
+        public ActionValue(object resetExceededLimit) { }
+        public ActionValue(string p0, object p1, object measureAtCf, global::System.Action onMeasureAtCf) { }
+        public ActionValue(object data, string p1, global::System.Action p2) { }
+        public virtual dynamic Clone() => default;
+        public virtual void Invoke() { }
+        public virtual void RefreshMetadata() { }
+        public virtual global::System.Action Action { get; set; }
+        public virtual global::System.Func<string> DisabledMessageFunc { get; set; }
+        public virtual global::Keysight.SA.Data.ImmediateAction ImmediateAction { get; set; }
+        public virtual dynamic IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::System.Func<dynamic> LabelNoteFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.ActionValue> Modifier { get; set; }
+        public virtual string Name { get; set; }
+        public virtual bool Undoable { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public ActionValue() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class AppQuery
+    {
+        public AppQuery() { }
+    }
+    public partial class BooleanParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue
+    {
+        public BooleanParamValue(object ruStateList, object mmrRfInputAutoRange) { }
+        public BooleanParamValue(object data, object strDemodPuschArrayActive, object strDemodPuschArrayActiveAuto, object @default) { }
+        public BooleanParamValue(object data, object cancellation, object uiDisplay2) { }
+        public BooleanParamValue(object digitalBusOut) { }
+        public BooleanParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, object strDemodPuschArrayAutoSync, object strDemodPuschArrayAutoSyncAuto, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object p4, object none) { }
+        public BooleanParamValue(object data, string p1, object indexParam, object keyMap, object onOffLabel) { }
+        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
+        public virtual void NotifyChange() { }
+        public virtual void SafeSwapParam(dynamic p0) { }
+        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
+        public virtual string Documentation { get; set; }
+        public virtual global::System.Func<string> FalseLabelFunc { get; set; }
+        public virtual dynamic InitLabelType { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual dynamic LabelNoteFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual dynamic Parameter { get; set; }
+        public virtual string SCPI { get; set; }
+        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
+        public virtual global::System.Func<string> TrueLabelFunc { get; set; }
+        public virtual global::System.Action TrueLabelNoteFunc { get; set; }
+        public virtual bool Undoable { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public BooleanParamValue() { }
+        object global::Keysight.XFramework.Common.IEnumViewValue.Value { get => default; set { } }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class BoolLabelType
+    {
+        public static dynamic Action { get; set; }
+        public static dynamic All { get; set; }
+        public static dynamic AreaStatus { get; set; }
+        public static dynamic AsIs { get; set; }
+        public static dynamic Auto { get; set; }
+        public static dynamic AUTO_MAN { get; set; }
+        public static dynamic AutoMan { get; set; }
+        public static dynamic AUTOMAN { get; set; }
+        public static dynamic AutoManual { get; set; }
+        public static dynamic AutoOff { get; set; }
+        public static dynamic AutoPeak { get; set; }
+        public static dynamic AutoRange { get; set; }
+        public static dynamic AutoSelection { get; set; }
+        public static dynamic AutoValue { get; set; }
+        public static dynamic Boolean { get; set; }
+        public static dynamic BoolLabel { get; set; }
+        public static dynamic ButtonBefore { get; set; }
+        public static dynamic ButtonState { get; set; }
+        public static dynamic Check { get; set; }
+        public static dynamic Checkbox { get; set; }
+        public static dynamic CheckBox { get; set; }
+        public static dynamic CheckBoxAfter { get; set; }
+        public static dynamic CheckboxAndLabel { get; set; }
+        public static dynamic CheckBoxBefore { get; set; }
+        public static dynamic CheckboxOnly { get; set; }
+        public static dynamic CheckBoxTrueFalse { get; set; }
+        public static dynamic CheckOrRadio { get; set; }
+        public static dynamic CmdAlways { get; set; }
+        public static dynamic Condition { get; set; }
+        public static dynamic ContinuousMode { get; set; }
+        public static dynamic Corrections { get; set; }
+        public static dynamic CurrentState { get; set; }
+        public static dynamic CurrValueUsingOnOff { get; set; }
+        public static dynamic Custom { get; set; }
+        public static dynamic Default { get; set; }
+        public static dynamic Disabled { get; set; }
+        public static dynamic Enable { get; set; }
+        public static dynamic Enabled { get; set; }
+        public static dynamic Enabled_0_1 { get; set; }
+        public static dynamic EnableDisable { get; set; }
+        public static dynamic EnableOrDisable { get; set; }
+        public static dynamic Expanded { get; set; }
+        public static dynamic Format { get; set; }
+        public static dynamic Full { get; set; }
+        public static dynamic Generic { get; set; }
+        public static dynamic Grid { get; set; }
+        public static dynamic Hidden { get; set; }
+        public static dynamic HorizontalWithBoolName { get; set; }
+        public static dynamic IsTrue { get; set; }
+        public static dynamic Label { get; set; }
+        public static dynamic LabelAndIsChecked { get; set; }
+        public static dynamic LabelOff { get; set; }
+        public static dynamic LabelOnly { get; set; }
+        public static dynamic LabelOnlyWithSymbol { get; set; }
+        public static dynamic LabelOnOff { get; set; }
+        public static dynamic LeftLabel { get; set; }
+        public static dynamic LiteralTrueFalse { get; set; }
+        public static dynamic Man { get; set; }
+        public static dynamic ManAuto { get; set; }
+        public static dynamic NeitherLabels { get; set; }
+        public static dynamic NewValue { get; set; }
+        public static dynamic NoLabel { get; set; }
+        public static dynamic NoLabelWithErrorSymbol { get; set; }
+        public static dynamic None { get; set; }
+        public static dynamic NonNull { get; set; }
+        public static dynamic NoOnOff { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic NotResolutionBandwidth { get; set; }
+        public static dynamic Off { get; set; }
+        public static dynamic Off_On { get; set; }
+        public static dynamic OFF_ON { get; set; }
+        public static dynamic OffAuto { get; set; }
+        public static dynamic OffOn { get; set; }
+        public static dynamic OFFON { get; set; }
+        public static dynamic OffOnText { get; set; }
+        public static dynamic On { get; set; }
+        public static dynamic ON_OFF { get; set; }
+        public static dynamic On0Off1 { get; set; }
+        public static dynamic OneZero { get; set; }
+        public static dynamic OnOff { get; set; }
+        public static dynamic ONOFF { get; set; }
+        public static dynamic OnOff_1_0 { get; set; }
+        public static dynamic OnOff_Pressed { get; set; }
+        public static dynamic OnOffAndYesNo { get; set; }
+        public static dynamic OnOffLabel { get; set; }
+        public static dynamic OnOffSimple { get; set; }
+        public static dynamic OnOffTermination { get; set; }
+        public static dynamic OnOffText { get; set; }
+        public static dynamic OnOffType { get; set; }
+        public static dynamic OnOffValue { get; set; }
+        public static dynamic OnOn { get; set; }
+        public static dynamic OnOrOff { get; set; }
+        public static dynamic OnState { get; set; }
+        public static dynamic OrigYesNo { get; set; }
+        public static dynamic ParamValue { get; set; }
+        public static dynamic Pass { get; set; }
+        public static dynamic PresentAbsent { get; set; }
+        public static dynamic RadioButton { get; set; }
+        public static dynamic RbwVbw { get; set; }
+        public static dynamic Replace { get; set; }
+        public static dynamic ReverseLabelProvider { get; set; }
+        public static dynamic Selected { get; set; }
+        public static dynamic Selection { get; set; }
+        public static dynamic SelectUnselect { get; set; }
+        public static dynamic Short { get; set; }
+        public static dynamic Shortened { get; set; }
+        public static dynamic ShortTru { get; set; }
+        public static dynamic State { get; set; }
+        public static dynamic Swap { get; set; }
+        public static dynamic SwitchState { get; set; }
+        public static dynamic Text { get; set; }
+        public static dynamic Toggle { get; set; }
+        public static dynamic ToggleButton { get; set; }
+        public static dynamic TopLabel { get; set; }
+        public static dynamic True_False { get; set; }
+        public static dynamic TrueFalse { get; set; }
+        public static dynamic TRUEFALSE { get; set; }
+        public static dynamic TurnOnOff { get; set; }
+        public static dynamic UiDisplay2 { get; set; }
+        public static dynamic Unlabeled { get; set; }
+        public static dynamic UseDependent { get; set; }
+        public static dynamic UseNameAndTrueFalse { get; set; }
+        public static dynamic UserDefined { get; set; }
+        public static dynamic UseTrueFalse { get; set; }
+        public static dynamic ValueRequiresState { get; set; }
+        public static dynamic Verbose { get; set; }
+        public static dynamic Visibility { get; set; }
+        public static dynamic Without { get; set; }
+        public static dynamic WithSwitcher { get; set; }
+        public static dynamic XControl { get; set; }
+        public static dynamic YesNo { get; set; }
+        public static dynamic YESNO { get; set; }
+        public BoolLabelType() { }
+    }
+    public partial class CdpDemodBitsUtils
+    {
+        public static dynamic BitToDigitString(int iBit) => default;
+        public static int GetBitsPerSlotMS(int codeLevel, global::Keysight.XFramework.Common.DemodIqBranchType iqPart, global::Agilent.SA.Measurements.CodeDomainWcdma.DemodModSchemeType modScheme) => default;
+        public CdpDemodBitsUtils() { }
+        public partial class BitPositionTableDpcch
+        {
+            public BitPositionTableDpcch(int slotFormat, int pilotBits) { }
+            public virtual int fbiBits { get; set; }
+            public virtual int tfciBits { get; set; }
+            public virtual dynamic tpcBits { get; set; }
+            public BitPositionTableDpcch() { }
+        }
+        public partial class BitPositionTableDpch
+        {
+            public BitPositionTableDpch(int codeLevel, int p1) { }
+            public virtual dynamic bitsPerSlot { get; set; }
+            public virtual dynamic data1Bits { get; set; }
+            public virtual dynamic tfciBits { get; set; }
+            public virtual dynamic tpcBits { get; set; }
+            public BitPositionTableDpch() { }
+        }
+    }
+    public partial class ColorConverter
+    {
+        public ColorConverter() { }
+    }
+    public enum DemodIqBranchType
+    {
+        Both = 0,
+        BphaseBranch = 1,
+        BphaseQbranch = 2,
+        I = 3,
+        I_Plus_Q = 4,
+        IBranch = 5,
+        IqCombined = 6,
+        Q = 7,
+        QBranch = 8,
+    }
+    public partial class DiagOut
+    {
+        public DiagOut() { }
+    }
+    public partial class DisplayNameStrings
+    {
+        public static dynamic ChipPowerComposite { get; set; }
+        public static dynamic CodeDomainComposite { get; set; }
+        public static dynamic CodeDomainCompositeSymbolRate { get; set; }
+        public static string CodeDomainError { get; set; }
+        public static string CodeDomainPower1 { get; set; }
+        public static string CodeDomainPower4 { get; set; }
+        public static dynamic CodeSpan { get; set; }
+        public static dynamic EvmInSymbol { get; set; }
+        public static dynamic Expand { get; set; }
+        public static dynamic MagErrorInSymbol { get; set; }
+        public static string PhaseErrorInSymbol { get; set; }
+        public static dynamic StartCodeNumber { get; set; }
+        public static dynamic StopCodeNumber { get; set; }
+        public static string SymbolPower1 { get; set; }
+        public static string SymbolPower2 { get; set; }
+        public static dynamic XScaleAuto { get; set; }
+        public static dynamic XScaleDiv { get; set; }
+        public static dynamic XScaleRef { get; set; }
+        public static dynamic XScaleRefPos { get; set; }
+        public static dynamic YScaleAuto { get; set; }
+        public static dynamic YScaleDiv { get; set; }
+        public static dynamic YScaleRef { get; set; }
+        public static dynamic YScaleRefPos { get; set; }
+        public DisplayNameStrings() { }
+    }
+    public partial class EdgeEvmMarkerDataHandler
+    {
+        public virtual double GetAnnotationYandZValue(int p0, bool p1) => default;
+        public virtual double GetMarkerAbsXPosition(int index) => default;
+        public virtual double GetMarkerAbsYPosition(int index) => default;
+        public EdgeEvmMarkerDataHandler() { }
+    }
+    public partial class EdgeEvmMeasurement
+    {
+        public virtual dynamic MarkerDataHandler { get; set; }
+        public EdgeEvmMeasurement() { }
+    }
+    public partial class EMINameStrings
+    {
+        public static dynamic ScaleType { get; set; }
+        public EMINameStrings() { }
+    }
+    public partial class EnumMemberInfo
+    {
+        public EnumMemberInfo(object trace1, bool p1, bool p2, string empty) { }
+        public EnumMemberInfo(global::Agilent.SA.Types.TraceViewBlank active, bool p1, bool p2) { }
+        public EnumMemberInfo(object lOG, bool perference) { }
+        public virtual event global::System.EventHandler EnabledChanged;
+        public virtual dynamic DisabledErrorMessage { get; set; }
+        public virtual dynamic DisabledErrorMsg { get; set; }
+        public virtual dynamic DisplayName { get; set; }
+        public virtual dynamic Enabled { get; set; }
+        public virtual dynamic EnumValue { get; set; }
+        public virtual bool IsEnabled { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual int Order { get; set; }
+        public virtual dynamic Value { get; set; }
+        public EnumMemberInfo() { }
+    }
+    public partial class EnumParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.IParamValueEx
+    {
+        public EnumParamValue(object data, object enableNonStdMeasurements, object index, object keyMap) { }
+        public EnumParamValue(object ruSizeList, object markers, object key) { }
+        public EnumParamValue(object data, object numberMappingSelectedTrace) { }
+        public EnumParamValue(object dsparam) { }
+        public EnumParamValue(object data, object strDemodPuschArrayFreqHopping, object strDemodPuschArrayFreqHoppingAuto, object enumLabels, object key) { }
+        public EnumParamValue(object data, object demodSymbolShape, global::Agilent.SA.InstInterfaces.IUiDataProvider<int> p2, global::System.Type p3, global::System.Collections.Generic.Dictionary<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider> symbolShapes, global::System.Collections.Generic.Dictionary<string, string> obwSubs) { }
+        public virtual event global::System.EventHandler<dynamic> Changed;
+        public virtual dynamic Clone() => default;
+        public static dynamic GenerateList(dynamic analogModeSet) => default;
+        public virtual dynamic GetMemberInfo(dynamic maxHold) => default;
+        public virtual void NotifyChange() { }
+        public virtual void NotifyParamChange() { }
+        public virtual void SafeSwapParam(global::Keysight.SA.Data.IEnumParameter p0) { }
+        public virtual void SafeSwapParam<TM0>(dynamic data, string modulationFormatName) { }
+        public virtual dynamic Converter { get; set; }
+        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
+        public virtual dynamic IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelNoteFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual dynamic Parameter { get; set; }
+        public virtual bool RecordDependentChanges { get; set; }
+        public virtual bool Undoable { get; set; }
+        public virtual bool UseParamEnabled { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual string ValueAsString { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> Values { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.VisibilityType Visibility { get; set; }
+        public EnumParamValue() { }
+        object global::Keysight.XFramework.Common.IEnumViewValue.Value { get => default; set { } }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class EnumParamValue<T0>
+    {
+        public EnumParamValue(object data, object measResultAmpCorrMode) { }
+        public EnumParamValue(global::Keysight.SA.Data.IEnumParameter p0, global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider>> p1, string p2) { }
+        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
+        public virtual bool IsVisible { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual dynamic Parameter { get; set; }
+        public EnumParamValue() { }
+    }
+    public partial class FrequencyConverter : global::Keysight.XFramework.Common.ValueConverter
+    {
+        public virtual string ConvertToString(dynamic value, dynamic module) => default;
+        public virtual int Precision { get; set; }
+        public FrequencyConverter() { }
+    }
+    public partial class GetEnumString
+    {
+        public virtual string Invoke(global::System.Enum p0) => default;
+        public GetEnumString() { }
+    }
+    public partial class HostingEnviroment
+    {
+        public static dynamic Default { get; set; }
+        public static dynamic PhysicalHost { get; set; }
+        public HostingEnviroment() { }
+    }
+    public partial interface IDiagnosticsService
+    {
+    }
+    public partial interface IEnumViewValue
+    {
+        object Value { get; set; }
+    }
+    public partial class InputValue
+    {
+        public InputValue() { }
+    }
+    public partial interface INumericViewValue
+    {
+        void GetValueAsString(out string valueAsString, out string unitAsString);
+        void Step(int steps);
+        void StepDown();
+        void StepLeft();
+        void StepRight();
+        void StepUp();
+        object Value { get; set; }
+    }
+    public partial interface ISystemSettingsService
+    {
+        dynamic GetSetting(string p0, dynamic @default);
+    }
+    public partial interface IValue
+    {
+    }
+    public partial interface IViewIterator
+    {
+    }
+    public partial interface IViewValue
+    {
+        event global::System.ComponentModel.PropertyChangedEventHandler Changed;
+        global::Keysight.XFramework.Common.ValueConverter Converter { get; }
+        global::System.Type Type { get; }
+        object Value { get; set; }
+        string ValueAsString { get; set; }
+    }
+    public partial class KeyNames
+    {
+        public static dynamic CenterFrequency { get; set; }
+        public static dynamic CenterFrequencyStep { get; set; }
+        public static dynamic CenterFrequencyStepState { get; set; }
+        public static dynamic CenterFrequencyUI { get; set; }
+        public static dynamic ContinuousMode { get; set; }
+        public static dynamic Dialog { get; set; }
+        public static dynamic ExtGainDb { get; set; }
+        public static dynamic Global { get; set; }
+        public static dynamic IfGainState { get; set; }
+        public static dynamic MechanicalAtten { get; set; }
+        public static dynamic MechanicalAttenWithoutAuto { get; set; }
+        public static dynamic NfeAnnotation { get; set; }
+        public static dynamic Pause { get; set; }
+        public static dynamic Restart { get; set; }
+        public static dynamic Span { get; set; }
+        public static dynamic SweepMeasure { get; set; }
+        public KeyNames() { }
+    }
+    public partial class LocalIntValue
+    {
+        public LocalIntValue(string selectedIndexKey) { }
+        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
+        public virtual global::System.Func<int, int, int> CalcStepFunc { get; set; }
+        public virtual int Default { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Action<int> OnChange { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.DoubleRange Range { get; set; }
+        public virtual int Value { get; set; }
+        public LocalIntValue() { }
+    }
+    public partial class LocalLabelEx : global::Keysight.XFramework.Presentation.ValueMetadataBase
+    {
+        public LocalLabelEx(string limitsTab) { }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalLabelEx> Modifier { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.VisibilityType Visibility { get; set; }
+        public LocalLabelEx() { }
+    }
+    public partial class LocalValue<T0> : global::Keysight.XFramework.Common.IViewValue
+    {
+        public LocalValue(string symbolBoundaryBsCascadingInfoValue) { }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::System.Action<dynamic> OnChange { get; set; }
+        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
+        public virtual dynamic Value { get; set; }
+        public LocalValue() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class LocalValueEx<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase
+    {
+        public LocalValueEx(string p0) { }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
+        public virtual string Value { get; set; }
+        public LocalValueEx() { }
+    }
+    public partial class Locator
+    {
+        public virtual dynamic Ancestor(int p0) => default;
+        public virtual dynamic CreateChild(dynamic nfig) => default;
+        public virtual global::Keysight.XFramework.Common.Locator CreateChild(string p0, dynamic none) => default;
+        public static dynamic Empty { get; set; }
+        public virtual dynamic LeafTokenName { get; set; }
+        public Locator() { }
+    }
+    public partial class LocatorTokenFlags
+    {
+        public static dynamic AddWidgetsChild { get; set; }
+        public static dynamic CancelReuseCurrent { get; set; }
+        public static dynamic Common { get; set; }
+        public static dynamic CreateToken { get; set; }
+        public static dynamic CreateUniqueFromParent { get; set; }
+        public static dynamic CreateWhenNeeded { get; set; }
+        public static dynamic Default { get; set; }
+        public static dynamic DefaultToInstance { get; set; }
+        public static dynamic DoNotCreate { get; set; }
+        public static dynamic Dynamic { get; set; }
+        public static dynamic ExtendsLeaf { get; set; }
+        public static dynamic Hidden { get; set; }
+        public static dynamic Indexed { get; set; }
+        public static dynamic InfoArea { get; set; }
+        public static dynamic InstanceToken { get; set; }
+        public static dynamic InstantiateCatalogData { get; set; }
+        public static dynamic Invariant { get; set; }
+        public static dynamic IsShared { get; set; }
+        public static dynamic KeepChildLocator { get; set; }
+        public static dynamic KeepTokenConnectionsBeforRefresh { get; set; }
+        public static dynamic MeasBar { get; set; }
+        public static dynamic Named { get; set; }
+        public static dynamic NoCompression { get; set; }
+        public static dynamic NoFlags { get; set; }
+        public static dynamic None { get; set; }
+        public static dynamic NotInheritable { get; set; }
+        public static dynamic Permanent { get; set; }
+        public static dynamic ReplaceExisting { get; set; }
+        public static dynamic Root { get; set; }
+        public static dynamic Routed { get; set; }
+        public static dynamic SearchUp { get; set; }
+        public static dynamic Shared { get; set; }
+        public static dynamic ShowSettingsOnly { get; set; }
+        public static dynamic Singleton { get; set; }
+        public static dynamic Temporary { get; set; }
+        public static dynamic Transient { get; set; }
+        public static dynamic Unique { get; set; }
+        public static dynamic UniqueInstance { get; set; }
+        public static dynamic VolatileRoot { get; set; }
+        public LocatorTokenFlags() { }
+    }
+    public partial class MarkerSettingsDiagramImage
+    {
+        public static dynamic FixedSelected { get; set; }
+        public static dynamic FixedUnselected { get; set; }
+        public static global::Keysight.XFramework.Common.MarkerSettingsDiagramImage None { get; set; }
+        public static dynamic NormalSelected { get; set; }
+        public static dynamic NormalUnselected { get; set; }
+        public MarkerSettingsDiagramImage() { }
+    }
+    public partial class master
+    {
+        public master() { }
+    }
+    public enum MeasControl
+    {
+        MarkedSignals = 0,
+    }
+    public partial class MeasType
+    {
+        public static dynamic Danl { get; set; }
+        public static dynamic FullFrameMod { get; set; }
+        public static dynamic ModAndSwitching { get; set; }
+        public static dynamic Modulation { get; set; }
+        public static dynamic NarrowBand { get; set; }
+        public static dynamic PhaseNoise { get; set; }
+        public static dynamic Switching { get; set; }
+        public static dynamic Wideband { get; set; }
+        public MeasType() { }
+    }
+    public partial class MeasurementViewData : global::Agilent.SA.Vsa.IViewDataEx
+    {
+        protected virtual global::Agilent.SA.Vsa.IViewDataEx CreateMeasSetupViewData(global::Keysight.XFramework.Common.ValuesInfo info) => default;
+        protected virtual global::Keysight.XFramework.Common.ValuesInfo CreateSweepInfo() => default;
+        protected virtual void Initialize() { }
+        public MeasurementViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, object info, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual global::Keysight.XFramework.Common.IViewValue this[string p0] { get => default; set { } }
+        public virtual void AddBooleanValue(dynamic maxPersistence, dynamic p1, dynamic infinite, dynamic finite) { }
+        public virtual void AddBooleanValue(string p0) { }
+        public virtual void AddEnumValue(dynamic rtsaColorPalette, global::System.Type p1, dynamic colorPalettes1Line) { }
+        public virtual void AddImmediateActionValue(dynamic powergramAutoAdjustHuePosition, dynamic autoAdjustHuePosition) { }
+        public virtual void AddNumericValue(dynamic powergramHue, dynamic noUnits, dynamic referenceHue) { }
+        public virtual void AddNumericValue(dynamic powergramRefHuePosition, dynamic noUnits, dynamic referenceHuePosn, dynamic converter) { }
+        public virtual void AddOnOffValue(string p0, dynamic rangeTable) { }
+        public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { }
+        public virtual void AddValue(string resultViewValueKey, global::Keysight.XFramework.Common.EnumParamValue p1) { }
+        public virtual void AddValue(dynamic p0) { }
+        public virtual dynamic GetInitialized() => default;
+        public virtual void Merge(dynamic p0) { }
+        public virtual void Merge(dynamic limitViewData, dynamic p1, dynamic p2) { }
+        public virtual bool TrySafeGetValue(string p0, out global::Keysight.XFramework.Common.EnumParamValue triggerSource) { triggerSource = default; return default; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext _serviceContext { get; set; }
+        public virtual dynamic Amplitude { get; set; }
+        public virtual dynamic BandWidth { get; set; }
+        public static dynamic CurrentPosition { get; set; }
+        public virtual dynamic Data { get; set; }
+        public static dynamic DeviceSelectionDependency { get; set; }
+        public virtual dynamic Display { get; set; }
+        public virtual dynamic Frequency { get; set; }
+        public static dynamic GateState { get; set; }
+        public virtual dynamic InputOutput { get; set; }
+        public static dynamic LongPulseTableResultArray { get; set; }
+        public virtual dynamic MeasBar { get; set; }
+        public virtual dynamic MeasSetup { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
+        public static dynamic PlaybackStart { get; set; }
+        public static dynamic PlaybackStop { get; set; }
+        public static dynamic PlaybackXRefPosition { get; set; }
+        public static dynamic PlaybackXRefValue { get; set; }
+        public static dynamic PlaybackXScalePerDiv { get; set; }
+        public static dynamic PlaybackYRefPosition { get; set; }
+        public static dynamic PlaybackYRefValueArray { get; set; }
+        public static dynamic PlaybackYScalePerDivArray { get; set; }
+        public static dynamic RecordLength { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic Sweep { get; set; }
+        public virtual dynamic Trace { get; set; }
+        public virtual dynamic Trigger { get; set; }
+        public virtual dynamic TxPowerMeas { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public static dynamic UsingExtGainBtsMs { get; set; }
+        public virtual dynamic ValuesInfo { get; set; }
+        public static dynamic WindowLength { get; set; }
+        public MeasurementViewData() { }
+        global::Agilent.SA.InstInterfaces.IDataDictionary global::Agilent.SA.Vsa.IViewDataEx.Data { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Measurement { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.ValuesInfo { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.this[string selectedIndexKey] { get => default; set { } }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Values { get => default; }
+        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetCopy<TM0>(dynamic emcStandard) { return default; }
+        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetParameter(string p0, out global::Keysight.SA.Data.IEnumParameter p1) { p1 = default; return default; }
+        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetValue(string p0, out dynamic p1) { p1 = default; return default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetCopy<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue tAndLValue) { tAndLValue = default; return default; }
+        void global::Agilent.SA.Vsa.IViewDataEx.Detach() { }
+        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetValue<TM0>(string p0) { return default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasSetup { get => default; set { } }
+        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Frequency { get => default; }
+        void global::Agilent.SA.Vsa.IViewDataEx.IncludeValuesByName(dynamic p0, string[] p1) { }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Amplitude { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Display { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.BandWidth { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Sweep { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Trace { get => default; set { } }
+        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Trigger { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.InputOutput { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasBar { get => default; set { } }
+        dynamic global::Keysight.XFramework.Presentation.IViewData.Values { get => default; }
+    }
+    public partial class MemberValue
+    {
+        public MemberValue() { }
+    }
+    public partial class Methods
+    {
+        public static dynamic AverageHoldNumberPipe { get; set; }
+        public static dynamic AverageHoldTraceNote { get; set; }
+        public static dynamic AverageModeLong { get; set; }
+        public static dynamic Averaging { get; set; }
+        public static dynamic CommonFixed { get; set; }
+        public static dynamic CommonRelative { get; set; }
+        public static dynamic Exponential { get; set; }
+        public static dynamic FreqConversion { get; set; }
+        public static dynamic Limit { get; set; }
+        public static dynamic Linear { get; set; }
+        public static dynamic Logarthmic { get; set; }
+        public static dynamic Margin { get; set; }
+        public static dynamic PhaseNoiseOpt { get; set; }
+        public static dynamic Repeat { get; set; }
+        public static global::System.Func<string> SweepTime { get; set; }
+        public static dynamic Type { get; set; }
+        public Methods() { }
+    }
+    public partial class NameStringApp
+    {
+        public static dynamic DispInTrace { get; set; }
+        public static string ImportRegNum { get; set; }
+        public static dynamic IncludeTraceHdr { get; set; }
+        public NameStringApp() { }
+    }
+    public partial class NameStringDisplay
+    {
+        public static dynamic ViewType { get; set; }
+        public static dynamic XAutoScale_PhaseErr { get; set; }
+        public static dynamic XAutoScale_RFEnv { get; set; }
+        public static dynamic XRefPosition_PhaseErr { get; set; }
+        public static dynamic XRefPosition_RFEnv { get; set; }
+        public static dynamic XRefValue_PhaseErr { get; set; }
+        public static dynamic XRefValue_RFEnv { get; set; }
+        public static dynamic XScalePerDiv_PhaseErr { get; set; }
+        public static dynamic XScalePerDiv_RFEnv { get; set; }
+        public static dynamic YAutoScale_PhaseErr { get; set; }
+        public static dynamic YAutoScale_RFEnv { get; set; }
+        public static dynamic YRefPosition_PhaseErr { get; set; }
+        public static dynamic YRefPosition_RFEnv { get; set; }
+        public static dynamic YRefValue_PhaseErr { get; set; }
+        public static dynamic YRefValue_RFEnv { get; set; }
+        public static dynamic YScalePerDiv_PhaseErr { get; set; }
+        public static dynamic YScalePerDiv_RFEnv { get; set; }
+        public NameStringDisplay() { }
+    }
+    public partial class NumericConverter : global::Keysight.XFramework.Common.ValueConverter
+    {
+        public NumericConverter(object symbolsUnits) { }
+        public NumericConverter(object noUnits, int p1) { }
+        public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
+        public virtual string ConvertToString(double value, dynamic currentCultureIgnoreCase) => default;
+        public virtual string ConvertToString(object value, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
+        public virtual string ConvertToString(double value) => default;
+        public static dynamic DisplayFormat { get; set; }
+        public static dynamic Format { get; set; }
+        public virtual dynamic Precision { get; set; }
+        public static dynamic Scaling { get; set; }
+        public virtual dynamic Units { get; set; }
+        public NumericConverter() { }
+    }
+    public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
+    {
+        public virtual global::Keysight.XFramework.Common.Values Modifier { get; set; }
+        public NumericParamValue(object data, object id, object index) { }
+        public NumericParamValue(object commonLimit, object index) { }
+        public NumericParamValue(object data, object traceNumber, object traceMarkerLabel, object createMin) { }
+        public NumericParamValue(object data, string key, object indexParam, object keyMap, bool isEditable) { }
+        public NumericParamValue(object extGainPreampDbData) { }
+        public NumericParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, string p1, string p2, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object p4, bool p5) { }
+        public virtual void NotifyChange() { }
+        public virtual void RefreshMetadata() { }
+        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic freqDeltaYRefValue) { }
+        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic yScaleRefEvmSymb, dynamic p2) { }
+        public virtual void SafeSwapParam(dynamic refLevelParam) { }
+        public virtual dynamic SetLabelFunc(dynamic refValue) => default;
+        public virtual dynamic Converter { get; set; }
+        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
+        public virtual dynamic FormatString { get; set; }
+        public virtual bool IgnoreClippingMessage { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual dynamic IsVisible { get; set; }
+        public virtual dynamic Label { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelNoteFunc { get; set; }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual dynamic Parameter { get; set; }
+        public virtual bool PromptUnits { get; set; }
+        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
+        public virtual bool Undoable { get; set; }
+        public virtual dynamic Units { get; set; }
+        public virtual bool UseParamEnabled { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual string ValueAsString { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public NumericParamValue() { }
+        void global::Keysight.XFramework.Common.INumericViewValue.GetValueAsString(out string valueAsString, out string unitAsString) { valueAsString = default; unitAsString = default; }
+        object global::Keysight.XFramework.Common.INumericViewValue.Value { get => default; set { } }
+        void global::Keysight.XFramework.Common.INumericViewValue.Step(int steps) { }
+        void global::Keysight.XFramework.Common.INumericViewValue.StepDown() { }
+        void global::Keysight.XFramework.Common.INumericViewValue.StepLeft() { }
+        void global::Keysight.XFramework.Common.INumericViewValue.StepRight() { }
+        void global::Keysight.XFramework.Common.INumericViewValue.StepUp() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class NumericParser
+    {
+        public static double Parse(string value, global::Keysight.XFramework.Common.Units convertUnits, global::Keysight.XFramework.Common.ValueConverterCulture culture) => default;
+        public static void ParseUnits(string value, global::Keysight.XFramework.Common.ValueConverterCulture culture, out string unit) { unit = default; }
+        public NumericParser() { }
+    }
+    [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]
+    public partial class OpenListParameterAttribute : global::System.Attribute
+    {
+        public OpenListParameterAttribute() { }
+    }
+    public partial class PhaseNoiseOptimizationUtils
+    {
+        public PhaseNoiseOptimizationUtils(object data) { }
+        public virtual dynamic ConstructPhaseNoiseOptimizationEntries(dynamic data) => default;
+        public static dynamic GetPhaseNoiseOptAutoValue(dynamic data) => default;
+        public static dynamic GetPhaseNoiseOptValue(dynamic data) => default;
+        public PhaseNoiseOptimizationUtils() { }
+    }
+    public partial class RtsaMaskEnum
+    {
+        public static dynamic FMT { get; set; }
+        public RtsaMaskEnum() { }
+    }
+    public partial class ServiceContext
+    {
+        public virtual TM0 Get<TM0>() => default;
+        public ServiceContext() { }
+    }
+    public partial class TraceTimeUnit
+    {
+        public static dynamic Seconds { get; set; }
+        public static dynamic Symbol { get; set; }
+        public static dynamic Symbols { get; set; }
+        public TraceTimeUnit() { }
+    }
+    public partial class Units
+    {
+        public static global::Keysight.XFramework.Common.Units ParseWithoutSemantics(dynamic voltTermination) => default;
+        public static string NoUnits { get; set; }
+        public Units(string p0, string p1, string p2, string p3, string p4) { }
+        public Units(object chipsUnit) { }
+        public virtual dynamic this[int p0] { get => default; set { } }
+        public static implicit operator global::Keysight.XFramework.Common.Units(string value) => default;
+        public static implicit operator string(global::Keysight.XFramework.Common.Units value) => default;
+        public static global::Keysight.XFramework.Common.Units dBm { get; set; }
+        public static dynamic Hz { get; set; }
+        public Units() { }
+    }
+    public partial class UnitTerminations
+    {
+        public static string DbmOnlyUnits { get; set; }
+        public static string DbUnits { get; set; }
+        public static string FrequencyUnits { get; set; }
+        public static string TimeUnits { get; set; }
+        public static dynamic AmplitudeTerminations { get; set; }
+        public static dynamic AmplitudeUnits { get; set; }
+        public static dynamic AntennaAmpUnitTable { get; set; }
+        public static dynamic BitsTerminations { get; set; }
+        public static dynamic BitsUnits { get; set; }
+        public static dynamic DbAmTerminations { get; set; }
+        public static global::Keysight.XFramework.Common.Units DbAmUnits { get; set; }
+        public static dynamic DbcPerHzTerminations { get; set; }
+        public static global::Keysight.XFramework.Common.Units DbcPerHzUnits { get; set; }
+        public static dynamic DbcUnits { get; set; }
+        public static dynamic DbDegreeTerminations { get; set; }
+        public static global::Keysight.XFramework.Common.Units DbDegreeUnits { get; set; }
+        public static dynamic DbHzTerminations { get; set; }
+        public static global::Keysight.XFramework.Common.Units DbHzUnits { get; set; }
+        public static dynamic DbmOnlyTermination { get; set; }
+        public static dynamic DbmTermination { get; set; }
+        public static dynamic DbmUnits { get; set; }
+        public static dynamic DbRadianTerminations { get; set; }
+        public static global::Keysight.XFramework.Common.Units DbRadianUnits { get; set; }
+        public static dynamic DbTermination { get; set; }
+        public static dynamic DegreeTerminations { get; set; }
+        public static dynamic DegreeUnits { get; set; }
+        public static dynamic FrequencyTerminations { get; set; }
+        public static dynamic ImpedanceUnits { get; set; }
+        public static dynamic MilliAmpereTermination { get; set; }
+        public static dynamic PercentTerminations { get; set; }
+        public static dynamic PercentUnits { get; set; }
+        public static dynamic PpmUnits { get; set; }
+        public static dynamic RadianTerminations { get; set; }
+        public static dynamic RadianUnits { get; set; }
+        public static global::Keysight.XFramework.Common.Units SamplesUnits { get; set; }
+        public static dynamic SubcarriersUnits { get; set; }
+        public static dynamic SymbolRateTerms { get; set; }
+        public static dynamic SymbolsTerminations { get; set; }
+        public static dynamic SymbolsUnits { get; set; }
+        public static global::Keysight.XFramework.Common.Units TemperatureUnits { get; set; }
+        public static dynamic TimeTerminations { get; set; }
+        public static dynamic VoltTermination { get; set; }
+        public static dynamic VoltUnits { get; set; }
+        public UnitTerminations() { }
+    }
+    public partial class Utility
+    {
+        public Utility() { }
+    }
+    public partial class ValueConverter
+    {
+        public virtual object ConvertFromString(string value, global::System.Type p1) => default;
+        public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
+        public virtual dynamic ConvertToString(dynamic value) => default;
+        public virtual dynamic ConvertToString(dynamic channelBW, dynamic @default, dynamic p2) => default;
+        public virtual dynamic ConvertToString(dynamic value, dynamic module) => default;
+        public ValueConverter() { }
+    }
+    public partial class ValueConverterCulture
+    {
+        public virtual dynamic ToFormatProvider() => default;
+        public const global::Keysight.XFramework.Common.ValueConverterCulture ControlSourceCulture = null;
+        public const global::Keysight.XFramework.Common.ValueConverterCulture Current = null;
+        public const global::Keysight.XFramework.Common.ValueConverterCulture CurrentCulture = null;
+        public static dynamic CurrentCultureIgnoreCase { get; set; }
+        public static dynamic CurrentRegion { get; set; }
+        public static dynamic CurrentUI { get; set; }
+        public static dynamic Default { get; set; }
+        public const global::Keysight.XFramework.Common.ValueConverterCulture Gui = null;
+        public const global::Keysight.XFramework.Common.ValueConverterCulture Invariant = null;
+        public static dynamic Module { get; set; }
+        public static dynamic NativeCulture { get; set; }
+        public static dynamic None { get; set; }
+        public const global::Keysight.XFramework.Common.ValueConverterCulture Numeric = null;
+        public static dynamic Presentation { get; set; }
+        public const global::Keysight.XFramework.Common.ValueConverterCulture ScpiCulture = null;
+        public static dynamic SystemCulture { get; set; }
+        public const global::Keysight.XFramework.Common.ValueConverterCulture Ui = null;
+        public const global::Keysight.XFramework.Common.ValueConverterCulture UI = null;
+        public static dynamic UserInterface { get; set; }
+        public ValueConverterCulture() { }
+    }
+    public partial class ValueConverterFormatFlag
+    {
+        public static dynamic DisableUnits { get; set; }
+        public static dynamic MeasurementUiValue { get; set; }
+        public static dynamic None { get; set; }
+        public static dynamic Value { get; set; }
+        public ValueConverterFormatFlag() { }
+    }
+    public partial class ValueModifier<T0> : global::Keysight.XFramework.Common.Values
+    {
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> modifyAction, object selectedMarker, object pdschAllocProvider, object displayEnable, object markerTraceModeArray) { }
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0, object selectedMarker, object pdschAllocProvider, object coupled, object functionArray, object displayEnable) { }
+        public ValueModifier(global::System.Action<dynamic> p0, global::Keysight.SA.Data.IEnumParameter p1, object pdschAllocProvider, object enabled, object coupled, object couple, object autoPrecoding) { }
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0, object radioStd, object puschNBIoTActive) { }
+        public ValueModifier(object data, global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> configureParameterSetNameParamValue, object actionTriggers) { }
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> action, object activeViewName) { }
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0) { }
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ResultValueEx> extGainVisible, object p1, object p2, object p3, object p4, object p5, object autoPrecoding, object autoNumLayers) { }
+        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0, object traceHolderMax, object traceHolderMin, object traceHolder70us) { }
+        public ValueModifier(global::System.Delegate p0, object deviceSelection) { }
+        public ValueModifier(object data, global::System.Action<dynamic> p1, object resultDataParameterArray, string p3, string p4) { }
+        public ValueModifier(global::System.Func<dynamic, dynamic> p0, object viewSel) { }
+        public ValueModifier(object data, global::System.Action<dynamic> p1, object resultDataParameterArray, string p3) { }
+        public ValueModifier(object data, global::System.Action<dynamic> p1, string p2, object ratioReference, object yAxisUnit, object measurementMode, object relativeReference) { }
+        public virtual void AddAction(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> markerXModifyAction, dynamic zoneSpan) { }
+        public virtual void AddAction(global::System.Action<dynamic> p0, global::Keysight.XFramework.Common.NumericParamValue pucchSlotSlotStart, dynamic pucchCountIndexArray, global::Keysight.XFramework.Common.BooleanParamValue p3, dynamic pucchActive) { }
+        public virtual void Attach(dynamic p0) { }
+        public virtual void Detach() { }
+        public ValueModifier() { }
+    }
+    public partial class ValueRange
+    {
+        public ValueRange(double xMin, double xMax, double yMin, double yMax) { }
+        public virtual dynamic XMax { get; set; }
+        public virtual dynamic XMin { get; set; }
+        public virtual dynamic YMax { get; set; }
+        public virtual dynamic YMin { get; set; }
+        public ValueRange() { }
+    }
+    public partial class Values : global::Keysight.XFramework.Presentation.ViewValueCollection
+    {
+        public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { yield break; }
+        public virtual dynamic this[dynamic key] { get => default; set { } }
+        public virtual void Add(dynamic advancedDialogAction) { }
+        public virtual void Add(string leftFrequencyAnnotationName, global::Keysight.XFramework.Common.IViewValue leftFrequencyAnnotation) { }
+        public virtual void AddAction(string p0, dynamic captureTimeDiagram2Lines, global::System.Action p2) { }
+        public static void AddAction(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> changeBandSpanReadOnly, dynamic parameter) { }
+        public static void AddAction(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> changeBandSpanReadOnly, dynamic zeroSpanBoolean, dynamic displayEnable) { }
+        public virtual void Attach() { }
+        public virtual bool Contains(global::Agilent.SA.Vsa.IViewDataEx viewData) => default;
+        public virtual bool ContainsKey(string attenAnnotationKey) => default;
+        public static void Detach() { }
+        public virtual void ForEach(global::System.Action<dynamic> p0) { }
+        public virtual void Remove(dynamic attenAnnotationKey) { }
+        public virtual TM0 SafeGetValue<TM0>(dynamic codeDomainComposite) => default;
+        public static bool TrySafeGetValue(string p0, out global::Keysight.XFramework.Presentation.ParamValue controlVisiblePar) { controlVisiblePar = default; return default; }
+        public static dynamic Keys { get; set; }
+        public Values() { }
+    }
+    public partial class ValuesInfo
+    {
+        public virtual global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection LabelFuncs { get; set; }
+        public virtual void AddSigIdVisibleState(bool p0) { }
+        public virtual dynamic Clone() => default;
+        public virtual dynamic Callbacks { get; set; }
+        public static global::Keysight.XFramework.Common.ValuesInfo Empty { get; set; }
+        public virtual dynamic EnumTypeDictionary { get; set; }
+        public virtual dynamic EnumTypeLists { get; set; }
+        public virtual dynamic EnumTypes { get; set; }
+        public virtual dynamic ExcludeKeys { get; set; }
+        public virtual dynamic KeyMap { get; set; }
+        public virtual dynamic MiscItems { get; set; }
+        public virtual dynamic ReadOnlyState { get; set; }
+        public static dynamic SelectedTrace { get; set; }
+        public static dynamic TriggerDelay { get; set; }
+        public static dynamic TriggerDelayState { get; set; }
+        public static dynamic TriggerLevel { get; set; }
+        public static dynamic TriggerSlope { get; set; }
+        public virtual dynamic Units { get; set; }
+        public virtual dynamic ViewModels { get; set; }
+        public virtual dynamic VisibleState { get; set; }
+        public static dynamic ZeroSpanDelayComp { get; set; }
+        public ValuesInfo() { }
+    }
+    public partial class ViewDataCollection
+    {
+        public static void Add(dynamic atten) { }
+        public static bool Contains(global::Agilent.SA.Vsa.IViewDataEx viewData) => default;
+        public static void Remove(global::Agilent.SA.Vsa.IViewDataEx p0) { }
+        public ViewDataCollection() { }
+    }
+    public partial class ViewValueAccess
+    {
+        public ViewValueAccess() { }
+    }
+    public partial class WcdmaEnums
+    {
+        public static dynamic YRefPosition { get; set; }
+        public WcdmaEnums() { }
+        public partial class DemodSyncTypeMs
+        {
+            public static global::Keysight.XFramework.Common.WcdmaEnums.DemodSyncTypeMs Prach { get; set; }
+            public static global::Keysight.XFramework.Common.WcdmaEnums.DemodSyncTypeMs RandomAccess { get; set; }
+            public DemodSyncTypeMs() { }
+        }
+        public enum VecConstlnEnum
+        {
+            LinePoints = 0,
+            Points = 1,
+        }
+    }
+    public partial class XCascadingListNode
+    {
+        public XCascadingListNode(object band, global::System.Func<string> func, object @params) { }
+        public XCascadingListNode(object autoDetect, object autoDetect1) { }
+        public XCascadingListNode(object @default, global::System.Func<dynamic> p1) { }
+        public XCascadingListNode(object noBand, object rootString, object cnodeParams) { }
+        public XCascadingListNode(object labelFunction) { }
+        public XCascadingListNode(object data, global::System.Action labelFunction) { }
+        public virtual void Add(global::Keysight.XFramework.Common.XCascadingListNode testModelNode) { }
+        public virtual dynamic AddEnumNodes(dynamic demodEVMMeas, dynamic demodMERMeas, dynamic demodPilotMERMeas, dynamic demodErrorVectorSpec, dynamic demodChannelFreqResp) => default;
+        public virtual dynamic AddEnumNodes(dynamic demodLTETestModelErrSummary, dynamic demodPssTiming, dynamic demodSssTiming, dynamic demodTxTiming, dynamic demodChanEstTapsFd, dynamic demodNeighbor, dynamic demodSrsTimeCharact, dynamic demodLtePscConstDiagram, dynamic demodLteSscConstDiagram, dynamic demodLtePdschConstDiagram, dynamic demodECTMeas) => default;
+        public virtual dynamic AddEnumNodes(dynamic reportTableL1Id, dynamic reportTableUeC, dynamic reportTableNcell, dynamic reportFtlTable, dynamic reportPucchID, dynamic reportPucchIDSummarized) => default;
+        public virtual dynamic AddEnumNodes(global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodCrsTiming, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodTxTiming, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmDefineSubcarrierBW, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmEqual, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmPow, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmSubcarrier, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsResult, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsTimeCharact, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsPower, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoConstDiag, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoChanEst, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoChanPower, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoAckNackConst) => default;
+        public virtual int Count { get; set; }
+        public virtual bool IsSelected { get; set; }
+        public virtual bool IsVisibleFallback { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public XCascadingListNode() { }
+    }
+    public partial class XCascadingListNodeParams
+    {
+        public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders, object packetTypeEnum) { }
+        public XCascadingListNodeParams(global::System.Collections.Generic.List<global::System.Func<string>> p0, global::Keysight.XFramework.Common.EnumParamValue radioStd) { }
+        public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders) { }
+        public XCascadingListNodeParams() { }
+    }
+}

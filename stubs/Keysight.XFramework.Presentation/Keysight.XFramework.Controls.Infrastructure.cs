@@ -1,0 +1,42 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.XFramework.Controls.Infrastructure, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.XFramework.Controls.Infrastructure
+{
+    public partial class BlockBase
+    {
+        public static dynamic ClickEvent { get; set; }
+        public BlockBase() { }
+    }
+    public partial class Dimension
+    {
+        public Dimension(object fontSizeInPoints, string p1) { }
+        public virtual dynamic GetScaled(double scaling, double p1) => default;
+        public virtual dynamic GetScaled(double sysGlobalScaling) => default;
+        public Dimension() { }
+    }
+    public partial class Grid
+    {
+        public static readonly global::System.Windows.DependencyProperty ColumnProperty = global::System.Windows.DependencyProperty.RegisterAttached("Column", typeof(object), typeof(Grid));
+        public static object GetColumn(global::System.Windows.DependencyObject element) => (object)element.GetValue(ColumnProperty);
+        public static void SetColumn(global::System.Windows.DependencyObject element, object value) => element.SetValue(ColumnProperty, value);
+        public static readonly global::System.Windows.DependencyProperty RowProperty = global::System.Windows.DependencyProperty.RegisterAttached("Row", typeof(object), typeof(Grid));
+        public static object GetRow(global::System.Windows.DependencyObject element) => (object)element.GetValue(RowProperty);
+        public static void SetRow(global::System.Windows.DependencyObject element, object value) => element.SetValue(RowProperty, value);
+        public Grid() { }
+    }
+    public partial class UIHelper
+    {
+        public static int BoundedInterlockedDerement(ref int p0, int p1) => default;
+        public static TM0 FindAncestor<TM0>(global::System.Windows.DependencyObject dependencyObject) => default;
+        public static TM0 FindChild<TM0>(dynamic view) => default;
+        public static TM0 FindChild<TM0>(dynamic view, bool includeMe) => default;
+        public static TM0 FindVisualParent<TM0>(dynamic p0) => default;
+        public virtual void PopulateRbAllocData(dynamic p0, dynamic currentCcIndex, dynamic data, dynamic mapping) { }
+        public UIHelper() { }
+    }
+    public partial class XTextBlock : global::System.Windows.Controls.Control
+    {
+        public XTextBlock() { }
+    }
+}

@@ -1,0 +1,14 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.XFramework.Presentation.Controls, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.XFramework.Presentation.Controls
+{
+    public partial class RibbonSelector
+    {
+        public RibbonSelector() { }
+        public partial class SelectedValue
+        {
+            public SelectedValue() { }
+        }
+    }
+}

@@ -1,0 +1,8215 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.XFramework.Presentation, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.XFramework.Presentation
+{
+    public partial class AbsRelEnum
+    {
+        public static global::Keysight.XFramework.Presentation.AbsRelEnum Abs { get; set; }
+        public AbsRelEnum() { }
+    }
+    public partial class ACDCPresetState
+    {
+        public static dynamic Factory { get; set; }
+        public static dynamic Legacy { get; set; }
+        public static dynamic User { get; set; }
+        public ACDCPresetState() { }
+    }
+    public partial class AcpNames
+    {
+        public static string MarkerBandLeft { get; set; }
+        public static string MarkerBandRight { get; set; }
+        public static string MarkerBandSpan { get; set; }
+        public static string MarkerFunctionType { get; set; }
+        public AcpNames() { }
+    }
+    public partial class Acpr
+    {
+        public static dynamic FilterBW { get; set; }
+        public Acpr() { }
+        public partial class MeasurementType
+        {
+            public static global::Keysight.XFramework.Presentation.Acpr.MeasurementType ModifiedAcpr { get; set; }
+            public static global::Keysight.XFramework.Presentation.Acpr.MeasurementType Psd { get; set; }
+            public MeasurementType() { }
+        }
+    }
+    public partial class AcprMarkerParamStateFactory
+    {
+        public static dynamic MarkerTraceEnum { get; set; }
+        public AcprMarkerParamStateFactory() { }
+    }
+    public partial class AcprMeasurement
+    {
+        public static int TRACE_NUM { get; set; }
+        public AcprMeasurement() { }
+    }
+    public partial class AcprNameStrings
+    {
+        public static dynamic SelectedTrace { get; set; }
+        public static dynamic TraceUpdateArray { get; set; }
+        public static dynamic TraceVisibleArray { get; set; }
+        public AcprNameStrings() { }
+    }
+    public partial class AcpTraceViewModel : global::Keysight.XFramework.Presentation.ResultViewModelEx
+    {
+        public AcpTraceViewModel(object viewData, object valuesInfo, object p2, object p3, object serviceContext) { }
+        public virtual void IsSelectedIndexForCarrier(bool p0) { }
+        public virtual void IsSelectedIndexForOffset(bool p0) { }
+        public virtual void SetSelectedIndex(global::Keysight.XFramework.Common.LocalIntValue p0) { }
+        public virtual bool IsMenuDropDownVisible { get; set; }
+        public virtual int[] SelectedBar { get; set; }
+        public virtual dynamic Values { get; set; }
+        public AcpTraceViewModel() { }
+    }
+    public partial class AcquisitionTech
+    {
+        public static dynamic Fft { get; set; }
+        public static dynamic FFT { get; set; }
+        public static global::Keysight.XFramework.Presentation.AcquisitionTech FftSa { get; set; }
+        public static dynamic Swept { get; set; }
+        public static global::Keysight.XFramework.Presentation.AcquisitionTech SweptSa { get; set; }
+        public static global::Keysight.XFramework.Presentation.AcquisitionTech Vbw { get; set; }
+        public AcquisitionTech() { }
+    }
+    public partial class ActionStr
+    {
+        public static dynamic SaveRecallAction { get; set; }
+        public ActionStr() { }
+    }
+    public partial class ActionUndoRedoItem
+    {
+        public ActionUndoRedoItem(object currentMeasurement, string p1, global::System.Func<string> labelFunc, global::System.Action invokeAction) { }
+        public ActionUndoRedoItem() { }
+    }
+    public partial class ActiveChild
+    {
+        public static dynamic Value { get; set; }
+        public ActiveChild() { }
+    }
+    public partial class ADemodLimit
+    {
+        public virtual bool Changed { get; set; }
+        public virtual dynamic LimitLineXDisplay { get; set; }
+        public virtual dynamic LimitLineYDisplay { get; set; }
+        public virtual bool On { get; set; }
+        public virtual bool Upper { get; set; }
+        public ADemodLimit() { }
+    }
+    public partial class ADemodLimitHandler
+    {
+        public virtual global::Keysight.XFramework.Presentation.ADemodLimit this[int i] { get => default; set { } }
+        public virtual int NumLimits { get; set; }
+        public ADemodLimitHandler() { }
+    }
+    public partial class ADemodMeasurement
+    {
+        public virtual void SetLimitHandler(int i, dynamic on) { }
+        public virtual global::Agilent.SA.Types.DemodType DemodType { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ADemodLimitHandler LimitHandler { get; set; }
+        public ADemodMeasurement() { }
+    }
+    public partial class ADemodResultUtils
+    {
+        public static dynamic AdjustTimeUnit(double x) => default;
+        public static void GetAfSpectrumTraceToDisplay(global::Agilent.SA.Types.DemodType p0, dynamic data, ref dynamic afSpectrumY) { }
+        public static dynamic GetBasicInfoTableHeader() => default;
+        public static dynamic GetBasicInfoTableRowCount() => default;
+        public static dynamic GetBasicInfoTableRowHeader(int i) => default;
+        public static dynamic GetBasicInfoTableValues(int i, dynamic data) => default;
+        public static dynamic GetBlerTableRowCount() => default;
+        public static dynamic GetBlerTableRowHeader(int i) => default;
+        public static dynamic GetBlerTableValues(int i, dynamic data) => default;
+        public static void GetDemodWaveformTraceToDisplay(global::Agilent.SA.Types.DemodType p0, dynamic data, ref global::Keysight.SA.Data.SAListParameter<float> demodDataY, ref global::Keysight.SA.Data.SAListParameter<float> demodMaxDataY, ref global::Keysight.SA.Data.SAListParameter<float> demodMinDataY, ref global::Keysight.SA.Data.SAListParameter<float> demodAvgDataY) { }
+        public static dynamic GetLeftCarrierTableMetricsValues(int i, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => default;
+        public static dynamic GetLeftTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics, int p1, dynamic data) => default;
+        public static dynamic GetLeftTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics, int p2, dynamic data) => default;
+        public static dynamic GetLeftTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
+        public static dynamic GetMainTableMetricsValues(int i, int p1, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => default;
+        public static dynamic GetProgramItemTableHeader() => default;
+        public static dynamic GetProgramItemTableRowCount() => default;
+        public static dynamic GetProgramItemTableRowHeader(int i) => default;
+        public static dynamic GetProgramItemTableValues(int i, dynamic data) => default;
+        public static dynamic GetRadioTextTableHeader() => default;
+        public static dynamic GetRadioTextTableRowCount() => default;
+        public static dynamic GetRadioTextTableRowHeader(int i) => default;
+        public static dynamic GetRadioTextTableValues(int i, dynamic data) => default;
+        public static dynamic GetRightCarrierTableMetricsValues(int i, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => default;
+        public static dynamic GetRightTableAverageResults(int i, dynamic data, global::Agilent.SA.Types.DemodType p2) => default;
+        public static dynamic GetRightTableAverageResultsAbs(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
+        public static dynamic GetRightTableAverageResultsRel(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
+        public static dynamic GetRightTableHeader(dynamic mPXMetrics, dynamic data) => default;
+        public static dynamic GetRightTableMaxholdResults(int i, dynamic data, global::Agilent.SA.Types.DemodType p2) => default;
+        public static dynamic GetRightTableMaxholdResultsAbs(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
+        public static dynamic GetRightTableMaxholdResultsRel(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
+        public static dynamic GetRightTableRowCount(dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetRightTableRowHeader(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetTimeTableHeader() => default;
+        public static dynamic GetTimeTableRowCount() => default;
+        public static dynamic GetTimeTableRowHeader(int i) => default;
+        public static dynamic GetTimeTableValues(int i, dynamic data) => default;
+        public static dynamic GetTopLeftTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetTopLeftTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetTopLeftTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetTopRightTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetTopRightTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static dynamic GetTopRightTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public ADemodResultUtils() { }
+    }
+    public partial class ADemodViews
+    {
+        public static dynamic AfSpectrum { get; set; }
+        public static dynamic AfSpectrumMarkerTable { get; set; }
+        public static dynamic DemodWaveform { get; set; }
+        public static dynamic DemodWaveformMarkerTable { get; set; }
+        public static dynamic DemodWfm { get; set; }
+        public static dynamic Quad { get; set; }
+        public static dynamic RfSpectrum { get; set; }
+        public static dynamic RfSpectrumMarkerTable { get; set; }
+        public static dynamic TransientAnalysis { get; set; }
+        public ADemodViews() { }
+    }
+    public partial class ADemodViews_Stereo
+    {
+        public static dynamic Left { get; set; }
+        public static dynamic Mono { get; set; }
+        public static dynamic NumericResults { get; set; }
+        public static dynamic Quad { get; set; }
+        public static dynamic RDS { get; set; }
+        public static dynamic Right { get; set; }
+        public static dynamic Stereo { get; set; }
+        public ADemodViews_Stereo() { }
+    }
+    public partial class AdjustAttenType
+    {
+        public static dynamic GainCompression { get; set; }
+        public static dynamic MinimumMixerLevel { get; set; }
+        public AdjustAttenType() { }
+    }
+    public partial class AdvEvmDefaults
+    {
+        public static dynamic DefaultDlNBIoTDecodedUserCount { get; set; }
+        public AdvEvmDefaults() { }
+    }
+    public partial class AfSpectrumUnitFM
+    {
+        public static dynamic dBHz { get; set; }
+        public static dynamic DbHz { get; set; }
+        public static dynamic Hz { get; set; }
+        public static dynamic LinearPPhd { get; set; }
+        public static global::Keysight.XFramework.Presentation.AfSpectrumUnitFM LogPPhd { get; set; }
+        public static dynamic Tsl { get; set; }
+        public static dynamic Watt { get; set; }
+        public AfSpectrumUnitFM() { }
+    }
+    public partial class AggregatingPanelViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual global::Data.Name Name { get; set; }
+        public AggregatingPanelViewModel(object p0, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1, bool p2) { }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child) { }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1) { }
+        public virtual void AddValue(dynamic p0) { }
+        public virtual void Initialize() { }
+        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
+        public virtual dynamic Navigable { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public AggregatingPanelViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class AllocationIndex
+    {
+        public AllocationIndex() { }
+    }
+    public partial class Ampcor
+    {
+        public virtual dynamic Spectrum { get; set; }
+        public Ampcor() { }
+    }
+    public partial class AmpcorGroupUtil
+    {
+        public static bool PromptBreakMessage(dynamic dataDictionary, dynamic resumeScan, dynamic stopScan) => default;
+        public AmpcorGroupUtil() { }
+    }
+    public partial class AmpcorHandler : global::Keysight.XFramework.Presentation.IAmpcorHandler
+    {
+        public AmpcorHandler(object ampcorDefaultNumber) { }
+        public AmpcorHandler() { }
+        void global::Keysight.XFramework.Presentation.IAmpcorHandler.SetNumPointsAll(int numberOfSweepPointsAmpCor) { }
+        bool global::Keysight.XFramework.Presentation.IAmpcorHandler.ApplyCorrections { get => default; set { } }
+        dynamic global::Keysight.XFramework.Presentation.IAmpcorHandler.this[int i] { get => default; set { } }
+    }
+    public partial class AmpcorPhysicsUtil
+    {
+        public static dynamic AmpcorDefaultNumber { get; set; }
+        public AmpcorPhysicsUtil() { }
+    }
+    public partial class AmplitudeDomain
+    {
+        public AmplitudeDomain() { }
+    }
+    public partial class AmplitudeParameterArray
+    {
+        public AmplitudeParameterArray() { }
+    }
+    public partial class AmplitudeParameterBase
+    {
+        public virtual dynamic AmplitudeUnit { get; set; }
+        public virtual dynamic Impedance { get; set; }
+        public AmplitudeParameterBase() { }
+    }
+    public partial class AmplitudeParamFactory
+    {
+        public static global::System.Collections.Generic.List<dynamic> RatioTable { get; set; }
+        public AmplitudeParamFactory() { }
+    }
+    public enum AmplitudeTraceUnit
+    {
+        lgVolt = 0,
+        Power = 1,
+        Volt = 2,
+        Voltage = 3,
+        Watt = 4,
+    }
+    public partial class AmplitudeUnitConverter
+    {
+        public AmplitudeUnitConverter(object p0) { }
+        public virtual string FormattedValue { get; set; }
+        public virtual dynamic Value { get; set; }
+        public AmplitudeUnitConverter() { }
+    }
+    public partial class AmplitudeUnitParameter : global::Keysight.SA.Data.IAmplitudeUnitParameter
+    {
+        public AmplitudeUnitParameter(object p0) { }
+        public virtual dynamic DefaultValue { get; set; }
+        public virtual dynamic Value { get; set; }
+        public AmplitudeUnitParameter() { }
+        dynamic global::Keysight.SA.Data.IAmplitudeUnitParameter.GetEnumMemberInfo(global::Keysight.SA.Data.AntennaAmplitudeUnit enumValue) { return default; }
+        dynamic global::Keysight.SA.Data.IAmplitudeUnitParameter.Value { get => default; }
+    }
+    public partial class AnalogOutMode
+    {
+        public static global::Keysight.XFramework.Presentation.AnalogOutMode DemodAudio { get; set; }
+        public static global::Keysight.XFramework.Presentation.AnalogOutMode LinVideo { get; set; }
+        public static global::Keysight.XFramework.Presentation.AnalogOutMode Log { get; set; }
+        public static global::Keysight.XFramework.Presentation.AnalogOutMode LogIfLin { get; set; }
+        public static global::Keysight.XFramework.Presentation.AnalogOutMode LogIfLog { get; set; }
+        public static global::Keysight.XFramework.Presentation.AnalogOutMode LogVideo { get; set; }
+        public AnalogOutMode() { }
+    }
+    public partial class AnalogOutPresetState
+    {
+        public AnalogOutPresetState() { }
+    }
+    public partial class AnalysisRegionReference
+    {
+        public AnalysisRegionReference() { }
+    }
+    public partial class AnnotationPanelViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual global::System.Type ViewType { get; set; }
+        public AnnotationPanelViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic blockB) { }
+        public virtual void AddChild(dynamic blockB, bool updateParent) { }
+        public virtual void Initialize() { }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public AnnotationPanelViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class AnnotationUtilities
+    {
+        public AnnotationUtilities(object data, int p1) { }
+        public virtual dynamic GetPointsTimeAnnotation(dynamic measTime, global::Keysight.XFramework.Common.MeasType measType, global::Keysight.SA.Data.MeasMethod measMethod, dynamic preambleSignature, dynamic preambleSignatureAuto, dynamic detectedPreambleSignature) => default;
+        public virtual dynamic GetRrcFilterAnnotation(dynamic rrcFilterState, dynamic rrcFilterAuto, dynamic rrcFilterAlpha) => default;
+        public AnnotationUtilities() { }
+    }
+    public partial class AntennaCount
+    {
+        public AntennaCount() { }
+    }
+    public enum AntennaUnit
+    {
+        A_m = 0,
+        dBG = 1,
+        Dbm = 2,
+        Dbmhz_Type2 = 3,
+        Dbmhz_Type3 = 4,
+        dBmV = 5,
+        dBpT = 6,
+        dBuA = 7,
+        dBuAperM = 8,
+        dBuVperM = 9,
+        N_C = 10,
+        none = 11,
+        S_m = 12,
+        T = 13,
+        UvPerAmp = 14,
+        UvPerM = 15,
+        UvPerMhz = 16,
+        V_m = 17,
+    }
+    public partial class ApdImportExportDataType
+    {
+        public static global::Keysight.XFramework.Presentation.ApdImportExportDataType AllData { get; set; }
+        public static dynamic Signals { get; set; }
+        public ApdImportExportDataType() { }
+    }
+    public partial class ArbFileInformation
+    {
+        public virtual dynamic FileName { get; set; }
+        public virtual dynamic Header { get; set; }
+        public virtual dynamic LicenseState { get; set; }
+        public ArbFileInformation() { }
+    }
+    public partial class ArbTriggerSource
+    {
+        public static dynamic ExternalTrig2 { get; set; }
+        public static dynamic ExternalTrig4 { get; set; }
+        public ArbTriggerSource() { }
+    }
+    public partial class ArbTriggerType
+    {
+        public static global::Keysight.XFramework.Presentation.ArbTriggerType ArbSegmentAdvanceTrigger { get; set; }
+        public static global::Keysight.XFramework.Presentation.ArbTriggerType ContinuousSweep { get; set; }
+        public static global::Keysight.XFramework.Presentation.ArbTriggerType Single { get; set; }
+        public ArbTriggerType() { }
+    }
+    public enum ArbWaveformLicenseState
+    {
+        InLicenseSlot = 0,
+        Licensed = 1,
+        NotLicensed = 2,
+        NotRequired = 3,
+    }
+    public partial class AttenParamFactory
+    {
+        public static void DoAdjustAttenForMinClip(dynamic currentMeasurement) { }
+        public AttenParamFactory() { }
+    }
+    public partial class AttenStepSelect
+    {
+        public static dynamic Standard1dbSteps { get; set; }
+        public static dynamic Standard5dbSteps { get; set; }
+        public AttenStepSelect() { }
+    }
+    public partial class AudioMeasurement
+    {
+        public virtual bool GetAdcOverRange() => default;
+        public virtual dynamic GetAudioAverageCounter() => default;
+        public virtual dynamic GetAutorangeState() => default;
+        public virtual dynamic GetBebopInitWarning() => default;
+        public virtual dynamic GetBebopWarning() => default;
+        public virtual dynamic GetCaptureTime() => default;
+        public virtual dynamic GetCurrentMeas() => default;
+        public virtual dynamic GetDecimation() => default;
+        public virtual dynamic GetDistortionResultFromBebop() => default;
+        public virtual bool GetFirOutOfRange() => default;
+        public virtual dynamic GetFrequencyResultFromBebop() => default;
+        public virtual dynamic GetLevelResultFromBebop() => default;
+        public virtual dynamic GetMacAudioRange() => default;
+        public virtual dynamic GetMacMeasMode() => default;
+        public virtual dynamic GetNumOfPoints() => default;
+        public virtual dynamic GetSamplingRate() => default;
+        public virtual bool GetSigHi() => default;
+        public virtual bool GetSigLow() => default;
+        public virtual dynamic GetSinadDbResult() => default;
+        public virtual dynamic AudioConversionHandler { get; set; }
+        public virtual dynamic NumOfMacComplete { get; set; }
+        public AudioMeasurement() { }
+    }
+    public enum AudioRange
+    {
+        Range_0 = 0,
+        Range_1 = 1,
+        Range_2 = 2,
+        Range_3 = 3,
+        Range_4 = 4,
+    }
+    public partial class AutoAlignMode
+    {
+        public static dynamic All { get; set; }
+        public static dynamic Auto { get; set; }
+        public static dynamic Off { get; set; }
+        public AutoAlignMode() { }
+    }
+    public enum AutoAlignType
+    {
+        Alert = 0,
+        Auto = 1,
+        AutoAlign = 2,
+        Frequency = 3,
+        Light = 4,
+        Off = 5,
+        Partial = 6,
+    }
+    public partial class AutoMan
+    {
+        public static dynamic Auto { get; set; }
+        public static dynamic Man { get; set; }
+        public static dynamic Manual { get; set; }
+        public AutoMan() { }
+    }
+    public partial class AuxIFOutMode
+    {
+        public static global::Keysight.XFramework.Presentation.AuxIFOutMode Arbitrary_IF { get; set; }
+        public static global::Keysight.XFramework.Presentation.AuxIFOutMode Second_IF { get; set; }
+        public AuxIFOutMode() { }
+    }
+    public partial class AverageTypePvTGsm
+    {
+        public static dynamic CaptureAverage { get; set; }
+        public static dynamic Off { get; set; }
+        public AverageTypePvTGsm() { }
+    }
+    public partial class AverageTypeTxp
+    {
+        public static dynamic Log { get; set; }
+        public static dynamic Power { get; set; }
+        public AverageTypeTxp() { }
+    }
+    public partial class BaseColor
+    {
+        public BaseColor() { }
+        public partial class Color
+        {
+            public Color() { }
+        }
+    }
+    public partial class BbiqCalEventArgs
+    {
+        public virtual bool AllCalsFinished { get; set; }
+        public BbiqCalEventArgs() { }
+    }
+    public partial class BbiqCalUtils
+    {
+        public static dynamic BitmapToBitmapImage(dynamic bbiq_Probe_Adapter_Keysight_Dynamic_Q) => default;
+        public static bool IsActiveProbe(dynamic i) => default;
+        public static bool IsDifferentialProbe(dynamic i) => default;
+        public static bool IsSpecialProbeModel(dynamic i) => default;
+        public BbiqCalUtils() { }
+    }
+    public enum BbiqGainRange
+    {
+        Bbiq0dB = 0,
+        Bbiq12dB = 1,
+        Bbiq18dB = 2,
+        Bbiq6dB = 3,
+        Gain_Eigth = 4,
+        Gain_Half = 5,
+        Gain_Peak = 6,
+        Gain_Quarter = 7,
+    }
+    public partial class BBIQGainRangeDBmParameter
+    {
+        public static dynamic BbiqGainRangeToDBm(global::Keysight.XFramework.Presentation.BbiqGainRange rangeValue) => default;
+        public static dynamic BbiqReferenceZ { get; set; }
+        public BBIQGainRangeDBmParameter() { }
+    }
+    public partial class BbiqIProbeCalibrator : global::Keysight.XFramework.Presentation.BbiqProbeCalibrator
+    {
+        public BbiqIProbeCalibrator() { }
+    }
+    public partial class BbiqProbeCalibrator
+    {
+        public virtual event global::System.EventHandler<global::Keysight.XFramework.Presentation.BbiqCalEventArgs> CalibrationCompleted;
+        public virtual void PerformCalibration() { }
+        public virtual void Reset() { }
+        public virtual void SetPreviousCalibration() { }
+        public virtual dynamic CurrentPort { get; set; }
+        public BbiqProbeCalibrator() { }
+    }
+    public partial class BbiqProbeCalType
+    {
+        public static dynamic I { get; set; }
+        public static global::Keysight.XFramework.Presentation.BbiqProbeCalType ModeI { get; set; }
+        public static global::Keysight.XFramework.Presentation.BbiqProbeCalType ModeQ { get; set; }
+        public static dynamic Q { get; set; }
+        public BbiqProbeCalType() { }
+    }
+    public partial class BbiqQProbeCalibrator : global::Keysight.XFramework.Presentation.BbiqProbeCalibrator
+    {
+        public BbiqQProbeCalibrator() { }
+    }
+    public enum BbiqSignalInput
+    {
+        Balanced = 0,
+        Both = 1,
+        Complex = 2,
+        Differential = 3,
+        I = 4,
+        IQ = 5,
+        Off = 6,
+        Q = 7,
+        Single = 8,
+    }
+    [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]
+    public partial class BindingAttribute : global::System.Attribute
+    {
+        public BindingAttribute() { }
+    }
+    public partial class BindingHelper
+    {
+        public static void BindEvent(global::Keysight.XFramework.Controls.View realView, string p1, dynamic clickEvent, global::System.Windows.RoutedEventHandler p3) { }
+        public BindingHelper() { }
+    }
+    public partial class BitsFormatType
+    {
+        public static dynamic Binary { get; set; }
+        public static global::Keysight.XFramework.Presentation.BitsFormatType Dec { get; set; }
+        public static dynamic Hex { get; set; }
+        public BitsFormatType() { }
+    }
+    public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
+        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) { }
+        public BlankHardkeyPanelViewModel(object meas, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) { }
+        public BlankHardkeyPanelViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class BlankResultViewModel
+    {
+        public BlankResultViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public BlankResultViewModel() { }
+    }
+    public partial class BoolConverter
+    {
+        public BoolConverter(object annotBar_Pass, object annotBar_Fail) { }
+        public BoolConverter() { }
+    }
+    public partial class BooleanKeys
+    {
+        public static dynamic IsLongPulseTableAvailable { get; set; }
+        public BooleanKeys() { }
+    }
+    public partial class BPFilter
+    {
+        public static dynamic bpfAWeighted { get; set; }
+        public static dynamic bpfCCIR1k { get; set; }
+        public static dynamic bpfCCIR2k { get; set; }
+        public static dynamic bpfCCIR64 { get; set; }
+        public static dynamic bpfCCIRM17 { get; set; }
+        public static dynamic bpfCCITT { get; set; }
+        public static dynamic bpfCWeighted { get; set; }
+        public static dynamic bpfOff { get; set; }
+        public BPFilter() { }
+    }
+    public partial class BPFilter_Stereo
+    {
+        public static dynamic bpfAWeighted { get; set; }
+        public static dynamic bpfCCITT { get; set; }
+        public static dynamic bpfNone { get; set; }
+        public BPFilter_Stereo() { }
+    }
+    public partial class BurstInfoType
+    {
+        public static implicit operator global::Keysight.XFramework.Presentation.BurstInfoType(int value) => default;
+        public BurstInfoType() { }
+    }
+    public partial class BurstInfoType11ah
+    {
+        public static implicit operator global::Keysight.XFramework.Presentation.BurstInfoType11ah(int value) => default;
+        public BurstInfoType11ah() { }
+    }
+    public partial class CachedResultValueEx : global::Keysight.XFramework.Presentation.ResultValueEx
+    {
+        public CachedResultValueEx(string p0) { }
+        public virtual global::System.Func<object> GetFunction { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ResultValueEx> Modifier { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public CachedResultValueEx() { }
+    }
+    public partial class CalculateUtil
+    {
+        public static string GetModSchemeInString(dynamic modScheme) => default;
+        public static string GetModSchemeIQInString(dynamic modScheme) => default;
+        public CalculateUtil() { }
+    }
+    public partial class Callback
+    {
+        public static dynamic HitTest(dynamic value) => default;
+        public static dynamic HitTest(dynamic xMin, dynamic xMax) => default;
+        public static bool PinchHitTest(dynamic leftValue, dynamic rightValue) => default;
+        public static void SelectIndex(int p0) { }
+        public static void SelectTableRow(int rowNo) { }
+        public static void SetGateInfoValue(global::Keysight.SA.Data.GateInfoType p0, dynamic xValue) { }
+        public static void SetUndoRedo() { }
+        public static void StoreState() { }
+        public static void UpdateCenterValue(dynamic positionValue, global::Keysight.SA.Data.GestureUndoRedoInfo p1) { }
+        public static void UpdateValue(dynamic value) { }
+        public static void UpdateValue(dynamic xValue, dynamic yValue) { }
+        public static void UpdateWidthValue(dynamic ratio, global::Keysight.SA.Data.GestureUndoRedoInfo p1) { }
+        public static bool Enable { get; set; }
+        public static dynamic Orientation { get; set; }
+        public Callback() { }
+    }
+    public partial class CalType
+    {
+        public static dynamic CalScaleNF { get; set; }
+        public static global::Keysight.XFramework.Presentation.CalType Int { get; set; }
+        public CalType() { }
+    }
+    public partial class CaptureIntervalEnum
+    {
+        public static dynamic FullSlot { get; set; }
+        public static dynamic PCG { get; set; }
+        public static dynamic Preamble { get; set; }
+        public static dynamic WithinSlot { get; set; }
+        public CaptureIntervalEnum() { }
+    }
+    public partial class CarrierAllocationType
+    {
+        public static global::Keysight.XFramework.Presentation.CarrierAllocationType Standard { get; set; }
+        public static dynamic Subblock { get; set; }
+        public CarrierAllocationType() { }
+    }
+    public partial class CarrierConfigPreset
+    {
+        public static dynamic Lte10Carrier { get; set; }
+        public static dynamic Lte5Carrier { get; set; }
+        public static dynamic MsrLte20Carr { get; set; }
+        public static dynamic MsrLte2Carr10MHz { get; set; }
+        public static dynamic MsrLte2Carr5NC { get; set; }
+        public static dynamic MsrLte4Carriers2NC { get; set; }
+        public static dynamic MsrLte5Carr2NC { get; set; }
+        public static dynamic MsrLteFdd5Carr5NC { get; set; }
+        public static dynamic MsrTC4Lte10Carr2NC { get; set; }
+        public static dynamic MsrTC4Lte10Carrier { get; set; }
+        public static dynamic MsrTC4Lte20Carr { get; set; }
+        public static dynamic MsrTC4Lte3Carr5NC { get; set; }
+        public static dynamic MsrTC4Lte5Carr2NC { get; set; }
+        public static dynamic MsrTC4Wcdma2Carr1NC { get; set; }
+        public static dynamic MsrTC4Wcdma4Carr2NC { get; set; }
+        public static dynamic MsrTC4Wcdma8carr { get; set; }
+        public static dynamic MsrWcdma16Carr { get; set; }
+        public static dynamic MsrWcdma4Carr2NC { get; set; }
+        public static dynamic NonContig5Carriers { get; set; }
+        public static dynamic None { get; set; }
+        public static dynamic Wcdma2Carrier1NC { get; set; }
+        public static dynamic Wcdma4Carrier { get; set; }
+        public static dynamic Wcdma8Carrier2NC { get; set; }
+        public CarrierConfigPreset() { }
+    }
+    public partial class CarrierFreqType
+    {
+        public static dynamic Absolute { get; set; }
+        public static dynamic Offset { get; set; }
+        public static dynamic RelativeFreq { get; set; }
+        public CarrierFreqType() { }
+    }
+    public partial class CarrierMethod
+    {
+        public static dynamic IntegrationBW { get; set; }
+        public static dynamic RrcWeighted { get; set; }
+        public CarrierMethod() { }
+    }
+    public partial class CarrierPowerDisplay
+    {
+        public static dynamic DisplaydBm { get; set; }
+        public static dynamic DisplayWatts { get; set; }
+        public CarrierPowerDisplay() { }
+    }
+    public partial class CcdfMeasSetupParameterUtils
+    {
+        public static dynamic GetCountsValue(dynamic data, dynamic info) => default;
+        public static dynamic GetMeasCycleValue(dynamic data, dynamic info) => default;
+        public static dynamic GetMeasIntervalValue(dynamic data, dynamic info) => default;
+        public CcdfMeasSetupParameterUtils() { }
+    }
+    public partial class CcdfTraceViewModel
+    {
+        public CcdfTraceViewModel(dynamic viewData, object info, object p2, object p3, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual bool IsMenuDropDownVisible { get; set; }
+        public virtual int ResultNumber { get; set; }
+        public CcdfTraceViewModel() { }
+    }
+    public partial class CdpTraceUpdateUtil
+    {
+        public static void TraceToDrawdata(dynamic value, ref double[] iu, int p2, dynamic value3, dynamic value4, bool p5, int bASE_CODE_LENGTH_UPLINK) { }
+        public static void TraceToDrawdata(global::Keysight.Ccl.Api.UI.ListValue cdx, ref double[] p1, int p2, dynamic value, dynamic value4, int bASE_CODE_LENGTH_DOWNLINK) { }
+        public CdpTraceUpdateUtil() { }
+    }
+    public partial class CdpWcdmaDisplayParameterStateFactory
+    {
+        public static dynamic GetWindowKeyAndIndexMapping() => default;
+        public CdpWcdmaDisplayParameterStateFactory() { }
+    }
+    public partial class CellPosition
+    {
+        public CellPosition(int freqIndex, object col) { }
+        public virtual int ColumnIndex { get; set; }
+        public virtual int RowIndex { get; set; }
+        public CellPosition() { }
+    }
+    public partial class ChannelInfo
+    {
+        public virtual dynamic Duplex { get; set; }
+        public ChannelInfo() { }
+    }
+    public partial class ChildViewModels
+    {
+        public ChildViewModels() { }
+    }
+    public partial class ChpParam
+    {
+        public static dynamic BarGraphOnOff { get; set; }
+        public static dynamic ResultTraceArray { get; set; }
+        public static dynamic WlanFirstChannelPower { get; set; }
+        public static dynamic WlanSecondChannelPower { get; set; }
+        public ChpParam() { }
+    }
+    public partial class ChpParamNames
+    {
+        public static dynamic CarrierFreqType { get; set; }
+        public static dynamic ChpBarGraphOnOff { get; set; }
+        public ChpParamNames() { }
+    }
+    public partial class ChpTraceUpdateUtil
+    {
+        public static string GetTraceAnnotationLabel(dynamic data) => default;
+        public static void UpdateTraceUtil(global::System.Action updateSpectrumTraceData, global::System.Action updateLimitLine, dynamic data) { }
+        public ChpTraceUpdateUtil() { }
+    }
+    public partial class CisprPresets
+    {
+        public static dynamic CisprA { get; set; }
+        public static dynamic CisprB { get; set; }
+        public static dynamic CisprC { get; set; }
+        public static dynamic CisprCD { get; set; }
+        public static dynamic CisprD { get; set; }
+        public static dynamic CisprE { get; set; }
+        public CisprPresets() { }
+    }
+    public partial class ClickRateLqType
+    {
+        public static dynamic Manual { get; set; }
+        public static dynamic NationalStandard { get; set; }
+        public ClickRateLqType() { }
+    }
+    public partial class CollectionHardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
+        protected virtual void Dispose(bool isDisposing) { }
+        protected virtual void SelectedItemChanged(global::Keysight.XFramework.Presentation.IViewModel value) { }
+        protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
+        public virtual global::Data.Name Name { get; set; }
+        public CollectionHardkeyPanelViewModelEx(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic viewModel) { }
+        public virtual void AddChild(dynamic child, bool p1, bool p2) { }
+        public virtual void AddChild(dynamic slotPower, bool p1) { }
+        public virtual void AddValue(dynamic selectedMarkerDV) { }
+        public virtual void Initialize() { }
+        public virtual global::Keysight.XFramework.Presentation.ActiveChild ActiveChild { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
+        public virtual dynamic Data { get; set; }
+        public virtual dynamic Parent { get; set; }
+        public virtual dynamic SelectedCollectionItem { get; set; }
+        public virtual dynamic SelectedUpperTab { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic UpperTabs { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual global::System.Windows.FrameworkElement View { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public CollectionHardkeyPanelViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class ColumnData<T0>
+    {
+        public virtual dynamic GetFormattedValue(global::System.Type p0, int i, dynamic value, bool p3) => default;
+        public ColumnData() { }
+    }
+    public partial class ColumnWidth
+    {
+        public static readonly global::System.Windows.DependencyProperty MinWidthProperty = global::System.Windows.DependencyProperty.RegisterAttached("MinWidth", typeof(object), typeof(ColumnWidth));
+        public static object GetMinWidth(global::System.Windows.DependencyObject element) => (object)element.GetValue(MinWidthProperty);
+        public static void SetMinWidth(global::System.Windows.DependencyObject element, object value) => element.SetValue(MinWidthProperty, value);
+        public static readonly global::System.Windows.DependencyProperty WidthProperty = global::System.Windows.DependencyProperty.RegisterAttached("Width", typeof(object), typeof(ColumnWidth));
+        public static object GetWidth(global::System.Windows.DependencyObject element) => (object)element.GetValue(WidthProperty);
+        public static void SetWidth(global::System.Windows.DependencyObject element, object value) => element.SetValue(WidthProperty, value);
+        public ColumnWidth() { }
+    }
+    public partial class CommonKeys
+    {
+        public static dynamic Expand { get; set; }
+        public static dynamic XAxisCoupled { get; set; }
+        public static dynamic ZeroSpanState { get; set; }
+        public CommonKeys() { }
+    }
+    public partial class CommonUtilties
+    {
+        public static dynamic DisplayUtil { get; set; }
+        public CommonUtilties() { }
+    }
+    public partial class CompareUtil
+    {
+        public static bool CompareEqualsEps(double value, double p1) => default;
+        public CompareUtil() { }
+    }
+    public partial class ComplexAccuracy
+    {
+        public ComplexAccuracy(int p0) { }
+        public ComplexAccuracy() { }
+    }
+    public partial class ComponentCarrierConfigPreset
+    {
+        public ComponentCarrierConfigPreset() { }
+    }
+    public partial class ComponentCarrierSide
+    {
+        public static global::Keysight.XFramework.Presentation.ComponentCarrierSide Negative { get; set; }
+        public ComponentCarrierSide() { }
+    }
+    public partial class ComputedValue<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
+    {
+        protected virtual void OnChanged() { }
+        public ComputedValue(object data, object averageTypeAnnotationKey, object map, object measOffset) { }
+        public ComputedValue(object data, object durationAnnotationKey, object keyMap, object limit, object referenceLevel, object scalePerDivision) { }
+        public ComputedValue(object data, string rBW_VBW_ANNOTATION, object p2, object primaryScrambleCode, object scrambleCodeOffset) { }
+        public ComputedValue(object data, string inputAnnotationKey, object requiresSingleUpdate, object resultLength, object maxResultLength, object fromSignal, object resultLengthAuto, object emcStandard) { }
+        public ComputedValue(object data, string attenScanAnnotationKey, global::System.Func<string> getAttenuationScan, object[] p3) { }
+        public ComputedValue(object data, string annotationKey, bool p2, object downconvSideband, object sysDownconvSideband, object isCenterSpanModeParameter, object actSweepTime) { }
+        public ComputedValue(object data, string sourceAnnotationKey) { }
+        public ComputedValue(object data, string p1, bool p2, global::Keysight.SA.Data.IIntParameter p3, global::Keysight.SA.Data.IEnumParameter p4, global::Keysight.SA.Data.IEnumParameter p5, global::Keysight.SA.Data.IEnumParameter p6, global::Keysight.SA.Data.IEnumParameter p7, global::Keysight.SA.Data.IEnumParameter p8, global::Keysight.SA.Data.IEnumParameter p9) { }
+        public ComputedValue(object data, string preampAnnotationKey, object p2, object measTime, object measType, object measMethod, object p6, object p7, object detectedPreambleSignature) { }
+        public ComputedValue(object data, string p1, string labelKeys) { }
+        public ComputedValue(global::System.Func<dynamic> p0, global::Keysight.XFramework.Common.BooleanParamValue p1, global::Keysight.XFramework.Common.NumericParamValue p2) { }
+        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
+        public virtual void RefreshMetadata() { }
+        public virtual global::System.Func<string> GetFunction { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ComputedValue<string>> Modifier { get; set; }
+        public virtual string Name { get; set; }
+        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
+        public virtual dynamic Value { get; set; }
+        public ComputedValue() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class ConfigurationValue
+    {
+        public ConfigurationValue(object data) { }
+        public virtual dynamic IsReadOnly { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public ConfigurationValue() { }
+    }
+    public partial class Connection_4c3e993358574c3e9155f85d7b676f31
+    {
+        public Connection_4c3e993358574c3e9155f85d7b676f31() { }
+    }
+    public partial class Connection_685db4236a5a47288efb529f0d06ea36
+    {
+        public Connection_685db4236a5a47288efb529f0d06ea36() { }
+    }
+    public partial class Connection_bf56174be85b457f9442fef725c74b55
+    {
+        public Connection_bf56174be85b457f9442fef725c74b55() { }
+    }
+    public partial class Connection_f177d466b39e457590e665081f5f2354
+    {
+        public Connection_f177d466b39e457590e665081f5f2354() { }
+    }
+    public partial class ConstlnNormalizeType
+    {
+        public static dynamic Ideal { get; set; }
+        public ConstlnNormalizeType() { }
+    }
+    public partial class ContentData
+    {
+        public ContentData() { }
+    }
+    public partial class CoordinateConverter
+    {
+        public virtual global::System.Windows.Point GetTraceControlCoordinatePosition(global::Keysight.XFramework.Presentation.TouchCoordinate point) => default;
+        public virtual double ValueToXPosition(double value) => default;
+        public virtual double ValueToYPosition(double value) => default;
+        public virtual double XPositionToValue(double xPosition) => default;
+        public virtual double YPositionToValue(double yPosition) => default;
+        public virtual global::System.Windows.Rect GridRectangle { get; set; }
+        public virtual dynamic GridValueRange { get; set; }
+        public static dynamic DisplayRectangleToValueRange(global::System.Windows.Int32Rect rectangleToTest) => default;
+        public static dynamic DisplayRectangleToValueRange(global::System.Windows.Int32Rect rect, dynamic none) => default;
+        public static dynamic GetTraceControlCoordinatePosition(dynamic mainPoint) => default;
+        public static dynamic XPositionToValue(dynamic x) => default;
+        public static dynamic YPositionToValue(dynamic y) => default;
+        public static dynamic GridClipping { get; set; }
+        public CoordinateConverter() { }
+    }
+    public enum CoordinateType
+    {
+        LinearGraticuleLinearData = 0,
+        LogGraticuleLinearData = 1,
+    }
+    public partial class CoupleType
+    {
+        public static dynamic ResolutionBandwidth { get; set; }
+        public CoupleType() { }
+    }
+    public partial class CpmIndex
+    {
+        public static dynamic HalfCpm { get; set; }
+        public static dynamic Index0 { get; set; }
+        public static dynamic Index1 { get; set; }
+        public static dynamic Index2 { get; set; }
+        public static dynamic Index3 { get; set; }
+        public static dynamic Index4 { get; set; }
+        public static dynamic Msk { get; set; }
+        public CpmIndex() { }
+    }
+    public partial class CustomOfdmComponentCarrier
+    {
+        public static dynamic Cc0 { get; set; }
+        public CustomOfdmComponentCarrier() { }
+    }
+    public partial class DataDictionary
+    {
+        public DataDictionary(string p0) { }
+        public DataDictionary() { }
+    }
+    public enum DataDisplay
+    {
+        Both = 0,
+        BothTables = 1,
+        SecondTable = 2,
+    }
+    public partial class DataRateType
+    {
+        public static dynamic R1 { get; set; }
+        public static dynamic R2 { get; set; }
+        public static dynamic R3 { get; set; }
+        public DataRateType() { }
+    }
+    public partial class DateParameter
+    {
+        public DateParameter() { }
+    }
+    public partial class DDemodResultUtils
+    {
+        public static dynamic GetAvailableFormats(global::Agilent.SA.Measurements.DDemod.TraceDataType result) => default;
+        public static global::Agilent.SA.Measurements.ADemod.MarkerTrace GetMarkerTrace(global::Agilent.SA.Measurements.DDemod.TraceDataType td, global::Agilent.SA.Measurements.DDemod.TraceFormatType tf) => default;
+        public static global::System.Collections.Generic.List<int> GetResultList() => default;
+        public DDemodResultUtils() { }
+    }
+    public partial class DDemodScaleUtils
+    {
+        public static global::Keysight.SA.Data.IEnumParameter GetTraceXTimeUnitParam(dynamic data, global::Agilent.SA.Measurements.DDemod.TraceDataType windowDataType, global::Agilent.SA.Measurements.DDemod.TraceFormatType windowFormatType) => default;
+        public DDemodScaleUtils() { }
+    }
+    public partial class DDUtil
+    {
+        public static dynamic ExtractEnumVal(global::Agilent.SA.InstInterfaces.IDataDictionary data, string p1) => default;
+        public DDUtil() { }
+    }
+    public partial class DecadeTableUtils
+    {
+        public static dynamic GetDecadeValue(int i, dynamic data) => default;
+        public static dynamic GetRowCount(dynamic data) => default;
+        public static dynamic GetTraceValue(dynamic p0, global::Keysight.XFramework.Presentation.LogPlotListValue p1) => default;
+        public DecadeTableUtils() { }
+    }
+    public partial class DecodeCountType
+    {
+        public static dynamic ErrorsPerBit { get; set; }
+        public static dynamic ErrorsPerPacket { get; set; }
+        public DecodeCountType() { }
+    }
+    public partial class Deemphasis
+    {
+        public static dynamic deemphasis25us { get; set; }
+        public static dynamic deemphasis50us { get; set; }
+        public static dynamic deemphasis750us { get; set; }
+        public static dynamic deemphasis75us { get; set; }
+        public static dynamic deemphasisOff { get; set; }
+        public Deemphasis() { }
+    }
+    public partial class DelegateResultSelectionComboBoxConfig
+    {
+        public virtual global::System.Action<string> CallbackOnResultSelected { get; set; }
+        public virtual global::System.Func<global::Keysight.XFramework.Common.XCascadingListNode> GetCascadingListNodeRootFunc { get; set; }
+        public virtual global::System.Func<dynamic> GetCurrentResultNameFunc { get; set; }
+        public virtual global::System.Func<dynamic> GetResultNamesFunc { get; set; }
+        public virtual global::System.Func<dynamic> GetResultNamesToBeDisabledFunc { get; set; }
+        public DelegateResultSelectionComboBoxConfig() { }
+    }
+    public partial class DemodBitsFormatType
+    {
+        public static dynamic Binary { get; set; }
+        public static global::Keysight.XFramework.Presentation.DemodBitsFormatType Bit { get; set; }
+        public static dynamic Hexidecimal { get; set; }
+        public DemodBitsFormatType() { }
+    }
+    public enum DemodInfoKind
+    {
+        ConstellationStates = 0,
+        DisplayAndUserFilter = 1,
+        SyncPattern = 2,
+    }
+    public partial class DemodLTEParamDefinitions
+    {
+        public static dynamic CpLengthModeAutoLocal { get; set; }
+        public static dynamic DemodLTEChannelCondition { get; set; }
+        public static dynamic DemodLTECpLengthMode { get; set; }
+        public static dynamic DemodLTEExtendFreqLockRange { get; set; }
+        public static dynamic DemodLTEFreqULCenter { get; set; }
+        public static dynamic DemodLTEFreqULHigh { get; set; }
+        public static dynamic DemodLTEFreqULLow { get; set; }
+        public static dynamic DemodLTELinkType { get; set; }
+        public static dynamic DemodLTEMeasIntSlot { get; set; }
+        public static dynamic DemodLTEMeasIntSym { get; set; }
+        public static dynamic DemodLTEMeasOffsetSlot { get; set; }
+        public static dynamic DemodLTEMeasOffsetSym { get; set; }
+        public static dynamic DemodLTEOppDirectionPresent { get; set; }
+        public static dynamic DemodLTETimeScaleFactor { get; set; }
+        public static dynamic DemodLTEUseMulticarrierFilter { get; set; }
+        public static dynamic DemodNBIoT_NarrowerFilterStopBand { get; set; }
+        public static dynamic ModeDemodLTEMirrorSpectrumArray { get; set; }
+        public static dynamic PhNoiseOpt { get; set; }
+        public DemodLTEParamDefinitions() { }
+    }
+    public partial class DemodLTEPostParamDefinitions
+    {
+        public static dynamic DemodLTEPowerBoostNormalize { get; set; }
+        public static dynamic DemodLTEReportEvmInDb { get; set; }
+        public static dynamic DemodLTEUseRelPowerLvls { get; set; }
+        public DemodLTEPostParamDefinitions() { }
+    }
+    public partial class DependencyValue
+    {
+        public DependencyValue(object dataDictionary, object selectedRowDependencyKey, object measType) { }
+        public DependencyValue(object data, object slotViewState, object isForced, object carrierAllocation) { }
+        public DependencyValue(object data, string p1, bool p2, object p3, object p4, object p5, object frequencyMode) { }
+        public DependencyValue(object data, string p1, object recordLength, object p3, object p4, object currentPosition, object windowLength, object p7, object p8) { }
+        public DependencyValue(object data, string p1, object p2, object p3, object p4, object p5, object p6, object p7, object p8, object p9) { }
+        public DependencyValue(object data, object activeViewNameDependency, global::System.Action onMeasResultChanged, object freqScanExportDataType) { }
+        public DependencyValue(object data, string p1, object limitX, object limitUpper, object radioDeviceParameter) { }
+        public DependencyValue(object dataDictionary, string mixerParameterSet, bool p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }
+        public DependencyValue(object data, string p1, object thresholdLineVisibleParamater, object spurTable, object p4, object resultDataParameter) { }
+        public DependencyValue(object data, string scanCounterDependency, global::System.Action onScanCounterChanged, global::Keysight.SA.Data.IIntParameter p3, global::Keysight.SA.Data.IBooleanParameter p4) { }
+        public DependencyValue(object data, object chipPowerComposite) { }
+        public DependencyValue(object data, string p1, global::Keysight.SA.Data.IParameter resultDataParameter, global::Keysight.SA.Data.IParameter p3, global::Keysight.SA.Data.IParameter p4, global::Keysight.SA.Data.IParameter p5, string p6, string p7, string p8, string p9, string p10) { }
+        public DependencyValue(object data, string p1, bool p2, object p3, object p4, object p5, object p6, object p7, object p8, object p9, object p10, object p11, object p12, object p13, object p14, object p15) { }
+        public DependencyValue(object data, string p1, bool p2, object p3, object p4, object p5, object p6, object p7, object p8, object p9, object p10, object p11, object p12, object p13, object p14, object p15, object p16, object p17) { }
+        public DependencyValue(object data, string p1, bool p2, global::Keysight.SA.Data.IEnumParameter p3, global::Keysight.SA.Data.IFrequencyParameter p4, global::Keysight.SA.Data.IFrequencyParameter p5, object iFFrequencyList, object measFreqList) { }
+        public virtual void Refresh() { }
+        public virtual void RefreshMetadata() { }
+        public virtual global::System.Action ChangedAction { get; set; }
+        public DependencyValue() { }
+    }
+    public partial class DetectionThresholdReference
+    {
+        public static global::Keysight.XFramework.Presentation.DetectionThresholdReference Manual { get; set; }
+        public static global::Keysight.XFramework.Presentation.DetectionThresholdReference RelativeToFftAvgPower { get; set; }
+        public DetectionThresholdReference() { }
+    }
+    public partial class Detector1Selection
+    {
+        public static dynamic Average { get; set; }
+        public static dynamic NegativePeak { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic Peak { get; set; }
+        public static dynamic Sample { get; set; }
+        public Detector1Selection() { }
+    }
+    public partial class Detector2Selection
+    {
+        public static global::Keysight.XFramework.Presentation.Detector2Selection Average { get; set; }
+        public static dynamic NegativePeak { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic Off { get; set; }
+        public static dynamic Peak { get; set; }
+        public static dynamic Sample { get; set; }
+        public Detector2Selection() { }
+    }
+    public partial class DetectorMode
+    {
+        public static dynamic AverageRms { get; set; }
+        public static dynamic NegPeak { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic Peak { get; set; }
+        public static dynamic Sample { get; set; }
+        public DetectorMode() { }
+    }
+    public partial class DeviceType
+    {
+        public DeviceType() { }
+    }
+    public partial class DiagramViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual global::Data.Name Name { get; set; }
+        protected virtual global::System.Type ViewType { get; set; }
+        public DiagramViewModelBase(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic blockDiagramVM) { }
+        public virtual void AddValue(dynamic value) { }
+        public virtual void AssociateBlockToViewModel(string hardkey, global::Keysight.XFramework.Presentation.IViewModel vm, bool p2) { }
+        public virtual void Initialize() { }
+        public virtual dynamic Parent { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public DiagramViewModelBase() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    [global::System.Flags]
+    public enum DialogButtons
+    {
+        Cancel = 0,
+        No = 1 << 0,
+        None = 1 << 1,
+        Ok = 1 << 2,
+        OK = 1 << 3,
+        OkCancel = 1 << 4,
+        OKCancel = 1 << 5,
+        Yes = 1 << 6,
+        YesNo = 1 << 7,
+    }
+    public partial class DialogCloseRequestSource
+    {
+        public DialogCloseRequestSource() { }
+    }
+    [global::System.Flags]
+    public enum DialogKind
+    {
+        BottomDialog = 0,
+        Cancel = 1 << 0,
+        Card = 1 << 1,
+        Closeable = 1 << 2,
+        Default = 1 << 3,
+        Dialog = 1 << 4,
+        DockedModeless = 1 << 5,
+        Expanded = 1 << 6,
+        Expanding = 1 << 7,
+        FloatingModal = 1 << 8,
+        FormManager = 1 << 9,
+        FrequencyAmplitudeSetup = 1 << 10,
+        FullScreen = 1 << 11,
+        Hard = 1 << 12,
+        Information = 1 << 13,
+        Iqproto = 1 << 14,
+        Modal = 1 << 15,
+        Modal4U = 1 << 16,
+        ModalCancelable = 1 << 17,
+        ModalNoCancel = 1 << 18,
+        Narrow = 1 << 19,
+        NoBorder = 1 << 20,
+        NonModal = 1 << 21,
+        NormalDialog = 1 << 22,
+        NoTitle = 1 << 23,
+        Ok = 1 << 24,
+        OK = 1 << 25,
+        OkCancel = 1 << 26,
+        Overlay = 1 << 27,
+        Parent = 1 << 28,
+        Property = 1 << 29,
+        Simplex = 1 << 30,
+        Single = 32,
+        SoftKeyMenu = 33,
+        SoftKeySet = 34,
+        Tabbed = 35,
+    }
+    public partial class DialogPagePresentationBase
+    {
+        public virtual void InitializeComponent() { }
+        public DialogPagePresentationBase() { }
+    }
+    public partial class DialogPageViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void Attach(bool attach) { }
+        public virtual void Closing(global::Keysight.XFramework.Presentation.DialogButtons result) { }
+        protected virtual void Deactivated(object view) { }
+        protected virtual void Dispose(bool isDisposing) { }
+        public virtual void LeavePage() { }
+        protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        public virtual void Opening() { }
+        protected virtual void Refresh() { }
+        public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        protected virtual global::System.Type ViewType { get; set; }
+        public DialogPageViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public virtual void AddChild(dynamic value) { }
+        public virtual void AddChild(dynamic value, bool isVisible, bool dispose) { }
+        public virtual void AddChild(dynamic sourceFrequencyRadioSetup, bool p1) { }
+        public virtual TM0 AddChild<TM0>(string p0, bool p1) => default;
+        public virtual dynamic AddCloneValue(string p0, global::System.Action p1, global::System.Collections.Generic.List<string> alreadyAdded) => default;
+        public virtual void AddEnumValue(string key, global::System.Func<string> bWAndAvgTypeTitle2) { }
+        public virtual void AddEnumValue(dynamic mamDetector, int p1, global::System.Type p2, dynamic detector1) { }
+        public virtual void AddNumericValue(string p0, dynamic attenuation) { }
+        public virtual void AddNumericValue(string p0, dynamic p1, dynamic offset) { }
+        public virtual void AddNumericValue(dynamic mamDetDwell, int p1, dynamic timeUnits, dynamic detector1DwellTime) { }
+        public virtual void AddOnOffValue(string p0, dynamic centeruWPresel) { }
+        public virtual void AddValue(dynamic annotationValue) { }
+        public virtual void AddValue(string k, dynamic numberOfAvgs) { }
+        public virtual void AddValues() { }
+        public virtual void AddValuesByName(dynamic viewData) { }
+        public virtual void Close() { }
+        public virtual global::System.ComponentModel.ICollectionView CreateHistogramItems() => default;
+        public virtual global::System.ComponentModel.ICollectionView CreateTrendLineItems() => default;
+        public virtual void Dispose() { }
+        public virtual void IncludeValuesByName(dynamic viewData, dynamic demodLTEChannelCondition, dynamic demodLTEFreqULCenter, dynamic demodLTEFreqULLow, dynamic demodLTEFreqULHigh) { }
+        public virtual void IncludeValuesByName(dynamic viewData, dynamic demodLTECpLengthMode, dynamic cpLengthModeAutoLocal, dynamic demodLTEUseMulticarrierFilter, dynamic demodLTEOppDirectionPresent, dynamic modeDemodLTEMirrorSpectrumArray, dynamic demodLTEExtendFreqLockRange, dynamic demodLTETimeScaleFactor, dynamic demodNBIoT_NarrowerFilterStopBand) { }
+        public virtual void IncludeValuesByName(dynamic viewData, string p1, dynamic demodLTEMeasIntSlot, dynamic demodLTEMeasIntSym, dynamic demodLTEMeasOffsetSlot, dynamic demodLTEMeasOffsetSym) { }
+        public virtual void IncludeValuesByName(dynamic viewData, dynamic avgType, dynamic averageFast, dynamic averageUpdate, dynamic averageUpdateIsCnt, dynamic demodLTEReportEvmInDb, dynamic demodLTEUseRelPowerLvls, dynamic demodLTEPowerBoostNormalize, dynamic phNoiseOpt, string p9, string p10, string p11, string p12, string p13, string p14, string p15) { }
+        public virtual void Initialize() { }
+        public virtual void InitializeItems() { }
+        public virtual dynamic NotifyOfPropertyChange(global::System.Func<dynamic> p0) => default;
+        public virtual void NotifyOfPropertyChange(string p0) { }
+        public virtual dynamic OnRemoveFileClick() => default;
+        public virtual dynamic RecallFile(string path) => default;
+        public virtual void SwitchPage(dynamic parent) { }
+        public virtual dynamic BitmapApplied { get; set; }
+        public virtual dynamic BitmapFactory { get; set; }
+        public virtual dynamic BitmapKeysight1153 { get; set; }
+        public virtual dynamic CableCalibrationCompleted { get; set; }
+        public virtual dynamic Measurement { get; set; }
+        public virtual dynamic NavigationService { get; set; }
+        public virtual dynamic Parent { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic SoftPanelUtils { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual dynamic View { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public virtual dynamic WaveformSlotStatus { get; set; }
+        public DialogPageViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class DialogService
+    {
+        public static void Show(dynamic p0, global::System.Windows.FrameworkElement resultTitleControl) { }
+        public static void Show(global::Keysight.XFramework.Presentation.XBusyIndicator p0, dynamic p1, dynamic p2, bool p3, dynamic center) { }
+        public static void Show(global::Keysight.XFramework.Presentation.XBusyIndicator p0, dynamic p1, dynamic p2, bool p3, dynamic center, dynamic p5, bool p6) { }
+        public static void Show(dynamic p0, global::System.Windows.FrameworkElement resultTitleControl, global::System.Action p2) { }
+        public static void ShowDialog(global::Keysight.XFramework.Presentation.XMessageBox msg) { }
+        public static void SuppressAllOverlays(bool p0) { }
+        public DialogService() { }
+    }
+    public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void Activated(object view) { }
+        public virtual global::Data.Name Name { get; set; }
+        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic traceResult) { }
+        public virtual void AddChild(dynamic offsetAdvancedViewModel, bool p1, bool p2) { }
+        public virtual void AddLocalDataTable(dynamic bts, dynamic p1) { }
+        public virtual void AddValue(dynamic table) { }
+        public virtual void AddValue(string key, global::Keysight.XFramework.Common.NumericParamValue param) { }
+        public virtual dynamic GetCurrentDataTable() => default;
+        public virtual void Initialize() { }
+        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
+        public virtual dynamic SwitchPage(dynamic offsetAdvancedViewModel) => default;
+        public virtual dynamic ConversionUtils { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
+        public virtual dynamic DataTableRoot { get; set; }
+        public virtual global::Keysight.SA.Data.IIntParameter IndexParameter { get; set; }
+        public virtual dynamic ServiceContext { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public DialogTablePageViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class DialogViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        public DialogViewModel(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic editCorrectionPage) { }
+        public virtual void AddChild(dynamic p0, bool p1) { }
+        public virtual void AddChild(dynamic p0, bool p1, bool p2) { }
+        public virtual void AddChild<TM0>(string p0, bool p1) { }
+        public virtual void Back_Click() { }
+        public virtual void Initialize() { }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public DialogViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class DialogViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
+        public virtual global::Keysight.XFramework.Presentation.IDialogService DialogService { get; set; }
+        public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel configureWindowsDialog) { }
+        public virtual void AddValue(dynamic downlinkResultName) { }
+        public virtual void Close() { }
+        public virtual TM0 GetService<TM0>() => default;
+        public virtual void Initialize() { }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public DialogViewModelBase() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void Deactivated(object view) { }
+        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        public DialogViewModelEx(object viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) { }
+        public virtual void AddChild(dynamic subAdvancedParent) { }
+        public virtual void AddChild(dynamic subModel, bool showTabStrip) { }
+        public virtual void AddChild(dynamic dialogPage, bool p1, bool p2) { }
+        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue p0) { }
+        public virtual void Close() { }
+        public virtual void Initialize() { }
+        public virtual bool IsActive { get; set; }
+        public virtual bool IsAttached { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public DialogViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class DicUtil
+    {
+        public static dynamic SafeBind(global::System.Collections.IDictionary p0, dynamic sresModScheme, global::System.Type p2) => default;
+        public DicUtil() { }
+    }
+    public partial class DirtyMarkerPosition
+    {
+        public static dynamic Trace { get; set; }
+        public DirtyMarkerPosition() { }
+    }
+    public partial class DisplayBase
+    {
+        public virtual dynamic Markers { get; set; }
+        public DisplayBase() { }
+    }
+    public partial class DisplayEnableEventArgs
+    {
+        public DisplayEnableEventArgs(int traceIndex0) { }
+        public DisplayEnableEventArgs() { }
+    }
+    public enum DisplayLayoutType
+    {
+        EightWindows = 0,
+        FiveWindows = 1,
+        FourWindows = 2,
+        Grid2x2 = 3,
+        Grid2x3 = 4,
+        Grid3x2 = 5,
+        Single = 6,
+        SingleWindow = 7,
+        SixWindows = 8,
+        SixWindows1x6 = 9,
+        Stack2 = 10,
+        Stack3 = 11,
+        Stack4 = 12,
+        Stack6 = 13,
+        ThreeWindows = 14,
+        TwoWindows = 15,
+    }
+    public partial class DisplayMode
+    {
+        public static dynamic Absolute { get; set; }
+        public static dynamic Log { get; set; }
+        public static dynamic Ratio { get; set; }
+        public static dynamic Relative { get; set; }
+        public DisplayMode() { }
+    }
+    public partial class DisplayUtils
+    {
+        public static string DetectorAnnotation(global::Agilent.SA.Types.Detector detector, global::Agilent.SA.Measurements.TxSpur.AverageType averageType, global::Agilent.SA.GPSA.TraceMathMode traceMathType) => default;
+        public DisplayUtils() { }
+    }
+    public partial class DisturbanceAnalyzerImportExportDataType
+    {
+        public static global::Keysight.XFramework.Presentation.DisturbanceAnalyzerImportExportDataType DataList { get; set; }
+        public static dynamic DataTrace { get; set; }
+        public DisturbanceAnalyzerImportExportDataType() { }
+    }
+    public partial class DoubleRange
+    {
+        public DoubleRange(int p0, int p1, object discrete) { }
+        public DoubleRange(int p0, int p1) { }
+        public static dynamic FromBounds(int p0, int p1) => default;
+        public DoubleRange() { }
+    }
+    public partial class DoubleToFormattedHexConverter
+    {
+        public virtual int NumOfHexPerValue { get; set; }
+        public DoubleToFormattedHexConverter() { }
+    }
+    public partial class DoubleToHexConverter
+    {
+        public DoubleToHexConverter() { }
+    }
+    public partial class DrawAfterDataEventHandler
+    {
+        public DrawAfterDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawAfterData) { }
+        public DrawAfterDataEventHandler() { }
+    }
+    public partial class DrawBeforeBackgroundEventHandler
+    {
+        public DrawBeforeBackgroundEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeBackground) { }
+        public DrawBeforeBackgroundEventHandler() { }
+    }
+    public partial class DrawBeforeDataEventHandler
+    {
+        public DrawBeforeDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeData) { }
+        public DrawBeforeDataEventHandler() { }
+    }
+    public partial class DrawCustomMarkerEventHandler
+    {
+        public DrawCustomMarkerEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngineOnDrawCustomMarker) { }
+        public DrawCustomMarkerEventHandler() { }
+    }
+    public partial class DrawEngineStatus
+    {
+        public static dynamic Connected { get; set; }
+        public static dynamic Created { get; set; }
+        public static dynamic NotCreated { get; set; }
+        public DrawEngineStatus() { }
+    }
+    public partial class DualHorizontalResultViewModel
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void Deactivated(object view) { }
+        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual void Refresh() { }
+        protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
+        protected virtual void SelectionChanged(global::Keysight.XFramework.Common.Locator oldSelection, global::Keysight.XFramework.Common.Locator newSelection) { }
+        public virtual global::Data.Name Name { get; set; }
+        public DualHorizontalResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public virtual void AddValue(dynamic markerTable) { }
+        public virtual void ChangeResult(global::Keysight.XFramework.Presentation.ResultViewModel p0, global::Keysight.XFramework.Presentation.ResultViewModel p1) { }
+        public virtual dynamic GetResultByOrdinal(dynamic sweptSAMeasurement) => default;
+        public virtual void Initialize() { }
+        public virtual void InsertSibling(dynamic bottom) { }
+        public virtual void ResizeChildren(global::System.Windows.GridLength p0, global::System.Windows.GridLength p1, global::System.Windows.GridLength p2) { }
+        public virtual void SetLayoutFromText(string p0) { }
+        public virtual void SetName(string viewName) { }
+        public virtual dynamic SetResultByIndex(global::Keysight.XFramework.Presentation.ResultViewModel p0, string p1) => default;
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
+        public virtual void SetSize(dynamic p0, dynamic p1) { }
+        public virtual void SetSize(double overlaidResultWidth) { }
+        public virtual bool IsActive { get; set; }
+        public virtual dynamic NavigationService { get; set; }
+        public virtual string ResultSetName { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public DualHorizontalResultViewModel() { }
+    }
+    public partial class DualVertHorzResultViewModel
+    {
+        public DualVertHorzResultViewModel(dynamic viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void SetName(string p0) { }
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
+        public virtual void SetSize(double p0, double p1, double p2, double p3) { }
+        public virtual string ResultSetName { get; set; }
+        public DualVertHorzResultViewModel() { }
+    }
+    public partial class DualVerticalResultViewModel
+    {
+        public DualVerticalResultViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void SetName(string p0) { }
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
+        public virtual void SetSize(dynamic p0, dynamic p1) { }
+        public virtual string ResultSetName { get; set; }
+        public DualVerticalResultViewModel() { }
+    }
+    public partial class Duplexing
+    {
+        public static dynamic HalfDuplexFDD { get; set; }
+        public static dynamic TDD { get; set; }
+        public Duplexing() { }
+    }
+    public enum DUTTypes
+    {
+        Amplifier = 0,
+        BlockDownconversion = 1,
+        DownConv = 2,
+        Downconvert = 3,
+        DownConvert = 4,
+        FreqConvMixer = 5,
+        Mixer = 6,
+        MultiStage = 7,
+        MultiStage_Unbpf = 8,
+        MultistageConv = 9,
+        None = 10,
+        UpConv = 11,
+        Upconvert = 12,
+        UpConvert = 13,
+        WidebandReceiver = 14,
+    }
+    public partial class EditableLocalDataTable
+    {
+        public EditableLocalDataTable(string p0) { }
+        public virtual void AddColumn(dynamic p0) { }
+        public virtual global::System.Action<int, int> DeleteAction { get; set; }
+        public virtual global::System.Action<global::Keysight.XFramework.Presentation.ITableRow, int> NewRowCommitAction { get; set; }
+        public virtual global::System.Action<global::Keysight.XFramework.Presentation.IViewTable, global::Keysight.XFramework.Presentation.ITableRow, int> NewRowInitializationAction { get; set; }
+        public virtual global::System.Func<dynamic> RowCountFunction { get; set; }
+        public virtual dynamic SelectedRowIndexValue { get; set; }
+        public EditableLocalDataTable() { }
+    }
+    public partial class EmiDisplayUtils
+    {
+        public static string GetDetectorAnnot(global::Agilent.SA.Types.Detector detector) => default;
+        public EmiDisplayUtils() { }
+    }
+    public partial class EmiFscUtilities
+    {
+        public static dynamic GetNextEnabledRange(dynamic value, dynamic rangeState) => default;
+        public EmiFscUtilities() { }
+    }
+    public partial class EmitterPulseDisplayModeType
+    {
+        public static dynamic TargetEmitterOnly { get; set; }
+        public static dynamic TargetOnly { get; set; }
+        public EmitterPulseDisplayModeType() { }
+    }
+    public partial class EnumConverter
+    {
+        public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
+        public static dynamic GetConverter(global::System.Type p0) => default;
+        public EnumConverter() { }
+    }
+    public partial class EnumGen
+    {
+        public static dynamic Parameter { get; set; }
+        public EnumGen() { }
+    }
+    public partial class EnumMarkerTraceType
+    {
+        public static dynamic Off { get; set; }
+        public static dynamic Result1 { get; set; }
+        public static dynamic Result2 { get; set; }
+        public static dynamic Result3 { get; set; }
+        public static dynamic Result4 { get; set; }
+        public EnumMarkerTraceType() { }
+    }
+    public partial class EnumMemberInfoHashtable
+    {
+        public virtual dynamic this[dynamic x] { get => default; set { } }
+        public virtual global::System.Collections.Generic.List<dynamic> Keys { get; set; }
+        public EnumMemberInfoHashtable() { }
+    }
+    public partial class EnumParameter<T0> : global::Keysight.SA.Data.IEnumParameter
+    {
+        public EnumParameter(bool saveable, object displayNameDelegate) { }
+        public EnumParameter(bool p0) { }
+        public virtual dynamic DefaultValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual dynamic Members { get; set; }
+        public virtual dynamic Value { get; set; }
+        public EnumParameter() { }
+        dynamic global::Keysight.SA.Data.IEnumParameter.Value { get => default; set { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IEnumParameter.ValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IEnumParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IEnumParameter.Members { get => default; }
+        string global::Keysight.SA.Data.IEnumParameter.Key { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IEnumParameter.PreviousValue { get => default; }
+        dynamic global::Keysight.SA.Data.IEnumParameter.FormattedValue { get => default; }
+        dynamic global::Keysight.SA.Data.IEnumParameter.GetEnumMemberInfo(dynamic source) { return default; }
+        bool global::Keysight.SA.Data.IEnumParameter.Enabled { get => default; }
+        bool global::Keysight.SA.Data.IEnumParameter.Is11ax() { return default; }
+    }
+    public partial class EnumParameterArray
+    {
+        public EnumParameterArray() { }
+    }
+    public partial class enumYAxisUnitPM
+    {
+        public static dynamic enumRadian { get; set; }
+        public enumYAxisUnitPM() { }
+    }
+    public partial class eThresholdType
+    {
+        public eThresholdType() { }
+    }
+    public partial class ExpRepeatParameter
+    {
+        public ExpRepeatParameter() { }
+        public partial class ExpRepeat
+        {
+            public static dynamic Exponential { get; set; }
+            public static dynamic Repeat { get; set; }
+            public ExpRepeat() { }
+        }
+    }
+    public partial class ExtendedFrequencyParameterArray
+    {
+        public ExtendedFrequencyParameterArray() { }
+    }
+    public partial class ExternalDigitizerControl
+    {
+        public virtual bool IsAnyEdcSupportedIFOutLicensed { get; set; }
+        public ExternalDigitizerControl() { }
+    }
+    public partial class ExternallSourceState
+    {
+        public static dynamic Failed { get; set; }
+        public static dynamic Verified { get; set; }
+        public ExternallSourceState() { }
+    }
+    public partial class ExternalSourceInterface
+    {
+        public static dynamic Gpib { get; set; }
+        public static dynamic GpibAuxiliary { get; set; }
+        public static dynamic Lan { get; set; }
+        public static dynamic Usb { get; set; }
+        public ExternalSourceInterface() { }
+    }
+    public partial class ExternalSourceTrigger
+    {
+        public static dynamic Free { get; set; }
+        public static dynamic Point { get; set; }
+        public static dynamic Sweep { get; set; }
+        public ExternalSourceTrigger() { }
+    }
+    public enum ExtLOMode
+    {
+        External = 0,
+        IFMode = 1,
+        Internal = 2,
+        LOControlOff = 3,
+        LOControlOn = 4,
+        LOMode = 5,
+    }
+    public partial class ExtMixSelection
+    {
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer1 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer10 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer11 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer12 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer13 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer14 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer15 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer16 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer17 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer18 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer19 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer2 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer20 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer21 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer22 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer23 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer24 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer25 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer26 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer27 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer28 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer29 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer3 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer30 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer31 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer4 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer43 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer44 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer45 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer5 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer6 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer7 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer8 { get; set; }
+        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer9 { get; set; }
+        public static dynamic Q { get; set; }
+        public static dynamic Q2 { get; set; }
+        public static dynamic Q3 { get; set; }
+        public static dynamic USBMixer { get; set; }
+        public ExtMixSelection() { }
+    }
+    public partial class ExtRefLockBwType
+    {
+        public ExtRefLockBwType() { }
+    }
+    public partial class FailCondition
+    {
+        public static dynamic AbsAndRel { get; set; }
+        public static dynamic Absolute { get; set; }
+        public static dynamic AbsOrRel { get; set; }
+        public static dynamic Relative { get; set; }
+        public FailCondition() { }
+    }
+    public partial class FailMask
+    {
+        public static dynamic AbsAndRel { get; set; }
+        public static dynamic Absolute { get; set; }
+        public static dynamic AbsOrRel { get; set; }
+        public static dynamic Relative { get; set; }
+        public FailMask() { }
+    }
+    public partial class FastCaptureCommon
+    {
+        public static bool IsSegmentedCaptureSupported(dynamic data) => default;
+        public FastCaptureCommon() { }
+    }
+    public partial class FddLteAdvType
+    {
+        public static dynamic NbIot { get; set; }
+        public FddLteAdvType() { }
+    }
+    public partial class FddLteAnalysisSlotSelection
+    {
+        public static implicit operator global::Keysight.XFramework.Presentation.FddLteAnalysisSlotSelection(int value) => default;
+        public FddLteAnalysisSlotSelection() { }
+    }
+    public partial class FftWindowType
+    {
+        public static dynamic Flattop { get; set; }
+        public static dynamic Gaussian { get; set; }
+        public static dynamic Hanning { get; set; }
+        public static dynamic Uniform { get; set; }
+        public FftWindowType() { }
+    }
+    public partial class FileBrowserConfiguration
+    {
+        public virtual global::System.Action<string> CommitAction { get; set; }
+        public virtual string DefaultExtension { get; set; }
+        public virtual int DefaultFileFilterIndex { get; set; }
+        public virtual global::System.Func<global::System.IO.FileInfo, bool> FileFilter { get; set; }
+        public virtual string FileFilterDescription { get; set; }
+        public virtual string[] FileFilterDescriptions { get; set; }
+        public virtual string FileFilterExtension { get; set; }
+        public virtual dynamic Mode { get; set; }
+        public virtual string NoFileFoundMessage { get; set; }
+        public virtual string Prefix { get; set; }
+        public static dynamic SaveRecallMode { get; set; }
+        public virtual dynamic ScanningDrivesMessage { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection SystemPaths { get; set; }
+        public virtual dynamic SystemShortcutsTitle { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection UserPaths { get; set; }
+        public FileBrowserConfiguration() { }
+    }
+    public partial class FileBrowserShortcut
+    {
+        public static dynamic CreateSystemShortcut(string defaultAmpcorDir) => default;
+        public FileBrowserShortcut() { }
+    }
+    public partial class FileBrowserShortcutCollection
+    {
+        public virtual dynamic this[dynamic uiName] { get => default; set { } }
+        public virtual void Add(dynamic p0) { }
+        public virtual void Add(dynamic xLeftRow2Value, global::System.Func<string> carrierRefFreq) { }
+        public virtual void Add(dynamic p0, global::System.Action p1) { }
+        public virtual bool ContainsKey(dynamic uiName) => default;
+        public FileBrowserShortcutCollection() { }
+    }
+    public partial class FileBrowserViewModel
+    {
+        public virtual void Opening() { }
+        public virtual global::Keysight.XFramework.Presentation.FileBrowserConfiguration Configuration { get; set; }
+        public FileBrowserViewModel() { }
+    }
+    public partial class FileType
+    {
+        public static dynamic Instrument { get; set; }
+        public FileType() { }
+    }
+    public partial class FmtAmplitudeType
+    {
+        public static dynamic Abs { get; set; }
+        public static dynamic Rel { get; set; }
+        public FmtAmplitudeType() { }
+    }
+    public partial class FmtMaskTrigCriteria
+    {
+        public FmtMaskTrigCriteria() { }
+    }
+    public partial class FmtMaskType
+    {
+        public static dynamic Lower { get; set; }
+        public static global::Keysight.XFramework.Presentation.FmtMaskType Upper { get; set; }
+        public static global::Keysight.XFramework.Presentation.FmtMaskType Zone { get; set; }
+        public FmtMaskType() { }
+    }
+    public partial class FpgaUtil
+    {
+        public static bool TimeDomainScanFpgaIsLoaded { get; set; }
+        public FpgaUtil() { }
+    }
+    public partial class FrameworkStrings
+    {
+        public static dynamic ReferenceLevel { get; set; }
+        public static dynamic ScalePerDivision { get; set; }
+        public static dynamic YRefPosition { get; set; }
+        public FrameworkStrings() { }
+    }
+    public partial class FreqAnnotationType
+    {
+        public static dynamic CenterResolutionBandwidth { get; set; }
+        public static dynamic StartStop { get; set; }
+        public FreqAnnotationType() { }
+    }
+    public partial class FreqErrorTolRange
+    {
+        public FreqErrorTolRange() { }
+    }
+    public partial class FreqScanLimit
+    {
+        public virtual bool Changed { get; set; }
+        public virtual dynamic MarginY { get; set; }
+        public virtual bool On { get; set; }
+        public virtual dynamic PassFail { get; set; }
+        public virtual dynamic TraceLength { get; set; }
+        public virtual dynamic TraceNum { get; set; }
+        public virtual bool Upper { get; set; }
+        public virtual dynamic X { get; set; }
+        public virtual dynamic Y { get; set; }
+        public FreqScanLimit() { }
+    }
+    public partial class FreqScanLimitHandler
+    {
+        public virtual global::Keysight.XFramework.Presentation.FreqScanLimit this[int limitNum] { get => default; set { } }
+        public virtual int Length { get; set; }
+        public FreqScanLimitHandler() { }
+    }
+    public partial class FreqScanMeasResultPDFSerializer
+    {
+        public FreqScanMeasResultPDFSerializer(object syncRoot, global::Keysight.XFramework.Presentation.DataDictionary p1, object scpiName, string p3) { }
+        public FreqScanMeasResultPDFSerializer() { }
+    }
+    public partial class FrequencyContext
+    {
+        public static global::Keysight.XFramework.Presentation.FrequencyContext IF { get; set; }
+        public static global::Keysight.XFramework.Presentation.FrequencyContext Intermediate { get; set; }
+        public static global::Keysight.XFramework.Presentation.FrequencyContext LO { get; set; }
+        public static global::Keysight.XFramework.Presentation.FrequencyContext Local { get; set; }
+        public static global::Keysight.XFramework.Presentation.FrequencyContext RF { get; set; }
+        public FrequencyContext() { }
+    }
+    public partial class FrequencyParameterArray
+    {
+        public virtual dynamic this[int bar] { get => default; set { } }
+        public FrequencyParameterArray() { }
+    }
+    public partial class FrequencyRange
+    {
+        public static dynamic Manual { get; set; }
+        public FrequencyRange() { }
+    }
+    public partial class FrequencyReportMode
+    {
+        public static global::Keysight.XFramework.Presentation.FrequencyReportMode AbsoluteFrequency { get; set; }
+        public FrequencyReportMode() { }
+    }
+    public partial class FrontPanelEvents
+    {
+        public static dynamic FrontPanelKeyPress { get; set; }
+        public FrontPanelEvents() { }
+    }
+    public partial class FrontPanelKeyPressEventHandler
+    {
+        public FrontPanelKeyPressEventHandler(object onContextMenuFPKey) { }
+        public FrontPanelKeyPressEventHandler() { }
+    }
+    public enum FScanImportExportDataType
+    {
+        ScanTableData = 0,
+        ScreenData = 1,
+        SignalList = 2,
+        Trace = 3,
+    }
+    public partial class FSPNameStrings
+    {
+        public static dynamic ActualAcquisitionPoints { get; set; }
+        public static dynamic ActualAcquisitionTime { get; set; }
+        public static dynamic MaxCurPwr { get; set; }
+        public static dynamic MeanPwr { get; set; }
+        public static dynamic MinCurPwr { get; set; }
+        public static dynamic PeakToMean { get; set; }
+        public static dynamic RfEnvelopeTrace { get; set; }
+        public static dynamic SampleInterval { get; set; }
+        public static dynamic UseIQHandler { get; set; }
+        public static dynamic XRefLevel_RfEnv { get; set; }
+        public static dynamic XRefPosition_RfEnv { get; set; }
+        public static dynamic XScalePerDiv_RfEnv { get; set; }
+        public static dynamic YRefLevel_RfEnv { get; set; }
+        public static dynamic YRefPosition_RfEnv { get; set; }
+        public static dynamic YScalePerDiv_RfEnv { get; set; }
+        public FSPNameStrings() { }
+    }
+    public enum FSPRLCType
+    {
+        ESU = 0,
+        ESU1 = 1,
+        FSE = 2,
+        FSL = 3,
+        FSP = 4,
+        FSU = 5,
+    }
+    public partial class FullRangeAnalysisMode
+    {
+        public static dynamic None { get; set; }
+        public FullRangeAnalysisMode() { }
+    }
+    public partial class GateMethod
+    {
+        public virtual string GetSoftkeyLabel(dynamic lO) => default;
+        public static dynamic EdgeBased { get; set; }
+        public static dynamic LevelBased { get; set; }
+        public static dynamic PulseMeasurement { get; set; }
+        public GateMethod() { }
+    }
+    public partial class GestureMode
+    {
+        public static dynamic Pinch { get; set; }
+        public GestureMode() { }
+    }
+    public partial class Gestures
+    {
+        public Gestures() { }
+    }
+    public partial class GPSA
+    {
+        public static dynamic LowHigh { get; set; }
+        public GPSA() { }
+        public enum FftIfGainUI
+        {
+            Auto = 0,
+            High = 1,
+            Low = 2,
+        }
+    }
+    public partial class GpsaEngineConstants
+    {
+        public static dynamic SweptSAMeasurement { get; set; }
+        public GpsaEngineConstants() { }
+    }
+    public partial class GpsaFunctionality
+    {
+        public static dynamic Spectrogram { get; set; }
+        public static dynamic SpectrogramPvt { get; set; }
+        public static dynamic SpectrogramPvtRealtime { get; set; }
+        public static dynamic SpectrogramRealTime { get; set; }
+        public GpsaFunctionality() { }
+    }
+    public partial class GpsaSpectCtl : global::Keysight.XFramework.Presentation.DisplayBase
+    {
+        public GpsaSpectCtl(global::Keysight.XFramework.Presentation.GTCDrawEngineWpf p0) { }
+        public virtual void Dispose() { }
+        public virtual void SetEngineControl(global::Keysight.XFramework.Presentation.GTCDrawEngineWpf p0) { }
+        public virtual dynamic Coordinate { get; set; }
+        public GpsaSpectCtl() { }
+    }
+    public partial class GpsaViewType
+    {
+        public static dynamic PEAK_SEARCH_VIEW { get; set; }
+        public static dynamic SPECTROGRAM_VIEW { get; set; }
+        public GpsaViewType() { }
+    }
+    public partial class GraphOrientationType
+    {
+        public static dynamic Vertical { get; set; }
+        public GraphOrientationType() { }
+    }
+    public partial class GridPosition
+    {
+        public static dynamic Bottom { get; set; }
+        public static dynamic Middle { get; set; }
+        public static dynamic Top { get; set; }
+        public GridPosition() { }
+    }
+    public partial class GsmBtsClass
+    {
+        public static global::Keysight.XFramework.Presentation.GsmBtsClass Large { get; set; }
+        public static dynamic MacroBts { get; set; }
+        public static dynamic MicroBts { get; set; }
+        public static global::Keysight.XFramework.Presentation.GsmBtsClass MsBts935 { get; set; }
+        public static global::Keysight.XFramework.Presentation.GsmBtsClass Pico { get; set; }
+        public static global::Keysight.XFramework.Presentation.GsmBtsClass Wide { get; set; }
+        public GsmBtsClass() { }
+    }
+    public enum GsmBtsType
+    {
+        Eis900 = 0,
+        GsmE = 1,
+        GsmR = 2,
+        Metro = 3,
+        Micro1 = 4,
+        Micro2 = 5,
+        Micro3 = 6,
+        MicroBase = 7,
+        Nano = 8,
+        Normal = 9,
+        NotApplicable = 10,
+        Pico = 11,
+        Standard = 12,
+    }
+    public partial class GsmBurstAlign
+    {
+        public static global::Keysight.XFramework.Presentation.GsmBurstAlign Off { get; set; }
+        public GsmBurstAlign() { }
+    }
+    public partial class GsmBurstMode
+    {
+        public static global::Keysight.XFramework.Presentation.GsmBurstMode Aqpsk { get; set; }
+        public GsmBurstMode() { }
+    }
+    public enum GsmBurstSyncType
+    {
+        EDgePmod = 0,
+        IB = 1,
+        IE = 2,
+        None = 3,
+        OB = 4,
+        OE = 5,
+        Off = 6,
+        Rfamplitude = 7,
+        RfAmplitude = 8,
+        SynchAnywhere = 9,
+        SynchonSync = 10,
+        SynchonTSC = 11,
+        TrainingSeq = 12,
+        Tsc = 13,
+    }
+    public enum GsmBurstType
+    {
+        Access = 0,
+        Extended = 1,
+        HighSymbolRate = 2,
+        HSR = 3,
+        HsrExtended = 4,
+        Mixed = 5,
+        Normal = 6,
+        Sync = 7,
+    }
+    public partial class GsmCarrFreqAllocation
+    {
+        public static dynamic Contiguous { get; set; }
+        public static dynamic NonContiguous { get; set; }
+        public GsmCarrFreqAllocation() { }
+    }
+    public partial class GsmCarrier
+    {
+        public GsmCarrier() { }
+    }
+    public partial class GsmCarrierBandpassFilter
+    {
+        public static dynamic NormalBand { get; set; }
+        public static dynamic WideBand { get; set; }
+        public GsmCarrierBandpassFilter() { }
+    }
+    public partial class GsmFrequencyPanelUtilities
+    {
+        public GsmFrequencyPanelUtilities(object data) { }
+        public virtual dynamic GetArfcnString(dynamic value) => default;
+        public GsmFrequencyPanelUtilities() { }
+    }
+    public partial class GsmHsrModSchemeType
+    {
+        public static dynamic Eight_Psk { get; set; }
+        public static dynamic Msk { get; set; }
+        public static dynamic Sixteen_Qam { get; set; }
+        public GsmHsrModSchemeType() { }
+    }
+    public partial class GsmHsrPulseShapeFilter
+    {
+        public static dynamic Eight_Psk { get; set; }
+        public static dynamic Narrow { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic One { get; set; }
+        public static dynamic Wide { get; set; }
+        public static dynamic Zero { get; set; }
+        public GsmHsrPulseShapeFilter() { }
+    }
+    public partial class GsmIncludeExclude
+    {
+        public static dynamic Exclude { get; set; }
+        public static dynamic Include { get; set; }
+        public GsmIncludeExclude() { }
+    }
+    public partial class GsmManualMethod
+    {
+        public static dynamic DiscardNonMatchingSlots { get; set; }
+        public static dynamic ForceTypeOnAllSlots { get; set; }
+        public GsmManualMethod() { }
+    }
+    public partial class GsmMaskRefPowerType
+    {
+        public static global::Keysight.XFramework.Presentation.GsmMaskRefPowerType ECP { get; set; }
+        public static global::Keysight.XFramework.Presentation.GsmMaskRefPowerType Tail { get; set; }
+        public GsmMaskRefPowerType() { }
+    }
+    public partial class GsmModSchemeType
+    {
+        public static dynamic Aqpsk { get; set; }
+        public static dynamic Auto { get; set; }
+        public static dynamic Eight_Psk { get; set; }
+        public static dynamic Msk { get; set; }
+        public static dynamic Sixteen_Qam { get; set; }
+        public GsmModSchemeType() { }
+    }
+    public partial class GsmMultiCarrierBtsClass
+    {
+        public static dynamic MacroBts { get; set; }
+        public static dynamic MicroBts { get; set; }
+        public static dynamic PicoBts { get; set; }
+        public GsmMultiCarrierBtsClass() { }
+    }
+    public partial class GsmPvtCustomMaskType
+    {
+        public GsmPvtCustomMaskType() { }
+    }
+    public partial class GsmRadioBand
+    {
+        public static dynamic E_RGsm { get; set; }
+        public static dynamic Eisrgsm { get; set; }
+        public static dynamic Eisrgsm900 { get; set; }
+        public static dynamic GsmE { get; set; }
+        public static dynamic GsmR { get; set; }
+        public static dynamic PrimeTime { get; set; }
+        public static dynamic PrimeTimeL { get; set; }
+        public static dynamic PrimeTimeM { get; set; }
+        public static dynamic PrimeTimeV { get; set; }
+        public static dynamic Rgsm { get; set; }
+        public static dynamic StandardGsm { get; set; }
+        public GsmRadioBand() { }
+    }
+    public partial class GsmTimeSlotLength
+    {
+        public static dynamic Even { get; set; }
+        public static dynamic NotEven { get; set; }
+        public GsmTimeSlotLength() { }
+    }
+    public partial class GTCDrawEngineAdapter
+    {
+        public GTCDrawEngineAdapter() { }
+    }
+    public partial class GTCDrawEngineWpf
+    {
+        public virtual dynamic Margin { get; set; }
+        public GTCDrawEngineWpf() { }
+    }
+    public partial class HardkeyPanelController
+    {
+        public HardkeyPanelController() { }
+    }
+    public partial class HardkeyPanelViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void Dispose(bool isDisposing) { }
+        public HardkeyPanelViewModel(global::Agilent.SA.Vsa.IViewDataEx vd, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic p0) { }
+        public virtual void AddChild(dynamic stdSettingsPanelViewModel, bool isTab) { }
+        public virtual void Initialize() { }
+        public virtual dynamic Model { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public HardkeyPanelViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class HardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
+        protected virtual void Activated(object view) { }
+        protected virtual void ConstructionWrapper(global::Agilent.SA.Vsa.IViewDataEx viewData) { }
+        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
+        public virtual global::Data.Name Name { get; set; }
+        public HardkeyPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public virtual void AddChild(dynamic child) { }
+        public virtual void AddChild(dynamic vm, bool addBare, bool isReadOnly) { }
+        public virtual void AddChild(dynamic rlbcStatusVM, bool defaultLeaf) { }
+        public virtual void AddValue(dynamic ccSelector) { }
+        public virtual void DoConstruction(global::Agilent.SA.Vsa.IViewDataEx viewData) { }
+        public virtual void Initialize() { }
+        public virtual dynamic ChildViewModels { get; set; }
+        public virtual dynamic SelectedUpperTab { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public static string SettingsTab { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public HardkeyPanelViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class HarmonicTableType
+    {
+        public static dynamic User { get; set; }
+        public HarmonicTableType() { }
+    }
+    public partial class HESigAInfo_Mu
+    {
+        public virtual string Bandwidth { get; set; }
+        public virtual string BssColor { get; set; }
+        public virtual string Crc { get; set; }
+        public virtual string Doppler { get; set; }
+        public virtual string GILtfSize { get; set; }
+        public virtual string LDPCExtraSymbol { get; set; }
+        public virtual string NumofHeLtfSymbols { get; set; }
+        public virtual string NumOfSigbOrMuUsers { get; set; }
+        public virtual string PeDisambiguity { get; set; }
+        public virtual string PreFecPaddingFactor { get; set; }
+        public virtual string SigbCompression { get; set; }
+        public virtual string SigbDcm { get; set; }
+        public virtual string SigbMcs { get; set; }
+        public virtual string SpatialReuse { get; set; }
+        public virtual string Stbc { get; set; }
+        public virtual string Tail { get; set; }
+        public virtual string TXOPDuration { get; set; }
+        public virtual string UlDl { get; set; }
+        public HESigAInfo_Mu() { }
+    }
+    public partial class HESigAInfo_SuAndExtendedRangeSu
+    {
+        public virtual string Bandwidth { get; set; }
+        public virtual string BeamChange { get; set; }
+        public virtual string BssColor { get; set; }
+        public virtual string Coding { get; set; }
+        public virtual string Crc { get; set; }
+        public virtual string Dcm { get; set; }
+        public virtual string Doppler { get; set; }
+        public virtual string Format { get; set; }
+        public virtual string GILtfSize { get; set; }
+        public virtual string LDPCExtraSymbolSegment { get; set; }
+        public virtual string Mcs { get; set; }
+        public virtual string Nsts { get; set; }
+        public virtual string PeDisambiguity { get; set; }
+        public virtual string PreFecPaddingFactor { get; set; }
+        public virtual string SpatialReuse { get; set; }
+        public virtual string Stbc { get; set; }
+        public virtual string Tail { get; set; }
+        public virtual string TxBF { get; set; }
+        public virtual string TXOPDuration { get; set; }
+        public virtual string UlDl { get; set; }
+        public HESigAInfo_SuAndExtendedRangeSu() { }
+    }
+    public partial class HESigAInfo_TriggerBased
+    {
+        public virtual string Bandwidth { get; set; }
+        public virtual string BssColor { get; set; }
+        public virtual string Crc { get; set; }
+        public virtual string Format { get; set; }
+        public virtual string SpatialReuse1 { get; set; }
+        public virtual string SpatialReuse2 { get; set; }
+        public virtual string SpatialReuse3 { get; set; }
+        public virtual string SpatialReuse4 { get; set; }
+        public virtual string Tail { get; set; }
+        public virtual string TXOPDuration { get; set; }
+        public HESigAInfo_TriggerBased() { }
+    }
+    public partial class HistogramRangeSelection
+    {
+        public HistogramRangeSelection() { }
+    }
+    public partial class HistogramRendererStateBridge
+    {
+        public HistogramRendererStateBridge(object data, global::Agilent.SA.Measurements.Rtsa.HistogramRenderer p1) { }
+        public virtual event global::System.Action<global::System.Drawing.Color[]> PaletteChanged;
+        public virtual void ConnectEvents() { }
+        public virtual void DisconnectEvents() { }
+        public virtual void InitializePalette() { }
+        public HistogramRendererStateBridge() { }
+    }
+    public partial class HookSAListValue
+    {
+        public virtual global::System.Collections.IList HookBuffer { get; set; }
+        public HookSAListValue() { }
+    }
+    public partial class HostResourceBinding : global::System.Windows.Markup.MarkupExtension
+    {
+        public override object ProvideValue(global::System.IServiceProvider serviceProvider) => null;
+        public HostResourceBinding(object p0) { }
+        public HostResourceBinding() { }
+    }
+    public partial class HPFilter
+    {
+        public static dynamic Hold { get; set; }
+        public static dynamic hpf20Hz { get; set; }
+        public static dynamic hpf300Hz { get; set; }
+        public static dynamic hpf400Hz { get; set; }
+        public static dynamic hpf50Hz { get; set; }
+        public static dynamic hpfManual { get; set; }
+        public static dynamic hpfOff { get; set; }
+        public static dynamic Manual { get; set; }
+        public HPFilter() { }
+    }
+    public partial class HppCclUtil
+    {
+        public HppCclUtil() { }
+        public partial class Delegate_int
+        {
+            public virtual void Invoke(int index) { }
+            public Delegate_int() { }
+        }
+    }
+    public partial interface IActiveFunctionService
+    {
+        void RequestActiveFunction(global::Keysight.XFramework.Presentation.SettingsPanelViewModelEx tab, string p1);
+    }
+    public partial interface IAmpcorHandler
+    {
+        dynamic this[int i] { get; set; }
+        void SetNumPointsAll(int numberOfSweepPointsAmpCor);
+        bool ApplyCorrections { get; set; }
+    }
+    public partial interface IAmptd
+    {
+    }
+    public partial interface IApplicationContainer
+    {
+        dynamic CurrentApplication { get; }
+    }
+    public partial class IbemMeasurement
+    {
+        public static dynamic IbemNames { get; set; }
+        public IbemMeasurement() { }
+        public enum MarkerTrace
+        {
+            RfEnvelope = 0,
+            RfSpectrum = 1,
+        }
+    }
+    public partial class IbspMeasurement
+    {
+        public IbspMeasurement() { }
+    }
+    public partial interface ICategory
+    {
+        bool Enabled { get; }
+        dynamic Items { get; }
+    }
+    public partial interface ICdpWindow
+    {
+        string WindowNameSuffix { get; set; }
+        global::Keysight.XFramework.Common.ValueConverter YScaleConverter { get; set; }
+        global::Keysight.XFramework.Common.Units YScaleUnits { get; set; }
+    }
+    public partial interface IChpResultTrace
+    {
+    }
+    public partial interface ICustomOfdmResourceMappingGetter
+    {
+        dynamic GetResourceMapping();
+        dynamic GetUserMapping();
+    }
+    public partial interface IDataProviders
+    {
+        global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> ActiveCcDataProvider { get; }
+    }
+    public partial interface IDataSerializerContainer
+    {
+        dynamic FindDataSerializer(dynamic fileType);
+    }
+    public partial interface IDDemodMarkerHandler
+    {
+        double GetMarkerPosition(int index, bool p1);
+        double GetMarkerXPositionInEyeDiagram(int index);
+    }
+    public partial interface IDDemodMeasInfoProvider
+    {
+        void DoResetEqualizerCoeffs();
+    }
+    public partial interface IDDemodResultViewModel
+    {
+        int ResultIndex { get; }
+    }
+    public partial interface IDeltaTraceHolder
+    {
+    }
+    public partial interface IDialogService
+    {
+        dynamic Show(dynamic msgBox, dynamic p1, dynamic p2, bool p3, dynamic bottom, dynamic p5, bool p6);
+        void Show(global::Keysight.XFramework.Presentation.XMessageBox messageBox);
+        void Show(dynamic p0, global::System.Windows.FrameworkElement resultTitleControl, global::System.Action p2);
+        void Show(global::Keysight.XFramework.Presentation.XMessageBox msgbox, dynamic p1, dynamic p2, bool p3, dynamic topLeft, dynamic p5);
+        dynamic CloseAllPopups { get; }
+    }
+    public partial interface IDisplayHardkeyPanelViewDataEx
+    {
+    }
+    public partial interface IDisplayTraceGestureCallback
+    {
+    }
+    public partial class IdnModel
+    {
+        public IdnModel() { }
+    }
+    public partial interface IDNResponseModeEnum
+    {
+    }
+    public partial interface IEscOpenShortCalHandler
+    {
+        void ClearIntermTraces();
+        void DoOpenCalc();
+        void DoShortCalc();
+        void SaveIntermTrace();
+    }
+    public partial interface IEvmWindow
+    {
+    }
+    public partial interface IExpRepeatParameter
+    {
+    }
+    public partial interface IExtLO
+    {
+        dynamic ParameterGroup { get; }
+    }
+    public partial interface IFFilterShape
+    {
+    }
+    public enum IfGainState
+    {
+        Auto = 0,
+        Manual = 1,
+    }
+    public partial interface IFMonitorSpectrum
+    {
+    }
+    public partial interface IFmtFeature
+    {
+    }
+    public partial interface IFPathMode
+    {
+    }
+    public partial interface IFreqResolveRule
+    {
+        dynamic Resolve(dynamic ifFixedFreq, dynamic value, object[] oparam);
+    }
+    public partial interface IFrontPanel
+    {
+        dynamic KeyboardLayout { get; }
+    }
+    public partial interface IGateInfoGestureCallback
+    {
+    }
+    public partial interface IGestureCallback
+    {
+    }
+    public partial interface IGpibService
+    {
+        event global::System.EventHandler GpibStatusChanged;
+        bool IsListener { get; }
+        bool IsRemote { get; }
+        bool IsSRQ { get; }
+        bool IsTalker { get; }
+    }
+    public partial interface IGridGestureCallback
+    {
+        void SetYAxisContext();
+    }
+    public partial interface IHaveMsrFormatParameterSetSerializer
+    {
+        global::Keysight.XFramework.Presentation.IMsrFormatParameterSetSerializer FormatParameterSetSerializer { get; }
+    }
+    public partial interface IHelpService
+    {
+    }
+    public partial interface IInternalSourceCtrl
+    {
+        void SetAmplitudeReference();
+        void SetFreqReference();
+        global::Agilent.SA.InstInterfaces.IDataDictionary DataDictionary { get; }
+        bool GetSrcAlcSupportedState { get; }
+        bool IqAdjustmentAvail { get; }
+        bool IsBBFreqOffsetSupported { get; }
+        bool IsMultiSegmentSupported { get; }
+        bool IsRFBlankingAllowed { get; }
+        bool IsTriggerOutPolarityAllowed { get; }
+        global::System.Action SourcePreset { get; }
+    }
+    public partial interface IIQCalibrationService
+    {
+        void DoIPortProbeClearCal();
+        void DoQPortProbeClearCal();
+    }
+    public partial interface IIQCaptureMeasurement
+    {
+        void CopyMemoryToIQCapture();
+    }
+    public partial interface ILabel
+    {
+        global::System.Func<dynamic> LabelFunc { get; set; }
+        string Value { get; set; }
+    }
+    public partial interface ILicenseHandler
+    {
+        global::Keysight.XFramework.Presentation.ILogicalLicenseInfo GetLicenseInfo(string p0);
+    }
+    public partial interface ILimitParamFactory
+    {
+        void BuildLimit(dynamic value, dynamic value1);
+        void CopyLimit(dynamic value, dynamic value1);
+        void DeleteAllLimits();
+        void DeleteLimit(dynamic value);
+    }
+    public partial interface IListDataObjConvertRule
+    {
+    }
+    public partial interface ILogicalLicenseHandler
+    {
+        global::Keysight.XFramework.Presentation.ILogicalLicenseInfo GetLicenseInfo(string p0);
+    }
+    public partial interface ILogicalLicenseInfo
+    {
+        dynamic State { get; }
+    }
+    public partial interface ILogPlotLimitsHandler
+    {
+        dynamic CLimit();
+    }
+    public partial interface ILoMapping
+    {
+        bool HasSpurAvoidance { get; }
+    }
+    public partial interface ILteAdvActionHandlers
+    {
+        void CopyAutoToManual(dynamic data);
+    }
+    public partial interface ILtePvtInfo
+    {
+    }
+    public partial interface ILteTraceResultViewModel
+    {
+        global::Keysight.XFramework.Common.EnumParamValue DlTraceData { get; }
+        int TraceIndex0 { get; set; }
+        global::Keysight.XFramework.Common.EnumParamValue UlTraceData { get; }
+    }
+    public partial class ImageResources
+    {
+        public static dynamic Bbiq_Adapter_Applied_I { get; set; }
+        public static dynamic Bbiq_Adapter_Applied_Q { get; set; }
+        public static dynamic Bbiq_Adapter_Factory_I { get; set; }
+        public static dynamic Bbiq_Adapter_Factory_Q { get; set; }
+        public static dynamic Bbiq_Cal_I { get; set; }
+        public static dynamic Bbiq_Cal_IBar { get; set; }
+        public static dynamic Bbiq_Cal_Isolation { get; set; }
+        public static dynamic Bbiq_Cal_Q { get; set; }
+        public static dynamic Bbiq_Cal_QBar { get; set; }
+        public static dynamic Bbiq_Probe_Active_Adapter_113x { get; set; }
+        public static dynamic Bbiq_Probe_Active_Adapter_1153 { get; set; }
+        public static dynamic Bbiq_Probe_Active_I_113x { get; set; }
+        public static dynamic Bbiq_Probe_Active_I_1153 { get; set; }
+        public static dynamic Bbiq_Probe_Active_Q_113x { get; set; }
+        public static dynamic Bbiq_Probe_Active_Q_1153 { get; set; }
+        public static dynamic Bbiq_Probe_Adapter_Keysight_Dynamic_I { get; set; }
+        public static dynamic Bbiq_Probe_Adapter_Keysight_Dynamic_Q { get; set; }
+        public static dynamic Bbiq_Probe_Passive_Adapter { get; set; }
+        public static dynamic Bbiq_Probe_Passive_I { get; set; }
+        public static dynamic Bbiq_Probe_Passive_IBar { get; set; }
+        public static dynamic Bbiq_Probe_Passive_Q { get; set; }
+        public static dynamic Bbiq_Probe_Passive_QBar { get; set; }
+        public ImageResources() { }
+    }
+    public partial interface IMapGestureCallback
+    {
+        void SetMarkerPosition(int markerIndex);
+    }
+    public partial interface IMarkersGestureCallback
+    {
+    }
+    public partial interface IMarkerYParameter
+    {
+        dynamic AmplitudeUnit { get; }
+        string FormatString { get; set; }
+        dynamic FormattedValue { get; }
+        dynamic Impedance { get; }
+        bool NoUnitTranslation { get; set; }
+        dynamic Value { get; set; }
+    }
+    public partial interface IMcAcpCarrierInfoCollection
+    {
+        dynamic CurrentCarrierInfo { get; }
+    }
+    public partial interface IMeasConfig
+    {
+        bool SupportAmpcor { get; }
+    }
+    public partial interface IMeasDataDictionary
+    {
+    }
+    public partial interface IMeasurementInfo
+    {
+        dynamic ActiveViewInfo { get; set; }
+        dynamic ViewInfos { get; }
+    }
+    public partial class ImmediateScpiCommand
+    {
+        public virtual dynamic CallbackArgs { get; set; }
+        public virtual dynamic CallbackDelegate { get; set; }
+        public virtual string Name { get; set; }
+        public ImmediateScpiCommand() { }
+    }
+    public partial interface IMonitorSpectrumResultTrace
+    {
+    }
+    public partial class ImpedanceParameter : global::Keysight.SA.Data.IImpedanceParameter
+    {
+        public virtual double DefaultValue { get; set; }
+        public virtual double Value { get; set; }
+        public ImpedanceParameter() { }
+        dynamic global::Keysight.SA.Data.IImpedanceParameter.Value { get => default; }
+        string global::Keysight.SA.Data.IImpedanceParameter.FormattedValue { get => default; }
+    }
+    public partial interface IMsrFormatParameterSetSerializer
+    {
+        void SetConfiguration(dynamic p0, dynamic p1);
+        dynamic FileNameFilter { get; }
+    }
+    public partial interface INavigationService
+    {
+        dynamic SelectedResult { get; set; }
+        dynamic SelectedResultSet { get; }
+    }
+    public partial interface INfDialogFactory
+    {
+    }
+    public partial interface INFDialogHelper
+    {
+        bool CancalManualMode { get; set; }
+        bool CancalOptPresel { get; set; }
+        bool CancalUserCal { get; set; }
+        global::System.Threading.ManualResetEvent WaitManualModeMsgClosedEvent { get; }
+        global::System.Threading.ManualResetEvent WaitManualModeMsgLoadEvent { get; }
+    }
+    public partial interface INFManualModeMsgBox
+    {
+        void AbortManualMode();
+        void ContinueManualMode();
+        global::Keysight.XFramework.Presentation.NFDialogResult ShowMsg(string message, bool isManualCal);
+    }
+    public partial interface INFMsgBoxAdapter
+    {
+    }
+    public partial interface INFProgressBarAdapter
+    {
+    }
+    public partial interface INFUncertCalculator
+    {
+        dynamic Cmd { get; }
+        dynamic Parameters { get; }
+        dynamic Results { get; }
+        dynamic SweepParameters { get; }
+    }
+    public partial class InitialValueRange
+    {
+        public static dynamic YMax { get; set; }
+        public static dynamic YMin { get; set; }
+        public InitialValueRange() { }
+    }
+    public partial class InnerOffsetFreqDefineType
+    {
+        public static dynamic CenterToCenter { get; set; }
+        public static dynamic CenterToEdge { get; set; }
+        public static dynamic CtrToCtr { get; set; }
+        public static dynamic CtrToEdge { get; set; }
+        public static dynamic EdgeToCenter { get; set; }
+        public static dynamic EdgeToCtr { get; set; }
+        public static dynamic EdgeToEdge { get; set; }
+        public static dynamic SubblockEdgeToEdge { get; set; }
+        public static dynamic SubBlockEdgeToEdge { get; set; }
+        public static dynamic SubblockEdgeTtoCenter { get; set; }
+        public static dynamic SubBlockEdgeTtoCenter { get; set; }
+        public InnerOffsetFreqDefineType() { }
+    }
+    public partial interface INoiseFigureActions
+    {
+        global::System.Action DoCalibrateNow { get; }
+        global::System.Action DoDeleteUserCal { get; }
+    }
+    public partial interface INoiseFigureCalProfile
+    {
+        dynamic CalibrateProfiles();
+        dynamic ClearProfileCalData();
+        bool CheckingSignalPath { get; set; }
+        dynamic ProfileCalStatus { get; }
+    }
+    public partial interface INoiseFigureENR
+    {
+        void FillENRTableFromSNS(global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ENRTables p0);
+    }
+    public partial interface INoiseFigureExtLOController
+    {
+        global::Keysight.XFramework.Presentation.IExtLO DUTLO { get; }
+        bool SelectingDUTLO { get; set; }
+        bool SelectingSysLO { get; set; }
+        global::Keysight.XFramework.Presentation.IExtLO SysLO { get; }
+    }
+    public partial interface INoiseFigureReferenceTrace
+    {
+        void Save();
+        dynamic FreqList { get; }
+        dynamic RefTrace1 { get; }
+        dynamic RefTrace2 { get; }
+        bool RefTracesOn { get; }
+    }
+    public partial interface INoiseFigureResults
+    {
+        double[] GetResultArrayByDataType(dynamic nF, bool isCorrected);
+        bool OneMeasurementDone { get; }
+    }
+    public partial interface INoiseFigureSignalPathConfig
+    {
+        dynamic VerifySignalPath();
+    }
+    public partial class InputCoupling
+    {
+        public static global::Keysight.XFramework.Presentation.InputCoupling DC { get; set; }
+        public InputCoupling() { }
+    }
+    public partial class InputImpedance
+    {
+        public static global::Keysight.XFramework.Presentation.InputImpedance Ohm50 { get; set; }
+        public static global::Keysight.XFramework.Presentation.InputImpedance Ohm75 { get; set; }
+        public InputImpedance() { }
+    }
+    public partial class InputMarkerX
+    {
+        public static dynamic Converter { get; set; }
+        public static global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public static dynamic Units { get; set; }
+        public InputMarkerX() { }
+    }
+    public partial class Int64Parameter
+    {
+        public Int64Parameter() { }
+    }
+    public partial class InterferenceOffsetSide
+    {
+        public static dynamic Negative { get; set; }
+        public static dynamic Positive { get; set; }
+        public InterferenceOffsetSide() { }
+    }
+    public partial class InterferenceRegionType
+    {
+        public static dynamic Inner { get; set; }
+        public static dynamic NcWideBW { get; set; }
+        public static dynamic Off { get; set; }
+        public static dynamic Outer { get; set; }
+        public InterferenceRegionType() { }
+    }
+    public partial class InternalSourceCtrlEvents
+    {
+        public static event global::System.EventHandler UpdateArbMemoryFileListing;
+        public InternalSourceCtrlEvents() { }
+    }
+    public partial class InterPluginConstants
+    {
+        public static dynamic MeasBar { get; set; }
+        public InterPluginConstants() { }
+    }
+    public partial class IntParameter : global::Keysight.SA.Data.IIntParameter, global::Keysight.SA.Data.INumericParameter
+    {
+        public virtual int DefaultValue { get; set; }
+        public virtual string Key { get; set; }
+        public virtual int MaxValue { get; set; }
+        public virtual int MinValue { get; set; }
+        public virtual dynamic Value { get; set; }
+        public IntParameter() { }
+        dynamic global::Keysight.SA.Data.IIntParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IIntParameter.FormattedValueSuffix { get => default; set { } }
+        string global::Keysight.SA.Data.IIntParameter.Key { get => default; set { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IIntParameter.AfterValueChanged { add { } remove { } }
+        string global::Keysight.SA.Data.IIntParameter.FormattedValue { get => default; }
+        int global::Keysight.SA.Data.IIntParameter.MaxValue { get => default; }
+        bool global::Keysight.SA.Data.IIntParameter.Enabled { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IIntParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IIntParameter.PreviousValue { get => default; }
+        int global::Keysight.SA.Data.IIntParameter.MinValue { get => default; }
+        string global::Keysight.SA.Data.INumericParameter.FormattedValueSuffix { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
+        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
+        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
+        string global::Keysight.SA.Data.IParameter.Key { get => default; }
+        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
+        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
+    }
+    public partial class IntSrcCommonFunctions
+    {
+        public static bool CheckAwgnSupported() => default;
+        public IntSrcCommonFunctions() { }
+    }
+    public partial interface INumericParameterArray
+    {
+        global::Keysight.SA.Data.IParameter this[int p0] { get; set; }
+    }
+    public partial interface IOnOffParameter
+    {
+        dynamic DefaultValue { get; }
+        dynamic Value { get; }
+    }
+    public partial interface IOptimizePresel
+    {
+        bool AnyHighBandFreqsInMeasList(bool p0);
+    }
+    public partial interface IParamOwner
+    {
+        void NotifyParamChange();
+    }
+    public partial interface IParamValueEx
+    {
+    }
+    public partial interface IPopupEventHandlers
+    {
+        bool WaitingForTriggerPopupEnabled { get; set; }
+    }
+    public partial interface IPowerMeterController
+    {
+    }
+    public partial interface IPowerMeterPool
+    {
+        void DeleteCurrentDevice();
+        void SelectDevice();
+        int CurrentDeviceIndex { get; set; }
+    }
+    public partial interface IProgressBar
+    {
+        void AdvanceProgressBar();
+        void ResetProgressBar();
+        void SetProgressMax(int max);
+        void UpdateText();
+    }
+    public partial interface IPulseResultViewModel
+    {
+        int ResultIndex { get; }
+    }
+    public partial interface IPulseScanCollectionProvider
+    {
+        dynamic GetSpectrumScans();
+    }
+    public partial class IqAxisRotationType
+    {
+        public static dynamic Minus135Deg { get; set; }
+        public static dynamic Minus45Deg { get; set; }
+        public static dynamic Minus90Deg { get; set; }
+        public static dynamic Plus135Deg { get; set; }
+        public static dynamic Plus180Deg { get; set; }
+        public static dynamic Plus45Deg { get; set; }
+        public static dynamic Plus90Deg { get; set; }
+        public static dynamic ZeroDeg { get; set; }
+        public IqAxisRotationType() { }
+    }
+    public partial interface IQGateSettingsPanelView
+    {
+    }
+    public partial interface IQpskEvmMarkerHandler
+    {
+        double GetMarkerPosition(int index, bool p1);
+    }
+    public partial interface IQuantityParameter
+    {
+    }
+    public partial interface IRelativeAmplitudeParameterArray
+    {
+        dynamic this[int detectorNum] { get; set; }
+    }
+    public partial interface IResultRecords
+    {
+    }
+    public partial interface IRowDefinition
+    {
+        string CategoryName { get; }
+        bool Enabled { get; }
+        string Name { get; }
+        global::Keysight.XFramework.Presentation.ICategory Parent { get; set; }
+    }
+    public partial interface ISAResourceManager
+    {
+        dynamic GetMessage(string p0);
+    }
+    public partial interface ISAResourceManagerFactory
+    {
+        global::Keysight.XFramework.Presentation.ISAResourceManager GetResourceManager(string p0);
+    }
+    public partial interface ISaveRecallService
+    {
+        void ExportAsDataToFile(global::Agilent.SA.Serialize.DataContainerType formatLimit);
+        string GetDataDefaultDirectory(dynamic ampCorGroup);
+        void ImportDataFromFile(global::Agilent.SA.Serialize.DataContainerType formatLimit);
+    }
+    public partial interface ISaveRecallServiceWpf
+    {
+        void SaveScreenImageToFile(dynamic capturedBitmap, ref string imagesFullFileName, bool p2, out global::System.Exception ex);
+    }
+    public partial interface IScatterPlotMarkerDataHandler
+    {
+        double GetScatterPlotMarkerAbsXPosition(int index);
+        double GetScatterPlotMarkerAbsYPosition(int index);
+        double GetScatterPlotMarkerScpiX(int index);
+        double GetScatterPlotMarkerScpiY(int index);
+    }
+    public partial class IsDirty
+    {
+        public static bool Value { get; set; }
+        public IsDirty() { }
+    }
+    public partial interface ISelectorSettingsPanel
+    {
+        bool SelectorVisible { get; }
+    }
+    public partial interface ISemDataDictionary
+    {
+    }
+    public partial interface ISkinService
+    {
+        event global::System.EventHandler SkinsChanged;
+    }
+    public partial interface IStateManager
+    {
+        void Preset(dynamic mode);
+        void RecallState(string p0);
+        void SaveState(string p0, dynamic instrument);
+    }
+    public partial interface IStringParameter
+    {
+        dynamic Value { get; set; }
+    }
+    public partial interface IStringParameterArray
+    {
+        dynamic this[int j] { get; set; }
+    }
+    public partial interface ISwitchableParameter
+    {
+        int ActiveParameterIndex { get; set; }
+        string FormattedValue { get; }
+        dynamic Value { get; }
+    }
+    public partial interface ISwitchableParameterArray
+    {
+        dynamic this[int index] { get; set; }
+    }
+    public partial interface ISynchronizedSADisplay
+    {
+    }
+    public partial interface ISystemApplication
+    {
+        string Model { get; }
+    }
+    public partial interface ISystemDataService
+    {
+        dynamic DataDictionary { get; }
+    }
+    public partial interface ITableColumn
+    {
+        string Name { get; }
+    }
+    public partial interface ITableRow
+    {
+        dynamic this[string valueColumnName] { get; set; }
+        dynamic Values { get; }
+    }
+    public partial interface ITemperatureParameter
+    {
+        string FormattedValue { get; }
+    }
+    public partial interface ITimeFreqParameterArray
+    {
+        dynamic this[int index] { get; set; }
+    }
+    public partial interface ITimeOfDayParameter
+    {
+    }
+    public partial interface ITouchableBarHandler
+    {
+    }
+    public partial interface ITouchableCircleHandler
+    {
+    }
+    public partial interface ITraceGestureControllerHost
+    {
+    }
+    public partial interface ITracesGestureCallback
+    {
+    }
+    public partial interface ITraceView
+    {
+        bool IsConnectedWithCtrl { get; }
+        bool IsMkrFreq { get; }
+    }
+    public partial interface IUiDispatchService
+    {
+        void ConditionalDispatch(global::System.Action action);
+    }
+    public partial interface IUiServiceProvider
+    {
+        TM0 Get<TM0>();
+    }
+    public partial interface IUncertCalcResults
+    {
+        event global::System.EventHandler TracesUpdated;
+        bool IntCalValid { get; }
+    }
+    public partial interface IUndoRedoUnit
+    {
+    }
+    public partial interface IUpdateControl
+    {
+        bool StopUpdate { get; set; }
+    }
+    public partial interface IViewController
+    {
+    }
+    public partial interface IViewData
+    {
+        dynamic Values { get; }
+    }
+    public partial interface IViewInfo
+    {
+        bool IsClonedForEdit { get; }
+        bool IsSelectable { get; }
+        bool IsUserGen { get; }
+        string Label { get; }
+        dynamic Name { get; }
+    }
+    public partial interface IViewModel
+    {
+        dynamic Dispose();
+        void ReParent(dynamic p0, dynamic p1);
+        global::System.Collections.Generic.List<dynamic> ChildViewModels { get; }
+        dynamic Description { get; }
+        global::Keysight.XFramework.Presentation.IViewModel Parent { get; }
+        dynamic ViewLocator { get; }
+    }
+    public partial interface IViewModelEx
+    {
+        global::Data.Name Name { get; }
+    }
+    public partial interface IViewServices
+    {
+        dynamic ServiceContext { get; }
+    }
+    public partial interface IViewTable
+    {
+        int Count { get; }
+    }
+    public partial interface IViewValueLifecycleNotifications
+    {
+        void Attach();
+        void Detach();
+    }
+    public partial interface IViewValueLifecycleStatus
+    {
+    }
+    public partial interface IViewValueServices
+    {
+    }
+    public partial interface IVmaLimitsHandler
+    {
+    }
+    public partial interface IXYTableUndoRedoManager
+    {
+    }
+    public partial interface IZoomRectangleGestureCallback
+    {
+    }
+    public partial class KeyboardLayout
+    {
+        public static dynamic BoxKeyboard { get; set; }
+        public static dynamic FourU { get; set; }
+        public KeyboardLayout() { }
+    }
+    public partial class KeyName
+    {
+        public static dynamic RF_PRESELECTOR_AVAIL { get; set; }
+        public KeyName() { }
+    }
+    public partial class Keys
+    {
+        public static dynamic Context { get; set; }
+        public static dynamic DetectorAnnotation { get; set; }
+        public static dynamic DUT { get; set; }
+        public static dynamic LTE { get; set; }
+        public static dynamic MasksFileActionSetting { get; set; }
+        public static dynamic MeasData { get; set; }
+        public static dynamic POIAnnotation { get; set; }
+        public static string RecallMaskSaveRecallPanel { get; set; }
+        public static string SaveMaskSaveRecallPanel { get; set; }
+        public Keys() { }
+    }
+    public partial class KeyStrings
+    {
+        public static dynamic CenterFrequency { get; set; }
+        public KeyStrings() { }
+    }
+    public partial class LabelStatus
+    {
+        public static int noLabel { get; set; }
+        public LabelStatus() { }
+    }
+    public partial class LanIdentifyState
+    {
+        public static global::Keysight.XFramework.Presentation.LanIdentifyState off { get; set; }
+        public static global::Keysight.XFramework.Presentation.LanIdentifyState on { get; set; }
+        public LanIdentifyState() { }
+    }
+    public enum LanStatus
+    {
+        Identify = 0,
+        Normal = 1,
+        Off = 2,
+    }
+    public partial class LanStatusDetect
+    {
+        public LanStatusDetect(global::System.Action onLanStatusUpdate) { }
+        public LanStatusDetect() { }
+    }
+    public partial class LanStatusManager
+    {
+        public static void AddLanStatusNotifications(global::Keysight.XFramework.Presentation.LanStatusDetect p0) { }
+        public static void RemoveLanStatusNotifications(global::Keysight.XFramework.Presentation.LanStatusDetect p0) { }
+        public static dynamic CurrentLanStatus { get; set; }
+        public LanStatusManager() { }
+    }
+    public enum LayoutChange
+    {
+        RecentLayouts = 0,
+        RefreshAll = 1,
+        RefreshLayoutRelated = 2,
+        SingleSelection = 3,
+        WindowSelection = 4,
+    }
+    public partial class LayoutEventArgs
+    {
+        public virtual dynamic LayoutChange { get; set; }
+        public LayoutEventArgs() { }
+    }
+    public partial class LegacyAttenuationOffset
+    {
+        public LegacyAttenuationOffset() { }
+    }
+    public partial class LegacyCommandLogMode
+    {
+        public LegacyCommandLogMode() { }
+    }
+    public enum LegacyEmulationMode
+    {
+        HP8560E = 0,
+        HP8561E = 1,
+        HP8562E = 2,
+        HP8563E = 3,
+        HP8564E = 4,
+        HP8565E = 5,
+        HP8566A = 6,
+        HP8566B = 7,
+        HP8568A = 8,
+        HP8568B = 9,
+        PE4 = 10,
+        PE5 = 11,
+        PE6 = 12,
+        PE7 = 13,
+        PE8 = 14,
+        PE9 = 15,
+        PG1 = 16,
+        PG2 = 17,
+        PG3 = 18,
+        PG4 = 19,
+    }
+    public partial class LegacyRBWVBWLimit
+    {
+        public LegacyRBWVBWLimit() { }
+    }
+    public partial class LegacySweepTimeRule
+    {
+        public LegacySweepTimeRule() { }
+    }
+    public partial class LegacySwpTimeLimit
+    {
+        public LegacySwpTimeLimit() { }
+    }
+    public partial class LEPhyEnum
+    {
+        public static dynamic Le1M { get; set; }
+        public static dynamic Le2M { get; set; }
+        public static dynamic LeCoded { get; set; }
+        public LEPhyEnum() { }
+    }
+    public partial class LicenseHandlerHelper
+    {
+        public static dynamic GetLicenseHandler() => default;
+        public LicenseHandlerHelper() { }
+    }
+    public partial class Limit
+    {
+        public virtual dynamic MarginY { get; set; }
+        public virtual dynamic PassFail { get; set; }
+        public virtual bool RelToRL { get; set; }
+        public virtual dynamic TraceNum { get; set; }
+        public virtual bool Upper { get; set; }
+        public Limit() { }
+    }
+    public partial class LimitMaskType
+    {
+        public LimitMaskType() { }
+    }
+    public partial class LimitPassEnum
+    {
+        public static dynamic Fail { get; set; }
+        public static dynamic FailMargin { get; set; }
+        public static dynamic LIMIT_FAIL { get; set; }
+        public static dynamic LIMIT_FAIL_MARGIN { get; set; }
+        public static dynamic LIMIT_PASS { get; set; }
+        public static dynamic LimitAndMarginPass { get; set; }
+        public static dynamic LimitFail { get; set; }
+        public static dynamic LimitPassEnumFail { get; set; }
+        public static dynamic LimitPassEnumFailMargin { get; set; }
+        public static dynamic LimitPassEnumPass { get; set; }
+        public static dynamic LimitPassMarginFail { get; set; }
+        public static dynamic Margin { get; set; }
+        public static dynamic Pass { get; set; }
+        public LimitPassEnum() { }
+    }
+    public partial class LimitState
+    {
+        public static dynamic Line { get; set; }
+        public static dynamic Manual { get; set; }
+        public static dynamic Standard { get; set; }
+        public static dynamic Table { get; set; }
+        public LimitState() { }
+    }
+    public partial class LimitType
+    {
+        public static dynamic LimitFixed { get; set; }
+        public static dynamic LimitRelative { get; set; }
+        public static global::Keysight.XFramework.Presentation.LimitType Lower { get; set; }
+        public static dynamic Off { get; set; }
+        public static global::Keysight.XFramework.Presentation.LimitType Upper { get; set; }
+        public LimitType() { }
+    }
+    public partial class LimitXReference
+    {
+        public static dynamic LimitXRefRelativeToFrequency { get; set; }
+        public static dynamic LimitXRefRelativeToSymbol { get; set; }
+        public static dynamic LimitXRefRelativeToSymbolClock { get; set; }
+        public LimitXReference() { }
+    }
+    public enum LimitXUnit
+    {
+        LimitXUnitFreq = 0,
+        LimitXUnitSymbol = 1,
+        LimitXUnitTime = 2,
+    }
+    public enum LimitYUnit
+    {
+        LimitYUnitDB = 0,
+        LimitYUnitDBM = 1,
+        LimitYUnitDegree = 2,
+        LimitYUnitFreq = 3,
+        LimitYUnitNone = 4,
+        LimitYUnitPercent = 5,
+        LimitYUnitTime = 6,
+        LimitYUnitVolt = 7,
+    }
+    public enum LISNType
+    {
+        _50OHM = 0,
+        ENV216 = 1,
+        ESH2Z5 = 2,
+        None = 3,
+    }
+    public partial class ListElementBooleanParamValue
+    {
+        public ListElementBooleanParamValue(string p0, global::Keysight.SA.Data.IListParameter list, int index, global::Keysight.SA.Data.IBooleanParameter p3) { }
+        public virtual global::System.Action TrueLabelFunc { get; set; }
+        public ListElementBooleanParamValue() { }
+    }
+    public partial class ListElementNumericParamValue
+    {
+        public ListElementNumericParamValue(object leftFrequencyAnnotationName, object startFreqListParam, int p2, global::Keysight.SA.Data.INumericParameter p3) { }
+        public virtual dynamic Converter { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public virtual dynamic Units { get; set; }
+        public ListElementNumericParamValue() { }
+    }
+    public partial class ListParameterArray : global::Keysight.SA.Data.IListParameterArray
+    {
+        public virtual int Size { get; set; }
+        public ListParameterArray() { }
+        int global::Keysight.SA.Data.IListParameterArray.Size { get => default; }
+        dynamic global::Keysight.SA.Data.IListParameterArray.this[int i] { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IListParameterArray.Value { get => default; }
+    }
+    public partial class ListParamNotifier : global::System.Collections.Specialized.INotifyCollectionChanged
+    {
+        event global::System.Collections.Specialized.NotifyCollectionChangedEventHandler global::System.Collections.Specialized.INotifyCollectionChanged.CollectionChanged { add { } remove { } }
+        public ListParamNotifier(global::Keysight.XFramework.Presentation.ListParamValue yListParam) { }
+        public ListParamNotifier() { }
+    }
+    public partial class ListParamValue
+    {
+        public ListParamValue(object compositeY, object symbolListName) { }
+        public ListParamValue(global::Keysight.SA.Data.IListParameter limitY) { }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual dynamic Value { get; set; }
+        public ListParamValue() { }
+    }
+    public partial class ListValueUtil
+    {
+        public static void Copy(dynamic value, ref global::Keysight.SA.Data.SpannedArray<float> iVector) { }
+        public static void Copy<TM0, TM1>(dynamic value, ref global::Keysight.SA.Data.SpannedArray<float> iTrace) { }
+        public ListValueUtil() { }
+    }
+    public partial class LocalActionValue
+    {
+        public LocalActionValue(string p0) { }
+        public virtual global::System.Action Action { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public LocalActionValue() { }
+    }
+    public partial class LocalBoolCommand
+    {
+        public LocalBoolCommand() { }
+    }
+    public partial class LocalBoolValue
+    {
+        public LocalBoolValue(string detectedStatusImage) { }
+        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
+        public virtual bool Default { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual bool Value { get; set; }
+        public LocalBoolValue() { }
+    }
+    public partial class LocalDataTable
+    {
+        public LocalDataTable(string tableName) { }
+        public virtual dynamic this[int i, string waveform] { get => default; set { } }
+        public virtual dynamic AddBand(global::Keysight.XFramework.Presentation.TableBand worstFreq) => default;
+        public virtual void AddColumn(dynamic manufactureColumn) { }
+        public virtual void CancelNewRow() { }
+        public virtual void FocusCurrentCell() { }
+        public virtual void InsertNewRowAt(int p0) { }
+        public virtual void Refresh() { }
+        public virtual dynamic RefreshMetadata() => default;
+        public virtual void RemoveAt(int p0, int p1) { }
+        public virtual void RemoveAt(int value) { }
+        public virtual dynamic Columns { get; set; }
+        public virtual dynamic CurrentCell { get; set; }
+        public virtual global::System.EventHandler<dynamic> DeleteAction { get; set; }
+        public virtual dynamic ModelCollectionChangedNotifier { get; set; }
+        public virtual bool ModelVirtualization { get; set; }
+        public virtual string Name { get; set; }
+        public virtual global::System.EventHandler<dynamic> NewRowCommitAction { get; set; }
+        public virtual bool NewRowExists { get; set; }
+        public virtual global::System.Action<global::Keysight.XFramework.Presentation.IViewTable, global::Keysight.XFramework.Presentation.ITableRow, int> NewRowInitializationAction { get; set; }
+        public virtual dynamic RowCache { get; set; }
+        public virtual int RowCount { get; set; }
+        public virtual global::System.Func<int> RowCountFunction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> RowIsVisibleFunc { get; set; }
+        public virtual int SelectedRowIndex { get; set; }
+        public virtual dynamic SelectedRowIndexValue { get; set; }
+        public virtual dynamic SourceSyncRoot { get; set; }
+        public virtual global::System.Action UpdateResultSource { get; set; }
+        public virtual bool UseResetWhenRowSizeIsChanged { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public LocalDataTable() { }
+        public partial class TableCollectionChangedNotifier : global::Keysight.XFramework.Presentation.TableCollectionChangedNotifier
+        {
+            public virtual void Reset() { }
+            public TableCollectionChangedNotifier() { }
+        }
+    }
+    public partial class LocalDataTableDetailControls : global::System.Windows.Controls.Control
+    {
+        public static readonly global::System.Windows.DependencyProperty HeaderProperty = global::System.Windows.DependencyProperty.Register("Header", typeof(object), typeof(LocalDataTableDetailControls));
+        public dynamic Header { get => (dynamic)GetValue(HeaderProperty); set => SetValue(HeaderProperty, value); }
+        public static readonly global::System.Windows.DependencyProperty IsColumnHeadersVisibleProperty = global::System.Windows.DependencyProperty.Register("IsColumnHeadersVisible", typeof(object), typeof(LocalDataTableDetailControls));
+        public dynamic IsColumnHeadersVisible { get => (dynamic)GetValue(IsColumnHeadersVisibleProperty); set => SetValue(IsColumnHeadersVisibleProperty, value); }
+        public static readonly global::System.Windows.DependencyProperty UsageProperty = global::System.Windows.DependencyProperty.Register("Usage", typeof(object), typeof(LocalDataTableDetailControls));
+        public dynamic Usage { get => (dynamic)GetValue(UsageProperty); set => SetValue(UsageProperty, value); }
+        public LocalDataTableDetailControls() { }
+    }
+    public partial class LocalDoubleValue
+    {
+        public LocalDoubleValue(string p0) { }
+        public virtual dynamic Value { get; set; }
+        public LocalDoubleValue() { }
+    }
+    public partial class LocalDoubleValueEx
+    {
+        public LocalDoubleValueEx(string p0) { }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<double>> Modifier { get; set; }
+        public virtual dynamic Value { get; set; }
+        public LocalDoubleValueEx() { }
+    }
+    public partial class LocalEnumValue<T0>
+    {
+        public LocalEnumValue(string selectedFormatValueKey) { }
+        public virtual dynamic Converter { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Action<global::Agilent.SA.Measurements.DDemod.TraceDataType> OnChange { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual dynamic Values { get; set; }
+        public LocalEnumValue() { }
+    }
+    public partial class LocalEnumValueEx<T0>
+    {
+        public virtual global::Keysight.XFramework.Presentation.NavigationService Values { get; set; }
+        public LocalEnumValueEx(string p0) { }
+        public virtual dynamic Converter { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual dynamic Modifier { get; set; }
+        public virtual global::System.Action<string> OnChange { get; set; }
+        public virtual dynamic Value { get; set; }
+        public LocalEnumValueEx() { }
+    }
+    public partial class LocalLabel : global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.ILabel
+    {
+        public LocalLabel(object basicConfig) { }
+        public virtual void RefreshMetadata() { }
+        public virtual dynamic IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public LocalLabel() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+        global::System.Func<dynamic> global::Keysight.XFramework.Presentation.ILabel.LabelFunc { get => default; set { } }
+        string global::Keysight.XFramework.Presentation.ILabel.Value { get => default; set { } }
+    }
+    public partial class LocalNumericValue
+    {
+        public LocalNumericValue() { }
+    }
+    public partial class LocalStringValue
+    {
+        public LocalStringValue(object key) { }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Func<object> StyleFunc { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public LocalStringValue() { }
+    }
+    public partial class LocalStringValueEx
+    {
+        public LocalStringValueEx(string p0) { }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public LocalStringValueEx() { }
+    }
+    public partial class LogicalOperatorParamValue
+    {
+        public LogicalOperatorParamValue() { }
+    }
+    public partial class LogPlotLimit
+    {
+        public virtual dynamic PassFail { get; set; }
+        public virtual bool ResultTraceDisplayOn { get; set; }
+        public virtual int ResultTraceIndex { get; set; }
+        public LogPlotLimit() { }
+    }
+    public partial class LogPlotListValue : global::Keysight.SA.Data.SAListValue
+    {
+        public LogPlotListValue(double[] p0) { }
+        public virtual dynamic Length { get; set; }
+        public virtual dynamic StartOffset { get; set; }
+        public virtual dynamic StopOffset { get; set; }
+        public LogPlotListValue() { }
+    }
+    public partial class LogPlotMeasurement
+    {
+        public static bool HasDdsLoopLo(dynamic data) => default;
+        public LogPlotMeasurement() { }
+    }
+    public partial class LOModeUtilities
+    {
+        public static dynamic PhaseNoiseOptimizationIsAvailable { get; set; }
+        public LOModeUtilities() { }
+    }
+    public partial class LossCompMode
+    {
+        public static global::Keysight.XFramework.Presentation.LossCompMode Fixed { get; set; }
+        public static global::Keysight.XFramework.Presentation.LossCompMode Off { get; set; }
+        public LossCompMode() { }
+    }
+    public partial class LowNoisePathLockEnum
+    {
+        public static dynamic LOCK_OFF { get; set; }
+        public static dynamic LOCK_ON { get; set; }
+        public static dynamic NORM { get; set; }
+        public LowNoisePathLockEnum() { }
+    }
+    public partial class LPFilter
+    {
+        public static dynamic Hold { get; set; }
+        public static dynamic lpf100kHz { get; set; }
+        public static dynamic lpf15kHz { get; set; }
+        public static dynamic lpf300Hz { get; set; }
+        public static dynamic lpf300kHz { get; set; }
+        public static dynamic lpf30kHz { get; set; }
+        public static dynamic lpf3kHz { get; set; }
+        public static dynamic lpf80kHz { get; set; }
+        public static dynamic lpfManual2 { get; set; }
+        public static dynamic lpfOff { get; set; }
+        public static dynamic Manual { get; set; }
+        public LPFilter() { }
+    }
+    public partial class LPSUtil
+    {
+        public static dynamic GetResultCategories(dynamic data) => default;
+        public LPSUtil() { }
+    }
+    public partial class LteAdvCarrierAllocType
+    {
+        public static global::Keysight.XFramework.Presentation.LteAdvCarrierAllocType Contiguous { get; set; }
+        public static global::Keysight.XFramework.Presentation.LteAdvCarrierAllocType FragmentedCarriers { get; set; }
+        public LteAdvCarrierAllocType() { }
+    }
+    public partial class LteAdvEvmParamsChecker
+    {
+        public static dynamic IsLteAdvLicensed(dynamic p0) => default;
+        public static dynamic IsNBIoT_eMTCLicensed(dynamic p0) => default;
+        public LteAdvEvmParamsChecker() { }
+    }
+    public partial class LteAdvNameStrings
+    {
+        public static global::System.Collections.Generic.List<dynamic> LteAdvPowerMeasParamSet { get; set; }
+        public LteAdvNameStrings() { }
+    }
+    public partial class LteAdvUtils
+    {
+        public static bool CheckEnhancedLicense(dynamic nbIot) => default;
+        public static dynamic GetOffsetFreqOrFrequencyLabel(dynamic carrierFrequencyType) => default;
+        public static dynamic GetOffsetOrAbsoluteFrequency(dynamic carrierFrequencyType, dynamic carrierFreqOffset, dynamic carrierFrequency) => default;
+        public static dynamic GetTotalPowerHeader(int i) => default;
+        public LteAdvUtils() { }
+    }
+    public partial class LteAFormatType
+    {
+        public static dynamic F1 { get; set; }
+        public LteAFormatType() { }
+    }
+    public partial class LteCcViewModel
+    {
+        public LteCcViewModel(object viewData, object p1, object p2, object serviceContext) { }
+        public LteCcViewModel() { }
+    }
+    public partial class LteCellIdMode
+    {
+        public static dynamic Auto { get; set; }
+        public LteCellIdMode() { }
+    }
+    public partial class LteCevmMeasurementMethod
+    {
+        public LteCevmMeasurementMethod() { }
+    }
+    public partial class LteCevmUlSyncType
+    {
+        public static global::Keysight.XFramework.Presentation.LteCevmUlSyncType PilotTones { get; set; }
+        public LteCevmUlSyncType() { }
+    }
+    public partial class LteCurrentTxNbType
+    {
+        public static dynamic Transmit1 { get; set; }
+        public LteCurrentTxNbType() { }
+    }
+    public partial class LteCyclicDelayDiversity
+    {
+        public LteCyclicDelayDiversity() { }
+    }
+    public partial class LteDwGPUpConfigType
+    {
+        public LteDwGPUpConfigType() { }
+    }
+    public partial class LteEqTraining
+    {
+        public static global::Keysight.XFramework.Presentation.LteEqTraining Automatic { get; set; }
+        public LteEqTraining() { }
+    }
+    public partial class LteEvmMeasurementType
+    {
+        public static dynamic StrDemodPuschArrayActive { get; set; }
+        public static dynamic StrDemodPuschArrayActiveAuto { get; set; }
+        public static dynamic StrDemodPuschArrayAutoSync { get; set; }
+        public static dynamic StrDemodPuschArrayAutoSyncAuto { get; set; }
+        public static dynamic StrDemodPuschArrayBoost { get; set; }
+        public static dynamic StrDemodPuschArrayBoostAuto { get; set; }
+        public static dynamic StrDemodPuschArrayBoostCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayCount { get; set; }
+        public static dynamic StrDemodPuschArrayCSFieldFromDCI { get; set; }
+        public static dynamic StrDemodPuschArrayCSFieldFromDCIAuto { get; set; }
+        public static dynamic StrDemodPuschArrayDeltaSS { get; set; }
+        public static dynamic StrDemodPuschArrayDeltaSSAuto { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsAlpha { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsAlphaAuto { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsAlphaCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsGroup { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsGroupAuto { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsGroupCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsPower { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsPowerAuto { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsPowerCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsSeq { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsSeqAuto { get; set; }
+        public static dynamic StrDemodPuschArrayDmrsSeqCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayFreqHopNsb { get; set; }
+        public static dynamic StrDemodPuschArrayFreqHopNsbAuto { get; set; }
+        public static dynamic StrDemodPuschArrayFreqHopOffset { get; set; }
+        public static dynamic StrDemodPuschArrayFreqHopOffsetAuto { get; set; }
+        public static dynamic StrDemodPuschArrayFreqHopping { get; set; }
+        public static dynamic StrDemodPuschArrayFreqHoppingAuto { get; set; }
+        public static dynamic StrDemodPuschArrayIndex { get; set; }
+        public static dynamic StrDemodPuschArrayLayerIdx { get; set; }
+        public static dynamic StrDemodPuschArrayLayerIdxAuto { get; set; }
+        public static dynamic StrDemodPuschArrayMirroring { get; set; }
+        public static dynamic StrDemodPuschArrayMirroringCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayModType { get; set; }
+        public static dynamic StrDemodPuschArrayModTypeAuto { get; set; }
+        public static dynamic StrDemodPuschArrayModTypeCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayNDmrs1 { get; set; }
+        public static dynamic StrDemodPuschArrayNDmrs1Auto { get; set; }
+        public static dynamic StrDemodPuschArrayNDmrs2 { get; set; }
+        public static dynamic StrDemodPuschArrayNDmrs2Auto { get; set; }
+        public static dynamic StrDemodPuschArrayOCC { get; set; }
+        public static dynamic StrDemodPuschArrayOCCAuto { get; set; }
+        public static dynamic StrDemodPuschArrayRbEnd { get; set; }
+        public static dynamic StrDemodPuschArrayRbEndAuto { get; set; }
+        public static dynamic StrDemodPuschArrayRbEndCoupled { get; set; }
+        public static dynamic StrDemodPuschArrayRbStart { get; set; }
+        public static dynamic StrDemodPuschArrayRbStartAuto { get; set; }
+        public static dynamic StrDemodPuschArrayRbStartCoupled { get; set; }
+        public static dynamic StrDemodPuschArraySyncSlot { get; set; }
+        public static dynamic StrDemodPuschArraySyncSlotAuto { get; set; }
+        public static dynamic StrDemodPuschArrayUseChParams { get; set; }
+        public static dynamic StrDemodPuschArrayUseChParamsAuto { get; set; }
+        public static dynamic StrDemodPuschArrayUseCSFromDCI { get; set; }
+        public static dynamic StrDemodPuschArrayUseCSFromDCIAuto { get; set; }
+        public static dynamic StrDemodPuschSlotBoost { get; set; }
+        public static dynamic StrDemodPuschSlotDmrsAlpha { get; set; }
+        public static dynamic StrDemodPuschSlotDmrsGroup { get; set; }
+        public static dynamic StrDemodPuschSlotDmrsPower { get; set; }
+        public static dynamic StrDemodPuschSlotDmrsSeq { get; set; }
+        public static dynamic StrDemodPuschSlotMirroring { get; set; }
+        public static dynamic StrDemodPuschSlotModType { get; set; }
+        public static dynamic StrDemodPuschSlotRbEnd { get; set; }
+        public static dynamic StrDemodPuschSlotRbStart { get; set; }
+        public static dynamic StrDemodPuschSlotStart { get; set; }
+        public LteEvmMeasurementType() { }
+    }
+    public partial class LteEvmMinimization
+    {
+        public static global::Keysight.XFramework.Presentation.LteEvmMinimization Auto { get; set; }
+        public LteEvmMinimization() { }
+    }
+    public partial class LteEvmWindowLength
+    {
+        public static global::Keysight.XFramework.Presentation.LteEvmWindowLength AutoOptimize { get; set; }
+        public LteEvmWindowLength() { }
+    }
+    public partial class LteFddLocationType
+    {
+        public static dynamic Lower { get; set; }
+        public static dynamic Upper { get; set; }
+        public LteFddLocationType() { }
+    }
+    public partial class LteFrameIndexNum
+    {
+        public static dynamic FrameIndex1 { get; set; }
+        public LteFrameIndexNum() { }
+    }
+    public partial class LteMeasStandardViewModel
+    {
+        public LteMeasStandardViewModel(object viewData, object p1, object p2, object serviceContext) { }
+        public LteMeasStandardViewModel() { }
+    }
+    public partial class LteOcc
+    {
+        public LteOcc() { }
+    }
+    public partial class LteOsIndexType
+    {
+        public static dynamic OS6 { get; set; }
+        public LteOsIndexType() { }
+    }
+    public partial class LteParamNames
+    {
+        public static dynamic NumComponentCarriers { get; set; }
+        public LteParamNames() { }
+    }
+    public partial class LtePDCCHDecodeType
+    {
+        public static global::Keysight.XFramework.Presentation.LtePDCCHDecodeType Auto { get; set; }
+        public LtePDCCHDecodeType() { }
+    }
+    public partial class LteRadioViewModel
+    {
+        public LteRadioViewModel(object viewData, object p1, object p2, object serviceContext) { }
+        public LteRadioViewModel() { }
+    }
+    public partial class LteStandards
+    {
+        public static global::Keysight.XFramework.Presentation.LteStandards NbIot { get; set; }
+        public LteStandards() { }
+    }
+    public partial class LteSymbolTimeAdj
+    {
+        public static global::Keysight.XFramework.Presentation.LteSymbolTimeAdj UserSpecified { get; set; }
+        public LteSymbolTimeAdj() { }
+    }
+    public partial class LteSyncType
+    {
+        public static global::Keysight.XFramework.Presentation.LteSyncType LteSyncTypeEPDCCH { get; set; }
+        public static global::Keysight.XFramework.Presentation.LteSyncType PSync { get; set; }
+        public LteSyncType() { }
+    }
+    public partial class LteUlDlAllocationType
+    {
+        public LteUlDlAllocationType() { }
+    }
+    public partial class MAMarker
+    {
+        public static bool CheckMaMAvailable(bool p0) => default;
+        public MAMarker() { }
+    }
+    public partial class MarkerBandCalc
+    {
+        public static dynamic Mean { get; set; }
+        public static dynamic Rms { get; set; }
+        public MarkerBandCalc() { }
+    }
+    public partial class MarkerCommon
+    {
+        public static bool IsTraceSpecOrSpecAvg(int traceNumber) => default;
+        public MarkerCommon() { }
+    }
+    public partial class MarkerDataHandler
+    {
+        public virtual dynamic GetMarkerType(int index) => default;
+        public MarkerDataHandler() { }
+    }
+    public partial class MarkerDepInfos
+    {
+        public MarkerDepInfos() { }
+        public enum MarkerType
+        {
+            Band = 0,
+            Delta = 1,
+            DELTA_PAIR = 2,
+            DeltaFixed = 3,
+            Fix = 4,
+            Fixed = 5,
+            Function = 6,
+            MarkerDelta = 7,
+            Noise = 8,
+            Normal = 9,
+            Off = 10,
+            OffsetNormalRef = 11,
+            On = 12,
+            op_from_int = 13,
+            Ref = 14,
+            Reference = 15,
+            Span = 16,
+            Table = 17,
+            TimeCorrelatedDelta = 18,
+            TMKR = 19,
+            Trace = 20,
+            TraceOff = 21,
+            TraceRef = 22,
+        }
+    }
+    public partial class MarkerDisplayInfo
+    {
+        public virtual global::System.Collections.Generic.IEnumerable<int> GetBandMarkerIndexesAt(global::System.Windows.Point position) => default;
+        public virtual global::System.Collections.Generic.IEnumerable<int> GetMarkerIndexesAt(global::System.Windows.Point position) => default;
+        public MarkerDisplayInfo() { }
+    }
+    public partial class MarkerFunctionUtils
+    {
+        public virtual void UpdateBandLeftOnBandLeftDisplayValueChanged(dynamic data) { }
+        public virtual void UpdateBandRightOnBandRightDisplayValueChanged(dynamic data) { }
+        public virtual void UpdateBandSpanOnBandSpanDisplayValueChanged(dynamic data) { }
+        public virtual void UpdateMarkerXOnMarkerXDisplayValueChanged(dynamic data) { }
+        public MarkerFunctionUtils() { }
+    }
+    public partial class MarkerPolar
+    {
+        public static dynamic Polar { get; set; }
+        public static dynamic Rect { get; set; }
+        public MarkerPolar() { }
+    }
+    public partial class MarkerTraceEnum
+    {
+        public static dynamic Graph1 { get; set; }
+        public static dynamic Graph2 { get; set; }
+        public static dynamic Graph3 { get; set; }
+        public static dynamic Trace1 { get; set; }
+        public static dynamic Trace2 { get; set; }
+        public static dynamic Trace3 { get; set; }
+        public static global::Keysight.XFramework.Presentation.MarkerTraceEnum TraceMarker1 { get; set; }
+        public static dynamic TraceOne { get; set; }
+        public static dynamic TracePrimary { get; set; }
+        public static dynamic TraceQuaternary { get; set; }
+        public static dynamic TraceQuinary { get; set; }
+        public static dynamic TraceSecondary { get; set; }
+        public static dynamic TraceSenary { get; set; }
+        public static dynamic TraceTertiary { get; set; }
+        public static dynamic TraceThree { get; set; }
+        public static dynamic TraceTwo { get; set; }
+        public MarkerTraceEnum() { }
+    }
+    public partial class MarkerTraces
+    {
+        public static dynamic Result { get; set; }
+        public static dynamic Spectrum { get; set; }
+        public MarkerTraces() { }
+    }
+    public partial class MarkerTraceType_GsmEdge
+    {
+        public static dynamic Fall { get; set; }
+        public static dynamic MaxHold { get; set; }
+        public static dynamic MinHold { get; set; }
+        public static dynamic RfEnvelope { get; set; }
+        public static dynamic Rise { get; set; }
+        public MarkerTraceType_GsmEdge() { }
+    }
+    public partial class MarkerYParameter : global::Keysight.XFramework.Presentation.IMarkerYParameter
+    {
+        public virtual global::Keysight.SA.Data.IAmplitudeUnitParameter AmplitudeUnit { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual global::Keysight.SA.Data.IImpedanceParameter Impedance { get; set; }
+        public virtual bool NanAllowed { get; set; }
+        public MarkerYParameter() { }
+        string global::Keysight.XFramework.Presentation.IMarkerYParameter.FormatString { get => default; set { } }
+        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.Value { get => default; set { } }
+        bool global::Keysight.XFramework.Presentation.IMarkerYParameter.NoUnitTranslation { get => default; set { } }
+        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.FormattedValue { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.Impedance { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.AmplitudeUnit { get => default; }
+    }
+    public enum MAXFFTWidth
+    {
+        Auto = 0,
+        I168kHz = 1,
+        I18MHz = 2,
+        I25MHz = 3,
+        I29kHz = 4,
+        I32MHz = 5,
+        I412kHz = 6,
+        I44MHz = 7,
+        I4kHz = 8,
+        IMax = 9,
+        IMix = 10,
+    }
+    public partial class MaxHoldTimeType
+    {
+        public MaxHoldTimeType() { }
+    }
+    public partial class MaximumBandPower
+    {
+        public static dynamic RowIndex { get; set; }
+        public MaximumBandPower() { }
+    }
+    public partial class MaxMixerLevelRule
+    {
+        public static dynamic Compression { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic TOI { get; set; }
+        public MaxMixerLevelRule() { }
+    }
+    public partial class McCarrierFreqType
+    {
+        public static dynamic Absolute { get; set; }
+        public static dynamic Offset { get; set; }
+        public McCarrierFreqType() { }
+    }
+    public partial class MccMeasComponentCarrier
+    {
+        public static dynamic PCC { get; set; }
+        public MccMeasComponentCarrier() { }
+    }
+    public enum McPowerResultsSelection
+    {
+        McPowerResultsSelection_Both = 0,
+        McPowerResultsSelection_Normal = 1,
+        OuterAndInner = 2,
+        OuterOnly = 3,
+    }
+    public partial class McViewSelection
+    {
+        public static global::Keysight.XFramework.Presentation.McViewSelection CarrierInfo { get; set; }
+        public McViewSelection() { }
+    }
+    public partial class MeasAdvancedPanelView
+    {
+        public MeasAdvancedPanelView() { }
+    }
+    public partial class MeasBarBlockGNarrowView
+    {
+        public MeasBarBlockGNarrowView() { }
+    }
+    public partial class MeasBarMode
+    {
+        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig4U { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig6U { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal4U { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal6U { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma4U { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma6U { get; set; }
+        public MeasBarMode() { }
+    }
+    public partial class MeasConfig
+    {
+        public virtual bool SupportAuxWB { get; set; }
+        public virtual bool SupportSteppedBuckets { get; set; }
+        public MeasConfig() { }
+    }
+    public partial class MeasEnumSupportTable<T0>
+    {
+        public virtual dynamic this[global::Keysight.XFramework.Presentation.AnalogOutMode mode] { get => default; set { } }
+        public MeasEnumSupportTable() { }
+    }
+    public partial class MeasIDConstants
+    {
+        public static string External1TriggerLevel { get; set; }
+        public static string External1TriggerSlope { get; set; }
+        public static dynamic External1TriggerZeroSpanDelayComp { get; set; }
+        public static string External2TriggerLevel { get; set; }
+        public static string External2TriggerSlope { get; set; }
+        public static dynamic External2TriggerZeroSpanDelayComp { get; set; }
+        public MeasIDConstants() { }
+    }
+    public partial class MeasMethodEnum
+    {
+        public static global::Keysight.XFramework.Presentation.MeasMethodEnum Cpower { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasMethodEnum Rfenv { get; set; }
+        public static dynamic RssI { get; set; }
+        public static dynamic Tseq { get; set; }
+        public MeasMethodEnum() { }
+    }
+    public partial class MeasMode
+    {
+        public static global::Keysight.XFramework.Presentation.MeasMode BwxDb { get; set; }
+        public MeasMode() { }
+    }
+    public partial class MeasResultAmpCorrMode
+    {
+        public MeasResultAmpCorrMode() { }
+    }
+    public partial class MeasResultLimitMode
+    {
+        public MeasResultLimitMode() { }
+    }
+    public enum MeasResultOutputFormat
+    {
+        Html = 0,
+        Pdf = 1,
+    }
+    public enum MeasResultScreenMode
+    {
+        Black = 0,
+        Screen = 1,
+        White = 2,
+    }
+    public partial class MeasResultsType
+    {
+        public static dynamic CodePowerTotal { get; set; }
+        public static dynamic Control { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasResultsType Rel { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasResultsType Relative { get; set; }
+        public MeasResultsType() { }
+    }
+    public partial class MeasSetupHardkeyPanelViewDataEx
+    {
+        public static dynamic UnsupportedStandards { get; set; }
+        public MeasSetupHardkeyPanelViewDataEx() { }
+    }
+    public partial class MeasTypeEnum
+    {
+        public static dynamic EnvelopePower { get; set; }
+        public static dynamic RfBurstEnvelopePower { get; set; }
+        public static dynamic RfBurstPhase { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasTypeEnum SlotPhase { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasTypeEnum Threshold { get; set; }
+        public MeasTypeEnum() { }
+    }
+    public partial class MeasTypeSelection
+    {
+        public static dynamic Measured { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasTypeSelection MultiValueComplete { get; set; }
+        public static dynamic Specified { get; set; }
+        public MeasTypeSelection() { }
+    }
+    public partial class MeasurementDataKeys
+    {
+        public static dynamic PausingKey { get; set; }
+        public MeasurementDataKeys() { }
+    }
+    public enum MeasurementDataType
+    {
+        All = 0,
+        AllData = 1,
+        DanDistList = 2,
+        DanTrace = 3,
+        DescriptionWordOnlyInformation = 4,
+        DescriptionWordOnlyInformation_full = 5,
+        FLD = 6,
+        FLDPulseTableData = 7,
+        FscScanTable = 8,
+        FscSignalList = 9,
+        Histogram = 10,
+        Invalid = 11,
+        ListData = 12,
+        LteCaptureData = 13,
+        Measurement = 14,
+        Playback = 15,
+        PulseAmpData = 16,
+        PulsePhaseData = 17,
+        Recording = 18,
+        ReferenceIQData = 19,
+        ScanTableData = 20,
+        SignalList = 21,
+        Trace = 22,
+        TraceData = 23,
+        Traces = 24,
+        Unknown = 25,
+    }
+    public partial class MeasurementInfo
+    {
+        public virtual dynamic CategoryEnableData { get; set; }
+        public virtual string CategoryName { get; set; }
+        public virtual dynamic MeasEnableData { get; set; }
+        public virtual string MeasName { get; set; }
+        public virtual dynamic UpdateMeasNameHandler { get; set; }
+        public virtual dynamic UpdateResultHandler { get; set; }
+        public MeasurementInfo() { }
+    }
+    public partial class MeasurementInfoItemDefinition
+    {
+        public virtual bool Enabled { get; set; }
+        public virtual dynamic EnableData { get; set; }
+        public virtual dynamic UpdateResultHandler { get; set; }
+        public virtual string Value { get; set; }
+        public MeasurementInfoItemDefinition() { }
+    }
+    public enum MeasurementPauseOperator
+    {
+        GreaterThan = 0,
+        GreaterThanOrEqual = 1,
+        IsFalse = 2,
+        IsTrue = 3,
+        LessThan = 4,
+        LessThanOrEqual = 5,
+    }
+    public partial class MeasurementViewModelBase : global::Keysight.XFramework.Presentation.MeasurementViewModelBaseEx
+    {
+        public virtual void RemoveResultSet(global::Keysight.XFramework.Presentation.ResultSetViewModel p0) { }
+        public virtual global::System.Collections.Generic.List<dynamic> HardkeyPanels { get; set; }
+        public virtual dynamic ServiceContext { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public MeasurementViewModelBase() { }
+    }
+    public partial class MeasurementViewModelBaseEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void AllResultsActive() { }
+        protected virtual global::Keysight.XFramework.Presentation.RecallViewModel CreateRecallViewModel(string childName) => default;
+        public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig CreateResultSelectionComboBoxConfig() => default;
+        protected virtual global::Keysight.XFramework.Presentation.SaveViewModel CreateSaveViewModel(string childName) => default;
+        protected virtual void Deactivated(object view) { }
+        protected virtual void Dispose(bool isDisposing) { }
+        protected virtual global::System.Collections.Generic.IEnumerable<string> GetResultNamesToBeDisabled() => default;
+        protected virtual void Initialize() { }
+        public virtual void MeasurementSelected() { }
+        public virtual void MeasurementUnselected() { }
+        protected virtual void OnIsAmpcorGroupBreakChanged() { }
+        protected virtual void OnIsDirtyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e) { }
+        protected virtual void OnLayoutChanged(object sender, global::Keysight.XFramework.Presentation.LayoutEventArgs e) { }
+        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual bool PromptAmpcorGroupBreakMsg() => default;
+        protected virtual void Refresh() { }
+        protected virtual void ResetUserView(global::Keysight.XFramework.Presentation.ResultSetViewModelEx rsvm) { }
+        public virtual void UpdateViewNames() { }
+        public virtual global::System.Collections.Generic.List<object> MarkerModeEntries { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
+        public MeasurementViewModelBaseEx(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic traceVM, bool allowDuplicates) { }
+        public virtual dynamic AddChild(dynamic resultModel) => default;
+        public virtual dynamic AddChild(dynamic measBar, bool addToListView, bool addToResultView) => default;
+        public virtual void AddGateView(dynamic gateVM, dynamic traceResultVM, dynamic carrierInfoVM, string p3) { }
+        public virtual void AddGateView(dynamic gateViewResult, dynamic traceModel, string p2) { }
+        public virtual void AddResultView(dynamic emptyResult) { }
+        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue winDataValue) { }
+        public virtual void AddViews() { }
+        public virtual TM0 GetService<TM0>() => default;
+        public virtual dynamic GetUserViewNames() => default;
+        public virtual dynamic GetViewNames() => default;
+        public virtual void IsFrequencyInputChanged(bool p0) { }
+        public virtual void RecallUserViewState() { }
+        public virtual void RenameUserView() { }
+        public virtual void ReSaveUserView() { }
+        public virtual void ResultsChange() { }
+        public virtual void SaveUserView(bool p0) { }
+        public virtual void SetActiveResultView(string p0, bool p1) { }
+        public virtual dynamic _activeViewNameParam { get; set; }
+        public virtual dynamic _viewAdapter { get; set; }
+        public virtual dynamic _viewData { get; set; }
+        public virtual bool AllResultActive { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
+        public virtual dynamic Data { get; set; }
+        public virtual dynamic DialogService { get; set; }
+        public virtual dynamic Dispatcher { get; set; }
+        public virtual dynamic eBandFunctionType { get; set; }
+        public virtual bool EditModeSupported { get; set; }
+        public virtual global::System.TimeSpan Interval { get; set; }
+        public virtual bool IsMeasurementSelected { get; set; }
+        public virtual global::System.Action MarkerHardkeyPressed { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
+        public virtual dynamic NavigationService { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ShowResultSelection { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public virtual dynamic View { get; set; }
+        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
+        public MeasurementViewModelBaseEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class MeasureMethod
+    {
+        public static global::Keysight.XFramework.Presentation.MeasureMethod JQH9095 { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasureMethod NARROW { get; set; }
+        public static global::Keysight.XFramework.Presentation.MeasureMethod PerAggregateSweep { get; set; }
+        public MeasureMethod() { }
+    }
+    public partial class MeasUtil
+    {
+        public static dynamic StateActionIndex1(global::Agilent.SA.InstInterfaces.IDataDictionary data, dynamic yAutoScale, int iTrc) => default;
+        public static global::Keysight.SA.Data.IParameter StateIndex1(dynamic dataDictionary, dynamic yCoordinate, int p2) => default;
+        public MeasUtil() { }
+    }
+    public partial class MemoryManager
+    {
+        public MemoryManager() { }
+        public partial class SpannedArray<T0>
+        {
+            public static implicit operator int(global::Keysight.XFramework.Presentation.MemoryManager.SpannedArray<T0> value) => default;
+            public SpannedArray() { }
+        }
+    }
+    public partial class MessageBoxIcon
+    {
+        public static dynamic Error { get; set; }
+        public static dynamic Hourglass { get; set; }
+        public static global::Keysight.XFramework.Presentation.MessageBoxIcon Information { get; set; }
+        public static dynamic None { get; set; }
+        public static global::Keysight.XFramework.Presentation.MessageBoxIcon Question { get; set; }
+        public const global::Keysight.XFramework.Presentation.MessageBoxIcon Warning = null;
+        public MessageBoxIcon() { }
+    }
+    public partial class MessageBoxStyle
+    {
+        public static dynamic Modal { get; set; }
+        public static dynamic YesNo { get; set; }
+        public MessageBoxStyle() { }
+    }
+    public partial class MetadataBase
+    {
+        public MetadataBase() { }
+    }
+    public enum MetricsModulationType
+    {
+        _256Qam = 0,
+        _32Qam = 1,
+        _64Qam = 2,
+        _8Qam = 3,
+        OffsetQpsk = 4,
+        Psk2 = 5,
+        Psk3 = 6,
+        Psk4 = 7,
+        Psk8 = 8,
+        Qpsk = 9,
+        SixteenQam = 10,
+        Unsupported = 11,
+    }
+    public partial class MicrowavePathEnum
+    {
+        public static dynamic Bypass { get; set; }
+        public static dynamic Full { get; set; }
+        public static global::Keysight.XFramework.Presentation.MicrowavePathEnum FullBypass { get; set; }
+        public static dynamic LNP { get; set; }
+        public static dynamic LowNoise { get; set; }
+        public static dynamic MicrowavePreselectBypass { get; set; }
+        public static dynamic Standard { get; set; }
+        public MicrowavePathEnum() { }
+    }
+    public partial class MirrorSpectrum
+    {
+        public MirrorSpectrum() { }
+    }
+    public enum MixerIFPath
+    {
+        Aux = 0,
+        Conv2x = 1,
+        NormalIF = 2,
+        User = 3,
+    }
+    public partial class MixerSetup
+    {
+        public virtual dynamic Harmonic { get; set; }
+        public virtual dynamic LODoubler { get; set; }
+        public virtual dynamic MaxFreq { get; set; }
+        public virtual dynamic MinFreq { get; set; }
+        public virtual int NumBands { get; set; }
+        public MixerSetup() { }
+    }
+    public partial class MmrAmptd
+    {
+        public MmrAmptd() { }
+        public partial class Key
+        {
+            public static dynamic DisplayMode { get; set; }
+            public static dynamic InternalPreamp { get; set; }
+            public static dynamic InternalPreampBand { get; set; }
+            public static dynamic MeasurementMode { get; set; }
+            public static dynamic MicrowavePathControl { get; set; }
+            public static dynamic RatioTunedRfLevelLin { get; set; }
+            public static dynamic RatioTunedRfLevelLog { get; set; }
+            public static dynamic RelativeReference { get; set; }
+            public static dynamic RelativeTunedRfLevel { get; set; }
+            public static dynamic TunedRFLevel { get; set; }
+            public Key() { }
+        }
+    }
+    public partial class MmrGraph
+    {
+        public static dynamic Key { get; set; }
+        public MmrGraph() { }
+    }
+    public partial class MmrPowerDisplayUnit
+    {
+        public MmrPowerDisplayUnit() { }
+    }
+    public partial class Mode
+    {
+        public static dynamic Bts { get; set; }
+        public static dynamic Ms { get; set; }
+        public Mode() { }
+    }
+    public partial class ModelViewModelBase
+    {
+        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
+        public ModelViewModelBase() { }
+    }
+    public partial class ModeOfOperationsType
+    {
+        public static global::Keysight.XFramework.Presentation.ModeOfOperationsType GuardBand { get; set; }
+        public static global::Keysight.XFramework.Presentation.ModeOfOperationsType InBand { get; set; }
+        public static global::Keysight.XFramework.Presentation.ModeOfOperationsType NA { get; set; }
+        public static global::Keysight.XFramework.Presentation.ModeOfOperationsType StandAlone { get; set; }
+        public static dynamic Undefined { get; set; }
+        public ModeOfOperationsType() { }
+    }
+    public partial class ModFormat
+    {
+        public virtual object GetGuiName() => default;
+        public static implicit operator global::Keysight.XFramework.Presentation.ModFormat(float value) => default;
+        public ModFormat() { }
+    }
+    public enum ModFormatType
+    {
+        BPSK = 0,
+        PS = 1,
+        Q16QAM = 2,
+        Q64QAM = 3,
+        QPSK = 4,
+    }
+    public enum ModulationFormat
+    {
+        APCO_FSK = 0,
+        APSK128_R6 = 1,
+        Apsk16 = 2,
+        APSK16 = 3,
+        APSK16_R3 = 4,
+        Apsk32 = 5,
+        APSK32 = 6,
+        APSK32_R4 = 7,
+        APSK32_R5 = 8,
+        APSK64_R5 = 9,
+        APSK64_R6 = 10,
+        APSK64_R7 = 11,
+        Arbitrary_8_PSK = 12,
+        Ask2 = 13,
+        Ask4 = 14,
+        Auto8PSK = 15,
+        Binary_ASK = 16,
+        Binary_CPSR = 17,
+        Binary_FSK = 18,
+        Bpsk = 19,
+        BPSK = 20,
+        Cpm = 21,
+        Cpm3Ch16State = 22,
+        CpmFm1_25 = 23,
+        CpmFm1_25_SYM1 = 24,
+        CQPSK_C4FM = 25,
+        CustomCpmFreqMod = 26,
+        CustomFsk = 27,
+        CustomSym = 28,
+        D8_PSK = 29,
+        D8_PSK_Differential = 30,
+        Differential_16_APSK = 31,
+        Differential_16APSK_R4 = 32,
+        Differential_32_APSK = 33,
+        Differential_32APSK_R8 = 34,
+        Dqpsk = 35,
+        Eight_FSK = 36,
+        Fmsk = 37,
+        Four_FSK = 38,
+        Fsk = 39,
+        Fsk2 = 40,
+        FSK2 = 41,
+        Fsk4 = 42,
+        GMSK = 43,
+        Ipsk = 44,
+        Msk = 45,
+        MSK = 46,
+        MSK_Type2 = 47,
+        Offset_QPSK = 48,
+        OffsetQPSK = 49,
+        Oqpsk = 50,
+        P25 = 51,
+        PI_4_Differential_QPSK = 52,
+        PI_4_QPSK = 53,
+        PI_4_QPSK_TD = 54,
+        Pi4Dqpsk = 55,
+        Pi8Dpsk2Ring = 56,
+        Pi8Dpsk3Ring = 57,
+        PiBpsk = 58,
+        Psk8 = 59,
+        Qam1024 = 60,
+        QAM1024 = 61,
+        Qam128 = 62,
+        QAM128 = 63,
+        Qam16 = 64,
+        QAM16 = 65,
+        Qam16384 = 66,
+        Qam256 = 67,
+        QAM256 = 68,
+        Qam32 = 69,
+        QAM32 = 70,
+        QAM4 = 71,
+        Qam4096 = 72,
+        Qam512 = 73,
+        QAM512 = 74,
+        Qam64 = 75,
+        QAM64 = 76,
+        QAM64_12T = 77,
+        QAM64_DVB = 78,
+        QAM64_Flat = 79,
+        QamHw1024 = 80,
+        QamHw128 = 81,
+        QamHw16 = 82,
+        QamHw256 = 83,
+        QamHw32 = 84,
+        Qpsk = 85,
+        QPSK = 86,
+        QPSK_Differential = 87,
+        Sixteen_FSK = 88,
+        TD_SCDMA = 89,
+        TIA_FSK = 90,
+        Two_FSK = 91,
+        Vsb16 = 92,
+        Vsb8 = 93,
+        WCDMA = 94,
+    }
+    public partial class ModulationModel
+    {
+        public static dynamic NR5GEvmAvgEnable { get; set; }
+        public static dynamic NR5GEvmNumberOfAverages { get; set; }
+        public static dynamic NR5GEvmProgressPercentage { get; set; }
+        public ModulationModel() { }
+    }
+    public partial class MonitorSpectrumLimit
+    {
+        public virtual dynamic PassFail { get; set; }
+        public virtual bool RelToRL { get; set; }
+        public virtual dynamic Spectrum { get; set; }
+        public virtual dynamic TraceNum { get; set; }
+        public virtual bool Upper { get; set; }
+        public MonitorSpectrumLimit() { }
+    }
+    public partial class MonitorSpectrumTraceUpdateUtil
+    {
+        public static string GetTraceAnnotationLabel(int i, dynamic data) => default;
+        public static void UpdateResult(global::System.Action<int, bool> updateTraceVisibility, global::System.Action<int> updateTraceWithOnePoint, global::System.Action<int> updateTrace, dynamic resultTraceHolders, dynamic data) { }
+        public MonitorSpectrumTraceUpdateUtil() { }
+    }
+    public partial class MouseActionEventManager
+    {
+        public MouseActionEventManager(object p0, global::Keysight.XFramework.Presentation.IGestureCallback p1) { }
+        public virtual void Subscribe() { }
+        public virtual void Unsubscribe() { }
+        public virtual global::System.Action OnLostInputDeviceConnection { get; set; }
+        public MouseActionEventManager() { }
+    }
+    public partial class MsrEntireCarrierInfo
+    {
+        public static double SubBlockBw(int p0) => default;
+        public static double SubBlockCenterFreq(int p0) => default;
+        public static double SubBlockGap(int p0) => default;
+        public static dynamic ChannelBWPerFormat { get; set; }
+        public static dynamic MsrCarrierInfoList { get; set; }
+        public static dynamic NumberOfCarriers { get; set; }
+        public static double RFBW { get; set; }
+        public static double RFBWCenterFrequency { get; set; }
+        public MsrEntireCarrierInfo() { }
+    }
+    public partial class MsrFormatParameterSetSerializer
+    {
+        public static string DefaultFolderPath { get; set; }
+        public MsrFormatParameterSetSerializer() { }
+    }
+    public partial class MsrKeyStrings
+    {
+        public static dynamic Cdma2kParamSet { get; set; }
+        public static dynamic EvdoParamSet { get; set; }
+        public static dynamic GsmParamSet { get; set; }
+        public static dynamic LteFddParamSet { get; set; }
+        public static dynamic LteTddParamSet { get; set; }
+        public static dynamic TdscdmaParamSet { get; set; }
+        public static dynamic WcdmaParamSet { get; set; }
+        public MsrKeyStrings() { }
+    }
+    public partial class MsrLicenseUtil
+    {
+        public static bool IsGsmLicensed { get; set; }
+        public static bool IsLteFddLicensed { get; set; }
+        public static bool IsWcdmaLicensed { get; set; }
+        public MsrLicenseUtil() { }
+    }
+    public enum MsrRadioFormatAndPSet
+    {
+        Cdma2000_1 = 0,
+        Cdma2000_2 = 1,
+        Cdma2000_3 = 2,
+        Cdma2k1 = 3,
+        Cdma2k2 = 4,
+        Cdma2k3 = 5,
+        Evdo1 = 6,
+        Evdo2 = 7,
+        Evdo3 = 8,
+        Gsm1 = 9,
+        Gsm2 = 10,
+        Gsm3 = 11,
+        Ieee80211agSetPriorToUVVersion3 = 12,
+        Lte1 = 13,
+        Lte2 = 14,
+        Lte3 = 15,
+        LteFdd1 = 16,
+        LteFdd2 = 17,
+        LteFdd3 = 18,
+        LteTdd1 = 19,
+        LteTdd2 = 20,
+        LteTdd3 = 21,
+        None = 22,
+        Tdscdma1 = 23,
+        Tdscdma2 = 24,
+        Tdscdma3 = 25,
+        Wcdma1 = 26,
+        Wcdma2 = 27,
+        Wcdma3 = 28,
+    }
+    public partial class MsrUtils
+    {
+        public static dynamic GetParamSet(global::Keysight.XFramework.Presentation.MsrRadioFormatAndPSet radioFormatAndPSet) => default;
+        public static dynamic GetRadioFormat(global::Keysight.XFramework.Presentation.MsrRadioFormatAndPSet radioFormatAndPSet) => default;
+        public MsrUtils() { }
+    }
+    public enum MulticarrierFilterSelection
+    {
+        Arbitrary = 0,
+        Remez = 1,
+        WindowedSinc = 2,
+    }
+    public partial class NameStringDataAcq
+    {
+        public static dynamic AcqPoints { get; set; }
+        public NameStringDataAcq() { }
+    }
+    public partial class NameStringDisp
+    {
+        public static dynamic DownlinkResultForTrace { get; set; }
+        public static dynamic SelectCCForTrace { get; set; }
+        public static dynamic UplinkResultForTrace { get; set; }
+        public NameStringDisp() { }
+    }
+    public partial class NameStringNewMeas
+    {
+        public static dynamic AvgType { get; set; }
+        public NameStringNewMeas() { }
+    }
+    public partial class NameStringTimeFreq
+    {
+        public static dynamic CaptureTime { get; set; }
+        public static dynamic SampleInterval { get; set; }
+        public NameStringTimeFreq() { }
+    }
+    public partial class NativeSingleListParameter
+    {
+        public virtual dynamic Value { get; set; }
+        public NativeSingleListParameter() { }
+    }
+    public partial class Navigable
+    {
+        public static bool Value { get; set; }
+        public Navigable() { }
+    }
+    public partial class NavigationService
+    {
+        public virtual void AddRange(global::System.Collections.Generic.List<string> p0) { }
+        public static dynamic GetViewModel(dynamic selection) => default;
+        public static void OpenDialog(dynamic settingsDiagramViewModel) { }
+        public static void Select(dynamic p0, dynamic p1) { }
+        public static void Select(dynamic markerVm) { }
+        public virtual void UpdateRange(dynamic p0) { }
+        public virtual int Count { get; set; }
+        public static dynamic CurrentDialog { get; set; }
+        public static dynamic CurrentMainPanel { get; set; }
+        public static dynamic SelectedResult { get; set; }
+        public static dynamic SelectedResultSet { get; set; }
+        public NavigationService() { }
+    }
+    public partial class NBIoTAbsoluteFramePattern
+    {
+        public NBIoTAbsoluteFramePattern() { }
+    }
+    public partial class NBIoTAnalysisBound
+    {
+        public static dynamic FrameAB { get; set; }
+        public static dynamic HalfframeAB { get; set; }
+        public static dynamic SlotAB { get; set; }
+        public static dynamic SubframeAB { get; set; }
+        public static dynamic TwoFramesAB { get; set; }
+        public NBIoTAnalysisBound() { }
+    }
+    public partial class NBIoTDLChannelType
+    {
+        public NBIoTDLChannelType() { }
+    }
+    public partial class NBIoTDuplexingMode
+    {
+        public NBIoTDuplexingMode() { }
+    }
+    public partial class NBIoTInbandPattern
+    {
+        public NBIoTInbandPattern() { }
+    }
+    public enum NBIoTNumTxAntenna
+    {
+        One = 0,
+        OnePortTxAntenna = 1,
+        Two = 2,
+        TwoPortTxAntenna = 3,
+    }
+    public partial class NBIoTPrachFormat
+    {
+        public NBIoTPrachFormat() { }
+    }
+    public partial class NBIoTPuschFormat
+    {
+        public static global::Keysight.XFramework.Presentation.NBIoTPuschFormat Format1 { get; set; }
+        public static global::Keysight.XFramework.Presentation.NBIoTPuschFormat Format2 { get; set; }
+        public NBIoTPuschFormat() { }
+    }
+    public partial class NBIoTPuschModType
+    {
+        public NBIoTPuschModType() { }
+    }
+    public partial class NBIoTPuschRUCount
+    {
+        public NBIoTPuschRUCount() { }
+    }
+    public partial class NBIoTSubCarrierSpacingMode
+    {
+        public static dynamic S15K { get; set; }
+        public static dynamic S3K75 { get; set; }
+        public NBIoTSubCarrierSpacingMode() { }
+    }
+    public partial class NBIoTTimeDomainSymbol
+    {
+        public NBIoTTimeDomainSymbol() { }
+    }
+    public partial class NBIoTUlRepetition
+    {
+        public NBIoTUlRepetition() { }
+    }
+    public partial class NFDialogDisplay
+    {
+        public NFDialogDisplay(global::Keysight.XFramework.Presentation.INFDialogHelper dialogHelper, global::Keysight.XFramework.Presentation.INfDialogFactory dialogFactory, global::Keysight.XFramework.Presentation.INFMsgBoxAdapter msgBox, global::Keysight.XFramework.Presentation.INFProgressBarAdapter progressBar) { }
+        public virtual void ConnectEvents() { }
+        public virtual void DisconnectEvents() { }
+        public NFDialogDisplay() { }
+    }
+    public partial class NFDialogResult
+    {
+        public static global::Keysight.XFramework.Presentation.NFDialogResult Abort { get; set; }
+        public static dynamic Cancel { get; set; }
+        public static dynamic Continue { get; set; }
+        public static dynamic Ok { get; set; }
+        public NFDialogResult() { }
+    }
+    public partial class NFUnicode
+    {
+        public static string PlusMinus { get; set; }
+        public NFUnicode() { }
+    }
+    public partial class NoiseFigureExtLOPool
+    {
+        public virtual void DeleteCurrentDevice() { }
+        public virtual void SelectDevice() { }
+        public virtual int Count { get; set; }
+        public virtual int CurrentDeviceIndex { get; set; }
+        public static global::Keysight.XFramework.Presentation.NoiseFigureExtLOPool Instance { get; set; }
+        public NoiseFigureExtLOPool() { }
+    }
+    public partial class NoiseFigureKeys
+    {
+        public static dynamic Key_RFFixedFreq { get; set; }
+        public NoiseFigureKeys() { }
+    }
+    public partial class NoiseFigureLimit
+    {
+        public virtual dynamic Trace { get; set; }
+        public NoiseFigureLimit() { }
+    }
+    public partial class NoLabelViewDataList
+    {
+        public static dynamic CopyExchStartNum { get; set; }
+        public NoLabelViewDataList() { }
+    }
+    public partial class NonDataObjectScpiCommand
+    {
+        public virtual dynamic CommandArgs { get; set; }
+        public virtual dynamic CommandDelegate { get; set; }
+        public virtual global::Keysight.SA.Data.IParameter ElementType { get; set; }
+        public virtual string Name { get; set; }
+        public virtual dynamic QueryArgs { get; set; }
+        public virtual dynamic QueryDelegate { get; set; }
+        public virtual dynamic RefParamArray { get; set; }
+        public NonDataObjectScpiCommand() { }
+    }
+    public partial class NormalEstimated
+    {
+        public static dynamic Estimated { get; set; }
+        public static dynamic Normal { get; set; }
+        public NormalEstimated() { }
+    }
+    public partial class NormalizationReference
+    {
+        public static dynamic MagnitudeError { get; set; }
+        public NormalizationReference() { }
+    }
+    public partial class NprachDemodConfigSegment
+    {
+        public static dynamic Include { get; set; }
+        public NprachDemodConfigSegment() { }
+    }
+    public partial class NR5GBWType
+    {
+        public NR5GBWType() { }
+    }
+    public partial class ObwTraceUpdateUtil
+    {
+        public static string GetTraceAnnotationLabel(dynamic data) => default;
+        public ObwTraceUpdateUtil() { }
+    }
+    public partial class OfdmRadioFormatInfo
+    {
+        public OfdmRadioFormatInfo() { }
+    }
+    public partial class OfdmVhtSigAInfo
+    {
+        public virtual string Beamformed { get; set; }
+        public virtual string Bw { get; set; }
+        public virtual string Coding { get; set; }
+        public virtual string Crc { get; set; }
+        public virtual string GroupId { get; set; }
+        public virtual dynamic IsMu { get; set; }
+        public virtual string Mcs { get; set; }
+        public virtual string Nsts { get; set; }
+        public virtual string Reserved { get; set; }
+        public virtual string Reserved2 { get; set; }
+        public virtual string Reserved3 { get; set; }
+        public virtual string ShortGi { get; set; }
+        public virtual string Stbc { get; set; }
+        public virtual string Tail { get; set; }
+        public virtual string Txop { get; set; }
+        public OfdmVhtSigAInfo() { }
+    }
+    public partial class OfdmVhtSigBInfo
+    {
+        public virtual string Length { get; set; }
+        public virtual string Mcs { get; set; }
+        public virtual string Reserved { get; set; }
+        public virtual string Tail { get; set; }
+        public OfdmVhtSigBInfo() { }
+    }
+    public partial class OffsetFreqDefineType
+    {
+        public static dynamic Center_To_Center { get; set; }
+        public static dynamic Center_To_Edge { get; set; }
+        public static dynamic CtrToCtr { get; set; }
+        public static dynamic CtrToEdge { get; set; }
+        public static dynamic Edge_To_Center { get; set; }
+        public static dynamic Edge_To_Edge { get; set; }
+        public static dynamic EdgeToCtr { get; set; }
+        public static dynamic EdgeToEdge { get; set; }
+        public static dynamic RFBWEdgeToCenter { get; set; }
+        public static dynamic RFBWEdgeToEdge { get; set; }
+        public OffsetFreqDefineType() { }
+    }
+    public partial class OffsetMethod
+    {
+        public static dynamic Ibw { get; set; }
+        public static dynamic Rrc { get; set; }
+        public OffsetMethod() { }
+    }
+    public partial class OffsetPowerRefType
+    {
+        public static dynamic Cumulative { get; set; }
+        public static dynamic Normal { get; set; }
+        public static global::Keysight.XFramework.Presentation.OffsetPowerRefType OffsetPowerRefType_Cumulative { get; set; }
+        public OffsetPowerRefType() { }
+    }
+    public partial class OffsetSide
+    {
+        public OffsetSide() { }
+    }
+    public partial class OffsetSideSelection
+    {
+        public static dynamic Both { get; set; }
+        public static dynamic Negative { get; set; }
+        public static dynamic Positive { get; set; }
+        public OffsetSideSelection() { }
+    }
+    public partial class OneDimensionalImmediateScpiCommand
+    {
+        public virtual void CallbackDelegate(int p0) { }
+        public virtual string Name { get; set; }
+        public OneDimensionalImmediateScpiCommand() { }
+    }
+    public partial class OneDimensionalImmediateScpiCommandWithOneArg<T0>
+    {
+        public virtual void CallbackDelegate(int p0, int p1) { }
+        public virtual string Name { get; set; }
+        public OneDimensionalImmediateScpiCommandWithOneArg() { }
+    }
+    public partial class OnOff
+    {
+        public OnOff() { }
+    }
+    public partial class OperatingBand
+    {
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band1 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band10 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band11 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band12 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band13 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band14 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band17 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band18 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band19 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band2 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band20 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band21 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band22 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band23 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band24 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band25 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band3 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band4 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band5 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band6 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band7 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band8 { get; set; }
+        public static global::Keysight.XFramework.Presentation.OperatingBand Band9 { get; set; }
+        public static dynamic NoBand { get; set; }
+        public OperatingBand() { }
+    }
+    public partial class OrfsMeasurement
+    {
+        public static dynamic ApplyLevelOffset { get; set; }
+        public OrfsMeasurement() { }
+        public enum MarkerTrace
+        {
+            Difference = 0,
+            MultiOffsetFreq = 1,
+            MultiOffsetPwr = 2,
+            Phase = 3,
+            Power = 4,
+            Spectrum = 5,
+            SweptEvm = 6,
+            SweptPwr = 7,
+        }
+    }
+    public partial class OrfsUtil
+    {
+        public static bool IsMarkerTraceValid(dynamic dictionary, dynamic index) => default;
+        public static bool IsModulationAndSwitching(global::Keysight.XFramework.Common.MeasType measType) => default;
+        public static bool IsModulationMeasType(global::Keysight.XFramework.Common.MeasType measType) => default;
+        public static bool IsSwitchingMeasType(global::Keysight.XFramework.Common.MeasType measType) => default;
+        public OrfsUtil() { }
+    }
+    public partial class Parameter<T0>
+    {
+        public virtual dynamic FormattedValue { get; set; }
+        public Parameter() { }
+    }
+    public partial class ParameterArray
+    {
+        public ParameterArray() { }
+    }
+    public partial class ParameterChangeExtension
+    {
+        public ParameterChangeExtension() { }
+    }
+    public partial class ParameterRepository
+    {
+        public ParameterRepository() { }
+        public partial class Names
+        {
+            public static dynamic GateDelay { get; set; }
+            public static dynamic GateHoldoffAuto { get; set; }
+            public static dynamic GateLength { get; set; }
+            public static dynamic GateSource { get; set; }
+            public static dynamic GateSourceVideoAvail { get; set; }
+            public static dynamic GateState { get; set; }
+            public static dynamic GateView { get; set; }
+            public static dynamic GateViewStartTime { get; set; }
+            public static dynamic GateViewSweepTime { get; set; }
+            public static dynamic LINE_TRIGGER_AVAILABLE { get; set; }
+            public static string LineTriggerSlope { get; set; }
+            public static dynamic PLATFORM_DATABASE { get; set; }
+            public static dynamic PxiBackplaneTriggerAvailable { get; set; }
+            public static string VideoTriggerDelay { get; set; }
+            public static string VideoTriggerDelayState { get; set; }
+            public static string VideoTriggerLevel { get; set; }
+            public static string VideoTriggerSlope { get; set; }
+            public Names() { }
+        }
+    }
+    public partial class ParamKeys
+    {
+        public static dynamic NbIotDlUserCountParamKey { get; set; }
+        public static dynamic NbIotUlUserCountParamKey { get; set; }
+        public ParamKeys() { }
+    }
+    public partial class ParamNames
+    {
+        public static dynamic EmcStandard { get; set; }
+        public ParamNames() { }
+    }
+    public partial class ParamType
+    {
+        public static dynamic ExternalAttenuation { get; set; }
+        public static dynamic MechanicalAtten { get; set; }
+        public static dynamic MmrRfInputAutoRange { get; set; }
+        public ParamType() { }
+    }
+    public partial class ParamValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
+    {
+        public virtual global::Keysight.XFramework.Presentation.ParamValue Clone() => default;
+        public virtual global::System.Type Type { get; set; }
+        public ParamValue(global::Agilent.SA.InstInterfaces.IDataDictionary data, string key, object p2) { }
+        public ParamValue(object another) { }
+        public virtual void MarkIsVisible(bool isCarrier) { }
+        public virtual void NotifyChange() { }
+        public virtual dynamic RefreshMetadata() => default;
+        public virtual void SafeSwapParam(dynamic param) { }
+        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic autoScalingDeltaFreq) { }
+        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic yScaleRefPosEvmSymb, dynamic p2) { }
+        public virtual int ActiveIndex { get; set; }
+        public virtual dynamic Converter { get; set; }
+        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
+        public virtual dynamic IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public virtual string Name { get; set; }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual dynamic Parameter { get; set; }
+        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
+        public virtual dynamic Units { get; set; }
+        public virtual dynamic Value { get; set; }
+        public virtual dynamic ValueAsString { get; set; }
+        public virtual dynamic Visibility { get; set; }
+        public ParamValue() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class PconTraceResultViewModelBase
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void AddTraces() { }
+        protected virtual void AddValues(global::Keysight.XFramework.Common.ValuesInfo info) { }
+        protected virtual void InitializeDataObjects(global::Keysight.XFramework.Common.ValuesInfo info) { }
+        protected virtual void UpdateResults() { }
+        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
+        public PconTraceResultViewModelBase(global::Agilent.SA.Vsa.IViewDataEx viewData, object p1, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddValue(dynamic booleanParamValue) { }
+        public virtual dynamic GetWindowTitle(global::System.Func<string> p0) => default;
+        public virtual void Initialize(dynamic p0) { }
+        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
+        public virtual dynamic _chipConverter { get; set; }
+        public virtual dynamic _chipUnits { get; set; }
+        public virtual dynamic _freqUnits { get; set; }
+        public virtual dynamic Data { get; set; }
+        public virtual dynamic DetectedPreambleSignature { get; set; }
+        public virtual dynamic MarkerAdapter { get; set; }
+        public virtual global::Keysight.SA.Data.MeasMethod MeasMethod { get; set; }
+        public virtual dynamic MeasTime { get; set; }
+        public virtual global::Keysight.XFramework.Common.MeasType MeasType { get; set; }
+        public virtual dynamic PreambleSignature { get; set; }
+        public virtual dynamic PreambleSignatureAuto { get; set; }
+        public virtual dynamic ReferenceLevel { get; set; }
+        public virtual string ResultName { get; set; }
+        public virtual int ResultNumber { get; set; }
+        public virtual dynamic RrcFilterAlpha { get; set; }
+        public virtual dynamic RrcFilterAuto { get; set; }
+        public virtual dynamic RrcFilterState { get; set; }
+        public virtual dynamic ScalePerDivision { get; set; }
+        public virtual dynamic ShowResultMenu { get; set; }
+        public virtual dynamic Traces { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual dynamic XRefPos { get; set; }
+        public static dynamic XRefPosMapKey { get; set; }
+        public virtual dynamic XRefValue { get; set; }
+        public virtual dynamic XScalePerDiv { get; set; }
+        public PconTraceResultViewModelBase() { }
+    }
+    public partial class PeakCriteriaType
+    {
+        public static dynamic Absolute { get; set; }
+        public static dynamic Peak { get; set; }
+        public static dynamic Pit { get; set; }
+        public static dynamic Relative { get; set; }
+        public PeakCriteriaType() { }
+    }
+    public partial class PeakSearchType
+    {
+        public static dynamic HighPeak { get; set; }
+        public static dynamic LowPeak { get; set; }
+        public static dynamic NoiseLimit { get; set; }
+        public PeakSearchType() { }
+    }
+    public partial class PeakTableStateHelpers
+    {
+        public static dynamic ConvertDeltaValue(dynamic data, dynamic i) => default;
+        public static dynamic GetDeltaUnitString(dynamic data) => default;
+        public static string GetFinalXString(dynamic data, int index, double unused, dynamic format, bool timeEnabled) => default;
+        public static string GetFormattedDeltaString(dynamic data, int index, string p2) => default;
+        public static string GetFormattedYString(dynamic data, int index, string unit) => default;
+        public static dynamic GetXFormatString(dynamic data, double unused, dynamic spanZoom) => default;
+        public static dynamic GetXHeader(string suffix, dynamic timeEnabled) => default;
+        public static void GetXSuffix(dynamic data, out double unused, out string suffix, bool timeEnabled) { unused = default; suffix = default; }
+        public PeakTableStateHelpers() { }
+    }
+    public partial class PerMHzUtilities
+    {
+        public static global::System.Collections.Generic.List<dynamic> GetNonAntennaCompatibleUnitList() => default;
+        public static global::System.Collections.Generic.List<dynamic> GetNonAntennaPerMHzList() => default;
+        public PerMHzUtilities() { }
+    }
+    public partial class PferMarkerAdapter
+    {
+        public PferMarkerAdapter(dynamic viewData) { }
+        public PferMarkerAdapter() { }
+    }
+    public partial class PferMarkerDataHandler
+    {
+        public virtual double GetMarkerComplexImag(int index) => default;
+        public virtual double GetMarkerComplexReal(int index) => default;
+        public PferMarkerDataHandler() { }
+    }
+    public partial class PferMeas
+    {
+        public virtual dynamic MarkerDataHandler { get; set; }
+        public PferMeas() { }
+    }
+    public partial class PhaseNoiseCommonStateFactory
+    {
+        public static dynamic TrackingAccuracy { get; set; }
+        public PhaseNoiseCommonStateFactory() { }
+    }
+    public enum PhNoiseOptSetting
+    {
+        BalancedPerformance = 0,
+        BestClose = 1,
+        BestSpur = 2,
+        BestWide = 3,
+        FreqStepScaleUp = 4,
+    }
+    public partial class PkSortType
+    {
+        public static dynamic PkSortByAscAmptd { get; set; }
+        public static dynamic PkSortByAscDeltaToLimit { get; set; }
+        public static dynamic PkSortByAscFreq { get; set; }
+        public PkSortType() { }
+    }
+    public partial class Placement
+    {
+        public static dynamic Bottom { get; set; }
+        public static dynamic BottomLeft { get; set; }
+        public static global::Keysight.XFramework.Presentation.Placement Center { get; set; }
+        public static global::Keysight.XFramework.Presentation.Placement CenterMain { get; set; }
+        public static dynamic CenterScreen { get; set; }
+        public static dynamic CursorAbsolute { get; set; }
+        public static dynamic CursorPosition { get; set; }
+        public static dynamic Default { get; set; }
+        public static dynamic Modal { get; set; }
+        public static dynamic Screen { get; set; }
+        public static dynamic Top { get; set; }
+        public static dynamic TopLeft { get; set; }
+        public Placement() { }
+    }
+    public partial class PlatformDatabaseConstants
+    {
+        public static dynamic KeyExternal3Trigger { get; set; }
+        public PlatformDatabaseConstants() { }
+    }
+    public partial class PluginAccessor
+    {
+        public static dynamic PlatformDatabase { get; set; }
+        public PluginAccessor() { }
+    }
+    public partial class PolynomialCoefFitTimeUnit
+    {
+        public static dynamic ReceptionTime { get; set; }
+        public PolynomialCoefFitTimeUnit() { }
+    }
+    public partial class PowerMeterChannel
+    {
+        public static dynamic B { get; set; }
+        public PowerMeterChannel() { }
+    }
+    public partial class PowerRef
+    {
+        public static global::Keysight.XFramework.Presentation.PowerRef TotalPower { get; set; }
+        public PowerRef() { }
+    }
+    public partial class PowerRefTypeStateFactory
+    {
+        public PowerRefTypeStateFactory() { }
+        public enum PowerRefType
+        {
+            Absolute = 0,
+            AggregatedChannBandwidth = 1,
+            Carrier = 2,
+            CarrierIndex = 3,
+            LandRCarriers = 4,
+            Left = 5,
+            MainCarrier = 6,
+            Max = 7,
+            MaxCarrier = 8,
+            MaxCarrierInSubBlock = 9,
+            MaxMain = 10,
+            MaxMainIsLeft = 11,
+            MaxSbIsLeft = 12,
+            Relative = 13,
+            SBLeft = 14,
+            SpecificCarrier = 15,
+            SubBlockAvr = 16,
+            UserSpecified = 17,
+        }
+    }
+    public partial class PowerStepMeasUtils
+    {
+        public static bool IsHalfslotMode(dynamic value) => default;
+        public PowerStepMeasUtils() { }
+    }
+    public partial class PowRefCarrierType
+    {
+        public static dynamic MaxPower { get; set; }
+        public static dynamic Ref { get; set; }
+        public static global::Keysight.XFramework.Presentation.PowRefCarrierType RefCarrier { get; set; }
+        public PowRefCarrierType() { }
+    }
+    public partial class PRACHPreambleFormat
+    {
+        public static global::Keysight.XFramework.Presentation.PRACHPreambleFormat DSRS { get; set; }
+        public static dynamic Format0 { get; set; }
+        public static dynamic Format1 { get; set; }
+        public static dynamic Format2 { get; set; }
+        public static dynamic Format3 { get; set; }
+        public static dynamic Format4 { get; set; }
+        public static dynamic NbIot { get; set; }
+        public static global::Keysight.XFramework.Presentation.PRACHPreambleFormat Normal { get; set; }
+        public PRACHPreambleFormat() { }
+    }
+    public partial class PreAdjustAttenMethod
+    {
+        public static dynamic Combined { get; set; }
+        public static dynamic Electrical { get; set; }
+        public static dynamic None { get; set; }
+        public PreAdjustAttenMethod() { }
+    }
+    public partial class PreampBand
+    {
+        public static dynamic Full { get; set; }
+        public static dynamic Low { get; set; }
+        public static dynamic PreampLowBand { get; set; }
+        public PreampBand() { }
+    }
+    public partial class PreampMode
+    {
+        public PreampMode() { }
+    }
+    public partial class PresentationBase
+    {
+        public PresentationBase() { }
+    }
+    public partial class PresentationException
+    {
+        public PresentationException() { }
+    }
+    public partial class ProductNames
+    {
+        public static bool ProductFamilyHasAttribute(dynamic instrumentProductFamily, dynamic internalGenerator) => default;
+        public ProductNames() { }
+    }
+    public partial class Property
+    {
+        public static dynamic PropertyNameOf(global::System.Func<dynamic> p0) => default;
+        public Property() { }
+    }
+    public partial class ProxyResultViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
+        public ProxyResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public virtual void UpdateViewModel() { }
+        public virtual dynamic Name { get; set; }
+        public virtual dynamic Navigable { get; set; }
+        public virtual string ResultName { get; set; }
+        public virtual int ResultNumber { get; set; }
+        public virtual global::System.Func<dynamic> SelectFunc { get; set; }
+        public virtual dynamic ViewModelValue { get; set; }
+        public ProxyResultViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class PucchDemodConfig1ASegment
+    {
+        public static dynamic AutoSync { get; set; }
+        public static dynamic SlotIndex { get; set; }
+        public PucchDemodConfig1ASegment() { }
+    }
+    public partial class PucchDemodConfigSegment
+    {
+        public static dynamic Rnti { get; set; }
+        public static dynamic SlotCount { get; set; }
+        public static dynamic UseChParams { get; set; }
+        public PucchDemodConfigSegment() { }
+    }
+    public partial class PulseHighlightInfoGenerator
+    {
+        public PulseHighlightInfoGenerator(object data) { }
+        public virtual global::System.Collections.Generic.List<dynamic> GenerateHighlightInfos(global::Agilent.SA.Measurements.Pulse.ResultData p0, int startPulseNumber, int maxValue, dynamic topPart, bool isNumberVisible) => default;
+        public virtual global::System.Collections.Generic.List<dynamic> GenerateHighlightInfos(global::Agilent.SA.Measurements.Pulse.ResultData p0, int p1, int maxValue, global::Agilent.SA.Application.ResourceCatalog.SelectedPulsesPart value, bool p4, bool p5) => default;
+        public PulseHighlightInfoGenerator() { }
+    }
+    public partial class PulseKeys
+    {
+        public static dynamic AmplitudeTraceUnit { get; set; }
+        public static dynamic DisplayTimeOffset { get; set; }
+        public static dynamic HistogramDelta { get; set; }
+        public static dynamic HistogramNumberOfPoints { get; set; }
+        public static dynamic HistogramStart { get; set; }
+        public static dynamic MarkerTraceEnum { get; set; }
+        public static string XScatterMetric { get; set; }
+        public static string YScatterMetric { get; set; }
+        public PulseKeys() { }
+    }
+    public partial class PulseTimeStartReportMode
+    {
+        public PulseTimeStartReportMode() { }
+    }
+    public enum PulseToPulseAnalysisReference
+    {
+        Middle = 0,
+        OnStart = 1,
+    }
+    public partial class PuschDemodConfigSegment
+    {
+        public static dynamic GroupHoppingSeq { get; set; }
+        public static dynamic GroupHoppingSubCarrierStart { get; set; }
+        public static dynamic Rnti { get; set; }
+        public static dynamic SlotCount { get; set; }
+        public static dynamic SubcarrierIndex { get; set; }
+        public PuschDemodConfigSegment() { }
+    }
+    public partial class PvtUtil
+    {
+        public static dynamic GetLteTraceValuesInfo(dynamic burst) => default;
+        public static dynamic GetWlanTraceValuesInfo(dynamic burst) => default;
+        public PvtUtil() { }
+    }
+    public partial class QuadResultViewModel
+    {
+        public QuadResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public virtual void Initialize() { }
+        public virtual void SetName(string p0) { }
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
+        public virtual void SetSize(double p0, double p1, double p2, double p3, double p4, double p5) { }
+        public virtual string ResultSetName { get; set; }
+        public QuadResultViewModel() { }
+    }
+    public partial class RadioBandLinkEnum
+    {
+        public static dynamic Downlink { get; set; }
+        public static dynamic Uplink { get; set; }
+        public RadioBandLinkEnum() { }
+    }
+    public partial class RadioStd
+    {
+        public RadioStd() { }
+    }
+    public partial class RangeObservableCollection<T0>
+    {
+        public RangeObservableCollection() { }
+    }
+    public partial class RangeOptions
+    {
+        public static dynamic Discrete { get; set; }
+        public static dynamic Fixed { get; set; }
+        public static dynamic Integer { get; set; }
+        public static dynamic IntegerValued { get; set; }
+        public static dynamic IsInteger { get; set; }
+        public static dynamic RoundingLimitUpper { get; set; }
+        public RangeOptions() { }
+    }
+    public partial class RangeParameterStateFactory
+    {
+        public static int numberOfRanges { get; set; }
+        public RangeParameterStateFactory() { }
+    }
+    public enum RasterColorCoding
+    {
+        Amplitude = 0,
+        EvmRms = 1,
+        FreqMean = 2,
+        Frequency = 3,
+        None = 4,
+        Pulse_Width = 5,
+        TopLevel = 6,
+    }
+    public enum RbwShape
+    {
+        AnalogFft = 0,
+        Auto = 1,
+        Flattop42 = 2,
+        Gaussian = 3,
+        Normal = 4,
+    }
+    public partial class RecallAmpCorViewModel
+    {
+        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
+        public RecallAmpCorViewModel(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void Initialize() { }
+        public virtual dynamic _saveRecallService { get; set; }
+        public RecallAmpCorViewModel() { }
+    }
+    public partial class RecallFixedCountLimitViewModel : global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel
+    {
+        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
+        public RecallFixedCountLimitViewModel(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext, int numberOfLimits, bool zeroBased, global::System.Func<string> selectionLabelFunc) { }
+        public RecallFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, int p4, bool p5) { }
+        public RecallFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, object dDemodLimitVect, bool p5, object p6) { }
+        public RecallFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, int p4) { }
+        public virtual void AddValue(global::Keysight.XFramework.Common.EnumParamValue importValue) { }
+        public virtual void Initialize() { }
+        public virtual dynamic _saveRecallService { get; set; }
+        public virtual dynamic LimitSelected { get; set; }
+        public virtual dynamic SelectionLabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.ViewData ViewData { get; set; }
+        public RecallFixedCountLimitViewModel() { }
+    }
+    public partial class RecallMeasurementDataViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void InitializeDataTypeDefinition() { }
+        protected virtual void RecallFile(string filename) { }
+        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
+        public RecallMeasurementDataViewModel(global::Agilent.SA.Vsa.IViewDataEx model, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) { }
+        public virtual void AddDataTypeEntry(global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> p0) { }
+        public virtual void Close() { }
+        public virtual void Initialize() { }
+        public virtual dynamic _saveRecallService { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ISaveRecallServiceWpf _saveRecallServiceWpf { get; set; }
+        public virtual dynamic DefaultDataType { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> SelectedEntry { get; set; }
+        public virtual dynamic Values { get; set; }
+        public RecallMeasurementDataViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class RecallTraceDataTypeEntry
+    {
+        public RecallTraceDataTypeEntry(global::Keysight.SA.Data.RecallTraceViewDataManager recallTraceViewDataManager) { }
+        public RecallTraceDataTypeEntry(global::Keysight.SA.Data.RecallTraceViewDataManager recallTraceViewDataManager, bool p1) { }
+        public RecallTraceDataTypeEntry() { }
+    }
+    public partial class RecallViewModel : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void AddCorrectionGroupViewModel() { }
+        protected virtual global::Keysight.XFramework.Presentation.RecallAmpCorViewModel CreateCorrectionViewModel(string childName) => default;
+        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateLimitViewModel(string childName) => default;
+        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateMaskViewModel(string childName) => default;
+        protected virtual global::Keysight.XFramework.Presentation.IViewModel CreateMeasDataViewModel(string childName) => default;
+        protected virtual dynamic CreateStateTraceViewModel(string childName) => default;
+        protected virtual bool HasCorrections { get; set; }
+        protected virtual bool HasLimits { get; set; }
+        protected virtual bool HasMasks { get; set; }
+        protected virtual bool HasMeasData { get; set; }
+        protected virtual bool HasTraces { get; set; }
+        public RecallViewModel(object model, object parent, object viewLocator, object serviceContext, bool hasTraces, bool hasCorrections) { }
+        public RecallViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public RecallViewModel(dynamic viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, bool recallInitDefaultViewStateData) { }
+        public virtual void AddChild(dynamic p0, bool p1, bool p2) { }
+        public virtual void AddChild(dynamic calFactorTable) { }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel p0, bool p1) { }
+        public virtual void Initialize() { }
+        public virtual dynamic Model { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public RecallViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class ReferenceOscillator
+    {
+        public static dynamic Ext { get; set; }
+        public static dynamic Int { get; set; }
+        public static dynamic Invalid { get; set; }
+        public static dynamic PulseCal { get; set; }
+        public static dynamic RF { get; set; }
+        public ReferenceOscillator() { }
+    }
+    public partial class ReferenceOscillatorCoupling
+    {
+        public ReferenceOscillatorCoupling() { }
+    }
+    public enum ReferenceOscillatorUI
+    {
+        Atomic = 0,
+        External = 1,
+        ExternalNoPulse = 2,
+        ExternalPulsed10MHz = 3,
+        InternalNoPulse = 4,
+        InternalOut = 5,
+        InternalPulsed10MHz = 6,
+        Pulse1000MHz = 7,
+        Pulse10MHz = 8,
+        SenseExternal = 9,
+        SenseInternal = 10,
+        SensePulse = 11,
+    }
+    public partial class RegHelper
+    {
+        public static bool TryGetKeyValue(dynamic scopeKeysight, string p1, out int delay) { delay = default; return default; }
+        public RegHelper() { }
+    }
+    public partial class RegistryKeys
+    {
+        public static dynamic ScopeKeysight { get; set; }
+        public RegistryKeys() { }
+    }
+    public partial class RemeasureType
+    {
+        public static global::Keysight.XFramework.Presentation.RemeasureType RemeasureAll { get; set; }
+        public static global::Keysight.XFramework.Presentation.RemeasureType RemeasureMarked { get; set; }
+        public RemeasureType() { }
+    }
+    public partial class ReportMode
+    {
+        public static dynamic AbsoluteLimitAndMarginCF { get; set; }
+        public static dynamic PassFailCount { get; set; }
+        public static dynamic PassFailCountTotal { get; set; }
+        public ReportMode() { }
+    }
+    public partial class Request
+    {
+        public static dynamic DataType { get; set; }
+        public static dynamic ExportENRDataTypeKey { get; set; }
+        public static dynamic ExportLossDataTypeKey { get; set; }
+        public static dynamic SaveRecallActionKey { get; set; }
+        public Request() { }
+    }
+    public partial class Resource
+    {
+        public static readonly global::System.Windows.DependencyProperty ValueNameProperty = global::System.Windows.DependencyProperty.RegisterAttached("ValueName", typeof(object), typeof(Resource));
+        public static object GetValueName(global::System.Windows.DependencyObject element) => (object)element.GetValue(ValueNameProperty);
+        public static void SetValueName(global::System.Windows.DependencyObject element, object value) => element.SetValue(ValueNameProperty, value);
+        public Resource() { }
+    }
+    public partial class ResultHeaderedContentControl
+    {
+        public virtual bool IsSelected { get; set; }
+        public ResultHeaderedContentControl() { }
+    }
+    public partial class ResultLengthSelection
+    {
+        public ResultLengthSelection() { }
+    }
+    public partial class ResultPanel
+    {
+        public virtual dynamic DirtyMarkerPosition { get; set; }
+        public ResultPanel() { }
+    }
+    public partial class ResultPanelTitleMenuViewModel
+    {
+        public ResultPanelTitleMenuViewModel(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddValue(dynamic trace1value) { }
+        public virtual void Initialize() { }
+        public virtual dynamic DialogService { get; set; }
+        public virtual dynamic Values { get; set; }
+        public ResultPanelTitleMenuViewModel() { }
+    }
+    public partial class ResultRecord
+    {
+        public virtual dynamic Amplitude { get; set; }
+        public virtual dynamic Frequency { get; set; }
+        public virtual dynamic LimitValue { get; set; }
+        public virtual dynamic RangeNumber { get; set; }
+        public virtual bool TestResult { get; set; }
+        public ResultRecord() { }
+    }
+    public partial class ResultSets
+    {
+        public ResultSets() { }
+    }
+    public partial class ResultSetViewModel
+    {
+        public virtual event global::System.EventHandler<global::Keysight.XFramework.Presentation.LayoutEventArgs> LayoutChanged;
+        public virtual void ChangeResult(dynamic blankResVm, dynamic blankRes) { }
+        public virtual global::Keysight.XFramework.Presentation.TreeLayoutDescriptorNode GetLayoutRootNode() => default;
+        public virtual int GetOrdinalFromContent(global::Keysight.XFramework.Presentation.ResultViewModel rvm) => default;
+        public virtual dynamic GetResultViewModel(global::Keysight.XFramework.Presentation.TreeLayoutDescriptorNode tdn) => default;
+        public virtual void ResetLayout(bool p0) { }
+        public virtual void SetLayoutFromText(string p0) { }
+        public virtual void SetResultByIndex(dynamic p0, string empty) { }
+        public virtual dynamic AnnotationEnabled { get; set; }
+        public virtual dynamic EditModeEnabled { get; set; }
+        public virtual dynamic IsDirty { get; set; }
+        public virtual dynamic IsUserDefined { get; set; }
+        public virtual dynamic Name { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; }
+        public virtual dynamic ResultSetName { get; set; }
+        public ResultSetViewModel() { }
+    }
+    public partial class ResultSetViewModelEx
+    {
+        public virtual global::Data.Name Name { get; set; }
+        public ResultSetViewModelEx(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual event global::System.EventHandler<global::Keysight.XFramework.Presentation.LayoutEventArgs> LayoutChanged;
+        public virtual void ChangeResult(dynamic p0, dynamic p1) { }
+        public virtual int GetOrdinalFromContent(global::Keysight.XFramework.Presentation.ResultViewModel rvm) => default;
+        public virtual void Initialize() { }
+        public virtual void SetLayoutFromText(string p0) { }
+        public virtual void SetName(string p0) { }
+        public virtual void SetResultByIndex(dynamic iqTrace, string p1) { }
+        public virtual void SetResults(dynamic p0) { }
+        public virtual dynamic IsDirty { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; }
+        public virtual string ResultSetName { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.IViewInfo ViewInfo { get; set; }
+        public ResultSetViewModelEx() { }
+    }
+    public partial class ResultsGenerator
+    {
+        public static void ConvertMagSqrToDbmTrace(float[] p0, dynamic refArrayInnerOffset, float[] p2, dynamic refArrayInnerOffset3, dynamic length, dynamic refVoltsSq, dynamic extGaindB) { }
+        public ResultsGenerator() { }
+    }
+    public partial class ResultsTableType
+    {
+        public static dynamic Bts { get; set; }
+        public static dynamic Ms { get; set; }
+        public ResultsTableType() { }
+    }
+    public partial class ResultTable : global::System.Windows.Controls.Control
+    {
+        public ResultTable() { }
+    }
+    public partial class ResultTableView : global::System.Windows.Controls.StackPanel
+    {
+        public ResultTableView() { }
+    }
+    public partial class ResultTitle
+    {
+        public static string Value { get; set; }
+        public ResultTitle() { }
+    }
+    public enum ResultType
+    {
+        Burst = 0,
+        Fall = 1,
+        Rise = 2,
+    }
+    public partial class ResultValue
+    {
+        public virtual global::System.Func<dynamic> GetFunction { get; set; }
+        public virtual global::System.Action LabelFunc { get; set; }
+        public ResultValue() { }
+    }
+    public partial class ResultValueEx : global::Keysight.XFramework.Presentation.ResultValue, global::Keysight.XFramework.Common.IViewValue
+    {
+        public ResultValueEx(object extGainAnnotationKey) { }
+        public virtual void RefreshMetadata() { }
+        public virtual global::Keysight.XFramework.Presentation.BoolConverter Converter { get; set; }
+        public virtual global::System.Func<string> GetFunction { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ResultValueEx> Modifier { get; set; }
+        public virtual global::System.Action OnChange { get; set; }
+        public virtual global::System.Func<global::System.Windows.Media.SolidColorBrush> StyleFunc { get; set; }
+        public virtual bool Value { get; set; }
+        public ResultValueEx() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class ResultViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual dynamic Name { get; set; }
+        public virtual dynamic Navigable { get; set; }
+        public virtual dynamic Parent { get; set; }
+        public virtual int ResultNumber { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig ResultSelectionComboBoxConfig { get; set; }
+        public virtual dynamic ServiceContext { get; set; }
+        public virtual dynamic Values { get; set; }
+        public ResultViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class ResultViewModelEx : global::Keysight.XFramework.Presentation.Screen, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
+        protected virtual void Activated(object view) { }
+        protected virtual void AddDirtyMarkerValue() { }
+        protected virtual void Deactivated(object view) { }
+        public virtual void DecrementPosition(double sizeOfDecrement) { }
+        public virtual void Deserialize(global::System.Xml.Linq.XElement element) { }
+        protected virtual void Dispose(bool isDisposing) { }
+        protected virtual string GetCarrierPower(int carrierIndex) => default;
+        protected virtual string GetCarrierPsd(int carrierIndex) => default;
+        protected virtual string GetChannelPowerWithIntegBw() => default;
+        public virtual double GetDisplayTraceYPosition() => default;
+        protected virtual string GetTotalPsd() => default;
+        protected virtual global::Keysight.XFramework.Presentation.CoordinateType GetXCoordinateType() => default;
+        public virtual void IncrementPosition(double sizeOfIncrement) { }
+        protected virtual void Initialize(dynamic info) { }
+        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual void Refresh() { }
+        protected virtual void Selected() { }
+        protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
+        public virtual void Serialize(global::System.Xml.Linq.XElement element) { }
+        public virtual void SetMapContext(double xValue, double yPosition) { }
+        public virtual void SetMapHorizontalPosition(double deltaPosition) { }
+        public virtual void SetMapVerticalPosition(double deltaPosition) { }
+        protected virtual void SetMarkerPosition(int markerIndex) { }
+        protected virtual void TraceUpdate(int i, bool traceInView, int numToCopy, global::Keysight.XFramework.Presentation.MemoryManager.SpannedArray<double> ySource, double[] xSource, int tracePoints) { }
+        protected virtual void Unselected() { }
+        protected virtual void UpdateXRangeOverride(double xStart, double xStop) { }
+        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        protected virtual global::System.Type ViewType { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
+        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) { }
+        public virtual void AddChild(dynamic p0, bool p1) { }
+        public virtual void AddChild(dynamic resultSelectorChild, bool p1, bool p2) { }
+        public virtual void AddChild(dynamic child) { }
+        public virtual void AddValue(dynamic activeChannelValue) { }
+        public virtual void AddValue(string annotationKey, dynamic metersFreqLineValue) { }
+        public virtual dynamic Frequency() => default;
+        public virtual dynamic GetOutputPower(int i) => default;
+        public static global::System.Collections.Generic.List<dynamic> GetScpiCommandTable(dynamic measurement) => default;
+        public virtual TM0 GetService<TM0>() => default;
+        public virtual dynamic GetWindowTitle(dynamic graphTitle) => default;
+        public virtual dynamic GetWindowTitle(global::System.Func<string> p0) => default;
+        public virtual void Initialize() { }
+        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
+        public virtual void NotifyOfPropertyChange(string p0) { }
+        public virtual void NotifyOfPropertyChange<TM0>(global::System.Func<dynamic> p0) { }
+        public virtual dynamic OBWPower() => default;
+        public virtual dynamic OccupiedBandwidth() => default;
+        public virtual dynamic OffsetFreq() => default;
+        public virtual dynamic OffsetFrequency() => default;
+        public virtual dynamic Power() => default;
+        public virtual void RefreshResultTitle() { }
+        public virtual dynamic TotalPower() => default;
+        public virtual dynamic xdBBandwidth() => default;
+        public virtual dynamic AbsPower { get; set; }
+        public virtual dynamic BoundaryMetrics { get; set; }
+        public virtual string BurstPower { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
+        public virtual dynamic Coding { get; set; }
+        public virtual dynamic Data { get; set; }
+        public virtual dynamic Dcm { get; set; }
+        public virtual dynamic Dispatcher { get; set; }
+        public virtual dynamic FailIndicator { get; set; }
+        public virtual string HeSigBUserField { get; set; }
+        public virtual bool IsActive { get; set; }
+        public virtual bool IsMenuDropDownVisible { get; set; }
+        public virtual dynamic LowerBoundary { get; set; }
+        public virtual dynamic M { get; set; }
+        public virtual dynamic Margin { get; set; }
+        public virtual string MaxPowerOfMcs71 { get; set; }
+        public virtual dynamic Mcs { get; set; }
+        public virtual dynamic Measurement { get; set; }
+        public virtual dynamic Navigable { get; set; }
+        public virtual dynamic NavigationService { get; set; }
+        public virtual dynamic Nsts { get; set; }
+        public virtual dynamic Parent { get; set; }
+        public virtual dynamic RelPower { get; set; }
+        public virtual dynamic ResourceCatalog { get; set; }
+        public virtual string ResultName { get; set; }
+        public virtual int ResultNumber { get; set; }
+        public virtual dynamic ResultSelectionComboBoxConfig { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ShowResultMenu { get; set; }
+        public virtual dynamic StartFrequencyAnnotationName { get; set; }
+        public virtual dynamic StationId { get; set; }
+        public virtual dynamic StopFrequencyAnnotationName { get; set; }
+        public virtual dynamic SubCarrierRange { get; set; }
+        public virtual dynamic Trace { get; set; }
+        public virtual dynamic TxBeamforming { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual dynamic UnusedToneError { get; set; }
+        public virtual string UnusedToneErrorMetrics { get; set; }
+        public virtual dynamic UpperBoundary { get; set; }
+        public virtual string UsedToneErrorRms { get; set; }
+        public virtual dynamic User { get; set; }
+        public virtual dynamic View { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public ResultViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class RFCalibrator
+    {
+        public static dynamic Amptcl100 { get; set; }
+        public static dynamic Narrow { get; set; }
+        public static dynamic Sa { get; set; }
+        public RFCalibrator() { }
+    }
+    public partial class RfCorrectionPort
+    {
+        public static dynamic Preampified { get; set; }
+        public static dynamic Rf { get; set; }
+        public static dynamic RfioFd { get; set; }
+        public static dynamic RfioHd { get; set; }
+        public RfCorrectionPort() { }
+    }
+    public partial class RfCorrectionRFIODevice
+    {
+        public static dynamic FD { get; set; }
+        public static dynamic HD { get; set; }
+        public static dynamic None { get; set; }
+        public RfCorrectionRFIODevice() { }
+    }
+    public partial class RFInput
+    {
+        public RFInput() { }
+    }
+    public enum RfInputPort
+    {
+        A1 = 0,
+        A2 = 1,
+        A3 = 2,
+        B1 = 3,
+        B2 = 4,
+        B3 = 5,
+        IFInput1 = 6,
+        IFInput2 = 7,
+        IFIO1 = 8,
+        IFIO2 = 9,
+        RF1 = 10,
+        RF2 = 11,
+        RFA1 = 12,
+        RFA2 = 13,
+        RFA3 = 14,
+        RFB1 = 15,
+        RFB2 = 16,
+        RFB3 = 17,
+        RFInput1 = 18,
+        RFInput2 = 19,
+        RFIO1 = 20,
+        RFIO2 = 21,
+        RFIOFD = 22,
+        RFIOFull = 23,
+        RFIOHalf = 24,
+        RFIOHD = 25,
+        RFIOScopeWave = 26,
+    }
+    public partial class RfOutputPort
+    {
+        public static dynamic GpsOutput { get; set; }
+        public static dynamic Head1RfPortA1 { get; set; }
+        public static dynamic Head1RfPortA2 { get; set; }
+        public static dynamic Head1RfPortA3 { get; set; }
+        public static dynamic Head2RfPortB1 { get; set; }
+        public static dynamic Head2RfPortB2 { get; set; }
+        public static dynamic Head2RfPortB3 { get; set; }
+        public static dynamic IFio1 { get; set; }
+        public static dynamic IFio2 { get; set; }
+        public static dynamic None { get; set; }
+        public static dynamic Rfio1 { get; set; }
+        public static dynamic Rfio2 { get; set; }
+        public static dynamic Rfio3 { get; set; }
+        public static dynamic Rfio4 { get; set; }
+        public static dynamic RfioFinalDysim { get; set; }
+        public static dynamic RfioHighDynamic { get; set; }
+        public static dynamic RfOutput { get; set; }
+        public RfOutputPort() { }
+    }
+    public partial class RFSignalInput
+    {
+        public static global::Keysight.XFramework.Presentation.RFSignalInput ExternalRF { get; set; }
+        public static global::Keysight.XFramework.Presentation.RFSignalInput RF { get; set; }
+        public RFSignalInput() { }
+    }
+    public partial class RhoCommon
+    {
+        public static string CreateCdeCodeInfo(int index, bool flag, global::Keysight.SA.Data.IEnumParameter radioDevice, global::Keysight.SA.Data.SAListParameter<double> slotPeakCdeCodeLevel, global::Keysight.SA.Data.SAListParameter<double> slotPeakCdeCodeIndex, global::Keysight.SA.Data.SAListParameter<double> slotPeakCdeIqPart) => default;
+        public static dynamic GetTotalNumSlots(dynamic data) => default;
+        public static bool IsPrachPreambleEVM(dynamic data) => default;
+        public RhoCommon() { }
+    }
+    public partial class RootPanels
+    {
+        public static void RefreshMetadata() { }
+        public RootPanels() { }
+    }
+    public partial class RowData
+    {
+        public RowData() { }
+    }
+    public partial class RtsaCommon
+    {
+        public static bool IsPvtRelatedResultOn(dynamic dataDictionary) => default;
+        public static bool IsPvtWindow(dynamic data) => default;
+        public static bool IsSpectrumRelatedResultOn(dynamic dataDictionary) => default;
+        public RtsaCommon() { }
+    }
+    public partial class RtsaViewMenu
+    {
+        public static dynamic Density { get; set; }
+        public static dynamic Density_Spectrogram { get; set; }
+        public static dynamic MarkerTable { get; set; }
+        public static dynamic Multigram { get; set; }
+        public static dynamic Normal { get; set; }
+        public static dynamic PeakTable { get; set; }
+        public static dynamic PvT { get; set; }
+        public static dynamic PvT_Grams { get; set; }
+        public static dynamic PvT_Spectrogram { get; set; }
+        public static dynamic PvT_Spectrum { get; set; }
+        public static dynamic RBWFilter { get; set; }
+        public static dynamic Spectrogram { get; set; }
+        public RtsaViewMenu() { }
+    }
+    public partial class SAMParameterNameString
+    {
+        public static dynamic SelectedRowNum { get; set; }
+        public static dynamic ShowAllSummaryItems { get; set; }
+        public SAMParameterNameString() { }
+    }
+    public partial class SANameStrings
+    {
+        public static dynamic PhaseNoiseOpt { get; set; }
+        public static dynamic PhaseNoiseOptAuto { get; set; }
+        public SANameStrings() { }
+    }
+    public partial class SANumericUIAdapter
+    {
+        public SANumericUIAdapter() { }
+    }
+    public partial class SaveAmpCorViewModel
+    {
+        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
+        public SaveAmpCorViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void Initialize() { }
+        public virtual dynamic _saveRecallService { get; set; }
+        public SaveAmpCorViewModel() { }
+    }
+    public partial class SaveDataFileFormat
+    {
+        public static dynamic DefaultAll { get; set; }
+        public SaveDataFileFormat() { }
+    }
+    public partial class SaveFixedCountLimitViewModel : global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel
+    {
+        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
+        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext, int numberOfLimits, bool zeroBased, global::System.Func<string> selectionLabelFunc) { }
+        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, object dDemodLimitVect, bool p5, object p6) { }
+        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, int p4, bool p5) { }
+        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, int p4) { }
+        public virtual void AddValue(global::Keysight.XFramework.Common.EnumParamValue exportValue) { }
+        public virtual void Initialize() { }
+        public virtual dynamic _saveRecallService { get; set; }
+        public virtual dynamic LimitSelected { get; set; }
+        public virtual dynamic SelectionLabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.ViewData ViewData { get; set; }
+        public SaveFixedCountLimitViewModel() { }
+    }
+    public partial class SaveRecallBaseDataViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual global::Keysight.XFramework.Presentation.FileBrowserConfiguration CreateDefaultSaveRecallInfo(global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection fileBrowserShortcuts) => default;
+        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
+        protected virtual global::Keysight.SA.Data.IEnumParameter GetTraceSaveParameter() => default;
+        protected virtual void InitializeDataTypeDefinition() { }
+        public virtual void Opening() { }
+        protected virtual void SaveFile(string fullFileName) { }
+        protected virtual void SetTraceRecallFlag() { }
+        protected virtual void SetTraceSaveFlag() { }
+        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
+        protected virtual global::System.Func<string> DataTypeSettingLabelFunc { get; set; }
+        protected virtual string DataTypeSettingName { get; set; }
+        protected virtual string DefaultExtension { get; set; }
+        protected virtual string DefaultPrefix { get; set; }
+        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
+        protected virtual bool IsSave { get; set; }
+        public SaveRecallBaseDataViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddDataTypeEntry(dynamic p0) { }
+        public virtual void Close() { }
+        public virtual void Initialize() { }
+        public virtual void InitializeSaveRecallPanel(string p0, string fileActionSettingName, global::System.Func<dynamic> saveAs_Slider) { }
+        public virtual dynamic _saveRecallServiceWpf { get; set; }
+        public virtual dynamic AddValue { get; set; }
+        public virtual dynamic DefaultDataType { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        public virtual dynamic SelectedDataType { get; set; }
+        public virtual dynamic SelectedEntry { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public SaveRecallBaseDataViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class SaveRecallBaseViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void CreateSaveRecallDefinition() { }
+        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
+        protected virtual string GetFileTypeText() => default;
+        protected virtual void RecallFile(string path) { }
+        protected virtual void SaveFile(string path) { }
+        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
+        protected virtual string DefaultExtension { get; set; }
+        protected virtual string DefaultPrefix { get; set; }
+        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
+        protected virtual bool IsSave { get; set; }
+        public virtual global::Data.Name Name { get; set; }
+        public SaveRecallBaseViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual TM0 AddChild<TM0>(string p0) => default;
+        public virtual void AddValue(dynamic dataType, global::Keysight.XFramework.Common.EnumParamValue p1) { }
+        public virtual void AddValue(dynamic demodInfoImportCc) { }
+        public virtual void Close() { }
+        public virtual dynamic GetNoFilesFoundMessage() => default;
+        public virtual TM0 GetService<TM0>() => default;
+        public virtual void Initialize() { }
+        public virtual void InitializeSaveRecallPanel(string p0, dynamic saveCalfactorToFile, global::System.Func<string> recallFrom) { }
+        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
+        public virtual void SwitchPage(global::Keysight.XFramework.Presentation.FileBrowserViewModel p0) { }
+        public virtual dynamic _saveRecallService { get; set; }
+        public virtual dynamic _saveRecallServiceWpf { get; set; }
+        public virtual dynamic Data { get; set; }
+        public virtual dynamic FileBrowserConfiguration { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
+        public virtual dynamic Parent { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic Values { get; set; }
+        public SaveRecallBaseViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class SaveRecallCorrectionGroupViewModel
+    {
+        public SaveRecallCorrectionGroupViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, bool p4) { }
+        public SaveRecallCorrectionGroupViewModel() { }
+    }
+    public partial class SaveRecallDataTypeEntry<T0>
+    {
+        public virtual int DataIndex { get; set; }
+        public SaveRecallDataTypeEntry(object allData, object trace, int serializerIndex, object p3) { }
+        public SaveRecallDataTypeEntry(object trace, object trace1) { }
+        public SaveRecallDataTypeEntry(object traces, object mATLAB, int p2) { }
+        public virtual dynamic DisabledMessage { get; set; }
+        public virtual dynamic FileType { get; set; }
+        public virtual bool IsEnabled { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public SaveRecallDataTypeEntry() { }
+    }
+    public enum SaveRecallDemodInfoDataType
+    {
+        AbbreviatedEvm = 0,
+        CustomData = 1,
+        DemodAll = 2,
+        Summary = 3,
+        SymbolTable = 4,
+        VoltageAll = 5,
+        VsaDemodVectorData = 6,
+    }
+    public partial class SaveRecallServiceBase
+    {
+        public static void ResetCurrentDirectory(string filename, dynamic autoFileDirectory) { }
+        public SaveRecallServiceBase() { }
+    }
+    public partial class SaveRecallTraceViewDataManager<T0>
+    {
+        protected virtual string GetSelectedValueLabel(int i) => default;
+        protected virtual bool IsUnmappableValue(T0 value) => default;
+        protected virtual int SelectionEnumToSelectionIndex(T0 value) => default;
+        protected virtual global::System.Enum SelectionIndexToEnum(int value) => default;
+        protected virtual T0 SelectionIndexToSelectionEnum(int value) => default;
+        public SaveRecallTraceViewDataManager(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> addValue, string traceValueName, global::System.Func<string> selectionLabelFunc) { }
+        public virtual int NumberOfEntries { get; set; }
+        public SaveRecallTraceViewDataManager() { }
+    }
+    public partial class SaveRecallType
+    {
+        public static dynamic None { get; set; }
+        public static dynamic Value { get; set; }
+        public SaveRecallType() { }
+    }
+    public partial class SaveRecallUtils
+    {
+        public static global::Agilent.SA.Types.SaveRecallKind ToSaveRecallKind(dynamic selectedDataType) => default;
+        public SaveRecallUtils() { }
+    }
+    public partial class SaveSingleMeasurementResultViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual global::Keysight.SA.Data.ISaveRecallSelectionViewDataManager<global::Keysight.SA.Data.TraceWAll> CreateTraceViewDataManager(string traceValueName, global::System.Func<string> traceLabelFunc) => default;
+        protected virtual void InitializeDataTypeDefinition() { }
+        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
+        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
+        public SaveSingleMeasurementResultViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.ViewModelBase parent, global::Keysight.XFramework.Common.Locator locator, object serviceContext) { }
+        public SaveSingleMeasurementResultViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, object viewLocator, object serviceContext, object p4) { }
+        public virtual void AddDataTypeEntry(dynamic p0) { }
+        public virtual void Initialize() { }
+        public virtual global::Keysight.XFramework.Presentation.ISaveRecallServiceWpf _saveRecallServiceWpf { get; set; }
+        public virtual global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> AddValue { get; set; }
+        public virtual dynamic DefaultDataType { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> SelectedEntry { get; set; }
+        public virtual dynamic TraceViewDataManager { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public SaveSingleMeasurementResultViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class SaveTraceDataTypeEntry
+    {
+        public SaveTraceDataTypeEntry(object saveTraceViewDataManager) { }
+        public SaveTraceDataTypeEntry(global::Keysight.SA.Data.SaveTraceViewDataManager saveTraceViewDataManager, object tRACE_NUM, bool p2) { }
+        public SaveTraceDataTypeEntry() { }
+    }
+    public partial class SaveViewModel : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void AddCorrectionGroupViewModel() { }
+        protected virtual void AddMeasReportViewModel() { }
+        protected virtual global::Keysight.XFramework.Presentation.SaveAmpCorViewModel CreateCorrectionViewModel(string childName) => default;
+        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateLimitViewModel(string childName) => default;
+        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateMaskViewModel(string childName) => default;
+        protected virtual global::Keysight.XFramework.Presentation.IViewModel CreateMeasDataViewModel(string childName) => default;
+        protected virtual dynamic CreateStateTraceViewModel(string childName) => default;
+        protected virtual bool HasCorrections { get; set; }
+        protected virtual bool HasLimits { get; set; }
+        protected virtual bool HasMasks { get; set; }
+        protected virtual bool HasMeasData { get; set; }
+        public SaveViewModel(object model, object parent, object viewLocator, object serviceContext, bool hasTraces, bool hasCorrections) { }
+        public SaveViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, bool isDefaultOnly) { }
+        public virtual void AddChild(dynamic calFactorTable) { }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel p0, bool p1) { }
+        public virtual void AddChild(dynamic p0, bool p1, bool p2) { }
+        public virtual void AddSaveScreenImage() { }
+        public virtual void Initialize() { }
+        public virtual void RemoveChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1, bool p2) { }
+        public virtual void RemoveChild(dynamic screenImageViewModel) { }
+        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
+        public virtual dynamic Model { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public SaveViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class ScaleTypeEnum
+    {
+        public static dynamic Linear { get; set; }
+        public static dynamic Log { get; set; }
+        public static dynamic Logarithmic { get; set; }
+        public ScaleTypeEnum() { }
+    }
+    public partial class ScanPauseResume
+    {
+        public static dynamic AtRangeBreak { get; set; }
+        public static dynamic Immediate { get; set; }
+        public ScanPauseResume() { }
+    }
+    public enum ScanType
+    {
+        DiscreteOriginal = 0,
+        SmoothOriginal = 1,
+        TimeDomain = 2,
+    }
+    public partial class SchMarkerPanelFactory
+    {
+        public SchMarkerPanelFactory(object p0) { }
+        public virtual dynamic CreateMarkerFunctionFactory() => default;
+        public virtual dynamic CreateMarkerHardkeyViewModel(dynamic subPanels1, dynamic markerDeltaTime, dynamic markerTime) => default;
+        public virtual dynamic CreateMarkerPeakSearch() => default;
+        public virtual dynamic CreateMarkerProperties(global::System.Collections.Generic.List<object> traceList, dynamic markerTime, dynamic p2) => default;
+        public virtual dynamic CreateMarkerSettings(dynamic p0, dynamic p1, bool p2, dynamic markerTime, dynamic p4) => default;
+        public virtual dynamic CreateMarkerToPanelFactory() => default;
+        public virtual dynamic CreatePeakSearchHardkey(dynamic hk) => default;
+        public SchMarkerPanelFactory() { }
+    }
+    public partial class Screen
+    {
+        public static dynamic PrimaryScreen { get; set; }
+        public virtual dynamic ServiceContext { get; set; }
+        public virtual dynamic View { get; set; }
+        public Screen() { }
+    }
+    public partial class ScreenCaptureManager
+    {
+        public virtual void CaptureScreen() { }
+        public virtual dynamic CapturedBitmap { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.SkinColor CaptureSkin { get; set; }
+        public ScreenCaptureManager() { }
+    }
+    public partial class SearchCriteria
+    {
+        public static dynamic NFP_TRACE_EXTREMA_WT_LIMITS { get; set; }
+        public SearchCriteria() { }
+    }
+    public partial class SelectedCollectionItem
+    {
+        public static dynamic LabelFunc { get; set; }
+        public SelectedCollectionItem() { }
+    }
+    public partial class SelectedFilterType
+    {
+        public static dynamic DispUserFilter { get; set; }
+        public static dynamic MeasurementFilter { get; set; }
+        public SelectedFilterType() { }
+    }
+    public partial class SelectionChangeInfo
+    {
+        public virtual dynamic PreviousSelection { get; set; }
+        public virtual dynamic Selection { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.IViewModel ViewModel { get; set; }
+        public SelectionChangeInfo() { }
+    }
+    public partial class SemMeasurement
+    {
+        public virtual int NUM_OF_OFFSETS { get; set; }
+        public virtual dynamic NumOfOffset { get; set; }
+        public virtual dynamic ResultTraceHolder { get; set; }
+        public SemMeasurement() { }
+    }
+    public partial class SemSupportSA
+    {
+        public static dynamic ParameterNames { get; set; }
+        public SemSupportSA() { }
+    }
+    public partial class SemSweepType
+    {
+        public SemSweepType() { }
+    }
+    public partial class SemSweepTypeRule
+    {
+        public static dynamic GainCompression { get; set; }
+        public static dynamic Sweeping { get; set; }
+        public SemSweepTypeRule() { }
+    }
+    public partial class SemUIUtils
+    {
+        public static void AddUnit(double frequency, ref double value, ref string suffix, bool p3) { }
+        public static string GetUnitString(dynamic value) => default;
+        public static string GetUnitTerminatedResult(dynamic p0, global::Keysight.SA.Data.IAmplitudeParameter p1, global::Keysight.SA.Data.IAmplitudeUnitParameter p2) => default;
+        public static bool IsInactiveOrNaN(double level) => default;
+        public SemUIUtils() { }
+    }
+    [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]
+    public partial class ServedTypeAttribute : global::System.Attribute
+    {
+        public ServedTypeAttribute(string p0) { }
+        public ServedTypeAttribute() { }
+    }
+    public partial class SettingsPanelPresentationBase
+    {
+        public virtual void InitializeComponent() { }
+        public SettingsPanelPresentationBase() { }
+    }
+    public partial class SettingsPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
+        protected virtual void Activated(object view) { }
+        protected virtual void Attach(bool attach) { }
+        protected virtual void Deactivated(object view) { }
+        protected virtual void Dispose(bool isDisposing) { }
+        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        protected virtual void Refresh() { }
+        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
+        public SettingsPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public virtual void AddAction(string p0, global::System.Func<dynamic> p1, global::System.Action p2) { }
+        public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { }
+        public virtual void AddAutoManualValue(string p0) { }
+        public virtual void AddChild(dynamic pulseTableDialog) { }
+        public virtual void AddChild(dynamic sourceAmplitudeSetup, bool addValue) { }
+        public virtual void AddChild(dynamic dialog, bool p1, bool p2) { }
+        public virtual void AddPsdReference(dynamic indexParam, global::Agilent.SA.Application.ResourceCatalog.MappedParameter mappedParameter) { }
+        public virtual void AddValue(dynamic reset) { }
+        public virtual void AddValue(string key, dynamic resultType) { }
+        public virtual void AddValuesByName(dynamic viewData) { }
+        public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { }
+        public virtual void Initialize() { }
+        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
+        public virtual void ReParent(dynamic p0, dynamic p1) { }
+        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
+        public virtual dynamic Data { get; set; }
+        public virtual dynamic DialogService { get; set; }
+        public virtual bool IsActive { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
+        public virtual dynamic Navigable { get; set; }
+        public virtual dynamic NavigationService { get; set; }
+        public virtual dynamic Parent { get; set; }
+        public virtual dynamic Properties { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public SettingsPanelViewModelEx() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class SettingsPopupPanel
+    {
+        public virtual global::Keysight.XFramework.Presentation.ViewModelBase DataContext { get; set; }
+        public SettingsPopupPanel() { }
+    }
+    public partial class ShortName
+    {
+        public static global::System.Func<dynamic> GetFunction { get; set; }
+        public static string Value { get; set; }
+        public ShortName() { }
+    }
+    public partial class ShowResultSelection
+    {
+        public static bool Value { get; set; }
+        public ShowResultSelection() { }
+    }
+    public partial class ShowSelectionBorder
+    {
+        public static bool Value { get; set; }
+        public ShowSelectionBorder() { }
+    }
+    public partial class SideBandTypes
+    {
+        public static global::Keysight.XFramework.Presentation.SideBandTypes Lower { get; set; }
+        public SideBandTypes() { }
+    }
+    public partial class SidelobeKeepOutMode
+    {
+        public SidelobeKeepOutMode() { }
+    }
+    public partial class SigIDMode
+    {
+        public SigIDMode() { }
+    }
+    public partial class SignalDirection
+    {
+        public static dynamic Bts { get; set; }
+        public static dynamic Ms { get; set; }
+        public SignalDirection() { }
+    }
+    public enum SignalInput
+    {
+        Audio = 0,
+        Auxiliary = 1,
+        BasebandInputIQ = 2,
+        BBIA = 3,
+        Bbiq = 4,
+        BbIq = 5,
+        BbIQ = 6,
+        BBIq = 7,
+        BBIQ = 8,
+        DIFF_RF = 9,
+        DifferentialRFHiZ = 10,
+        ElectricalMixer = 11,
+        Emix = 12,
+        ExternalIF = 13,
+        ExternalMixer = 14,
+        ExternalMixing = 15,
+        ExtMixer = 16,
+        I = 17,
+        IFBaseband = 18,
+        Input1 = 19,
+        None = 20,
+        PreAmp = 21,
+        Ref = 22,
+        Rf = 23,
+        RF = 24,
+        RFB = 25,
+        RFIn = 26,
+        RFInput = 27,
+        SINGLE_RF = 28,
+        SingleEndedRFHiZ = 29,
+        USAMPLe = 30,
+    }
+    public partial class SignalListEMCStd
+    {
+        public SignalListEMCStd() { }
+    }
+    public partial class SignalPathError
+    {
+        public static dynamic None { get; set; }
+        public static global::Keysight.XFramework.Presentation.SignalPathError UsbPreampNotRequired { get; set; }
+        public static global::Keysight.XFramework.Presentation.SignalPathError UsbPreampRequired { get; set; }
+        public SignalPathError() { }
+    }
+    public partial class SimpleUiIndexProvider
+    {
+        public SimpleUiIndexProvider(int p0) { }
+        public SimpleUiIndexProvider() { }
+    }
+    public partial class SingleVertDualHorzResultViewModel
+    {
+        public virtual global::Data.Name Name { get; set; }
+        public SingleVertDualHorzResultViewModel(object viewData, object parent, object viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void Initialize() { }
+        public virtual void SetName(string p0) { }
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
+        public virtual void SetSize(double p0, double p1, double p2, double p3) { }
+        public virtual string ResultSetName { get; set; }
+        public virtual dynamic Values { get; set; }
+        public SingleVertDualHorzResultViewModel() { }
+    }
+    public partial class SkinColor
+    {
+        public static global::Keysight.XFramework.Presentation.SkinColor BlackTheme { get; set; }
+        public static global::Keysight.XFramework.Presentation.SkinColor WhiteTheme { get; set; }
+        public SkinColor() { }
+    }
+    public partial class SkinManager
+    {
+        public virtual event global::System.EventHandler SkinsChanged;
+        public SkinManager() { }
+    }
+    public partial class SlotFormatEnum
+    {
+        public static dynamic Auto { get; set; }
+        public static dynamic slot1 { get; set; }
+        public static dynamic slot2 { get; set; }
+        public static dynamic slot3 { get; set; }
+        public static dynamic slot4 { get; set; }
+        public static dynamic slot5 { get; set; }
+        public static dynamic slot6 { get; set; }
+        public SlotFormatEnum() { }
+    }
+    public partial class SlotTimeStatus
+    {
+        public virtual dynamic TimeRemain { get; set; }
+        public SlotTimeStatus() { }
+    }
+    public partial class SoftpanelNames
+    {
+        public static dynamic MeasBarBlockF { get; set; }
+        public SoftpanelNames() { }
+    }
+    public partial class SoftPanelUtils
+    {
+        public static dynamic GetSupplementalTextForAmRejection(dynamic amRejectionOffset, dynamic offsetLessThanOrEqualTo1MHz) => default;
+        public SoftPanelUtils() { }
+    }
+    public partial class SortableLocalDataTable
+    {
+        public SortableLocalDataTable(string p0) { }
+        public virtual void AddColumn(global::Keysight.XFramework.Presentation.TableResultColumn p0) { }
+        public virtual void Refresh() { }
+        public virtual global::System.Collections.Generic.List<dynamic> Columns { get; set; }
+        public virtual global::System.Func<int> RowCountFunction { get; set; }
+        public virtual int SelectedRowIndex { get; set; }
+        public virtual dynamic SelectedRowIndexValue { get; set; }
+        public virtual dynamic SortDescriptions { get; set; }
+        public virtual global::System.Action UpdateResultSource { get; set; }
+        public SortableLocalDataTable() { }
+    }
+    public partial class SortBy
+    {
+        public static dynamic Detector1_Amptd { get; set; }
+        public static dynamic Detector1_Delta { get; set; }
+        public static dynamic Detector2_Amptd { get; set; }
+        public static dynamic Detector2_Delta { get; set; }
+        public static dynamic Detector3_Amptd { get; set; }
+        public static dynamic Detector3_Delta { get; set; }
+        public static dynamic Frequency { get; set; }
+        public static dynamic Time { get; set; }
+        public SortBy() { }
+    }
+    public partial class SortOrder
+    {
+        public static dynamic Ascending { get; set; }
+        public static dynamic Descending { get; set; }
+        public static dynamic NotAvailable { get; set; }
+        public SortOrder() { }
+    }
+    public partial class SortSignals
+    {
+        public SortSignals() { }
+    }
+    public partial class SourceMode
+    {
+        public static global::Keysight.XFramework.Presentation.SourceMode Off { get; set; }
+        public static global::Keysight.XFramework.Presentation.SourceMode OFF { get; set; }
+        public static dynamic On { get; set; }
+        public SourceMode() { }
+    }
+    public partial class SpecAnNames
+    {
+        public static dynamic AutoRangeAttenProtection { get; set; }
+        public static dynamic IdnModel { get; set; }
+        public SpecAnNames() { }
+    }
+    public partial class SpectrumDetectorType
+    {
+        public SpectrumDetectorType() { }
+    }
+    public partial class SpectrumOrderType
+    {
+        public SpectrumOrderType() { }
+    }
+    public partial class SpreadCodeType
+    {
+        public static dynamic Bits16 { get; set; }
+        public static dynamic Bits32 { get; set; }
+        public SpreadCodeType() { }
+    }
+    public partial class SrsDemodConfigSegment
+    {
+        public static dynamic AutoSync { get; set; }
+        public SrsDemodConfigSegment() { }
+    }
+    public partial class StateHelpersBase
+    {
+        public static string DisplayNDecimal(dynamic value, int p1) => default;
+        public StateHelpersBase() { }
+    }
+    public partial class StatusInfo
+    {
+        public virtual dynamic Message { get; set; }
+        public virtual dynamic Type { get; set; }
+        public StatusInfo() { }
+    }
+    public partial class StatusType
+    {
+        public static dynamic Information { get; set; }
+        public StatusType() { }
+    }
+    public partial class StdModeEnum
+    {
+        public static global::Keysight.XFramework.Presentation.StdModeEnum Ax { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum AX_ERSU { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum AX_MU { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum AX_SU { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum AX_TB { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum Idle11ax { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum MESH { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum Mode_HE_MU { get; set; }
+        public static global::Keysight.XFramework.Presentation.StdModeEnum TriggerBased { get; set; }
+        public StdModeEnum() { }
+    }
+    public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual global::Data.Name Name { get; set; }
+        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) { }
+        public virtual void Initialize() { }
+        public virtual dynamic Values { get; set; }
+        public StdSettingsPanelViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public enum StoredGramType
+    {
+        AcqInterval = 0,
+        Gram = 1,
+        IntraAcqGram = 2,
+        Powergram = 3,
+        RtPowergram = 4,
+        RtSpectrumGram = 5,
+        StoredGramPvTime = 6,
+        StoredGramRtPvTime = 7,
+        StoredGramRtTrace = 8,
+        StoredGramTrace = 9,
+    }
+    public partial class StringParameter
+    {
+        public virtual string Value { get; set; }
+        public StringParameter() { }
+    }
+    public partial class StringParamValue : global::Keysight.XFramework.Presentation.ParamValue
+    {
+        public StringParamValue(object data, object measResultHeaderTitle, object keyMap) { }
+        public StringParamValue(object data, object measENRSerialNumer) { }
+        public StringParamValue(object p0) { }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
+        public virtual dynamic Parameter { get; set; }
+        public virtual dynamic Value { get; set; }
+        public StringParamValue() { }
+    }
+    public partial class SubCarrier
+    {
+        public static global::Keysight.XFramework.Presentation.SubCarrier Single { get; set; }
+        public SubCarrier() { }
+    }
+    public partial class SuffixGenreric
+    {
+        public static dynamic CenterFrequency { get; set; }
+        public static dynamic RfSpectrum { get; set; }
+        public static dynamic StartFrequency { get; set; }
+        public SuffixGenreric() { }
+    }
+    public partial class SuffixPD
+    {
+        public static dynamic LimitTest { get; set; }
+        public static dynamic PassFailVisible { get; set; }
+        public SuffixPD() { }
+    }
+    public partial class SuffixSemiGeneric
+    {
+        public static dynamic BandPower { get; set; }
+        public static dynamic BandPowerLimit { get; set; }
+        public static dynamic DeltaFreq { get; set; }
+        public static dynamic FftPoints { get; set; }
+        public static dynamic LimitTest { get; set; }
+        public static dynamic Pause { get; set; }
+        public SuffixSemiGeneric() { }
+    }
+    public partial class SweepPanelViewModelEx
+    {
+        public SweepPanelViewModelEx() { }
+    }
+    public partial class SweepTypeUI
+    {
+        public static dynamic Analog { get; set; }
+        public static dynamic FFT { get; set; }
+        public SweepTypeUI() { }
+    }
+    public partial class SweptSAViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void AddMeasBar(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement) { }
+        protected virtual void AddMeasSetupHardkeyPanel() { }
+        protected virtual void AddResults(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement) { }
+        protected virtual global::Keysight.XFramework.Common.MeasurementViewData CreateSweptSaViewData() => default;
+        public SweptSAViewModel(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public virtual void AddChild(dynamic measBar) { }
+        public virtual void AddResultView(dynamic resultSetViewModel) { }
+        public virtual void Initialize() { }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public virtual dynamic ViewData { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public SweptSAViewModel() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class SwpTypeAutoRule
+    {
+        public static dynamic DynamicRange { get; set; }
+        public static dynamic SweepSpeed { get; set; }
+        public SwpTypeAutoRule() { }
+    }
+    public partial class SystemDownconvResolveRule : global::Keysight.XFramework.Presentation.IFreqResolveRule
+    {
+        public SystemDownconvResolveRule() { }
+        dynamic global::Keysight.XFramework.Presentation.IFreqResolveRule.Resolve(dynamic ifFixedFreq, dynamic value, object[] oparam) { return default; }
+    }
+    public partial class TableBand
+    {
+        public TableBand(string freqRange) { }
+        public virtual global::System.Func<string> LabelFunction { get; set; }
+        public TableBand() { }
+    }
+    public partial class TableBooleanColumn
+    {
+        public TableBooleanColumn(string marker1) { }
+        public virtual global::System.EventHandler<dynamic> AttachAction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
+        public virtual global::System.EventHandler<dynamic> DetachAction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
+        public TableBooleanColumn() { }
+    }
+    public partial class TableBooleanViewParameterArrayColumn
+    {
+        public TableBooleanViewParameterArrayColumn(string p0, object data) { }
+        public virtual dynamic FalseLabelFunc { get; set; }
+        public virtual dynamic LabelFunction { get; set; }
+        public virtual string ParameterKeyName { get; set; }
+        public virtual dynamic TrueLabelFunc { get; set; }
+        public TableBooleanViewParameterArrayColumn() { }
+    }
+    public partial class TableCollectionChangedNotifier
+    {
+        public virtual void Reset() { }
+        public TableCollectionChangedNotifier() { }
+    }
+    public partial class TableColumnBase
+    {
+        public virtual bool IsVisible { get; set; }
+        public virtual string Name { get; set; }
+        public TableColumnBase() { }
+    }
+    public partial class TableEnumViewParameterArrayColumn
+    {
+        public TableEnumViewParameterArrayColumn(string innerPowerRefType, object data) { }
+        public virtual global::System.Func<dynamic, dynamic> CellDisabledMessageFunction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
+        public virtual global::System.Collections.Generic.IEnumerable<object> EnumEntries { get; set; }
+        public virtual dynamic EnumLabels { get; set; }
+        public virtual global::System.Type EnumType { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public virtual string ParameterKeyName { get; set; }
+        public virtual global::Keysight.XFramework.Common.XCascadingListNode TreeInfo { get; set; }
+        public TableEnumViewParameterArrayColumn() { }
+    }
+    public partial class TableEnumViewParameterColumn
+    {
+        public TableEnumViewParameterColumn(string detector, object data) { }
+        public virtual global::System.Collections.Generic.IEnumerable<object> EnumEntries { get; set; }
+        public virtual global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider>> EnumLabels { get; set; }
+        public virtual global::System.Type EnumType { get; set; }
+        public virtual dynamic LabelFunction { get; set; }
+        public virtual dynamic ParameterKeyName { get; set; }
+        public TableEnumViewParameterColumn() { }
+    }
+    public partial class TableListAmplitudeParameterColumn
+    {
+        public TableListAmplitudeParameterColumn(string p0, object data, object limitY) { }
+        public virtual string FormatString { get; set; }
+        public virtual bool IsAutoAmplitudeUnit { get; set; }
+        public virtual global::System.Func<string> LabelFunction { get; set; }
+        public virtual dynamic Units { get; set; }
+        public TableListAmplitudeParameterColumn() { }
+    }
+    public partial class TableListFreqParameterColumn
+    {
+        public TableListFreqParameterColumn(string p0, object data, object yListParam) { }
+        public virtual string FormatString { get; set; }
+        public virtual global::System.Func<string> LabelFunction { get; set; }
+        public TableListFreqParameterColumn() { }
+    }
+    public partial class TableListIntParameterColumn
+    {
+        public TableListIntParameterColumn(string p0, object data, global::Keysight.SA.Data.IListParameter symbolsParameter) { }
+        public virtual global::Keysight.XFramework.Presentation.DoubleToFormattedHexConverter Converter { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public TableListIntParameterColumn() { }
+    }
+    public partial class TableListNumericParameterColumn
+    {
+        public TableListNumericParameterColumn(string p0, object data, global::Keysight.SA.Data.IListParameter yListParam) { }
+        public TableListNumericParameterColumn(string valueColumnName, object data, global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p2, string p3, global::System.Func<global::Keysight.SA.Data.INumericParameter> parameterCreateAction) { }
+        public TableListNumericParameterColumn(string p0, object data, object coefListParameter, global::System.Func<dynamic> p3) { }
+        public virtual void Refresh() { }
+        public virtual dynamic Converter { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual global::System.Func<string> LabelFunction { get; set; }
+        public virtual global::System.Func<dynamic> ParameterCreateAction { get; set; }
+        public virtual dynamic Units { get; set; }
+        public TableListNumericParameterColumn() { }
+    }
+    public partial class TableListRelativeAmplitudeParameterColumn
+    {
+        public TableListRelativeAmplitudeParameterColumn(string p0, object data, object yListParam) { }
+        public virtual string FormatString { get; set; }
+        public virtual global::System.Action LabelFunction { get; set; }
+        public TableListRelativeAmplitudeParameterColumn() { }
+    }
+    public partial class TableListStringParameterColumn
+    {
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public TableListStringParameterColumn(string p0, object data, global::Keysight.SA.Data.SAListParameter<string> p2, global::System.Func<dynamic> p3) { }
+        public virtual dynamic RefreshAllContents() => default;
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
+        public TableListStringParameterColumn() { }
+    }
+    public partial class TableListTimeParameterColumn
+    {
+        public TableListTimeParameterColumn(string p0, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::Keysight.SA.Data.IListParameter xListParam) { }
+        public virtual global::System.Action LabelFunction { get; set; }
+        public TableListTimeParameterColumn() { }
+    }
+    public enum TableMetric
+    {
+        ActualDuration = 0,
+        ActualOff = 1,
+        ActualOn = 2,
+        ActualTimeOff = 3,
+        ActualTimeOn = 4,
+        AfterMax = 5,
+        Amplitude = 6,
+        Average_EVMdB = 7,
+        Average_EVMdBPeak = 8,
+        AveragePower = 9,
+        BarkerCode = 10,
+        BaseLevel = 11,
+        BasePower = 12,
+        BeforeMax = 13,
+        BestFitApexFrequency = 14,
+        BestFitApexOffsetTime = 15,
+        BestFitFM_Chirp = 16,
+        BestFitFM_ChirpStart = 17,
+        BestFitFM_ChirpStop = 18,
+        BestFitFM_EVM = 19,
+        BestFitFM_MaxAbsoluteDeviation = 20,
+        BestFitFM_Mean = 21,
+        BestFitFM_Rho = 22,
+        BestFitFM_RMS = 23,
+        BestFitFM_SlopeStart = 24,
+        BestFitFM_SlopeStop = 25,
+        BestFitFM_StartDeviation = 26,
+        BestFitFM_StopDeviation = 27,
+        BestFitFmInl = 28,
+        BestFitFmInl2 = 29,
+        BestFitFmMean = 30,
+        BestFitFmPeakDev = 31,
+        BestFitFmSlope = 32,
+        BestFitFmSlope2 = 33,
+        BestFitFmStart = 34,
+        BestFitFmStart2 = 35,
+        BestFitFmStop = 36,
+        BestFitFmStop2 = 37,
+        CarrierFeedthrough = 38,
+        CarrierFrequency = 39,
+        ChipCount = 40,
+        ChipOffset = 41,
+        ChipWidth = 42,
+        ChirpBandwidth = 43,
+        ChirpRate = 44,
+        Coef0 = 45,
+        Correlation_AmplitudeError = 46,
+        Correlation_FreqError = 47,
+        Correlation_PhaseError = 48,
+        Correlation_rho = 49,
+        DecodeErrorRatio = 50,
+        Delta = 51,
+        Delta_Top = 52,
+        DemodEvmRms = 53,
+        DetectedBits = 54,
+        Droop = 55,
+        DroopDb = 56,
+        DroopPercent = 57,
+        DroopPpm = 58,
+        DroopRate = 59,
+        DroopStart = 60,
+        DroopStop = 61,
+        DutyCycle = 62,
+        EvmPhase_Peak_Deg = 63,
+        EvmPhase_RMS_Deg = 64,
+        Fall = 65,
+        Fall40Time = 66,
+        Fall50Time = 67,
+        Fall70Time = 68,
+        Fall80Time = 69,
+        Fall90Time = 70,
+        FallEdge = 71,
+        FallTime = 72,
+        FieldQuality = 73,
+        FmDev_PhaseError_1_m_2 = 74,
+        FmDeviation = 75,
+        Freq_Base = 76,
+        Freq_Chirp = 77,
+        Freq_MaxDeviation = 78,
+        Freq_Top = 79,
+        FreqDiff = 80,
+        FreqErr = 81,
+        FreqErrorMax = 82,
+        FreqErrorMean = 83,
+        FreqErrorMin = 84,
+        FreqErrorPeak = 85,
+        FreqErrorStdDev = 86,
+        FreqErrPeak = 87,
+        FreqErrPeakLoc = 88,
+        FreqMean = 89,
+        FreqPkDev = 90,
+        FreqSlope = 91,
+        FrequencyDeviation = 92,
+        FrequencyMean = 93,
+        FrequencyOffset = 94,
+        IdealDuration = 95,
+        IdealOff = 96,
+        IdealOn = 97,
+        IdealTimeOff = 98,
+        IdealTimeOn = 99,
+        IdentationGreater = 100,
+        IdentationLess = 101,
+        IdentationMetric = 102,
+        InstFreqAtIdealTime = 103,
+        IntervalTime = 104,
+        MainlobeWidth = 105,
+        MarkerFreq = 106,
+        MarkerLevel = 107,
+        MarkerTime = 108,
+        Max_00_10 = 109,
+        Max_10_90 = 110,
+        Max_90_100 = 111,
+        Max_Top = 112,
+        Max_Top_Ripple_pp = 113,
+        MaxModulationType = 114,
+        MaxPRI = 115,
+        Mean_Top = 116,
+        MeanLevel = 117,
+        Min_00_10 = 118,
+        Min_10_90 = 119,
+        Min_90_100 = 120,
+        Min_Top = 121,
+        MinPRI = 122,
+        MissingCounter = 123,
+        MissingRate = 124,
+        Modulation = 125,
+        None = 126,
+        OffOnPowerRatio = 127,
+        OffPower = 128,
+        OffTime = 129,
+        OnLevel = 130,
+        OnOffPowerRatio = 131,
+        OnPower = 132,
+        OutputErrorRatio = 133,
+        Overshoot = 134,
+        OvershootDb = 135,
+        P1dB = 136,
+        PdwErrorRatio = 137,
+        PeakError = 138,
+        PeakLevel = 139,
+        PeakMagError_dB = 140,
+        PeakMagError_dBPeak = 141,
+        PeakRho = 142,
+        PeakSettled = 143,
+        PeakSidelobeLevel = 144,
+        PeakSidelobeTime = 145,
+        PeakToAverage = 146,
+        PeakToPeakFreqError = 147,
+        Phase_FirstDerivative = 148,
+        Phase_Max = 149,
+        Phase_Mean = 150,
+        Phase_Min = 151,
+        Phase_Slope = 152,
+        Phase_StandardDeviation = 153,
+        PhaseDiff = 154,
+        PhaseErr = 155,
+        PhaseError_Deg = 156,
+        PhaseErrorPeak_Deg = 157,
+        PhaseErrPeak = 158,
+        PhaseErrPeakLoc = 159,
+        PhaseMean = 160,
+        PhasePkDev = 161,
+        Power = 162,
+        Prf = 163,
+        Pri = 164,
+        PRI = 165,
+        PRI_Deviation = 166,
+        PRI_MaxDeviation = 167,
+        PRI_Slope = 168,
+        PRI_Violation = 169,
+        PulseCompressionRatio = 170,
+        PulseCounter = 171,
+        PulseDataDoneCounter = 172,
+        PulseRepetitionInterval = 173,
+        PulseToPulseFreqDiff = 174,
+        PulseWidth = 175,
+        QualityFactor = 176,
+        RecurPeriod = 177,
+        RepetitionIntervalCounter = 178,
+        Ripple = 179,
+        RippleDb = 180,
+        RipplePeakFreq = 181,
+        Rise = 182,
+        RiseEdge = 183,
+        RisePercent = 184,
+        RiseTime = 185,
+        RiseUncertainty = 186,
+        RisingEdge = 187,
+        RMS_00_10 = 188,
+        RMS_10_90 = 189,
+        RMS_90_100 = 190,
+        RMS_EVMdB = 191,
+        RMS_EVMdBPeak = 192,
+        RMS_EVMPercent = 193,
+        RMS_FE = 194,
+        RopePercent = 195,
+        Score = 196,
+        SettledRipple = 197,
+        StandardDeviation_Top = 198,
+        StandardDeviation_Top_Ripple = 199,
+        TimeOfArrival = 200,
+        TopAtMax = 201,
+        TopAtMin = 202,
+        TopAtPct = 203,
+        TopBaseRatio = 204,
+        TopLevel = 205,
+        TopPower = 206,
+        ToptoRipple = 207,
+        ToptoVid = 208,
+        VidAVG = 209,
+        VidFallRatio = 210,
+        VidFromTop = 211,
+        VidGreater = 212,
+        VidLess = 213,
+        VidRiseRatio = 214,
+        VidSettled = 215,
+        VidTime = 216,
+        Vtop = 217,
+        Width = 218,
+    }
+    public partial class TableNumericColumn
+    {
+        public TableNumericColumn(string repetitions) { }
+        public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
+        public TableNumericColumn() { }
+    }
+    public partial class TableNumericViewFreqParameterArrayColumn
+    {
+        public TableNumericViewFreqParameterArrayColumn(string p0, object data) { }
+        public virtual global::System.Action LabelFunction { get; set; }
+        public virtual string ParameterKeyName { get; set; }
+        public virtual dynamic Units { get; set; }
+        public TableNumericViewFreqParameterArrayColumn() { }
+    }
+    public partial class TableNumericViewParameterArrayColumn
+    {
+        public TableNumericViewParameterArrayColumn(string frequency, object data) { }
+        public virtual global::System.Action<dynamic> CellDisabledMessageFunction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
+        public virtual dynamic Converter { get; set; }
+        public virtual string FormatString { get; set; }
+        public virtual bool IsAutoAmplitudeUnit { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public virtual dynamic ParameterKeyName { get; set; }
+        public virtual dynamic Units { get; set; }
+        public TableNumericViewParameterArrayColumn() { }
+    }
+    public partial class TableNumericViewParameterListColumn
+    {
+        public TableNumericViewParameterListColumn(string p0, global::System.Collections.Generic.List<global::Keysight.SA.Data.IParameter> chanSpacingDeltaParameterList) { }
+        public virtual global::System.Func<int, dynamic> CellVisibilityFunction { get; set; }
+        public virtual dynamic LabelFunction { get; set; }
+        public virtual dynamic Units { get; set; }
+        public TableNumericViewParameterListColumn() { }
+    }
+    public partial class TableOnOffViewParameterArrayColumn
+    {
+        public TableOnOffViewParameterArrayColumn(string enabled, object data) { }
+        public virtual global::System.Action<dynamic> CellDisabledMessageFunction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
+        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
+        public virtual dynamic ParameterKeyName { get; set; }
+        public TableOnOffViewParameterArrayColumn() { }
+    }
+    public partial class TableOnOffViewParameterListColumn
+    {
+        public TableOnOffViewParameterListColumn(string p0, global::System.Collections.Generic.List<global::Keysight.SA.Data.IParameter> p1) { }
+        public virtual global::System.Func<int, dynamic> CellVisibilityFunction { get; set; }
+        public virtual dynamic LabelFunction { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
+        public TableOnOffViewParameterListColumn() { }
+    }
+    public partial class TableResultColumn : global::Keysight.XFramework.Presentation.TableColumnBase
+    {
+        public TableResultColumn(object index) { }
+        public virtual bool CanUserSort { get; set; }
+        public virtual global::System.Func<int, dynamic> CellVisibilityFunction { get; set; }
+        public virtual dynamic Comparer { get; set; }
+        public virtual global::System.Func<int, object> GetFunction { get; set; }
+        public virtual global::System.Func<dynamic, dynamic> GetSortValueFunc { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunction { get; set; }
+        public virtual global::System.Func<int, object> StyleFunc { get; set; }
+        public TableResultColumn() { }
+    }
+    public partial class TableResultHolder
+    {
+        public virtual void AddColumnRange(int i, dynamic refArray) { }
+        public virtual dynamic Columns { get; set; }
+        public TableResultHolder() { }
+    }
+    public partial class TableViewDataBase<T0>
+    {
+        protected virtual void AddColumns(dynamic table) { }
+        protected virtual void AddColumns(global::Keysight.XFramework.Presentation.LocalDataTable table) { }
+        public TableViewDataBase(global::Keysight.XFramework.Common.ServiceContext serviceContext, string p1) { }
+        public virtual void FireDataChanged() { }
+        public virtual dynamic _data { get; set; }
+        public TableViewDataBase() { }
+    }
+    public partial class TabName
+    {
+        public static dynamic GetFunction { get; set; }
+        public static string Value { get; set; }
+        public TabName() { }
+    }
+    public partial class TddLteAdvPvTMeasurement
+    {
+        public TddLteAdvPvTMeasurement() { }
+    }
+    public partial class TddLteAnalysisSlotSelection
+    {
+        public static implicit operator global::Keysight.XFramework.Presentation.TddLteAnalysisSlotSelection(int value) => default;
+        public TddLteAnalysisSlotSelection() { }
+    }
+    public partial class TestConditionType
+    {
+        public TestConditionType() { }
+    }
+    public partial class TestModelWcdmaBsType
+    {
+        public static dynamic Custom { get; set; }
+        public static dynamic Default { get; set; }
+        public static dynamic Testmodel1_16 { get; set; }
+        public static dynamic Testmodel1_32 { get; set; }
+        public static dynamic Testmodel1_4 { get; set; }
+        public static dynamic Testmodel1_64 { get; set; }
+        public static dynamic Testmodel1_8 { get; set; }
+        public static dynamic Testmodel2_16 { get; set; }
+        public static dynamic Testmodel3_16 { get; set; }
+        public static dynamic Testmodel3_32 { get; set; }
+        public static dynamic Testmodel3_4 { get; set; }
+        public static dynamic Testmodel3_8 { get; set; }
+        public static dynamic Testmodel4_Pcpich { get; set; }
+        public static dynamic Testmodel4_Pcpich_Tm4 { get; set; }
+        public static dynamic Testmodel5_HS_PDSCH2_Dpch6 { get; set; }
+        public static dynamic Testmodel5_HS_PDSCH4_Dpch14 { get; set; }
+        public static dynamic Testmodel5_HS_PDSCH4_Dpch4 { get; set; }
+        public static dynamic Testmodel5_HS_PDSCH8_Dpch30 { get; set; }
+        public static dynamic Testmodel6_HS_PDSCH4_Dpch0 { get; set; }
+        public static dynamic Testmodel6_HS_PDSCH8_Dpch22 { get; set; }
+        public TestModelWcdmaBsType() { }
+    }
+    public partial class TestModelWcdmaMsType
+    {
+        public static dynamic Custom { get; set; }
+        public static dynamic Default { get; set; }
+        public static dynamic MsTypeAlt1 { get; set; }
+        public static dynamic MsTypeAlt2 { get; set; }
+        public TestModelWcdmaMsType() { }
+    }
+    public partial class TimeFreqParameter : global::Keysight.SA.Data.ITimeFreqParameter
+    {
+        public TimeFreqParameter() { }
+        dynamic global::Keysight.SA.Data.ITimeFreqParameter.Value { get => default; set { } }
+        dynamic global::Keysight.SA.Data.ITimeFreqParameter.FormatString { get => default; set { } }
+        global::Keysight.Ccl.Api.UI.Precision global::Keysight.SA.Data.ITimeFreqParameter.FrequencyPrecision { get => default; set { } }
+        string global::Keysight.SA.Data.ITimeFreqParameter.FormattedValue { get => default; }
+        dynamic global::Keysight.SA.Data.ITimeFreqParameter.InternalUnit { get => default; set { } }
+    }
+    public partial class TimeOffsetUnit
+    {
+        public static global::Keysight.XFramework.Presentation.TimeOffsetUnit Chip { get; set; }
+        public static global::Keysight.XFramework.Presentation.TimeOffsetUnit Microsecond { get; set; }
+        public TimeOffsetUnit() { }
+    }
+    public partial class TimeOffsetUnitType
+    {
+        public static dynamic Time { get; set; }
+        public TimeOffsetUnitType() { }
+    }
+    public partial class TimeParameter : global::Keysight.SA.Data.ITimeParameter
+    {
+        public virtual string FormatString { get; set; }
+        public virtual bool NanAllowed { get; set; }
+        public TimeParameter() { }
+        dynamic global::Keysight.SA.Data.ITimeParameter.FormattedValue { get => default; }
+        dynamic global::Keysight.SA.Data.ITimeParameter.Value { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
+        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
+        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
+        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
+        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
+    }
+    public partial class TimePrecision
+    {
+        public static dynamic DigitalitizedTime { get; set; }
+        public TimePrecision() { }
+    }
+    public partial class TimeQualifiedCriteria
+    {
+        public TimeQualifiedCriteria() { }
+    }
+    public partial class TimeScaling
+    {
+        public static dynamic Base6 { get; set; }
+        public TimeScaling() { }
+    }
+    public partial class TimeTraceData
+    {
+        public static global::Keysight.XFramework.Presentation.TimeTraceData OffTimeValues { get; set; }
+        public static global::Keysight.XFramework.Presentation.TimeTraceData OnTimeValues { get; set; }
+        public static global::Keysight.XFramework.Presentation.TimeTraceData Pvt_Res1 { get; set; }
+        public static global::Keysight.XFramework.Presentation.TimeTraceData Pvt_Res2 { get; set; }
+        public static global::Keysight.XFramework.Presentation.TimeTraceData Ripple_Res1 { get; set; }
+        public static global::Keysight.XFramework.Presentation.TimeTraceData Ripple_Res2 { get; set; }
+        public virtual dynamic Value { get; set; }
+        public TimeTraceData() { }
+    }
+    public partial class TimingEstimationType
+    {
+        public static dynamic Ccorder { get; set; }
+        public static dynamic Channel { get; set; }
+        public static dynamic Global { get; set; }
+        public TimingEstimationType() { }
+    }
+    public partial class ToiResults
+    {
+        public virtual double Delta { get; set; }
+        public virtual double Toi { get; set; }
+        public virtual dynamic Tone { get; set; }
+        public virtual dynamic X { get; set; }
+        public virtual dynamic Y { get; set; }
+        public virtual bool ZeroSpan { get; set; }
+        public ToiResults() { }
+        public partial class ToneData
+        {
+            public virtual double Amplitude { get; set; }
+            public virtual double Frequency { get; set; }
+            public virtual double RelativeAmplitude { get; set; }
+            public virtual double Toi { get; set; }
+            public ToneData() { }
+        }
+    }
+    public partial class TopBaseCalculationMethod
+    {
+        public TopBaseCalculationMethod() { }
+    }
+    public partial class TouchableElement
+    {
+        public TouchableElement() { }
+    }
+    public partial class TouchableElement<T0>
+    {
+        public virtual void FinishGestureHandling() { }
+        public virtual bool HandlePan(global::Keysight.XFramework.Presentation.TouchData data) => default;
+        public virtual bool HandlePinch(global::Keysight.XFramework.Presentation.TouchData data) => default;
+        public virtual bool HandleSingleTap(global::Keysight.XFramework.Presentation.TouchCoordinate data) => default;
+        public virtual void StartGestureHandling(global::Keysight.XFramework.Presentation.TouchCoordinate position) { }
+        public TouchableElement() { }
+    }
+    public partial class TouchableGrid
+    {
+        public virtual void FinishGestureHandling() { }
+        protected virtual double GetVerticalPinchYStart(double yZoomRatio, double yZoomCenter) => default;
+        public virtual void StartGestureHandling(global::Keysight.XFramework.Presentation.TouchCoordinate position) { }
+        public virtual dynamic Callback { get; set; }
+        public TouchableGrid() { }
+    }
+    public partial class TouchCoordinate
+    {
+        public virtual dynamic X { get; set; }
+        public virtual dynamic Y { get; set; }
+        public TouchCoordinate() { }
+    }
+    public partial class TouchData
+    {
+        public virtual dynamic GestureMode { get; set; }
+        public virtual dynamic MainPoint { get; set; }
+        public virtual dynamic RawPoint1 { get; set; }
+        public virtual dynamic RawPoint2 { get; set; }
+        public virtual dynamic XScale { get; set; }
+        public TouchData() { }
+    }
+    public partial class TouchDataRoutedEventArgs
+    {
+        public virtual dynamic Data { get; set; }
+        public virtual global::System.Windows.UIElement RefElement { get; set; }
+        public TouchDataRoutedEventArgs() { }
+    }
+    public partial class TouchFeedbackRoutedEventArgs
+    {
+        public TouchFeedbackRoutedEventArgs() { }
+    }
+    public partial class TouchPositionRoutedEventArgs
+    {
+        public virtual dynamic Position { get; set; }
+        public virtual dynamic RefElement { get; set; }
+        public TouchPositionRoutedEventArgs() { }
+    }
+    public partial class TouchPositionRoutedEventHandler
+    {
+        public TouchPositionRoutedEventHandler(global::System.EventHandler<global::Keysight.XFramework.Presentation.TouchPositionRoutedEventArgs> gestureRootElement_PreviewSingleTap) { }
+        public TouchPositionRoutedEventHandler() { }
+    }
+    public partial class TouchRoutedEventArgs
+    {
+        public TouchRoutedEventArgs() { }
+    }
+    public partial class TraceAvgType
+    {
+        public static dynamic ContinuousAvg { get; set; }
+        public static dynamic MaxHold { get; set; }
+        public static dynamic Off { get; set; }
+        public TraceAvgType() { }
+    }
+    public enum TraceData
+    {
+        _1DB_BW_Low = 0,
+        CcdfCurve = 1,
+        Dft = 2,
+        EvmMagnitude = 3,
+        EvmSpectrum = 4,
+        EvmVsPulse = 5,
+        Freq = 6,
+        FreqMeasSpectrumPTrace = 7,
+        FreqTimeTrace = 8,
+        FrequencyDemodulation = 9,
+        FrequencyDemodulationResidual = 10,
+        FrequencyEstimation = 11,
+        Histogram = 12,
+        HistogramEvm = 13,
+        HistogramIQ = 14,
+        HistogramIQinPercent = 15,
+        InstFrequency = 16,
+        IQ_AmPmSymmetry = 17,
+        LongFrequencyVersusTime = 18,
+        LongPowerVersusTime = 19,
+        LongPulseTableScatterPlotTrace = 20,
+        Mag_Spectrum = 21,
+        Mag_SpectrumSymmetry = 22,
+        MeasurementTable = 23,
+        None = 24,
+        PDF = 25,
+        PeakPowerDistribution = 26,
+        PeakPowerHistory = 27,
+        PeakPowerVsFrequency = 28,
+        Phase = 29,
+        Phase_Spectrum = 30,
+        PhaseDemodulation = 31,
+        PhaseDemodulationResidual = 32,
+        PhaseDft = 33,
+        PhaseEstimation = 34,
+        PhaseFrequency = 35,
+        PhaseFrequencyResidual = 36,
+        Power = 37,
+        PowerDemodulation = 38,
+        ProbabilityOfDetection = 39,
+        ProbabilityOfDetectionTable = 40,
+        ProcessedDft = 41,
+        ProcessedDftPhase = 42,
+        ProcessedEvm = 43,
+        ProcessedEvmMagnitude = 44,
+        ProcessedEvmSpectrum = 45,
+        ProcessedFrequencySpectrum = 46,
+        ProcessedIQ = 47,
+        ProcessedMagnitude = 48,
+        Pspectrum = 49,
+        PulseStateInEachTimeSpan = 50,
+        PulseTableScatterPlotTrace = 51,
+        Residual = 52,
+        Scalloping_Spectrum = 53,
+        Spectrogram = 54,
+        SpectrogramterSpectrum = 55,
+        Spectrum = 56,
+        SpectrumDataTable = 57,
+        Time = 58,
+        Trace = 59,
+        Trace1 = 60,
+        TrendLine1 = 61,
+        TrendLine2 = 62,
+        TrendLine3 = 63,
+        TrendLine4 = 64,
+        TrendLineOfHistogram = 65,
+        TrendLineTable = 66,
+        Tssb_Spectrum = 67,
+        Tssb_SpectrumSymmetry = 68,
+    }
+    public partial class TraceGestureController
+    {
+        public TraceGestureController(object coordinateConverter) { }
+        public virtual void AddElement(global::Keysight.XFramework.Presentation.TouchableElement item) { }
+        public virtual void ClearElements() { }
+        public virtual void OnLongPress(dynamic position) { }
+        public virtual void OnPan(dynamic data) { }
+        public virtual void OnPinch(dynamic data) { }
+        public virtual void OnSingleTap(dynamic position) { }
+        public virtual void OnTouchFinished() { }
+        public virtual void OnTouchStarting(dynamic position) { }
+        public virtual void SetContext(global::System.Windows.Point point) { }
+        public virtual void SetDataContext(dynamic dataContext) { }
+        public virtual void SetHost(dynamic p0) { }
+        public TraceGestureController() { }
+    }
+    public partial class TracePanelView
+    {
+        public TracePanelView() { }
+    }
+    public partial class TraceResultConstants
+    {
+        public static dynamic GraticuleParaName { get; set; }
+        public TraceResultConstants() { }
+    }
+    public partial class TraceResultProperties
+    {
+        public static int MeasuredTraceKey { get; set; }
+        public TraceResultProperties() { }
+    }
+    public partial class TraceStateFactory
+    {
+        public static dynamic KeyTrc(dynamic dataName, int p1, string p2) => default;
+        public TraceStateFactory() { }
+    }
+    public partial class TraceTypes
+    {
+        public static dynamic DemodBitData { get; set; }
+        public TraceTypes() { }
+    }
+    public partial class TransformedValue<T0> : global::Keysight.XFramework.Common.IViewValue
+    {
+        public TransformedValue(string name) { }
+        public virtual void AddDependents(global::Keysight.XFramework.Common.IViewValue userIndex) { }
+        public virtual void FireChanged() { }
+        public virtual dynamic Converter { get; set; }
+        public virtual global::System.Func<global::Keysight.SA.Data.IListParameter> GetFunction { get; set; }
+        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Action<global::Keysight.XFramework.Presentation.ViewModelValue> SetFunction { get; set; }
+        public virtual dynamic Value { get; set; }
+        public TransformedValue() { }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
+    }
+    public partial class TransmitAnalysisMeasurement
+    {
+        public static dynamic CBluetoothNames { get; set; }
+        public static dynamic MarkerFunctionType { get; set; }
+        public TransmitAnalysisMeasurement() { }
+        public enum MarkerTrace
+        {
+            IQVsFrequency = 0,
+            IQVsSample = 1,
+            IQVsTime = 2,
+        }
+    }
+    public partial class TreeLayoutDescriptorNode
+    {
+        public virtual dynamic Children { get; set; }
+        public virtual dynamic Content { get; set; }
+        public TreeLayoutDescriptorNode() { }
+    }
+    public partial class TreeLayoutSide
+    {
+        public static dynamic Bottom { get; set; }
+        public TreeLayoutSide() { }
+    }
+    public partial class TriggerHoldoffType
+    {
+        public static dynamic Above { get; set; }
+        public static dynamic Below { get; set; }
+        public static dynamic Normal { get; set; }
+        public TriggerHoldoffType() { }
+    }
+    public partial class TriHorizontalResultViewModel
+    {
+        protected virtual void Activated(object view) { }
+        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
+        public TriHorizontalResultViewModel(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext context) { }
+        public virtual void AddValue(dynamic markerTable) { }
+        public virtual void ChangeResult(dynamic result1, global::Keysight.XFramework.Presentation.IViewModel newValue) { }
+        public virtual dynamic GetOrdinalFromContent(dynamic newVal) => default;
+        public virtual dynamic GetResultByOrdinal(int p0) => default;
+        public virtual void Initialize() { }
+        public virtual void InsertSibling(dynamic bottom) { }
+        public virtual void ResizeChildren(global::System.Windows.GridLength p0, global::System.Windows.GridLength p1, global::System.Windows.GridLength p2, global::System.Windows.GridLength p3) { }
+        public virtual void SetName(string p0) { }
+        public virtual dynamic SetResultByIndex(global::Keysight.XFramework.Presentation.ResultViewModel p0, string p1) => default;
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
+        public virtual void SetSize(double p0, double p1, double p2) { }
+        public virtual void SetSize(double splitResultWidth, double splitResultWidth1) { }
+        public virtual dynamic Data { get; set; }
+        public virtual bool IsActive { get; set; }
+        public virtual string ResultSetName { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
+        public TriHorizontalResultViewModel() { }
+    }
+    public partial class TunedRfLvlBaseMeasurement
+    {
+        public TunedRfLvlBaseMeasurement() { }
+    }
+    public partial class TVTriggerField
+    {
+        public TVTriggerField() { }
+    }
+    public partial class TVTriggerStandard
+    {
+        public TVTriggerStandard() { }
+    }
+    public partial class TwoColumnsDataTable
+    {
+        public TwoColumnsDataTable(object p0, object data) { }
+        public virtual void CreateLocalDataTable(dynamic tableInfo, bool p1) { }
+        public virtual void CreateTableControlValues(string[] ctrlMenu) { }
+        public virtual dynamic DataTable { get; set; }
+        public virtual dynamic DataTableInfo { get; set; }
+        public TwoColumnsDataTable() { }
+        public partial class TwoColumnsDataTableInfo
+        {
+            public virtual dynamic Column1LabelFunc { get; set; }
+            public virtual global::Keysight.SA.Data.IListParameter Column1ListParam { get; set; }
+            public virtual string Column1Name { get; set; }
+            public virtual dynamic Column2LabelFunc { get; set; }
+            public virtual global::Keysight.SA.Data.IListParameter Column2ListParam { get; set; }
+            public virtual string Column2Name { get; set; }
+            public virtual string TableName { get; set; }
+            public TwoColumnsDataTableInfo() { }
+        }
+    }
+    public partial class TwoDimensionalImmediateActionCommand
+    {
+        public virtual void Callback(int p0, int p1) { }
+        public virtual string Name { get; set; }
+        public TwoDimensionalImmediateActionCommand() { }
+    }
+    public partial class TwoDimensionalScpiCommand
+    {
+        public virtual dynamic Array { get; set; }
+        public virtual string Name { get; set; }
+        public virtual dynamic ObjectKeyName { get; set; }
+        public virtual dynamic Suffix1Base { get; set; }
+        public virtual int Suffix2Base { get; set; }
+        public TwoDimensionalScpiCommand() { }
+    }
+    public partial class TxBandSpurUtils
+    {
+        public static void CalcMarkerResults(dynamic data, out double markerOffset, out double markerAmpl, out double markerDeltaCarrier, bool p4) { markerOffset = default; markerAmpl = default; markerDeltaCarrier = default; }
+        public TxBandSpurUtils() { }
+    }
+    public partial class UEPhaseNoiseOptimization
+    {
+        public static dynamic DFTTD { get; set; }
+        public static dynamic DFTv2 { get; set; }
+        public UEPhaseNoiseOptimization() { }
+    }
+    public partial class UiAppKeys
+    {
+        public static dynamic Calibrating { get; set; }
+        public static dynamic Recal { get; set; }
+        public static dynamic RemainingTime { get; set; }
+        public static dynamic Uncal { get; set; }
+        public UiAppKeys() { }
+    }
+    public partial class UiMsmtKeys
+    {
+        public static dynamic CenterFrequency { get; set; }
+        public static dynamic RatioReference { get; set; }
+        public static dynamic TunedRange { get; set; }
+        public static dynamic YAxisUnit { get; set; }
+        public UiMsmtKeys() { }
+    }
+    public partial class UndoRedoItem
+    {
+        public virtual void Add(global::Keysight.XFramework.Presentation.IUndoRedoUnit unit) { }
+        protected virtual void Dispose(bool disposing) { }
+        public virtual void Redo() { }
+        public virtual void Undo() { }
+        public UndoRedoItem(object inputOutputPreset, global::Agilent.SA.Application.IMeasurement meas, global::System.Func<string> labelFunc, bool p3) { }
+        public virtual dynamic _measurement { get; set; }
+        public virtual bool OnlySourceChange { get; set; }
+        public UndoRedoItem() { }
+    }
+    public partial class UnsupportedFeature
+    {
+        public static bool Enabled(string p0) => default;
+        public UnsupportedFeature() { }
+    }
+    public partial class UpdateResultUtils
+    {
+        public static dynamic GetAmplitudeText(dynamic data, dynamic amplitude) => default;
+        public static dynamic GetDeltaLimitText(dynamic data, dynamic amplitude, dynamic limitValue) => default;
+        public static string GetDetectorTrace1AnnotationLabel(dynamic data) => default;
+        public static string GetDetectorTrace2AnnotationLabel(dynamic data) => default;
+        public static dynamic GetDisplayNumber(global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) => default;
+        public static dynamic GetFrequencyText(dynamic data, dynamic frequency, int p2) => default;
+        public static dynamic GetLimitText(dynamic data, dynamic limitValue) => default;
+        public UpdateResultUtils() { }
+    }
+    public partial class UplinkDpchConfigType
+    {
+        public static dynamic Config1_NoEDpch { get; set; }
+        public static dynamic Config2_With_DPDCH { get; set; }
+        public static dynamic Config2_Without_DPDCH { get; set; }
+        public static dynamic Config3_NoDPDCH { get; set; }
+        public UplinkDpchConfigType() { }
+    }
+    public partial class UpperTabs
+    {
+        public static dynamic IndexOf(dynamic peakSearchVm) => default;
+        public static void Move(dynamic peakSearchConfigIndex, dynamic p1) { }
+        public UpperTabs() { }
+    }
+    public partial class UseLimitLine
+    {
+        public UseLimitLine() { }
+    }
+    public partial class UserChannelIndex
+    {
+        public UserChannelIndex() { }
+    }
+    public partial class UserChInfoSegment
+    {
+        public static dynamic CellId { get; set; }
+        public static dynamic HyperFrameNumber { get; set; }
+        public static dynamic Include { get; set; }
+        public static dynamic NBIoT_AbsoluteFrameNumber { get; set; }
+        public static dynamic NrsPower { get; set; }
+        public static dynamic Rnti { get; set; }
+        public static dynamic SystemFrameNumber { get; set; }
+        public static dynamic UserProfile { get; set; }
+        public UserChInfoSegment() { }
+    }
+    public partial class UserPortLine
+    {
+        public static dynamic None { get; set; }
+        public static dynamic T1R4 { get; set; }
+        public static dynamic T2 { get; set; }
+        public static dynamic T3R2 { get; set; }
+        public UserPortLine() { }
+    }
+    public partial class UserTrace
+    {
+        public virtual bool Display { get; set; }
+        public virtual dynamic Output { get; set; }
+        public virtual bool Update { get; set; }
+        public UserTrace() { }
+    }
+    public partial class ValueCollection
+    {
+        public ValueCollection() { }
+    }
+    public partial class ValueControls
+    {
+        public static readonly global::System.Windows.DependencyProperty DataGridFooterProperty = global::System.Windows.DependencyProperty.RegisterAttached("DataGridFooter", typeof(object), typeof(ValueControls));
+        public static object GetDataGridFooter(global::System.Windows.DependencyObject element) => (object)element.GetValue(DataGridFooterProperty);
+        public static void SetDataGridFooter(global::System.Windows.DependencyObject element, object value) => element.SetValue(DataGridFooterProperty, value);
+        public static readonly global::System.Windows.DependencyProperty LabelProperty = global::System.Windows.DependencyProperty.RegisterAttached("Label", typeof(object), typeof(ValueControls));
+        public static object GetLabel(global::System.Windows.DependencyObject element) => (object)element.GetValue(LabelProperty);
+        public static void SetLabel(global::System.Windows.DependencyObject element, object value) => element.SetValue(LabelProperty, value);
+        public ValueControls() { }
+    }
+    public partial class ValueMetadataBase
+    {
+        public ValueMetadataBase(string mapKey) { }
+        public virtual void ConditionalInvoke(global::System.Func<dynamic> p0) { }
+        public virtual void ConditionalInvoke(global::System.Action action) { }
+        public virtual dynamic DisabledMessageFunc { get; set; }
+        public virtual bool IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
+        public ValueMetadataBase() { }
+    }
+    public partial class ValuesAddresses
+    {
+        public static dynamic GateMethod { get; set; }
+        public static dynamic GateState { get; set; }
+        public static dynamic PhaseAnnotation { get; set; }
+        public ValuesAddresses() { }
+    }
+    public partial class ValueUtilities
+    {
+        public static void ConditionalInvoke(dynamic p0, global::System.Action action) { }
+        public ValueUtilities() { }
+    }
+    public partial class ValueUtils
+    {
+        public static void AddAllValuesExcept(dynamic p0, dynamic viewData, dynamic excludeKeys) { }
+        public static void AddValuesByName(dynamic p0, dynamic viewData) { }
+        public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic commandList, dynamic queryList) { }
+        public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic p2) { }
+        public static dynamic GetAutoValue(dynamic data, string p1) => default;
+        public static dynamic GetLabelFunc(string centerFrequencyAnnotationKey, dynamic valuesInfo) => default;
+        public static TM0 GetModifier<TM0>(dynamic p0, ref dynamic p1) => default;
+        public static dynamic GetModifier(dynamic p0, ref dynamic p1) => default;
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic includeList) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16, string p17, string p18) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic obwVisible, dynamic obwPower, dynamic obwThreshold, dynamic obwThresholdOn, dynamic activeTraceShadowObwTabView) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic measInterval, dynamic measOffset, dynamic resultLengthIn, dynamic maxResultLength, dynamic fromHtSig, dynamic resultLengthInAuto) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4) { }
+        public static void IncludeValuesByName(dynamic p0, global::Agilent.SA.Vsa.IViewDataEx viewData, string p2, string p3) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic acpVisible, dynamic acpRefOffset, dynamic acpRefBw, dynamic acpRefRrc, dynamic acpRefAlpha, dynamic acpOffsetRrc, dynamic activeTraceShadowAcpTabView) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic demodSymbolShape, dynamic demodStateShape, dynamic demodTblFormat, dynamic demodTimeUnit, dynamic demodFreqUnit, dynamic demodShow2DAvgLine, dynamic demodStateSize, dynamic xEyeLength, dynamic phsOffset, dynamic unwrapRef, dynamic aperture) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
+        public static dynamic IsKeyVisible(string p0, dynamic info) => default;
+        public static dynamic KeyMap(dynamic valuesInfo) => default;
+        public static TM0 SetModifier<TM0>(dynamic p0, ref dynamic p1, dynamic value) => default;
+        public static dynamic SetModifier(dynamic p0, ref dynamic p1, dynamic value) => default;
+        public static dynamic Properties { get; set; }
+        public ValueUtils() { }
+    }
+    public enum VecConstlnEnum
+    {
+        Constellation = 0,
+        Symbol_Points = 1,
+        X32 = 2,
+    }
+    public partial class VecConstlnType
+    {
+        public static global::Keysight.XFramework.Presentation.VecConstlnType SymbolsOnly { get; set; }
+        public static global::Keysight.XFramework.Presentation.VecConstlnType TraceOnly { get; set; }
+        public VecConstlnType() { }
+    }
+    public partial class VerticalPositionSlider
+    {
+        public virtual dynamic MaxSliderValue { get; set; }
+        public virtual dynamic MinSliderValue { get; set; }
+        public virtual dynamic MinWidth { get; set; }
+        public virtual dynamic Width { get; set; }
+        public VerticalPositionSlider() { }
+    }
+    [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]
+    public partial class ViewAttribute : global::System.Attribute
+    {
+        public ViewAttribute(object p0) { }
+        public ViewAttribute() { }
+    }
+    public partial class ViewDataExtension
+    {
+        public static TM0 SafeGetValue<TM0>(dynamic values, string coupledKey) => default;
+        public ViewDataExtension() { }
+    }
+    public partial class ViewInfo
+    {
+        public virtual bool IsSelectable { get; set; }
+        public ViewInfo() { }
+    }
+    public partial class ViewLoadedEventArgs
+    {
+        public ViewLoadedEventArgs() { }
+    }
+    public partial class ViewLocator
+    {
+        public static dynamic Ancestor(int p0) => default;
+        public virtual dynamic CreateChild(dynamic childName) => default;
+        public static dynamic CreateChild(dynamic childName, dynamic none) => default;
+        public virtual dynamic LeafTokenName { get; set; }
+        public ViewLocator() { }
+    }
+    public partial class ViewModelActivationInfo
+    {
+        public virtual dynamic ChildViewModel { get; set; }
+        public ViewModelActivationInfo() { }
+    }
+    public partial class ViewModelBase : global::Keysight.XFramework.Presentation.Screen, global::Keysight.XFramework.Presentation.IViewModel
+    {
+        public virtual global::Keysight.XFramework.Presentation.ResultValue Name { get; set; }
+        public virtual void AddValue(dynamic name, dynamic parameter) { }
+        public virtual void AddValue(dynamic upperResult) { }
+        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
+        public virtual dynamic ServiceContext { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual dynamic ViewLocator { get; set; }
+        public ViewModelBase() { }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+    }
+    public partial class ViewModelUtils
+    {
+        public static void SetParameter(dynamic values, string p1, dynamic data, dynamic refLevelKey) { }
+        public static void ToggleVMVisibility(bool anyResultsSelected, dynamic values, string name) { }
+        public static void ToggleVMVisibility(bool visible, dynamic values) { }
+        public ViewModelUtils() { }
+    }
+    public partial class ViewModelValue
+    {
+        public static dynamic operator *(global::Keysight.XFramework.Presentation.ViewModelValue a, int b) => default;
+        public ViewModelValue(object videoTrigger) { }
+        public virtual void FireChanged() { }
+        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
+        public virtual dynamic IsReadOnly { get; set; }
+        public virtual bool IsVisible { get; set; }
+        public virtual dynamic Name { get; set; }
+        public virtual global::System.Action<dynamic> OnChange { get; set; }
+        public virtual dynamic Value { get; set; }
+        public ViewModelValue() { }
+    }
+    public partial class ViewNames
+    {
+        public static dynamic NR5GEvmNormal { get; set; }
+        public ViewNames() { }
+    }
+    public partial class ViewParameter
+    {
+        public ViewParameter() { }
+    }
+    public partial class ViewPresets
+    {
+        public static global::Keysight.XFramework.Presentation.ViewPresets Basic { get; set; }
+        public static global::Keysight.XFramework.Presentation.ViewPresets CrossCarrierSummary { get; set; }
+        public static global::Keysight.XFramework.Presentation.ViewPresets MeasSummary { get; set; }
+        public static global::Keysight.XFramework.Presentation.ViewPresets MimoSummary { get; set; }
+        public static global::Keysight.XFramework.Presentation.ViewPresets RbSlotMeas { get; set; }
+        public static global::Keysight.XFramework.Presentation.ViewPresets SubcarrierMeas { get; set; }
+        public ViewPresets() { }
+    }
+    public partial class ViewSelection
+    {
+        public static global::Keysight.XFramework.Presentation.ViewSelection CarrierInfo { get; set; }
+        public ViewSelection() { }
+    }
+    public enum ViewSelectionEnum
+    {
+        Absolute = 0,
+        Absolute_dB = 1,
+        Relative = 2,
+    }
+    public partial class ViewType
+    {
+        public static dynamic IQ { get; set; }
+        public static dynamic RfEnvelope { get; set; }
+        public ViewType() { }
+    }
+    public partial class ViewUtil
+    {
+        public static bool IsTraceZoomOn(dynamic data, dynamic viewTypeValue) => default;
+        public static bool IsUserView() => default;
+        public ViewUtil() { }
+    }
+    public partial class ViewValueBase
+    {
+        public ViewValueBase() { }
+    }
+    public partial class ViewValueCollection
+    {
+        public virtual void Add(global::Keysight.XFramework.Common.ActionValue editLimitFormFunctionValue) { }
+        public ViewValueCollection() { }
+    }
+    public partial class ViewValueTableColumn
+    {
+        public ViewValueTableColumn(string p0) { }
+        public virtual global::System.Func<dynamic, dynamic> GetViewValueFunc { get; set; }
+        public virtual dynamic LabelFunction { get; set; }
+        public ViewValueTableColumn() { }
+    }
+    public partial class ViewValueWrapperColumn
+    {
+        public ViewValueWrapperColumn(string p0, global::Keysight.XFramework.Common.Values values, string[] p2) { }
+        public ViewValueWrapperColumn(string p0, global::Keysight.XFramework.Common.Values values, string p2, string p3) { }
+        public ViewValueWrapperColumn(string p0) { }
+        public virtual global::Agilent.SA.InstInterfaces.SimpleCellGetter<global::Keysight.XFramework.Common.IViewValue> CellGetter { get; set; }
+        public virtual dynamic LabelFunction { get; set; }
+        public ViewValueWrapperColumn() { }
+    }
+    public partial class ViewValueWrapperColumnBase
+    {
+        public ViewValueWrapperColumnBase() { }
+    }
+    public partial class VisibilityType
+    {
+        public static global::Keysight.XFramework.Presentation.VisibilityType Collapsed { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType Disabled { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType Enabled { get; set; }
+        public static dynamic Gone { get; set; }
+        public static dynamic Hidden { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType Normal { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType NotSupported { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType Off { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType On { get; set; }
+        public static dynamic Read { get; set; }
+        public static dynamic ReadOnly { get; set; }
+        public static dynamic Unset { get; set; }
+        public static global::Keysight.XFramework.Presentation.VisibilityType Visible { get; set; }
+        public VisibilityType() { }
+    }
+    public partial class VmaLimit
+    {
+        public virtual dynamic PassFail { get; set; }
+        public virtual bool ResultTraceDisplayOn { get; set; }
+        public virtual dynamic ResultTraceIndex { get; set; }
+        public VmaLimit() { }
+    }
+    public partial class VsaMeasurementSuper
+    {
+        public static dynamic MAX_NUM_TRACE_COUNT { get; set; }
+        public VsaMeasurementSuper() { }
+    }
+    public partial class WarnBeforeActionPopup
+    {
+        public static void WarnDlgThenAction(dynamic dialogService, string message, global::System.Action callback) { }
+        public WarnBeforeActionPopup() { }
+    }
+    public partial class WaterfallRectValue
+    {
+        public WaterfallRectValue(double left, bool lastSet) { }
+        public WaterfallRectValue(double p0, bool lastSet, double right) { }
+        public WaterfallRectValue() { }
+    }
+    public partial class WaveformHeader
+    {
+        public WaveformHeader() { }
+    }
+    public partial class WaveformLicenseSlot
+    {
+        public virtual dynamic Status { get; set; }
+        public virtual dynamic TimeLocked { get; set; }
+        public virtual dynamic WaveformName { get; set; }
+        public WaveformLicenseSlot() { }
+    }
+    public partial class WaveformMultiPackLogicalLicense
+    {
+        public virtual void ClearSlot(int slotNumber) { }
+        public virtual dynamic GetSlot(int slotNumber) => default;
+        public virtual dynamic GetSlotTime(int p0) => default;
+        public virtual void LockSlot(int p0) { }
+        public WaveformMultiPackLogicalLicense() { }
+    }
+    public enum WcdmaChannelType
+    {
+        Cpich = 0,
+        Dpch = 1,
+        HsPdschTest16Qam = 2,
+        HsPdschTest64Qam = 3,
+        HsPdschTestQpsk = 4,
+        HsScch = 5,
+        MobileDpcch = 6,
+        MobileDpdchOrEDpdchOrUnknown = 7,
+        MobileDpdchOrUnknown = 8,
+        MobileEDpcch = 9,
+        MobileEDpdchOrUnknown = 10,
+        MobileHsDpcch = 11,
+        PCcpch = 12,
+    }
+    public partial class WcdmaRadioDevice
+    {
+        public static dynamic UEAntenna { get; set; }
+        public WcdmaRadioDevice() { }
+    }
+    public partial class WhichLimit
+    {
+        public WhichLimit() { }
+    }
+    public partial class WindowShape
+    {
+        public static dynamic Blackman { get; set; }
+        public static dynamic BlackmanHarris { get; set; }
+        public static dynamic FlatTop { get; set; }
+        public static dynamic Gaussian { get; set; }
+        public static dynamic Hamming { get; set; }
+        public static dynamic Hanning { get; set; }
+        public static dynamic Kb110db { get; set; }
+        public static dynamic Kb70db { get; set; }
+        public static dynamic Kb90db { get; set; }
+        public static dynamic Uniform { get; set; }
+        public WindowShape() { }
+    }
+    public partial class WindowTitle
+    {
+        public static global::System.Func<string> LabelFunc { get; set; }
+        public static string Value { get; set; }
+        public WindowTitle() { }
+    }
+    public partial class WindowTraceType
+    {
+        public virtual global::Agilent.SA.Measurements.DDemod.TraceDataType TraceDataType { get; set; }
+        public virtual global::Agilent.SA.Measurements.DDemod.TraceFormatType TraceFormatType { get; set; }
+        public WindowTraceType() { }
+    }
+    public partial class WindowType
+    {
+        public WindowType() { }
+    }
+    public enum WLAN11agnModFormat
+    {
+        BPSK = 0,
+        Q16QAM = 1,
+        Q64QAM = 2,
+        QPSK = 3,
+    }
+    public partial class WLANGuardInterval
+    {
+        public static global::Keysight.XFramework.Presentation.WLANGuardInterval Other { get; set; }
+        public WLANGuardInterval() { }
+    }
+    public partial class WLANMeasUtilities
+    {
+        public static bool CheckWLANLicense(dynamic wlan80211abgjp) => default;
+        public static void CopyToArray(dynamic value, ref dynamic p1) { }
+        public WLANMeasUtilities() { }
+    }
+    public partial class WLANNameStrings
+    {
+        public static dynamic RadioStd { get; set; }
+        public WLANNameStrings() { }
+    }
+    public partial class WlanRsMeasurement
+    {
+        public static dynamic Key { get; set; }
+        public WlanRsMeasurement() { }
+    }
+    public partial class WlanRuArrangementIndex
+    {
+        public static dynamic Index0 { get; set; }
+        public WlanRuArrangementIndex() { }
+    }
+    public partial class WLANType
+    {
+        public static dynamic WLAN { get; set; }
+        public static dynamic Wlan80211abgjp { get; set; }
+        public static dynamic Wlan80211ac { get; set; }
+        public static dynamic Wlan80211af { get; set; }
+        public static dynamic Wlan80211ah { get; set; }
+        public static dynamic Wlan80211ax { get; set; }
+        public static dynamic Wlan80211n { get; set; }
+        public WLANType() { }
+    }
+    public partial class XAxisScale
+    {
+        public static dynamic Lin { get; set; }
+        public static dynamic Log { get; set; }
+        public XAxisScale() { }
+    }
+    public partial class XBusyIndicator : global::System.IDisposable
+    {
+        public virtual void Dispose() { }
+        public virtual void Close() { }
+        public virtual void Show(dynamic view, global::Keysight.XFramework.Presentation.DialogService dialogService, global::System.Action mamAction) { }
+        public XBusyIndicator() { }
+    }
+    public partial class XFamilyMarket
+    {
+        public static dynamic InternalGenerator { get; set; }
+        public XFamilyMarket() { }
+    }
+    public partial class XGestureAbortControlManager
+    {
+        public XGestureAbortControlManager() { }
+    }
+    public partial class XGestureEventManager
+    {
+        public XGestureEventManager(object p0, global::Keysight.XFramework.Presentation.IGestureCallback p1) { }
+        public virtual void SubscribeToAll() { }
+        public virtual bool IsPanHandled { get; set; }
+        public virtual bool IsPinchHandled { get; set; }
+        public XGestureEventManager() { }
+    }
+    public partial class XGestureRoutedEvents
+    {
+        public static readonly global::System.Windows.DependencyProperty LongPressProperty = global::System.Windows.DependencyProperty.RegisterAttached("LongPress", typeof(object), typeof(XGestureRoutedEvents));
+        public static object GetLongPress(global::System.Windows.DependencyObject element) => (object)element.GetValue(LongPressProperty);
+        public static void SetLongPress(global::System.Windows.DependencyObject element, object value) => element.SetValue(LongPressProperty, value);
+        public static readonly global::System.Windows.DependencyProperty PanProperty = global::System.Windows.DependencyProperty.RegisterAttached("Pan", typeof(object), typeof(XGestureRoutedEvents));
+        public static object GetPan(global::System.Windows.DependencyObject element) => (object)element.GetValue(PanProperty);
+        public static void SetPan(global::System.Windows.DependencyObject element, object value) => element.SetValue(PanProperty, value);
+        public static readonly global::System.Windows.DependencyProperty SingleTapProperty = global::System.Windows.DependencyProperty.RegisterAttached("SingleTap", typeof(object), typeof(XGestureRoutedEvents));
+        public static object GetSingleTap(global::System.Windows.DependencyObject element) => (object)element.GetValue(SingleTapProperty);
+        public static void SetSingleTap(global::System.Windows.DependencyObject element, object value) => element.SetValue(SingleTapProperty, value);
+        public static readonly global::System.Windows.DependencyProperty StartingProperty = global::System.Windows.DependencyProperty.RegisterAttached("Starting", typeof(object), typeof(XGestureRoutedEvents));
+        public static object GetStarting(global::System.Windows.DependencyObject element) => (object)element.GetValue(StartingProperty);
+        public static void SetStarting(global::System.Windows.DependencyObject element, object value) => element.SetValue(StartingProperty, value);
+        public static global::System.Windows.RoutedEvent PreviewSingleTapEvent { get; set; }
+        public XGestureRoutedEvents() { }
+    }
+    public partial class XMessageBox
+    {
+        protected virtual void Activated(object view) { }
+        public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
+        public virtual void ModalResult(global::Keysight.XFramework.Presentation.DialogButtons result) { }
+        public virtual global::System.Action CloseAction { get; set; }
+        public virtual void Dispose() { }
+        public virtual dynamic Buttons { get; set; }
+        public virtual dynamic Close { get; set; }
+        public virtual bool CloseOnEscape { get; set; }
+        public virtual dynamic DialogHost { get; set; }
+        public virtual dynamic Icon { get; set; }
+        public virtual bool IsModal { get; set; }
+        public virtual bool IsOpen { get; set; }
+        public virtual string Message { get; set; }
+        public virtual dynamic Placement { get; set; }
+        public virtual dynamic Result { get; set; }
+        public virtual dynamic Style { get; set; }
+        public virtual bool TakeFocus { get; set; }
+        public virtual string Title { get; set; }
+        public virtual bool TitleVisible { get; set; }
+        public virtual int WorkComplete { get; set; }
+        public XMessageBox() { }
+    }
+    public partial class XReferencePos
+    {
+        public static dynamic Center { get; set; }
+        public static dynamic Left { get; set; }
+        public static dynamic Right { get; set; }
+        public XReferencePos() { }
+    }
+    public enum XRefPositionIQ
+    {
+        Center = 0,
+        CENTER = 1,
+        Left = 2,
+        LEFT = 3,
+        LeftEdge = 4,
+        Right = 5,
+        RIGHT = 6,
+        RightEdge = 7,
+        StartStop = 8,
+    }
+    public partial class XSA_Presentation
+    {
+        public XSA_Presentation() { }
+        public partial class SA
+        {
+            public SA() { }
+            public partial class View
+            {
+                public View() { }
+                public partial class Common
+                {
+                    public Common() { }
+                    public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.DialogTablePageViewModel
+                    {
+                        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+                        public virtual void Initialize() { }
+                        public virtual dynamic ViewData { get; set; }
+                        public DialogTablePageViewModel() { }
+                    }
+                    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+                    {
+                        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
+                        public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+                        public virtual void AddChild(global::Keysight.XFramework.Presentation.DialogTablePageViewModel firstPage) { }
+                        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue value) { }
+                        public virtual void Initialize() { }
+                        public virtual dynamic Data { get; set; }
+                        public virtual global::Data.Name Name { get; set; }
+                        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+                        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
+                        public virtual dynamic ViewLocator { get; set; }
+                        public DialogViewModelEx() { }
+                        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
+                        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+                        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+                        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+                        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+                        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+                    }
+                }
+            }
+        }
+    }
+    public enum XScaleRefPosEnum
+    {
+        LEFT = 0,
+        RIGHT = 1,
+    }
+    public partial class XYList
+    {
+        public XYList(double p0) { }
+        public virtual dynamic this[int i] { get => default; set { } }
+        public virtual void Add(global::Keysight.XFramework.Presentation.XYPair p0) { }
+        public virtual int Length { get; set; }
+        public XYList() { }
+    }
+    public partial class XYPair
+    {
+        public XYPair(double p0, double p1) { }
+        public virtual double X { get; set; }
+        public virtual double Y { get; set; }
+        public XYPair() { }
+        public partial class SortByX
+        {
+            public SortByX() { }
+        }
+    }
+    public partial class XYTableActionDelegate
+    {
+        public XYTableActionDelegate(global::System.Action sortStoreSetFocusAndNotify) { }
+        public XYTableActionDelegate() { }
+    }
+    public enum YAxisScaleType
+    {
+        IQ = 0,
+        Lin = 1,
+        Linear = 2,
+        Log = 3,
+        LogDb = 4,
+        LogYAxis = 5,
+        None = 6,
+    }
+    public partial class YesNoType
+    {
+        public static dynamic No { get; set; }
+        public static dynamic Yes { get; set; }
+        public YesNoType() { }
+    }
+    public partial class YReferencePos
+    {
+        public YReferencePos() { }
+    }
+    public enum YRefPositionEnum
+    {
+        Bottom = 0,
+        Center = 1,
+        LowerRef = 2,
+        Top = 3,
+        UpperRef = 4,
+    }
+    public enum YRefPositionIQ
+    {
+        Bottom = 0,
+        Center = 1,
+        Top = 2,
+    }
+    public partial class YRefTarget
+    {
+        public static dynamic Trace2 { get; set; }
+        public YRefTarget() { }
+    }
+    public partial class YSideAnnotGenerator
+    {
+        public virtual global::System.Func<int, double> GetYAnnotFunc { get; set; }
+        public virtual global::Agilent.SA.Graph.UnitConversion UnitConversion { get; set; }
+        public virtual global::System.EventHandler<dynamic> UpdateResultAction { get; set; }
+        public YSideAnnotGenerator() { }
+    }
+    public partial class YUnitType
+    {
+        public YUnitType() { }
+    }
+}

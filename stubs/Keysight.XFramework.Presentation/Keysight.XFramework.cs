@@ -1,0 +1,222 @@
+// <stubgen> Plain stand-in for the host's namespace Keysight.XFramework, written from the project's calls.
+// Generated: do not edit (a file without this header is kept as hand-written).
+#pragma warning disable
+namespace Keysight.XFramework
+{
+    public partial class Interpreter
+    {
+        public Interpreter() { }
+        public partial class SetAction
+        {
+            public SetAction() { }
+        }
+    }
+    public partial class ViewData : global::Agilent.SA.Vsa.IViewDataEx
+    {
+        protected virtual void AddMeasStandard(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, global::Keysight.XFramework.Common.ValuesInfo info, global::Keysight.XFramework.Common.ServiceContext context) { }
+        protected virtual void AddSelectedTraceValue(global::Keysight.XFramework.Common.ValuesInfo info) { }
+        public virtual void Detach() { }
+        protected virtual void Initialize() { }
+        public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
+        public virtual global::Keysight.XFramework.Common.Values ViewDataCollection { get; set; }
+        public ViewData(object meas, object info, global::Keysight.XFramework.Common.ServiceContext context) { }
+        public virtual dynamic this[string p0] { get => default; set { } }
+        public virtual void AddAutoManualValue(dynamic sweepTimeAnnotAuto) { }
+        public virtual void AddAutoManualValue(dynamic resultLengthInAuto, global::System.Func<string> internalPreampAuto) { }
+        public virtual void AddBooleanValue(string p0) { }
+        public virtual void AddBooleanValue(string p0, global::System.Func<dynamic> p1, global::System.Func<dynamic> p2) { }
+        public virtual void AddBooleanValue(string p0, dynamic evmResultIQOffset, global::System.Func<dynamic> on, global::System.Func<dynamic> off) { }
+        public virtual void AddBooleanValue(string p0, dynamic reverseSweepCapable) { }
+        public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter emcStandard, string p1, global::System.Type p2, dynamic cisprA, dynamic cISPRA, dynamic cISPRASupp, global::System.Action onRangePresetClick, bool p7) { }
+        public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter lmhChannel, string p1, global::System.Type p2, dynamic hIGH, global::System.Func<dynamic> bTChannelLow) { }
+        public virtual void AddEnumValue(dynamic idnModel, global::System.Type p1, global::System.Func<string> differential) { }
+        public virtual void AddEnumValue(string p0, global::System.Type p1, global::System.Func<dynamic> p2, dynamic p3) { }
+        public virtual void AddEnumValue(dynamic scanSequence, global::System.Type p1, global::System.Func<string> parameterSet, global::System.Func<string> labelFuncNotes, dynamic info) { }
+        public virtual void AddEnumValue(dynamic p0, global::System.Type p1, global::System.Action p2) { }
+        public virtual void AddEnumValue(string p0, global::System.Type p1) { }
+        public virtual void AddEnumValue(dynamic p0, dynamic p1, dynamic sweptIfGainLabelFunc) { }
+        public virtual void AddImmediateActionValue(string p0, dynamic freqToSignal, global::System.Func<string> replaceInBracket, dynamic valuesInfo) { }
+        public virtual void AddImmediateActionValue(string p0, global::System.Func<dynamic> measPreset) { }
+        public virtual void AddManualMode() { }
+        public virtual void AddNumericValue(dynamic spur, dynamic noUnits, global::System.Action harmonics) { }
+        public virtual void AddNumericValue(string p0, dynamic noUnits, global::System.Action percentOfObwPower, global::System.Func<string> noteFunc, dynamic info, dynamic chipsConverter) { }
+        public virtual void AddNumericValue(dynamic chipRate, dynamic timeUnits, global::System.Func<dynamic> p2) { }
+        public virtual void AddNumericValue(dynamic rbwSpotOffsetRatio, dynamic noUnits, global::System.Func<dynamic> averageHoldNumberPipe, dynamic valueConverter) { }
+        public virtual void AddNumericValue(string p0, dynamic hz) { }
+        public virtual void AddNumericValue(dynamic rbwSpotOffsetRatio, dynamic i, dynamic dBm, dynamic reference) { }
+        public virtual void AddNumericValue(string p0, dynamic noUnits, global::System.Func<string> rrcFilterAlpha, dynamic p3, dynamic p4, dynamic chipsConverter) { }
+        public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { }
+        public virtual void AddOnOffValue(string p0, dynamic rFOutputPresetOff, dynamic info) { }
+        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { }
+        public virtual void AddOnOffValue(string p0) { }
+        public virtual void AddOnOffValue(dynamic p0, global::System.Action p1) { }
+        public virtual void AddOnOffValue(dynamic eqFilterState, dynamic equalizerTitle) { }
+        public virtual void AddSelectedPowerMeter() { }
+        public virtual void AddSignalPathConfigValues() { }
+        public virtual void AddUndoRedoActionValue(string p0, global::System.Func<string> f1, dynamic p2, dynamic valuesInfo) { }
+        public virtual void AddValue(dynamic item) { }
+        public virtual void AddValue(dynamic id, dynamic value) { }
+        public virtual void ApplyOffsetToLimitTable() { }
+        public virtual void ExtendBool(string p0, dynamic ulNBIoTUserPuschActiveArray, bool p2, bool p3, dynamic p4, global::Keysight.XFramework.Common.BooleanParamValue p5) { }
+        public virtual void ExtendEnum<TM0>(string p0, dynamic ulNBIoTUserRuTonesArray, dynamic p2, global::Keysight.XFramework.Common.BooleanParamValue p3) { }
+        public virtual void ExtendEnum<TM0>(string p0, dynamic optionalNumCount, bool p2) { }
+        public virtual void ExtendEnumWithModifier<TM0>(string p0, global::System.Action<dynamic> p1, dynamic ulNBIoTUserPuschDmrsIncludeArray, dynamic p3, global::Keysight.XFramework.Common.BooleanParamValue p4) { }
+        public virtual void ExtendEnumWithModifier<TM0>(string p0, global::System.Action<dynamic> p1, dynamic numNrsPorts) { }
+        public virtual void ExtendIntArray<TM0>(string p0, string p1, dynamic puschNBIoTGroupHoppingSeq, dynamic p3, dynamic p4, dynamic p5) { }
+        public virtual void ExtendIntArray<TM0>(string p0, string p1, dynamic optionalNumCount, global::System.Action<dynamic> p3) { }
+        public virtual void ExtendIntFormatArray(string p0, string pucchFormat, string prefix, string p3) { }
+        public virtual void ExtendNumeric(string p0, dynamic channelCount) { }
+        public virtual dynamic GetInitialized() => default;
+        public virtual TM0 GetInitialized<TM0>() => default;
+        public virtual TM0 GetParameter<TM0>(string name) => default;
+        public virtual void InitAction(string p0, string p1, global::System.Action p2, global::System.Action<dynamic> p3) { }
+        public virtual dynamic InitBoolean(string p0, dynamic p1, dynamic p2, bool active, bool p4, bool p5) => default;
+        public virtual void InitBoolean(string p0, string p1, dynamic p2, bool active, bool p4, bool p5, global::System.Action<dynamic> p6) { }
+        public virtual void InitEnum<TM0>(string p0, dynamic ulNBIoTAutoPuschTimeDomainSymbol, dynamic p2, dynamic p3) { }
+        public virtual void InitEnum<TM0>(string p0, string prefix) { }
+        public virtual void InitEnumArray<TM0>(string p0, string p1, global::System.Func<dynamic, dynamic> p2, global::System.Func<dynamic, dynamic> p3) { }
+        public virtual void InitNumberArray<TM0>(string p0, string prefix, bool p2, bool p3, bool p4, bool p5) { }
+        public virtual void InitNumberIndexArray<TM0>(string p0, string prefix, bool p2, bool p3) { }
+        public virtual void InitNumberPublic<TM0>(string p0, global::Keysight.XFramework.Common.BooleanParamValue p1, global::Keysight.XFramework.Common.EnumParamValue p2, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3) { }
+        public virtual void InitNumeric(string p0, string p1, int p2, int p3, bool p4) { }
+        public virtual void InitNumericIndexArray<TM0>(string p0, string p1, int p2, int p3, bool p4) { }
+        public virtual void InitSummaryTable(string p0, global::System.Func<dynamic> p1, global::System.Action p2, global::System.Action<dynamic> p3, global::System.Func<dynamic, dynamic> p4) { }
+        public virtual void InitUserTable(string p0, global::System.Func<dynamic> p1, global::System.Func<dynamic, dynamic> p2, global::System.Func<dynamic, dynamic> p3, global::System.Func<dynamic, dynamic> p4, global::System.Func<dynamic, dynamic> p5, global::System.Func<dynamic, dynamic> p6, global::System.Func<dynamic, dynamic> p7) { }
+        public virtual void InitVariants(string p0, string p1, dynamic p2, dynamic p3, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p4, bool p5) { }
+        public virtual void Merge(dynamic globalSetup, dynamic p1, dynamic sweepExcludedList1) { }
+        public virtual void Merge(dynamic settings) { }
+        public virtual TM0 SafeGetCopy<TM0>(string allowZeroAtten) => default;
+        public virtual TM0 SafeGetValue<TM0>(string averageTypeAnnotationKey) => default;
+        public virtual dynamic StreamingList(int i, dynamic limitType) => default;
+        public static TM0 TrySafeGetCopy<TM0>(string p0, out dynamic globalCf) { globalCf = default; return default; }
+        public virtual bool TrySafeGetCopy(string p0, out global::Keysight.XFramework.Common.NumericParamValue fixIFFreq) { fixIFFreq = default; return default; }
+        public virtual dynamic TrySafeGetValue<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue phyValue) { phyValue = default; return default; }
+        public virtual bool TrySafeGetValue(string p0, out dynamic value) { value = default; return default; }
+        public virtual dynamic UiUpdate() => default;
+        public virtual bool ValuesInfoExcludes(string p0) => default;
+        public virtual bool ValuesInfoKeymapContains(string p0) => default;
+        public virtual dynamic _Values { get; set; }
+        public virtual dynamic AmpCorUtil { get; set; }
+        public static dynamic Amplitude { get; set; }
+        public virtual dynamic AveragingTab { get; set; }
+        public static dynamic BandWidth { get; set; }
+        public virtual dynamic ConnectionExpertUtil { get; set; }
+        public virtual dynamic DigitalDemodPresetTo { get; set; }
+        public static dynamic Display { get; set; }
+        public virtual dynamic dlNBIoTAutoPuschActive { get; set; }
+        public virtual dynamic dlNBIoTPuschUserIncludeArray { get; set; }
+        public virtual dynamic dlNBIoTUserPuschActiveArray { get; set; }
+        public virtual dynamic dlNBIoTUserPuschDmrsIncludeArray { get; set; }
+        public virtual dynamic dlNBIoTUserRuTonesArray { get; set; }
+        public virtual dynamic dlNBIoTUserSelector { get; set; }
+        public virtual dynamic eThresholdType { get; set; }
+        public virtual dynamic ExtDeviceIndex { get; set; }
+        public virtual dynamic ExtDeviceVisaAddressList { get; set; }
+        public virtual dynamic files { get; set; }
+        public virtual dynamic FmtFeature { get; set; }
+        public static global::Agilent.SA.Vsa.IViewDataEx Frequency { get; set; }
+        public virtual dynamic GlobalSettingsTab { get; set; }
+        public static dynamic InputOutput { get; set; }
+        public virtual dynamic LimitTestState { get; set; }
+        public virtual dynamic LimitUiFunctionality { get; set; }
+        public virtual dynamic mappingGetter { get; set; }
+        public virtual dynamic MeasSettingsTab { get; set; }
+        public static dynamic MeasSetup { get; set; }
+        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
+        public virtual dynamic nPrachActive { get; set; }
+        public virtual dynamic nprachInclude { get; set; }
+        public virtual dynamic npuschFormat { get; set; }
+        public virtual dynamic NrsPower { get; set; }
+        public virtual dynamic numNrsPorts { get; set; }
+        public virtual dynamic OnOptimizeEvm { get; set; }
+        public virtual dynamic optionalNumCount { get; set; }
+        public virtual dynamic Parameters { get; set; }
+        public virtual dynamic PresetType { get; set; }
+        public virtual dynamic pucchActive { get; set; }
+        public virtual dynamic pucchAllocProvider { get; set; }
+        public virtual dynamic pucchAutoSync { get; set; }
+        public virtual dynamic pucchOLSN { get; set; }
+        public virtual dynamic PucchOLSN { get; set; }
+        public virtual dynamic pucchRnti { get; set; }
+        public virtual dynamic pucchSlotCount { get; set; }
+        public virtual dynamic pucchSlotSelector { get; set; }
+        public virtual dynamic pucchSlotStart { get; set; }
+        public virtual dynamic pucchUseChParams { get; set; }
+        public virtual dynamic puschActive { get; set; }
+        public virtual dynamic puschAllocProvider { get; set; }
+        public virtual dynamic puschAutoSyncSlot { get; set; }
+        public virtual dynamic puschCyclicShift { get; set; }
+        public virtual dynamic puschDciCyclicShift { get; set; }
+        public virtual dynamic puschGroupHoppingEnabled { get; set; }
+        public virtual dynamic puschNBIoTActive { get; set; }
+        public virtual dynamic puschNBIoTAllocProvider { get; set; }
+        public virtual dynamic puschNBIoTGroupHoppingSeq { get; set; }
+        public virtual dynamic puschNBIoTGroupHoppingSubCarrierStart { get; set; }
+        public virtual dynamic puschNBIoTGrpHopSeqShiftPattern { get; set; }
+        public virtual dynamic puschNBIoTSlotCount { get; set; }
+        public virtual dynamic puschNBIoTSlotSelector { get; set; }
+        public virtual dynamic puschNBIoTSlotStart { get; set; }
+        public virtual dynamic puschNBIoTSubCarrierCount { get; set; }
+        public virtual dynamic puschNBIoTSubCarrierIndex_1 { get; set; }
+        public virtual dynamic puschNBIoTSubCarrierIndex_2 { get; set; }
+        public virtual dynamic puschNBIoTSubCarrierIndex_3 { get; set; }
+        public virtual dynamic puschNBIoTSubCarrierStartIndex { get; set; }
+        public virtual dynamic puschNBIoTSubCarrierStartIndex_2 { get; set; }
+        public virtual dynamic puschSlotCount { get; set; }
+        public virtual dynamic puschSlotSelector { get; set; }
+        public virtual dynamic puschUseChParams { get; set; }
+        public virtual dynamic puschUseCSFromDCI { get; set; }
+        public virtual dynamic puschUserIncludeArray { get; set; }
+        public virtual global::Agilent.SA.Types.RadioStandard RadioStandard { get; set; }
+        public virtual dynamic RowCount_SubFrameOnly { get; set; }
+        public virtual dynamic ScaleLimitXAxis { get; set; }
+        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
+        public static dynamic Sweep { get; set; }
+        public virtual dynamic TouchSettingTab { get; set; }
+        public static dynamic Trace { get; set; }
+        public static global::Agilent.SA.Vsa.IViewDataEx Trigger { get; set; }
+        public virtual dynamic ulNBIoTAutoPuschActive { get; set; }
+        public virtual dynamic ulNBIoTAutoPuschDmrsInclude { get; set; }
+        public virtual dynamic ulNBIoTUserPuschActiveArray { get; set; }
+        public virtual dynamic ulNBIoTUserPuschDmrsIncludeArray { get; set; }
+        public virtual dynamic ulNBIoTUserRuTonesArray { get; set; }
+        public virtual dynamic ulNBIoTUserSelector { get; set; }
+        public virtual dynamic ulPrachActive { get; set; }
+        public virtual dynamic ulPucchCountIndexArray { get; set; }
+        public virtual dynamic ulPucchSlotSlotStart { get; set; }
+        public virtual dynamic ulPuschCountIndexArray { get; set; }
+        public virtual dynamic ulPuschSlotSlotStart { get; set; }
+        public virtual dynamic ulRUTonesType { get; set; }
+        public virtual dynamic ulSrsActive { get; set; }
+        public virtual dynamic ulSrsAutoSync { get; set; }
+        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
+        public virtual dynamic UserProfile { get; set; }
+        public virtual dynamic Values { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValuesInfo ValuesInfo { get; set; }
+        public virtual dynamic VmaLimitUiFunctionality { get; set; }
+        public ViewData() { }
+        global::Agilent.SA.InstInterfaces.IDataDictionary global::Agilent.SA.Vsa.IViewDataEx.Data { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Measurement { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.ValuesInfo { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.this[string selectedIndexKey] { get => default; set { } }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Values { get => default; }
+        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetCopy<TM0>(dynamic emcStandard) { return default; }
+        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetParameter(string p0, out global::Keysight.SA.Data.IEnumParameter p1) { p1 = default; return default; }
+        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetValue(string p0, out dynamic p1) { p1 = default; return default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetCopy<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue tAndLValue) { tAndLValue = default; return default; }
+        void global::Agilent.SA.Vsa.IViewDataEx.Detach() { }
+        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetValue<TM0>(string p0) { return default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasSetup { get => default; set { } }
+        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Frequency { get => default; }
+        void global::Agilent.SA.Vsa.IViewDataEx.IncludeValuesByName(dynamic p0, string[] p1) { }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Amplitude { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Display { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.BandWidth { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Sweep { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.Trace { get => default; set { } }
+        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Trigger { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.InputOutput { get => default; }
+        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasBar { get => default; set { } }
+        dynamic global::Keysight.XFramework.Presentation.IViewData.Values { get => default; }
+    }
+}
