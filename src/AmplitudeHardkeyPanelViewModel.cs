@@ -13,7 +13,6 @@ using Keysight.XFramework.Common;
 
 using Xsa.Presentation.Utils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

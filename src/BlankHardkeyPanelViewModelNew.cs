@@ -4,7 +4,6 @@ using Agilent.SA.InstInterfaces;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -11,7 +11,6 @@ using Agilent.SA.Instrument.Shared;
 using Keysight.SA.Data;
 
 using Agilent.SA.Vsa;
-using Data;
 using System.Windows.Threading;
 
 namespace Xsa.Presentation
@@ -235,7 +234,7 @@ namespace Xsa.Presentation
                     {
                         calInstrPC.Value = SoftpanelResources.BbiqIsolationCal;
                         CalImage =
-                            Utils.BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_Isolation);
+                            BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_Isolation);
                         Name.Value = SoftpanelResources.TitleIsolationCal;
                         BackButtonVisible = false;
                     }
@@ -249,28 +248,28 @@ namespace Xsa.Presentation
                     {
                         calInstrPC.Value = SoftpanelResources.BbiqCableCalIPort;
                         CalImage =
-                            Utils.BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_I);
+                            BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_I);
                         Name.Value = SoftpanelResources.TitleCableI;
                     }
                     else if (_cableCalibrator.CurrentPort == CalPort.IBar)
                     {
                         calInstrPC.Value = SoftpanelResources.BbiqCableCalIBarPort;
                         CalImage =
-                            Utils.BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_IBar);
+                            BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_IBar);
                         Name.Value = SoftpanelResources.TitleCableIBar;
                     }
                     else if (_cableCalibrator.CurrentPort == CalPort.Q)
                     {
                         calInstrPC.Value = SoftpanelResources.BbiqCableCalQPort;
                         CalImage =
-                            Utils.BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_Q);
+                            BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_Q);
                         Name.Value = SoftpanelResources.TitleCableQ;
                     }
                     else if (_cableCalibrator.CurrentPort == CalPort.QBar)
                     {
                         calInstrPC.Value = SoftpanelResources.BbiqCableCalQBarPort;
                         CalImage =
-                            Utils.BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_QBar);
+                            BbiqCalUtils.BitmapToBitmapImage(ImageResources.Bbiq_Cal_QBar);
                         Name.Value = SoftpanelResources.TitleCableQBar;
                     }
 

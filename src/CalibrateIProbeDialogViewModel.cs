@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

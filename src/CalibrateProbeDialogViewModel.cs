@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Markup;
 using System.Threading.Tasks;
 using Agilent.SA.Vsa;
-using Data;
 using System.Windows.Threading;
 
 namespace Xsa.Presentation

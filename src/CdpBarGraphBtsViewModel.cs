@@ -178,7 +178,7 @@ namespace Xsa.Presentation
             WcdmaCommonUtil.AllocateArray(ref _bars, numberOfBars);
             WcdmaCommonUtil.AllocateArray(ref _barToColors, numberOfBars);
 
-            int baseLevel = MAX_CODE_LEVEL_DOWNLINK;
+            short baseLevel = MAX_CODE_LEVEL_DOWNLINK;
             for (int i = 0; i < numberOfBars; i++)
             {
                 _bars[i] = WcdmaCommonUtil.CalcBarValue(baseLevel, System.Convert.ToInt32(symbolWidths[i]));

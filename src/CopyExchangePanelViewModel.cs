@@ -7,7 +7,6 @@ using Agilent.SA.Types;
 using System.Windows;
 using Keysight.XFramework.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -12,7 +12,6 @@ using Xsa.Presentation.Graph;
 using Keysight.XFramework.Model.Common;
 using Xsa.Presentation.Common.Util;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -3,7 +3,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Windows;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -7,7 +7,6 @@ using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Xsa.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 { 

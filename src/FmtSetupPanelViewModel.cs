@@ -3,7 +3,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -11,7 +11,6 @@ using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Measurements;
 using Xsa.Presentation.Rtsa;
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation
 {
     [View(typeof(FmtSetupView))]

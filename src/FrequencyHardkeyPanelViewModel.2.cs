@@ -3,7 +3,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Xsa.Presentation.Common.Util;
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation
 {
     /// <summary>

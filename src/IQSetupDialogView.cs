@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Common;
 
 

@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -9,7 +9,6 @@ using Agilent.SA.InternalSource;
 using Keysight.SA.Data;
 using Xsa.Presentation.Common.HkPanel.IO.Source;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

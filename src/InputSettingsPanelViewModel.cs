@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

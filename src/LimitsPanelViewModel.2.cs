@@ -11,10 +11,8 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Agilent.SA.Vsa;
-using Xsa.Presentation.AnalogDemod;
-using Xsa.Presentation.DDemod;
 
-namespace Xsa.Presentation
+namespace Xsa.Presentation.DDemod
 {
     [View(typeof(LimitsPanelView))]
     public class LimitsPanelViewModel : SettingsPanelViewModelEx

@@ -9,7 +9,6 @@ using Xsa;
 using ViewModelBase = Keysight.XFramework.Presentation.ViewModelBase;
 using IViewValue = Keysight.XFramework.Common.IViewValue;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

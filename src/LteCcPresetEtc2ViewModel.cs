@@ -21,7 +21,6 @@ using Keysight.XFramework.Model.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Graph.DrawEngine;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

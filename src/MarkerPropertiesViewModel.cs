@@ -4,7 +4,6 @@ using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
 using System;
 using Keysight.XFramework.Common;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -5,7 +5,6 @@ using System;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System.Linq;
-using Data;
 
 namespace Xsa.Presentation
 {

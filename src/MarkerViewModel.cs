@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using Data;
 
 namespace Xsa.Presentation
 {
@@ -60,6 +59,34 @@ namespace Xsa.Presentation
         /// Get the total marker number.
         /// </summary>
         public int TotalMarkerNumber { get; private set; }
+
+        /// <summary>
+        /// Constructor with the standard marker keys, "SelectedMarker" and "MarkerState".
+        /// </summary>
+        /// <param name="meas">The instrument the marker is connected to.</param>
+        /// <param name="parent">The parent.</param>
+        /// <param name="viewLocator">The view locator to be used for creating the panels.</param>
+        /// <param name="serviceContext">The service context.</param>
+        /// <param name="factories">The factories to create this object.</param>
+        public MarkersHardkeyPanelViewModel(IMeasurementEx meas, IViewModel parent, Locator viewLocator, ServiceContext serviceContext, IEnumerable<MarkerPanelFactoryBase> factories)
+            : this(meas, parent, viewLocator, serviceContext, factories, "SelectedMarker", "MarkerState")
+        {
+        }
+
+        /// <summary>
+        /// Constructor without total marker number: one marker per entry of the marker state array.
+        /// </summary>
+        /// <param name="meas">The instrument the marker is connected to.</param>
+        /// <param name="parent">The parent.</param>
+        /// <param name="viewLocator">The view locator to be used for creating the panels.</param>
+        /// <param name="serviceContext">The service context.</param>
+        /// <param name="factories">The factories to create this object.</param>
+        /// <param name="selectedMarkerKey">The selected marker key.</param>
+        /// <param name="markerStateKey">The state key.</param>
+        public MarkersHardkeyPanelViewModel(IMeasurementEx meas, IViewModel parent, Locator viewLocator, ServiceContext serviceContext, IEnumerable<MarkerPanelFactoryBase> factories, string selectedMarkerKey, string markerStateKey)
+            : this(meas, parent, viewLocator, serviceContext, factories, selectedMarkerKey, markerStateKey, (int)meas.DataDictionary.SafeGet<IBooleanParameterArray>(markerStateKey).Size)
+        {
+        }
 
         /// <summary>
         /// Constructor with total marker number

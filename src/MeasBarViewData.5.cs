@@ -477,7 +477,7 @@ namespace Xsa.Presentation
                 NumericParamValue otherIfGain = new NumericParamValue(this.Data, "IfGainValue", this.ValuesInfo.KeyMap, true);
                 otherIfGain.LabelFunc = () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.OtherIfGain();
                 // The custom gain value is visible only while the level is Other.
-                otherIfGain.Modifier = new ValueModifier<ParamValue>(v => { v.IsVisible = (WlanEvm.IfGainState)_ifGainLevel.Value == WlanEvm.IfGainState.Other; }, _ifGainLevel);
+                otherIfGain.Modifier = new ValueModifier<ParamValue>(v => { v.IsVisible = (Agilent.SA.Measurements.WlanEvm.IfGainState)_ifGainLevel.Value == Agilent.SA.Measurements.WlanEvm.IfGainState.Other; }, _ifGainLevel);
                 this.AddValue(otherIfGain);
             }
 
@@ -581,17 +581,17 @@ namespace Xsa.Presentation
 
             if (this._ifGainLevel == null) return annot;
 
-            switch ((WlanEvm.IfGainState)this._ifGainLevel.Value)
+            switch ((Agilent.SA.Measurements.WlanEvm.IfGainState)this._ifGainLevel.Value)
             {
-                case WlanEvm.IfGainState.Other:
+                case Agilent.SA.Measurements.WlanEvm.IfGainState.Other:
                     // Other shows the formatted custom value, so _ifGainValue must be set whenever
                     // the level parameter exists.
                     annot = this._ifGainValue.FormattedValue;
                     break;
-                case WlanEvm.IfGainState.Low:
+                case Agilent.SA.Measurements.WlanEvm.IfGainState.Low:
                     annot = SoftpanelResources.AnnotBar_Low;
                     break;
-                case WlanEvm.IfGainState.High:
+                case Agilent.SA.Measurements.WlanEvm.IfGainState.High:
                     annot = SoftpanelResources.AnnotBar_High;
                     break;
                 default:

@@ -438,7 +438,7 @@ namespace Xsa.Presentation
             _secondInputAtten = Data.SafeGetIfExists<IRelativeAmplitudeParameter>("SecondInputAtten");
 
 
-            _rfInput2mmWaveSupported = Measurements.InputOutputUtility.IsRfInput2AvailableSupportedByMeas(Data);
+            _rfInput2mmWaveSupported = Agilent.SA.Measurements.InputOutputUtility.IsRfInput2AvailableSupportedByMeas(Data);
 
             // A false or missing "PhaseNoiseOptAvail" leaves the phase noise fields null, so phase
             // annotations must check _phaseAllowed first.

@@ -91,12 +91,12 @@ namespace Xsa.Presentation
             TriggerSource ts = (TriggerSource)this._triggerSource.Value;
             // Trigger sources without a delay parameter return null, which yields empty text and
             // leaves the annotation hidden.
-            if (!this._triggerDelayKeyDictionary.ContainsKey(ts))
+            if (!_triggerDelayKeyDictionary.ContainsKey(ts))
             {
                 return null;
             }
 
-            string key = this._triggerDelayKeyDictionary[ts];
+            string key = _triggerDelayKeyDictionary[ts];
             ITimeParameter itp = base.Data[key] as ITimeParameter;
             return itp;
         }

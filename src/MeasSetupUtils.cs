@@ -28,14 +28,14 @@ namespace Xsa.Presentation
 		{
 			Dictionary<object, LabelProvider> dict = new Dictionary<object, LabelProvider>
 			{
-				{ Measurements.AverageStateFactory.AverageType.LogPowerAvg, new LabelProvider { LabelFunc = SoftpanelResources.Methods.LogPwrAvg } },
-				{ Measurements.AverageStateFactory.AverageType.PowerRMS, new LabelProvider { LabelFunc = SoftpanelResources.Methods.PowerRMS } },
-				{ Measurements.AverageStateFactory.AverageType.Voltage, new LabelProvider { LabelFunc = SoftpanelResources.Methods.Voltage } }
+				{ AverageStateFactory.AverageType.LogPowerAvg, new LabelProvider { LabelFunc = SoftpanelResources.Methods.LogPwrAvg } },
+				{ AverageStateFactory.AverageType.PowerRMS, new LabelProvider { LabelFunc = SoftpanelResources.Methods.PowerRMS } },
+				{ AverageStateFactory.AverageType.Voltage, new LabelProvider { LabelFunc = SoftpanelResources.Methods.Voltage } }
 			};
 
 			ValuesInfo info = new ValuesInfo();
 			info.EnumTypeDictionary.Add("Average Type", dict);
-			info.EnumTypes.Add("Average Type", typeof(Measurements.AverageStateFactory.AverageType));
+			info.EnumTypes.Add("Average Type", typeof(AverageStateFactory.AverageType));
 
 			return GetAverageTypeValue(data, info);
 		}

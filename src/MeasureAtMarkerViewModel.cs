@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
 using IN = Agilent.SA.Measurements.IFMonitorSpectrum.NameStrings;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

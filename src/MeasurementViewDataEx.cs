@@ -233,11 +233,11 @@ namespace Xsa.Presentation
 			// PeriodicSyncViewData stays unset even though its items are in info.
 			if (!TriggerUtils.PeriodicTimerAvailable(Data))
 			{
-				Trigger = new TriggerViewData(Measurement, info, ServiceContext, GraphReady:true);
+				Trigger = new TriggerViewData(Measurement, info, ServiceContext, true);
 			}
 			else
 			{
-				Trigger = new TriggerViewData(Measurement, info, ServiceContext,  GraphReady: true)
+				Trigger = new TriggerViewData(Measurement, info, ServiceContext, true)
 				{
 					PeriodicSyncViewData = new PeriodicSyncViewData(Measurement, info, ServiceContext).GetInitialized()
 				};
@@ -249,14 +249,14 @@ namespace Xsa.Presentation
 			// Same rule as CreateTrigger, with the gate panel always attached.
 			if (!TriggerUtils.PeriodicTimerAvailable(Data))
 			{
-				Trigger = new TriggerViewData(Measurement, info, ServiceContext, GraphReady:true)
+				Trigger = new TriggerViewData(Measurement, info, ServiceContext, true)
 				{
 					GateViewData = new GateViewData(Measurement, info, ServiceContext).GetInitialized()
 				};
 			}
 			else
 			{
-				Trigger = new TriggerViewData(Measurement, info, ServiceContext,  GraphReady: true)
+				Trigger = new TriggerViewData(Measurement, info, ServiceContext, true)
 				{
 					GateViewData = new GateViewData(Measurement, info, ServiceContext).GetInitialized(),
 					PeriodicSyncViewData = new PeriodicSyncViewData(Measurement, info, ServiceContext).GetInitialized()

@@ -4,7 +4,6 @@ using Each = Keysight.XFramework.Collections.Enumerable;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -5,7 +5,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

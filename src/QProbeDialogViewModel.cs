@@ -8,7 +8,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.InstInterfaces;
 using System.Threading;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using System.Drawing.Printing;
 using System.Windows.Media.Imaging;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -8,7 +8,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation
 {

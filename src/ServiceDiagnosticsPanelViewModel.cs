@@ -7,7 +7,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Model.Common;
 using Agilent.SA.LogicalLicenseInterfaces;
 using Agilent.SA.Utils;
-using Data;
 
 namespace Xsa.Presentation
 {

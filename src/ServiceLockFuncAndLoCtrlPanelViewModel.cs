@@ -7,7 +7,6 @@ using Agilent.SA.InstInterfaces;
 using System.Collections;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -79,9 +79,9 @@ namespace Xsa.Presentation
 
             // All three input paths share the same filtered hardkey set, so a hidden block is
             // hidden on every path.
-            this.RegisterBlockDiagramViewModel<SweptRFBlockDiagram>(this.RFBlockDiagramLocator, SignalInput.RFInput, hards);
-            this.RegisterBlockDiagramViewModel<SweptEmixBlockDiagram>(this.EmixBlockDiagramLocator, SignalInput.ElectricalMixer, hards);
-            this.RegisterBlockDiagramViewModel<SweptIQBlockDiagram>(this.IQBlockDiagramLocator, SignalInput.IFBaseband, hards);
+            this.RegisterBlockDiagramViewModel<SweptRFBlockDiagram>(RFBlockDiagramLocator, SignalInput.RFInput, hards);
+            this.RegisterBlockDiagramViewModel<SweptEmixBlockDiagram>(EmixBlockDiagramLocator, SignalInput.ElectricalMixer, hards);
+            this.RegisterBlockDiagramViewModel<SweptIQBlockDiagram>(IQBlockDiagramLocator, SignalInput.IFBaseband, hards);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Xsa.Presentation
             var sortPairs = new List<XYPair>();
             // The size is fixed once from the shorter list so that an uneven pair of lists never
             // indexes past the end of either one.
-            for (int i=0, size = Math.Min(xValues.Count, yValues.Count); i < size; i++)
+            for (int i=0, size = System.Math.Min(xValues.Count, yValues.Count); i < size; i++)
             {
                 sortPairs.Add(new XYPair(xValues[i], yValues[i]));
             }

@@ -54,9 +54,9 @@ namespace Xsa.Presentation
             }
 
             // All three input paths share the same filtered hardkey set.
-            this.RegisterBlockDiagramViewModel<ToiRFBlockDiagram>(this.RFBlockDiagramLocator, SignalInput.RFInput, hards);
-            this.RegisterBlockDiagramViewModel<ToiEmixBlockDiagram>(this.EmixBlockDiagramLocator, SignalInput.ElectricalMixer, hards);
-            this.RegisterBlockDiagramViewModel<ToiIQBlockDiagram>(this.IQBlockDiagramLocator, SignalInput.IFBaseband, hards);
+            this.RegisterBlockDiagramViewModel<ToiRFBlockDiagram>(RFBlockDiagramLocator, SignalInput.RFInput, hards);
+            this.RegisterBlockDiagramViewModel<ToiEmixBlockDiagram>(EmixBlockDiagramLocator, SignalInput.ElectricalMixer, hards);
+            this.RegisterBlockDiagramViewModel<ToiIQBlockDiagram>(IQBlockDiagramLocator, SignalInput.IFBaseband, hards);
         }
     }
 }

@@ -6,7 +6,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Presentation;
 using GraphIds = Agilent.SA.InstInterfaces.GraphIds;
-using Data;
 
 namespace Xsa.Presentation
 {

@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Controls;
 namespace Xsa.Presentation
 {

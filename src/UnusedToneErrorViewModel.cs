@@ -8,7 +8,6 @@ using Keysight.Ccl.Api.UI;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation {

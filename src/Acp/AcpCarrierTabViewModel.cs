@@ -10,7 +10,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.Acpr;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Acp
 {

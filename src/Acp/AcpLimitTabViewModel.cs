@@ -2,7 +2,6 @@ using System.Linq;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Acp
 {

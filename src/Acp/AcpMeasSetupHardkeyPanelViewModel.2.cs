@@ -12,7 +12,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Windows.Media;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Acp

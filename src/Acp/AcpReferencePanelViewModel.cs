@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Methods = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Acp
 {

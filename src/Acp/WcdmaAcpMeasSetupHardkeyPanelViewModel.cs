@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Acp
 {

@@ -12,7 +12,6 @@ using System;
 using System.Diagnostics;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

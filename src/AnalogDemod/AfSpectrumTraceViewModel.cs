@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -625,7 +625,7 @@ namespace Xsa.Presentation.AnalogDemod
         /// </summary>
         /// <param name="childName">This view model's child name</param>
         /// <returns></returns>
-        protected override SaveViewModel CreateSaveViewModel(string childName)
+        protected override Xsa.Presentation.SaveRecall.SaveViewModel CreateSaveViewModel(string childName)
         {
             // The final true is passed to the analog demod save view model as given. Recall uses
             // the same value.
@@ -637,7 +637,7 @@ namespace Xsa.Presentation.AnalogDemod
         /// </summary>
         /// <param name="childName">This view model's child name</param>
         /// <returns></returns>
-        protected override RecallViewModel CreateRecallViewModel(string childName)
+        protected override Xsa.Presentation.SaveRecall.RecallViewModel CreateRecallViewModel(string childName)
         {
             return new ADemodRecallViewModel(ViewData, this, ViewLocator.CreateChild(childName), ServiceContext, true);
         }

@@ -7,7 +7,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

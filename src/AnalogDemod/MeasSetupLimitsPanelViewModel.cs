@@ -6,7 +6,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
-using Data;
 
 
 namespace Xsa.Presentation.AnalogDemod

@@ -4,7 +4,6 @@ using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.AnalogDemod

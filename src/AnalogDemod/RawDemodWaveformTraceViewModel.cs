@@ -13,7 +13,6 @@ using System.Linq;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.AnalogDemod
 {

@@ -18,7 +18,6 @@ using Keysight.Ccl.Api.UI;
 
 using Xsa.Presentation.Graph;
 using Agilent.SA.Vsa;
-using Data;
 #endregion
 
 namespace Xsa.Presentation.AnalogDemod

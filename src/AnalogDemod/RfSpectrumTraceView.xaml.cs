@@ -16,7 +16,6 @@ using Agilent.SA.Utils;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Vsa;
-using Data;
 #endregion
 
 namespace Xsa.Presentation.AnalogDemod

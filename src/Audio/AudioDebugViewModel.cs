@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Audio
 {

@@ -8,7 +8,6 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Audio
 {

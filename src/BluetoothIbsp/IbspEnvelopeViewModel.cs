@@ -15,7 +15,7 @@ namespace Xsa.Presentation.BluetoothIbsp
     /// Envelope (time-domain) view for the in-band spurious test; it reads the "RfEnvelopeTrace"
     /// result and labels its X axis in time.
     /// </summary>
-    public class IbspEnvelopeViewModel : Xsa.Presentation.Common.InBandEmissionsEnvelopeViewModel
+    public class IbspEnvelopeViewModel : InBandEmissionsEnvelopeViewModel
     {
         public IbspEnvelopeViewModel(IViewDataEx viewData, IViewModel parent, Locator locator, ServiceContext serviceContext)
             : base(viewData, ConfigValuesInfo(), parent, locator, serviceContext)

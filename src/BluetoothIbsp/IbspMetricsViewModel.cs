@@ -16,7 +16,7 @@ namespace Xsa.Presentation.BluetoothIbsp
     /// Result table for the in-band spurious test; its seven rows are chosen by row index in
     /// GetTotalPower.
     /// </summary>
-    public class IbspMetricsViewModel : Xsa.Presentation.Common.InBandEmissionsMetricsViewModel
+    public class IbspMetricsViewModel : InBandEmissionsMetricsViewModel
     {
         public IbspMetricsViewModel(IViewDataEx viewData
                                   , IViewModel parent

@@ -15,7 +15,7 @@ namespace Xsa.Presentation.BluetoothIbsp
     /// <summary>
     /// Spectrum view for the in-band spurious test, reading the "RfSpectrum" result.
     /// </summary>
-    public class IbspSpectrumViewModel : Xsa.Presentation.Common.InBandEmissionsSpectrumViewModel
+    public class IbspSpectrumViewModel : InBandEmissionsSpectrumViewModel
     {
         public IbspSpectrumViewModel(IViewDataEx viewData
                                   , IViewModel parent

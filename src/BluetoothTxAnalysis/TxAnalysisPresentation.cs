@@ -19,7 +19,6 @@ using Keysight.XFramework.Presentation.InterPlugin;
 using DataObject = Keysight.SA.Data.DataObject;
 using IDataObject = Keysight.SA.Data.IDataObject;
 using IEnumValue = Keysight.SA.Data.IEnumValue;
-using Data;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

@@ -3,7 +3,6 @@ using Xsa.Presentation.Controls;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.BluetoothTxAnalysis
 {

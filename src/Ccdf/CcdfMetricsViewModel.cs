@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.Ccdf;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Ccdf
 {    

@@ -8,7 +8,6 @@ using Xsa.Presentation.Graph;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Ccdf
 {

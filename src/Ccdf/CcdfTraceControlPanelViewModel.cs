@@ -9,7 +9,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements.NoiseFigure;
-using Data;
 
 namespace Xsa.Presentation.Ccdf
 {

@@ -32,7 +32,7 @@ namespace Xsa.Presentation.Cdp
         public static void GenerateDemodBitsStringQpsk(List<Slot> slots,
                             int slotNum, int slotLength,
                             int bitsPerSlot, Keysight.SA.Data.SAListValue<float> bitsData,
-                            int burstSymbols)
+                            int burstSymbols = 0)
         {
             slots.Clear();
             // The whole request must be present up front, because the loops index bitsData without
@@ -264,7 +264,7 @@ namespace Xsa.Presentation.Cdp
                             int slotNum, int slotLength,
                             int bitsPerSlot, Keysight.SA.Data.SAListValue<float> bitsData,
                             DemodIqBranchType iqPart,
-                            int burstSymbols)
+                            int burstSymbols = 0)
         {
 
             slots.Clear();
@@ -343,7 +343,7 @@ namespace Xsa.Presentation.Cdp
                                                        DemodModSchemeType modScheme,
                                                        int slotNum, int slotLength,
                                                        int bitsPerSlot, Keysight.SA.Data.SAListValue<float> bitsData,
-                                                       int burstSymbols)
+                                                       int burstSymbols = 0)
         {
             if (modScheme == DemodModSchemeType._4PAMD 
                 || modScheme == DemodModSchemeType._4PAMU)

@@ -1,6 +1,5 @@
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.Cdp
 {
     using Agilent.SA.Application.ResourceCatalog;

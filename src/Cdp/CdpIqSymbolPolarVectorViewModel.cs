@@ -13,7 +13,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using CdpStrings = Agilent.SA.Measurements.CodeDomainWcdma.NameStrings;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Cdp
 {

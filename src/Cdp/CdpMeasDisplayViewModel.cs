@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
-using Data;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -9,7 +9,6 @@ using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Cdp
 {

@@ -9,7 +9,6 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using SoftpanelResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.Cgsm

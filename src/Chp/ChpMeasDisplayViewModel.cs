@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
-using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -5,7 +5,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using System.Collections.Generic;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Chp

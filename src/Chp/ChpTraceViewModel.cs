@@ -14,7 +14,6 @@ using Xsa.Presentation.Graph;
 using Xsa.Presentation.Utils;
 using EnumUtils = Agilent.SA.Utils.EnumUtils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -3,7 +3,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Chp
 {

@@ -21,7 +21,7 @@ namespace Xsa.Presentation.Common
     /// Trace counterpart of the metrics base, with the same carrier menu, result-set switching and
     /// hiding of disabled carriers.
     /// </summary>
-    public class MccDemodTraceResultViewModelBase : TraceResultViewModelBase
+    public abstract class MccDemodTraceResultViewModelBase : TraceResultViewModelBase
     {
         protected MccDemodResultPanelTitleMenuViewModel _titleMenu;
         protected IDataDictionary _resultDic;

@@ -3,7 +3,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.ComplexSpectrum

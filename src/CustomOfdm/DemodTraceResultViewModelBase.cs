@@ -20,7 +20,7 @@ namespace Xsa.Presentation.CustomOfdm
     /// Base for trace views that show results for one component carrier, picked from the title
     /// menu.
     /// </summary>
-    public class DemodTraceResultViewModelBase : TraceResultViewModelBase
+    public abstract class DemodTraceResultViewModelBase : TraceResultViewModelBase
     {
         #region Fields
 

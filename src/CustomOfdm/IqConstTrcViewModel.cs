@@ -17,7 +17,6 @@ using Keysight.Ccl.Api.UI;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation.CustomOfdm

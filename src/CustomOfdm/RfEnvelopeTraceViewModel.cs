@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.AnalogDemod;
 namespace Xsa.Presentation.CustomOfdm
 {

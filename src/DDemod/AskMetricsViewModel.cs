@@ -6,7 +6,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Xsa.Presentation.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

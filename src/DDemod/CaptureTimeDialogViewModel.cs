@@ -7,7 +7,6 @@ using Agilent.SA.Vsa;
 using Agilent.SA.Vsa.CommonUI.Diagram;
 using ColorConverter = Keysight.XFramework.Common.ColorConverter;
 using Agilent.SA.Measurements.ADemod;
-using Data;
 
 namespace Xsa.Presentation.DDemod {
   [View(typeof(CaptureTimeDialogView))]

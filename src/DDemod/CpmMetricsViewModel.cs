@@ -8,7 +8,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using System.Windows.Threading;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -5,7 +5,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using System.Windows;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

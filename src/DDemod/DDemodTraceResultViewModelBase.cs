@@ -13,7 +13,7 @@ using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Vsa;
-using DataObject = System.Windows.DataObject;
+using DataObject = Keysight.SA.Data.DataObject;
 
 namespace Xsa.Presentation.DDemod
 {

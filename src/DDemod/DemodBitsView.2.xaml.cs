@@ -10,7 +10,6 @@ using Keysight.SA.Hooks;
 using Agilent.SA.GPSA;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.DDemod

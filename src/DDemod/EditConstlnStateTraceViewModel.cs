@@ -10,7 +10,6 @@ using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs;
 using Xsa.Presentation.Graphs.RenderCallbacks;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

@@ -6,7 +6,6 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

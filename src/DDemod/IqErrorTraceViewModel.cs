@@ -14,7 +14,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.Dsp;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

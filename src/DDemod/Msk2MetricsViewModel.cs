@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using Locator = Keysight.XFramework.Common.Locator;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

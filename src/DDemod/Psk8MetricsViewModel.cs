@@ -1,7 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

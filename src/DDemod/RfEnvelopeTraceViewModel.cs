@@ -16,7 +16,6 @@ using Xsa.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.DDemod {

@@ -3,7 +3,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.DDemod
 {

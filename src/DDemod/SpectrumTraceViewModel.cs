@@ -1,6 +1,5 @@
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.DDemod {
     using System;
 

@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.DDemod

@@ -11,7 +11,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation.Controls;
 using Xsa.Presentation.Controls;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
 
 using Agilent.SA.Application.ResourceCatalog;
-using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

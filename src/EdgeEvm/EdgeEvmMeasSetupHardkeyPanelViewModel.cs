@@ -10,7 +10,6 @@ using Agilent.SA.Application.ResourceCatalog;
 
 using Xsa.Presentation.Common.HkPanel.Setup;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.EdgeEvm
 {

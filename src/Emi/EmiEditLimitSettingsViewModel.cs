@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.Utils;
 
 namespace Xsa.Presentation.Emi

@@ -4,7 +4,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Emi
 {

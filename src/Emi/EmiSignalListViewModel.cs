@@ -8,7 +8,6 @@ using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 using IDataObject = System.Windows.IDataObject;
 
 namespace Xsa.Presentation.Emi

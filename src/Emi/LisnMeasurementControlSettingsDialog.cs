@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using static Keysight.XFramework.Presentation.InterPlugin.WpfInterPluginExtensions;
 using Agilent.SA.Measurements.NoiseFigure;
-using Data;
 
 namespace Xsa.Presentation.Emi
 {

@@ -5,7 +5,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Evm
 {

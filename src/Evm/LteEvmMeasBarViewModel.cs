@@ -9,7 +9,7 @@ using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Evm
 {
-	internal class LteEvmMeasBarViewModel : Xsa.Presentation.Evm.MeasBarViewModelStandard
+	internal class LteEvmMeasBarViewModel : MeasBarViewModelStandard
 	{
 		public LteEvmMeasBarViewModel(IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
 			: base(viewData, parent, viewLocator, serviceContext)

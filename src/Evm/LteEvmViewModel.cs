@@ -11,6 +11,7 @@ using Agilent.SA.Measurements.LteAdvEvm;
 using Agilent.SA.Measurements.VSA;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
+using Keysight.SA.XFUiFramework.DockManager;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Controls;
 using Keysight.XFramework.Presentation;
@@ -716,6 +717,47 @@ namespace Xsa.Presentation.Evm
             base.MeasurementUnselected();
         }
 
+        /// <summary>
+        /// Builds one trace view model per trace slot ("Window 1" on), all sharing one marker
+        /// adapter, and the marker table that can take a trace's pane. The Basic view shows the
+        /// first four traces in two rows of two panes, as the layout handler places them.
+        /// </summary>
+        protected override void AddViewModel()
+        {
+            var markerAdapter = new LteEvmMarkerAdapter(ViewData);
+            for (int index = 0; index < VsaMeasurementSuper.MAX_NUM_TRACE_COUNT; index++)
+            {
+                _traceVms[index] = new LteTraceResultViewModel(ViewData, new ValuesInfo(), this,
+                    ViewLocator.CreateChild(VSA_TRACE + (index + 1)), ServiceContext, index, markerAdapter)
+                {
+                    DataChangedCallback = DataChangedCallback,
+                    IsMarkerTableOn = IsMarkerTableOn,
+                };
+                AddChild(_traceVms[index]);
+            }
+
+            _mkrTableResult = new LteMarkerTableViewModel(markerAdapter, ViewData, new ValuesInfo(), this,
+                ViewLocator.CreateChild(MARKER_TABLE), ServiceContext)
+            {
+                DataChangedCallback = DataChangedCallback,
+            };
+            AddChild(_mkrTableResult);
+
+            var resultSet = new ResultSetViewModelEx(ViewData, this, ViewLocator.CreateChild(_viewNames[ViewPresets.Basic]), ServiceContext);
+            resultSet.ResultSetName = _viewNames[ViewPresets.Basic];
+            resultSet.SetLayoutFromText(_layoutTable[DisplayLayoutType.ThreeWindows]);
+            resultSet.SetResultByIndex(_traceVms[0], "0, 0");
+            resultSet.SetResultByIndex(_traceVms[1], "1, 0");
+            resultSet.SetResultByIndex(_traceVms[2], "0, 1");
+            resultSet.SetResultByIndex(_traceVms[3], "1, 1");
+            AddResultView(resultSet);
+        }
+
+        protected override void AddMeasBar()
+        {
+            AddChild(new LteEvmMeasBarViewModel(ViewData, this, ViewLocator.CreateChild("MeasBar"), ServiceContext));
+        }
+
         protected override void AddHardkeyPanels()
         {
             AddFrequencyHardkeyPanel();
@@ -776,12 +818,12 @@ namespace Xsa.Presentation.Evm
             MarkerUIDependencyUtilities.SetupBandSpanRightLeftVisiblity(MarkerBandType.Noise, 12, markerFunctionFactory);
 
             List<IViewValue> lteResultViewValues = new List<IViewValue>();
-            // Every slot of _traceVms must be filled with a view model that has DownlinkResult and
-            // UplinkResult values, or building this list throws.
+            // Every slot of _traceVms must be filled with a view model that has DlTraceData and
+            // UlTraceData values, or building this list throws.
             for (int index = 0; index < _traceVms.Count(); index++)
             {
-                lteResultViewValues.Add(_traceVms[index].Values["DownlinkResult"]);
-                lteResultViewValues.Add(_traceVms[index].Values["UplinkResult"]);
+                lteResultViewValues.Add(_traceVms[index].Values["DlTraceData"]);
+                lteResultViewValues.Add(_traceVms[index].Values["UlTraceData"]);
             }
 
             for (int index = 1; index <= markersHardkeyPanelViewModel.TotalMarkerNumber; index++)

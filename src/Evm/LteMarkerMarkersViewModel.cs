@@ -1,7 +1,6 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Data;
 
 namespace Xsa.Presentation.Evm
 {

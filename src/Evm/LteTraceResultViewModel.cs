@@ -19,7 +19,6 @@ using Agilent.SA.Types;
 using Xsa.Presentation.Graph;
 
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.Evm

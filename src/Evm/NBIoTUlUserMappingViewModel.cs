@@ -1,6 +1,5 @@
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Evm
 {

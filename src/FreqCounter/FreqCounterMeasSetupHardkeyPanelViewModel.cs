@@ -4,7 +4,6 @@ using Xsa.Presentation.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 using System.Collections.Specialized;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.FreqCounter
 {

@@ -16,7 +16,6 @@ using IDiagnosticsService = Keysight.XFramework.Common.IDiagnosticsService;
 using MetadataBase = Keysight.XFramework.Presentation.MetadataBase;
 using System.Text;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.FreqCounter
 {

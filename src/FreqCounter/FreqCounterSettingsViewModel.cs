@@ -12,7 +12,6 @@ using IViewModel = Keysight.XFramework.Presentation.IViewModel;
 using IDiagnosticsService = Keysight.XFramework.Common.IDiagnosticsService;
 using MetadataBase = Keysight.XFramework.Presentation.MetadataBase;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.FreqCounter

@@ -50,7 +50,7 @@ namespace Xsa.Presentation.Fsp
             base.Initialize();
 
             var measSetupView = ViewData as FspMeasSetupViewData;
-            var preferencesVM = new Common.PreferencesViewModel(
+            var preferencesVM = new PreferencesViewModel(
                 measSetupView.GetChild("Scpilc Settings"), this, ViewLocator.CreateChild("Preferences"), ServiceContext);
             AddChild(preferencesVM);
 

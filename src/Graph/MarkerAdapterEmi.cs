@@ -10,7 +10,7 @@ namespace Xsa.Presentation.Graph
     /// </summary>
     public class MarkerAdapterEmi : MarkerAdapter
     {
-        public MarkerAdapterEmi(IViewDataEx viewData, ScaleType xScale = ScaleType.Log) : base(viewData, extendedMarkerList: true)
+        public MarkerAdapterEmi(IViewDataEx viewData, ScaleType xScale = ScaleType.Log) : base(viewData, createKeys: true)
         {
             // Keys.Y is moved off "MarkerYValue" so that key stays free to hold the plain double
             // array read below.

@@ -19,7 +19,7 @@ namespace Xsa.Presentation.Graph
         /// <summary>
         /// A single arrow is reused for every draw; it is configured once in the constructor.
         /// </summary>
-        private Arrow _arrow;
+        private Agilent.SA.Graph.Arrow _arrow;
 
         public double ExcursionValue { get { return (double)GetValue(ExcursionValueProperty); } set { SetValue(ExcursionValueProperty, value); } }
         public double PeakThresholdValue { get { return (double)GetValue(PeakThresholdValueProperty); } set { SetValue(PeakThresholdValueProperty, value); } }
@@ -45,7 +45,7 @@ namespace Xsa.Presentation.Graph
         public PeakExcursionRenderCallback()
         {
             // The arrow is always on, and its colour matches the lime line and label.
-            _arrow = new Arrow();
+            _arrow = new Agilent.SA.Graph.Arrow();
             _arrow.On = true;
             _arrow.SymColor = Color.Lime;
         }

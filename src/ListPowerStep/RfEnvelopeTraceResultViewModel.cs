@@ -11,7 +11,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Model;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.ListPowerStep
 {

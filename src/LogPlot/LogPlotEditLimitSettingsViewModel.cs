@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

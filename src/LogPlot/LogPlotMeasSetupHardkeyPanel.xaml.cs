@@ -5,7 +5,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Specialized;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

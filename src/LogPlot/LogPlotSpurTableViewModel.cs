@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -34,7 +34,7 @@ namespace Xsa.Presentation.LteAdvCevm
 
         private void AddBlockDiagram()
         {
-            AddChild(new IQBlockDiagramSelector(this.ViewData, this, this.ViewLocator.CreateChild("BlockDiagram"), this.ServiceContext, visibility: true), true);
+            AddChild(new IQBlockDiagramSelector(this.ViewData, this, this.ViewLocator.CreateChild("BlockDiagram"), this.ServiceContext, enableTraceBlock: true), true);
         }
 
         private void AddHardkeyPanels()

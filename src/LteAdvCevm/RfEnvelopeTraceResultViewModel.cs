@@ -10,7 +10,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Vsa;
-using DataObject = System.Windows.DataObject;
+using DataObject = Keysight.SA.Data.DataObject;
 
 namespace Xsa.Presentation.LteAdvCevm
 {

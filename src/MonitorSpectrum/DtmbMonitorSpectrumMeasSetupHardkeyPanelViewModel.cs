@@ -6,7 +6,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.LteAdvCommon;
 using System.Collections.Generic;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.MonitorSpectrum
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Msr

@@ -20,7 +20,6 @@ using Xsa.Presentation.Utils;
 using Xsa.Presentation.Common;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation.NR5GEvm

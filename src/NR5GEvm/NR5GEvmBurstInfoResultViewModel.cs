@@ -9,7 +9,6 @@ using Xsa.Presentation.Common;
 using Agilent.SA.Dsp;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.NR5GEvm
 {

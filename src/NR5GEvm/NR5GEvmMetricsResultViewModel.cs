@@ -7,7 +7,6 @@ using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.Common;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.NR5GEvm
 {

@@ -15,7 +15,6 @@ using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using System.Linq;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.NR5GEvm

@@ -4,7 +4,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

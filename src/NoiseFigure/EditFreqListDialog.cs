@@ -10,7 +10,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -6,7 +6,6 @@ using Agilent.SA.Measurements.NoiseFigure;
 using System;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.NoiseFigure 
 {

@@ -10,7 +10,6 @@ using Keysight.SA.Hooks;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 
 
 namespace Xsa.Presentation.NoiseFigure

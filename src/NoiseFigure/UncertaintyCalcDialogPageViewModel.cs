@@ -11,7 +11,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -9,7 +9,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -5,7 +5,6 @@ using Keysight.XFramework.Common;
 
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Obw
 { 

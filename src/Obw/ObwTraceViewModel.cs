@@ -10,7 +10,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Obw
 {

@@ -5,7 +5,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Orfs
 {

@@ -7,7 +7,6 @@ using Agilent.SA.Types;
 using Xsa.Presentation.Common;
 using System.Windows.Media;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Orfs
 {

@@ -12,7 +12,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using ParamValue=Keysight.XFramework.Presentation.ParamValue;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.Meas.Orfs;
 
 namespace Xsa.Presentation.Orfs

@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Orfs
 {

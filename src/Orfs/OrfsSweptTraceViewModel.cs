@@ -69,7 +69,7 @@ namespace Xsa.Presentation.Orfs
 
         protected override Xsa.Presentation.Graph.MarkerAdapter CreateMarkerAdapter(IViewDataEx viewData)
         {
-            Graph.OrfsMarkerAdapter result = new Graph.OrfsMarkerAdapter(viewData);
+            Meas.Orfs.OrfsMarkerAdapter result = new Meas.Orfs.OrfsMarkerAdapter(viewData);
             // Marker trace numbers are mapped onto the two display traces created in Initialize.
             result.TraceNumberConverter = (int traceNumber) => { return ConvertTraceNumber(traceNumber); };
 

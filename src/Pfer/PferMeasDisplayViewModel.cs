@@ -2,7 +2,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common;
 using Agilent.SA.Application.ResourceCatalog;
-using Data;
 
 namespace Xsa.Presentation.Pfer
 {

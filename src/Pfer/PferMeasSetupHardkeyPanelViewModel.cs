@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common.HkPanel.Setup;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Pfer
 {

@@ -56,7 +56,7 @@ namespace Xsa.Presentation.Pfer
             InitializeUnitAndConverter();
             // The Add* calls below all read ViewData or the unit fields, so units and view data
             // are created before any panel or result view.
-            _viewData = new PferViewData(Measurement, InitializeValuesInfo(), ServiceContext).GetInitialized();
+            ViewData = new PferViewData(Measurement, InitializeValuesInfo(), ServiceContext).GetInitialized();
 
             AddHardkeyPanels();
             AddResultViews();

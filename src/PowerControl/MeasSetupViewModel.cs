@@ -3,7 +3,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using AgMeasurement = Agilent.SA.Measurements;
-using Data;
 
 namespace Xsa.Presentation.PowerControl
 {

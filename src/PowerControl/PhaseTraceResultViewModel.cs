@@ -86,7 +86,7 @@ namespace Xsa.Presentation.PowerControl
       return info;
     }
 
-    protected override void AddValues(Xsa.Presentation.Graph.ValuesInfo info)
+    protected override void AddValues(ValuesInfo info)
     {
       base.AddValues(info);
 

@@ -10,7 +10,6 @@ using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.PowerControl
 {

@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using resultData = Agilent.SA.Measurements.Pulse.ResultData;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Pulse
 {

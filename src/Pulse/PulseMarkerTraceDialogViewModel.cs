@@ -12,7 +12,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Pulse
 {

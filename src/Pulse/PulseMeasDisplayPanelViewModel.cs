@@ -7,7 +7,6 @@ using Agilent.SA.Measurements.Pulse;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Pulse
 {

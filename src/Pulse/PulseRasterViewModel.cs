@@ -6,7 +6,7 @@ using System.Windows.Media;
 namespace Xsa.Presentation.Pulse
 {
 	[Keysight.XFramework.Presentation.View(typeof(global::Xsa.Presentation.Pulse.PulseRasterView))]
-	internal sealed class PulseRasterViewModel : global::Xsa.Presentation.Pulse.ResultViewModelEx
+	internal sealed class PulseRasterViewModel : global::Keysight.XFramework.Presentation.ResultViewModelEx
 	{
 		public global::Keysight.XFramework.Presentation.IViewModel TraceResult
 		{

@@ -4,7 +4,6 @@ using ResultData = Agilent.SA.Measurements.Pulse.ResultData;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Pulse
 {

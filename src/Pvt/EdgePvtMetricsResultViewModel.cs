@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Pvt
 {

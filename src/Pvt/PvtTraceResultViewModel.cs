@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.Pvt
 {
     using Agilent.SA.Application.ResourceCatalog;

@@ -7,7 +7,6 @@ using Qpsk = Agilent.SA.Measurements.QpskEvm;
 using QpskSa = Agilent.SA.Measurements.QpskEvm.SA;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 

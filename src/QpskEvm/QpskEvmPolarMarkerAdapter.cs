@@ -6,7 +6,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.QpskEvm;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
-using ResultValueEx = Xsa.Presentation.ResultValueEx;
+using ResultValueEx = Keysight.XFramework.Presentation.ResultValueEx;
 using Keysight.XFramework.Presentation;
 
 using Assm = Xsa.Presentation.Common;

@@ -13,7 +13,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.Rho

@@ -9,7 +9,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Rho
 {

@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.Rlbc
 {
     [ViewAttribute(typeof(LoggingView))]

@@ -2,7 +2,6 @@ using System.Drawing;
 using Agilent.SA.Measurements.Rtsa;
 using Xsa.Presentation.Graph;
 using System.Windows;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Rtsa
 {

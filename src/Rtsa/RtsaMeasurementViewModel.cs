@@ -13,7 +13,6 @@ using Xsa.Presentation.SweptSA;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.Rtsa;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Rtsa
 {

@@ -6,6 +6,13 @@ using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem
 {
+    /// <summary>
+    /// Interaction logic for SemMetricsResultView.xaml
+    /// </summary>
+    public partial class SemMetricsResultView : Keysight.XFramework.Controls.View
+    {
+    }
+
     [View(typeof(SemMetricsResultView))]
     public class SemMetricsResultViewModel : SemMetricsResultViewModelBase
     {

@@ -9,7 +9,6 @@ using Agilent.SA.MAC.Sem;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.Sem;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Sem
 {

@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.Sem
 {
     using System;

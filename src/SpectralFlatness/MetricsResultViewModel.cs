@@ -10,7 +10,6 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Common;
-using Xsa.Presentation.WlanEvm;
 
 
 namespace Xsa.Presentation.SpectralFlatness

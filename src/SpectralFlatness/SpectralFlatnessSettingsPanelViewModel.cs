@@ -10,7 +10,6 @@ using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

@@ -15,7 +15,6 @@ using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

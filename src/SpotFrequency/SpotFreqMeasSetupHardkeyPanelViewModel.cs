@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.SpotFrequency {
         using System.Collections.Generic;
         using Agilent.SA.Application.ResourceCatalog;

@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.SpotFrequency {
         using Keysight.XFramework.Presentation;
         using Agilent.SA.Application.ResourceCatalog;

@@ -1,5 +1,4 @@
 using Agilent.SA.Vsa;
-using Data;
 namespace Xsa.Presentation.SpotFrequency {
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Common;

@@ -9,7 +9,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Xaml.Schema;
 using Agilent.SA.Vsa;
-using Data;
 
 
 #endregion

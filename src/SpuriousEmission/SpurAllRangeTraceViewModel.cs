@@ -12,7 +12,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

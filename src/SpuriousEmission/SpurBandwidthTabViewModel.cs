@@ -6,7 +6,6 @@ using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

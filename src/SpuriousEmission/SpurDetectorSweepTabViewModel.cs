@@ -8,7 +8,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.SpuriousEmission;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

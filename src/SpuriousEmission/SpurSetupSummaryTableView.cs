@@ -10,7 +10,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.SpuriousEmission;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -25,7 +25,6 @@ using Agilent.SA.Graph;
 using SpurDataName = Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings;
 using System;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SpuriousEmission
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 
 namespace Xsa.Presentation.SweptSA

@@ -6,7 +6,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -13,7 +13,6 @@ using Agilent.SA.GPSA;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;

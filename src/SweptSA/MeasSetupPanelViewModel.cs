@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using System;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.SweptSA

@@ -12,7 +12,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using Data;
 using DataObject = System.Windows.DataObject;
 
 namespace Xsa.Presentation.SweptSA

@@ -13,7 +13,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Graph;
 using Agilent.SA.Utils;
 using System.Windows;
-using Data;
 using DataObject = System.Windows.DataObject;
 using MarkerMode = Agilent.SA.Types.MarkerMode;
 using System.Windows.Media;

@@ -22,7 +22,6 @@ using Xsa.Presentation.Graph;
 using Xsa.Presentation.Graphs.RenderCallbacks;
 using Agilent.SA.Measurements.TxSpur;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.SA;
 using MarkerMode = Agilent.SA.Types.MarkerMode;
 

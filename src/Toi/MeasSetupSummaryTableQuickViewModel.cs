@@ -2,7 +2,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework;
 using Xsa.Presentation.Harmonics;
 

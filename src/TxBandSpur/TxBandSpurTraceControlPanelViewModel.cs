@@ -1,7 +1,6 @@
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Common.ViewData;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.TxBandSpur
 {

@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Txp
 {

@@ -3,7 +3,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Data;
 
 namespace Xsa.Presentation.Txp
 {

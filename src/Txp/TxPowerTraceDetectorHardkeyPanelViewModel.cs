@@ -2,7 +2,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
-using Data;
 
 namespace Xsa.Presentation.Txp
 {

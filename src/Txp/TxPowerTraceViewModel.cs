@@ -9,12 +9,12 @@ using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Application.ResourceCatalog;
-using Meas = Agilent.SA.Measurements;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Txp
 {
+    // Declared here so it is found before the namespace Xsa.Presentation.Meas.
+    using Meas = Agilent.SA.Measurements;
     /// <summary>
     /// Represents a view model for the Tx Power measurement trace display.
     /// </summary>

@@ -8,7 +8,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -7,7 +7,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Dsp;
 using System.Windows;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.FreqCounter;
 
 namespace Xsa.Presentation.Waveform

@@ -6,7 +6,6 @@ using Agilent.SA.Instrument.Shared;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -10,7 +10,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.LteAdvCevm;
 
 namespace Xsa.Presentation.Waveform

@@ -6,7 +6,6 @@ using Agilent.SA.Instrument.Shared;
 using Keysight.XFramework.Model;
 using Agilent.SA.Measurements;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -4,7 +4,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -9,7 +9,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

@@ -7,7 +7,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

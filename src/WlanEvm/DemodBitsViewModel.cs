@@ -6,9 +6,7 @@ using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.DDemod;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework.Controls;
 
 namespace Xsa.Presentation.WlanEvm

@@ -9,7 +9,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

@@ -3,7 +3,6 @@ using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -5,7 +5,6 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -4,7 +4,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

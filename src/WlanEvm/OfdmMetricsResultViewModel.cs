@@ -6,9 +6,7 @@ using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

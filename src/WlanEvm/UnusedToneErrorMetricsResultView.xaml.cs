@@ -16,9 +16,7 @@ using Keysight.Ccl.Api.UI;
 
 using System.Runtime.CompilerServices;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using System;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 

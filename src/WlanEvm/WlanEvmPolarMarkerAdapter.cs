@@ -9,7 +9,6 @@ using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Presentation;
 

@@ -9,7 +9,6 @@ using System;
 using System.Diagnostics;
 using Xsa.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

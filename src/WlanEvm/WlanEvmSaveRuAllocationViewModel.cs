@@ -7,7 +7,6 @@ using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
 using System;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.WlanEvm
 {

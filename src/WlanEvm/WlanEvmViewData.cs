@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Xsa.Presentation.Common.Util;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.WlanEvm

@@ -13,7 +13,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.WlanEvm
 {

@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using System.Linq.Expressions;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

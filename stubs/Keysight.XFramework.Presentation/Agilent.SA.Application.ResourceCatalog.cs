@@ -53,293 +53,293 @@ namespace Agilent.SA.Application.ResourceCatalog
     }
     public partial class EnumDisplayNames
     {
-        public static string AutoAlignAlert { get; set; }
-        public static string AutoAlignAllButRFUxa { get; set; }
-        public static string AutoAlignPartial { get; set; }
-        public static dynamic BbiqRange0dB { get; set; }
-        public static dynamic BbiqRange12dB { get; set; }
-        public static dynamic BbiqRange18dB { get; set; }
-        public static dynamic BbiqRange6dB { get; set; }
-        public static dynamic CommonExclude { get; set; }
-        public static dynamic CommonStandard { get; set; }
-        public static dynamic Culture { get; set; }
-        public static dynamic Custom { get; set; }
-        public static dynamic CustomFreqListLong { get; set; }
-        public static string Deemphasis25us { get; set; }
-        public static string Deemphasis50us { get; set; }
-        public static string Deemphasis750us { get; set; }
-        public static string Deemphasis75us { get; set; }
-        public static dynamic ExceptionRuleAdaptive { get; set; }
-        public static dynamic ExceptionRuleCustom { get; set; }
-        public static dynamic ExceptionRuleFixed { get; set; }
-        public static string FilterCcitt { get; set; }
-        public static dynamic FullFrameMod { get; set; }
-        public static dynamic FullFrameModLong { get; set; }
-        public static dynamic GPSOutput { get; set; }
-        public static string HPF300Hz { get; set; }
-        public static string HPF400Hz { get; set; }
-        public static string HPF50Hz { get; set; }
-        public static dynamic LimitedCustom { get; set; }
-        public static dynamic LimitedCustomFreqListLong { get; set; }
-        public static dynamic LogPowerVideo { get; set; }
-        public static string LPF15KHz { get; set; }
-        public static string LPF30KHz { get; set; }
-        public static string LPF3KHz { get; set; }
-        public static string LPF80KHz { get; set; }
-        public static dynamic ModAndSwitch { get; set; }
-        public static dynamic ModAndSwitchLong { get; set; }
-        public static dynamic Modulation { get; set; }
-        public static dynamic Modulation16QAM { get; set; }
-        public static dynamic Modulation64QAM { get; set; }
-        public static dynamic ModulationQPSK { get; set; }
-        public static dynamic MultiOffset { get; set; }
-        public static string NFTraceGain { get; set; }
-        public static string NFTraceNoiseFactor { get; set; }
-        public static string NFTraceNoiseFigure { get; set; }
-        public static string NFTracePCold { get; set; }
-        public static string NFTracePHot { get; set; }
-        public static string NFTraceTEffective { get; set; }
-        public static string NFTraceYFactor { get; set; }
-        public static string None { get; set; }
-        public static string Off { get; set; }
-        public static dynamic OffsetFreqTypeCtrToCtr { get; set; }
-        public static dynamic OffsetFreqTypeCtrToEdge { get; set; }
-        public static dynamic OffsetFreqTypeEdgeToCtr { get; set; }
-        public static dynamic OffsetFreqTypeEdgeToEdge { get; set; }
-        public static dynamic OffsetFreqTypeSubblockEdgeToEdge { get; set; }
-        public static dynamic OffsetFreqTypeSubblockEdgeTtoCenter { get; set; }
-        public static dynamic PowerAvgRMS { get; set; }
-        public static dynamic PreampFullRange { get; set; }
-        public static dynamic PreampLowBand { get; set; }
-        public static string RemeasureCurrent { get; set; }
-        public static string RemeasureMarked { get; set; }
-        public static dynamic ResourceManager { get; set; }
-        public static dynamic RfInput1 { get; set; }
-        public static dynamic RFIO1 { get; set; }
-        public static dynamic RFIO2 { get; set; }
-        public static dynamic RFIO3 { get; set; }
-        public static dynamic RFIO4 { get; set; }
-        public static dynamic RFIODeviceAnalyzer { get; set; }
-        public static dynamic RFIODeviceBoth { get; set; }
-        public static dynamic RFIODeviceSource { get; set; }
-        public static dynamic RFIOFD { get; set; }
-        public static dynamic RFIOHD { get; set; }
-        public static dynamic RfOutput { get; set; }
-        public static dynamic Short { get; set; }
-        public static dynamic ShortFreqListLong { get; set; }
-        public static dynamic SingleOffset { get; set; }
-        public static dynamic Standard { get; set; }
-        public static dynamic StandardFreqListLong { get; set; }
-        public static dynamic SweepDynamicRangeUxaShortLabel { get; set; }
-        public static dynamic Swept { get; set; }
-        public static dynamic Switching { get; set; }
-        public static dynamic TraceClearAndWrite { get; set; }
-        public static dynamic TraceMaxHold { get; set; }
-        public static dynamic TraceMinHold { get; set; }
-        public static dynamic TraceTraceAverage { get; set; }
-        public static string TxpMeasMethodAboveThresholdLevelLong { get; set; }
-        public static string TxpMeasMethodMeasuredBurstWidthLong { get; set; }
+        public static string AutoAlignAlert { get; set; } = "AutoAlignAlert";
+        public static string AutoAlignAllButRFUxa { get; set; } = "AutoAlignAllButRFUxa";
+        public static string AutoAlignPartial { get; set; } = "AutoAlignPartial";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqRange0dB { get; set; } = "BbiqRange0dB";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqRange12dB { get; set; } = "BbiqRange12dB";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqRange18dB { get; set; } = "BbiqRange18dB";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqRange6dB { get; set; } = "BbiqRange6dB";
+        public static global::Keysight.XFramework.Common.ResourceString CommonExclude { get; set; } = "CommonExclude";
+        public static global::Keysight.XFramework.Common.ResourceString CommonStandard { get; set; } = "CommonStandard";
+        public static global::Keysight.XFramework.Common.ResourceString Culture { get; set; } = "Culture";
+        public static global::Keysight.XFramework.Common.ResourceString Custom { get; set; } = "Custom";
+        public static global::Keysight.XFramework.Common.ResourceString CustomFreqListLong { get; set; } = "CustomFreqListLong";
+        public static string Deemphasis25us { get; set; } = "Deemphasis25us";
+        public static string Deemphasis50us { get; set; } = "Deemphasis50us";
+        public static string Deemphasis750us { get; set; } = "Deemphasis750us";
+        public static string Deemphasis75us { get; set; } = "Deemphasis75us";
+        public static global::Keysight.XFramework.Common.ResourceString ExceptionRuleAdaptive { get; set; } = "ExceptionRuleAdaptive";
+        public static global::Keysight.XFramework.Common.ResourceString ExceptionRuleCustom { get; set; } = "ExceptionRuleCustom";
+        public static global::Keysight.XFramework.Common.ResourceString ExceptionRuleFixed { get; set; } = "ExceptionRuleFixed";
+        public static string FilterCcitt { get; set; } = "FilterCcitt";
+        public static global::Keysight.XFramework.Common.ResourceString FullFrameMod { get; set; } = "FullFrameMod";
+        public static global::Keysight.XFramework.Common.ResourceString FullFrameModLong { get; set; } = "FullFrameModLong";
+        public static global::Keysight.XFramework.Common.ResourceString GPSOutput { get; set; } = "GPSOutput";
+        public static string HPF300Hz { get; set; } = "HPF300Hz";
+        public static string HPF400Hz { get; set; } = "HPF400Hz";
+        public static string HPF50Hz { get; set; } = "HPF50Hz";
+        public static global::Keysight.XFramework.Common.ResourceString LimitedCustom { get; set; } = "LimitedCustom";
+        public static global::Keysight.XFramework.Common.ResourceString LimitedCustomFreqListLong { get; set; } = "LimitedCustomFreqListLong";
+        public static global::Keysight.XFramework.Common.ResourceString LogPowerVideo { get; set; } = "LogPowerVideo";
+        public static string LPF15KHz { get; set; } = "LPF15KHz";
+        public static string LPF30KHz { get; set; } = "LPF30KHz";
+        public static string LPF3KHz { get; set; } = "LPF3KHz";
+        public static string LPF80KHz { get; set; } = "LPF80KHz";
+        public static global::Keysight.XFramework.Common.ResourceString ModAndSwitch { get; set; } = "ModAndSwitch";
+        public static global::Keysight.XFramework.Common.ResourceString ModAndSwitchLong { get; set; } = "ModAndSwitchLong";
+        public static global::Keysight.XFramework.Common.ResourceString Modulation { get; set; } = "Modulation";
+        public static global::Keysight.XFramework.Common.ResourceString Modulation16QAM { get; set; } = "Modulation16QAM";
+        public static global::Keysight.XFramework.Common.ResourceString Modulation64QAM { get; set; } = "Modulation64QAM";
+        public static global::Keysight.XFramework.Common.ResourceString ModulationQPSK { get; set; } = "ModulationQPSK";
+        public static global::Keysight.XFramework.Common.ResourceString MultiOffset { get; set; } = "MultiOffset";
+        public static string NFTraceGain { get; set; } = "NFTraceGain";
+        public static string NFTraceNoiseFactor { get; set; } = "NFTraceNoiseFactor";
+        public static string NFTraceNoiseFigure { get; set; } = "NFTraceNoiseFigure";
+        public static string NFTracePCold { get; set; } = "NFTracePCold";
+        public static string NFTracePHot { get; set; } = "NFTracePHot";
+        public static string NFTraceTEffective { get; set; } = "NFTraceTEffective";
+        public static string NFTraceYFactor { get; set; } = "NFTraceYFactor";
+        public static string None { get; set; } = "None";
+        public static string Off { get; set; } = "Off";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFreqTypeCtrToCtr { get; set; } = "OffsetFreqTypeCtrToCtr";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFreqTypeCtrToEdge { get; set; } = "OffsetFreqTypeCtrToEdge";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFreqTypeEdgeToCtr { get; set; } = "OffsetFreqTypeEdgeToCtr";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFreqTypeEdgeToEdge { get; set; } = "OffsetFreqTypeEdgeToEdge";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFreqTypeSubblockEdgeToEdge { get; set; } = "OffsetFreqTypeSubblockEdgeToEdge";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFreqTypeSubblockEdgeTtoCenter { get; set; } = "OffsetFreqTypeSubblockEdgeTtoCenter";
+        public static global::Keysight.XFramework.Common.ResourceString PowerAvgRMS { get; set; } = "PowerAvgRMS";
+        public static global::Keysight.XFramework.Common.ResourceString PreampFullRange { get; set; } = "PreampFullRange";
+        public static global::Keysight.XFramework.Common.ResourceString PreampLowBand { get; set; } = "PreampLowBand";
+        public static string RemeasureCurrent { get; set; } = "RemeasureCurrent";
+        public static string RemeasureMarked { get; set; } = "RemeasureMarked";
+        public static global::Keysight.XFramework.Common.ResourceString ResourceManager { get; set; } = "ResourceManager";
+        public static global::Keysight.XFramework.Common.ResourceString RfInput1 { get; set; } = "RfInput1";
+        public static global::Keysight.XFramework.Common.ResourceString RFIO1 { get; set; } = "RFIO1";
+        public static global::Keysight.XFramework.Common.ResourceString RFIO2 { get; set; } = "RFIO2";
+        public static global::Keysight.XFramework.Common.ResourceString RFIO3 { get; set; } = "RFIO3";
+        public static global::Keysight.XFramework.Common.ResourceString RFIO4 { get; set; } = "RFIO4";
+        public static global::Keysight.XFramework.Common.ResourceString RFIODeviceAnalyzer { get; set; } = "RFIODeviceAnalyzer";
+        public static global::Keysight.XFramework.Common.ResourceString RFIODeviceBoth { get; set; } = "RFIODeviceBoth";
+        public static global::Keysight.XFramework.Common.ResourceString RFIODeviceSource { get; set; } = "RFIODeviceSource";
+        public static global::Keysight.XFramework.Common.ResourceString RFIOFD { get; set; } = "RFIOFD";
+        public static global::Keysight.XFramework.Common.ResourceString RFIOHD { get; set; } = "RFIOHD";
+        public static global::Keysight.XFramework.Common.ResourceString RfOutput { get; set; } = "RfOutput";
+        public static global::Keysight.XFramework.Common.ResourceString Short { get; set; } = "Short";
+        public static global::Keysight.XFramework.Common.ResourceString ShortFreqListLong { get; set; } = "ShortFreqListLong";
+        public static global::Keysight.XFramework.Common.ResourceString SingleOffset { get; set; } = "SingleOffset";
+        public static global::Keysight.XFramework.Common.ResourceString Standard { get; set; } = "Standard";
+        public static global::Keysight.XFramework.Common.ResourceString StandardFreqListLong { get; set; } = "StandardFreqListLong";
+        public static global::Keysight.XFramework.Common.ResourceString SweepDynamicRangeUxaShortLabel { get; set; } = "SweepDynamicRangeUxaShortLabel";
+        public static global::Keysight.XFramework.Common.ResourceString Swept { get; set; } = "Swept";
+        public static global::Keysight.XFramework.Common.ResourceString Switching { get; set; } = "Switching";
+        public static global::Keysight.XFramework.Common.ResourceString TraceClearAndWrite { get; set; } = "TraceClearAndWrite";
+        public static global::Keysight.XFramework.Common.ResourceString TraceMaxHold { get; set; } = "TraceMaxHold";
+        public static global::Keysight.XFramework.Common.ResourceString TraceMinHold { get; set; } = "TraceMinHold";
+        public static global::Keysight.XFramework.Common.ResourceString TraceTraceAverage { get; set; } = "TraceTraceAverage";
+        public static string TxpMeasMethodAboveThresholdLevelLong { get; set; } = "TxpMeasMethodAboveThresholdLevelLong";
+        public static string TxpMeasMethodMeasuredBurstWidthLong { get; set; } = "TxpMeasMethodMeasuredBurstWidthLong";
         public EnumDisplayNames() { }
         public partial class Methods
         {
-            public static dynamic Active(global::Agilent.SA.Types.TraceViewBlank active) => default;
-            public static dynamic Background(global::Agilent.SA.Types.TraceViewBlank background) => default;
-            public static dynamic Blank(global::Agilent.SA.Types.TraceViewBlank blank) => default;
-            public static string RefOscExternal(global::Keysight.XFramework.Presentation.ReferenceOscillatorUI ouiType) => default;
-            public static string RefOscInternal(global::Keysight.XFramework.Presentation.ReferenceOscillatorUI ouiType) => default;
-            public static string RefOscPulse(global::Keysight.XFramework.Presentation.ReferenceOscillatorUI ouiType) => default;
-            public static dynamic View(global::Agilent.SA.Types.TraceViewBlank view) => default;
-            public static dynamic A1 { get; set; }
-            public static dynamic A2 { get; set; }
-            public static dynamic A3 { get; set; }
-            public static dynamic AccuracyTypeHigh { get; set; }
-            public static dynamic AccuracyTypeLow { get; set; }
-            public static dynamic AccuracyTypeMedium { get; set; }
-            public static global::System.Func<global::System.Enum, string> Alternate { get; set; }
-            public static dynamic Ascending { get; set; }
-            public static global::System.Func<global::System.Enum, string> AtRangeBreak { get; set; }
-            public static global::System.Func<global::System.Enum, string> Average { get; set; }
-            public static global::System.Func<global::System.Enum, string> AvgTypeLogPwrLabel { get; set; }
-            public static dynamic AvgTypeRms { get; set; }
-            public static global::System.Func<global::System.Enum, string> AvgTypeRmsPwrLabel { get; set; }
-            public static global::System.Func<global::System.Enum, string> AvgTypeVoltageLabel { get; set; }
-            public static dynamic B1 { get; set; }
-            public static dynamic B2 { get; set; }
-            public static dynamic B3 { get; set; }
-            public static global::System.Func<global::System.Enum, string> BbiqRange0dBShort { get; set; }
-            public static global::System.Func<global::System.Enum, string> BbiqRange12dBShort { get; set; }
-            public static global::System.Func<global::System.Enum, string> BbiqRange18dBShort { get; set; }
-            public static global::System.Func<global::System.Enum, string> BbiqRange6dBShort { get; set; }
-            public static global::System.Func<global::System.Enum, string> BER { get; set; }
-            public static global::System.Func<global::System.Enum, string> Bits16 { get; set; }
-            public static global::System.Func<global::System.Enum, string> Bits32 { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFAWeighted { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFCCIR1K { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFCCIR2K { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFCCIRUnweighted { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFCCITT { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFCMessage { get; set; }
-            public static global::System.Func<global::System.Enum, string> BPFCWeighted { get; set; }
-            public static global::System.Func<global::System.Enum, string> Bpsk { get; set; }
-            public static dynamic CenterSpan { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonAbsolute { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonEstimated { get; set; }
-            public static dynamic CommonFixed { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonManual { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonMaximum { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonMinimum { get; set; }
-            public static dynamic CommonNone { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonOff { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonOn { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonRelative { get; set; }
-            public static global::System.Func<global::System.Enum, string> CommonUserDefined { get; set; }
-            public static global::System.Func<global::System.Enum, string> Deemphasis25us { get; set; }
-            public static global::System.Func<global::System.Enum, string> Deemphasis50us { get; set; }
-            public static global::System.Func<global::System.Enum, string> Deemphasis750us { get; set; }
-            public static global::System.Func<global::System.Enum, string> Deemphasis75us { get; set; }
-            public static dynamic Descending { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorAverage { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorAverageRms { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorEmiAverage { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorNegPeak { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorNegPeakMeasBar { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorNormal { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorPeak { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorQuasiPeak { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorRmsAverage { get; set; }
-            public static global::System.Func<global::System.Enum, string> DetectorSample { get; set; }
-            public static dynamic Even { get; set; }
-            public static global::System.Func<global::System.Enum, string> FftWindowTypeUniform { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeEdge { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeFlattop { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeGaussian { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeHalfSine { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeHanning { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeIs95Baseband { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeIs95BasePhaseComp { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeLowPass { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRaisedCosine { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRcApcoPhase2 { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRcFourSymbolDuration { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRcThreeSymbolDuration { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRectangular { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRectOneSymbolDuration { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeRootRaisedCosine { get; set; }
-            public static global::System.Func<global::System.Enum, string> FilterTypeSoqpskTg { get; set; }
-            public static dynamic FreqUnit_Carrier { get; set; }
-            public static dynamic FreqUnit_Hz { get; set; }
-            public static global::System.Func<global::System.Enum, string> FSK2 { get; set; }
-            public static dynamic GPSOutput { get; set; }
-            public static global::System.Func<global::System.Enum, string> HPF20Hz { get; set; }
-            public static global::System.Func<global::System.Enum, string> HPF300Hz { get; set; }
-            public static global::System.Func<global::System.Enum, string> HPF400Hz { get; set; }
-            public static global::System.Func<global::System.Enum, string> HPF50Hz { get; set; }
-            public static dynamic IdealStateShape_Circle { get; set; }
-            public static dynamic IdealStateShape_Cross { get; set; }
-            public static dynamic IFIO1 { get; set; }
-            public static dynamic IFIO2 { get; set; }
-            public static global::System.Func<global::System.Enum, string> Immediate { get; set; }
-            public static global::System.Func<global::System.Enum, string> Inner { get; set; }
-            public static dynamic Left { get; set; }
-            public static dynamic Level { get; set; }
-            public static dynamic Linear { get; set; }
-            public static dynamic Logarthmic { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF100KHz { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF15KHz { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF300Hz { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF300KHz { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF30KHz { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF3KHz { get; set; }
-            public static global::System.Func<global::System.Enum, string> LPF80KHz { get; set; }
-            public static global::System.Func<global::System.Enum, string> MaxHold { get; set; }
-            public static dynamic MaxMixerLevelRuleCompressionLong { get; set; }
-            public static dynamic MaxMixerLevelRuleNormalLong { get; set; }
-            public static dynamic MaxMixerLevelRuleToiLong { get; set; }
-            public static dynamic Mean { get; set; }
-            public static dynamic MrkrBandFuncBDensityRB { get; set; }
-            public static dynamic MrkrBandFuncBPowerRB { get; set; }
-            public static dynamic NoiseSourceSNS { get; set; }
-            public static dynamic None { get; set; }
-            public static global::System.Func<global::System.Enum, string> Normal { get; set; }
-            public static dynamic NotEven { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToCtr { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToCtrLong { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToEdge { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToEdgeLong { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToCtr { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToCtrLong { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToEdge { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToEdgeLong { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeRFBWEdgeToCenter { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeRFBWEdgeToEdge { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeToEdge { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeToEdgeLong { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeTtoCenter { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeTtoCenterLong { get; set; }
-            public static global::System.Func<global::System.Enum, string> OffsetQPSK { get; set; }
-            public static global::System.Func<global::System.Enum, string> Outer { get; set; }
-            public static global::System.Func<global::System.Enum, string> PER { get; set; }
-            public static dynamic Polar { get; set; }
-            public static global::System.Func<global::System.Enum, string> PositionCenter { get; set; }
-            public static global::System.Func<global::System.Enum, string> PositionLeft { get; set; }
-            public static global::System.Func<global::System.Enum, string> PositionRight { get; set; }
-            public static global::System.Func<global::System.Enum, string> PreAdjustAttenCombinedUxa { get; set; }
-            public static global::System.Func<global::System.Enum, string> PreAdjustAttenElecUxa { get; set; }
-            public static global::System.Func<global::System.Enum, string> R1 { get; set; }
-            public static global::System.Func<global::System.Enum, string> R2 { get; set; }
-            public static global::System.Func<global::System.Enum, string> R3 { get; set; }
-            public static dynamic Rect { get; set; }
-            public static dynamic RelativeToCF { get; set; }
-            public static dynamic RelativeToSync { get; set; }
-            public static dynamic RelativeToTrigger { get; set; }
-            public static dynamic RFIO1 { get; set; }
-            public static dynamic RFIO2 { get; set; }
-            public static dynamic RFIO3 { get; set; }
-            public static dynamic RFIO4 { get; set; }
-            public static dynamic RFIOFD { get; set; }
-            public static dynamic RFIOHD { get; set; }
-            public static dynamic RfOutput { get; set; }
-            public static dynamic Right { get; set; }
-            public static dynamic StartStop { get; set; }
-            public static global::System.Func<global::System.Enum, string> SweepDynamicRangeUxa { get; set; }
-            public static global::System.Func<global::System.Enum, string> SweepSpeedUxa { get; set; }
-            public static dynamic SymbolShape_Bars { get; set; }
-            public static dynamic SymbolShape_Dots { get; set; }
-            public static dynamic SymbolTblFmt_Bin { get; set; }
-            public static dynamic SymbolTblFmt_Hex { get; set; }
-            public static dynamic TimeUnit_Sec { get; set; }
-            public static dynamic TimeUnit_Sym { get; set; }
-            public static dynamic Trace1 { get; set; }
-            public static dynamic Trace2 { get; set; }
-            public static dynamic Trace3 { get; set; }
-            public static dynamic Trace4 { get; set; }
-            public static dynamic Trace5 { get; set; }
-            public static dynamic Trace6 { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceBlank { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceClearAndWrite { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceMaxHold { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceMinHold { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceRaw { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceReference { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceSmoothed { get; set; }
-            public static global::System.Func<global::System.Enum, string> TraceTraceAverage { get; set; }
-            public static global::System.Func<global::System.Enum, string> TriggerHoldoffAbove { get; set; }
-            public static global::System.Func<global::System.Enum, string> TriggerHoldoffBelow { get; set; }
-            public static global::System.Func<global::System.Enum, string> TriggerHoldoffNormal { get; set; }
-            public static dynamic Units_dB { get; set; }
-            public static dynamic Units_dBm { get; set; }
-            public static dynamic Units_Degree { get; set; }
-            public static dynamic Units_Hz { get; set; }
-            public static dynamic Units_Percent { get; set; }
-            public static dynamic Units_Second { get; set; }
-            public static dynamic Units_V { get; set; }
-            public static dynamic YAxisUnits_dBG { get; set; }
-            public static dynamic YAxisUnits_dBpT { get; set; }
-            public static dynamic YAxisUnits_dBuA { get; set; }
-            public static dynamic YAxisUnits_dBuAperM { get; set; }
-            public static dynamic YAxisUnits_dBuVperM { get; set; }
-            public static global::System.Func<global::System.Enum, string> ZigBeeStdNumber { get; set; }
-            public static global::System.Func<global::System.Enum, string> ZWave { get; set; }
+            public static string Active(global::Agilent.SA.Types.TraceViewBlank active) => "Active";
+            public static string Background(global::Agilent.SA.Types.TraceViewBlank background) => "Background";
+            public static string Blank(global::Agilent.SA.Types.TraceViewBlank blank) => "Blank";
+            public static string RefOscExternal(global::Keysight.XFramework.Presentation.ReferenceOscillatorUI ouiType) => "RefOscExternal";
+            public static string RefOscInternal(global::Keysight.XFramework.Presentation.ReferenceOscillatorUI ouiType) => "RefOscInternal";
+            public static string RefOscPulse(global::Keysight.XFramework.Presentation.ReferenceOscillatorUI ouiType) => "RefOscPulse";
+            public static string View(global::Agilent.SA.Types.TraceViewBlank view) => "View";
+            public static global::Keysight.XFramework.Common.ResourceString A1 { get; set; } = "A1";
+            public static global::Keysight.XFramework.Common.ResourceString A2 { get; set; } = "A2";
+            public static global::Keysight.XFramework.Common.ResourceString A3 { get; set; } = "A3";
+            public static global::Keysight.XFramework.Common.ResourceString AccuracyTypeHigh { get; set; } = "AccuracyTypeHigh";
+            public static global::Keysight.XFramework.Common.ResourceString AccuracyTypeLow { get; set; } = "AccuracyTypeLow";
+            public static global::Keysight.XFramework.Common.ResourceString AccuracyTypeMedium { get; set; } = "AccuracyTypeMedium";
+            public static global::System.Func<global::System.Enum, string> Alternate { get; set; } = e => "Alternate";
+            public static global::Keysight.XFramework.Common.ResourceString Ascending { get; set; } = "Ascending";
+            public static global::System.Func<global::System.Enum, string> AtRangeBreak { get; set; } = e => "AtRangeBreak";
+            public static global::System.Func<global::System.Enum, string> Average { get; set; } = e => "Average";
+            public static global::System.Func<global::System.Enum, string> AvgTypeLogPwrLabel { get; set; } = e => "AvgTypeLogPwrLabel";
+            public static global::Keysight.XFramework.Common.ResourceString AvgTypeRms { get; set; } = "AvgTypeRms";
+            public static global::System.Func<global::System.Enum, string> AvgTypeRmsPwrLabel { get; set; } = e => "AvgTypeRmsPwrLabel";
+            public static global::System.Func<global::System.Enum, string> AvgTypeVoltageLabel { get; set; } = e => "AvgTypeVoltageLabel";
+            public static global::Keysight.XFramework.Common.ResourceString B1 { get; set; } = "B1";
+            public static global::Keysight.XFramework.Common.ResourceString B2 { get; set; } = "B2";
+            public static global::Keysight.XFramework.Common.ResourceString B3 { get; set; } = "B3";
+            public static global::System.Func<global::System.Enum, string> BbiqRange0dBShort { get; set; } = e => "BbiqRange0dBShort";
+            public static global::System.Func<global::System.Enum, string> BbiqRange12dBShort { get; set; } = e => "BbiqRange12dBShort";
+            public static global::System.Func<global::System.Enum, string> BbiqRange18dBShort { get; set; } = e => "BbiqRange18dBShort";
+            public static global::System.Func<global::System.Enum, string> BbiqRange6dBShort { get; set; } = e => "BbiqRange6dBShort";
+            public static global::System.Func<global::System.Enum, string> BER { get; set; } = e => "BER";
+            public static global::System.Func<global::System.Enum, string> Bits16 { get; set; } = e => "Bits16";
+            public static global::System.Func<global::System.Enum, string> Bits32 { get; set; } = e => "Bits32";
+            public static global::System.Func<global::System.Enum, string> BPFAWeighted { get; set; } = e => "BPFAWeighted";
+            public static global::System.Func<global::System.Enum, string> BPFCCIR1K { get; set; } = e => "BPFCCIR1K";
+            public static global::System.Func<global::System.Enum, string> BPFCCIR2K { get; set; } = e => "BPFCCIR2K";
+            public static global::System.Func<global::System.Enum, string> BPFCCIRUnweighted { get; set; } = e => "BPFCCIRUnweighted";
+            public static global::System.Func<global::System.Enum, string> BPFCCITT { get; set; } = e => "BPFCCITT";
+            public static global::System.Func<global::System.Enum, string> BPFCMessage { get; set; } = e => "BPFCMessage";
+            public static global::System.Func<global::System.Enum, string> BPFCWeighted { get; set; } = e => "BPFCWeighted";
+            public static global::System.Func<global::System.Enum, string> Bpsk { get; set; } = e => "Bpsk";
+            public static global::Keysight.XFramework.Common.ResourceString CenterSpan { get; set; } = "CenterSpan";
+            public static global::System.Func<global::System.Enum, string> CommonAbsolute { get; set; } = e => "CommonAbsolute";
+            public static global::System.Func<global::System.Enum, string> CommonEstimated { get; set; } = e => "CommonEstimated";
+            public static global::Keysight.XFramework.Common.ResourceString CommonFixed { get; set; } = "CommonFixed";
+            public static global::System.Func<global::System.Enum, string> CommonManual { get; set; } = e => "CommonManual";
+            public static global::System.Func<global::System.Enum, string> CommonMaximum { get; set; } = e => "CommonMaximum";
+            public static global::System.Func<global::System.Enum, string> CommonMinimum { get; set; } = e => "CommonMinimum";
+            public static global::Keysight.XFramework.Common.ResourceString CommonNone { get; set; } = "CommonNone";
+            public static global::System.Func<global::System.Enum, string> CommonOff { get; set; } = e => "CommonOff";
+            public static global::System.Func<global::System.Enum, string> CommonOn { get; set; } = e => "CommonOn";
+            public static global::System.Func<global::System.Enum, string> CommonRelative { get; set; } = e => "CommonRelative";
+            public static global::System.Func<global::System.Enum, string> CommonUserDefined { get; set; } = e => "CommonUserDefined";
+            public static global::System.Func<global::System.Enum, string> Deemphasis25us { get; set; } = e => "Deemphasis25us";
+            public static global::System.Func<global::System.Enum, string> Deemphasis50us { get; set; } = e => "Deemphasis50us";
+            public static global::System.Func<global::System.Enum, string> Deemphasis750us { get; set; } = e => "Deemphasis750us";
+            public static global::System.Func<global::System.Enum, string> Deemphasis75us { get; set; } = e => "Deemphasis75us";
+            public static global::Keysight.XFramework.Common.ResourceString Descending { get; set; } = "Descending";
+            public static global::System.Func<global::System.Enum, string> DetectorAverage { get; set; } = e => "DetectorAverage";
+            public static global::System.Func<global::System.Enum, string> DetectorAverageRms { get; set; } = e => "DetectorAverageRms";
+            public static global::System.Func<global::System.Enum, string> DetectorEmiAverage { get; set; } = e => "DetectorEmiAverage";
+            public static global::System.Func<global::System.Enum, string> DetectorNegPeak { get; set; } = e => "DetectorNegPeak";
+            public static global::System.Func<global::System.Enum, string> DetectorNegPeakMeasBar { get; set; } = e => "DetectorNegPeakMeasBar";
+            public static global::System.Func<global::System.Enum, string> DetectorNormal { get; set; } = e => "DetectorNormal";
+            public static global::System.Func<global::System.Enum, string> DetectorPeak { get; set; } = e => "DetectorPeak";
+            public static global::System.Func<global::System.Enum, string> DetectorQuasiPeak { get; set; } = e => "DetectorQuasiPeak";
+            public static global::System.Func<global::System.Enum, string> DetectorRmsAverage { get; set; } = e => "DetectorRmsAverage";
+            public static global::System.Func<global::System.Enum, string> DetectorSample { get; set; } = e => "DetectorSample";
+            public static global::Keysight.XFramework.Common.ResourceString Even { get; set; } = "Even";
+            public static global::System.Func<global::System.Enum, string> FftWindowTypeUniform { get; set; } = e => "FftWindowTypeUniform";
+            public static global::System.Func<global::System.Enum, string> FilterTypeEdge { get; set; } = e => "FilterTypeEdge";
+            public static global::System.Func<global::System.Enum, string> FilterTypeFlattop { get; set; } = e => "FilterTypeFlattop";
+            public static global::System.Func<global::System.Enum, string> FilterTypeGaussian { get; set; } = e => "FilterTypeGaussian";
+            public static global::System.Func<global::System.Enum, string> FilterTypeHalfSine { get; set; } = e => "FilterTypeHalfSine";
+            public static global::System.Func<global::System.Enum, string> FilterTypeHanning { get; set; } = e => "FilterTypeHanning";
+            public static global::System.Func<global::System.Enum, string> FilterTypeIs95Baseband { get; set; } = e => "FilterTypeIs95Baseband";
+            public static global::System.Func<global::System.Enum, string> FilterTypeIs95BasePhaseComp { get; set; } = e => "FilterTypeIs95BasePhaseComp";
+            public static global::System.Func<global::System.Enum, string> FilterTypeLowPass { get; set; } = e => "FilterTypeLowPass";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRaisedCosine { get; set; } = e => "FilterTypeRaisedCosine";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRcApcoPhase2 { get; set; } = e => "FilterTypeRcApcoPhase2";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRcFourSymbolDuration { get; set; } = e => "FilterTypeRcFourSymbolDuration";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRcThreeSymbolDuration { get; set; } = e => "FilterTypeRcThreeSymbolDuration";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRectangular { get; set; } = e => "FilterTypeRectangular";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRectOneSymbolDuration { get; set; } = e => "FilterTypeRectOneSymbolDuration";
+            public static global::System.Func<global::System.Enum, string> FilterTypeRootRaisedCosine { get; set; } = e => "FilterTypeRootRaisedCosine";
+            public static global::System.Func<global::System.Enum, string> FilterTypeSoqpskTg { get; set; } = e => "FilterTypeSoqpskTg";
+            public static global::Keysight.XFramework.Common.ResourceString FreqUnit_Carrier { get; set; } = "FreqUnit_Carrier";
+            public static global::Keysight.XFramework.Common.ResourceString FreqUnit_Hz { get; set; } = "FreqUnit_Hz";
+            public static global::System.Func<global::System.Enum, string> FSK2 { get; set; } = e => "FSK2";
+            public static global::Keysight.XFramework.Common.ResourceString GPSOutput { get; set; } = "GPSOutput";
+            public static global::System.Func<global::System.Enum, string> HPF20Hz { get; set; } = e => "HPF20Hz";
+            public static global::System.Func<global::System.Enum, string> HPF300Hz { get; set; } = e => "HPF300Hz";
+            public static global::System.Func<global::System.Enum, string> HPF400Hz { get; set; } = e => "HPF400Hz";
+            public static global::System.Func<global::System.Enum, string> HPF50Hz { get; set; } = e => "HPF50Hz";
+            public static global::Keysight.XFramework.Common.ResourceString IdealStateShape_Circle { get; set; } = "IdealStateShape_Circle";
+            public static global::Keysight.XFramework.Common.ResourceString IdealStateShape_Cross { get; set; } = "IdealStateShape_Cross";
+            public static global::Keysight.XFramework.Common.ResourceString IFIO1 { get; set; } = "IFIO1";
+            public static global::Keysight.XFramework.Common.ResourceString IFIO2 { get; set; } = "IFIO2";
+            public static global::System.Func<global::System.Enum, string> Immediate { get; set; } = e => "Immediate";
+            public static global::System.Func<global::System.Enum, string> Inner { get; set; } = e => "Inner";
+            public static global::Keysight.XFramework.Common.ResourceString Left { get; set; } = "Left";
+            public static global::Keysight.XFramework.Common.ResourceString Level { get; set; } = "Level";
+            public static global::Keysight.XFramework.Common.ResourceString Linear { get; set; } = "Linear";
+            public static global::Keysight.XFramework.Common.ResourceString Logarthmic { get; set; } = "Logarthmic";
+            public static global::System.Func<global::System.Enum, string> LPF100KHz { get; set; } = e => "LPF100KHz";
+            public static global::System.Func<global::System.Enum, string> LPF15KHz { get; set; } = e => "LPF15KHz";
+            public static global::System.Func<global::System.Enum, string> LPF300Hz { get; set; } = e => "LPF300Hz";
+            public static global::System.Func<global::System.Enum, string> LPF300KHz { get; set; } = e => "LPF300KHz";
+            public static global::System.Func<global::System.Enum, string> LPF30KHz { get; set; } = e => "LPF30KHz";
+            public static global::System.Func<global::System.Enum, string> LPF3KHz { get; set; } = e => "LPF3KHz";
+            public static global::System.Func<global::System.Enum, string> LPF80KHz { get; set; } = e => "LPF80KHz";
+            public static global::System.Func<global::System.Enum, string> MaxHold { get; set; } = e => "MaxHold";
+            public static global::Keysight.XFramework.Common.ResourceString MaxMixerLevelRuleCompressionLong { get; set; } = "MaxMixerLevelRuleCompressionLong";
+            public static global::Keysight.XFramework.Common.ResourceString MaxMixerLevelRuleNormalLong { get; set; } = "MaxMixerLevelRuleNormalLong";
+            public static global::Keysight.XFramework.Common.ResourceString MaxMixerLevelRuleToiLong { get; set; } = "MaxMixerLevelRuleToiLong";
+            public static global::Keysight.XFramework.Common.ResourceString Mean { get; set; } = "Mean";
+            public static global::Keysight.XFramework.Common.ResourceString MrkrBandFuncBDensityRB { get; set; } = "MrkrBandFuncBDensityRB";
+            public static global::Keysight.XFramework.Common.ResourceString MrkrBandFuncBPowerRB { get; set; } = "MrkrBandFuncBPowerRB";
+            public static global::Keysight.XFramework.Common.ResourceString NoiseSourceSNS { get; set; } = "NoiseSourceSNS";
+            public static global::Keysight.XFramework.Common.ResourceString None { get; set; } = "None";
+            public static global::System.Func<global::System.Enum, string> Normal { get; set; } = e => "Normal";
+            public static global::Keysight.XFramework.Common.ResourceString NotEven { get; set; } = "NotEven";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToCtr { get; set; } = e => "OffsetFreqTypeCtrToCtr";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToCtrLong { get; set; } = e => "OffsetFreqTypeCtrToCtrLong";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToEdge { get; set; } = e => "OffsetFreqTypeCtrToEdge";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeCtrToEdgeLong { get; set; } = e => "OffsetFreqTypeCtrToEdgeLong";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToCtr { get; set; } = e => "OffsetFreqTypeEdgeToCtr";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToCtrLong { get; set; } = e => "OffsetFreqTypeEdgeToCtrLong";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToEdge { get; set; } = e => "OffsetFreqTypeEdgeToEdge";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeEdgeToEdgeLong { get; set; } = e => "OffsetFreqTypeEdgeToEdgeLong";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeRFBWEdgeToCenter { get; set; } = e => "OffsetFreqTypeRFBWEdgeToCenter";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeRFBWEdgeToEdge { get; set; } = e => "OffsetFreqTypeRFBWEdgeToEdge";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeToEdge { get; set; } = e => "OffsetFreqTypeSubblockEdgeToEdge";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeToEdgeLong { get; set; } = e => "OffsetFreqTypeSubblockEdgeToEdgeLong";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeTtoCenter { get; set; } = e => "OffsetFreqTypeSubblockEdgeTtoCenter";
+            public static global::System.Func<global::System.Enum, string> OffsetFreqTypeSubblockEdgeTtoCenterLong { get; set; } = e => "OffsetFreqTypeSubblockEdgeTtoCenterLong";
+            public static global::System.Func<global::System.Enum, string> OffsetQPSK { get; set; } = e => "OffsetQPSK";
+            public static global::System.Func<global::System.Enum, string> Outer { get; set; } = e => "Outer";
+            public static global::System.Func<global::System.Enum, string> PER { get; set; } = e => "PER";
+            public static global::Keysight.XFramework.Common.ResourceString Polar { get; set; } = "Polar";
+            public static global::System.Func<global::System.Enum, string> PositionCenter { get; set; } = e => "PositionCenter";
+            public static global::System.Func<global::System.Enum, string> PositionLeft { get; set; } = e => "PositionLeft";
+            public static global::System.Func<global::System.Enum, string> PositionRight { get; set; } = e => "PositionRight";
+            public static global::System.Func<global::System.Enum, string> PreAdjustAttenCombinedUxa { get; set; } = e => "PreAdjustAttenCombinedUxa";
+            public static global::System.Func<global::System.Enum, string> PreAdjustAttenElecUxa { get; set; } = e => "PreAdjustAttenElecUxa";
+            public static global::System.Func<global::System.Enum, string> R1 { get; set; } = e => "R1";
+            public static global::System.Func<global::System.Enum, string> R2 { get; set; } = e => "R2";
+            public static global::System.Func<global::System.Enum, string> R3 { get; set; } = e => "R3";
+            public static global::Keysight.XFramework.Common.ResourceString Rect { get; set; } = "Rect";
+            public static global::Keysight.XFramework.Common.ResourceString RelativeToCF { get; set; } = "RelativeToCF";
+            public static global::Keysight.XFramework.Common.ResourceString RelativeToSync { get; set; } = "RelativeToSync";
+            public static global::Keysight.XFramework.Common.ResourceString RelativeToTrigger { get; set; } = "RelativeToTrigger";
+            public static global::Keysight.XFramework.Common.ResourceString RFIO1 { get; set; } = "RFIO1";
+            public static global::Keysight.XFramework.Common.ResourceString RFIO2 { get; set; } = "RFIO2";
+            public static global::Keysight.XFramework.Common.ResourceString RFIO3 { get; set; } = "RFIO3";
+            public static global::Keysight.XFramework.Common.ResourceString RFIO4 { get; set; } = "RFIO4";
+            public static global::Keysight.XFramework.Common.ResourceString RFIOFD { get; set; } = "RFIOFD";
+            public static global::Keysight.XFramework.Common.ResourceString RFIOHD { get; set; } = "RFIOHD";
+            public static global::Keysight.XFramework.Common.ResourceString RfOutput { get; set; } = "RfOutput";
+            public static string Right() => "Right";
+            public static global::Keysight.XFramework.Common.ResourceString StartStop { get; set; } = "StartStop";
+            public static global::System.Func<global::System.Enum, string> SweepDynamicRangeUxa { get; set; } = e => "SweepDynamicRangeUxa";
+            public static global::System.Func<global::System.Enum, string> SweepSpeedUxa { get; set; } = e => "SweepSpeedUxa";
+            public static global::Keysight.XFramework.Common.ResourceString SymbolShape_Bars { get; set; } = "SymbolShape_Bars";
+            public static global::Keysight.XFramework.Common.ResourceString SymbolShape_Dots { get; set; } = "SymbolShape_Dots";
+            public static global::Keysight.XFramework.Common.ResourceString SymbolTblFmt_Bin { get; set; } = "SymbolTblFmt_Bin";
+            public static global::Keysight.XFramework.Common.ResourceString SymbolTblFmt_Hex { get; set; } = "SymbolTblFmt_Hex";
+            public static global::Keysight.XFramework.Common.ResourceString TimeUnit_Sec { get; set; } = "TimeUnit_Sec";
+            public static global::Keysight.XFramework.Common.ResourceString TimeUnit_Sym { get; set; } = "TimeUnit_Sym";
+            public static global::Keysight.XFramework.Common.ResourceString Trace1 { get; set; } = "Trace1";
+            public static global::Keysight.XFramework.Common.ResourceString Trace2 { get; set; } = "Trace2";
+            public static global::Keysight.XFramework.Common.ResourceString Trace3 { get; set; } = "Trace3";
+            public static global::Keysight.XFramework.Common.ResourceString Trace4 { get; set; } = "Trace4";
+            public static global::Keysight.XFramework.Common.ResourceString Trace5 { get; set; } = "Trace5";
+            public static global::Keysight.XFramework.Common.ResourceString Trace6 { get; set; } = "Trace6";
+            public static global::System.Func<global::System.Enum, string> TraceBlank { get; set; } = e => "TraceBlank";
+            public static global::System.Func<global::System.Enum, string> TraceClearAndWrite { get; set; } = e => "TraceClearAndWrite";
+            public static global::System.Func<global::System.Enum, string> TraceMaxHold { get; set; } = e => "TraceMaxHold";
+            public static global::System.Func<global::System.Enum, string> TraceMinHold { get; set; } = e => "TraceMinHold";
+            public static global::System.Func<global::System.Enum, string> TraceRaw { get; set; } = e => "TraceRaw";
+            public static global::System.Func<global::System.Enum, string> TraceReference { get; set; } = e => "TraceReference";
+            public static global::System.Func<global::System.Enum, string> TraceSmoothed { get; set; } = e => "TraceSmoothed";
+            public static global::System.Func<global::System.Enum, string> TraceTraceAverage { get; set; } = e => "TraceTraceAverage";
+            public static global::System.Func<global::System.Enum, string> TriggerHoldoffAbove { get; set; } = e => "TriggerHoldoffAbove";
+            public static global::System.Func<global::System.Enum, string> TriggerHoldoffBelow { get; set; } = e => "TriggerHoldoffBelow";
+            public static global::System.Func<global::System.Enum, string> TriggerHoldoffNormal { get; set; } = e => "TriggerHoldoffNormal";
+            public static global::Keysight.XFramework.Common.ResourceString Units_dB { get; set; } = "Units_dB";
+            public static global::Keysight.XFramework.Common.ResourceString Units_dBm { get; set; } = "Units_dBm";
+            public static global::Keysight.XFramework.Common.ResourceString Units_Degree { get; set; } = "Units_Degree";
+            public static global::Keysight.XFramework.Common.ResourceString Units_Hz { get; set; } = "Units_Hz";
+            public static global::Keysight.XFramework.Common.ResourceString Units_Percent { get; set; } = "Units_Percent";
+            public static global::Keysight.XFramework.Common.ResourceString Units_Second { get; set; } = "Units_Second";
+            public static global::Keysight.XFramework.Common.ResourceString Units_V { get; set; } = "Units_V";
+            public static global::Keysight.XFramework.Common.ResourceString YAxisUnits_dBG { get; set; } = "YAxisUnits_dBG";
+            public static global::Keysight.XFramework.Common.ResourceString YAxisUnits_dBpT { get; set; } = "YAxisUnits_dBpT";
+            public static global::Keysight.XFramework.Common.ResourceString YAxisUnits_dBuA { get; set; } = "YAxisUnits_dBuA";
+            public static global::Keysight.XFramework.Common.ResourceString YAxisUnits_dBuAperM { get; set; } = "YAxisUnits_dBuAperM";
+            public static global::Keysight.XFramework.Common.ResourceString YAxisUnits_dBuVperM { get; set; } = "YAxisUnits_dBuVperM";
+            public static global::System.Func<global::System.Enum, string> ZigBeeStdNumber { get; set; } = e => "ZigBeeStdNumber";
+            public static global::System.Func<global::System.Enum, string> ZWave { get; set; } = e => "ZWave";
             public Methods() { }
         }
     }
@@ -441,4194 +441,4194 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static void AddNumericValue(string p0, dynamic noUnits, dynamic averageHoldNumberPipe, global::System.Func<string> noteFunc, global::Keysight.XFramework.Common.ValuesInfo info, dynamic p5) { }
         public static void AddOnOffValue(string p0, dynamic averaging, dynamic p2, global::Keysight.XFramework.Common.ValuesInfo info) { }
         public static void AddValue(dynamic enumParamValue) { }
-        public static string AbsoluteLimit { get; set; }
-        public static string Ack { get; set; }
-        public static dynamic AcqTime { get; set; }
-        public static dynamic AcqTimeUnavailableWithSweep { get; set; }
-        public static dynamic AcquisitionPoint { get; set; }
-        public static dynamic AcquisitionTime { get; set; }
-        public static dynamic Actions { get; set; }
-        public static dynamic ActiveCC { get; set; }
-        public static dynamic ActiveCCs { get; set; }
-        public static dynamic ActiveChannels { get; set; }
-        public static dynamic ActiveCodeDetectionThreshold { get; set; }
-        public static string Add { get; set; }
-        public static string AddMarkerHere { get; set; }
-        public static string AddPowerMeterToList { get; set; }
-        public static string AddSourceToList { get; set; }
-        public static dynamic Advanced { get; set; }
-        public static dynamic AdvancedBurstSlashSyncSetup { get; set; }
-        public static dynamic AdvancedChannelLayerSetup { get; set; }
-        public static dynamic AdvancedORFSModulationSetup { get; set; }
-        public static dynamic AdvancedORFSSwitchingSetup { get; set; }
-        public static dynamic AdvancedSetup { get; set; }
-        public static dynamic AdvancedSyncSetup { get; set; }
-        public static dynamic AdvancedTitle { get; set; }
-        public static string AFSpectrum { get; set; }
-        public static string AggrChanBw { get; set; }
-        public static string Aggregation { get; set; }
-        public static dynamic All { get; set; }
-        public static string AllSignals { get; set; }
-        public static dynamic Alpha { get; set; }
-        public static dynamic AmpDroop { get; set; }
-        public static string AmplitudeRange { get; set; }
-        public static dynamic Amptd { get; set; }
-        public static dynamic AMRejection { get; set; }
-        public static string AnnotBar_AC { get; set; }
-        public static string AnnotBar_Audio { get; set; }
-        public static dynamic AnnotBar_BestClose { get; set; }
-        public static string AnnotBar_BestWide { get; set; }
-        public static string AnnotBar_DC { get; set; }
-        public static string AnnotBar_ExtMixer { get; set; }
-        public static dynamic AnnotBar_High { get; set; }
-        public static dynamic AnnotBar_IfGain { get; set; }
-        public static dynamic AnnotBar_IfGainHash { get; set; }
-        public static string AnnotBar_IFIO1 { get; set; }
-        public static string AnnotBar_IFIO2 { get; set; }
-        public static string AnnotBar_IntPreamp { get; set; }
-        public static string AnnotBar_IOnly { get; set; }
-        public static string AnnotBar_IQ { get; set; }
-        public static dynamic AnnotBar_Low { get; set; }
-        public static string AnnotBar_QOnly { get; set; }
-        public static string AnnotBar_Ref { get; set; }
-        public static string AnnotBar_RF { get; set; }
-        public static string AnnotBar_RF2 { get; set; }
-        public static string AnnotBar_RF2Presel { get; set; }
-        public static string AnnotBar_RFA1 { get; set; }
-        public static string AnnotBar_RFA2 { get; set; }
-        public static string AnnotBar_RFA3 { get; set; }
-        public static string AnnotBar_RFB1 { get; set; }
-        public static string AnnotBar_RFB2 { get; set; }
-        public static string AnnotBar_RFB3 { get; set; }
-        public static string AnnotBar_RFIO1 { get; set; }
-        public static string AnnotBar_RFIO2 { get; set; }
-        public static string AnnotBar_RFIOFD { get; set; }
-        public static string AnnotBar_RFIOHD { get; set; }
-        public static string AnnotBar_RFPresel { get; set; }
-        public static string AnnotBar_UsbAndIntPreamp { get; set; }
-        public static dynamic AntennaElementSpacing { get; set; }
-        public static dynamic AntennaProperties { get; set; }
-        public static dynamic ArbSetup { get; set; }
-        public static dynamic ARFCN { get; set; }
-        public static dynamic At { get; set; }
-        public static dynamic AtSubcarrier { get; set; }
-        public static dynamic Attenuation { get; set; }
-        public static dynamic AttenuatorSummary { get; set; }
-        public static string Auto { get; set; }
-        public static string AutoCalcPerSlotParams { get; set; }
-        public static dynamic AutoCouple { get; set; }
-        public static dynamic AutoDetect { get; set; }
-        public static dynamic AutoLevel { get; set; }
-        public static string Autorange { get; set; }
-        public static dynamic AutoSpaceRange { get; set; }
-        public static dynamic AutoTune { get; set; }
-        public static dynamic AvailableForFormatWithMultiMagLevel { get; set; }
-        public static string AvailablePowerMeterList { get; set; }
-        public static string AvailableSourceList { get; set; }
-        public static dynamic Average { get; set; }
-        public static dynamic AverageChipPhase { get; set; }
-        public static dynamic AveragePower { get; set; }
-        public static dynamic AverageTypeLong { get; set; }
-        public static dynamic Averaging { get; set; }
-        public static string AvgBurst { get; set; }
-        public static string AvgBurstPower { get; set; }
-        public static string AvgHoldPipe { get; set; }
-        public static dynamic BackInstructions { get; set; }
-        public static dynamic Band { get; set; }
-        public static dynamic BandFormat { get; set; }
-        public static string BandWidth2 { get; set; }
-        public static dynamic Bandwidth5MHz { get; set; }
-        public static dynamic Bandwidth600kHz { get; set; }
-        public static string BasicGraphs { get; set; }
-        public static dynamic BbiqCableCalIBarPort { get; set; }
-        public static dynamic BbiqCableCalIPort { get; set; }
-        public static dynamic BbiqCableCalQBarPort { get; set; }
-        public static dynamic BbiqCableCalQPort { get; set; }
-        public static dynamic BbiqIsolationCal { get; set; }
-        public static dynamic BbiqProbeCalActiveAdapter113x { get; set; }
-        public static dynamic BbiqProbeCalActiveAdapter1153 { get; set; }
-        public static dynamic BbiqProbeCalActiveIPort113x { get; set; }
-        public static dynamic BbiqProbeCalActiveIPort1153 { get; set; }
-        public static dynamic BbiqProbeCalActiveQPort113x { get; set; }
-        public static dynamic BbiqProbeCalActiveQPort1153 { get; set; }
-        public static dynamic BbiqProbeCalIBarPort { get; set; }
-        public static dynamic BbiqProbeCalIPort { get; set; }
-        public static dynamic BbiqProbeCalPassiveAdapter { get; set; }
-        public static dynamic BbiqProbeCalQBarPort { get; set; }
-        public static dynamic BbiqProbeCalQPort { get; set; }
-        public static string Beamchange { get; set; }
-        public static string BeamChange1 { get; set; }
-        public static string Beamformed { get; set; }
-        public static dynamic BitLowerCase { get; set; }
-        public static dynamic BitRate { get; set; }
-        public static string BitsUnit { get; set; }
-        public static string BssColor { get; set; }
-        public static dynamic BT { get; set; }
-        public static dynamic BTChannelHigh { get; set; }
-        public static dynamic BTChannelHighLE { get; set; }
-        public static dynamic BTChannelMid { get; set; }
-        public static dynamic BTChannelMidLE { get; set; }
-        public static string BurstInfo1 { get; set; }
-        public static dynamic BurstInfoType { get; set; }
-        public static dynamic BurstSearch { get; set; }
-        public static dynamic BurstSyncWithSlash { get; set; }
-        public static dynamic BurstWidth { get; set; }
-        public static string BW { get; set; }
-        public static dynamic Bypass { get; set; }
-        public static dynamic CableCalibrate1 { get; set; }
-        public static string Cancel { get; set; }
-        public static dynamic CaptureTimeDiagram { get; set; }
-        public static dynamic Carrier { get; set; }
-        public static dynamic CarrierAtFormat { get; set; }
-        public static dynamic CarrierConfigPresets { get; set; }
-        public static dynamic CarrierConfigration { get; set; }
-        public static dynamic CarrierDrift_FreqOffset { get; set; }
-        public static dynamic CarrierDrift_ICFT { get; set; }
-        public static dynamic CarrierInterval { get; set; }
-        public static dynamic CarrierPower { get; set; }
-        public static dynamic CarrierPreset { get; set; }
-        public static dynamic Carriers { get; set; }
-        public static string CarrierSuppression { get; set; }
-        public static string CarrierUnits { get; set; }
-        public static string Cbw { get; set; }
-        public static string CC0 { get; set; }
-        public static string CC1 { get; set; }
-        public static string CC2 { get; set; }
-        public static string CC3 { get; set; }
-        public static string CC4 { get; set; }
-        public static dynamic Center { get; set; }
-        public static dynamic Center26ToneRu { get; set; }
-        public static string CenterLong { get; set; }
-        public static dynamic CFL { get; set; }
-        public static string Channel { get; set; }
-        public static dynamic ChannelBwAbbr { get; set; }
-        public static dynamic ChannelByChannel { get; set; }
-        public static dynamic ChannelCondition { get; set; }
-        public static dynamic ChannelLayer { get; set; }
-        public static dynamic ChannelProfile { get; set; }
-        public static dynamic Chip { get; set; }
-        public static string ChipClockError { get; set; }
-        public static dynamic ChipPhase { get; set; }
-        public static dynamic ChipPower { get; set; }
-        public static dynamic ChipRate { get; set; }
-        public static dynamic ChipsUnit { get; set; }
-        public static string Cispr { get; set; }
-        public static dynamic ClearAllTraces { get; set; }
-        public static dynamic ClearAndWrite { get; set; }
-        public static string ClickCounted { get; set; }
-        public static string ClickRate { get; set; }
-        public static string ClickRateUserDefined { get; set; }
-        public static string ClicksGtLq { get; set; }
-        public static dynamic ClockError { get; set; }
-        public static dynamic CloseInstructions { get; set; }
-        public static dynamic CodeDomainError { get; set; }
-        public static dynamic CodeDomainPower { get; set; }
-        public static dynamic CodeNumber { get; set; }
-        public static string Coding { get; set; }
-        public static dynamic ColorAdjust { get; set; }
-        public static string Combination600ms { get; set; }
-        public static dynamic CombinedLimit { get; set; }
-        public static dynamic Common { get; set; }
-        public static string CommonPilotError { get; set; }
-        public static dynamic CompensateChanFreqResponse { get; set; }
-        public static dynamic Compensation { get; set; }
-        public static string Completed { get; set; }
-        public static dynamic CompleteInstructions { get; set; }
-        public static dynamic ComponentCarrier { get; set; }
-        public static dynamic Composite { get; set; }
-        public static string CompositeIncludeExcludeAllHeader { get; set; }
-        public static dynamic Configuration { get; set; }
-        public static dynamic ConfigureWindows { get; set; }
-        public static dynamic ConnectInstrToCal { get; set; }
-        public static dynamic CopyCCTo { get; set; }
-        public static dynamic Correction { get; set; }
-        public static dynamic CorrectionFormat { get; set; }
-        public static dynamic CorrectionsTitle { get; set; }
-        public static dynamic CorrectionTrace { get; set; }
-        public static string Counted { get; set; }
-        public static dynamic Counter { get; set; }
-        public static dynamic Couple { get; set; }
-        public static dynamic CoupledTo { get; set; }
-        public static dynamic Cpich { get; set; }
-        public static dynamic CpLengthMode { get; set; }
-        public static string Crc { get; set; }
-        public static dynamic Cumulative { get; set; }
-        public static dynamic CumulativeStatsColumnVisibility { get; set; }
-        public static dynamic CumulativeStatsColumnVisibilityOneLine { get; set; }
-        public static dynamic Current { get; set; }
-        public static dynamic CurrentScanRange { get; set; }
-        public static dynamic CurrentStatsColumnVisibility { get; set; }
-        public static dynamic CurrentStatsColumnVisibilityOneLine { get; set; }
-        public static dynamic Custom { get; set; }
-        public static dynamic Data { get; set; }
-        public static string DataEVM { get; set; }
-        public static dynamic DataRateTwoLine { get; set; }
-        public static dynamic DataRegFormat { get; set; }
-        public static dynamic Db { get; set; }
-        public static string DBFS { get; set; }
-        public static string dBm { get; set; }
-        public static string DbmPerHz { get; set; }
-        public static string DbPerDecade { get; set; }
-        public static string DbPerOctave { get; set; }
-        public static string dBUnit { get; set; }
-        public static dynamic DbWithoutBrackets { get; set; }
-        public static string Dcm { get; set; }
-        public static dynamic Decades { get; set; }
-        public static dynamic Default { get; set; }
-        public static dynamic Degree { get; set; }
-        public static string Delete { get; set; }
-        public static string DeleteAllMasksConfirmation { get; set; }
-        public static string DeleteMaskConfirmation { get; set; }
-        public static dynamic DeltaFromLimit { get; set; }
-        public static dynamic DeltaFromReference { get; set; }
-        public static dynamic deltaLimit { get; set; }
-        public static dynamic DeltaToLimitColHeader { get; set; }
-        public static dynamic Demod { get; set; }
-        public static string DemodBits { get; set; }
-        public static string DemodWaveform { get; set; }
-        public static dynamic DensityView { get; set; }
-        public static global::System.Func<string> DetectionThreshold { get; set; }
-        public static dynamic DetectionThresholdReference { get; set; }
-        public static dynamic Detector { get; set; }
-        public static dynamic DetN { get; set; }
-        public static dynamic Differential { get; set; }
-        public static string DiscreteOriginal { get; set; }
-        public static dynamic DisplayLine { get; set; }
-        public static dynamic DisplayWeightsInRealImag { get; set; }
-        public static dynamic Distribution { get; set; }
-        public static dynamic DisturbanceListTitle { get; set; }
-        public static dynamic DiversityTimeErr { get; set; }
-        public static dynamic DoingPortCal { get; set; }
-        public static string Doppler { get; set; }
-        public static dynamic DpchEdpchConfig { get; set; }
-        public static dynamic DpdchBeta { get; set; }
-        public static dynamic DragCircle { get; set; }
-        public static string DragMarker { get; set; }
-        public static dynamic DtxBurstDetect { get; set; }
-        public static dynamic DualGraph0 { get; set; }
-        public static string Duration { get; set; }
-        public static dynamic DutInputRF { get; set; }
-        public static dynamic DutInputRFLSB { get; set; }
-        public static dynamic DutLO { get; set; }
-        public static dynamic DutOutputIF { get; set; }
-        public static dynamic DwellTime { get; set; }
-        public static dynamic Edit11axRmsEvmLimit { get; set; }
-        public static dynamic EditCorrectionGroup { get; set; }
-        public static dynamic EditCorrectionTitle { get; set; }
-        public static dynamic EditCorSettings { get; set; }
-        public static dynamic EditLimit { get; set; }
-        public static dynamic EditLimitSettings { get; set; }
-        public static dynamic EditNBIoTChannelsTitle { get; set; }
-        public static dynamic EditUserMappingTitle { get; set; }
-        public static dynamic EDpdchBeta { get; set; }
-        public static dynamic Else { get; set; }
-        public static dynamic Emitter { get; set; }
-        public static string ENR { get; set; }
-        public static dynamic ErrorLc { get; set; }
-        public static dynamic ErrorVectorTime { get; set; }
-        public static dynamic ETC1Attributes { get; set; }
-        public static dynamic ETC2Attributes { get; set; }
-        public static string ETCAttributesHeader { get; set; }
-        public static dynamic EVM { get; set; }
-        public static dynamic EvmLimits { get; set; }
-        public static dynamic EvmSpectrum { get; set; }
-        public static string EvmVsCarrier { get; set; }
-        public static string EvmVsChip { get; set; }
-        public static dynamic EvmVsSymbol { get; set; }
-        public static string ExceededLimit { get; set; }
-        public static string Ext1 { get; set; }
-        public static string Ext2 { get; set; }
-        public static string Ext3 { get; set; }
-        public static string Extended { get; set; }
-        public static dynamic ExtendFreqLockRange { get; set; }
-        public static dynamic ExternalMixerPanelTitle { get; set; }
-        public static dynamic ExtMixerSetupSummary { get; set; }
-        public static string ExtStreams { get; set; }
-        public static string Fast { get; set; }
-        public static dynamic FastAverage { get; set; }
-        public static dynamic FastAverageUpdateRate { get; set; }
-        public static dynamic FeatureOnlyAvailableWhenMeasMethodIsSingleOffset { get; set; }
-        public static dynamic FeatureOnlyAvailableWhenMeasMethodIsSwept { get; set; }
-        public static string FecCode { get; set; }
-        public static dynamic FFT { get; set; }
-        public static dynamic FileFormat { get; set; }
-        public static dynamic Filter { get; set; }
-        public static dynamic FilterAlpha { get; set; }
-        public static dynamic Filters { get; set; }
-        public static dynamic FMTSetupTitle { get; set; }
-        public static dynamic Format { get; set; }
-        public static dynamic Freq { get; set; }
-        public static dynamic FreqChannelTitle { get; set; }
-        public static dynamic FreqError { get; set; }
-        public static string FreqHz { get; set; }
-        public static dynamic FreqLine { get; set; }
-        public static string FreqList { get; set; }
-        public static string FreqMHz { get; set; }
-        public static dynamic Frequency { get; set; }
-        public static string FrequencyError { get; set; }
-        public static string FrequencyRange { get; set; }
-        public static dynamic FULCENTER { get; set; }
-        public static dynamic FULHIGH { get; set; }
-        public static dynamic Full { get; set; }
-        public static dynamic FullFrameModNotAvailWhenSweptOrSingleOffset { get; set; }
-        public static dynamic FULLOW { get; set; }
-        public static dynamic Gain { get; set; }
-        public static dynamic Gate { get; set; }
-        public static dynamic GateSettings { get; set; }
-        public static string GateTitle { get; set; }
-        public static string Gid { get; set; }
-        public static string GiLtfSize { get; set; }
-        public static dynamic Global { get; set; }
-        public static dynamic GoToRowClippedTo { get; set; }
-        public static dynamic Graph { get; set; }
-        public static dynamic Graphs { get; set; }
-        public static string GreaterThan10msto20ms { get; set; }
-        public static string GreaterThan20ms { get; set; }
-        public static string GreaterThanLq { get; set; }
-        public static string GreaterThanLqPercent { get; set; }
-        public static string GroupId { get; set; }
-        public static dynamic Here { get; set; }
-        public static string HeSigA { get; set; }
-        public static string HeSigB { get; set; }
-        public static string HeSigBCommonField { get; set; }
-        public static dynamic HighpassFilterAbbr { get; set; }
-        public static string Histograms { get; set; }
-        public static string HP8560E { get; set; }
-        public static string HP8561E { get; set; }
-        public static string HP8562E { get; set; }
-        public static string HP8563E { get; set; }
-        public static string HP8564E { get; set; }
-        public static string HP8565E { get; set; }
-        public static string HP8566A { get; set; }
-        public static string HP8566B { get; set; }
-        public static string HP8568A { get; set; }
-        public static string HP8568B { get; set; }
-        public static dynamic Hspa { get; set; }
-        public static dynamic HspaPlus { get; set; }
-        public static string HtLength { get; set; }
-        public static string HtSig { get; set; }
-        public static dynamic Hz { get; set; }
-        public static dynamic I { get; set; }
-        public static dynamic IncludeHeader { get; set; }
-        public static dynamic InfoBw { get; set; }
-        public static dynamic Inner { get; set; }
-        public static dynamic InputOutputPreset { get; set; }
-        public static dynamic InputZ { get; set; }
-        public static string IntCal { get; set; }
-        public static string IntegNoiseAnnot { get; set; }
-        public static string InternalCal { get; set; }
-        public static dynamic IntvlToNext { get; set; }
-        public static dynamic IProbe { get; set; }
-        public static string IQ { get; set; }
-        public static dynamic IqBranch { get; set; }
-        public static dynamic IqCombined { get; set; }
-        public static dynamic IQComp { get; set; }
-        public static dynamic IqComp1 { get; set; }
-        public static dynamic IqErrorMetrics { get; set; }
-        public static string IQGainImbalance { get; set; }
-        public static dynamic IqGainInbalanceTwoLine { get; set; }
-        public static dynamic IqMeasSpectrum { get; set; }
-        public static dynamic IqMeasTimeConst { get; set; }
-        public static dynamic IqMeasTimeIEye { get; set; }
-        public static dynamic IqMeasTimeImag { get; set; }
-        public static string IqMeasTimeIQ { get; set; }
-        public static dynamic IqMeasTimeQEye { get; set; }
-        public static dynamic IqMeasTimeReal { get; set; }
-        public static string IQMeasuredPolar { get; set; }
-        public static dynamic IqMeasuredPolarVector { get; set; }
-        public static dynamic IQOffset { get; set; }
-        public static string IQOriginOffset { get; set; }
-        public static string IqPolarMetrics { get; set; }
-        public static dynamic IqQuadratureError { get; set; }
-        public static string IqQuadratureSkew { get; set; }
-        public static dynamic IqRefSpectrum { get; set; }
-        public static dynamic IqRefTimeConst { get; set; }
-        public static dynamic IqRefTimeIEye { get; set; }
-        public static dynamic IqRefTimeImag { get; set; }
-        public static dynamic IqRefTimeIQ { get; set; }
-        public static dynamic IqRefTimeQEye { get; set; }
-        public static dynamic IqRefTimeReal { get; set; }
-        public static dynamic IQSetupTitle { get; set; }
-        public static dynamic IQSymbolPolarVector { get; set; }
-        public static string IqTimeSkew { get; set; }
-        public static dynamic IqTimeSkewError { get; set; }
-        public static dynamic ISetup { get; set; }
-        public static string KChipsEvm { get; set; }
-        public static dynamic LastCalibration { get; set; }
-        public static dynamic Layer { get; set; }
-        public static string LdpcExtraSymbol { get; set; }
-        public static string LdpcExtraSymbolSegment { get; set; }
-        public static dynamic LED_Note_PriorState { get; set; }
-        public static dynamic Left { get; set; }
-        public static string LeftAfSpectrumOneLine { get; set; }
-        public static string LeftMetrics { get; set; }
-        public static string LeftWaveform { get; set; }
-        public static dynamic LegacyCompat { get; set; }
-        public static string Length { get; set; }
-        public static string LessThan10ms { get; set; }
-        public static string LessThanOrEqual10ms { get; set; }
-        public static string Level { get; set; }
-        public static dynamic LicensesUsed { get; set; }
-        public static string Light { get; set; }
-        public static dynamic Limit { get; set; }
-        public static dynamic LimitFailAnnotation { get; set; }
-        public static dynamic LimitFormat { get; set; }
-        public static dynamic LimitMarginFailAnnotation { get; set; }
-        public static dynamic LimitPassAnnotation { get; set; }
-        public static dynamic Limits { get; set; }
-        public static dynamic LimitsSetup { get; set; }
-        public static dynamic LISNOFF { get; set; }
-        public static dynamic Lnp { get; set; }
-        public static dynamic LO { get; set; }
-        public static dynamic LockAndLO { get; set; }
-        public static string LogPower { get; set; }
-        public static dynamic LogPwrAvg { get; set; }
-        public static dynamic LongFormatMuSigAInfo { get; set; }
-        public static dynamic LongFormatMuSigBInfo { get; set; }
-        public static dynamic LongFormatSuSigAInfo { get; set; }
-        public static string LossComp { get; set; }
-        public static dynamic Lower { get; set; }
-        public static dynamic LowerAdjacent { get; set; }
-        public static string LowerLimit { get; set; }
-        public static dynamic Lowermost { get; set; }
-        public static dynamic LowpassFilterAbbr { get; set; }
-        public static string Lq { get; set; }
-        public static string LSig { get; set; }
-        public static dynamic M { get; set; }
-        public static string MagError { get; set; }
-        public static dynamic MagnitudeError { get; set; }
-        public static dynamic Man { get; set; }
-        public static dynamic Manual { get; set; }
-        public static dynamic Mark { get; set; }
-        public static dynamic MarkDuplicatesTitle { get; set; }
-        public static string MarkedSignals { get; set; }
-        public static string Marker { get; set; }
-        public static string MarkerBit { get; set; }
-        public static string MarkerChipDeltaTime { get; set; }
-        public static string MarkerChipTime { get; set; }
-        public static dynamic MarkerCodeDeltaNumber { get; set; }
-        public static dynamic MarkerCodeNumber { get; set; }
-        public static string MarkerDeltaBit { get; set; }
-        public static string MarkerDeltaTime { get; set; }
-        public static dynamic MarkerDeltaXValue { get; set; }
-        public static dynamic MarkerFunction { get; set; }
-        public static dynamic MarkerMeasZeroSpan { get; set; }
-        public static dynamic Markers { get; set; }
-        public static dynamic MarkerShort { get; set; }
-        public static dynamic MarkerSlotDeltaTime { get; set; }
-        public static dynamic MarkerSlotTime { get; set; }
-        public static string MarkerSymbolDeltaTime { get; set; }
-        public static string MarkerSymbolTime { get; set; }
-        public static string MarkerTable { get; set; }
-        public static string MarkerTime { get; set; }
-        public static dynamic MarkerTo { get; set; }
-        public static dynamic MarkerTrace { get; set; }
-        public static dynamic MarkerXValue { get; set; }
-        public static dynamic Math { get; set; }
-        public static dynamic Max { get; set; }
-        public static string MaxAvg { get; set; }
-        public static string MaxHold { get; set; }
-        public static dynamic Maximum { get; set; }
-        public static dynamic MaxPwr { get; set; }
-        public static string MCBTSClass { get; set; }
-        public static string Mcs { get; set; }
-        public static dynamic MeanPower { get; set; }
-        public static string MeanPowerSrs1 { get; set; }
-        public static string MeanPowerSrs2 { get; set; }
-        public static dynamic MeanTransmitPower { get; set; }
-        public static dynamic MeasDisplay { get; set; }
-        public static dynamic MeasIntvl { get; set; }
-        public static dynamic MeasPreset { get; set; }
-        public static dynamic MeasResult { get; set; }
-        public static dynamic MeasSetup { get; set; }
-        public static dynamic MeasSetupSummaryTable { get; set; }
-        public static dynamic MeasSetupSummaryTableTitle { get; set; }
-        public static dynamic MeasSetupTitle { get; set; }
-        public static dynamic MeasStandard { get; set; }
-        public static dynamic MeasTime { get; set; }
-        public static dynamic MeasureAtMarkerSingle { get; set; }
-        public static string Measured { get; set; }
-        public static string Measured2 { get; set; }
-        public static string MeasurementReport { get; set; }
-        public static string Measuring { get; set; }
-        public static string MessagePower { get; set; }
-        public static string Metrics { get; set; }
-        public static dynamic MHzFormatSigInfo { get; set; }
-        public static dynamic MichCodeNumber { get; set; }
-        public static dynamic MicrowavePath { get; set; }
-        public static string Mil { get; set; }
-        public static string MinAvg { get; set; }
-        public static dynamic Minimum { get; set; }
-        public static dynamic MixerPath { get; set; }
-        public static dynamic MixerPresetsTitle { get; set; }
-        public static dynamic ModAccuracy { get; set; }
-        public static dynamic ModAndSwNotAvailWhenSwept { get; set; }
-        public static dynamic ModScheme { get; set; }
-        public static string Modulation { get; set; }
-        public static dynamic ModulationFormat { get; set; }
-        public static dynamic ModulationFormatTwoLines { get; set; }
-        public static dynamic Mono { get; set; }
-        public static string MonoAfSpectrumOneLine { get; set; }
-        public static string MonoMetrics { get; set; }
-        public static string MonoWaveform { get; set; }
-        public static dynamic MoveMarker { get; set; }
-        public static dynamic Mpx { get; set; }
-        public static string MPXAfSpectrumOneLine { get; set; }
-        public static dynamic MPXMetrics { get; set; }
-        public static string MPXWaveform { get; set; }
-        public static dynamic MsrCarrierPresetTC4Preset { get; set; }
-        public static dynamic MultiCarrierFilter { get; set; }
-        public static dynamic MultiChannelEstimator { get; set; }
-        public static dynamic MuSigAFields { get; set; }
-        public static string MuSu { get; set; }
-        public static dynamic Names { get; set; }
-        public static dynamic NarrowerFilterStopBand { get; set; }
-        public static string NdpIndication { get; set; }
-        public static dynamic NextInstructions { get; set; }
-        public static dynamic NfigDutLORowHeader { get; set; }
-        public static dynamic NfigSysdownconvLORowHeader { get; set; }
-        public static dynamic No { get; set; }
-        public static dynamic NoData { get; set; }
-        public static dynamic NoFilesFoundFormat { get; set; }
-        public static dynamic NoiseFactor { get; set; }
-        public static dynamic NoiseFigure { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic NoneWithBrackets { get; set; }
-        public static dynamic Norm { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic Normalize { get; set; }
-        public static string NotAvailable { get; set; }
-        public static dynamic NotAvailableInBBIQMessage { get; set; }
-        public static dynamic NotAvailableInLongMode { get; set; }
-        public static dynamic NotAvailableUnlessBBIQMessage { get; set; }
-        public static string NotSnd { get; set; }
-        public static dynamic NsOutput { get; set; }
-        public static string Nsts { get; set; }
-        public static dynamic NumberOfAntennaElements { get; set; }
-        public static string NumberofHeLtfSymbols { get; set; }
-        public static string NumberofHeSigBSymbolsOrMuMimoUsers { get; set; }
-        public static dynamic NumberOfScans { get; set; }
-        public static string NumericResults { get; set; }
-        public static dynamic Occured { get; set; }
-        public static dynamic Octaves { get; set; }
-        public static dynamic OfdmDataBurstInfo { get; set; }
-        public static string OfdmEvmMetrics { get; set; }
-        public static dynamic OfdmHtSigInfo { get; set; }
-        public static dynamic OfdmLSigInfo { get; set; }
-        public static dynamic OfdmTvhtSigAInfo { get; set; }
-        public static dynamic OfdmTvhtSigBInfo { get; set; }
-        public static dynamic OfdmVhtSigAInfo { get; set; }
-        public static dynamic OfdmVhtSigBInfo { get; set; }
-        public static string Off { get; set; }
-        public static string OffPower { get; set; }
-        public static dynamic Offset { get; set; }
-        public static dynamic OffsetFrequency { get; set; }
-        public static dynamic OffsetGreaterThan1MHz { get; set; }
-        public static dynamic OffsetLessThanOrEqualTo1MHz { get; set; }
-        public static string On { get; set; }
-        public static dynamic Outer { get; set; }
-        public static dynamic OverdriveWithMechAtten { get; set; }
-        public static dynamic OverdrivewithMechAttenOneLine { get; set; }
-        public static string OverloadOccured { get; set; }
-        public static string PAID { get; set; }
-        public static string ParameterSet { get; set; }
-        public static string Parity { get; set; }
-        public static string PCL { get; set; }
-        public static dynamic PCold { get; set; }
-        public static dynamic Peak { get; set; }
-        public static string PeakBurstPower { get; set; }
-        public static dynamic PeakCde { get; set; }
-        public static string PeakEVM { get; set; }
-        public static string PeakMagError1 { get; set; }
-        public static string PeakPhaseError { get; set; }
-        public static string PeakRmsUnusedToneError { get; set; }
-        public static dynamic PeakSearchConfig { get; set; }
-        public static dynamic PeakSearchTitle2 { get; set; }
-        public static string PeakToAvgPwrRatio { get; set; }
-        public static string PeDisambiguity { get; set; }
-        public static dynamic PercentOf { get; set; }
-        public static string PercentUnit { get; set; }
-        public static string PeriodicSync { get; set; }
-        public static dynamic Phase { get; set; }
-        public static dynamic PhaseDiscontinuity { get; set; }
-        public static string PhaseError { get; set; }
-        public static dynamic PhaseNoiseOptimization { get; set; }
-        public static dynamic PhNoiseOpt_Balanced { get; set; }
-        public static string PhNoiseOpt_BestSpurs { get; set; }
-        public static dynamic PHot { get; set; }
-        public static dynamic PichCodeNumber { get; set; }
-        public static dynamic Pilot { get; set; }
-        public static string PilotEVM { get; set; }
-        public static dynamic Points { get; set; }
-        public static dynamic Port { get; set; }
-        public static dynamic Position { get; set; }
-        public static string Power { get; set; }
-        public static dynamic Power_Freq { get; set; }
-        public static dynamic Power_Mod { get; set; }
-        public static string PowerAndPhase { get; set; }
-        public static dynamic PowerBoostNormalize { get; set; }
-        public static dynamic PowerMeter { get; set; }
-        public static dynamic PowerMeterConfigSingleLine { get; set; }
-        public static string PowerRMS { get; set; }
-        public static dynamic PowerVsTime { get; set; }
-        public static dynamic PrachPower { get; set; }
-        public static dynamic PrachPwr { get; set; }
-        public static string PreambleFreqError { get; set; }
-        public static string PreamblePower { get; set; }
-        public static dynamic PreDefinedControlChannel { get; set; }
-        public static string PrefecPaddingFactor { get; set; }
-        public static dynamic PreselCenter { get; set; }
-        public static dynamic Press { get; set; }
-        public static dynamic Properties { get; set; }
-        public static dynamic PulseNlfmManualCoefsDisabledMessageOrder { get; set; }
-        public static dynamic PulseNlfmManualCoefsDisabledMessageRef { get; set; }
-        public static dynamic PulseNlfmNormalizationTimeDisabledMessage { get; set; }
-        public static dynamic PulseRasterNoDataAdvisoryMessage { get; set; }
-        public static dynamic PulseRasterSelectionAdvisoryMessage { get; set; }
-        public static dynamic PulseTableColumnVisibility { get; set; }
-        public static dynamic PulseTableColumnVisibilityOneLine { get; set; }
-        public static dynamic PvtTrace { get; set; }
-        public static dynamic PvtView { get; set; }
-        public static dynamic PwrAvg { get; set; }
-        public static dynamic PxiLineFormat { get; set; }
-        public static dynamic Q { get; set; }
-        public static dynamic QProbe { get; set; }
-        public static dynamic QRange { get; set; }
-        public static dynamic QSetup { get; set; }
-        public static string QuadratureSkew { get; set; }
-        public static dynamic RadioFormatInfo { get; set; }
-        public static dynamic RadioStandardPresetsMessage { get; set; }
-        public static dynamic RadioStd { get; set; }
-        public static string RampDown { get; set; }
-        public static string RampUp { get; set; }
-        public static dynamic Range { get; set; }
-        public static dynamic RangeFormat { get; set; }
-        public static dynamic RangeSettings { get; set; }
-        public static dynamic Raster { get; set; }
-        public static string Rate { get; set; }
-        public static dynamic RawDemodWaveform { get; set; }
-        public static string RawMainTime { get; set; }
-        public static dynamic RbwVbwReadBack { get; set; }
-        public static dynamic Rds { get; set; }
-        public static dynamic Rds_Stereo { get; set; }
-        public static dynamic RdsRbds { get; set; }
-        public static dynamic RecallFrom { get; set; }
-        public static string RecordingDisplayNotUpdating { get; set; }
-        public static dynamic Ref { get; set; }
-        public static string RefCarPSD { get; set; }
-        public static string RefCarPwr { get; set; }
-        public static dynamic RefCarr { get; set; }
-        public static string RefCarrier { get; set; }
-        public static string Reference { get; set; }
-        public static dynamic ReferenceCarrierPower { get; set; }
-        public static dynamic ReferenceFilter { get; set; }
-        public static string ReferenceMarker { get; set; }
-        public static dynamic ReferencePower { get; set; }
-        public static string RefLevel { get; set; }
-        public static dynamic RefSym { get; set; }
-        public static dynamic Register { get; set; }
-        public static dynamic Rel { get; set; }
-        public static dynamic RelativeLimit { get; set; }
-        public static dynamic Remaining { get; set; }
-        public static string RemeasureAll { get; set; }
-        public static dynamic ReportEVMInDB { get; set; }
-        public static dynamic ReportRelativePowerLevels { get; set; }
-        public static dynamic ResBw { get; set; }
-        public static dynamic ResBw1 { get; set; }
-        public static dynamic ResBw2 { get; set; }
-        public static dynamic ResBw3 { get; set; }
-        public static dynamic ResBw4 { get; set; }
-        public static dynamic ResBw5 { get; set; }
-        public static dynamic ResBw6 { get; set; }
-        public static string Reserved { get; set; }
-        public static string ResidualFMAnnot { get; set; }
-        public static dynamic Resources { get; set; }
-        public static dynamic RestoreDefaults1 { get; set; }
-        public static dynamic Result { get; set; }
-        public static dynamic ResultFormatUERSWeights { get; set; }
-        public static dynamic ResultMetrics { get; set; }
-        public static dynamic ResultTable { get; set; }
-        public static dynamic ResumeScan { get; set; }
-        public static dynamic RF { get; set; }
-        public static dynamic RFBW { get; set; }
-        public static string RFBWCenter { get; set; }
-        public static string RfEnvelope { get; set; }
-        public static dynamic RFIO { get; set; }
-        public static dynamic RFPower { get; set; }
-        public static dynamic RfSpectrum { get; set; }
-        public static dynamic Rho { get; set; }
-        public static dynamic RhoCaptureDiagramMessage { get; set; }
-        public static dynamic Right { get; set; }
-        public static string RightAfSpectrumOneLine { get; set; }
-        public static string RightMetrics { get; set; }
-        public static string RightWaveform { get; set; }
-        public static dynamic RlbcSettings { get; set; }
-        public static string RMSEVM { get; set; }
-        public static string RMSMagError { get; set; }
-        public static string RMSPhaseError { get; set; }
-        public static dynamic RmsUpperCase { get; set; }
-        public static dynamic RrcFilter { get; set; }
-        public static dynamic Ru { get; set; }
-        public static dynamic Ru242 { get; set; }
-        public static dynamic RuAllocation { get; set; }
-        public static dynamic RuSize { get; set; }
-        public static dynamic SamplePoints { get; set; }
-        public static dynamic SaveAs { get; set; }
-        public static dynamic SaveAs_Slider { get; set; }
-        public static dynamic SBLeft { get; set; }
-        public static dynamic SBRight { get; set; }
-        public static string ScalePerDiv { get; set; }
-        public static string Scan { get; set; }
-        public static dynamic ScanningForUsbDrives { get; set; }
-        public static string ScanSearch { get; set; }
-        public static string ScanSearchMeasure { get; set; }
-        public static dynamic ScanTime { get; set; }
-        public static dynamic Scatter { get; set; }
-        public static dynamic SCcpchCodeNumber { get; set; }
-        public static dynamic SCcpchSymbolRate { get; set; }
-        public static dynamic ScpilcSettings { get; set; }
-        public static dynamic ScrambleCode { get; set; }
-        public static dynamic ScrambleCodeOffsetAnnot { get; set; }
-        public static dynamic ScrambleCodePriAnnot { get; set; }
-        public static string Search { get; set; }
-        public static string SearchMeasure { get; set; }
-        public static string Section1MaxPointToUpperLimit { get; set; }
-        public static string Section1MinPointToLowerLimit { get; set; }
-        public static string Section2MaxPointToUpperLimit { get; set; }
-        public static string Section2MinPointToLowerLimit { get; set; }
-        public static dynamic Segment { get; set; }
-        public static dynamic SegmentShort { get; set; }
-        public static dynamic Select { get; set; }
-        public static dynamic SelectedDisturbance { get; set; }
-        public static string SelectedMarker { get; set; }
-        public static string SelectedPowerMeter { get; set; }
-        public static dynamic SelectedPulses { get; set; }
-        public static string SelectedSource { get; set; }
-        public static dynamic SelectedWindow { get; set; }
-        public static dynamic SelectSource { get; set; }
-        public static string SeparationOfClickLt200ms { get; set; }
-        public static dynamic ServiceDiagnostics { get; set; }
-        public static dynamic Set { get; set; }
-        public static dynamic Settings { get; set; }
-        public static dynamic SettingsTitle { get; set; }
-        public static dynamic ShortFormatSigInfo { get; set; }
-        public static string ShortGi { get; set; }
-        public static dynamic ShowSource { get; set; }
-        public static string Sig { get; set; }
-        public static string SigA { get; set; }
-        public static string SigBCompression { get; set; }
-        public static string SigBDcm { get; set; }
-        public static string SigBMcs { get; set; }
-        public static string SignalInfo { get; set; }
-        public static dynamic SignalPath { get; set; }
-        public static dynamic SingleOffsetNotAvailWhenFullFrameMod { get; set; }
-        public static dynamic Skew { get; set; }
-        public static dynamic SlotAverage { get; set; }
-        public static dynamic SlotEvm { get; set; }
-        public static string SlotNumberSign { get; set; }
-        public static dynamic SlotPhase { get; set; }
-        public static dynamic SlotPhasePwrGraph { get; set; }
-        public static dynamic SlotPhaseWPhase { get; set; }
-        public static dynamic SlotPhaseWPwr { get; set; }
-        public static dynamic SlotPower { get; set; }
-        public static dynamic SlotPwr { get; set; }
-        public static dynamic SlotSharp { get; set; }
-        public static dynamic SlotsUnit { get; set; }
-        public static dynamic SlotTitle { get; set; }
-        public static dynamic SlotWidth { get; set; }
-        public static dynamic SmallS { get; set; }
-        public static string Smoothing { get; set; }
-        public static string SmoothOriginal { get; set; }
-        public static dynamic SnrMer { get; set; }
-        public static dynamic SourceAmplitudeSetup { get; set; }
-        public static string SourceArbAddWaveform { get; set; }
-        public static dynamic SourceArbBasicControl { get; set; }
-        public static dynamic SourceArbHeaderUtilities { get; set; }
-        public static dynamic SourceArbInsertWaveform { get; set; }
-        public static dynamic SourceArbInsertWaveformMessage { get; set; }
-        public static string SourceArbReplaceSelectedWaveform { get; set; }
-        public static string SourceArbSelectWaveform { get; set; }
-        public static dynamic SourceArbWaveformSequences { get; set; }
-        public static dynamic SourceArbWaveformUtilities { get; set; }
-        public static string SourceBuildNewSequence { get; set; }
-        public static string SourceEditSelectedSequence { get; set; }
-        public static dynamic SourceFrequencySetup { get; set; }
-        public static dynamic SourceInsertWaveformHelp { get; set; }
-        public static dynamic SourceModulationSetup { get; set; }
-        public static dynamic SourceMultiPackLicensed { get; set; }
-        public static dynamic SourceMultiPackLicenseNotRequired { get; set; }
-        public static dynamic SourcePreset { get; set; }
-        public static dynamic SourceSelectWaveformHelp { get; set; }
-        public static dynamic SourceSetupTableTitle { get; set; }
-        public static dynamic SourceWaveformSelectedMessage { get; set; }
-        public static string Span { get; set; }
-        public static string SpatialReuse { get; set; }
-        public static dynamic SpecStyle { get; set; }
-        public static dynamic SpectralFlatnessResult { get; set; }
-        public static string Spectrum { get; set; }
-        public static dynamic SpectrumTrace { get; set; }
-        public static string SpectrumView { get; set; }
-        public static string SSB { get; set; }
-        public static string SSBAvg { get; set; }
-        public static dynamic Standard { get; set; }
-        public static dynamic Start { get; set; }
-        public static dynamic StartLevel { get; set; }
-        public static dynamic StationId { get; set; }
-        public static string Stbc { get; set; }
-        public static dynamic Stepped { get; set; }
-        public static string StereoAfSpectrumOneLine { get; set; }
-        public static string StereoMetrics { get; set; }
-        public static string StereoWaveform { get; set; }
-        public static dynamic Stop { get; set; }
-        public static dynamic StopLevel { get; set; }
-        public static dynamic StopScan { get; set; }
-        public static string Stream { get; set; }
-        public static string StreamMarkBit1 { get; set; }
-        public static string StreamMarkBit2 { get; set; }
-        public static string SubBlock1BW { get; set; }
-        public static string SubBlock2BW { get; set; }
-        public static string SubBlockGap { get; set; }
-        public static dynamic SubCarrierRange { get; set; }
-        public static dynamic SubCarrierRangeTwoLine { get; set; }
-        public static dynamic Subframe { get; set; }
-        public static dynamic SuExtendedRangeSuSigAFields { get; set; }
-        public static dynamic Sweep { get; set; }
-        public static string SweepCapable { get; set; }
-        public static dynamic SweepConfig { get; set; }
-        public static dynamic SweepNumber { get; set; }
-        public static dynamic SweptMetrics { get; set; }
-        public static dynamic SweptNotAvailWhenModAndSwOrFullFrameMod { get; set; }
-        public static string Switching { get; set; }
-        public static dynamic Symbol { get; set; }
-        public static dynamic SymbolAnalysis { get; set; }
-        public static dynamic SymbolBoundary { get; set; }
-        public static string SymbolClockError { get; set; }
-        public static dynamic SymbolDespread { get; set; }
-        public static dynamic SymbolEvmCompensation { get; set; }
-        public static dynamic SymbolPower { get; set; }
-        public static dynamic SymbolRate { get; set; }
-        public static string SymbolsUnitFull { get; set; }
-        public static dynamic SymbolUnit { get; set; }
-        public static dynamic SymIntvl { get; set; }
-        public static dynamic SymRate { get; set; }
-        public static dynamic Sync { get; set; }
-        public static dynamic SyncSlot { get; set; }
-        public static dynamic SysDownconvIF { get; set; }
-        public static dynamic SysDownconvLO { get; set; }
-        public static string Tail { get; set; }
-        public static string TCold { get; set; }
-        public static dynamic tDPCH { get; set; }
-        public static dynamic TEffective { get; set; }
-        public static dynamic TestModel { get; set; }
-        public static dynamic TestModel1 { get; set; }
-        public static dynamic TestModel2 { get; set; }
-        public static dynamic TestModel3 { get; set; }
-        public static dynamic TestModel4 { get; set; }
-        public static dynamic TestModel5 { get; set; }
-        public static dynamic TestModel6 { get; set; }
-        public static dynamic ThreeDashValueString { get; set; }
-        public static string ThreeDB { get; set; }
-        public static dynamic Threshold { get; set; }
-        public static dynamic THsDpcch { get; set; }
-        public static dynamic Time { get; set; }
-        public static string TimeDomain { get; set; }
-        public static dynamic TimeLine { get; set; }
-        public static string TimeOffset { get; set; }
-        public static string TimeRemaining { get; set; }
-        public static dynamic TimeScaleFactor { get; set; }
-        public static dynamic TimingEstimation { get; set; }
-        public static dynamic TitleCableI { get; set; }
-        public static dynamic TitleCableIBar { get; set; }
-        public static dynamic TitleCableQ { get; set; }
-        public static dynamic TitleCableQBar { get; set; }
-        public static dynamic TitleIsolationCal { get; set; }
-        public static dynamic TitleProbeI { get; set; }
-        public static dynamic TitleProbeIBar { get; set; }
-        public static dynamic TitleProbeQ { get; set; }
-        public static dynamic TitleProbeQBar { get; set; }
-        public static dynamic Tolerance { get; set; }
-        public static dynamic TotalAttenAbove50 { get; set; }
-        public static dynamic TotalAttenTo50 { get; set; }
+        public static string AbsoluteLimit { get; set; } = "AbsoluteLimit";
+        public static string Ack { get; set; } = "Ack";
+        public static global::Keysight.XFramework.Common.ResourceString AcqTime { get; set; } = "AcqTime";
+        public static global::Keysight.XFramework.Common.ResourceString AcqTimeUnavailableWithSweep { get; set; } = "AcqTimeUnavailableWithSweep";
+        public static global::Keysight.XFramework.Common.ResourceString AcquisitionPoint { get; set; } = "AcquisitionPoint";
+        public static global::Keysight.XFramework.Common.ResourceString AcquisitionTime { get; set; } = "AcquisitionTime";
+        public static global::Keysight.XFramework.Common.ResourceString Actions { get; set; } = "Actions";
+        public static global::Keysight.XFramework.Common.ResourceString ActiveCC { get; set; } = "ActiveCC";
+        public static global::Keysight.XFramework.Common.ResourceString ActiveCCs { get; set; } = "ActiveCCs";
+        public static global::Keysight.XFramework.Common.ResourceString ActiveChannels { get; set; } = "ActiveChannels";
+        public static global::Keysight.XFramework.Common.ResourceString ActiveCodeDetectionThreshold { get; set; } = "ActiveCodeDetectionThreshold";
+        public static string Add { get; set; } = "Add";
+        public static string AddMarkerHere { get; set; } = "AddMarkerHere";
+        public static string AddPowerMeterToList { get; set; } = "AddPowerMeterToList";
+        public static string AddSourceToList { get; set; } = "AddSourceToList";
+        public static global::Keysight.XFramework.Common.ResourceString Advanced { get; set; } = "Advanced";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedBurstSlashSyncSetup { get; set; } = "AdvancedBurstSlashSyncSetup";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedChannelLayerSetup { get; set; } = "AdvancedChannelLayerSetup";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedORFSModulationSetup { get; set; } = "AdvancedORFSModulationSetup";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedORFSSwitchingSetup { get; set; } = "AdvancedORFSSwitchingSetup";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedSetup { get; set; } = "AdvancedSetup";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedSyncSetup { get; set; } = "AdvancedSyncSetup";
+        public static global::Keysight.XFramework.Common.ResourceString AdvancedTitle { get; set; } = "AdvancedTitle";
+        public static string AFSpectrum { get; set; } = "AFSpectrum";
+        public static string AggrChanBw { get; set; } = "AggrChanBw";
+        public static string Aggregation { get; set; } = "Aggregation";
+        public static global::Keysight.XFramework.Common.ResourceString All { get; set; } = "All";
+        public static string AllSignals { get; set; } = "AllSignals";
+        public static global::Keysight.XFramework.Common.ResourceString Alpha { get; set; } = "Alpha";
+        public static global::Keysight.XFramework.Common.ResourceString AmpDroop { get; set; } = "AmpDroop";
+        public static string AmplitudeRange { get; set; } = "AmplitudeRange";
+        public static global::Keysight.XFramework.Common.ResourceString Amptd { get; set; } = "Amptd";
+        public static global::Keysight.XFramework.Common.ResourceString AMRejection { get; set; } = "AMRejection";
+        public static string AnnotBar_AC { get; set; } = "AnnotBar_AC";
+        public static string AnnotBar_Audio { get; set; } = "AnnotBar_Audio";
+        public static global::Keysight.XFramework.Common.ResourceString AnnotBar_BestClose { get; set; } = "AnnotBar_BestClose";
+        public static string AnnotBar_BestWide { get; set; } = "AnnotBar_BestWide";
+        public static string AnnotBar_DC { get; set; } = "AnnotBar_DC";
+        public static string AnnotBar_ExtMixer { get; set; } = "AnnotBar_ExtMixer";
+        public static global::Keysight.XFramework.Common.ResourceString AnnotBar_High { get; set; } = "AnnotBar_High";
+        public static global::Keysight.XFramework.Common.ResourceString AnnotBar_IfGain { get; set; } = "AnnotBar_IfGain";
+        public static global::Keysight.XFramework.Common.ResourceString AnnotBar_IfGainHash { get; set; } = "AnnotBar_IfGainHash";
+        public static string AnnotBar_IFIO1 { get; set; } = "AnnotBar_IFIO1";
+        public static string AnnotBar_IFIO2 { get; set; } = "AnnotBar_IFIO2";
+        public static string AnnotBar_IntPreamp { get; set; } = "AnnotBar_IntPreamp";
+        public static string AnnotBar_IOnly { get; set; } = "AnnotBar_IOnly";
+        public static string AnnotBar_IQ { get; set; } = "AnnotBar_IQ";
+        public static global::Keysight.XFramework.Common.ResourceString AnnotBar_Low { get; set; } = "AnnotBar_Low";
+        public static string AnnotBar_QOnly { get; set; } = "AnnotBar_QOnly";
+        public static string AnnotBar_Ref { get; set; } = "AnnotBar_Ref";
+        public static string AnnotBar_RF { get; set; } = "AnnotBar_RF";
+        public static string AnnotBar_RF2 { get; set; } = "AnnotBar_RF2";
+        public static string AnnotBar_RF2Presel { get; set; } = "AnnotBar_RF2Presel";
+        public static string AnnotBar_RFA1 { get; set; } = "AnnotBar_RFA1";
+        public static string AnnotBar_RFA2 { get; set; } = "AnnotBar_RFA2";
+        public static string AnnotBar_RFA3 { get; set; } = "AnnotBar_RFA3";
+        public static string AnnotBar_RFB1 { get; set; } = "AnnotBar_RFB1";
+        public static string AnnotBar_RFB2 { get; set; } = "AnnotBar_RFB2";
+        public static string AnnotBar_RFB3 { get; set; } = "AnnotBar_RFB3";
+        public static string AnnotBar_RFIO1 { get; set; } = "AnnotBar_RFIO1";
+        public static string AnnotBar_RFIO2 { get; set; } = "AnnotBar_RFIO2";
+        public static string AnnotBar_RFIOFD { get; set; } = "AnnotBar_RFIOFD";
+        public static string AnnotBar_RFIOHD { get; set; } = "AnnotBar_RFIOHD";
+        public static string AnnotBar_RFPresel { get; set; } = "AnnotBar_RFPresel";
+        public static string AnnotBar_UsbAndIntPreamp { get; set; } = "AnnotBar_UsbAndIntPreamp";
+        public static global::Keysight.XFramework.Common.ResourceString AntennaElementSpacing { get; set; } = "AntennaElementSpacing";
+        public static global::Keysight.XFramework.Common.ResourceString AntennaProperties { get; set; } = "AntennaProperties";
+        public static global::Keysight.XFramework.Common.ResourceString ArbSetup { get; set; } = "ArbSetup";
+        public static global::Keysight.XFramework.Common.ResourceString ARFCN { get; set; } = "ARFCN";
+        public static global::Keysight.XFramework.Common.ResourceString At { get; set; } = "At";
+        public static global::Keysight.XFramework.Common.ResourceString AtSubcarrier { get; set; } = "AtSubcarrier";
+        public static global::Keysight.XFramework.Common.ResourceString Attenuation { get; set; } = "Attenuation";
+        public static global::Keysight.XFramework.Common.ResourceString AttenuatorSummary { get; set; } = "AttenuatorSummary";
+        public static string Auto { get; set; } = "Auto";
+        public static string AutoCalcPerSlotParams { get; set; } = "AutoCalcPerSlotParams";
+        public static global::Keysight.XFramework.Common.ResourceString AutoCouple { get; set; } = "AutoCouple";
+        public static global::Keysight.XFramework.Common.ResourceString AutoDetect { get; set; } = "AutoDetect";
+        public static global::Keysight.XFramework.Common.ResourceString AutoLevel { get; set; } = "AutoLevel";
+        public static string Autorange { get; set; } = "Autorange";
+        public static global::Keysight.XFramework.Common.ResourceString AutoSpaceRange { get; set; } = "AutoSpaceRange";
+        public static global::Keysight.XFramework.Common.ResourceString AutoTune { get; set; } = "AutoTune";
+        public static global::Keysight.XFramework.Common.ResourceString AvailableForFormatWithMultiMagLevel { get; set; } = "AvailableForFormatWithMultiMagLevel";
+        public static string AvailablePowerMeterList { get; set; } = "AvailablePowerMeterList";
+        public static string AvailableSourceList { get; set; } = "AvailableSourceList";
+        public static global::Keysight.XFramework.Common.ResourceString Average { get; set; } = "Average";
+        public static global::Keysight.XFramework.Common.ResourceString AverageChipPhase { get; set; } = "AverageChipPhase";
+        public static global::Keysight.XFramework.Common.ResourceString AveragePower { get; set; } = "AveragePower";
+        public static global::Keysight.XFramework.Common.ResourceString AverageTypeLong { get; set; } = "AverageTypeLong";
+        public static global::Keysight.XFramework.Common.ResourceString Averaging { get; set; } = "Averaging";
+        public static string AvgBurst { get; set; } = "AvgBurst";
+        public static string AvgBurstPower { get; set; } = "AvgBurstPower";
+        public static string AvgHoldPipe { get; set; } = "AvgHoldPipe";
+        public static global::Keysight.XFramework.Common.ResourceString BackInstructions { get; set; } = "BackInstructions";
+        public static global::Keysight.XFramework.Common.ResourceString Band { get; set; } = "Band";
+        public static global::Keysight.XFramework.Common.ResourceString BandFormat { get; set; } = "BandFormat";
+        public static string BandWidth2 { get; set; } = "BandWidth2";
+        public static global::Keysight.XFramework.Common.ResourceString Bandwidth5MHz { get; set; } = "Bandwidth5MHz";
+        public static global::Keysight.XFramework.Common.ResourceString Bandwidth600kHz { get; set; } = "Bandwidth600kHz";
+        public static string BasicGraphs { get; set; } = "BasicGraphs";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqCableCalIBarPort { get; set; } = "BbiqCableCalIBarPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqCableCalIPort { get; set; } = "BbiqCableCalIPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqCableCalQBarPort { get; set; } = "BbiqCableCalQBarPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqCableCalQPort { get; set; } = "BbiqCableCalQPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqIsolationCal { get; set; } = "BbiqIsolationCal";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalActiveAdapter113x { get; set; } = "BbiqProbeCalActiveAdapter113x";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalActiveAdapter1153 { get; set; } = "BbiqProbeCalActiveAdapter1153";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalActiveIPort113x { get; set; } = "BbiqProbeCalActiveIPort113x";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalActiveIPort1153 { get; set; } = "BbiqProbeCalActiveIPort1153";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalActiveQPort113x { get; set; } = "BbiqProbeCalActiveQPort113x";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalActiveQPort1153 { get; set; } = "BbiqProbeCalActiveQPort1153";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalIBarPort { get; set; } = "BbiqProbeCalIBarPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalIPort { get; set; } = "BbiqProbeCalIPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalPassiveAdapter { get; set; } = "BbiqProbeCalPassiveAdapter";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalQBarPort { get; set; } = "BbiqProbeCalQBarPort";
+        public static global::Keysight.XFramework.Common.ResourceString BbiqProbeCalQPort { get; set; } = "BbiqProbeCalQPort";
+        public static string Beamchange { get; set; } = "Beamchange";
+        public static string BeamChange1 { get; set; } = "BeamChange1";
+        public static string Beamformed { get; set; } = "Beamformed";
+        public static global::Keysight.XFramework.Common.ResourceString BitLowerCase { get; set; } = "BitLowerCase";
+        public static global::Keysight.XFramework.Common.ResourceString BitRate { get; set; } = "BitRate";
+        public static string BitsUnit { get; set; } = "BitsUnit";
+        public static string BssColor { get; set; } = "BssColor";
+        public static global::Keysight.XFramework.Common.ResourceString BT { get; set; } = "BT";
+        public static global::Keysight.XFramework.Common.ResourceString BTChannelHigh { get; set; } = "BTChannelHigh";
+        public static global::Keysight.XFramework.Common.ResourceString BTChannelHighLE { get; set; } = "BTChannelHighLE";
+        public static global::Keysight.XFramework.Common.ResourceString BTChannelMid { get; set; } = "BTChannelMid";
+        public static global::Keysight.XFramework.Common.ResourceString BTChannelMidLE { get; set; } = "BTChannelMidLE";
+        public static string BurstInfo1 { get; set; } = "BurstInfo1";
+        public static global::Keysight.XFramework.Common.ResourceString BurstInfoType { get; set; } = "BurstInfoType";
+        public static global::Keysight.XFramework.Common.ResourceString BurstSearch { get; set; } = "BurstSearch";
+        public static global::Keysight.XFramework.Common.ResourceString BurstSyncWithSlash { get; set; } = "BurstSyncWithSlash";
+        public static global::Keysight.XFramework.Common.ResourceString BurstWidth { get; set; } = "BurstWidth";
+        public static string BW { get; set; } = "BW";
+        public static global::Keysight.XFramework.Common.ResourceString Bypass { get; set; } = "Bypass";
+        public static global::Keysight.XFramework.Common.ResourceString CableCalibrate1 { get; set; } = "CableCalibrate1";
+        public static string Cancel { get; set; } = "Cancel";
+        public static global::Keysight.XFramework.Common.ResourceString CaptureTimeDiagram { get; set; } = "CaptureTimeDiagram";
+        public static global::Keysight.XFramework.Common.ResourceString Carrier { get; set; } = "Carrier";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierAtFormat { get; set; } = "CarrierAtFormat";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierConfigPresets { get; set; } = "CarrierConfigPresets";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierConfigration { get; set; } = "CarrierConfigration";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierDrift_FreqOffset { get; set; } = "CarrierDrift_FreqOffset";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierDrift_ICFT { get; set; } = "CarrierDrift_ICFT";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierInterval { get; set; } = "CarrierInterval";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierPower { get; set; } = "CarrierPower";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierPreset { get; set; } = "CarrierPreset";
+        public static global::Keysight.XFramework.Common.ResourceString Carriers { get; set; } = "Carriers";
+        public static string CarrierSuppression { get; set; } = "CarrierSuppression";
+        public static string CarrierUnits { get; set; } = "CarrierUnits";
+        public static string Cbw { get; set; } = "Cbw";
+        public static string CC0 { get; set; } = "CC0";
+        public static string CC1 { get; set; } = "CC1";
+        public static string CC2 { get; set; } = "CC2";
+        public static string CC3 { get; set; } = "CC3";
+        public static string CC4 { get; set; } = "CC4";
+        public static global::Keysight.XFramework.Common.ResourceString Center { get; set; } = "Center";
+        public static global::Keysight.XFramework.Common.ResourceString Center26ToneRu { get; set; } = "Center26ToneRu";
+        public static string CenterLong { get; set; } = "CenterLong";
+        public static global::Keysight.XFramework.Common.ResourceString CFL { get; set; } = "CFL";
+        public static string Channel { get; set; } = "Channel";
+        public static global::Keysight.XFramework.Common.ResourceString ChannelBwAbbr { get; set; } = "ChannelBwAbbr";
+        public static global::Keysight.XFramework.Common.ResourceString ChannelByChannel { get; set; } = "ChannelByChannel";
+        public static global::Keysight.XFramework.Common.ResourceString ChannelCondition { get; set; } = "ChannelCondition";
+        public static global::Keysight.XFramework.Common.ResourceString ChannelLayer { get; set; } = "ChannelLayer";
+        public static global::Keysight.XFramework.Common.ResourceString ChannelProfile { get; set; } = "ChannelProfile";
+        public static global::Keysight.XFramework.Common.ResourceString Chip { get; set; } = "Chip";
+        public static string ChipClockError { get; set; } = "ChipClockError";
+        public static global::Keysight.XFramework.Common.ResourceString ChipPhase { get; set; } = "ChipPhase";
+        public static global::Keysight.XFramework.Common.ResourceString ChipPower { get; set; } = "ChipPower";
+        public static global::Keysight.XFramework.Common.ResourceString ChipRate { get; set; } = "ChipRate";
+        public static global::Keysight.XFramework.Common.ResourceString ChipsUnit { get; set; } = "ChipsUnit";
+        public static string Cispr { get; set; } = "Cispr";
+        public static global::Keysight.XFramework.Common.ResourceString ClearAllTraces { get; set; } = "ClearAllTraces";
+        public static global::Keysight.XFramework.Common.ResourceString ClearAndWrite { get; set; } = "ClearAndWrite";
+        public static string ClickCounted { get; set; } = "ClickCounted";
+        public static string ClickRate { get; set; } = "ClickRate";
+        public static string ClickRateUserDefined { get; set; } = "ClickRateUserDefined";
+        public static string ClicksGtLq { get; set; } = "ClicksGtLq";
+        public static global::Keysight.XFramework.Common.ResourceString ClockError { get; set; } = "ClockError";
+        public static global::Keysight.XFramework.Common.ResourceString CloseInstructions { get; set; } = "CloseInstructions";
+        public static global::Keysight.XFramework.Common.ResourceString CodeDomainError { get; set; } = "CodeDomainError";
+        public static global::Keysight.XFramework.Common.ResourceString CodeDomainPower { get; set; } = "CodeDomainPower";
+        public static global::Keysight.XFramework.Common.ResourceString CodeNumber { get; set; } = "CodeNumber";
+        public static string Coding { get; set; } = "Coding";
+        public static global::Keysight.XFramework.Common.ResourceString ColorAdjust { get; set; } = "ColorAdjust";
+        public static string Combination600ms { get; set; } = "Combination600ms";
+        public static global::Keysight.XFramework.Common.ResourceString CombinedLimit { get; set; } = "CombinedLimit";
+        public static global::Keysight.XFramework.Common.ResourceString Common { get; set; } = "Common";
+        public static string CommonPilotError { get; set; } = "CommonPilotError";
+        public static global::Keysight.XFramework.Common.ResourceString CompensateChanFreqResponse { get; set; } = "CompensateChanFreqResponse";
+        public static global::Keysight.XFramework.Common.ResourceString Compensation { get; set; } = "Compensation";
+        public static string Completed { get; set; } = "Completed";
+        public static global::Keysight.XFramework.Common.ResourceString CompleteInstructions { get; set; } = "CompleteInstructions";
+        public static global::Keysight.XFramework.Common.ResourceString ComponentCarrier { get; set; } = "ComponentCarrier";
+        public static global::Keysight.XFramework.Common.ResourceString Composite { get; set; } = "Composite";
+        public static string CompositeIncludeExcludeAllHeader { get; set; } = "CompositeIncludeExcludeAllHeader";
+        public static global::Keysight.XFramework.Common.ResourceString Configuration { get; set; } = "Configuration";
+        public static global::Keysight.XFramework.Common.ResourceString ConfigureWindows { get; set; } = "ConfigureWindows";
+        public static global::Keysight.XFramework.Common.ResourceString ConnectInstrToCal { get; set; } = "ConnectInstrToCal";
+        public static global::Keysight.XFramework.Common.ResourceString CopyCCTo { get; set; } = "CopyCCTo";
+        public static global::Keysight.XFramework.Common.ResourceString Correction { get; set; } = "Correction";
+        public static global::Keysight.XFramework.Common.ResourceString CorrectionFormat { get; set; } = "CorrectionFormat";
+        public static global::Keysight.XFramework.Common.ResourceString CorrectionsTitle { get; set; } = "CorrectionsTitle";
+        public static global::Keysight.XFramework.Common.ResourceString CorrectionTrace { get; set; } = "CorrectionTrace";
+        public static string Counted { get; set; } = "Counted";
+        public static global::Keysight.XFramework.Common.ResourceString Counter { get; set; } = "Counter";
+        public static global::Keysight.XFramework.Common.ResourceString Couple { get; set; } = "Couple";
+        public static global::Keysight.XFramework.Common.ResourceString CoupledTo { get; set; } = "CoupledTo";
+        public static global::Keysight.XFramework.Common.ResourceString Cpich { get; set; } = "Cpich";
+        public static global::Keysight.XFramework.Common.ResourceString CpLengthMode { get; set; } = "CpLengthMode";
+        public static string Crc { get; set; } = "Crc";
+        public static global::Keysight.XFramework.Common.ResourceString Cumulative { get; set; } = "Cumulative";
+        public static global::Keysight.XFramework.Common.ResourceString CumulativeStatsColumnVisibility { get; set; } = "CumulativeStatsColumnVisibility";
+        public static global::Keysight.XFramework.Common.ResourceString CumulativeStatsColumnVisibilityOneLine { get; set; } = "CumulativeStatsColumnVisibilityOneLine";
+        public static global::Keysight.XFramework.Common.ResourceString Current { get; set; } = "Current";
+        public static global::Keysight.XFramework.Common.ResourceString CurrentScanRange { get; set; } = "CurrentScanRange";
+        public static global::Keysight.XFramework.Common.ResourceString CurrentStatsColumnVisibility { get; set; } = "CurrentStatsColumnVisibility";
+        public static global::Keysight.XFramework.Common.ResourceString CurrentStatsColumnVisibilityOneLine { get; set; } = "CurrentStatsColumnVisibilityOneLine";
+        public static global::Keysight.XFramework.Common.ResourceString Custom { get; set; } = "Custom";
+        public static global::Keysight.XFramework.Common.ResourceString Data { get; set; } = "Data";
+        public static string DataEVM { get; set; } = "DataEVM";
+        public static global::Keysight.XFramework.Common.ResourceString DataRateTwoLine { get; set; } = "DataRateTwoLine";
+        public static global::Keysight.XFramework.Common.ResourceString DataRegFormat { get; set; } = "DataRegFormat";
+        public static global::Keysight.XFramework.Common.ResourceString Db { get; set; } = "Db";
+        public static string DBFS { get; set; } = "DBFS";
+        public static string dBm { get; set; } = "dBm";
+        public static string DbmPerHz { get; set; } = "DbmPerHz";
+        public static string DbPerDecade { get; set; } = "DbPerDecade";
+        public static string DbPerOctave { get; set; } = "DbPerOctave";
+        public static string dBUnit { get; set; } = "dBUnit";
+        public static global::Keysight.XFramework.Common.ResourceString DbWithoutBrackets { get; set; } = "DbWithoutBrackets";
+        public static string Dcm { get; set; } = "Dcm";
+        public static global::Keysight.XFramework.Common.ResourceString Decades { get; set; } = "Decades";
+        public static global::Keysight.XFramework.Common.ResourceString Default { get; set; } = "Default";
+        public static global::Keysight.XFramework.Common.ResourceString Degree { get; set; } = "Degree";
+        public static string Delete { get; set; } = "Delete";
+        public static string DeleteAllMasksConfirmation { get; set; } = "DeleteAllMasksConfirmation";
+        public static string DeleteMaskConfirmation { get; set; } = "DeleteMaskConfirmation";
+        public static global::Keysight.XFramework.Common.ResourceString DeltaFromLimit { get; set; } = "DeltaFromLimit";
+        public static global::Keysight.XFramework.Common.ResourceString DeltaFromReference { get; set; } = "DeltaFromReference";
+        public static global::Keysight.XFramework.Common.ResourceString deltaLimit { get; set; } = "deltaLimit";
+        public static global::Keysight.XFramework.Common.ResourceString DeltaToLimitColHeader { get; set; } = "DeltaToLimitColHeader";
+        public static global::Keysight.XFramework.Common.ResourceString Demod { get; set; } = "Demod";
+        public static string DemodBits { get; set; } = "DemodBits";
+        public static string DemodWaveform { get; set; } = "DemodWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString DensityView { get; set; } = "DensityView";
+        public static global::System.Func<string> DetectionThreshold { get; set; } = () => "DetectionThreshold";
+        public static global::Keysight.XFramework.Common.ResourceString DetectionThresholdReference { get; set; } = "DetectionThresholdReference";
+        public static global::Keysight.XFramework.Common.ResourceString Detector { get; set; } = "Detector";
+        public static global::Keysight.XFramework.Common.ResourceString DetN { get; set; } = "DetN";
+        public static global::Keysight.XFramework.Common.ResourceString Differential { get; set; } = "Differential";
+        public static string DiscreteOriginal { get; set; } = "DiscreteOriginal";
+        public static global::Keysight.XFramework.Common.ResourceString DisplayLine { get; set; } = "DisplayLine";
+        public static global::Keysight.XFramework.Common.ResourceString DisplayWeightsInRealImag { get; set; } = "DisplayWeightsInRealImag";
+        public static global::Keysight.XFramework.Common.ResourceString Distribution { get; set; } = "Distribution";
+        public static global::Keysight.XFramework.Common.ResourceString DisturbanceListTitle { get; set; } = "DisturbanceListTitle";
+        public static global::Keysight.XFramework.Common.ResourceString DiversityTimeErr { get; set; } = "DiversityTimeErr";
+        public static global::Keysight.XFramework.Common.ResourceString DoingPortCal { get; set; } = "DoingPortCal";
+        public static string Doppler { get; set; } = "Doppler";
+        public static global::Keysight.XFramework.Common.ResourceString DpchEdpchConfig { get; set; } = "DpchEdpchConfig";
+        public static global::Keysight.XFramework.Common.ResourceString DpdchBeta { get; set; } = "DpdchBeta";
+        public static global::Keysight.XFramework.Common.ResourceString DragCircle { get; set; } = "DragCircle";
+        public static string DragMarker { get; set; } = "DragMarker";
+        public static global::Keysight.XFramework.Common.ResourceString DtxBurstDetect { get; set; } = "DtxBurstDetect";
+        public static global::Keysight.XFramework.Common.ResourceString DualGraph0 { get; set; } = "DualGraph0";
+        public static string Duration { get; set; } = "Duration";
+        public static global::Keysight.XFramework.Common.ResourceString DutInputRF { get; set; } = "DutInputRF";
+        public static global::Keysight.XFramework.Common.ResourceString DutInputRFLSB { get; set; } = "DutInputRFLSB";
+        public static global::Keysight.XFramework.Common.ResourceString DutLO { get; set; } = "DutLO";
+        public static global::Keysight.XFramework.Common.ResourceString DutOutputIF { get; set; } = "DutOutputIF";
+        public static global::Keysight.XFramework.Common.ResourceString DwellTime { get; set; } = "DwellTime";
+        public static global::Keysight.XFramework.Common.ResourceString Edit11axRmsEvmLimit { get; set; } = "Edit11axRmsEvmLimit";
+        public static global::Keysight.XFramework.Common.ResourceString EditCorrectionGroup { get; set; } = "EditCorrectionGroup";
+        public static global::Keysight.XFramework.Common.ResourceString EditCorrectionTitle { get; set; } = "EditCorrectionTitle";
+        public static global::Keysight.XFramework.Common.ResourceString EditCorSettings { get; set; } = "EditCorSettings";
+        public static global::Keysight.XFramework.Common.ResourceString EditLimit { get; set; } = "EditLimit";
+        public static global::Keysight.XFramework.Common.ResourceString EditLimitSettings { get; set; } = "EditLimitSettings";
+        public static global::Keysight.XFramework.Common.ResourceString EditNBIoTChannelsTitle { get; set; } = "EditNBIoTChannelsTitle";
+        public static global::Keysight.XFramework.Common.ResourceString EditUserMappingTitle { get; set; } = "EditUserMappingTitle";
+        public static global::Keysight.XFramework.Common.ResourceString EDpdchBeta { get; set; } = "EDpdchBeta";
+        public static global::Keysight.XFramework.Common.ResourceString Else { get; set; } = "Else";
+        public static global::Keysight.XFramework.Common.ResourceString Emitter { get; set; } = "Emitter";
+        public static string ENR { get; set; } = "ENR";
+        public static global::Keysight.XFramework.Common.ResourceString ErrorLc { get; set; } = "ErrorLc";
+        public static global::Keysight.XFramework.Common.ResourceString ErrorVectorTime { get; set; } = "ErrorVectorTime";
+        public static global::Keysight.XFramework.Common.ResourceString ETC1Attributes { get; set; } = "ETC1Attributes";
+        public static global::Keysight.XFramework.Common.ResourceString ETC2Attributes { get; set; } = "ETC2Attributes";
+        public static string ETCAttributesHeader { get; set; } = "ETCAttributesHeader";
+        public static global::Keysight.XFramework.Common.ResourceString EVM { get; set; } = "EVM";
+        public static global::Keysight.XFramework.Common.ResourceString EvmLimits { get; set; } = "EvmLimits";
+        public static global::Keysight.XFramework.Common.ResourceString EvmSpectrum { get; set; } = "EvmSpectrum";
+        public static string EvmVsCarrier { get; set; } = "EvmVsCarrier";
+        public static string EvmVsChip { get; set; } = "EvmVsChip";
+        public static global::Keysight.XFramework.Common.ResourceString EvmVsSymbol { get; set; } = "EvmVsSymbol";
+        public static string ExceededLimit { get; set; } = "ExceededLimit";
+        public static string Ext1 { get; set; } = "Ext1";
+        public static string Ext2 { get; set; } = "Ext2";
+        public static string Ext3 { get; set; } = "Ext3";
+        public static string Extended { get; set; } = "Extended";
+        public static global::Keysight.XFramework.Common.ResourceString ExtendFreqLockRange { get; set; } = "ExtendFreqLockRange";
+        public static global::Keysight.XFramework.Common.ResourceString ExternalMixerPanelTitle { get; set; } = "ExternalMixerPanelTitle";
+        public static global::Keysight.XFramework.Common.ResourceString ExtMixerSetupSummary { get; set; } = "ExtMixerSetupSummary";
+        public static string ExtStreams { get; set; } = "ExtStreams";
+        public static string Fast { get; set; } = "Fast";
+        public static global::Keysight.XFramework.Common.ResourceString FastAverage { get; set; } = "FastAverage";
+        public static global::Keysight.XFramework.Common.ResourceString FastAverageUpdateRate { get; set; } = "FastAverageUpdateRate";
+        public static global::Keysight.XFramework.Common.ResourceString FeatureOnlyAvailableWhenMeasMethodIsSingleOffset { get; set; } = "FeatureOnlyAvailableWhenMeasMethodIsSingleOffset";
+        public static global::Keysight.XFramework.Common.ResourceString FeatureOnlyAvailableWhenMeasMethodIsSwept { get; set; } = "FeatureOnlyAvailableWhenMeasMethodIsSwept";
+        public static string FecCode { get; set; } = "FecCode";
+        public static global::Keysight.XFramework.Common.ResourceString FFT { get; set; } = "FFT";
+        public static global::Keysight.XFramework.Common.ResourceString FileFormat { get; set; } = "FileFormat";
+        public static global::Keysight.XFramework.Common.ResourceString Filter { get; set; } = "Filter";
+        public static global::Keysight.XFramework.Common.ResourceString FilterAlpha { get; set; } = "FilterAlpha";
+        public static global::Keysight.XFramework.Common.ResourceString Filters { get; set; } = "Filters";
+        public static global::Keysight.XFramework.Common.ResourceString FMTSetupTitle { get; set; } = "FMTSetupTitle";
+        public static global::Keysight.XFramework.Common.ResourceString Format { get; set; } = "Format";
+        public static global::Keysight.XFramework.Common.ResourceString Freq { get; set; } = "Freq";
+        public static global::Keysight.XFramework.Common.ResourceString FreqChannelTitle { get; set; } = "FreqChannelTitle";
+        public static global::Keysight.XFramework.Common.ResourceString FreqError { get; set; } = "FreqError";
+        public static string FreqHz { get; set; } = "FreqHz";
+        public static global::Keysight.XFramework.Common.ResourceString FreqLine { get; set; } = "FreqLine";
+        public static string FreqList { get; set; } = "FreqList";
+        public static string FreqMHz { get; set; } = "FreqMHz";
+        public static global::Keysight.XFramework.Common.ResourceString Frequency { get; set; } = "Frequency";
+        public static string FrequencyError { get; set; } = "FrequencyError";
+        public static string FrequencyRange { get; set; } = "FrequencyRange";
+        public static global::Keysight.XFramework.Common.ResourceString FULCENTER { get; set; } = "FULCENTER";
+        public static global::Keysight.XFramework.Common.ResourceString FULHIGH { get; set; } = "FULHIGH";
+        public static global::Keysight.XFramework.Common.ResourceString Full { get; set; } = "Full";
+        public static global::Keysight.XFramework.Common.ResourceString FullFrameModNotAvailWhenSweptOrSingleOffset { get; set; } = "FullFrameModNotAvailWhenSweptOrSingleOffset";
+        public static global::Keysight.XFramework.Common.ResourceString FULLOW { get; set; } = "FULLOW";
+        public static global::Keysight.XFramework.Common.ResourceString Gain { get; set; } = "Gain";
+        public static global::Keysight.XFramework.Common.ResourceString Gate { get; set; } = "Gate";
+        public static global::Keysight.XFramework.Common.ResourceString GateSettings { get; set; } = "GateSettings";
+        public static string GateTitle { get; set; } = "GateTitle";
+        public static string Gid { get; set; } = "Gid";
+        public static string GiLtfSize { get; set; } = "GiLtfSize";
+        public static global::Keysight.XFramework.Common.ResourceString Global { get; set; } = "Global";
+        public static global::Keysight.XFramework.Common.ResourceString GoToRowClippedTo { get; set; } = "GoToRowClippedTo";
+        public static global::Keysight.XFramework.Common.ResourceString Graph { get; set; } = "Graph";
+        public static global::Keysight.XFramework.Common.ResourceString Graphs { get; set; } = "Graphs";
+        public static string GreaterThan10msto20ms { get; set; } = "GreaterThan10msto20ms";
+        public static string GreaterThan20ms { get; set; } = "GreaterThan20ms";
+        public static string GreaterThanLq { get; set; } = "GreaterThanLq";
+        public static string GreaterThanLqPercent { get; set; } = "GreaterThanLqPercent";
+        public static string GroupId { get; set; } = "GroupId";
+        public static global::Keysight.XFramework.Common.ResourceString Here { get; set; } = "Here";
+        public static string HeSigA { get; set; } = "HeSigA";
+        public static string HeSigB { get; set; } = "HeSigB";
+        public static string HeSigBCommonField { get; set; } = "HeSigBCommonField";
+        public static global::Keysight.XFramework.Common.ResourceString HighpassFilterAbbr { get; set; } = "HighpassFilterAbbr";
+        public static string Histograms { get; set; } = "Histograms";
+        public static string HP8560E { get; set; } = "HP8560E";
+        public static string HP8561E { get; set; } = "HP8561E";
+        public static string HP8562E { get; set; } = "HP8562E";
+        public static string HP8563E { get; set; } = "HP8563E";
+        public static string HP8564E { get; set; } = "HP8564E";
+        public static string HP8565E { get; set; } = "HP8565E";
+        public static string HP8566A { get; set; } = "HP8566A";
+        public static string HP8566B { get; set; } = "HP8566B";
+        public static string HP8568A { get; set; } = "HP8568A";
+        public static string HP8568B { get; set; } = "HP8568B";
+        public static global::Keysight.XFramework.Common.ResourceString Hspa { get; set; } = "Hspa";
+        public static global::Keysight.XFramework.Common.ResourceString HspaPlus { get; set; } = "HspaPlus";
+        public static string HtLength { get; set; } = "HtLength";
+        public static string HtSig { get; set; } = "HtSig";
+        public static global::Keysight.XFramework.Common.ResourceString Hz { get; set; } = "Hz";
+        public static global::Keysight.XFramework.Common.ResourceString I { get; set; } = "I";
+        public static global::Keysight.XFramework.Common.ResourceString IncludeHeader { get; set; } = "IncludeHeader";
+        public static global::Keysight.XFramework.Common.ResourceString InfoBw { get; set; } = "InfoBw";
+        public static global::Keysight.XFramework.Common.ResourceString Inner { get; set; } = "Inner";
+        public static global::Keysight.XFramework.Common.ResourceString InputOutputPreset { get; set; } = "InputOutputPreset";
+        public static global::Keysight.XFramework.Common.ResourceString InputZ { get; set; } = "InputZ";
+        public static string IntCal { get; set; } = "IntCal";
+        public static string IntegNoiseAnnot { get; set; } = "IntegNoiseAnnot";
+        public static string InternalCal { get; set; } = "InternalCal";
+        public static global::Keysight.XFramework.Common.ResourceString IntvlToNext { get; set; } = "IntvlToNext";
+        public static global::Keysight.XFramework.Common.ResourceString IProbe { get; set; } = "IProbe";
+        public static string IQ { get; set; } = "IQ";
+        public static global::Keysight.XFramework.Common.ResourceString IqBranch { get; set; } = "IqBranch";
+        public static global::Keysight.XFramework.Common.ResourceString IqCombined { get; set; } = "IqCombined";
+        public static global::Keysight.XFramework.Common.ResourceString IQComp { get; set; } = "IQComp";
+        public static global::Keysight.XFramework.Common.ResourceString IqComp1 { get; set; } = "IqComp1";
+        public static global::Keysight.XFramework.Common.ResourceString IqErrorMetrics { get; set; } = "IqErrorMetrics";
+        public static string IQGainImbalance { get; set; } = "IQGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString IqGainInbalanceTwoLine { get; set; } = "IqGainInbalanceTwoLine";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasSpectrum { get; set; } = "IqMeasSpectrum";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasTimeConst { get; set; } = "IqMeasTimeConst";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasTimeIEye { get; set; } = "IqMeasTimeIEye";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasTimeImag { get; set; } = "IqMeasTimeImag";
+        public static string IqMeasTimeIQ { get; set; } = "IqMeasTimeIQ";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasTimeQEye { get; set; } = "IqMeasTimeQEye";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasTimeReal { get; set; } = "IqMeasTimeReal";
+        public static string IQMeasuredPolar { get; set; } = "IQMeasuredPolar";
+        public static global::Keysight.XFramework.Common.ResourceString IqMeasuredPolarVector { get; set; } = "IqMeasuredPolarVector";
+        public static global::Keysight.XFramework.Common.ResourceString IQOffset { get; set; } = "IQOffset";
+        public static string IQOriginOffset { get; set; } = "IQOriginOffset";
+        public static string IqPolarMetrics { get; set; } = "IqPolarMetrics";
+        public static global::Keysight.XFramework.Common.ResourceString IqQuadratureError { get; set; } = "IqQuadratureError";
+        public static string IqQuadratureSkew { get; set; } = "IqQuadratureSkew";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefSpectrum { get; set; } = "IqRefSpectrum";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefTimeConst { get; set; } = "IqRefTimeConst";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefTimeIEye { get; set; } = "IqRefTimeIEye";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefTimeImag { get; set; } = "IqRefTimeImag";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefTimeIQ { get; set; } = "IqRefTimeIQ";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefTimeQEye { get; set; } = "IqRefTimeQEye";
+        public static global::Keysight.XFramework.Common.ResourceString IqRefTimeReal { get; set; } = "IqRefTimeReal";
+        public static global::Keysight.XFramework.Common.ResourceString IQSetupTitle { get; set; } = "IQSetupTitle";
+        public static global::Keysight.XFramework.Common.ResourceString IQSymbolPolarVector { get; set; } = "IQSymbolPolarVector";
+        public static string IqTimeSkew { get; set; } = "IqTimeSkew";
+        public static global::Keysight.XFramework.Common.ResourceString IqTimeSkewError { get; set; } = "IqTimeSkewError";
+        public static global::Keysight.XFramework.Common.ResourceString ISetup { get; set; } = "ISetup";
+        public static string KChipsEvm { get; set; } = "KChipsEvm";
+        public static global::Keysight.XFramework.Common.ResourceString LastCalibration { get; set; } = "LastCalibration";
+        public static global::Keysight.XFramework.Common.ResourceString Layer { get; set; } = "Layer";
+        public static string LdpcExtraSymbol { get; set; } = "LdpcExtraSymbol";
+        public static string LdpcExtraSymbolSegment { get; set; } = "LdpcExtraSymbolSegment";
+        public static global::Keysight.XFramework.Common.ResourceString LED_Note_PriorState { get; set; } = "LED_Note_PriorState";
+        public static global::Keysight.XFramework.Common.ResourceString Left { get; set; } = "Left";
+        public static string LeftAfSpectrumOneLine { get; set; } = "LeftAfSpectrumOneLine";
+        public static string LeftMetrics { get; set; } = "LeftMetrics";
+        public static string LeftWaveform { get; set; } = "LeftWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString LegacyCompat { get; set; } = "LegacyCompat";
+        public static string Length { get; set; } = "Length";
+        public static string LessThan10ms { get; set; } = "LessThan10ms";
+        public static string LessThanOrEqual10ms { get; set; } = "LessThanOrEqual10ms";
+        public static string Level { get; set; } = "Level";
+        public static global::Keysight.XFramework.Common.ResourceString LicensesUsed { get; set; } = "LicensesUsed";
+        public static string Light { get; set; } = "Light";
+        public static global::Keysight.XFramework.Common.ResourceString Limit { get; set; } = "Limit";
+        public static global::Keysight.XFramework.Common.ResourceString LimitFailAnnotation { get; set; } = "LimitFailAnnotation";
+        public static global::Keysight.XFramework.Common.ResourceString LimitFormat { get; set; } = "LimitFormat";
+        public static global::Keysight.XFramework.Common.ResourceString LimitMarginFailAnnotation { get; set; } = "LimitMarginFailAnnotation";
+        public static global::Keysight.XFramework.Common.ResourceString LimitPassAnnotation { get; set; } = "LimitPassAnnotation";
+        public static global::Keysight.XFramework.Common.ResourceString Limits { get; set; } = "Limits";
+        public static global::Keysight.XFramework.Common.ResourceString LimitsSetup { get; set; } = "LimitsSetup";
+        public static global::Keysight.XFramework.Common.ResourceString LISNOFF { get; set; } = "LISNOFF";
+        public static global::Keysight.XFramework.Common.ResourceString Lnp { get; set; } = "Lnp";
+        public static global::Keysight.XFramework.Common.ResourceString LO { get; set; } = "LO";
+        public static global::Keysight.XFramework.Common.ResourceString LockAndLO { get; set; } = "LockAndLO";
+        public static string LogPower { get; set; } = "LogPower";
+        public static global::Keysight.XFramework.Common.ResourceString LogPwrAvg { get; set; } = "LogPwrAvg";
+        public static global::Keysight.XFramework.Common.ResourceString LongFormatMuSigAInfo { get; set; } = "LongFormatMuSigAInfo";
+        public static global::Keysight.XFramework.Common.ResourceString LongFormatMuSigBInfo { get; set; } = "LongFormatMuSigBInfo";
+        public static global::Keysight.XFramework.Common.ResourceString LongFormatSuSigAInfo { get; set; } = "LongFormatSuSigAInfo";
+        public static string LossComp { get; set; } = "LossComp";
+        public static global::Keysight.XFramework.Common.ResourceString Lower { get; set; } = "Lower";
+        public static global::Keysight.XFramework.Common.ResourceString LowerAdjacent { get; set; } = "LowerAdjacent";
+        public static string LowerLimit { get; set; } = "LowerLimit";
+        public static global::Keysight.XFramework.Common.ResourceString Lowermost { get; set; } = "Lowermost";
+        public static global::Keysight.XFramework.Common.ResourceString LowpassFilterAbbr { get; set; } = "LowpassFilterAbbr";
+        public static string Lq { get; set; } = "Lq";
+        public static string LSig { get; set; } = "LSig";
+        public static global::Keysight.XFramework.Common.ResourceString M { get; set; } = "M";
+        public static string MagError { get; set; } = "MagError";
+        public static global::Keysight.XFramework.Common.ResourceString MagnitudeError { get; set; } = "MagnitudeError";
+        public static global::Keysight.XFramework.Common.ResourceString Man { get; set; } = "Man";
+        public static global::Keysight.XFramework.Common.ResourceString Manual { get; set; } = "Manual";
+        public static global::Keysight.XFramework.Common.ResourceString Mark { get; set; } = "Mark";
+        public static global::Keysight.XFramework.Common.ResourceString MarkDuplicatesTitle { get; set; } = "MarkDuplicatesTitle";
+        public static string MarkedSignals { get; set; } = "MarkedSignals";
+        public static string Marker { get; set; } = "Marker";
+        public static string MarkerBit { get; set; } = "MarkerBit";
+        public static string MarkerChipDeltaTime { get; set; } = "MarkerChipDeltaTime";
+        public static string MarkerChipTime { get; set; } = "MarkerChipTime";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerCodeDeltaNumber { get; set; } = "MarkerCodeDeltaNumber";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerCodeNumber { get; set; } = "MarkerCodeNumber";
+        public static string MarkerDeltaBit { get; set; } = "MarkerDeltaBit";
+        public static string MarkerDeltaTime { get; set; } = "MarkerDeltaTime";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerDeltaXValue { get; set; } = "MarkerDeltaXValue";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerFunction { get; set; } = "MarkerFunction";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerMeasZeroSpan { get; set; } = "MarkerMeasZeroSpan";
+        public static global::Keysight.XFramework.Common.ResourceString Markers { get; set; } = "Markers";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerShort { get; set; } = "MarkerShort";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerSlotDeltaTime { get; set; } = "MarkerSlotDeltaTime";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerSlotTime { get; set; } = "MarkerSlotTime";
+        public static string MarkerSymbolDeltaTime { get; set; } = "MarkerSymbolDeltaTime";
+        public static string MarkerSymbolTime { get; set; } = "MarkerSymbolTime";
+        public static string MarkerTable { get; set; } = "MarkerTable";
+        public static string MarkerTime { get; set; } = "MarkerTime";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerTo { get; set; } = "MarkerTo";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerTrace { get; set; } = "MarkerTrace";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerXValue { get; set; } = "MarkerXValue";
+        public static global::Keysight.XFramework.Common.ResourceString Math { get; set; } = "Math";
+        public static global::Keysight.XFramework.Common.ResourceString Max { get; set; } = "Max";
+        public static string MaxAvg { get; set; } = "MaxAvg";
+        public static string MaxHold { get; set; } = "MaxHold";
+        public static global::Keysight.XFramework.Common.ResourceString Maximum { get; set; } = "Maximum";
+        public static global::Keysight.XFramework.Common.ResourceString MaxPwr { get; set; } = "MaxPwr";
+        public static string MCBTSClass { get; set; } = "MCBTSClass";
+        public static string Mcs { get; set; } = "Mcs";
+        public static global::Keysight.XFramework.Common.ResourceString MeanPower { get; set; } = "MeanPower";
+        public static string MeanPowerSrs1 { get; set; } = "MeanPowerSrs1";
+        public static string MeanPowerSrs2 { get; set; } = "MeanPowerSrs2";
+        public static global::Keysight.XFramework.Common.ResourceString MeanTransmitPower { get; set; } = "MeanTransmitPower";
+        public static global::Keysight.XFramework.Common.ResourceString MeasDisplay { get; set; } = "MeasDisplay";
+        public static global::Keysight.XFramework.Common.ResourceString MeasIntvl { get; set; } = "MeasIntvl";
+        public static global::Keysight.XFramework.Common.ResourceString MeasPreset { get; set; } = "MeasPreset";
+        public static global::Keysight.XFramework.Common.ResourceString MeasResult { get; set; } = "MeasResult";
+        public static global::Keysight.XFramework.Common.ResourceString MeasSetup { get; set; } = "MeasSetup";
+        public static global::Keysight.XFramework.Common.ResourceString MeasSetupSummaryTable { get; set; } = "MeasSetupSummaryTable";
+        public static global::Keysight.XFramework.Common.ResourceString MeasSetupSummaryTableTitle { get; set; } = "MeasSetupSummaryTableTitle";
+        public static global::Keysight.XFramework.Common.ResourceString MeasSetupTitle { get; set; } = "MeasSetupTitle";
+        public static global::Keysight.XFramework.Common.ResourceString MeasStandard { get; set; } = "MeasStandard";
+        public static global::Keysight.XFramework.Common.ResourceString MeasTime { get; set; } = "MeasTime";
+        public static global::Keysight.XFramework.Common.ResourceString MeasureAtMarkerSingle { get; set; } = "MeasureAtMarkerSingle";
+        public static string Measured { get; set; } = "Measured";
+        public static string Measured2 { get; set; } = "Measured2";
+        public static string MeasurementReport { get; set; } = "MeasurementReport";
+        public static string Measuring { get; set; } = "Measuring";
+        public static string MessagePower { get; set; } = "MessagePower";
+        public static string Metrics { get; set; } = "Metrics";
+        public static global::Keysight.XFramework.Common.ResourceString MHzFormatSigInfo { get; set; } = "MHzFormatSigInfo";
+        public static global::Keysight.XFramework.Common.ResourceString MichCodeNumber { get; set; } = "MichCodeNumber";
+        public static global::Keysight.XFramework.Common.ResourceString MicrowavePath { get; set; } = "MicrowavePath";
+        public static string Mil { get; set; } = "Mil";
+        public static string MinAvg { get; set; } = "MinAvg";
+        public static global::Keysight.XFramework.Common.ResourceString Minimum { get; set; } = "Minimum";
+        public static global::Keysight.XFramework.Common.ResourceString MixerPath { get; set; } = "MixerPath";
+        public static global::Keysight.XFramework.Common.ResourceString MixerPresetsTitle { get; set; } = "MixerPresetsTitle";
+        public static global::Keysight.XFramework.Common.ResourceString ModAccuracy { get; set; } = "ModAccuracy";
+        public static global::Keysight.XFramework.Common.ResourceString ModAndSwNotAvailWhenSwept { get; set; } = "ModAndSwNotAvailWhenSwept";
+        public static global::Keysight.XFramework.Common.ResourceString ModScheme { get; set; } = "ModScheme";
+        public static string Modulation { get; set; } = "Modulation";
+        public static global::Keysight.XFramework.Common.ResourceString ModulationFormat { get; set; } = "ModulationFormat";
+        public static global::Keysight.XFramework.Common.ResourceString ModulationFormatTwoLines { get; set; } = "ModulationFormatTwoLines";
+        public static global::Keysight.XFramework.Common.ResourceString Mono { get; set; } = "Mono";
+        public static string MonoAfSpectrumOneLine { get; set; } = "MonoAfSpectrumOneLine";
+        public static string MonoMetrics { get; set; } = "MonoMetrics";
+        public static string MonoWaveform { get; set; } = "MonoWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString MoveMarker { get; set; } = "MoveMarker";
+        public static global::Keysight.XFramework.Common.ResourceString Mpx { get; set; } = "Mpx";
+        public static string MPXAfSpectrumOneLine { get; set; } = "MPXAfSpectrumOneLine";
+        public static global::Keysight.XFramework.Common.ResourceString MPXMetrics { get; set; } = "MPXMetrics";
+        public static string MPXWaveform { get; set; } = "MPXWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString MsrCarrierPresetTC4Preset { get; set; } = "MsrCarrierPresetTC4Preset";
+        public static global::Keysight.XFramework.Common.ResourceString MultiCarrierFilter { get; set; } = "MultiCarrierFilter";
+        public static global::Keysight.XFramework.Common.ResourceString MultiChannelEstimator { get; set; } = "MultiChannelEstimator";
+        public static global::Keysight.XFramework.Common.ResourceString MuSigAFields { get; set; } = "MuSigAFields";
+        public static string MuSu { get; set; } = "MuSu";
+        public static global::Keysight.XFramework.Common.ResourceString Names { get; set; } = "Names";
+        public static global::Keysight.XFramework.Common.ResourceString NarrowerFilterStopBand { get; set; } = "NarrowerFilterStopBand";
+        public static string NdpIndication { get; set; } = "NdpIndication";
+        public static global::Keysight.XFramework.Common.ResourceString NextInstructions { get; set; } = "NextInstructions";
+        public static global::Keysight.XFramework.Common.ResourceString NfigDutLORowHeader { get; set; } = "NfigDutLORowHeader";
+        public static global::Keysight.XFramework.Common.ResourceString NfigSysdownconvLORowHeader { get; set; } = "NfigSysdownconvLORowHeader";
+        public static global::Keysight.XFramework.Common.ResourceString No { get; set; } = "No";
+        public static global::Keysight.XFramework.Common.ResourceString NoData { get; set; } = "NoData";
+        public static global::Keysight.XFramework.Common.ResourceString NoFilesFoundFormat { get; set; } = "NoFilesFoundFormat";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFactor { get; set; } = "NoiseFactor";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigure { get; set; } = "NoiseFigure";
+        public static global::Keysight.XFramework.Common.ResourceString None { get; set; } = "None";
+        public static global::Keysight.XFramework.Common.ResourceString NoneWithBrackets { get; set; } = "NoneWithBrackets";
+        public static global::Keysight.XFramework.Common.ResourceString Norm { get; set; } = "Norm";
+        public static global::Keysight.XFramework.Common.ResourceString Normal { get; set; } = "Normal";
+        public static global::Keysight.XFramework.Common.ResourceString Normalize { get; set; } = "Normalize";
+        public static string NotAvailable { get; set; } = "NotAvailable";
+        public static global::Keysight.XFramework.Common.ResourceString NotAvailableInBBIQMessage { get; set; } = "NotAvailableInBBIQMessage";
+        public static global::Keysight.XFramework.Common.ResourceString NotAvailableInLongMode { get; set; } = "NotAvailableInLongMode";
+        public static global::Keysight.XFramework.Common.ResourceString NotAvailableUnlessBBIQMessage { get; set; } = "NotAvailableUnlessBBIQMessage";
+        public static string NotSnd { get; set; } = "NotSnd";
+        public static global::Keysight.XFramework.Common.ResourceString NsOutput { get; set; } = "NsOutput";
+        public static string Nsts { get; set; } = "Nsts";
+        public static global::Keysight.XFramework.Common.ResourceString NumberOfAntennaElements { get; set; } = "NumberOfAntennaElements";
+        public static string NumberofHeLtfSymbols { get; set; } = "NumberofHeLtfSymbols";
+        public static string NumberofHeSigBSymbolsOrMuMimoUsers { get; set; } = "NumberofHeSigBSymbolsOrMuMimoUsers";
+        public static global::Keysight.XFramework.Common.ResourceString NumberOfScans { get; set; } = "NumberOfScans";
+        public static string NumericResults { get; set; } = "NumericResults";
+        public static global::Keysight.XFramework.Common.ResourceString Occured { get; set; } = "Occured";
+        public static global::Keysight.XFramework.Common.ResourceString Octaves { get; set; } = "Octaves";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmDataBurstInfo { get; set; } = "OfdmDataBurstInfo";
+        public static string OfdmEvmMetrics { get; set; } = "OfdmEvmMetrics";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmHtSigInfo { get; set; } = "OfdmHtSigInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmLSigInfo { get; set; } = "OfdmLSigInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmTvhtSigAInfo { get; set; } = "OfdmTvhtSigAInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmTvhtSigBInfo { get; set; } = "OfdmTvhtSigBInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmVhtSigAInfo { get; set; } = "OfdmVhtSigAInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OfdmVhtSigBInfo { get; set; } = "OfdmVhtSigBInfo";
+        public static string Off { get; set; } = "Off";
+        public static string OffPower { get; set; } = "OffPower";
+        public static global::Keysight.XFramework.Common.ResourceString Offset { get; set; } = "Offset";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetFrequency { get; set; } = "OffsetFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetGreaterThan1MHz { get; set; } = "OffsetGreaterThan1MHz";
+        public static global::Keysight.XFramework.Common.ResourceString OffsetLessThanOrEqualTo1MHz { get; set; } = "OffsetLessThanOrEqualTo1MHz";
+        public static string On { get; set; } = "On";
+        public static global::Keysight.XFramework.Common.ResourceString Outer { get; set; } = "Outer";
+        public static global::Keysight.XFramework.Common.ResourceString OverdriveWithMechAtten { get; set; } = "OverdriveWithMechAtten";
+        public static global::Keysight.XFramework.Common.ResourceString OverdrivewithMechAttenOneLine { get; set; } = "OverdrivewithMechAttenOneLine";
+        public static string OverloadOccured { get; set; } = "OverloadOccured";
+        public static string PAID { get; set; } = "PAID";
+        public static string ParameterSet { get; set; } = "ParameterSet";
+        public static string Parity { get; set; } = "Parity";
+        public static string PCL { get; set; } = "PCL";
+        public static global::Keysight.XFramework.Common.ResourceString PCold { get; set; } = "PCold";
+        public static global::Keysight.XFramework.Common.ResourceString Peak { get; set; } = "Peak";
+        public static string PeakBurstPower { get; set; } = "PeakBurstPower";
+        public static global::Keysight.XFramework.Common.ResourceString PeakCde { get; set; } = "PeakCde";
+        public static string PeakEVM { get; set; } = "PeakEVM";
+        public static string PeakMagError1 { get; set; } = "PeakMagError1";
+        public static string PeakPhaseError { get; set; } = "PeakPhaseError";
+        public static string PeakRmsUnusedToneError { get; set; } = "PeakRmsUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString PeakSearchConfig { get; set; } = "PeakSearchConfig";
+        public static global::Keysight.XFramework.Common.ResourceString PeakSearchTitle2 { get; set; } = "PeakSearchTitle2";
+        public static string PeakToAvgPwrRatio { get; set; } = "PeakToAvgPwrRatio";
+        public static string PeDisambiguity { get; set; } = "PeDisambiguity";
+        public static global::Keysight.XFramework.Common.ResourceString PercentOf { get; set; } = "PercentOf";
+        public static string PercentUnit { get; set; } = "PercentUnit";
+        public static string PeriodicSync { get; set; } = "PeriodicSync";
+        public static global::Keysight.XFramework.Common.ResourceString Phase { get; set; } = "Phase";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseDiscontinuity { get; set; } = "PhaseDiscontinuity";
+        public static string PhaseError { get; set; } = "PhaseError";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOptimization { get; set; } = "PhaseNoiseOptimization";
+        public static global::Keysight.XFramework.Common.ResourceString PhNoiseOpt_Balanced { get; set; } = "PhNoiseOpt_Balanced";
+        public static string PhNoiseOpt_BestSpurs { get; set; } = "PhNoiseOpt_BestSpurs";
+        public static global::Keysight.XFramework.Common.ResourceString PHot { get; set; } = "PHot";
+        public static global::Keysight.XFramework.Common.ResourceString PichCodeNumber { get; set; } = "PichCodeNumber";
+        public static global::Keysight.XFramework.Common.ResourceString Pilot { get; set; } = "Pilot";
+        public static string PilotEVM { get; set; } = "PilotEVM";
+        public static global::Keysight.XFramework.Common.ResourceString Points { get; set; } = "Points";
+        public static global::Keysight.XFramework.Common.ResourceString Port { get; set; } = "Port";
+        public static global::Keysight.XFramework.Common.ResourceString Position { get; set; } = "Position";
+        public static string Power { get; set; } = "Power";
+        public static global::Keysight.XFramework.Common.ResourceString Power_Freq { get; set; } = "Power_Freq";
+        public static global::Keysight.XFramework.Common.ResourceString Power_Mod { get; set; } = "Power_Mod";
+        public static string PowerAndPhase { get; set; } = "PowerAndPhase";
+        public static global::Keysight.XFramework.Common.ResourceString PowerBoostNormalize { get; set; } = "PowerBoostNormalize";
+        public static global::Keysight.XFramework.Common.ResourceString PowerMeter { get; set; } = "PowerMeter";
+        public static global::Keysight.XFramework.Common.ResourceString PowerMeterConfigSingleLine { get; set; } = "PowerMeterConfigSingleLine";
+        public static string PowerRMS { get; set; } = "PowerRMS";
+        public static global::Keysight.XFramework.Common.ResourceString PowerVsTime { get; set; } = "PowerVsTime";
+        public static global::Keysight.XFramework.Common.ResourceString PrachPower { get; set; } = "PrachPower";
+        public static global::Keysight.XFramework.Common.ResourceString PrachPwr { get; set; } = "PrachPwr";
+        public static string PreambleFreqError { get; set; } = "PreambleFreqError";
+        public static string PreamblePower { get; set; } = "PreamblePower";
+        public static global::Keysight.XFramework.Common.ResourceString PreDefinedControlChannel { get; set; } = "PreDefinedControlChannel";
+        public static string PrefecPaddingFactor { get; set; } = "PrefecPaddingFactor";
+        public static global::Keysight.XFramework.Common.ResourceString PreselCenter { get; set; } = "PreselCenter";
+        public static global::Keysight.XFramework.Common.ResourceString Press { get; set; } = "Press";
+        public static global::Keysight.XFramework.Common.ResourceString Properties { get; set; } = "Properties";
+        public static global::Keysight.XFramework.Common.ResourceString PulseNlfmManualCoefsDisabledMessageOrder { get; set; } = "PulseNlfmManualCoefsDisabledMessageOrder";
+        public static global::Keysight.XFramework.Common.ResourceString PulseNlfmManualCoefsDisabledMessageRef { get; set; } = "PulseNlfmManualCoefsDisabledMessageRef";
+        public static global::Keysight.XFramework.Common.ResourceString PulseNlfmNormalizationTimeDisabledMessage { get; set; } = "PulseNlfmNormalizationTimeDisabledMessage";
+        public static global::Keysight.XFramework.Common.ResourceString PulseRasterNoDataAdvisoryMessage { get; set; } = "PulseRasterNoDataAdvisoryMessage";
+        public static global::Keysight.XFramework.Common.ResourceString PulseRasterSelectionAdvisoryMessage { get; set; } = "PulseRasterSelectionAdvisoryMessage";
+        public static global::Keysight.XFramework.Common.ResourceString PulseTableColumnVisibility { get; set; } = "PulseTableColumnVisibility";
+        public static global::Keysight.XFramework.Common.ResourceString PulseTableColumnVisibilityOneLine { get; set; } = "PulseTableColumnVisibilityOneLine";
+        public static global::Keysight.XFramework.Common.ResourceString PvtTrace { get; set; } = "PvtTrace";
+        public static global::Keysight.XFramework.Common.ResourceString PvtView { get; set; } = "PvtView";
+        public static global::Keysight.XFramework.Common.ResourceString PwrAvg { get; set; } = "PwrAvg";
+        public static global::Keysight.XFramework.Common.ResourceString PxiLineFormat { get; set; } = "PxiLineFormat";
+        public static global::Keysight.XFramework.Common.ResourceString Q { get; set; } = "Q";
+        public static global::Keysight.XFramework.Common.ResourceString QProbe { get; set; } = "QProbe";
+        public static global::Keysight.XFramework.Common.ResourceString QRange { get; set; } = "QRange";
+        public static global::Keysight.XFramework.Common.ResourceString QSetup { get; set; } = "QSetup";
+        public static string QuadratureSkew { get; set; } = "QuadratureSkew";
+        public static global::Keysight.XFramework.Common.ResourceString RadioFormatInfo { get; set; } = "RadioFormatInfo";
+        public static global::Keysight.XFramework.Common.ResourceString RadioStandardPresetsMessage { get; set; } = "RadioStandardPresetsMessage";
+        public static global::Keysight.XFramework.Common.ResourceString RadioStd { get; set; } = "RadioStd";
+        public static string RampDown { get; set; } = "RampDown";
+        public static string RampUp { get; set; } = "RampUp";
+        public static global::Keysight.XFramework.Common.ResourceString Range { get; set; } = "Range";
+        public static global::Keysight.XFramework.Common.ResourceString RangeFormat { get; set; } = "RangeFormat";
+        public static global::Keysight.XFramework.Common.ResourceString RangeSettings { get; set; } = "RangeSettings";
+        public static global::Keysight.XFramework.Common.ResourceString Raster { get; set; } = "Raster";
+        public static string Rate { get; set; } = "Rate";
+        public static global::Keysight.XFramework.Common.ResourceString RawDemodWaveform { get; set; } = "RawDemodWaveform";
+        public static string RawMainTime { get; set; } = "RawMainTime";
+        public static global::Keysight.XFramework.Common.ResourceString RbwVbwReadBack { get; set; } = "RbwVbwReadBack";
+        public static global::Keysight.XFramework.Common.ResourceString Rds { get; set; } = "Rds";
+        public static global::Keysight.XFramework.Common.ResourceString Rds_Stereo { get; set; } = "Rds_Stereo";
+        public static global::Keysight.XFramework.Common.ResourceString RdsRbds { get; set; } = "RdsRbds";
+        public static global::Keysight.XFramework.Common.ResourceString RecallFrom { get; set; } = "RecallFrom";
+        public static string RecordingDisplayNotUpdating { get; set; } = "RecordingDisplayNotUpdating";
+        public static global::Keysight.XFramework.Common.ResourceString Ref { get; set; } = "Ref";
+        public static string RefCarPSD { get; set; } = "RefCarPSD";
+        public static string RefCarPwr { get; set; } = "RefCarPwr";
+        public static global::Keysight.XFramework.Common.ResourceString RefCarr { get; set; } = "RefCarr";
+        public static string RefCarrier { get; set; } = "RefCarrier";
+        public static string Reference { get; set; } = "Reference";
+        public static global::Keysight.XFramework.Common.ResourceString ReferenceCarrierPower { get; set; } = "ReferenceCarrierPower";
+        public static global::Keysight.XFramework.Common.ResourceString ReferenceFilter { get; set; } = "ReferenceFilter";
+        public static string ReferenceMarker { get; set; } = "ReferenceMarker";
+        public static global::Keysight.XFramework.Common.ResourceString ReferencePower { get; set; } = "ReferencePower";
+        public static string RefLevel { get; set; } = "RefLevel";
+        public static global::Keysight.XFramework.Common.ResourceString RefSym { get; set; } = "RefSym";
+        public static global::Keysight.XFramework.Common.ResourceString Register { get; set; } = "Register";
+        public static global::Keysight.XFramework.Common.ResourceString Rel { get; set; } = "Rel";
+        public static global::Keysight.XFramework.Common.ResourceString RelativeLimit { get; set; } = "RelativeLimit";
+        public static global::Keysight.XFramework.Common.ResourceString Remaining { get; set; } = "Remaining";
+        public static string RemeasureAll { get; set; } = "RemeasureAll";
+        public static global::Keysight.XFramework.Common.ResourceString ReportEVMInDB { get; set; } = "ReportEVMInDB";
+        public static global::Keysight.XFramework.Common.ResourceString ReportRelativePowerLevels { get; set; } = "ReportRelativePowerLevels";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw { get; set; } = "ResBw";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw1 { get; set; } = "ResBw1";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw2 { get; set; } = "ResBw2";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw3 { get; set; } = "ResBw3";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw4 { get; set; } = "ResBw4";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw5 { get; set; } = "ResBw5";
+        public static global::Keysight.XFramework.Common.ResourceString ResBw6 { get; set; } = "ResBw6";
+        public static string Reserved { get; set; } = "Reserved";
+        public static string ResidualFMAnnot { get; set; } = "ResidualFMAnnot";
+        public static global::Keysight.XFramework.Common.ResourceString Resources { get; set; } = "Resources";
+        public static global::Keysight.XFramework.Common.ResourceString RestoreDefaults1 { get; set; } = "RestoreDefaults1";
+        public static global::Keysight.XFramework.Common.ResourceString Result { get; set; } = "Result";
+        public static global::Keysight.XFramework.Common.ResourceString ResultFormatUERSWeights { get; set; } = "ResultFormatUERSWeights";
+        public static global::Keysight.XFramework.Common.ResourceString ResultMetrics { get; set; } = "ResultMetrics";
+        public static global::Keysight.XFramework.Common.ResourceString ResultTable { get; set; } = "ResultTable";
+        public static global::Keysight.XFramework.Common.ResourceString ResumeScan { get; set; } = "ResumeScan";
+        public static global::Keysight.XFramework.Common.ResourceString RF { get; set; } = "RF";
+        public static global::Keysight.XFramework.Common.ResourceString RFBW { get; set; } = "RFBW";
+        public static string RFBWCenter { get; set; } = "RFBWCenter";
+        public static string RfEnvelope { get; set; } = "RfEnvelope";
+        public static global::Keysight.XFramework.Common.ResourceString RFIO { get; set; } = "RFIO";
+        public static global::Keysight.XFramework.Common.ResourceString RFPower { get; set; } = "RFPower";
+        public static global::Keysight.XFramework.Common.ResourceString RfSpectrum { get; set; } = "RfSpectrum";
+        public static global::Keysight.XFramework.Common.ResourceString Rho { get; set; } = "Rho";
+        public static global::Keysight.XFramework.Common.ResourceString RhoCaptureDiagramMessage { get; set; } = "RhoCaptureDiagramMessage";
+        public static global::Keysight.XFramework.Common.ResourceString Right { get; set; } = "Right";
+        public static string RightAfSpectrumOneLine { get; set; } = "RightAfSpectrumOneLine";
+        public static string RightMetrics { get; set; } = "RightMetrics";
+        public static string RightWaveform { get; set; } = "RightWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString RlbcSettings { get; set; } = "RlbcSettings";
+        public static string RMSEVM { get; set; } = "RMSEVM";
+        public static string RMSMagError { get; set; } = "RMSMagError";
+        public static string RMSPhaseError { get; set; } = "RMSPhaseError";
+        public static global::Keysight.XFramework.Common.ResourceString RmsUpperCase { get; set; } = "RmsUpperCase";
+        public static global::Keysight.XFramework.Common.ResourceString RrcFilter { get; set; } = "RrcFilter";
+        public static global::Keysight.XFramework.Common.ResourceString Ru { get; set; } = "Ru";
+        public static global::Keysight.XFramework.Common.ResourceString Ru242 { get; set; } = "Ru242";
+        public static global::Keysight.XFramework.Common.ResourceString RuAllocation { get; set; } = "RuAllocation";
+        public static global::Keysight.XFramework.Common.ResourceString RuSize { get; set; } = "RuSize";
+        public static global::Keysight.XFramework.Common.ResourceString SamplePoints { get; set; } = "SamplePoints";
+        public static global::Keysight.XFramework.Common.ResourceString SaveAs { get; set; } = "SaveAs";
+        public static global::Keysight.XFramework.Common.ResourceString SaveAs_Slider { get; set; } = "SaveAs_Slider";
+        public static global::Keysight.XFramework.Common.ResourceString SBLeft { get; set; } = "SBLeft";
+        public static global::Keysight.XFramework.Common.ResourceString SBRight { get; set; } = "SBRight";
+        public static string ScalePerDiv { get; set; } = "ScalePerDiv";
+        public static string Scan { get; set; } = "Scan";
+        public static global::Keysight.XFramework.Common.ResourceString ScanningForUsbDrives { get; set; } = "ScanningForUsbDrives";
+        public static string ScanSearch { get; set; } = "ScanSearch";
+        public static string ScanSearchMeasure { get; set; } = "ScanSearchMeasure";
+        public static global::Keysight.XFramework.Common.ResourceString ScanTime { get; set; } = "ScanTime";
+        public static global::Keysight.XFramework.Common.ResourceString Scatter { get; set; } = "Scatter";
+        public static global::Keysight.XFramework.Common.ResourceString SCcpchCodeNumber { get; set; } = "SCcpchCodeNumber";
+        public static global::Keysight.XFramework.Common.ResourceString SCcpchSymbolRate { get; set; } = "SCcpchSymbolRate";
+        public static global::Keysight.XFramework.Common.ResourceString ScpilcSettings { get; set; } = "ScpilcSettings";
+        public static global::Keysight.XFramework.Common.ResourceString ScrambleCode { get; set; } = "ScrambleCode";
+        public static global::Keysight.XFramework.Common.ResourceString ScrambleCodeOffsetAnnot { get; set; } = "ScrambleCodeOffsetAnnot";
+        public static global::Keysight.XFramework.Common.ResourceString ScrambleCodePriAnnot { get; set; } = "ScrambleCodePriAnnot";
+        public static string Search { get; set; } = "Search";
+        public static string SearchMeasure { get; set; } = "SearchMeasure";
+        public static string Section1MaxPointToUpperLimit { get; set; } = "Section1MaxPointToUpperLimit";
+        public static string Section1MinPointToLowerLimit { get; set; } = "Section1MinPointToLowerLimit";
+        public static string Section2MaxPointToUpperLimit { get; set; } = "Section2MaxPointToUpperLimit";
+        public static string Section2MinPointToLowerLimit { get; set; } = "Section2MinPointToLowerLimit";
+        public static global::Keysight.XFramework.Common.ResourceString Segment { get; set; } = "Segment";
+        public static global::Keysight.XFramework.Common.ResourceString SegmentShort { get; set; } = "SegmentShort";
+        public static global::Keysight.XFramework.Common.ResourceString Select { get; set; } = "Select";
+        public static global::Keysight.XFramework.Common.ResourceString SelectedDisturbance { get; set; } = "SelectedDisturbance";
+        public static string SelectedMarker { get; set; } = "SelectedMarker";
+        public static string SelectedPowerMeter { get; set; } = "SelectedPowerMeter";
+        public static global::Keysight.XFramework.Common.ResourceString SelectedPulses { get; set; } = "SelectedPulses";
+        public static string SelectedSource { get; set; } = "SelectedSource";
+        public static global::Keysight.XFramework.Common.ResourceString SelectedWindow { get; set; } = "SelectedWindow";
+        public static global::Keysight.XFramework.Common.ResourceString SelectSource { get; set; } = "SelectSource";
+        public static string SeparationOfClickLt200ms { get; set; } = "SeparationOfClickLt200ms";
+        public static global::Keysight.XFramework.Common.ResourceString ServiceDiagnostics { get; set; } = "ServiceDiagnostics";
+        public static global::Keysight.XFramework.Common.ResourceString Set { get; set; } = "Set";
+        public static global::Keysight.XFramework.Common.ResourceString Settings { get; set; } = "Settings";
+        public static global::Keysight.XFramework.Common.ResourceString SettingsTitle { get; set; } = "SettingsTitle";
+        public static global::Keysight.XFramework.Common.ResourceString ShortFormatSigInfo { get; set; } = "ShortFormatSigInfo";
+        public static string ShortGi { get; set; } = "ShortGi";
+        public static global::Keysight.XFramework.Common.ResourceString ShowSource { get; set; } = "ShowSource";
+        public static string Sig { get; set; } = "Sig";
+        public static string SigA { get; set; } = "SigA";
+        public static string SigBCompression { get; set; } = "SigBCompression";
+        public static string SigBDcm { get; set; } = "SigBDcm";
+        public static string SigBMcs { get; set; } = "SigBMcs";
+        public static string SignalInfo { get; set; } = "SignalInfo";
+        public static global::Keysight.XFramework.Common.ResourceString SignalPath { get; set; } = "SignalPath";
+        public static global::Keysight.XFramework.Common.ResourceString SingleOffsetNotAvailWhenFullFrameMod { get; set; } = "SingleOffsetNotAvailWhenFullFrameMod";
+        public static global::Keysight.XFramework.Common.ResourceString Skew { get; set; } = "Skew";
+        public static global::Keysight.XFramework.Common.ResourceString SlotAverage { get; set; } = "SlotAverage";
+        public static global::Keysight.XFramework.Common.ResourceString SlotEvm { get; set; } = "SlotEvm";
+        public static string SlotNumberSign { get; set; } = "SlotNumberSign";
+        public static global::Keysight.XFramework.Common.ResourceString SlotPhase { get; set; } = "SlotPhase";
+        public static global::Keysight.XFramework.Common.ResourceString SlotPhasePwrGraph { get; set; } = "SlotPhasePwrGraph";
+        public static global::Keysight.XFramework.Common.ResourceString SlotPhaseWPhase { get; set; } = "SlotPhaseWPhase";
+        public static global::Keysight.XFramework.Common.ResourceString SlotPhaseWPwr { get; set; } = "SlotPhaseWPwr";
+        public static global::Keysight.XFramework.Common.ResourceString SlotPower { get; set; } = "SlotPower";
+        public static global::Keysight.XFramework.Common.ResourceString SlotPwr { get; set; } = "SlotPwr";
+        public static global::Keysight.XFramework.Common.ResourceString SlotSharp { get; set; } = "SlotSharp";
+        public static global::Keysight.XFramework.Common.ResourceString SlotsUnit { get; set; } = "SlotsUnit";
+        public static global::Keysight.XFramework.Common.ResourceString SlotTitle { get; set; } = "SlotTitle";
+        public static global::Keysight.XFramework.Common.ResourceString SlotWidth { get; set; } = "SlotWidth";
+        public static global::Keysight.XFramework.Common.ResourceString SmallS { get; set; } = "SmallS";
+        public static string Smoothing { get; set; } = "Smoothing";
+        public static string SmoothOriginal { get; set; } = "SmoothOriginal";
+        public static global::Keysight.XFramework.Common.ResourceString SnrMer { get; set; } = "SnrMer";
+        public static global::Keysight.XFramework.Common.ResourceString SourceAmplitudeSetup { get; set; } = "SourceAmplitudeSetup";
+        public static string SourceArbAddWaveform { get; set; } = "SourceArbAddWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString SourceArbBasicControl { get; set; } = "SourceArbBasicControl";
+        public static global::Keysight.XFramework.Common.ResourceString SourceArbHeaderUtilities { get; set; } = "SourceArbHeaderUtilities";
+        public static global::Keysight.XFramework.Common.ResourceString SourceArbInsertWaveform { get; set; } = "SourceArbInsertWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString SourceArbInsertWaveformMessage { get; set; } = "SourceArbInsertWaveformMessage";
+        public static string SourceArbReplaceSelectedWaveform { get; set; } = "SourceArbReplaceSelectedWaveform";
+        public static string SourceArbSelectWaveform { get; set; } = "SourceArbSelectWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString SourceArbWaveformSequences { get; set; } = "SourceArbWaveformSequences";
+        public static global::Keysight.XFramework.Common.ResourceString SourceArbWaveformUtilities { get; set; } = "SourceArbWaveformUtilities";
+        public static string SourceBuildNewSequence { get; set; } = "SourceBuildNewSequence";
+        public static string SourceEditSelectedSequence { get; set; } = "SourceEditSelectedSequence";
+        public static global::Keysight.XFramework.Common.ResourceString SourceFrequencySetup { get; set; } = "SourceFrequencySetup";
+        public static global::Keysight.XFramework.Common.ResourceString SourceInsertWaveformHelp { get; set; } = "SourceInsertWaveformHelp";
+        public static global::Keysight.XFramework.Common.ResourceString SourceModulationSetup { get; set; } = "SourceModulationSetup";
+        public static global::Keysight.XFramework.Common.ResourceString SourceMultiPackLicensed { get; set; } = "SourceMultiPackLicensed";
+        public static global::Keysight.XFramework.Common.ResourceString SourceMultiPackLicenseNotRequired { get; set; } = "SourceMultiPackLicenseNotRequired";
+        public static global::Keysight.XFramework.Common.ResourceString SourcePreset { get; set; } = "SourcePreset";
+        public static global::Keysight.XFramework.Common.ResourceString SourceSelectWaveformHelp { get; set; } = "SourceSelectWaveformHelp";
+        public static global::Keysight.XFramework.Common.ResourceString SourceSetupTableTitle { get; set; } = "SourceSetupTableTitle";
+        public static global::Keysight.XFramework.Common.ResourceString SourceWaveformSelectedMessage { get; set; } = "SourceWaveformSelectedMessage";
+        public static string Span { get; set; } = "Span";
+        public static string SpatialReuse { get; set; } = "SpatialReuse";
+        public static global::Keysight.XFramework.Common.ResourceString SpecStyle { get; set; } = "SpecStyle";
+        public static global::Keysight.XFramework.Common.ResourceString SpectralFlatnessResult { get; set; } = "SpectralFlatnessResult";
+        public static string Spectrum { get; set; } = "Spectrum";
+        public static global::Keysight.XFramework.Common.ResourceString SpectrumTrace { get; set; } = "SpectrumTrace";
+        public static string SpectrumView { get; set; } = "SpectrumView";
+        public static string SSB { get; set; } = "SSB";
+        public static string SSBAvg { get; set; } = "SSBAvg";
+        public static global::Keysight.XFramework.Common.ResourceString Standard { get; set; } = "Standard";
+        public static global::Keysight.XFramework.Common.ResourceString Start { get; set; } = "Start";
+        public static global::Keysight.XFramework.Common.ResourceString StartLevel { get; set; } = "StartLevel";
+        public static global::Keysight.XFramework.Common.ResourceString StationId { get; set; } = "StationId";
+        public static string Stbc { get; set; } = "Stbc";
+        public static global::Keysight.XFramework.Common.ResourceString Stepped { get; set; } = "Stepped";
+        public static string StereoAfSpectrumOneLine { get; set; } = "StereoAfSpectrumOneLine";
+        public static string StereoMetrics { get; set; } = "StereoMetrics";
+        public static string StereoWaveform { get; set; } = "StereoWaveform";
+        public static global::Keysight.XFramework.Common.ResourceString Stop { get; set; } = "Stop";
+        public static global::Keysight.XFramework.Common.ResourceString StopLevel { get; set; } = "StopLevel";
+        public static global::Keysight.XFramework.Common.ResourceString StopScan { get; set; } = "StopScan";
+        public static string Stream { get; set; } = "Stream";
+        public static string StreamMarkBit1 { get; set; } = "StreamMarkBit1";
+        public static string StreamMarkBit2 { get; set; } = "StreamMarkBit2";
+        public static string SubBlock1BW { get; set; } = "SubBlock1BW";
+        public static string SubBlock2BW { get; set; } = "SubBlock2BW";
+        public static string SubBlockGap { get; set; } = "SubBlockGap";
+        public static global::Keysight.XFramework.Common.ResourceString SubCarrierRange { get; set; } = "SubCarrierRange";
+        public static global::Keysight.XFramework.Common.ResourceString SubCarrierRangeTwoLine { get; set; } = "SubCarrierRangeTwoLine";
+        public static global::Keysight.XFramework.Common.ResourceString Subframe { get; set; } = "Subframe";
+        public static global::Keysight.XFramework.Common.ResourceString SuExtendedRangeSuSigAFields { get; set; } = "SuExtendedRangeSuSigAFields";
+        public static global::Keysight.XFramework.Common.ResourceString Sweep { get; set; } = "Sweep";
+        public static string SweepCapable { get; set; } = "SweepCapable";
+        public static global::Keysight.XFramework.Common.ResourceString SweepConfig { get; set; } = "SweepConfig";
+        public static global::Keysight.XFramework.Common.ResourceString SweepNumber { get; set; } = "SweepNumber";
+        public static global::Keysight.XFramework.Common.ResourceString SweptMetrics { get; set; } = "SweptMetrics";
+        public static global::Keysight.XFramework.Common.ResourceString SweptNotAvailWhenModAndSwOrFullFrameMod { get; set; } = "SweptNotAvailWhenModAndSwOrFullFrameMod";
+        public static string Switching { get; set; } = "Switching";
+        public static global::Keysight.XFramework.Common.ResourceString Symbol { get; set; } = "Symbol";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolAnalysis { get; set; } = "SymbolAnalysis";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolBoundary { get; set; } = "SymbolBoundary";
+        public static string SymbolClockError { get; set; } = "SymbolClockError";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolDespread { get; set; } = "SymbolDespread";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolEvmCompensation { get; set; } = "SymbolEvmCompensation";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolPower { get; set; } = "SymbolPower";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolRate { get; set; } = "SymbolRate";
+        public static string SymbolsUnitFull { get; set; } = "SymbolsUnitFull";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolUnit { get; set; } = "SymbolUnit";
+        public static global::Keysight.XFramework.Common.ResourceString SymIntvl { get; set; } = "SymIntvl";
+        public static global::Keysight.XFramework.Common.ResourceString SymRate { get; set; } = "SymRate";
+        public static global::Keysight.XFramework.Common.ResourceString Sync { get; set; } = "Sync";
+        public static global::Keysight.XFramework.Common.ResourceString SyncSlot { get; set; } = "SyncSlot";
+        public static global::Keysight.XFramework.Common.ResourceString SysDownconvIF { get; set; } = "SysDownconvIF";
+        public static global::Keysight.XFramework.Common.ResourceString SysDownconvLO { get; set; } = "SysDownconvLO";
+        public static string Tail { get; set; } = "Tail";
+        public static string TCold { get; set; } = "TCold";
+        public static global::Keysight.XFramework.Common.ResourceString tDPCH { get; set; } = "tDPCH";
+        public static global::Keysight.XFramework.Common.ResourceString TEffective { get; set; } = "TEffective";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel { get; set; } = "TestModel";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel1 { get; set; } = "TestModel1";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel2 { get; set; } = "TestModel2";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel3 { get; set; } = "TestModel3";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel4 { get; set; } = "TestModel4";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel5 { get; set; } = "TestModel5";
+        public static global::Keysight.XFramework.Common.ResourceString TestModel6 { get; set; } = "TestModel6";
+        public static global::Keysight.XFramework.Common.ResourceString ThreeDashValueString { get; set; } = "ThreeDashValueString";
+        public static string ThreeDB { get; set; } = "ThreeDB";
+        public static global::Keysight.XFramework.Common.ResourceString Threshold { get; set; } = "Threshold";
+        public static global::Keysight.XFramework.Common.ResourceString THsDpcch { get; set; } = "THsDpcch";
+        public static global::Keysight.XFramework.Common.ResourceString Time { get; set; } = "Time";
+        public static string TimeDomain { get; set; } = "TimeDomain";
+        public static global::Keysight.XFramework.Common.ResourceString TimeLine { get; set; } = "TimeLine";
+        public static string TimeOffset { get; set; } = "TimeOffset";
+        public static string TimeRemaining { get; set; } = "TimeRemaining";
+        public static global::Keysight.XFramework.Common.ResourceString TimeScaleFactor { get; set; } = "TimeScaleFactor";
+        public static global::Keysight.XFramework.Common.ResourceString TimingEstimation { get; set; } = "TimingEstimation";
+        public static global::Keysight.XFramework.Common.ResourceString TitleCableI { get; set; } = "TitleCableI";
+        public static global::Keysight.XFramework.Common.ResourceString TitleCableIBar { get; set; } = "TitleCableIBar";
+        public static global::Keysight.XFramework.Common.ResourceString TitleCableQ { get; set; } = "TitleCableQ";
+        public static global::Keysight.XFramework.Common.ResourceString TitleCableQBar { get; set; } = "TitleCableQBar";
+        public static global::Keysight.XFramework.Common.ResourceString TitleIsolationCal { get; set; } = "TitleIsolationCal";
+        public static global::Keysight.XFramework.Common.ResourceString TitleProbeI { get; set; } = "TitleProbeI";
+        public static global::Keysight.XFramework.Common.ResourceString TitleProbeIBar { get; set; } = "TitleProbeIBar";
+        public static global::Keysight.XFramework.Common.ResourceString TitleProbeQ { get; set; } = "TitleProbeQ";
+        public static global::Keysight.XFramework.Common.ResourceString TitleProbeQBar { get; set; } = "TitleProbeQBar";
+        public static global::Keysight.XFramework.Common.ResourceString Tolerance { get; set; } = "Tolerance";
+        public static global::Keysight.XFramework.Common.ResourceString TotalAttenAbove50 { get; set; } = "TotalAttenAbove50";
+        public static global::Keysight.XFramework.Common.ResourceString TotalAttenTo50 { get; set; } = "TotalAttenTo50";
         public static object TotalCarPwr { get; set; }
-        public static string TotalChannelPower { get; set; }
-        public static string TotalPowerSpectralDensity { get; set; }
+        public static string TotalChannelPower { get; set; } = "TotalChannelPower";
+        public static string TotalPowerSpectralDensity { get; set; } = "TotalPowerSpectralDensity";
         public static object TotalPSD { get; set; }
-        public static string TotalTime { get; set; }
-        public static string TouchMarker { get; set; }
-        public static dynamic Trace { get; set; }
-        public static dynamic TraceControl { get; set; }
-        public static string TraceFormat { get; set; }
-        public static dynamic TraceSettingsTable { get; set; }
-        public static dynamic TraceSmoothing { get; set; }
-        public static dynamic TrackingPeak { get; set; }
-        public static string TrainingSeqHighlightedLabel { get; set; }
-        public static dynamic TransducerUnitShort { get; set; }
-        public static string TrendLines { get; set; }
-        public static string Trigger { get; set; }
-        public static dynamic TriggerbasedSigAFields { get; set; }
-        public static dynamic TriggerDelay { get; set; }
-        public static dynamic TunedRFLevel { get; set; }
-        public static string TvhtSigA { get; set; }
-        public static string TvhtSigB { get; set; }
-        public static dynamic TxBeamforming { get; set; }
-        public static string Txbf { get; set; }
-        public static dynamic TxDiversityIqAxisRot { get; set; }
-        public static string Txop { get; set; }
-        public static string TxopDuration { get; set; }
-        public static dynamic TxpMaxHoldMessage { get; set; }
-        public static dynamic TxpMinHoldMessage { get; set; }
-        public static string UlDl { get; set; }
-        public static string UlUserPuschAutoSyncArray { get; set; }
-        public static dynamic UnavailableUnlessEattenEnableMessage { get; set; }
-        public static dynamic UnavailableWhenRFInputPortIsRFInput2 { get; set; }
-        public static string Uncal { get; set; }
-        public static string UncalShort { get; set; }
-        public static string UncertResults { get; set; }
-        public static string UnusedToneError { get; set; }
-        public static dynamic Upper { get; set; }
-        public static dynamic UpperAdjacent { get; set; }
-        public static string UpperLimit { get; set; }
-        public static dynamic Uppermost { get; set; }
-        public static dynamic UsbPreampIntPreampAnnot { get; set; }
-        public static dynamic UsbPreampOnlyAnnot { get; set; }
-        public static dynamic User { get; set; }
-        public static string UserCal { get; set; }
-        public static string UserInformationSummary { get; set; }
-        public static string Value { get; set; }
-        public static dynamic VBWRBWRatioTitle { get; set; }
-        public static string VhtSigA { get; set; }
-        public static string VhtSigB { get; set; }
-        public static string Voltage { get; set; }
-        public static dynamic VoltAvg { get; set; }
-        public static string Waterfall { get; set; }
-        public static string WaterfallPvt { get; set; }
-        public static string WaterfallRTPVT { get; set; }
-        public static string WaterfallRTTrace { get; set; }
-        public static dynamic WBDigitalBus { get; set; }
-        public static dynamic Wcdma { get; set; }
-        public static dynamic WeightDisplayMode { get; set; }
-        public static dynamic Width { get; set; }
-        public static dynamic WindowFormat { get; set; }
-        public static dynamic WorstFrequency { get; set; }
-        public static dynamic XScale { get; set; }
-        public static dynamic Yes { get; set; }
-        public static dynamic YFactor { get; set; }
-        public static dynamic YScale { get; set; }
-        public static dynamic ZoneSpectrum { get; set; }
-        public static dynamic ZoomCenter { get; set; }
-        public static dynamic ZoomedTrace { get; set; }
-        public static dynamic ZoomSpan { get; set; }
-        public static dynamic ZoomStart { get; set; }
-        public static dynamic ZoomStop { get; set; }
-        public static string ZoomSweep { get; set; }
+        public static string TotalTime { get; set; } = "TotalTime";
+        public static string TouchMarker { get; set; } = "TouchMarker";
+        public static global::Keysight.XFramework.Common.ResourceString Trace { get; set; } = "Trace";
+        public static global::Keysight.XFramework.Common.ResourceString TraceControl { get; set; } = "TraceControl";
+        public static string TraceFormat { get; set; } = "TraceFormat";
+        public static global::Keysight.XFramework.Common.ResourceString TraceSettingsTable { get; set; } = "TraceSettingsTable";
+        public static global::Keysight.XFramework.Common.ResourceString TraceSmoothing { get; set; } = "TraceSmoothing";
+        public static global::Keysight.XFramework.Common.ResourceString TrackingPeak { get; set; } = "TrackingPeak";
+        public static string TrainingSeqHighlightedLabel { get; set; } = "TrainingSeqHighlightedLabel";
+        public static global::Keysight.XFramework.Common.ResourceString TransducerUnitShort { get; set; } = "TransducerUnitShort";
+        public static string TrendLines { get; set; } = "TrendLines";
+        public static string Trigger { get; set; } = "Trigger";
+        public static global::Keysight.XFramework.Common.ResourceString TriggerbasedSigAFields { get; set; } = "TriggerbasedSigAFields";
+        public static global::Keysight.XFramework.Common.ResourceString TriggerDelay { get; set; } = "TriggerDelay";
+        public static global::Keysight.XFramework.Common.ResourceString TunedRFLevel { get; set; } = "TunedRFLevel";
+        public static string TvhtSigA { get; set; } = "TvhtSigA";
+        public static string TvhtSigB { get; set; } = "TvhtSigB";
+        public static global::Keysight.XFramework.Common.ResourceString TxBeamforming { get; set; } = "TxBeamforming";
+        public static string Txbf { get; set; } = "Txbf";
+        public static global::Keysight.XFramework.Common.ResourceString TxDiversityIqAxisRot { get; set; } = "TxDiversityIqAxisRot";
+        public static string Txop { get; set; } = "Txop";
+        public static string TxopDuration { get; set; } = "TxopDuration";
+        public static global::Keysight.XFramework.Common.ResourceString TxpMaxHoldMessage { get; set; } = "TxpMaxHoldMessage";
+        public static global::Keysight.XFramework.Common.ResourceString TxpMinHoldMessage { get; set; } = "TxpMinHoldMessage";
+        public static string UlDl { get; set; } = "UlDl";
+        public static string UlUserPuschAutoSyncArray { get; set; } = "UlUserPuschAutoSyncArray";
+        public static global::Keysight.XFramework.Common.ResourceString UnavailableUnlessEattenEnableMessage { get; set; } = "UnavailableUnlessEattenEnableMessage";
+        public static global::Keysight.XFramework.Common.ResourceString UnavailableWhenRFInputPortIsRFInput2 { get; set; } = "UnavailableWhenRFInputPortIsRFInput2";
+        public static string Uncal { get; set; } = "Uncal";
+        public static string UncalShort { get; set; } = "UncalShort";
+        public static string UncertResults { get; set; } = "UncertResults";
+        public static string UnusedToneError { get; set; } = "UnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString Upper { get; set; } = "Upper";
+        public static global::Keysight.XFramework.Common.ResourceString UpperAdjacent { get; set; } = "UpperAdjacent";
+        public static string UpperLimit { get; set; } = "UpperLimit";
+        public static global::Keysight.XFramework.Common.ResourceString Uppermost { get; set; } = "Uppermost";
+        public static global::Keysight.XFramework.Common.ResourceString UsbPreampIntPreampAnnot { get; set; } = "UsbPreampIntPreampAnnot";
+        public static global::Keysight.XFramework.Common.ResourceString UsbPreampOnlyAnnot { get; set; } = "UsbPreampOnlyAnnot";
+        public static global::Keysight.XFramework.Common.ResourceString User { get; set; } = "User";
+        public static string UserCal { get; set; } = "UserCal";
+        public static string UserInformationSummary { get; set; } = "UserInformationSummary";
+        public static string Value { get; set; } = "Value";
+        public static global::Keysight.XFramework.Common.ResourceString VBWRBWRatioTitle { get; set; } = "VBWRBWRatioTitle";
+        public static string VhtSigA { get; set; } = "VhtSigA";
+        public static string VhtSigB { get; set; } = "VhtSigB";
+        public static string Voltage { get; set; } = "Voltage";
+        public static global::Keysight.XFramework.Common.ResourceString VoltAvg { get; set; } = "VoltAvg";
+        public static string Waterfall { get; set; } = "Waterfall";
+        public static string WaterfallPvt { get; set; } = "WaterfallPvt";
+        public static string WaterfallRTPVT { get; set; } = "WaterfallRTPVT";
+        public static string WaterfallRTTrace { get; set; } = "WaterfallRTTrace";
+        public static global::Keysight.XFramework.Common.ResourceString WBDigitalBus { get; set; } = "WBDigitalBus";
+        public static global::Keysight.XFramework.Common.ResourceString Wcdma { get; set; } = "Wcdma";
+        public static global::Keysight.XFramework.Common.ResourceString WeightDisplayMode { get; set; } = "WeightDisplayMode";
+        public static global::Keysight.XFramework.Common.ResourceString Width { get; set; } = "Width";
+        public static global::Keysight.XFramework.Common.ResourceString WindowFormat { get; set; } = "WindowFormat";
+        public static global::Keysight.XFramework.Common.ResourceString WorstFrequency { get; set; } = "WorstFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString XScale { get; set; } = "XScale";
+        public static global::Keysight.XFramework.Common.ResourceString Yes { get; set; } = "Yes";
+        public static global::Keysight.XFramework.Common.ResourceString YFactor { get; set; } = "YFactor";
+        public static global::Keysight.XFramework.Common.ResourceString YScale { get; set; } = "YScale";
+        public static global::Keysight.XFramework.Common.ResourceString ZoneSpectrum { get; set; } = "ZoneSpectrum";
+        public static global::Keysight.XFramework.Common.ResourceString ZoomCenter { get; set; } = "ZoomCenter";
+        public static global::Keysight.XFramework.Common.ResourceString ZoomedTrace { get; set; } = "ZoomedTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ZoomSpan { get; set; } = "ZoomSpan";
+        public static global::Keysight.XFramework.Common.ResourceString ZoomStart { get; set; } = "ZoomStart";
+        public static global::Keysight.XFramework.Common.ResourceString ZoomStop { get; set; } = "ZoomStop";
+        public static string ZoomSweep { get; set; } = "ZoomSweep";
         public SoftpanelResources() { }
         public partial class Methods
         {
-            public static global::System.Func<string> ActiveChannels { get; set; }
-            public static global::System.Func<string> AverageActiveCh { get; set; }
-            public static global::System.Func<string> AverageInactiveCh { get; set; }
-            public static global::System.Func<string> AvgCh { get; set; }
-            public static global::System.Func<string> Comment { get; set; }
-            public static global::System.Func<string> ControlPartBeta { get; set; }
-            public static global::System.Func<string> ControlPartPower { get; set; }
-            public static global::System.Func<string> DataPartBeta { get; set; }
-            public static global::System.Func<string> Description { get; set; }
-            public static global::System.Func<string> DpcchBeta { get; set; }
-            public static global::System.Func<string> DpcchPower { get; set; }
-            public static global::System.Func<string> DvbT { get; set; }
-            public static global::System.Func<string> HsDpcchBeta { get; set; }
-            public static global::System.Func<string> IAvgActiveCh { get; set; }
-            public static global::System.Func<string> IAvgCh { get; set; }
-            public static global::System.Func<string> IMaxCh { get; set; }
-            public static global::System.Func<string> IMaxInactiveCh { get; set; }
-            public static global::System.Func<string> MaxActiveCh { get; set; }
-            public static global::System.Func<string> MaxCh { get; set; }
-            public static global::System.Func<string> MaxInactiveCh { get; set; }
-            public static global::System.Func<string> MinimumPeak { get; set; }
-            public static global::System.Func<string> NextPeak { get; set; }
-            public static global::System.Func<string> NextPeakLeft { get; set; }
-            public static global::System.Func<string> NextPeakRight { get; set; }
-            public static global::System.Func<string> NumberOfActiveCh { get; set; }
-            public static global::System.Func<string> PeakSearch { get; set; }
-            public static global::System.Func<string> Psch { get; set; }
-            public static global::System.Func<string> QAvgActiveCh { get; set; }
-            public static global::System.Func<string> QAvgCh { get; set; }
-            public static global::System.Func<string> QMaxCh { get; set; }
-            public static global::System.Func<string> QMaxInactiveCh { get; set; }
-            public static global::System.Func<string> Ssch { get; set; }
-            public static global::System.Func<string> ThreeGppLTE { get; set; }
-            public static global::System.Func<string> ThreeGppWCDMA { get; set; }
-            public static global::System.Func<string> TotalActiveCh { get; set; }
-            public static global::System.Func<string> TotalPower { get; set; }
-            public static global::System.Func<string> V5G { get; set; }
-            public static global::System.Func<string> WLAN { get; set; }
-            public static global::System.Func<string> Wlan_802_11_B160M { get; set; }
-            public static global::System.Func<string> Wlan_802_11_B20M { get; set; }
-            public static global::System.Func<string> Wlan_802_11_B40M { get; set; }
-            public static global::System.Func<string> Wlan_802_11_B80M { get; set; }
-            public static dynamic ActiveCarriers() => default;
-            public static dynamic AddFromConnectionExpertList2Lines() => default;
-            public static dynamic AddGpibSource() => default;
-            public static dynamic AddInstalledUsbExtLO() => default;
-            public static dynamic AddLanSource() => default;
-            public static dynamic AdjustRangeForMinClip() => default;
-            public static dynamic AdvancedLimitSetupTitle() => default;
-            public static dynamic AdvancedSettingsTitle() => default;
-            public static dynamic AdvancedSynchronizationTitle() => default;
-            public static dynamic AllocationBreakPointCarrier() => default;
-            public static dynamic AMChannelBW() => default;
-            public static dynamic AmplDroop() => default;
-            public static dynamic AmplitudeDroop() => default;
-            public static dynamic AmPmOffs() => default;
-            public static dynamic AmPmOffset() => default;
-            public static dynamic AmPmOffsetSec() => default;
-            public static dynamic AmPmOffsetSymb() => default;
-            public static dynamic AnnotBar_PNO() => default;
-            public static dynamic AnnotBar_PNOHash() => default;
-            public static string AudioRange0() => default;
-            public static string AudioRange1() => default;
-            public static string AudioRange2() => default;
-            public static string AudioRange3() => default;
-            public static string AudioRange4() => default;
-            public static string AutoNsNormalAnnot() => default;
-            public static string AutoSnsAnnot() => default;
-            public static dynamic AverageModeLong() => default;
-            public static dynamic AverageNumberComplete() => default;
-            public static dynamic AverageSetup() => default;
-            public static dynamic BlockDiagram() => default;
-            public static dynamic BTSClass() => default;
-            public static dynamic BtsType() => default;
-            public static dynamic BurstWidthAutoDetection() => default;
-            public static dynamic BurstWidthAutoDetectionMessage() => default;
-            public static dynamic BurstWidthAutoDetectionShort() => default;
-            public static dynamic BurstWidthMessage() => default;
-            public static dynamic CarrierBPF() => default;
-            public static dynamic CarrierCenterToCenter() => default;
-            public static dynamic CC() => default;
-            public static dynamic ChannelPower() => default;
-            public static dynamic ChannelType() => default;
-            public static dynamic Compat() => default;
-            public static dynamic CompositeAmpCor() => default;
-            public static dynamic ControlChannelsInclude() => default;
-            public static dynamic CoupleTo() => default;
-            public static dynamic CurrentPosition() => default;
-            public static dynamic DataRegFormat() => default;
-            public static dynamic DBcPerHz() => default;
-            public static dynamic Default() => default;
-            public static dynamic DeleteHighlightedExtLO2Lines() => default;
-            public static dynamic DeltaAdjacentPwr() => default;
-            public static dynamic DeltaToLimitLine() => default;
-            public static dynamic DigitalIFBwBw() => default;
-            public static dynamic DisplayInSelectedWindow() => default;
-            public static dynamic DistLevelEMeas() => default;
-            public static dynamic DistLevelVsLimit() => default;
-            public static dynamic DynamicRbw() => default;
-            public static dynamic EditCorrTitle() => default;
-            public static dynamic EditLimitTitle() => default;
-            public static dynamic EDpcchBeta() => default;
-            public static dynamic ENV216() => default;
-            public static dynamic ErrorTrace() => default;
-            public static dynamic ESH2Z5() => default;
-            public static dynamic ESU1() => default;
-            public static dynamic EutraParameters() => default;
-            public static string ExceededLimit() => default;
-            public static dynamic ExtLOAddressHeader() => default;
-            public static dynamic ExtLOManufacturerHeader() => default;
-            public static dynamic ExtLOModelHeader() => default;
-            public static dynamic ExtLOSNHeader() => default;
-            public static dynamic FilterAlphaNotAvailWhenMethodIsIbw() => default;
-            public static dynamic FilterFftSummaryTable() => default;
-            public static dynamic FilterFftSummaryTableTitle() => default;
-            public static dynamic FMChannelBW() => default;
-            public static dynamic FMDemodDeemphasis1() => default;
-            public static dynamic FreqChanTitle() => default;
-            public static dynamic FreqErr() => default;
-            public static dynamic FreqIncr() => default;
-            public static dynamic FreqSeparation() => default;
-            public static string FrequencyDelta() => default;
-            public static string FrequencyInitial() => default;
-            public static dynamic FrequencyTimeEstimationTitle() => default;
-            public static dynamic FSE() => default;
-            public static dynamic FSP() => default;
-            public static dynamic FSU() => default;
-            public static dynamic GateEventsLimit() => default;
-            public static dynamic GateSource() => default;
-            public static dynamic GateTimeLimit() => default;
-            public static dynamic HitTheAutoSettingsKeyToAutomaticallyDetermineTheMultiCarrBTSClass() => default;
-            public static dynamic Hz() => default;
-            public static dynamic I() => default;
-            public static dynamic InBandParameters() => default;
-            public static dynamic InnerOffsetLimitsTitle() => default;
-            public static dynamic IpAddress() => default;
-            public static dynamic IqOrigOffs() => default;
-            public static dynamic kHz() => default;
-            public static dynamic LeftToRight() => default;
-            public static dynamic LISNControl() => default;
-            public static dynamic LL() => default;
-            public static dynamic LoadCorrectionFromSingleLine() => default;
-            public static string Lower3rd() => default;
-            public static dynamic MagErr() => default;
-            public static dynamic ManPDSCH() => default;
-            public static dynamic MaxHold() => default;
-            public static string MaxPower() => default;
-            public static dynamic MBSFNSubFrame() => default;
-            public static dynamic MCBTSClass() => default;
-            public static dynamic MeasBw() => default;
-            public static string Measured2() => default;
-            public static dynamic MeasurementTrace() => default;
-            public static dynamic Meter() => default;
-            public static dynamic MHz() => default;
-            public static string MinPower() => default;
-            public static dynamic MixerLvlOffset() => default;
-            public static dynamic MixerSetupMessage() => default;
-            public static dynamic ModScheme() => default;
-            public static dynamic MonoToStereo() => default;
-            public static dynamic NBIoTTxAntennaTitle() => default;
-            public static dynamic NPRACH() => default;
-            public static dynamic NPUCCH() => default;
-            public static string NsNormalAnnot() => default;
-            public static dynamic NumberOfSlots() => default;
-            public static dynamic NumOfSymbols() => default;
-            public static dynamic OBWPower() => default;
-            public static dynamic OccupiedBandwidth() => default;
-            public static string OffPowerAfter() => default;
-            public static string OffPowerAt() => default;
-            public static string OffPowerBefore() => default;
-            public static string OffPowerTitle() => default;
-            public static dynamic OffsetFreqList() => default;
-            public static dynamic OneHundredthPercent() => default;
-            public static dynamic OnePercent() => default;
-            public static dynamic OneTenThousandthPercent() => default;
-            public static dynamic OneTenthPercent() => default;
-            public static dynamic OneThousandthPercent() => default;
-            public static string OnPower() => default;
-            public static dynamic OtherParameters() => default;
-            public static dynamic ParamCanBeChangedWhenCarrAllocIsNonContiguous() => default;
-            public static string ParamCanBeChangedWhenFilterTypeIsGaussian() => default;
-            public static dynamic ParamCanBeChangedWhenNumOfCarrsIsGreaterThan1() => default;
-            public static dynamic ParamCannotBeChangedWhenRbwVbwAutoIsOn() => default;
-            public static dynamic PeakLfPhaseError() => default;
-            public static string PeakPlus() => default;
-            public static dynamic PeakSearchAll() => default;
-            public static dynamic PeakToAverageRatio() => default;
-            public static string PeakToPeakAverage() => default;
-            public static dynamic PhaseDiscon() => default;
-            public static dynamic PhaseErr() => default;
-            public static dynamic PhaseErrorTwoLines() => default;
-            public static dynamic PkEVM() => default;
-            public static dynamic PlaybackStart() => default;
-            public static dynamic PlaybackStop() => default;
-            public static dynamic PMChannelBW() => default;
-            public static dynamic PMCHPresent() => default;
-            public static dynamic PMIConfig() => default;
-            public static dynamic PMParentheses() => default;
-            public static dynamic PowerReferenceCarrier2Lines() => default;
-            public static dynamic PrbltyOfTime() => default;
-            public static dynamic PrbltyvsLimit() => default;
-            public static dynamic PreAdjustForMinClip() => default;
-            public static dynamic PreselAdjust() => default;
-            public static dynamic ProtectiveEarth() => default;
-            public static dynamic PvtMetrics() => default;
-            public static dynamic Q() => default;
-            public static dynamic QpdCaps() => default;
-            public static dynamic RadioInfo() => default;
-            public static dynamic RadioStandardBand() => default;
-            public static string RampDown() => default;
-            public static string RampUp() => default;
-            public static string Range0() => default;
-            public static string Range1() => default;
-            public static string Range2() => default;
-            public static string Range3() => default;
-            public static string Range4() => default;
-            public static dynamic RbwPoints() => default;
-            public static dynamic RecallTraceTo() => default;
-            public static dynamic Record() => default;
-            public static dynamic RecordTime() => default;
-            public static dynamic ReferenceTrace() => default;
-            public static dynamic RelativePwr() => default;
-            public static dynamic ResBwBw() => default;
-            public static dynamic RestoreDefaults1() => default;
-            public static dynamic ResultFormat() => default;
-            public static dynamic RfAmplitude() => default;
-            public static dynamic RfCarrierFreqError() => default;
-            public static dynamic RfCarrierPower() => default;
-            public static dynamic RmsLfPhaseError() => default;
-            public static dynamic RunConnectionExpert2Lines() => default;
-            public static dynamic SBLeft() => default;
-            public static dynamic SBRight() => default;
-            public static dynamic ScanAddGpibExtLO2Lines() => default;
-            public static dynamic Segment1CF() => default;
-            public static dynamic Segment2CF() => default;
-            public static dynamic SelectedBurstIndex() => default;
-            public static dynamic SelectedFreqIndex() => default;
-            public static dynamic SelectedWindow() => default;
-            public static dynamic SelectHighlightedSource() => default;
-            public static dynamic SemOffsetBandwidth() => default;
-            public static string SenseExternal() => default;
-            public static string SenseInternal() => default;
-            public static string SensePulse() => default;
-            public static dynamic SigTrack() => default;
-            public static dynamic Simulation() => default;
-            public static dynamic SimulationDataType() => default;
-            public static dynamic SlotDown() => default;
-            public static dynamic SlotUp() => default;
-            public static dynamic SlotUpperCase() => default;
-            public static dynamic SNS() => default;
-            public static dynamic SoftwarePreselection() => default;
-            public static dynamic SourceArbClearHeader() => default;
-            public static dynamic SourceArbSaveHeader() => default;
-            public static dynamic SourceFileHeaderInformation() => default;
-            public static dynamic SourceRadioStandard() => default;
-            public static dynamic SourceSettingsEquations() => default;
-            public static dynamic SpanFreq() => default;
-            public static dynamic SpectrumFlatnessMask() => default;
-            public static dynamic SpectrumTraceDisplay() => default;
-            public static dynamic SsbNoiseColumnName() => default;
-            public static dynamic StepBack() => default;
-            public static dynamic StepForward() => default;
-            public static dynamic StereoCarrierFreqError() => default;
-            public static dynamic StereoCarrierPhaseError() => default;
-            public static dynamic SubframeChannelType() => default;
-            public static dynamic SubframeDown() => default;
-            public static dynamic SubframeUp() => default;
-            public static dynamic SweepNumber() => default;
-            public static dynamic SweepTimeNormal() => default;
-            public static dynamic SWPreselectionType() => default;
-            public static dynamic Symbols() => default;
-            public static dynamic T0OffsetSec() => default;
-            public static dynamic T0OffsetSymb() => default;
-            public static dynamic tDPCH() => default;
-            public static dynamic TenPercent() => default;
-            public static dynamic ThresholdLevel() => default;
-            public static dynamic ThresholdLvl() => default;
-            public static dynamic TOI() => default;
-            public static dynamic TotalAcqTime() => default;
-            public static string TotalCarPwr() => default;
-            public static string TotalPSD() => default;
-            public static dynamic TraceFormat() => default;
-            public static dynamic TraceMarker() => default;
-            public static dynamic TrainingSeq() => default;
-            public static string TransientRampDown() => default;
-            public static string TransientRampUp() => default;
-            public static dynamic TransmitFreqError() => default;
-            public static dynamic Trc() => default;
-            public static dynamic TriggerDiff() => default;
-            public static string Upper3rd() => default;
-            public static dynamic UsbParentheses() => default;
-            public static dynamic UserDefined() => default;
-            public static dynamic VBWRBWRatioTitle() => default;
-            public static dynamic VfpHelp() => default;
-            public static dynamic xdBBandwidth() => default;
-            public static dynamic XdBReference() => default;
-            public static dynamic ZeroDbCorrec() => default;
-            public static dynamic AbsAndRel { get; set; }
-            public static dynamic AbsLimit { get; set; }
-            public static global::System.Func<dynamic> AbsLimitLevelDeltaOffsetTitle { get; set; }
-            public static dynamic Absolute { get; set; }
-            public static global::System.Func<string> AbsoluteFrequency { get; set; }
-            public static global::System.Func<string> AbsoluteTrigLevel { get; set; }
-            public static dynamic AbsOrRel { get; set; }
-            public static global::System.Func<dynamic> AbsStartLimit { get; set; }
-            public static global::System.Func<string> AbsStartLimit2Line { get; set; }
-            public static global::System.Func<string> AbsStopLimit { get; set; }
-            public static global::System.Func<string> Accuracy { get; set; }
-            public static global::System.Func<string> ACP { get; set; }
-            public static global::System.Func<string> AcpConfigTable { get; set; }
-            public static dynamic ACPEnhancedDynamicRange { get; set; }
-            public static global::System.Func<string> AcpMeasurementNoiseBW { get; set; }
-            public static global::System.Func<string> ACPresetState { get; set; }
-            public static global::System.Func<string> AcqBW { get; set; }
-            public static global::System.Func<string> AcqPerTrigger { get; set; }
-            public static global::System.Func<string> AcqTime { get; set; }
-            public static global::System.Func<string> AcquisitionMode { get; set; }
-            public static global::System.Func<string> AcquisitionTime { get; set; }
-            public static global::System.Func<string> Active { get; set; }
-            public static global::System.Func<string> ActiveRuIndex { get; set; }
-            public static dynamic AdcDither { get; set; }
-            public static global::System.Func<string> AddAllocation { get; set; }
-            public static dynamic AddInstalledUsbPowerMeter { get; set; }
-            public static global::System.Func<string> AdditionalContents { get; set; }
-            public static global::System.Func<string> AddMpdcch { get; set; }
-            public static global::System.Func<string> AddPoint { get; set; }
-            public static global::System.Func<string> AddRus { get; set; }
-            public static global::System.Func<string> AddUser { get; set; }
-            public static global::System.Func<string> Adjustable { get; set; }
-            public static global::System.Func<string> AdjustAttenFor { get; set; }
-            public static global::System.Func<string> AdjustAttenType { get; set; }
-            public static global::System.Func<string> AdjustAttenuationForMinClipUL { get; set; }
-            public static global::System.Func<string> AdjustSpantoCarrierConfig { get; set; }
-            public static dynamic AdjustThreshForDroop { get; set; }
-            public static global::System.Func<string> Advanced { get; set; }
-            public static global::System.Func<string> AdvancedBurstSyncSetup { get; set; }
-            public static dynamic AdvancedChannelLayerSetup { get; set; }
-            public static global::System.Func<string> AdvancedChanSetup { get; set; }
-            public static global::System.Func<string> AdvancedDemodSetup { get; set; }
-            public static dynamic AdvancedDemodulationTitle { get; set; }
-            public static global::System.Func<string> AdvancedLimitSetup { get; set; }
-            public static global::System.Func<string> AdvancedModulationSetup { get; set; }
-            public static global::System.Func<string> AdvancedSettings { get; set; }
-            public static global::System.Func<string> AdvancedSetup { get; set; }
-            public static global::System.Func<string> AdvancedSwitchingSetup { get; set; }
-            public static dynamic AdvancedSyncSetup { get; set; }
-            public static global::System.Func<string> AdvancedSyncSetup2Lines { get; set; }
-            public static global::System.Func<string> AdvancedSyncSetupLF { get; set; }
-            public static dynamic AdvancedTitle { get; set; }
-            public static global::System.Func<string> AFResBW { get; set; }
-            public static global::System.Func<string> AFSpectrum { get; set; }
-            public static global::System.Func<string> AFStartFreq { get; set; }
-            public static global::System.Func<string> AFStopFreq { get; set; }
-            public static global::System.Func<dynamic> AggrChanBw { get; set; }
-            public static global::System.Func<string> AggregatedChanBandwidth { get; set; }
-            public static global::System.Func<string> Align { get; set; }
-            public static global::System.Func<string> AllButRF { get; set; }
-            public static global::System.Func<string> AllCorrections { get; set; }
-            public static global::System.Func<string> AllMarkersOff { get; set; }
-            public static global::System.Func<string> Allocation { get; set; }
-            public static global::System.Func<string> AllocationBreakPoint { get; set; }
-            public static global::System.Func<string> AllocationParametersTitle { get; set; }
-            public static global::System.Func<string> Allow0dbAtten { get; set; }
-            public static global::System.Func<string> Allow0dbAttenOneLine { get; set; }
-            public static dynamic AllRangeGraph { get; set; }
-            public static dynamic AllRangeTable { get; set; }
-            public static global::System.Func<string> AllSymbols { get; set; }
-            public static global::System.Func<string> AllTraces { get; set; }
-            public static global::System.Func<string> AllTracesOn { get; set; }
-            public static global::System.Func<string> AMModulationDepth { get; set; }
-            public static global::System.Func<string> AmpDroop { get; set; }
-            public static dynamic Amplitude { get; set; }
-            public static dynamic AmplitudeCorrectionSingleLine { get; set; }
-            public static dynamic AmplitudeDomain { get; set; }
-            public static dynamic AmplitudeResolution { get; set; }
-            public static global::System.Func<string> AmplitudeSetup { get; set; }
-            public static global::System.Func<string> AmplitudeTraceUnit { get; set; }
-            public static dynamic Amptd { get; set; }
-            public static dynamic AmptdOffset { get; set; }
-            public static global::System.Func<string> AmptdReference { get; set; }
-            public static dynamic AmptdStep { get; set; }
-            public static global::System.Func<string> AmRejectionOffset { get; set; }
-            public static global::System.Func<string> AnalogOut { get; set; }
-            public static dynamic AnalogOutPresetState { get; set; }
-            public static global::System.Func<string> AnalogOutScaleAdj { get; set; }
-            public static global::System.Func<string> AnalysisBoundary { get; set; }
-            public static global::System.Func<string> AnalysisRegions { get; set; }
-            public static global::System.Func<string> AnalysisSlot { get; set; }
-            public static dynamic AnalyzerStartFrequency { get; set; }
-            public static dynamic AnalyzerStopFrequency { get; set; }
-            public static dynamic Annotation { get; set; }
-            public static global::System.Func<string> AnnotBar_Atten { get; set; }
-            public static global::System.Func<string> AnnotBar_AttenHash { get; set; }
-            public static global::System.Func<string> AnnotBar_AutoAlign { get; set; }
-            public static dynamic AnnotBar_AvgType { get; set; }
-            public static dynamic AnnotBar_AvgTypeHash { get; set; }
-            public static global::System.Func<string> AnnotBar_BusOut { get; set; }
-            public static global::System.Func<string> AnnotBar_ChanDet { get; set; }
-            public static global::System.Func<string> AnnotBar_ChanDetHash { get; set; }
-            public static global::System.Func<string> AnnotBar_Corrections { get; set; }
-            public static global::System.Func<string> AnnotBar_Coupling { get; set; }
-            public static dynamic AnnotBar_Detector { get; set; }
-            public static dynamic AnnotBar_DetectorHash { get; set; }
-            public static global::System.Func<string> AnnotBar_ExtGain { get; set; }
-            public static dynamic AnnotBar_Fail { get; set; }
-            public static global::System.Func<string> AnnotBar_FreqRef { get; set; }
-            public static dynamic AnnotBar_IfGain { get; set; }
-            public static global::System.Func<string> AnnotBar_IfGainHash { get; set; }
-            public static global::System.Func<string> AnnotBar_Input { get; set; }
-            public static global::System.Func<string> AnnotBar_IntPreamp { get; set; }
-            public static global::System.Func<string> AnnotBar_Nfe { get; set; }
-            public static global::System.Func<string> AnnotBar_OffsDet { get; set; }
-            public static global::System.Func<string> AnnotBar_OffsDetHash { get; set; }
-            public static dynamic AnnotBar_Pass { get; set; }
-            public static global::System.Func<string> AnnotBar_RfPowerRange { get; set; }
-            public static global::System.Func<string> AnnotBar_RFPresel { get; set; }
-            public static global::System.Func<string> AnnotBar_Rng { get; set; }
-            public static global::System.Func<string> AnnotBar_RngHash { get; set; }
-            public static global::System.Func<string> AnnotBar_Trig { get; set; }
-            public static global::System.Func<string> AnnotBar_TrigDelay { get; set; }
-            public static global::System.Func<string> Anntena1TstdSch { get; set; }
-            public static global::System.Func<dynamic> Anntena1TstdSchShort { get; set; }
-            public static global::System.Func<string> Anntena2Cpich { get; set; }
-            public static global::System.Func<string> Anntena2TstdSch { get; set; }
-            public static global::System.Func<dynamic> Anntena2TstdSchShort { get; set; }
-            public static global::System.Func<string> AntDetThresh { get; set; }
-            public static global::System.Func<string> AntennaPort { get; set; }
-            public static dynamic AntennaSettings { get; set; }
-            public static dynamic AntiAliasFilter { get; set; }
-            public static dynamic APDMethod { get; set; }
-            public static global::System.Func<string> Aperture { get; set; }
-            public static global::System.Func<dynamic> AppendInBracket { get; set; }
-            public static global::System.Func<string> Apply { get; set; }
-            public static global::System.Func<string> ApplyCalibration { get; set; }
-            public static global::System.Func<string> ApplyCarrConfToOffsLimitforAcp { get; set; }
-            public static global::System.Func<string> ApplyCarrConfToOffsLimitForSem { get; set; }
-            public static dynamic ApplyCarrConfToRangeTable { get; set; }
-            public static global::System.Func<string> ApplyCarrConfToRangeTableforSpur { get; set; }
-            public static dynamic ApplyCorrections { get; set; }
-            public static dynamic ApplyCustomMask { get; set; }
-            public static global::System.Func<dynamic> ApplyLevelDeltaOffsetTitle { get; set; }
-            public static global::System.Func<string> ApplyOffsetsToMask { get; set; }
-            public static global::System.Func<string> ApplyOffsetToLimitTable { get; set; }
-            public static global::System.Func<string> ApplySelection { get; set; }
-            public static global::System.Func<string> ApplyStartStopPulseNumbers { get; set; }
-            public static global::System.Func<string> ApplyToMeasOffsetLimits { get; set; }
-            public static global::System.Func<string> ApskR2R1Ration { get; set; }
-            public static global::System.Func<string> ApskR3R1Ration { get; set; }
-            public static global::System.Func<string> AqpskAutoDetect { get; set; }
-            public static global::System.Func<string> AqpskScpir { get; set; }
-            public static global::System.Func<string> ArbExtTrigDelayTime { get; set; }
-            public static global::System.Func<string> ArbExtTrigPolarity { get; set; }
-            public static global::System.Func<string> ArbitraryIFFreq { get; set; }
-            public static global::System.Func<string> ARFCN { get; set; }
-            public static global::System.Func<string> Argument { get; set; }
-            public static global::System.Func<string> AssumedAdjChan { get; set; }
-            public static global::System.Func<string> AssumedPulseModulation { get; set; }
-            public static global::System.Func<string> At { get; set; }
-            public static dynamic AtMark { get; set; }
-            public static global::System.Func<string> Atten { get; set; }
-            public static dynamic AttenMeters { get; set; }
-            public static global::System.Func<string> AttenScan { get; set; }
-            public static global::System.Func<string> Attenuation { get; set; }
-            public static global::System.Func<string> AudAtten { get; set; }
-            public static global::System.Func<string> AudioCalibrator { get; set; }
-            public static dynamic AudioInputRanging { get; set; }
-            public static dynamic AudioRange { get; set; }
-            public static dynamic Auto { get; set; }
-            public static dynamic AutoAdjDenLev { get; set; }
-            public static dynamic AutoAdjustHuePosition { get; set; }
-            public static global::System.Func<string> AutoAtCurrentCF { get; set; }
-            public static global::System.Func<string> AutoBWScale { get; set; }
-            public static global::System.Func<string> AutoCalcPerSlotParams { get; set; }
-            public static global::System.Func<string> AutoCarrierFreq { get; set; }
-            public static global::System.Func<string> AutoCarrierPhase { get; set; }
-            public static global::System.Func<string> AutoCoef { get; set; }
-            public static global::System.Func<string> AutoCouple { get; set; }
-            public static dynamic AutoDecodedPDSCH { get; set; }
-            public static global::System.Func<string> AutoDetect { get; set; }
-            public static dynamic AutoDetectCtlChPowerBoost { get; set; }
-            public static global::System.Func<string> AutoDetectSingleWord { get; set; }
-            public static global::System.Func<string> AutoFill { get; set; }
-            public static dynamic AutoHoldoff { get; set; }
-            public static global::System.Func<string> AutoInitialize { get; set; }
-            public static global::System.Func<string> AutoLevel { get; set; }
-            public static global::System.Func<string> AutoLoadENR { get; set; }
-            public static global::System.Func<string> AutoPowerBased { get; set; }
-            public static global::System.Func<string> AutoPreamp { get; set; }
-            public static dynamic Autorange { get; set; }
-            public static dynamic AutorangeAtten10dBMinimum { get; set; }
-            public static global::System.Func<string> AutoScale { get; set; }
-            public static global::System.Func<string> AutoScaling { get; set; }
-            public static global::System.Func<string> AutoSort { get; set; }
-            public static global::System.Func<string> AutoTimingAdjust { get; set; }
-            public static global::System.Func<string> AutoTrig { get; set; }
-            public static dynamic AutoTune { get; set; }
-            public static global::System.Func<string> AutoTuneCaps { get; set; }
-            public static global::System.Func<string> AuxFunctions { get; set; }
-            public static global::System.Func<string> AuxIFOut { get; set; }
-            public static global::System.Func<string> Auxiliary { get; set; }
-            public static dynamic AuxIOControl { get; set; }
-            public static global::System.Func<dynamic> AvailableOnlyMeasMethodIsRrcWeighted { get; set; }
-            public static global::System.Func<string> Average { get; set; }
-            public static dynamic AverageHold { get; set; }
-            public static global::System.Func<string> AverageHoldNumber { get; set; }
-            public static global::System.Func<string> AverageHoldNumberPipe { get; set; }
-            public static dynamic AverageHoldTraceNote { get; set; }
-            public static global::System.Func<string> AverageLine { get; set; }
-            public static global::System.Func<string> AverageLower { get; set; }
-            public static dynamic AverageNumber1 { get; set; }
-            public static dynamic AveragePower { get; set; }
-            public static global::System.Func<string> AverageTimePoint { get; set; }
-            public static dynamic AverageType { get; set; }
-            public static dynamic AverageTypeLong { get; set; }
-            public static global::System.Func<string> AverageUpper { get; set; }
-            public static global::System.Func<string> AverageVoltage { get; set; }
-            public static global::System.Func<string> Averaging { get; set; }
-            public static global::System.Func<string> AveragingMethod { get; set; }
-            public static global::System.Func<string> Avg { get; set; }
-            public static dynamic AvgBurstNumber { get; set; }
-            public static global::System.Func<string> AvgBurstPower1 { get; set; }
-            public static global::System.Func<string> AvgHoldPipe { get; set; }
-            public static dynamic AvgMode { get; set; }
-            public static global::System.Func<string> AvgNumberInBracket { get; set; }
-            public static global::System.Func<string> AvgType { get; set; }
-            public static global::System.Func<string> Back { get; set; }
-            public static global::System.Func<string> Background { get; set; }
-            public static global::System.Func<string> Band0 { get; set; }
-            public static global::System.Func<string> Band1 { get; set; }
-            public static global::System.Func<string> Band2 { get; set; }
-            public static global::System.Func<string> Band3 { get; set; }
-            public static dynamic BandCategory { get; set; }
-            public static global::System.Func<string> BandCenter { get; set; }
-            public static global::System.Func<string> BandFunction { get; set; }
-            public static dynamic BandLeft { get; set; }
-            public static global::System.Func<string> BandpassFilter { get; set; }
-            public static global::System.Func<string> BandpassFilterAbbr { get; set; }
-            public static dynamic BandRight { get; set; }
-            public static dynamic BandSpan { get; set; }
-            public static dynamic BandTypeFFT { get; set; }
-            public static dynamic BandWidth { get; set; }
-            public static global::System.Func<string> BandWidth2 { get; set; }
-            public static dynamic BandWidthNarrow { get; set; }
-            public static dynamic BandwidthRelativeToSampleRate { get; set; }
-            public static global::System.Func<string> BarGraph { get; set; }
-            public static dynamic BarkerPhase { get; set; }
-            public static global::System.Func<string> BaseBandFreqOffset { get; set; }
-            public static global::System.Func<string> BaseSequenceIndex { get; set; }
-            public static dynamic Basic { get; set; }
-            public static global::System.Func<string> BasicConfig { get; set; }
-            public static dynamic BasicCtrlCh { get; set; }
-            public static dynamic BasicGraphs { get; set; }
-            public static global::System.Func<string> BER { get; set; }
-            public static dynamic BestFitFM { get; set; }
-            public static global::System.Func<dynamic> BestforLargeSignals1 { get; set; }
-            public static dynamic BestLogAccy { get; set; }
-            public static dynamic BestNoise { get; set; }
-            public static global::System.Func<dynamic> BestNoiseLevelSupp { get; set; }
-            public static global::System.Func<string> Binary { get; set; }
-            public static global::System.Func<string> BitDots { get; set; }
-            public static global::System.Func<string> BitErrors { get; set; }
-            public static global::System.Func<string> Blackman { get; set; }
-            public static global::System.Func<string> BlackmanHarris { get; set; }
-            public static global::System.Func<string> Blank { get; set; }
-            public static global::System.Func<string> BlerBlockCountOneLine { get; set; }
-            public static global::System.Func<string> BlockFreqLower { get; set; }
-            public static global::System.Func<string> BlockFreqUpper { get; set; }
-            public static global::System.Func<string> BMTFrequency { get; set; }
-            public static global::System.Func<string> BoostLevel { get; set; }
-            public static dynamic Bot { get; set; }
-            public static global::System.Func<string> Both { get; set; }
-            public static dynamic BottomHuePosition { get; set; }
-            public static dynamic BottomValue { get; set; }
-            public static global::System.Func<string> BoundaryFrequency { get; set; }
-            public static dynamic Bpsk { get; set; }
-            public static global::System.Func<string> Break { get; set; }
-            public static global::System.Func<string> Browse { get; set; }
-            public static global::System.Func<string> BT { get; set; }
-            public static dynamic BTChannelLow { get; set; }
-            public static dynamic BTS { get; set; }
-            public static global::System.Func<string> BTSOffPower { get; set; }
-            public static global::System.Func<string> BTSTransientPeriod { get; set; }
-            public static global::System.Func<string> Build { get; set; }
-            public static global::System.Func<dynamic> BuildFromTraceTitle { get; set; }
-            public static global::System.Func<string> BuildMaskFromTrace { get; set; }
-            public static global::System.Func<string> Burst { get; set; }
-            public static dynamic BurstAlign { get; set; }
-            public static global::System.Func<string> BurstAndRampSearch { get; set; }
-            public static global::System.Func<string> BurstAutoThreshold { get; set; }
-            public static global::System.Func<string> BurstIndex { get; set; }
-            public static global::System.Func<string> BurstLineState { get; set; }
-            public static global::System.Func<string> BurstOnPwrAbs { get; set; }
-            public static global::System.Func<string> BurstOnPwrRel { get; set; }
-            public static global::System.Func<string> BurstSearch { get; set; }
-            public static global::System.Func<string> BurstSearchThreshold { get; set; }
-            public static global::System.Func<string> BurstSignal { get; set; }
-            public static global::System.Func<string> BurstSync { get; set; }
-            public static dynamic BurstSyncWithSlash { get; set; }
-            public static global::System.Func<string> BurstTime { get; set; }
-            public static global::System.Func<string> BurstTraceState { get; set; }
-            public static global::System.Func<string> BurstType { get; set; }
-            public static dynamic BurstWidth { get; set; }
-            public static global::System.Func<string> BW { get; set; }
-            public static dynamic BWAndAvgTypeTitle2 { get; set; }
-            public static dynamic ByDetectorAmptd { get; set; }
-            public static global::System.Func<string> CableCalibrate { get; set; }
-            public static dynamic CableIFLoss { get; set; }
-            public static global::System.Func<string> CalcDensity { get; set; }
-            public static global::System.Func<string> CalcPower { get; set; }
-            public static dynamic CalFactor { get; set; }
-            public static dynamic CalFactor1 { get; set; }
-            public static dynamic CalFactor2 { get; set; }
-            public static dynamic CalFactor3 { get; set; }
-            public static dynamic CalFactorWithPercInBrackets { get; set; }
-            public static global::System.Func<string> Calibrate { get; set; }
-            public static global::System.Func<string> CalibratePowerMeter { get; set; }
-            public static global::System.Func<string> CalibrateProfiles { get; set; }
-            public static global::System.Func<string> CalibrateTrfl { get; set; }
-            public static global::System.Func<string> Calibrating { get; set; }
-            public static dynamic Calibration { get; set; }
-            public static global::System.Func<string> CalibrationDate { get; set; }
-            public static dynamic CalSetup { get; set; }
-            public static global::System.Func<string> Cancel { get; set; }
-            public static global::System.Func<string> CancelSelection { get; set; }
-            public static global::System.Func<string> CaptureBufferOffset { get; set; }
-            public static dynamic CaptureInterval { get; set; }
-            public static dynamic CaptureTime { get; set; }
-            public static global::System.Func<string> CaptureTimeDiagram { get; set; }
-            public static global::System.Func<string> CaptureTimeDiagram2Lines { get; set; }
-            public static dynamic CaptureTimeSummary { get; set; }
-            public static global::System.Func<string> CarNumber { get; set; }
-            public static global::System.Func<dynamic> CarPwrPresent { get; set; }
-            public static global::System.Func<string> CarrFilterAlpha { get; set; }
-            public static global::System.Func<string> CarrFreqStability { get; set; }
-            public static dynamic Carrier { get; set; }
-            public static dynamic CarrierAllocation { get; set; }
-            public static global::System.Func<string> CarrierAttribute { get; set; }
-            public static global::System.Func<string> CarrierConfigPresets { get; set; }
-            public static dynamic CarrierConfigration { get; set; }
-            public static dynamic CarrierConfSpacingDeltaTwoLines { get; set; }
-            public static global::System.Func<string> CarrierFreq { get; set; }
-            public static global::System.Func<string> CarrierFreqOffsetAutoCalc { get; set; }
-            public static global::System.Func<string> CarrierFreqType { get; set; }
-            public static global::System.Func<dynamic> CarrierFreqTypeNotAvailWhenViewNotCarrierInfo { get; set; }
-            public static dynamic CarrierFrequency { get; set; }
-            public static global::System.Func<string> CarrierIndex { get; set; }
-            public static dynamic CarrierIndicatorFieldPresent { get; set; }
-            public static dynamic CarrierInfo { get; set; }
-            public static dynamic CarrierMetrics { get; set; }
-            public static global::System.Func<string> CarrierPower { get; set; }
-            public static global::System.Func<string> CarrierPower2Lines { get; set; }
-            public static global::System.Func<string> CarrierPowerUnit { get; set; }
-            public static global::System.Func<string> CarrierPSD { get; set; }
-            public static global::System.Func<string> CarrierPwr { get; set; }
-            public static global::System.Func<dynamic> CarrierPwrPresent { get; set; }
-            public static dynamic CarrierRbw { get; set; }
-            public static global::System.Func<string> CarrierRefFreq { get; set; }
-            public static global::System.Func<string> CarrierRefFreqTitle { get; set; }
-            public static global::System.Func<string> CarrierRRC { get; set; }
-            public static dynamic Carriers { get; set; }
-            public static dynamic CarrierSetup { get; set; }
-            public static dynamic CarrierSetup2 { get; set; }
-            public static global::System.Func<dynamic> CarrierSpacing { get; set; }
-            public static global::System.Func<string> CarrMeasNoiseBW { get; set; }
-            public static global::System.Func<string> CCForAllWindows { get; set; }
-            public static global::System.Func<string> CCInfo { get; set; }
-            public static global::System.Func<string> CdedB { get; set; }
-            public static dynamic Cdma2000 { get; set; }
-            public static dynamic CdpMetrics { get; set; }
-            public static global::System.Func<string> CellId { get; set; }
-            public static global::System.Func<string> CellIdMode { get; set; }
-            public static global::System.Func<dynamic> CellIdModeWrong { get; set; }
-            public static global::System.Func<string> CellRS { get; set; }
-            public static global::System.Func<string> Cellular { get; set; }
-            public static global::System.Func<string> CenterFreq { get; set; }
-            public static global::System.Func<string> CenterFreqOffset { get; set; }
-            public static global::System.Func<string> CenterFrequency { get; set; }
-            public static global::System.Func<string> CenterFrequencySegment1 { get; set; }
-            public static global::System.Func<string> CenterFrequencySegment2 { get; set; }
-            public static global::System.Func<string> CenterLong { get; set; }
-            public static dynamic CenterPercentOfPulseTop { get; set; }
-            public static dynamic CenteruWPresel { get; set; }
-            public static global::System.Func<string> CFStep { get; set; }
-            public static dynamic CFToList { get; set; }
-            public static dynamic CFToSignal { get; set; }
-            public static global::System.Func<string> Channel { get; set; }
-            public static global::System.Func<string> ChannelBW { get; set; }
-            public static dynamic ChannelByChannel { get; set; }
-            public static global::System.Func<string> ChannelDetector { get; set; }
-            public static dynamic ChannelLayer { get; set; }
-            public static dynamic ChannelOrOption { get; set; }
-            public static dynamic ChannelProfileTitle { get; set; }
-            public static global::System.Func<string> ChanSpacingDelta { get; set; }
-            public static global::System.Func<string> ChipOffset { get; set; }
-            public static global::System.Func<string> ChipPower { get; set; }
-            public static global::System.Func<string> ChipRate { get; set; }
-            public static global::System.Func<string> CHP { get; set; }
-            public static global::System.Func<string> ChpIntegrationBW { get; set; }
-            public static dynamic CISPRA { get; set; }
-            public static dynamic CISPRASupp { get; set; }
-            public static dynamic CISPRB { get; set; }
-            public static dynamic CISPRBSupp { get; set; }
-            public static dynamic CISPRC { get; set; }
-            public static dynamic CISPRCD { get; set; }
-            public static dynamic CISPRCDSupp { get; set; }
-            public static dynamic CISPRCSupp { get; set; }
-            public static dynamic CISPRD { get; set; }
-            public static dynamic CISPRDSupp { get; set; }
-            public static dynamic CISPRE { get; set; }
-            public static dynamic CISPRESupp { get; set; }
-            public static global::System.Func<string> CisprPresets { get; set; }
-            public static global::System.Func<string> Clear { get; set; }
-            public static global::System.Func<string> ClearAll { get; set; }
-            public static global::System.Func<string> ClearAllMarks { get; set; }
-            public static global::System.Func<string> ClearAllTraces { get; set; }
-            public static global::System.Func<string> ClearAndWrite { get; set; }
-            public static global::System.Func<string> ClearCalibrate { get; set; }
-            public static global::System.Func<string> ClearListAndStart { get; set; }
-            public static global::System.Func<string> ClearListAndStart1 { get; set; }
-            public static global::System.Func<string> ClearLog { get; set; }
-            public static global::System.Func<string> ClearMark { get; set; }
-            public static global::System.Func<string> ClearPowerSensor { get; set; }
-            public static global::System.Func<string> ClearProfileCalData { get; set; }
-            public static global::System.Func<string> ClearTable { get; set; }
-            public static global::System.Func<string> ClearTrace { get; set; }
-            public static global::System.Func<string> ClearUserCalData { get; set; }
-            public static global::System.Func<string> ClickCorrection { get; set; }
-            public static global::System.Func<string> ClickCount { get; set; }
-            public static dynamic ClickRate { get; set; }
-            public static global::System.Func<string> Clicks { get; set; }
-            public static global::System.Func<string> Client { get; set; }
-            public static global::System.Func<string> ClockAdjust { get; set; }
-            public static global::System.Func<string> ClockError { get; set; }
-            public static dynamic Code { get; set; }
-            public static dynamic CodeDomainError { get; set; }
-            public static dynamic CodeDomainPower { get; set; }
-            public static global::System.Func<string> CodeNumber { get; set; }
-            public static global::System.Func<string> CodingRate { get; set; }
-            public static global::System.Func<string> ColorAdjust { get; set; }
-            public static dynamic ColorPalettes1Line { get; set; }
-            public static global::System.Func<string> CommandConfig { get; set; }
-            public static global::System.Func<string> CommandSet { get; set; }
-            public static global::System.Func<string> CommonPilotError1 { get; set; }
-            public static global::System.Func<string> CompensateSymbolClkErr { get; set; }
-            public static dynamic Compensation { get; set; }
-            public static global::System.Func<string> ComplexFormat { get; set; }
-            public static dynamic ComponentCarrier { get; set; }
-            public static global::System.Func<string> ComponentCarrierConfigPreset { get; set; }
-            public static dynamic ComponentCarriers { get; set; }
-            public static global::System.Func<string> ComponentCarrierTitle { get; set; }
-            public static global::System.Func<string> Composite { get; set; }
-            public static global::System.Func<string> CompositeChipPwr { get; set; }
-            public static dynamic CompositeExcludeAll { get; set; }
-            public static dynamic CompositeIncludeAll { get; set; }
-            public static dynamic Config1NoE_DPCH { get; set; }
-            public static dynamic Config1NoE_DPCH_Short { get; set; }
-            public static dynamic Config2W_DPDCH { get; set; }
-            public static dynamic Config2W_DPDCH_Short { get; set; }
-            public static dynamic Config2WO_DPDCH { get; set; }
-            public static dynamic Config2WO_DPDCH_Short { get; set; }
-            public static dynamic Config3_NoDPDCH { get; set; }
-            public static dynamic Config3_NoDPDCH_Short { get; set; }
-            public static global::System.Func<string> ConfigComponentCarriers { get; set; }
-            public static dynamic ConfigComponentCarriersShortTitle { get; set; }
-            public static global::System.Func<string> ConfigManualSyncMethod { get; set; }
-            public static dynamic Configuration { get; set; }
-            public static dynamic ConfigureCarriers { get; set; }
-            public static global::System.Func<string> ConfigureParameterSet { get; set; }
-            public static global::System.Func<string> ConfigureWindows { get; set; }
-            public static global::System.Func<string> Const { get; set; }
-            public static global::System.Func<string> ConstellationState { get; set; }
-            public static global::System.Func<string> Continue { get; set; }
-            public static global::System.Func<string> Continuous { get; set; }
-            public static global::System.Func<string> ContinuousDisturbances { get; set; }
-            public static global::System.Func<string> ContinuousPeakSearch2 { get; set; }
-            public static dynamic ContinuousWave { get; set; }
-            public static global::System.Func<string> Control { get; set; }
-            public static global::System.Func<string> ControlAnnotation { get; set; }
-            public static global::System.Func<string> ControlRegionSize { get; set; }
-            public static global::System.Func<string> ControlUserChannels { get; set; }
-            public static global::System.Func<string> Convergence { get; set; }
-            public static global::System.Func<string> Copy { get; set; }
-            public static global::System.Func<string> CopyAutoToMan { get; set; }
-            public static global::System.Func<string> CopyExchange { get; set; }
-            public static global::System.Func<dynamic> CopyFromLimitTitle { get; set; }
-            public static dynamic CopyFromMeasuredIQ { get; set; }
-            public static global::System.Func<string> CopyFromMod { get; set; }
-            public static dynamic CopyNow { get; set; }
-            public static global::System.Func<string> CopyToCaptureBuffer { get; set; }
-            public static global::System.Func<string> CopyTraces { get; set; }
-            public static global::System.Func<string> Correction { get; set; }
-            public static global::System.Func<string> CorrectionGroupSingleLine { get; set; }
-            public static dynamic Corrections { get; set; }
-            public static global::System.Func<string> CorrectionTrace { get; set; }
-            public static dynamic Correlation { get; set; }
-            public static global::System.Func<string> CounterGate { get; set; }
-            public static global::System.Func<string> Counts { get; set; }
-            public static global::System.Func<string> Couple { get; set; }
-            public static dynamic CoupleDisplayTracePosition { get; set; }
-            public static global::System.Func<string> CoupleMarkersSingleLine { get; set; }
-            public static global::System.Func<string> CoupleMeasureToMetersDetectors { get; set; }
-            public static dynamic CoupleMetersToMarker { get; set; }
-            public static dynamic CoupleMetersToSignalList { get; set; }
-            public static global::System.Func<string> CoupleRefToRange { get; set; }
-            public static dynamic CoupleTraceMarker { get; set; }
-            public static dynamic CoupleTrigToNumTraces { get; set; }
-            public static dynamic Coupling { get; set; }
-            public static dynamic Cpich { get; set; }
-            public static global::System.Func<string> CPICHPower { get; set; }
-            public static global::System.Func<string> CpmAutoH1H2 { get; set; }
-            public static global::System.Func<string> CpmIndex { get; set; }
-            public static dynamic CqiPmiInfoSize { get; set; }
-            public static dynamic CqiPmiOffset { get; set; }
-            public static dynamic CrossCarrierSchedulingEnabled { get; set; }
-            public static global::System.Func<string> CS { get; set; }
-            public static global::System.Func<string> CSField { get; set; }
-            public static dynamic CSIRSActive { get; set; }
-            public static dynamic CsiRsInclude { get; set; }
-            public static dynamic CsiRsNonZeroConfigIndex { get; set; }
-            public static dynamic CsiRsNonzeroSubframeConfigIndex { get; set; }
-            public static dynamic CsiRsNumPorts { get; set; }
-            public static global::System.Func<string> CSIRSTitle { get; set; }
-            public static global::System.Func<string> CumulateMask { get; set; }
-            public static global::System.Func<string> CumulateMaskStopFreq { get; set; }
-            public static global::System.Func<string> Cumulative { get; set; }
-            public static global::System.Func<string> CurrentData { get; set; }
-            public static dynamic CurveNonlinearity1Line { get; set; }
-            public static global::System.Func<string> CustomOffsetAndLimitsTitle { get; set; }
-            public static global::System.Func<string> CW0 { get; set; }
-            public static global::System.Func<string> CW1 { get; set; }
-            public static dynamic CWFrequencyOffset { get; set; }
-            public static global::System.Func<string> CyclicShift { get; set; }
-            public static global::System.Func<string> DanlFloor { get; set; }
-            public static global::System.Func<dynamic> Data { get; set; }
-            public static global::System.Func<string> DataDisplay { get; set; }
-            public static global::System.Func<string> DataEVM { get; set; }
-            public static dynamic DataOutOfRangeDetection { get; set; }
-            public static global::System.Func<string> DataRate { get; set; }
-            public static global::System.Func<string> DataSource { get; set; }
-            public static global::System.Func<string> DataStream { get; set; }
-            public static global::System.Func<string> DataType { get; set; }
-            public static global::System.Func<string> dBm { get; set; }
-            public static global::System.Func<string> DbmPerHz { get; set; }
-            public static global::System.Func<string> DbmPerMHz { get; set; }
-            public static global::System.Func<string> dBUnit { get; set; }
-            public static global::System.Func<string> DciFormat1Format1ADetect { get; set; }
-            public static global::System.Func<string> DcmOfTriggerbasedPpdu { get; set; }
-            public static dynamic Decode { get; set; }
-            public static global::System.Func<string> DecodeCountType { get; set; }
-            public static dynamic DecodeResults { get; set; }
-            public static global::System.Func<string> DeEmphasis { get; set; }
-            public static global::System.Func<string> DefaultTCold { get; set; }
-            public static global::System.Func<string> DeleteAll { get; set; }
-            public static global::System.Func<string> DeleteAllCorrections { get; set; }
-            public static dynamic DeleteAllLimits { get; set; }
-            public static global::System.Func<string> DeleteAllMasks { get; set; }
-            public static global::System.Func<string> DeleteAllocation { get; set; }
-            public static global::System.Func<string> DeleteCorrection1 { get; set; }
-            public static dynamic DeleteHighlightedPwrMtr2Lines { get; set; }
-            public static global::System.Func<string> DeleteLimit { get; set; }
-            public static global::System.Func<string> DeleteMarked { get; set; }
-            public static global::System.Func<string> DeleteMask { get; set; }
-            public static global::System.Func<string> DeleteMpdcch { get; set; }
-            public static global::System.Func<string> DeletePoint { get; set; }
-            public static dynamic DeleteRow { get; set; }
-            public static global::System.Func<string> DeleteSelectedRU { get; set; }
-            public static global::System.Func<string> DeleteSignal { get; set; }
-            public static global::System.Func<string> DeleteUnmarked { get; set; }
-            public static global::System.Func<string> DeleteUser { get; set; }
-            public static global::System.Func<dynamic> DeleteUserView { get; set; }
-            public static global::System.Func<string> DeltaF1Avg { get; set; }
-            public static global::System.Func<string> DeltaF1Max { get; set; }
-            public static global::System.Func<string> DeltaF2Avg { get; set; }
-            public static global::System.Func<string> DeltaF2F1Ratio { get; set; }
-            public static global::System.Func<string> DeltaF2Max { get; set; }
-            public static global::System.Func<string> DeltaF2Rate115K { get; set; }
-            public static dynamic DeltaF2Rate185K { get; set; }
-            public static dynamic DeltaF2Rate370K { get; set; }
-            public static dynamic DeltaFreq { get; set; }
-            public static global::System.Func<string> DeltaFromCarrier { get; set; }
-            public static global::System.Func<string> DeltaFromLimit { get; set; }
-            public static global::System.Func<string> DeltaFromReference { get; set; }
-            public static global::System.Func<string> DeltaLimDbTitle { get; set; }
-            public static dynamic deltaLimit { get; set; }
-            public static global::System.Func<string> DeltaMarkerScaleOneLine { get; set; }
-            public static global::System.Func<string> DeltaSS { get; set; }
-            public static dynamic Demod { get; set; }
-            public static global::System.Func<string> DemodAnalysisSetupTable { get; set; }
-            public static dynamic DemodAnalysisSetupTableOneLine { get; set; }
-            public static global::System.Func<string> DemodAvg { get; set; }
-            public static dynamic DemodBits { get; set; }
-            public static global::System.Func<string> DemodBitsFormat { get; set; }
-            public static dynamic DemodError { get; set; }
-            public static global::System.Func<string> DemodInfo { get; set; }
-            public static global::System.Func<string> DemodMax { get; set; }
-            public static global::System.Func<string> DemodMin { get; set; }
-            public static global::System.Func<string> DemodSettings { get; set; }
-            public static dynamic DemodSlashDecodeBitsFormat { get; set; }
-            public static dynamic DemodTime { get; set; }
-            public static global::System.Func<string> DemodToSpeakerOneLine { get; set; }
-            public static dynamic DemodType { get; set; }
-            public static global::System.Func<string> DemodWaveform { get; set; }
-            public static global::System.Func<string> DemodWaveformOffset { get; set; }
-            public static global::System.Func<string> DemodWaveformPoints { get; set; }
-            public static global::System.Func<string> DemodWaveformTime { get; set; }
-            public static global::System.Func<string> Descramble { get; set; }
-            public static global::System.Func<string> DeselectAllDutProfile { get; set; }
-            public static global::System.Func<dynamic> Dest { get; set; }
-            public static global::System.Func<string> DetectMode { get; set; }
-            public static dynamic Detector { get; set; }
-            public static global::System.Func<dynamic> Detector1 { get; set; }
-            public static dynamic Detector1DwellTime { get; set; }
-            public static global::System.Func<string> Detector2 { get; set; }
-            public static global::System.Func<string> Detector2DwellTime { get; set; }
-            public static global::System.Func<string> Detector3 { get; set; }
-            public static global::System.Func<string> Detector3DwellTime { get; set; }
-            public static dynamic DetectorAuto { get; set; }
-            public static global::System.Func<string> DetectorAutoAllTraces { get; set; }
-            public static global::System.Func<string> DetectorAveragePreset { get; set; }
-            public static global::System.Func<string> Detectors { get; set; }
-            public static global::System.Func<string> DetectorSamplePreset { get; set; }
-            public static global::System.Func<string> DetectorSelect { get; set; }
-            public static dynamic DetectorSweep { get; set; }
-            public static global::System.Func<string> DeviationAccuracy { get; set; }
-            public static global::System.Func<string> Device { get; set; }
-            public static global::System.Func<string> DEvm8DpskUpper { get; set; }
-            public static global::System.Func<string> DEvmDQpskUpper { get; set; }
-            public static global::System.Func<string> DEvmPeak { get; set; }
-            public static global::System.Func<string> DEvmRms { get; set; }
-            public static global::System.Func<string> DFT { get; set; }
-            public static global::System.Func<string> DH1 { get; set; }
-            public static dynamic DH1EDR2 { get; set; }
-            public static dynamic DH1EDR3 { get; set; }
-            public static global::System.Func<string> DH3 { get; set; }
-            public static dynamic DH3EDR2 { get; set; }
-            public static dynamic DH3EDR3 { get; set; }
-            public static global::System.Func<string> DH5 { get; set; }
-            public static dynamic DH5EDR2 { get; set; }
-            public static dynamic DH5EDR3 { get; set; }
-            public static global::System.Func<string> DiagramTitle { get; set; }
-            public static global::System.Func<string> DigitalBusOut { get; set; }
-            public static dynamic DigitalDemod { get; set; }
-            public static dynamic DigitalIFBw { get; set; }
-            public static global::System.Func<string> Direction { get; set; }
-            public static global::System.Func<dynamic> DiscardMismatch { get; set; }
-            public static global::System.Func<string> DiscardNonMatchingSlots { get; set; }
-            public static global::System.Func<string> DispCenter { get; set; }
-            public static dynamic Display { get; set; }
-            public static global::System.Func<string> DisplayAllLines { get; set; }
-            public static dynamic DisplayDetectionThresholdLine { get; set; }
-            public static dynamic DisplayLength { get; set; }
-            public static global::System.Func<string> DisplayLine { get; set; }
-            public static global::System.Func<string> DisplayMode { get; set; }
-            public static global::System.Func<string> DisplayScale { get; set; }
-            public static global::System.Func<string> DisplayTrace { get; set; }
-            public static global::System.Func<string> DisplayUnit { get; set; }
-            public static global::System.Func<string> DistAndThdUnit { get; set; }
-            public static global::System.Func<string> DistIndicatorLine { get; set; }
-            public static dynamic DistLevel { get; set; }
-            public static global::System.Func<string> DistLevelElimitOneLine { get; set; }
-            public static global::System.Func<string> DisturbanceListTitle { get; set; }
-            public static global::System.Func<string> DisturbanceZoom { get; set; }
-            public static global::System.Func<string> DlAllocCW0ModType { get; set; }
-            public static global::System.Func<string> DlAllocCW0PowerBoost { get; set; }
-            public static global::System.Func<string> DlAllocCW1ModType { get; set; }
-            public static global::System.Func<string> DlAllocCW1PowerBoost { get; set; }
-            public static global::System.Func<string> DlAllocIndexArray { get; set; }
-            public static global::System.Func<string> DlAllocPerAntennaEpre { get; set; }
-            public static global::System.Func<string> DlAllocRbEnd { get; set; }
-            public static global::System.Func<string> DlAllocRbStart { get; set; }
-            public static global::System.Func<string> DlAllocSlotEnd { get; set; }
-            public static global::System.Func<string> DlAllocSlotStart { get; set; }
-            public static global::System.Func<string> DLAutoDecodeUserCount { get; set; }
-            public static global::System.Func<string> DLEqTrainMimoChFreqNorm { get; set; }
-            public static global::System.Func<string> DlRbAutoDetectPowerLevelsInPowerMode { get; set; }
-            public static global::System.Func<string> DlUserCDDArray { get; set; }
-            public static global::System.Func<string> DlUserCodeBookIndexArray { get; set; }
-            public static global::System.Func<string> DlUserCW0ModTypeArray { get; set; }
-            public static global::System.Func<string> DlUserCW0PowerBoostArray { get; set; }
-            public static global::System.Func<string> DlUserCW1ModTypeArray { get; set; }
-            public static global::System.Func<string> DlUserCW1PowerBoostArray { get; set; }
-            public static global::System.Func<string> DlUserFrameIndexArray { get; set; }
-            public static global::System.Func<string> DlUserNumCodeWordsArray { get; set; }
-            public static global::System.Func<string> DlUserNumLayersArray { get; set; }
-            public static global::System.Func<string> DlUserPerAntennaEpreArray { get; set; }
-            public static global::System.Func<string> DlUserPrecodingTypeArray { get; set; }
-            public static dynamic DM1 { get; set; }
-            public static dynamic DM3 { get; set; }
-            public static dynamic DM5 { get; set; }
-            public static dynamic DMRS { get; set; }
-            public static global::System.Func<string> DMRSCS { get; set; }
-            public static global::System.Func<string> DMRSGroup { get; set; }
-            public static global::System.Func<string> DMRSPower { get; set; }
-            public static global::System.Func<string> DMRSSeq { get; set; }
-            public static dynamic Doubler { get; set; }
-            public static global::System.Func<string> DownEndLevel { get; set; }
-            public static global::System.Func<string> DownStartLevel { get; set; }
-            public static global::System.Func<string> Dpcch { get; set; }
-            public static global::System.Func<string> DPSKAvgPwr { get; set; }
-            public static dynamic Droop { get; set; }
-            public static global::System.Func<string> DroopAnalysis { get; set; }
-            public static dynamic DroopCompensation { get; set; }
-            public static global::System.Func<string> DropdownPanelData1 { get; set; }
-            public static global::System.Func<string> DropdownPanelData2 { get; set; }
-            public static dynamic Duration { get; set; }
-            public static global::System.Func<string> DutGain { get; set; }
-            public static global::System.Func<string> DutInMatchDistribution { get; set; }
-            public static global::System.Func<string> DutInMatchSpecStyle { get; set; }
-            public static global::System.Func<string> DutInputMatchOneLine { get; set; }
-            public static global::System.Func<string> DUTLOSetupTitle { get; set; }
-            public static global::System.Func<string> DutNFOneLine { get; set; }
-            public static global::System.Func<string> DutOutMatchDistribution { get; set; }
-            public static global::System.Func<string> DutOutMatchSpecStyle { get; set; }
-            public static global::System.Func<string> DutOutputMatchOneLine { get; set; }
-            public static global::System.Func<string> DutProfile { get; set; }
-            public static global::System.Func<string> DutSetupAndCal { get; set; }
-            public static global::System.Func<string> DutTitle { get; set; }
-            public static global::System.Func<string> Dwell { get; set; }
-            public static dynamic DwellTime { get; set; }
-            public static global::System.Func<dynamic> DwellTimeAuto { get; set; }
-            public static global::System.Func<string> DwellTimeScan { get; set; }
-            public static global::System.Func<dynamic> DwGPUpLen { get; set; }
-            public static dynamic EdgeStartFromTop { get; set; }
-            public static dynamic EdgeStopFromTop { get; set; }
-            public static dynamic EditBasicCtrlCh { get; set; }
-            public static global::System.Func<string> EditCalFactors { get; set; }
-            public static global::System.Func<string> EditCalTable { get; set; }
-            public static dynamic EditCommonLimit { get; set; }
-            public static global::System.Func<string> EditCorrectionGroup { get; set; }
-            public static global::System.Func<string> EditCorrectionTitle { get; set; }
-            public static dynamic EditCSIRSCtrlCh { get; set; }
-            public static global::System.Func<string> EditFilterCoeff { get; set; }
-            public static global::System.Func<string> EditFreqListTitle { get; set; }
-            public static dynamic EditFrequencyList { get; set; }
-            public static global::System.Func<string> EditGuardIntvls { get; set; }
-            public static global::System.Func<string> EditLimit { get; set; }
-            public static dynamic EditLimitSettings { get; set; }
-            public static global::System.Func<string> EditLossTable { get; set; }
-            public static global::System.Func<string> EditMask { get; set; }
-            public static global::System.Func<string> EditMeasTable { get; set; }
-            public static global::System.Func<string> EditMpdcchChannelsTitle { get; set; }
-            public static global::System.Func<string> EditNBIoTChannelsTitle { get; set; }
-            public static dynamic EditPDCCHCtrlCh { get; set; }
-            public static dynamic EditPRSMBMSCtrlCh { get; set; }
-            public static dynamic EditRuAllocation { get; set; }
-            public static global::System.Func<string> EditScalarLimits { get; set; }
-            public static global::System.Func<string> EditTimeGaps { get; set; }
-            public static global::System.Func<string> EditTraceLimit { get; set; }
-            public static global::System.Func<string> EditUserMapping { get; set; }
-            public static dynamic EditUserMappingSlideKey { get; set; }
-            public static global::System.Func<string> EditUserMappingTitle2 { get; set; }
-            public static global::System.Func<string> EdpcchC8 { get; set; }
-            public static dynamic EDR { get; set; }
-            public static dynamic Eight { get; set; }
-            public static dynamic Eighteen { get; set; }
-            public static dynamic EightFrames { get; set; }
-            public static dynamic EightFramesShort { get; set; }
-            public static global::System.Func<string> ElectricalAttenuation { get; set; }
-            public static dynamic Eleven { get; set; }
-            public static dynamic EmcStandard { get; set; }
-            public static dynamic EmcStdPresetTo { get; set; }
-            public static global::System.Func<string> EmcStdTitle { get; set; }
-            public static global::System.Func<string> Emitter { get; set; }
-            public static global::System.Func<string> EMTCAnalysisEnabled { get; set; }
-            public static global::System.Func<dynamic> EMTCAnalysisEnabledWrong { get; set; }
-            public static global::System.Func<string> EmtcAutoDetectMode { get; set; }
-            public static global::System.Func<string> EmtcCeMode { get; set; }
-            public static global::System.Func<string> EmtcConsecutiveSubframeNum { get; set; }
-            public static global::System.Func<string> EmtcPdschAbsSubFramNum { get; set; }
-            public static global::System.Func<string> EmtcPdschTxSpan { get; set; }
-            public static global::System.Func<string> EmtcPuschAbsSubFramNum { get; set; }
-            public static global::System.Func<string> EmtcPuschTxSpan { get; set; }
-            public static global::System.Func<string> EMTCSetup { get; set; }
-            public static global::System.Func<string> Enable { get; set; }
-            public static global::System.Func<string> Enabled { get; set; }
-            public static dynamic EnableNonStdMeasurementsOneLine { get; set; }
-            public static global::System.Func<string> End { get; set; }
-            public static dynamic EndOffsetFromTopEnd { get; set; }
-            public static global::System.Func<string> ENR { get; set; }
-            public static global::System.Func<string> ENRMode { get; set; }
-            public static global::System.Func<string> EnrTable { get; set; }
-            public static global::System.Func<string> ENRUncertainty { get; set; }
-            public static dynamic EnrValue { get; set; }
-            public static dynamic EqAndTracking { get; set; }
-            public static global::System.Func<string> EqAvgMode { get; set; }
-            public static global::System.Func<string> EqSmoothingWindow { get; set; }
-            public static global::System.Func<string> EqTraining { get; set; }
-            public static global::System.Func<string> EqTrainingMovingAvg { get; set; }
-            public static global::System.Func<string> EqTrainingUsingLegacyLTF { get; set; }
-            public static global::System.Func<string> EqualizerTitle { get; set; }
-            public static global::System.Func<string> EqualizerTraining { get; set; }
-            public static global::System.Func<string> EqUseData { get; set; }
-            public static global::System.Func<string> EqUseDCPilot { get; set; }
-            public static global::System.Func<string> EqUsePilots { get; set; }
-            public static global::System.Func<string> EqUsePreamble { get; set; }
-            public static dynamic ErrorLog { get; set; }
-            public static global::System.Func<string> ErrorReport { get; set; }
-            public static global::System.Func<string> EstimatedCarrierPwr { get; set; }
-            public static global::System.Func<string> ETC1 { get; set; }
-            public static global::System.Func<string> ETC1AttributesAllocContTitle { get; set; }
-            public static dynamic ETC1AttributesAllocNonContTitle { get; set; }
-            public static global::System.Func<string> ETC1ChannelBw { get; set; }
-            public static global::System.Func<string> ETC1ChannelBwNarrow { get; set; }
-            public static global::System.Func<string> ETC1MaxCarriers { get; set; }
-            public static global::System.Func<string> ETC2 { get; set; }
-            public static global::System.Func<string> ETC2CarrierSide { get; set; }
-            public static global::System.Func<string> ETC3ChannelBw { get; set; }
-            public static dynamic EV3EDR2 { get; set; }
-            public static dynamic EV3EDR3 { get; set; }
-            public static dynamic EV5EDR2 { get; set; }
-            public static dynamic EV5EDR3 { get; set; }
-            public static dynamic Evdo { get; set; }
-            public static global::System.Func<string> EVM { get; set; }
-            public static global::System.Func<string> EVM95Percentile { get; set; }
-            public static global::System.Func<string> EvmLimits { get; set; }
-            public static global::System.Func<string> EvmMinimization { get; set; }
-            public static global::System.Func<string> EvmMinimizationAmp { get; set; }
-            public static global::System.Func<string> EvmMinimizationFreq { get; set; }
-            public static global::System.Func<string> EvmMinimizationIqImb { get; set; }
-            public static global::System.Func<string> EvmMinimizationIqOffset { get; set; }
-            public static global::System.Func<string> EvmMinimizationTiming { get; set; }
-            public static global::System.Func<string> EVMMinimizationTitle { get; set; }
-            public static dynamic EvmMinIQImbalance { get; set; }
-            public static global::System.Func<string> EvmNormalizationRef { get; set; }
-            public static global::System.Func<string> EvmNormByReference { get; set; }
-            public static dynamic EvmResultIQOffset { get; set; }
-            public static global::System.Func<string> EvmVsCarrier { get; set; }
-            public static dynamic EvmVsChip { get; set; }
-            public static global::System.Func<string> EvmVsSymbol { get; set; }
-            public static global::System.Func<string> EvmWindowLengthMode { get; set; }
-            public static global::System.Func<string> EvmWindowLengthSamp { get; set; }
-            public static global::System.Func<string> EVMWindowTitle { get; set; }
-            public static global::System.Func<string> ExceptionRuleUsed { get; set; }
-            public static global::System.Func<string> Exchange { get; set; }
-            public static global::System.Func<string> ExchangeTraces { get; set; }
-            public static global::System.Func<string> Expand { get; set; }
-            public static global::System.Func<string> ExpandMeters { get; set; }
-            public static global::System.Func<string> ExportMaskToFile { get; set; }
-            public static global::System.Func<string> ExtAtten { get; set; }
-            public static global::System.Func<string> ExtendedFreqLockRange { get; set; }
-            public static global::System.Func<string> ExtendedFreqLockRangeWidth { get; set; }
-            public static global::System.Func<string> External { get; set; }
-            public static global::System.Func<string> ExternalAudioAttenuation { get; set; }
-            public static global::System.Func<string> ExternalGainBts { get; set; }
-            public static global::System.Func<string> ExternalGainMs { get; set; }
-            public static dynamic ExternalGainTitle { get; set; }
-            public static global::System.Func<string> ExternalLOSetup { get; set; }
-            public static global::System.Func<dynamic> ExternalMixer2Line { get; set; }
-            public static global::System.Func<string> ExternalMixerSetup2Line { get; set; }
-            public static dynamic ExternalRefCoupling { get; set; }
-            public static global::System.Func<string> ExternalRefFreq { get; set; }
-            public static global::System.Func<string> ExternalRefFreqDefault { get; set; }
-            public static global::System.Func<dynamic> ExtIFIn { get; set; }
-            public static global::System.Func<string> ExtIfOut { get; set; }
-            public static global::System.Func<string> ExtLOControl { get; set; }
-            public static dynamic ExtLOSelectSourceAsDutLO { get; set; }
-            public static global::System.Func<string> ExtLOSelectSourceAsSysLO { get; set; }
-            public static global::System.Func<string> ExtLOTurnOffWithNote { get; set; }
-            public static global::System.Func<string> ExtPaDistribution { get; set; }
-            public static global::System.Func<string> ExtPaSpecStyle { get; set; }
-            public static global::System.Func<string> ExtPreamp { get; set; }
-            public static dynamic ExtraAcquisition { get; set; }
-            public static dynamic ExtRefLockBW { get; set; }
-            public static global::System.Func<string> Extreme { get; set; }
-            public static global::System.Func<string> ExtRfAtten { get; set; }
-            public static global::System.Func<string> EyeLen { get; set; }
-            public static global::System.Func<string> f1AvgLower { get; set; }
-            public static global::System.Func<string> f1AvgUpper { get; set; }
-            public static global::System.Func<string> f1f2AvgLower { get; set; }
-            public static global::System.Func<string> f2maxLower { get; set; }
-            public static global::System.Func<string> FactorF { get; set; }
-            public static global::System.Func<string> Fail { get; set; }
-            public static dynamic FailMask { get; set; }
-            public static global::System.Func<string> Fall { get; set; }
-            public static dynamic FallTimeLower { get; set; }
-            public static dynamic FallTimeUpper { get; set; }
-            public static global::System.Func<string> False { get; set; }
-            public static global::System.Func<string> Fast { get; set; }
-            public static global::System.Func<string> Fast70usRMSPowerState { get; set; }
-            public static dynamic FastAveraging { get; set; }
-            public static dynamic FastPeakDetection { get; set; }
-            public static global::System.Func<string> FastPower { get; set; }
-            public static dynamic FFT { get; set; }
-            public static dynamic FftIFGain { get; set; }
-            public static global::System.Func<string> FftLength { get; set; }
-            public static global::System.Func<string> FFTWidthTitle { get; set; }
-            public static global::System.Func<string> FftWindow { get; set; }
-            public static global::System.Func<string> FftWindowTitle { get; set; }
-            public static global::System.Func<string> Field { get; set; }
-            public static dynamic Fifteen { get; set; }
-            public static dynamic FifthComponentCarrier { get; set; }
-            public static global::System.Func<string> FillTableFromSnsOneLine { get; set; }
-            public static global::System.Func<string> FillUsingStartAndStopFreq { get; set; }
-            public static global::System.Func<string> Filter { get; set; }
-            public static global::System.Func<string> FilterAlpha { get; set; }
-            public static global::System.Func<string> FilterBandwidth { get; set; }
-            public static global::System.Func<string> FilteredIbw { get; set; }
-            public static global::System.Func<string> FilterLength { get; set; }
-            public static dynamic Filters { get; set; }
-            public static global::System.Func<dynamic> FiltersSettings { get; set; }
-            public static global::System.Func<string> FilterType { get; set; }
-            public static dynamic Finite { get; set; }
-            public static dynamic FirstComponentCarrier { get; set; }
-            public static global::System.Func<string> FirstErrorPoint { get; set; }
-            public static dynamic FirstRB { get; set; }
-            public static dynamic Five { get; set; }
-            public static global::System.Func<string> Fixed { get; set; }
-            public static global::System.Func<string> FixedFrequency { get; set; }
-            public static global::System.Func<string> FixedLoss { get; set; }
-            public static global::System.Func<string> Flattop { get; set; }
-            public static global::System.Func<string> FMFilterBandwidth { get; set; }
-            public static dynamic FMSlope { get; set; }
-            public static global::System.Func<string> FMT { get; set; }
-            public static dynamic FMTMask { get; set; }
-            public static global::System.Func<dynamic> ForceMethod { get; set; }
-            public static global::System.Func<string> ForceSelectedMethodOnAllSlots { get; set; }
-            public static dynamic Format { get; set; }
-            public static dynamic Formats { get; set; }
-            public static global::System.Func<string> ForScanOnly { get; set; }
-            public static dynamic Four { get; set; }
-            public static dynamic FourFrames { get; set; }
-            public static dynamic FourFramesShort { get; set; }
-            public static dynamic Fourteen { get; set; }
-            public static dynamic FourthComponentCarrier { get; set; }
-            public static global::System.Func<string> FpowIfGainOffset { get; set; }
-            public static global::System.Func<string> FpowRbwMode { get; set; }
-            public static global::System.Func<string> Frame { get; set; }
-            public static global::System.Func<string> FrameLength { get; set; }
-            public static global::System.Func<string> FrameNo { get; set; }
-            public static dynamic Frank { get; set; }
-            public static dynamic Freq { get; set; }
-            public static global::System.Func<string> FreqDomainPosition { get; set; }
-            public static global::System.Func<string> FreqDrift { get; set; }
-            public static global::System.Func<string> FreqDriftLower { get; set; }
-            public static global::System.Func<string> FreqDriftUpper { get; set; }
-            public static global::System.Func<string> FreqError { get; set; }
-            public static dynamic FreqErrorTolRange { get; set; }
-            public static dynamic FreqInterpolation { get; set; }
-            public static global::System.Func<string> FreqLine { get; set; }
-            public static global::System.Func<string> FreqList { get; set; }
-            public static global::System.Func<string> FreqMode { get; set; }
-            public static global::System.Func<string> FreqOffset { get; set; }
-            public static global::System.Func<string> FreqOffset2M { get; set; }
-            public static global::System.Func<string> FreqOffset4M { get; set; }
-            public static global::System.Func<string> FreqOffset5M { get; set; }
-            public static global::System.Func<string> FreqOffsetI { get; set; }
-            public static global::System.Func<string> FreqOffsetIPlusO { get; set; }
-            public static dynamic FreqOffsetLower { get; set; }
-            public static global::System.Func<string> FreqOffsetO { get; set; }
-            public static dynamic FreqOffsetUpper { get; set; }
-            public static global::System.Func<string> FreqPrefix { get; set; }
-            public static global::System.Func<string> FreqReference { get; set; }
-            public static global::System.Func<string> FreqRefInput { get; set; }
-            public static global::System.Func<string> FreqStep { get; set; }
-            public static global::System.Func<string> FreqSuffix { get; set; }
-            public static global::System.Func<string> FreqToList { get; set; }
-            public static dynamic FreqToSignal { get; set; }
-            public static dynamic Frequency { get; set; }
-            public static global::System.Func<string> FrequencyAnnotation { get; set; }
-            public static global::System.Func<string> FrequencyError { get; set; }
-            public static global::System.Func<string> FrequencyError1 { get; set; }
-            public static global::System.Func<string> FrequencyIndex { get; set; }
-            public static dynamic FrequencyMean { get; set; }
-            public static dynamic FrequencyMeters { get; set; }
-            public static dynamic FrequencyOffset { get; set; }
-            public static dynamic FrequencyOffsetFromEdge { get; set; }
-            public static global::System.Func<string> FrequencyPhaseAnalysisForBpskQpskBarkerFrankPCodes { get; set; }
-            public static global::System.Func<string> FrequencyPhaseAnalysisForCWLinearFM { get; set; }
-            public static global::System.Func<string> FrequencyPhaseAnalysisForTriangularFM { get; set; }
-            public static global::System.Func<string> FrequencyPhaseAnalysisWidth { get; set; }
-            public static global::System.Func<string> FrequencyPhaseMeanAndPulseToPulseAnalysis { get; set; }
-            public static dynamic FrequencyRange { get; set; }
-            public static dynamic FrequencyResolution { get; set; }
-            public static global::System.Func<string> FrequencyScan1 { get; set; }
-            public static global::System.Func<string> FrequencySetup { get; set; }
-            public static global::System.Func<string> FrequencySync { get; set; }
-            public static dynamic FrequencyValuesAre { get; set; }
-            public static global::System.Func<string> FreqUnit { get; set; }
-            public static global::System.Func<string> FromSignalSymbols { get; set; }
-            public static global::System.Func<string> FromTrace { get; set; }
-            public static global::System.Func<string> FskDeviationReference { get; set; }
-            public static dynamic FullDisplayUpdate1Line { get; set; }
-            public static global::System.Func<string> FullMetrics { get; set; }
-            public static dynamic FullRangeAnalysisMode { get; set; }
-            public static global::System.Func<string> FullRangeAtten { get; set; }
-            public static global::System.Func<string> FullScale { get; set; }
-            public static dynamic FullSpan { get; set; }
-            public static global::System.Func<string> FullVectorBackground { get; set; }
-            public static global::System.Func<string> Function { get; set; }
-            public static global::System.Func<dynamic> FunctionUnavailableWithThisMarkerMode { get; set; }
-            public static global::System.Func<dynamic> FunctionUnavailableWithThisMarkerTrace { get; set; }
-            public static global::System.Func<string> FunctionValue { get; set; }
-            public static global::System.Func<string> FunctionWidth { get; set; }
-            public static global::System.Func<string> FuncUnavailableInFastOrRbwMode { get; set; }
-            public static global::System.Func<dynamic> FuncUnavailableWithThisMeasType { get; set; }
-            public static global::System.Func<dynamic> FuncUnavailableWithThisMeasTypeAndPowerRefType { get; set; }
-            public static global::System.Func<string> FuncUnavailableWithThisMetricsSettings { get; set; }
-            public static global::System.Func<string> Fundamental { get; set; }
-            public static global::System.Func<string> Gain { get; set; }
-            public static global::System.Func<string> GainImb { get; set; }
-            public static dynamic GainImbQuadSkewCoupling { get; set; }
-            public static dynamic Gate { get; set; }
-            public static dynamic GateCount { get; set; }
-            public static global::System.Func<string> GateDelay { get; set; }
-            public static global::System.Func<string> GateDelayCompensation { get; set; }
-            public static global::System.Func<string> GateHoldoff { get; set; }
-            public static global::System.Func<string> GateLength { get; set; }
-            public static global::System.Func<string> GateMethod { get; set; }
-            public static dynamic GateSettings { get; set; }
-            public static dynamic GateStartDelay { get; set; }
-            public static dynamic GateStopDelay { get; set; }
-            public static global::System.Func<string> GateTime { get; set; }
-            public static global::System.Func<string> GateType { get; set; }
-            public static global::System.Func<string> GateView { get; set; }
-            public static global::System.Func<string> GateViewStartTime1 { get; set; }
-            public static global::System.Func<string> GateViewSweepTime1 { get; set; }
-            public static global::System.Func<string> Gaussian { get; set; }
-            public static global::System.Func<string> GaussianLine { get; set; }
-            public static global::System.Func<string> General { get; set; }
-            public static global::System.Func<string> Geography { get; set; }
-            public static global::System.Func<string> GFSKAvgPwr { get; set; }
-            public static dynamic Global { get; set; }
-            public static dynamic GlobalCenterFrequency { get; set; }
-            public static dynamic GlobalCF { get; set; }
-            public static global::System.Func<string> GlobalEMCStd { get; set; }
-            public static dynamic GlobalExtendBandLimitUL { get; set; }
-            public static global::System.Func<string> GlobalSettingsTitle { get; set; }
-            public static global::System.Func<dynamic> GoToRow { get; set; }
-            public static global::System.Func<string> GpibAddressTitle { get; set; }
-            public static dynamic Graph { get; set; }
-            public static dynamic Graphs { get; set; }
-            public static global::System.Func<string> Graticule { get; set; }
-            public static dynamic Grid2x2 { get; set; }
-            public static dynamic Grid2x3 { get; set; }
-            public static dynamic Grid3x2 { get; set; }
-            public static global::System.Func<string> Group { get; set; }
-            public static global::System.Func<string> GroupAssignment { get; set; }
-            public static global::System.Func<string> GroupDelayAperture { get; set; }
-            public static global::System.Func<string> GroupHop { get; set; }
-            public static global::System.Func<string> GroupHoppingEnabled { get; set; }
-            public static dynamic GroupWithoutSymbol { get; set; }
-            public static dynamic GsmEdge { get; set; }
-            public static global::System.Func<string> GuardDelay { get; set; }
-            public static global::System.Func<string> GuardInterval { get; set; }
-            public static global::System.Func<string> GuardIntervalSelection { get; set; }
-            public static global::System.Func<string> GuardLowerSubcarriers { get; set; }
-            public static global::System.Func<string> GuardUpperSubcarriers { get; set; }
-            public static global::System.Func<string> Halfframe { get; set; }
-            public static global::System.Func<string> Hamming { get; set; }
-            public static global::System.Func<string> Hanning { get; set; }
-            public static global::System.Func<string> Harmonic { get; set; }
-            public static dynamic Harmonics { get; set; }
-            public static dynamic HarqAckInfoSize { get; set; }
-            public static dynamic HarqAckOffset { get; set; }
-            public static global::System.Func<string> Hb16Qam { get; set; }
-            public static global::System.Func<string> Hb32Qam { get; set; }
-            public static global::System.Func<string> HbQpsk { get; set; }
-            public static global::System.Func<string> HeaderInformation { get; set; }
-            public static global::System.Func<string> HeGuardIntervalSelection { get; set; }
-            public static global::System.Func<string> HeLtfSize { get; set; }
-            public static global::System.Func<string> HeOtherGuardInterval { get; set; }
-            public static global::System.Func<string> HeSubcarrierSpacing { get; set; }
-            public static global::System.Func<string> Hex { get; set; }
-            public static dynamic High { get; set; }
-            public static dynamic HighestDensityHue1Line { get; set; }
-            public static dynamic HighGain { get; set; }
-            public static dynamic HighlightSelectedPulsesOnTraces { get; set; }
-            public static dynamic Highpass { get; set; }
-            public static global::System.Func<string> HighpassFilter { get; set; }
-            public static global::System.Func<string> HighpassFilterAbbr { get; set; }
-            public static global::System.Func<string> HighSymbolRateHsrBurstHb { get; set; }
-            public static dynamic HistogramRange { get; set; }
-            public static dynamic Histograms { get; set; }
-            public static dynamic Hold { get; set; }
-            public static global::System.Func<string> HoldoffType { get; set; }
-            public static global::System.Func<string> HoldResult { get; set; }
-            public static global::System.Func<string> HOModulation { get; set; }
-            public static global::System.Func<string> Hours { get; set; }
-            public static dynamic HP8560E { get; set; }
-            public static dynamic HP8561E { get; set; }
-            public static dynamic HP8562E { get; set; }
-            public static dynamic HP8563E { get; set; }
-            public static dynamic HP8564E { get; set; }
-            public static dynamic HP8565E { get; set; }
-            public static dynamic HP8566A { get; set; }
-            public static dynamic HP8566B { get; set; }
-            public static dynamic HP8568A { get; set; }
-            public static dynamic HP8568B { get; set; }
-            public static global::System.Func<string> HPFManualFilter { get; set; }
-            public static dynamic HspaEnable { get; set; }
-            public static dynamic HspaPlusEnable { get; set; }
-            public static global::System.Func<string> HsrBurstHb { get; set; }
-            public static global::System.Func<string> HSRFilter { get; set; }
-            public static global::System.Func<string> HsrPulseShapingFilter { get; set; }
-            public static dynamic Hysteresis { get; set; }
-            public static global::System.Func<string> ICFT { get; set; }
-            public static global::System.Func<string> ICFTLong { get; set; }
-            public static global::System.Func<string> ICFTLower { get; set; }
-            public static global::System.Func<string> ICFTUpper { get; set; }
-            public static global::System.Func<string> IdealStateShape { get; set; }
-            public static global::System.Func<string> IdealStateSize { get; set; }
-            public static global::System.Func<dynamic> IdnResponse { get; set; }
-            public static global::System.Func<string> IExtGain { get; set; }
-            public static global::System.Func<string> IF2Out { get; set; }
-            public static global::System.Func<string> IFBW { get; set; }
-            public static global::System.Func<string> IfDithering { get; set; }
-            public static dynamic IFDuplex { get; set; }
-            public static global::System.Func<string> IFFixedTitle { get; set; }
-            public static global::System.Func<string> IFFlatness { get; set; }
-            public static global::System.Func<string> IfFreq { get; set; }
-            public static global::System.Func<string> IfGain { get; set; }
-            public static global::System.Func<string> IFGainOffset { get; set; }
-            public static global::System.Func<string> IFPath { get; set; }
-            public static dynamic IFPathTitle { get; set; }
-            public static dynamic IFTitle { get; set; }
-            public static dynamic IgnoreDropoutsLessThan { get; set; }
-            public static global::System.Func<string> ImageProtection { get; set; }
-            public static global::System.Func<string> ImmediateAction { get; set; }
-            public static global::System.Func<string> ImportMaskFromFile { get; set; }
-            public static dynamic IMProductOrder { get; set; }
-            public static global::System.Func<string> InactiveAntPathInclude { get; set; }
-            public static global::System.Func<string> Include { get; set; }
-            public static global::System.Func<string> IncludeDataSubcarriers { get; set; }
-            public static dynamic IncludeExtraDataBeforeAndAfter { get; set; }
-            public static global::System.Func<string> Independent { get; set; }
-            public static global::System.Func<string> Index { get; set; }
-            public static global::System.Func<string> Index2 { get; set; }
-            public static dynamic Infinite { get; set; }
-            public static global::System.Func<string> InfoBw { get; set; }
-            public static global::System.Func<string> InfoBwFilterType { get; set; }
-            public static global::System.Func<string> InitEqMode { get; set; }
-            public static global::System.Func<string> InitEqSymbols { get; set; }
-            public static global::System.Func<string> InitialFreqLower { get; set; }
-            public static global::System.Func<string> InitialFreqUpper { get; set; }
-            public static dynamic Inner { get; set; }
-            public static dynamic Input { get; set; }
-            public static global::System.Func<string> InputAtten { get; set; }
-            public static global::System.Func<dynamic> InputOutput { get; set; }
-            public static global::System.Func<string> InputOutputGlobal { get; set; }
-            public static global::System.Func<string> InputOutputPreset { get; set; }
-            public static dynamic InputOutputTitle { get; set; }
-            public static global::System.Func<string> InputRanging { get; set; }
-            public static dynamic InputTabTitle { get; set; }
-            public static global::System.Func<string> InputZ { get; set; }
-            public static dynamic InputZCorrection1 { get; set; }
-            public static dynamic InsertRowBelow { get; set; }
-            public static global::System.Func<string> InstFreq { get; set; }
-            public static global::System.Func<string> InstGainUncertOneLine { get; set; }
-            public static global::System.Func<string> InstInputMatch { get; set; }
-            public static global::System.Func<string> InstMatchDistribution { get; set; }
-            public static global::System.Func<string> InstMatchSpecStyle { get; set; }
-            public static global::System.Func<string> InstNFUncertOneLine { get; set; }
-            public static global::System.Func<string> IntCal { get; set; }
-            public static global::System.Func<string> IntegBw { get; set; }
-            public static global::System.Func<string> IntegratedRmsNoiseUnit { get; set; }
-            public static global::System.Func<string> IntegrationBW { get; set; }
-            public static global::System.Func<string> InterferenceFreqOffset { get; set; }
-            public static global::System.Func<string> InterferencePwrPresent { get; set; }
-            public static global::System.Func<string> InterferenceRegion { get; set; }
-            public static global::System.Func<string> Intermod { get; set; }
-            public static global::System.Func<string> IntermodNulling { get; set; }
-            public static global::System.Func<string> InternalPreamp { get; set; }
-            public static dynamic InternalPreampAuto { get; set; }
-            public static dynamic InternalPreampMeters { get; set; }
-            public static dynamic InternalPreampScan { get; set; }
-            public static global::System.Func<string> InternalPreampSingleLine { get; set; }
-            public static global::System.Func<string> Interpolation { get; set; }
-            public static global::System.Func<string> IntervalFunction { get; set; }
-            public static global::System.Func<string> IntervalLeft { get; set; }
-            public static global::System.Func<string> IntervalRight { get; set; }
-            public static global::System.Func<string> IntervalSpan { get; set; }
-            public static global::System.Func<string> IntPA { get; set; }
-            public static dynamic InvalidCharacterDetection { get; set; }
-            public static dynamic Invert { get; set; }
-            public static global::System.Func<string> IProbe { get; set; }
-            public static global::System.Func<string> IQ { get; set; }
-            public static global::System.Func<string> IQCalOut { get; set; }
-            public static global::System.Func<string> IqChips { get; set; }
-            public static global::System.Func<string> IqCompensation { get; set; }
-            public static global::System.Func<string> IqFreqResponse { get; set; }
-            public static global::System.Func<string> IqGain { get; set; }
-            public static global::System.Func<string> IQGainImbalance { get; set; }
-            public static global::System.Func<string> IQImbalanceFreqComp { get; set; }
-            public static global::System.Func<dynamic> IQInput2Line { get; set; }
-            public static dynamic IQMeasuredPolar { get; set; }
-            public static dynamic IqNormalize { get; set; }
-            public static global::System.Func<string> IQOffset { get; set; }
-            public static global::System.Func<string> IQOffsetComp { get; set; }
-            public static global::System.Func<string> IQOffsetCompensation { get; set; }
-            public static global::System.Func<string> IQOriginOffset { get; set; }
-            public static global::System.Func<string> IqOriginOffset1 { get; set; }
-            public static global::System.Func<string> IQPath { get; set; }
-            public static global::System.Func<string> IqPoints { get; set; }
-            public static global::System.Func<string> IqPointsOffset { get; set; }
-            public static global::System.Func<string> IqPolarVectorConstellation { get; set; }
-            public static global::System.Func<string> IQQuadError { get; set; }
-            public static dynamic IqQuadratureSkew { get; set; }
-            public static global::System.Func<string> IqRotation { get; set; }
-            public static global::System.Func<string> IQRotation1 { get; set; }
-            public static global::System.Func<string> IQSetupTitle { get; set; }
-            public static global::System.Func<string> IqSymbolDerotation { get; set; }
-            public static dynamic IQSymbolPolar { get; set; }
-            public static dynamic IQWaveformTitle { get; set; }
-            public static global::System.Func<string> IRange { get; set; }
-            public static global::System.Func<string> IsCarrierAllocated { get; set; }
-            public static global::System.Func<string> JitterRms { get; set; }
-            public static global::System.Func<string> Kb110Db { get; set; }
-            public static global::System.Func<string> Kb70db { get; set; }
-            public static global::System.Func<string> Kb90dB { get; set; }
-            public static global::System.Func<string> KChipsEvm1 { get; set; }
-            public static dynamic KSKTolerance { get; set; }
-            public static global::System.Func<dynamic> LandRCar { get; set; }
-            public static global::System.Func<string> LandRCarriers { get; set; }
-            public static global::System.Func<dynamic> LastCalibration { get; set; }
-            public static dynamic LastSpan { get; set; }
-            public static global::System.Func<string> Layer1 { get; set; }
-            public static global::System.Func<string> Layer2 { get; set; }
-            public static global::System.Func<string> Layer3 { get; set; }
-            public static global::System.Func<string> Layer4 { get; set; }
-            public static global::System.Func<string> LayerIndex { get; set; }
-            public static global::System.Func<string> Layout { get; set; }
-            public static dynamic LE { get; set; }
-            public static dynamic LE1MRef { get; set; }
-            public static dynamic LE2MRef { get; set; }
-            public static dynamic LECodeRef { get; set; }
-            public static global::System.Func<string> Left { get; set; }
-            public static global::System.Func<string> LeftAfSpectrumOneLine { get; set; }
-            public static global::System.Func<string> LeftMetrics { get; set; }
-            public static global::System.Func<string> LeftWaveform { get; set; }
-            public static global::System.Func<string> LegacyCompatibility { get; set; }
-            public static global::System.Func<string> LegacyCompatibilityOneLine { get; set; }
-            public static global::System.Func<string> Length { get; set; }
-            public static global::System.Func<string> LengthControl { get; set; }
-            public static dynamic LEPhy { get; set; }
-            public static global::System.Func<string> LERef { get; set; }
-            public static dynamic Level { get; set; }
-            public static dynamic Limit { get; set; }
-            public static global::System.Func<string> Limit12MRmsEvm { get; set; }
-            public static global::System.Func<string> Limit16QAMR1B2RmsEvm { get; set; }
-            public static global::System.Func<string> Limit16QAMR3B4RmsEvm { get; set; }
-            public static global::System.Func<string> Limit18MRmsEvm1 { get; set; }
-            public static global::System.Func<string> Limit24MRmsEvm { get; set; }
-            public static global::System.Func<string> Limit256QAMR3B4RmsEvm { get; set; }
-            public static global::System.Func<string> Limit256QAMR5B6RmsEvm { get; set; }
-            public static global::System.Func<string> Limit36MRmsEvm { get; set; }
-            public static global::System.Func<string> Limit48MRmsEvm1 { get; set; }
-            public static global::System.Func<string> Limit54MRmsEvm { get; set; }
-            public static global::System.Func<string> Limit64QAMR2B3RmsEvm { get; set; }
-            public static global::System.Func<string> Limit64QAMR3B4RmsEvm { get; set; }
-            public static global::System.Func<string> Limit64QAMR5B6RmsEvm { get; set; }
-            public static global::System.Func<string> Limit6MRmsEvm { get; set; }
-            public static global::System.Func<string> Limit9MRmsEvm { get; set; }
-            public static global::System.Func<string> LimitBpskR1B2RepRmsEvm { get; set; }
-            public static global::System.Func<string> LimitBpskR1B2RmsEvm { get; set; }
-            public static global::System.Func<string> LimitBpskR3B4RmsEvm { get; set; }
-            public static global::System.Func<string> LimitChipsEvm { get; set; }
-            public static global::System.Func<string> LimitExceptionRule { get; set; }
-            public static dynamic LimitExceptionState { get; set; }
-            public static global::System.Func<string> LimitFar { get; set; }
-            public static global::System.Func<string> LimitForDeltaTitle { get; set; }
-            public static dynamic LimitInterpolation { get; set; }
-            public static global::System.Func<string> LimitLines { get; set; }
-            public static dynamic LimitMask { get; set; }
-            public static global::System.Func<string> LimitMaskState { get; set; }
-            public static global::System.Func<string> LimitNear { get; set; }
-            public static global::System.Func<string> LimitQpskR1B2RmsEvm { get; set; }
-            public static global::System.Func<string> LimitQpskR3B4RmsEvm { get; set; }
-            public static global::System.Func<string> LimitRel { get; set; }
-            public static global::System.Func<string> Limits { get; set; }
-            public static global::System.Func<string> LimitsSetup { get; set; }
-            public static dynamic LimitsTable { get; set; }
-            public static dynamic LimitsTitle { get; set; }
-            public static global::System.Func<string> LimitTest { get; set; }
-            public static dynamic LinearFM { get; set; }
-            public static global::System.Func<string> Lines { get; set; }
-            public static global::System.Func<string> LisnControlSettings { get; set; }
-            public static global::System.Func<string> LisnControlSettingsMeasure { get; set; }
-            public static dynamic List { get; set; }
-            public static global::System.Func<string> LMHChannel { get; set; }
-            public static global::System.Func<dynamic> LO1Out { get; set; }
-            public static global::System.Func<string> LoBandLock { get; set; }
-            public static dynamic Location { get; set; }
-            public static global::System.Func<string> LockOff { get; set; }
-            public static global::System.Func<string> LockOn { get; set; }
-            public static dynamic LOCommands { get; set; }
-            public static global::System.Func<string> LoDither { get; set; }
-            public static global::System.Func<string> LoFeedthruNulling { get; set; }
-            public static global::System.Func<string> LOFixedTitle { get; set; }
-            public static global::System.Func<string> LoFreq { get; set; }
-            public static dynamic LogAccy { get; set; }
-            public static global::System.Func<string> LogDiff { get; set; }
-            public static global::System.Func<string> Logging { get; set; }
-            public static global::System.Func<string> Logo { get; set; }
-            public static global::System.Func<string> LogOffset { get; set; }
-            public static global::System.Func<string> LogPercentOfFreq { get; set; }
-            public static global::System.Func<string> LogPwrAvg { get; set; }
-            public static dynamic LogPwrVideo { get; set; }
-            public static global::System.Func<string> LogRatio { get; set; }
-            public static global::System.Func<string> LOMode { get; set; }
-            public static global::System.Func<string> LOPower { get; set; }
-            public static global::System.Func<string> LOSelect { get; set; }
-            public static dynamic LOSettings { get; set; }
-            public static global::System.Func<string> LossComp { get; set; }
-            public static global::System.Func<string> LossCompMode { get; set; }
-            public static dynamic LossValue { get; set; }
-            public static global::System.Func<string> LOTitle { get; set; }
-            public static dynamic Lower { get; set; }
-            public static global::System.Func<string> LowerAdjacent { get; set; }
-            public static dynamic LowerLimitSection1 { get; set; }
-            public static dynamic LowerLimitSection2 { get; set; }
-            public static global::System.Func<string> Lowermost { get; set; }
-            public static dynamic LowerTone { get; set; }
-            public static dynamic LowestDensityHue1Line { get; set; }
-            public static dynamic LowGain { get; set; }
-            public static global::System.Func<string> LowNoisePath { get; set; }
-            public static global::System.Func<string> LowpassFilter { get; set; }
-            public static global::System.Func<string> LowpassFilterAbbr { get; set; }
-            public static dynamic LowSnrEnhancement { get; set; }
-            public static global::System.Func<string> LPFManualFilter { get; set; }
-            public static global::System.Func<string> LteCcSystemBwTitle { get; set; }
-            public static global::System.Func<string> LteEtc2AttrContTitle { get; set; }
-            public static dynamic LteEtc2AttrNonContTitle { get; set; }
-            public static dynamic LteFdd { get; set; }
-            public static global::System.Func<string> LtePdschRbMapping { get; set; }
-            public static global::System.Func<string> LtePuschRbMapping { get; set; }
-            public static dynamic LteTdd { get; set; }
-            public static global::System.Func<string> MagError { get; set; }
-            public static dynamic MagnitudeError { get; set; }
-            public static dynamic Man { get; set; }
-            public static global::System.Func<string> Manual { get; set; }
-            public static global::System.Func<string> ManualCoef { get; set; }
-            public static global::System.Func<string> ManualCoefficients { get; set; }
-            public static global::System.Func<string> ManualFrequency { get; set; }
-            public static global::System.Func<string> ManualPower { get; set; }
-            public static dynamic ManualTrackDelay { get; set; }
-            public static global::System.Func<string> Margin { get; set; }
-            public static global::System.Func<string> MarkAll { get; set; }
-            public static global::System.Func<string> MarkBit1 { get; set; }
-            public static global::System.Func<string> MarkBit2 { get; set; }
-            public static global::System.Func<string> Marker { get; set; }
-            public static global::System.Func<string> Marker1Polarity { get; set; }
-            public static global::System.Func<string> Marker2Polarity { get; set; }
-            public static global::System.Func<string> Marker3Polarity { get; set; }
-            public static global::System.Func<string> Marker4Polarity { get; set; }
-            public static global::System.Func<string> MarkerAmplitude { get; set; }
-            public static global::System.Func<string> MarkerBit { get; set; }
-            public static global::System.Func<string> MarkerCarrierDeltaTime { get; set; }
-            public static global::System.Func<string> MarkerCarrierTime { get; set; }
-            public static global::System.Func<string> MarkerChipDeltaTime { get; set; }
-            public static global::System.Func<string> MarkerChipTime { get; set; }
-            public static global::System.Func<string> MarkerCodeDeltaNumber { get; set; }
-            public static global::System.Func<string> MarkerCodeNumber { get; set; }
-            public static global::System.Func<string> MarkerCompatibilityOneLine { get; set; }
-            public static global::System.Func<string> MarkerCount { get; set; }
-            public static global::System.Func<string> MarkerDelta { get; set; }
-            public static global::System.Func<string> MarkerDeltaAmplitude { get; set; }
-            public static global::System.Func<string> MarkerDeltaBit { get; set; }
-            public static global::System.Func<string> MarkerDeltaFrequency { get; set; }
-            public static global::System.Func<string> MarkerDeltaTime { get; set; }
-            public static global::System.Func<string> MarkerDeltaToCF { get; set; }
-            public static global::System.Func<string> MarkerDeltaToSpan { get; set; }
-            public static global::System.Func<string> MarkerDeltaXValue { get; set; }
-            public static global::System.Func<string> MarkerDespread { get; set; }
-            public static global::System.Func<string> MarkerFrequency { get; set; }
-            public static dynamic MarkerFunction { get; set; }
-            public static dynamic MarkerMeas { get; set; }
-            public static global::System.Func<string> MarkerMode { get; set; }
-            public static global::System.Func<string> MarkerRouting { get; set; }
-            public static global::System.Func<string> MarkerSettingsDiagram { get; set; }
-            public static dynamic MarkerSettingsDiagramTitle { get; set; }
-            public static global::System.Func<string> MarkerSymbolDeltaTime { get; set; }
-            public static global::System.Func<string> MarkerSymbolTime { get; set; }
-            public static global::System.Func<string> MarkerTable { get; set; }
-            public static dynamic MarkerTableView { get; set; }
-            public static dynamic MarkerTime { get; set; }
-            public static global::System.Func<string> MarkerToCF { get; set; }
-            public static global::System.Func<string> MarkerToCFStep { get; set; }
-            public static global::System.Func<string> MarkerToRefLvl { get; set; }
-            public static global::System.Func<string> MarkerToStart { get; set; }
-            public static global::System.Func<string> MarkerToStop { get; set; }
-            public static global::System.Func<string> MarkerToZoneCenter2 { get; set; }
-            public static global::System.Func<string> MarkerToZoomCenter2 { get; set; }
-            public static global::System.Func<string> MarkerTrace { get; set; }
-            public static global::System.Func<string> MarkerWindow { get; set; }
-            public static global::System.Func<string> MarkerX { get; set; }
-            public static global::System.Func<string> MarkerXValue { get; set; }
-            public static global::System.Func<string> MarkerY { get; set; }
-            public static global::System.Func<string> MarkerYImag { get; set; }
-            public static global::System.Func<string> MarkerZ { get; set; }
-            public static global::System.Func<string> MarkerZoom { get; set; }
-            public static global::System.Func<string> MarkerZoomOut { get; set; }
-            public static global::System.Func<string> MarkerZoomOutFull { get; set; }
-            public static global::System.Func<string> MarkSignal { get; set; }
-            public static global::System.Func<string> MaskHue { get; set; }
-            public static global::System.Func<string> MaskName { get; set; }
-            public static global::System.Func<string> MaskOpacity { get; set; }
-            public static dynamic MaskOpacityPreview { get; set; }
-            public static global::System.Func<string> Masks { get; set; }
-            public static dynamic MaskStandard { get; set; }
-            public static dynamic MaskState { get; set; }
-            public static global::System.Func<string> MaskType { get; set; }
-            public static global::System.Func<string> Math { get; set; }
-            public static global::System.Func<string> MathFunction { get; set; }
-            public static global::System.Func<string> Max { get; set; }
-            public static global::System.Func<string> MaxAttenuation { get; set; }
-            public static global::System.Func<string> MaxBsRfBw { get; set; }
-            public static dynamic MaxCarriers { get; set; }
-            public static global::System.Func<string> MaxDriftRate { get; set; }
-            public static global::System.Func<string> MaxDriftRateLower { get; set; }
-            public static global::System.Func<string> MaxDriftRateUpper { get; set; }
-            public static dynamic MaxFftWidth { get; set; }
-            public static global::System.Func<string> MaxFreq { get; set; }
-            public static global::System.Func<string> MaxHoldState { get; set; }
-            public static global::System.Func<string> MaxHoldTrace { get; set; }
-            public static dynamic MaximumPulseCount { get; set; }
-            public static global::System.Func<string> MaxMixerLevelRule { get; set; }
-            public static global::System.Func<string> MaxMixerLevelUxa { get; set; }
-            public static global::System.Func<string> MaxPoint { get; set; }
-            public static global::System.Func<string> MaxPointPower { get; set; }
-            public static global::System.Func<string> MaxPowerOfMcs7 { get; set; }
-            public static dynamic MaxPulseWidth { get; set; }
-            public static global::System.Func<dynamic> MaxPwrCarInSB { get; set; }
-            public static global::System.Func<string> MaxPwrCarrier { get; set; }
-            public static global::System.Func<string> MaxPwrCarrierInSubBlock { get; set; }
-            public static global::System.Func<string> MaxRampDownTime { get; set; }
-            public static global::System.Func<string> MaxRampUpTime { get; set; }
-            public static global::System.Func<string> MaxResultLength { get; set; }
-            public static dynamic MaxSpectrumFFTLength { get; set; }
-            public static dynamic MaxSweepPoints { get; set; }
-            public static global::System.Func<string> MaxToMin { get; set; }
-            public static dynamic MaxTraces { get; set; }
-            public static global::System.Func<string> MaxValue { get; set; }
-            public static global::System.Func<string> MBMS { get; set; }
-            public static global::System.Func<string> MBSFNActive { get; set; }
-            public static dynamic MbsfnAreaId { get; set; }
-            public static dynamic MbsfnRegionLength { get; set; }
-            public static dynamic MBSFNRSInclude { get; set; }
-            public static dynamic MbsfnScaleFactor { get; set; }
-            public static global::System.Func<string> MbsfnSubframeConfigArray { get; set; }
-            public static global::System.Func<string> MBSFNSubFrameConfiguration { get; set; }
-            public static global::System.Func<string> Mcs { get; set; }
-            public static global::System.Func<string> MeanPowerEntireTrace { get; set; }
-            public static dynamic MeanTransmitPower { get; set; }
-            public static global::System.Func<string> MeasAllRefCarriers { get; set; }
-            public static dynamic MeasAtCfResultToList { get; set; }
-            public static global::System.Func<string> MeasAtMarkerWindow { get; set; }
-            public static global::System.Func<string> MeasatMkrResultToList { get; set; }
-            public static global::System.Func<string> MeasBarTitle { get; set; }
-            public static global::System.Func<string> MeasConfSetting { get; set; }
-            public static dynamic MeasDelay { get; set; }
-            public static dynamic MeasDisplay { get; set; }
-            public static global::System.Func<string> MeasFilter { get; set; }
-            public static dynamic MeasInterval { get; set; }
-            public static global::System.Func<string> MeasIntSlot { get; set; }
-            public static global::System.Func<string> MeasIntSym { get; set; }
-            public static global::System.Func<string> MeasMethod { get; set; }
-            public static global::System.Func<dynamic> MeasMethodNotAvailWhenSlotPhase { get; set; }
-            public static dynamic MeasMethodTitle { get; set; }
-            public static global::System.Func<string> MeasMode { get; set; }
-            public static dynamic MeasOffset { get; set; }
-            public static global::System.Func<string> MeasOffsetSlot { get; set; }
-            public static global::System.Func<string> MeasOffsetSym { get; set; }
-            public static global::System.Func<string> MeasPreset { get; set; }
-            public static dynamic MeasResult { get; set; }
-            public static dynamic MeasResults { get; set; }
-            public static global::System.Func<string> MeasSettings { get; set; }
-            public static global::System.Func<string> MeasSetup { get; set; }
-            public static global::System.Func<string> MeasSetupSummaryTable { get; set; }
-            public static global::System.Func<string> MeasSetupSummaryTableTitle { get; set; }
-            public static dynamic MeasSetupTitle { get; set; }
-            public static dynamic MeasStandard { get; set; }
-            public static global::System.Func<string> MeasStd { get; set; }
-            public static global::System.Func<string> MeasStdShort { get; set; }
-            public static dynamic MeasTime { get; set; }
-            public static dynamic MeasTimeDiagram { get; set; }
-            public static global::System.Func<string> MeasTimeDiagramTwoLine { get; set; }
-            public static dynamic MeasType { get; set; }
-            public static global::System.Func<string> Measure { get; set; }
-            public static dynamic MeasureAtCf { get; set; }
-            public static global::System.Func<string> MeasureAtCfWindowTitle { get; set; }
-            public static dynamic MeasureAtMarker { get; set; }
-            public static global::System.Func<string> MeasureAtMarkerConfig { get; set; }
-            public static dynamic MeasureAtMarkerSingle { get; set; }
-            public static global::System.Func<string> MeasureAtMarkerWindow2 { get; set; }
-            public static global::System.Func<string> MeasureCaps { get; set; }
-            public static dynamic MeasureCarrier { get; set; }
-            public static dynamic MeasureCarrier2Lines { get; set; }
-            public static global::System.Func<string> MeasureConfig { get; set; }
-            public static dynamic Measured { get; set; }
-            public static global::System.Func<string> MeasuredPower { get; set; }
-            public static global::System.Func<string> MeasureFrequencyError { get; set; }
-            public static global::System.Func<string> Measurement { get; set; }
-            public static global::System.Func<string> MeasurementData { get; set; }
-            public static global::System.Func<string> MeasurementFilter { get; set; }
-            public static global::System.Func<string> MeasurementItem { get; set; }
-            public static dynamic MeasurementList { get; set; }
-            public static global::System.Func<string> MeasurementMode { get; set; }
-            public static global::System.Func<dynamic> MeasurementNoiseBandwidth { get; set; }
-            public static dynamic MeasurementPauseEnable { get; set; }
-            public static dynamic MeasurementReport { get; set; }
-            public static global::System.Func<string> MeasurementSetup { get; set; }
-            public static global::System.Func<string> MeasurementType { get; set; }
-            public static global::System.Func<dynamic> MeasureTone { get; set; }
-            public static global::System.Func<string> MechanicalAttenuation { get; set; }
-            public static global::System.Func<string> MechanicalAttenunationStep { get; set; }
-            public static dynamic Medium { get; set; }
-            public static dynamic MEQ { get; set; }
-            public static global::System.Func<string> Message { get; set; }
-            public static dynamic MessageLength { get; set; }
-            public static dynamic Meters { get; set; }
-            public static dynamic MetersConfig { get; set; }
-            public static global::System.Func<dynamic> MetersFreqInBracket { get; set; }
-            public static global::System.Func<string> MetersFreqLineSingleLine { get; set; }
-            public static dynamic MetersIncr { get; set; }
-            public static dynamic MetersMaxToList { get; set; }
-            public static dynamic MetersMaxToSignal { get; set; }
-            public static global::System.Func<string> MetersRBWLines { get; set; }
-            public static dynamic MetersToList { get; set; }
-            public static dynamic MetersToSignal { get; set; }
-            public static global::System.Func<dynamic> Method { get; set; }
-            public static dynamic Metric { get; set; }
-            public static global::System.Func<string> Metrics { get; set; }
-            public static global::System.Func<string> MetricsSettingsTitle { get; set; }
-            public static dynamic MicroWavePathCtrlUxa { get; set; }
-            public static global::System.Func<string> MidamblePower { get; set; }
-            public static dynamic Middle { get; set; }
-            public static global::System.Func<string> MidspanFreq { get; set; }
-            public static dynamic MILStd10k { get; set; }
-            public static dynamic MILStd10kSupp { get; set; }
-            public static dynamic MILStd150k { get; set; }
-            public static dynamic MILStd150kSupp { get; set; }
-            public static dynamic MILStd1G { get; set; }
-            public static dynamic MILStd1GSupp { get; set; }
-            public static dynamic MILStd1k { get; set; }
-            public static dynamic MILStd1kSupp { get; set; }
-            public static dynamic MILStd30M { get; set; }
-            public static dynamic MILStd30MSupp { get; set; }
-            public static dynamic MILStdMore1G { get; set; }
-            public static dynamic MIMO { get; set; }
-            public static global::System.Func<string> MimoDecoding { get; set; }
-            public static global::System.Func<string> Min { get; set; }
-            public static global::System.Func<string> MinAttenuation { get; set; }
-            public static global::System.Func<string> MinCarrierLevel { get; set; }
-            public static global::System.Func<string> MinFreq { get; set; }
-            public static dynamic MinFreqUsingDirectTimeTitle { get; set; }
-            public static global::System.Func<string> MinHoldState { get; set; }
-            public static global::System.Func<string> MinHoldTrace { get; set; }
-            public static dynamic MinimumRho { get; set; }
-            public static global::System.Func<string> MinPoint { get; set; }
-            public static global::System.Func<string> MinPointPower { get; set; }
-            public static dynamic MinPulseWidth { get; set; }
-            public static dynamic Minus135DegreeRotation { get; set; }
-            public static global::System.Func<string> Minus3dB { get; set; }
-            public static dynamic Minus45DegreeRotation { get; set; }
-            public static global::System.Func<string> Minus6dB { get; set; }
-            public static dynamic Minus90DegreeRotation { get; set; }
-            public static global::System.Func<string> Minutes { get; set; }
-            public static global::System.Func<string> MinValue { get; set; }
-            public static global::System.Func<string> Mirror { get; set; }
-            public static dynamic MixerBias { get; set; }
-            public static global::System.Func<dynamic> MixerInput2Line { get; set; }
-            public static dynamic MixerPath { get; set; }
-            public static global::System.Func<string> MixerPresets { get; set; }
-            public static global::System.Func<dynamic> MixerSelection { get; set; }
-            public static global::System.Func<string> MixingMode { get; set; }
-            public static global::System.Func<string> MixingModes { get; set; }
-            public static global::System.Func<string> MkrToList { get; set; }
-            public static global::System.Func<string> ModAccuracy { get; set; }
-            public static global::System.Func<string> ModCharacter { get; set; }
-            public static global::System.Func<string> Mode { get; set; }
-            public static dynamic ModeIDNResponse { get; set; }
-            public static global::System.Func<string> ModelId { get; set; }
-            public static global::System.Func<string> ModelNumber { get; set; }
-            public static global::System.Func<string> ModeOfOperations { get; set; }
-            public static global::System.Func<string> ModifyX { get; set; }
-            public static global::System.Func<string> ModifyY { get; set; }
-            public static dynamic ModRefPower { get; set; }
-            public static global::System.Func<string> ModType { get; set; }
-            public static global::System.Func<string> Modulation { get; set; }
-            public static global::System.Func<string> ModulationFormat { get; set; }
-            public static global::System.Func<string> ModulationFormatTwoLines { get; set; }
-            public static global::System.Func<string> ModulationParametersTitle { get; set; }
-            public static global::System.Func<string> ModulationRate { get; set; }
-            public static global::System.Func<string> ModulationRateShort { get; set; }
-            public static dynamic ModulationScheme { get; set; }
-            public static global::System.Func<string> ModulationSetup { get; set; }
-            public static global::System.Func<string> ModulationT1 { get; set; }
-            public static global::System.Func<string> MonoAfSpectrumOneLine { get; set; }
-            public static global::System.Func<string> MonoMetrics { get; set; }
-            public static global::System.Func<string> MonoSinadBW { get; set; }
-            public static global::System.Func<string> MonoWaveform { get; set; }
-            public static dynamic MoveDisplayTraceToMarker { get; set; }
-            public static dynamic MoveMarkerToDisplayTrace { get; set; }
-            public static global::System.Func<string> MoveMarkertoMetersFreq { get; set; }
-            public static global::System.Func<string> MoveMeterstoMarkerFreq { get; set; }
-            public static dynamic MpdcchAllocation { get; set; }
-            public static global::System.Func<string> MpdcchInclude { get; set; }
-            public static global::System.Func<string> MpdcchIncludeAlias { get; set; }
-            public static global::System.Func<string> MpdcchRb0 { get; set; }
-            public static global::System.Func<string> MpdcchRb1 { get; set; }
-            public static global::System.Func<string> MpdcchRb2 { get; set; }
-            public static global::System.Func<string> MpdcchRb3 { get; set; }
-            public static global::System.Func<string> MpdcchRb4 { get; set; }
-            public static global::System.Func<string> MpdcchRb5 { get; set; }
-            public static global::System.Func<string> MpdcchSet0 { get; set; }
-            public static global::System.Func<string> MpdcchSet0NarrowBandIdx { get; set; }
-            public static global::System.Func<string> MpdcchSet0RbIdx { get; set; }
-            public static global::System.Func<string> MpdcchSet0RbNum { get; set; }
-            public static global::System.Func<string> MpdcchSet0ScramblingSeq { get; set; }
-            public static global::System.Func<string> MpdcchSet0TxType { get; set; }
-            public static global::System.Func<string> MpdcchSet1 { get; set; }
-            public static global::System.Func<string> MpdcchSet1Active { get; set; }
-            public static global::System.Func<string> MpdcchSet1NarrowBandIdx { get; set; }
-            public static global::System.Func<string> MpdcchSet1RbIdx { get; set; }
-            public static global::System.Func<string> MpdcchSet1RbNum { get; set; }
-            public static global::System.Func<string> MpdcchSet1ScramblingSeq { get; set; }
-            public static global::System.Func<string> MpdcchSet1TxType { get; set; }
-            public static global::System.Func<string> MpdcchStartSymbol { get; set; }
-            public static global::System.Func<string> MPXAfSpectrumOneLine { get; set; }
-            public static dynamic MPXMetrics { get; set; }
-            public static global::System.Func<string> MpxSinadBW { get; set; }
-            public static global::System.Func<string> MPXWaveform { get; set; }
-            public static dynamic MS { get; set; }
-            public static dynamic MsrCarrierConfigPresetTC4FDD { get; set; }
-            public static dynamic MsrLteFddLocationTypeLower { get; set; }
-            public static dynamic MsrLteFddLocationTypeLowerLong { get; set; }
-            public static dynamic MsrLteFddLocationTypeUpper { get; set; }
-            public static dynamic MsrLteFddLocationTypeUpperLong { get; set; }
-            public static dynamic MsrNonContigTestConfig { get; set; }
-            public static dynamic MsrTestConfig { get; set; }
-            public static dynamic MulticarrierBandExtensionTitle { get; set; }
-            public static global::System.Func<string> MultiCarrierFilter { get; set; }
-            public static global::System.Func<string> MultiFrameAnalysisEnabled { get; set; }
-            public static global::System.Func<string> MultiOffset { get; set; }
-            public static dynamic MultiOffsetMetrics { get; set; }
-            public static global::System.Func<string> MultiplierDenominator { get; set; }
-            public static global::System.Func<string> MultiplierNumerator { get; set; }
-            public static global::System.Func<string> MultiSlot { get; set; }
-            public static dynamic MWPreselAdjust1 { get; set; }
-            public static dynamic MWPreselCenter1 { get; set; }
-            public static dynamic N1 { get; set; }
-            public static global::System.Func<string> n10MHz { get; set; }
-            public static global::System.Func<string> n125MHz { get; set; }
-            public static global::System.Func<string> n140MHz { get; set; }
-            public static global::System.Func<string> n160MHz { get; set; }
-            public static global::System.Func<string> n1GHz { get; set; }
-            public static global::System.Func<string> n2100Mhz { get; set; }
-            public static global::System.Func<string> n255MHz { get; set; }
-            public static global::System.Func<string> n25MHz { get; set; }
-            public static dynamic N3 { get; set; }
-            public static global::System.Func<string> n40MHz { get; set; }
-            public static global::System.Func<string> n510MHz { get; set; }
-            public static global::System.Func<string> n85MHz { get; set; }
-            public static global::System.Func<string> Name { get; set; }
-            public static global::System.Func<string> NAnalysisBoundary { get; set; }
-            public static global::System.Func<string> Nb16Qam { get; set; }
-            public static global::System.Func<string> Nb32Qam { get; set; }
-            public static global::System.Func<string> Nb8Psk { get; set; }
-            public static dynamic NbAqpskHighScpir { get; set; }
-            public static global::System.Func<string> NbAqpskLowScpir { get; set; }
-            public static global::System.Func<string> NBIoTAntennaPort { get; set; }
-            public static global::System.Func<string> NBIoTNumTxAntenna { get; set; }
-            public static global::System.Func<string> NBIoTSlot { get; set; }
-            public static global::System.Func<dynamic> NBIoTSlotShort { get; set; }
-            public static global::System.Func<string> NbIotSubcarrierSpacing { get; set; }
-            public static global::System.Func<string> NBIoTSyncSigAntennaPort { get; set; }
-            public static global::System.Func<string> NBIoTTwoFrames { get; set; }
-            public static global::System.Func<string> NDbPoints { get; set; }
-            public static global::System.Func<string> NDMRS1 { get; set; }
-            public static global::System.Func<string> NDMRS2 { get; set; }
-            public static global::System.Func<string> NearLimits { get; set; }
-            public static global::System.Func<string> Negative { get; set; }
-            public static dynamic NegativeLong { get; set; }
-            public static global::System.Func<string> NegativePeak { get; set; }
-            public static global::System.Func<string> NewMask { get; set; }
-            public static global::System.Func<string> Next { get; set; }
-            public static global::System.Func<string> NextPeakHigher { get; set; }
-            public static global::System.Func<string> NextPeakLower { get; set; }
-            public static global::System.Func<string> NextRange { get; set; }
-            public static global::System.Func<string> NextSpur { get; set; }
-            public static global::System.Func<string> NextSpurLeft { get; set; }
-            public static global::System.Func<string> NextSpurRight { get; set; }
-            public static global::System.Func<string> NFE { get; set; }
-            public static global::System.Func<string> NfigCalibrate { get; set; }
-            public static global::System.Func<string> NfigCalibrationType { get; set; }
-            public static dynamic NfigSignalPathConfig { get; set; }
-            public static global::System.Func<string> NfigSignalPathConfigMessage { get; set; }
-            public static dynamic Nine { get; set; }
-            public static dynamic Nineteen { get; set; }
-            public static dynamic NlfmAnalysis { get; set; }
-            public static global::System.Func<string> No { get; set; }
-            public static global::System.Func<string> NoCalSourceNotTracking { get; set; }
-            public static dynamic NoiseBandwidth { get; set; }
-            public static global::System.Func<string> NoiseCancel { get; set; }
-            public static global::System.Func<string> NoiseCorr { get; set; }
-            public static global::System.Func<string> NoiseCorrection { get; set; }
-            public static global::System.Func<string> NoiseFactor { get; set; }
-            public static global::System.Func<string> NoiseFigure { get; set; }
-            public static global::System.Func<string> NoiseFigureContext { get; set; }
-            public static global::System.Func<string> NoiseFigureSysDownConv { get; set; }
-            public static global::System.Func<string> NoiseFloor { get; set; }
-            public static dynamic NoiseFloorExt { get; set; }
-            public static global::System.Func<string> NoiseFloorExtension { get; set; }
-            public static dynamic NoiseSource { get; set; }
-            public static global::System.Func<string> NoiseSourceMatch { get; set; }
-            public static global::System.Func<string> NoiseSourcePreference { get; set; }
-            public static global::System.Func<string> NoiseSourceSettlingTime { get; set; }
-            public static global::System.Func<string> NoiseSourceState { get; set; }
-            public static dynamic NonAllocInclude { get; set; }
-            public static global::System.Func<string> NonContiguousInterfereRegion { get; set; }
-            public static global::System.Func<string> NonContiguousMeasRegion { get; set; }
-            public static dynamic None { get; set; }
-            public static dynamic NoneInCapitalLetter { get; set; }
-            public static global::System.Func<string> NonzeroPowerCSIRS { get; set; }
-            public static global::System.Func<string> Normal { get; set; }
-            public static global::System.Func<string> NormalBurstNb { get; set; }
-            public static global::System.Func<string> NormalizationTime { get; set; }
-            public static dynamic Normalize { get; set; }
-            public static dynamic NormalRefLevel { get; set; }
-            public static dynamic NormalRefPosition { get; set; }
-            public static global::System.Func<string> NormIQTraces { get; set; }
-            public static global::System.Func<dynamic> NotAvailableUnlessBBIQMessage { get; set; }
-            public static dynamic NoTerminatorCommandsState { get; set; }
-            public static global::System.Func<string> NPBCH { get; set; }
-            public static global::System.Func<string> NPDCCH { get; set; }
-            public static global::System.Func<string> NPRACHPreambleFormat { get; set; }
-            public static global::System.Func<string> NPrachSubcarrierOffset { get; set; }
-            public static global::System.Func<string> NPSS { get; set; }
-            public static global::System.Func<string> NPUSCH { get; set; }
-            public static global::System.Func<string> NPUSCHDMRS { get; set; }
-            public static global::System.Func<string> NRS { get; set; }
-            public static global::System.Func<string> NSCID { get; set; }
-            public static global::System.Func<string> NSFreq { get; set; }
-            public static global::System.Func<string> NSMatchDistribution { get; set; }
-            public static global::System.Func<string> NSMatchSpecStyle { get; set; }
-            public static global::System.Func<string> NSSS { get; set; }
-            public static global::System.Func<string> Ntc4Carriers { get; set; }
-            public static global::System.Func<string> Number { get; set; }
-            public static global::System.Func<string> NumberOfCarriers { get; set; }
-            public static global::System.Func<string> NumberOfDivisions { get; set; }
-            public static dynamic NumberOfPulses { get; set; }
-            public static global::System.Func<string> NumberOfRepetitions { get; set; }
-            public static global::System.Func<string> NumberOfRUs { get; set; }
-            public static global::System.Func<string> NumberOfScans { get; set; }
-            public static global::System.Func<string> NumberOfSubcarriers { get; set; }
-            public static global::System.Func<string> NumComponentCarriers { get; set; }
-            public static global::System.Func<string> NumTxAntenna { get; set; }
-            public static dynamic OBStartFreq { get; set; }
-            public static dynamic OBStopFreq { get; set; }
-            public static global::System.Func<string> OBW { get; set; }
-            public static global::System.Func<string> OCC { get; set; }
-            public static dynamic Off { get; set; }
-            public static dynamic OffPowerInterval { get; set; }
-            public static dynamic Offset { get; set; }
-            public static global::System.Func<string> OffsetDetector { get; set; }
-            public static global::System.Func<string> OffsetFreq { get; set; }
-            public static global::System.Func<string> OffsetFreqDefineSingleLine { get; set; }
-            public static global::System.Func<string> OffsetFrequency { get; set; }
-            public static global::System.Func<string> OffsetFrequency2Lines { get; set; }
-            public static global::System.Func<string> OffsetFrequencyList { get; set; }
-            public static global::System.Func<string> OffsetLimitsTitle { get; set; }
-            public static dynamic OffsetRbwGreaterThan6MHzTitle { get; set; }
-            public static dynamic OffsetRbwGreaterThanOrEqualTo1800kHzTitle { get; set; }
-            public static dynamic OffsetRbwLessThan1800kHzTitle { get; set; }
-            public static dynamic OffsetSetup { get; set; }
-            public static global::System.Func<string> OffsetSide { get; set; }
-            public static global::System.Func<string> OffsFreq { get; set; }
-            public static global::System.Func<string> OK { get; set; }
-            public static dynamic On { get; set; }
-            public static dynamic One { get; set; }
-            public static dynamic OneFrame { get; set; }
-            public static dynamic OneSlot { get; set; }
-            public static global::System.Func<string> OpenShortCal { get; set; }
-            public static global::System.Func<string> Operand1 { get; set; }
-            public static global::System.Func<string> Operand2 { get; set; }
-            public static dynamic OperatingBand { get; set; }
-            public static dynamic Operator { get; set; }
-            public static global::System.Func<string> OppositeDirectionPresent { get; set; }
-            public static global::System.Func<string> OptimizeEvm { get; set; }
-            public static dynamic Option { get; set; }
-            public static global::System.Func<string> Options { get; set; }
-            public static dynamic OrfsModulation { get; set; }
-            public static dynamic OrfsModulationCustomOffsetAndLimits { get; set; }
-            public static dynamic OrfsSwitching { get; set; }
-            public static dynamic OrfsSwitchingCustomOffsetAndLimits { get; set; }
-            public static dynamic OS { get; set; }
-            public static dynamic OtherCtrlCh { get; set; }
-            public static global::System.Func<string> OtherGuardInterval { get; set; }
-            public static dynamic OtherIfGain { get; set; }
-            public static global::System.Func<string> OtherLimits { get; set; }
-            public static global::System.Func<string> Others { get; set; }
-            public static global::System.Func<string> Outer { get; set; }
-            public static global::System.Func<string> OuterAndInner { get; set; }
-            public static dynamic Output { get; set; }
-            public static global::System.Func<string> OutputFormat { get; set; }
-            public static global::System.Func<string> OutputPower { get; set; }
-            public static global::System.Func<string> OverlayTraces { get; set; }
-            public static global::System.Func<string> Overload { get; set; }
-            public static dynamic Overshoot { get; set; }
-            public static dynamic P1Code { get; set; }
-            public static dynamic P2Code { get; set; }
-            public static dynamic P3Code { get; set; }
-            public static dynamic P4Code { get; set; }
-            public static global::System.Func<string> Packet { get; set; }
-            public static dynamic PacketType { get; set; }
-            public static dynamic ParamCannotBeChangedInFastOrRbwMode { get; set; }
-            public static global::System.Func<string> Parameter { get; set; }
-            public static dynamic ParameterList { get; set; }
-            public static global::System.Func<string> ParameterSet { get; set; }
-            public static global::System.Func<string> ParameterSetName { get; set; }
-            public static global::System.Func<string> PassBandwidth { get; set; }
-            public static global::System.Func<string> Pause { get; set; }
-            public static global::System.Func<string> Payload { get; set; }
-            public static global::System.Func<string> PayloadLength { get; set; }
-            public static global::System.Func<string> PBCHDecodeType { get; set; }
-            public static global::System.Func<string> PBCHInclude { get; set; }
-            public static global::System.Func<string> PbchRepetitionActive { get; set; }
-            public static global::System.Func<string> PbchRepetitionActiveAlias { get; set; }
-            public static global::System.Func<string> PbchTitle { get; set; }
-            public static global::System.Func<string> Pc99DEvm { get; set; }
-            public static global::System.Func<string> Pc99DEvmRate { get; set; }
-            public static global::System.Func<string> PCFICHDecodeType { get; set; }
-            public static global::System.Func<string> PCFICHInclude { get; set; }
-            public static dynamic PCGLength { get; set; }
-            public static global::System.Func<string> PCL { get; set; }
-            public static global::System.Func<string> PCold { get; set; }
-            public static global::System.Func<string> PDCCHAllocationsTitle { get; set; }
-            public static global::System.Func<string> PDCCHAllocConst { get; set; }
-            public static global::System.Func<string> PDCCHCACrosscarrierSchedulingTitle { get; set; }
-            public static global::System.Func<string> PDCCHDecodeType { get; set; }
-            public static dynamic PDCCHInclude { get; set; }
-            public static global::System.Func<string> PDCCHPowerBoostdBTitle { get; set; }
-            public static dynamic PDCCHScaleFactorIncr { get; set; }
-            public static dynamic PDSCH { get; set; }
-            public static global::System.Func<string> PdschCellSpecificRatio { get; set; }
-            public static global::System.Func<string> PDSCHDecodeType { get; set; }
-            public static global::System.Func<string> PdschIqRef { get; set; }
-            public static dynamic PdschStartOfdmSym { get; set; }
-            public static dynamic PdwReferencePower { get; set; }
-            public static global::System.Func<string> Peak { get; set; }
-            public static dynamic PeakAverageMetrics { get; set; }
-            public static global::System.Func<string> PeakAverageNegPk { get; set; }
-            public static global::System.Func<string> PeakBurstPower1 { get; set; }
-            public static global::System.Func<string> PeakDEvm8DpskUpper { get; set; }
-            public static global::System.Func<string> PeakDEvmDQpskUpper { get; set; }
-            public static global::System.Func<string> PeakEVM { get; set; }
-            public static global::System.Func<string> PeakExcursion { get; set; }
-            public static global::System.Func<string> PeakExcursion2Line { get; set; }
-            public static global::System.Func<string> PeakHold { get; set; }
-            public static global::System.Func<string> PeakHoldTime { get; set; }
-            public static global::System.Func<string> PeakPhaseError { get; set; }
-            public static dynamic PeakPhaseErrorGmsk { get; set; }
-            public static global::System.Func<string> PeakPhaseErrorTwoLines { get; set; }
-            public static global::System.Func<string> PeakPlusOnly { get; set; }
-            public static dynamic PeakPower { get; set; }
-            public static global::System.Func<string> PeakRCDE { get; set; }
-            public static global::System.Func<string> PeakRmsUnusedToneError1 { get; set; }
-            public static global::System.Func<string> PeakSampleNegPk { get; set; }
-            public static global::System.Func<string> PeakSearchAllTraces2 { get; set; }
-            public static global::System.Func<string> PeakSearchMode { get; set; }
-            public static global::System.Func<string> PeakTable { get; set; }
-            public static global::System.Func<string> PeakTableReadout { get; set; }
-            public static global::System.Func<string> PeakTableSort { get; set; }
-            public static dynamic PeakTableView { get; set; }
-            public static global::System.Func<string> PeakThreshold { get; set; }
-            public static global::System.Func<string> PeakThreshold2Line { get; set; }
-            public static global::System.Func<string> PeakThresholdLine { get; set; }
-            public static global::System.Func<string> PeakToMean { get; set; }
-            public static global::System.Func<string> PeakToPeakSearch { get; set; }
-            public static global::System.Func<string> PeakUpper { get; set; }
-            public static global::System.Func<string> PEFLO { get; set; }
-            public static global::System.Func<string> PEGRO { get; set; }
-            public static dynamic PerAllocationParameters { get; set; }
-            public static dynamic PercentOfObwPower { get; set; }
-            public static dynamic PercentUnit { get; set; }
-            public static global::System.Func<string> Period { get; set; }
-            public static dynamic PeriodicSyncSrc { get; set; }
-            public static global::System.Func<string> PerMHz { get; set; }
-            public static dynamic Persistence { get; set; }
-            public static dynamic Phase { get; set; }
-            public static dynamic PhaseCompensation { get; set; }
-            public static global::System.Func<string> PhaseError { get; set; }
-            public static global::System.Func<string> PhaseL1 { get; set; }
-            public static global::System.Func<string> PhaseL2 { get; set; }
-            public static global::System.Func<string> PhaseL3 { get; set; }
-            public static dynamic PhaseModulationPercentOfChip { get; set; }
-            public static global::System.Func<string> PhaseN { get; set; }
-            public static global::System.Func<string> PhaseNoise { get; set; }
-            public static global::System.Func<string> PhaseNoiseCancellation { get; set; }
-            public static global::System.Func<string> PhaseNoiseOpt { get; set; }
-            public static global::System.Func<string> PhaseNoiseOptimization { get; set; }
-            public static dynamic PhaseSlashDelay { get; set; }
-            public static global::System.Func<string> PhaseTrellisOffset { get; set; }
-            public static global::System.Func<string> PhaseVsFreq { get; set; }
-            public static dynamic PHICHAlloc { get; set; }
-            public static dynamic PHICHDespread { get; set; }
-            public static dynamic PHICHDuration { get; set; }
-            public static dynamic PHICHInclude { get; set; }
-            public static global::System.Func<string> PHICHMiDefinition { get; set; }
-            public static dynamic PHICHScaleFactorIncr { get; set; }
-            public static global::System.Func<string> PHICHTitle { get; set; }
-            public static global::System.Func<string> PHot { get; set; }
-            public static global::System.Func<string> PilotAidedTimingEst { get; set; }
-            public static global::System.Func<string> PilotEVM { get; set; }
-            public static global::System.Func<string> PkActiveCde { get; set; }
-            public static global::System.Func<string> PkCde { get; set; }
-            public static global::System.Func<string> PkToPkOnly { get; set; }
-            public static global::System.Func<string> PkToPkSearch { get; set; }
-            public static global::System.Func<string> Playback { get; set; }
-            public static global::System.Func<string> PlaybackConfig { get; set; }
-            public static dynamic Plus135DegreeRotation { get; set; }
-            public static dynamic Plus180DegreeRotation { get; set; }
-            public static dynamic Plus45DegreeRotation { get; set; }
-            public static dynamic Plus90DegreeRotation { get; set; }
-            public static global::System.Func<string> PMCHInclude { get; set; }
-            public static dynamic PmchScaleFactorArray { get; set; }
-            public static global::System.Func<string> PMError { get; set; }
-            public static global::System.Func<string> PMNotReady { get; set; }
-            public static global::System.Func<string> Points { get; set; }
-            public static global::System.Func<string> PointsPerRBW { get; set; }
-            public static global::System.Func<string> PointsPerSymbol { get; set; }
-            public static global::System.Func<string> PointTrigger { get; set; }
-            public static global::System.Func<string> PolarModAlign { get; set; }
-            public static dynamic PolyCoefOrder { get; set; }
-            public static dynamic PolyFitTimeUnit { get; set; }
-            public static global::System.Func<string> Port { get; set; }
-            public static global::System.Func<string> Positive { get; set; }
-            public static dynamic PositiveLong { get; set; }
-            public static global::System.Func<string> PostBurstOffPwr { get; set; }
-            public static global::System.Func<string> Power { get; set; }
-            public static global::System.Func<string> Power70usRMSTraceState { get; set; }
-            public static dynamic PowerBoost { get; set; }
-            public static global::System.Func<string> PowerBoostdB { get; set; }
-            public static global::System.Func<string> PowerCtrlLevel { get; set; }
-            public static global::System.Func<string> PowerdB { get; set; }
-            public static global::System.Func<string> PowerDiff { get; set; }
-            public static dynamic PowerLimit { get; set; }
-            public static dynamic PowerMeter { get; set; }
-            public static global::System.Func<string> PowerMeterConfig { get; set; }
-            public static global::System.Func<string> PowerPrefix { get; set; }
-            public static global::System.Func<string> PowerPresent { get; set; }
-            public static global::System.Func<string> PowerRef { get; set; }
-            public static global::System.Func<string> PowerRef2Lines { get; set; }
-            public static global::System.Func<string> PowerRefType { get; set; }
-            public static global::System.Func<string> PowerResults { get; set; }
-            public static dynamic PowerRMS { get; set; }
-            public static dynamic PowerSensor { get; set; }
-            public static global::System.Func<string> PowerSuffix { get; set; }
-            public static global::System.Func<string> PowerSum { get; set; }
-            public static dynamic PowerSweep { get; set; }
-            public static global::System.Func<string> PRACH { get; set; }
-            public static global::System.Func<string> PrachConfigIdx { get; set; }
-            public static global::System.Func<string> PrachCSConfig { get; set; }
-            public static global::System.Func<string> PrachCSSet { get; set; }
-            public static global::System.Func<string> PrachMessage { get; set; }
-            public static dynamic PrachNoiseFloor { get; set; }
-            public static global::System.Func<string> PrachNRAprb { get; set; }
-            public static dynamic PrachPowerMetrics { get; set; }
-            public static global::System.Func<string> PrachPreamble { get; set; }
-            public static global::System.Func<string> PRACHPreambleFormat { get; set; }
-            public static global::System.Func<string> PrachPreambleID { get; set; }
-            public static global::System.Func<string> PrachRootSeqIdx { get; set; }
-            public static global::System.Func<string> PrachSyncResource { get; set; }
-            public static global::System.Func<string> PRB { get; set; }
-            public static global::System.Func<string> PRBEnd { get; set; }
-            public static global::System.Func<string> PRBStart { get; set; }
-            public static global::System.Func<string> PreAdjustForMinClipping { get; set; }
-            public static global::System.Func<string> Preamble { get; set; }
-            public static global::System.Func<string> PreambleFormat { get; set; }
-            public static dynamic PreambleLength { get; set; }
-            public static global::System.Func<string> PreambleSignature { get; set; }
-            public static dynamic PreambleSignatureLong { get; set; }
-            public static global::System.Func<string> Preamp { get; set; }
-            public static global::System.Func<string> PreBurstOffPwr { get; set; }
-            public static global::System.Func<string> PreCpLengthMode { get; set; }
-            public static global::System.Func<string> PredefinedParametersTitle { get; set; }
-            public static dynamic Predemod { get; set; }
-            public static global::System.Func<string> Preferences { get; set; }
-            public static dynamic PreselCenter { get; set; }
-            public static global::System.Func<string> Present { get; set; }
-            public static global::System.Func<string> PresetAllTracesSingle { get; set; }
-            public static global::System.Func<string> PresetClear { get; set; }
-            public static dynamic PresetGroup { get; set; }
-            public static global::System.Func<string> PresetStandard { get; set; }
-            public static global::System.Func<string> PresetToDwGPUpLenConfig { get; set; }
-            public static global::System.Func<string> PresetToStandard { get; set; }
-            public static global::System.Func<string> PresetToStandardTitle { get; set; }
-            public static global::System.Func<string> PresetToUlDlConfig { get; set; }
-            public static global::System.Func<string> Pri { get; set; }
-            public static global::System.Func<string> ProbabilityOfTimeOneLine { get; set; }
-            public static global::System.Func<string> Prs { get; set; }
-            public static global::System.Func<string> PRSActive { get; set; }
-            public static dynamic PrsConfigIndex { get; set; }
-            public static dynamic PRSInclude { get; set; }
-            public static dynamic PrsNprs { get; set; }
-            public static global::System.Func<string> PscrambleCode { get; set; }
-            public static global::System.Func<string> PsdLimit { get; set; }
-            public static global::System.Func<string> PsdRef { get; set; }
-            public static global::System.Func<string> PsdReference { get; set; }
-            public static global::System.Func<string> PsdUnit { get; set; }
-            public static global::System.Func<string> PsdUnitTitle { get; set; }
-            public static global::System.Func<string> PSSInclude { get; set; }
-            public static global::System.Func<string> PUCCH { get; set; }
-            public static global::System.Func<string> PUCCHDecodeType { get; set; }
-            public static global::System.Func<string> PUCCHDMRS { get; set; }
-            public static dynamic PUCCHPerSlotParameters { get; set; }
-            public static global::System.Func<string> Pulse { get; set; }
-            public static dynamic PulseDescriptorWord { get; set; }
-            public static dynamic PulseDescriptorWordFullRecording { get; set; }
-            public static dynamic PulseNumber { get; set; }
-            public static dynamic PulseTableFullRecording { get; set; }
-            public static dynamic PulseWidth { get; set; }
-            public static global::System.Func<string> PUSCH { get; set; }
-            public static global::System.Func<string> PuschAutoSyncSlot { get; set; }
-            public static global::System.Func<string> PUSCHDecodeType { get; set; }
-            public static global::System.Func<string> PuschDftSwap { get; set; }
-            public static global::System.Func<string> PUSCHDMRS { get; set; }
-            public static dynamic PUSCHPerSlotParameters { get; set; }
-            public static global::System.Func<string> PUSCHPUCCHDecodeParams { get; set; }
-            public static global::System.Func<string> PwrIntegBW { get; set; }
-            public static global::System.Func<string> PxiSrcTrigOutTitle { get; set; }
-            public static global::System.Func<string> QAM64RCDE { get; set; }
-            public static global::System.Func<string> QExtGain { get; set; }
-            public static global::System.Func<string> QgainCoupled { get; set; }
-            public static global::System.Func<string> QProbe { get; set; }
-            public static dynamic Qpsk { get; set; }
-            public static global::System.Func<string> QRange { get; set; }
-            public static global::System.Func<string> QSameAsI { get; set; }
-            public static global::System.Func<string> QuadError { get; set; }
-            public static dynamic QuadMetrics { get; set; }
-            public static global::System.Func<string> QuadratureError { get; set; }
-            public static dynamic Radio { get; set; }
-            public static dynamic RadioBand { get; set; }
-            public static dynamic RadioDevice { get; set; }
-            public static global::System.Func<string> RadioFormat { get; set; }
-            public static global::System.Func<string> RadioSettings { get; set; }
-            public static global::System.Func<string> RadioStandardPresets { get; set; }
-            public static dynamic RadioStd { get; set; }
-            public static global::System.Func<string> RadioStdDetection { get; set; }
-            public static global::System.Func<string> RaisedCosine { get; set; }
-            public static global::System.Func<string> RampLineState { get; set; }
-            public static global::System.Func<string> RampTimeLength { get; set; }
-            public static dynamic Range { get; set; }
-            public static dynamic Range2SwitchingLevel { get; set; }
-            public static dynamic Range3SwitchingLevel { get; set; }
-            public static global::System.Func<string> RangeHold { get; set; }
-            public static global::System.Func<string> RangePresetTo { get; set; }
-            public static global::System.Func<string> RangeSettings { get; set; }
-            public static global::System.Func<string> RangeSwitching { get; set; }
-            public static global::System.Func<string> RangeTable { get; set; }
-            public static dynamic RangeTableTitle { get; set; }
-            public static global::System.Func<string> RangeToSA { get; set; }
-            public static dynamic RaRntiRange { get; set; }
-            public static dynamic Raster { get; set; }
-            public static global::System.Func<string> RatioMode { get; set; }
-            public static dynamic RatioReference { get; set; }
-            public static dynamic RawDemodWaveform { get; set; }
-            public static dynamic RBAutoDetect { get; set; }
-            public static global::System.Func<string> RbAutoDetectEnabledTitle { get; set; }
-            public static global::System.Func<string> RbAutoDetectMode { get; set; }
-            public static global::System.Func<dynamic> RbAutoDetectModeWrong { get; set; }
-            public static global::System.Func<string> RbAutoDetectULPowerLevels { get; set; }
-            public static global::System.Func<dynamic> RbAutoDetectWrong { get; set; }
-            public static global::System.Func<string> RBOffset { get; set; }
-            public static dynamic RBW { get; set; }
-            public static global::System.Func<dynamic> RbwAuto { get; set; }
-            public static global::System.Func<string> RbwFilterBW { get; set; }
-            public static global::System.Func<string> RbwFilterType { get; set; }
-            public static dynamic RbwSpotOffset1 { get; set; }
-            public static global::System.Func<string> RcdedB { get; set; }
-            public static dynamic RdsRbds { get; set; }
-            public static global::System.Func<string> Recal { get; set; }
-            public static global::System.Func<string> RecalledPdwSetup { get; set; }
-            public static global::System.Func<string> RecallFrom { get; set; }
-            public static global::System.Func<string> Recording { get; set; }
-            public static global::System.Func<string> RefCarrier { get; set; }
-            public static global::System.Func<string> RefCarrierFreqLong { get; set; }
-            public static dynamic RefCarrierPower { get; set; }
-            public static global::System.Func<dynamic> RefCarrNotAvailWhenNumOfCarrIsOne { get; set; }
-            public static global::System.Func<dynamic> RefCarrNotAvailWhenTypeNotCarrierIndx { get; set; }
-            public static global::System.Func<string> RefDeviation { get; set; }
-            public static dynamic Reference { get; set; }
-            public static global::System.Func<string> ReferenceCalFactor { get; set; }
-            public static dynamic ReferenceCarrier { get; set; }
-            public static global::System.Func<string> ReferenceCarrierPower { get; set; }
-            public static global::System.Func<string> ReferenceCC { get; set; }
-            public static global::System.Func<string> ReferenceFilter { get; set; }
-            public static dynamic ReferenceHue { get; set; }
-            public static dynamic ReferenceHuePosn { get; set; }
-            public static global::System.Func<string> ReferenceIQ { get; set; }
-            public static dynamic ReferencePdwScoring { get; set; }
-            public static global::System.Func<string> ReferencePosition { get; set; }
-            public static global::System.Func<string> ReferencePower { get; set; }
-            public static dynamic ReferencePowerOffset { get; set; }
-            public static global::System.Func<string> ReferencePowerRBW { get; set; }
-            public static dynamic ReferencePowerType { get; set; }
-            public static global::System.Func<string> ReferencePulses { get; set; }
-            public static global::System.Func<string> ReferenceSelection { get; set; }
-            public static dynamic ReferenceTime { get; set; }
-            public static global::System.Func<string> RefFilter { get; set; }
-            public static global::System.Func<string> RefGeneration { get; set; }
-            public static dynamic RefImpedance { get; set; }
-            public static global::System.Func<string> RefLevel { get; set; }
-            public static global::System.Func<string> RefLevelOffset { get; set; }
-            public static global::System.Func<string> RefLevelOffsetUxa { get; set; }
-            public static global::System.Func<string> RefLine { get; set; }
-            public static dynamic RefLockBW { get; set; }
-            public static global::System.Func<string> RefLockBwCrossOver { get; set; }
-            public static dynamic RefPowerAverage { get; set; }
-            public static global::System.Func<string> Refresh { get; set; }
-            public static global::System.Func<string> RefreshUsbMixerConnection1 { get; set; }
-            public static global::System.Func<string> RefSymbol { get; set; }
-            public static global::System.Func<string> RefSymbolPosition { get; set; }
-            public static global::System.Func<string> RefTrace { get; set; }
-            public static global::System.Func<string> RefValue { get; set; }
-            public static dynamic RefWindowType { get; set; }
-            public static dynamic Relative { get; set; }
-            public static global::System.Func<string> RelativeConstellationErrorCommon { get; set; }
-            public static global::System.Func<string> RelativeConstellationErrorTriggerBased { get; set; }
-            public static global::System.Func<string> RelativeConstellationErrorTriggerBasedSmallPower { get; set; }
-            public static global::System.Func<string> RelativeconstellationErrorWithDcm { get; set; }
-            public static global::System.Func<string> RelativeConstellationErrorWithoutDcm { get; set; }
-            public static global::System.Func<string> RelativeTo { get; set; }
-            public static global::System.Func<string> RelativeToCf { get; set; }
-            public static global::System.Func<string> RelativeToRl { get; set; }
-            public static global::System.Func<string> RelativeTrigLevel { get; set; }
-            public static global::System.Func<string> RelAvgPwr { get; set; }
-            public static dynamic RelLimit { get; set; }
-            public static global::System.Func<dynamic> RelLimitCar { get; set; }
-            public static global::System.Func<dynamic> RelLimitLevelDeltaOffsetTitle { get; set; }
-            public static global::System.Func<dynamic> RelLimitPsd { get; set; }
-            public static global::System.Func<string> ReloadCorrectionFromFileSingleLine { get; set; }
-            public static global::System.Func<string> RelPeakUpper { get; set; }
-            public static global::System.Func<string> RelPeakUpperBraced { get; set; }
-            public static global::System.Func<string> RelPwrLower { get; set; }
-            public static global::System.Func<string> RelPwrUpper { get; set; }
-            public static global::System.Func<string> RelTxPower { get; set; }
-            public static global::System.Func<string> RemeasureType { get; set; }
-            public static global::System.Func<string> RemoveFile { get; set; }
-            public static dynamic RemoveMean { get; set; }
-            public static dynamic RemoveSecondOrder { get; set; }
-            public static dynamic RemoveSlope { get; set; }
-            public static global::System.Func<dynamic> RenameUserView { get; set; }
-            public static dynamic RepeatIndex { get; set; }
-            public static dynamic ReplaceInBracket { get; set; }
-            public static global::System.Func<dynamic> ReSaveUserView { get; set; }
-            public static global::System.Func<string> ResBw { get; set; }
-            public static dynamic ResBWMeters { get; set; }
-            public static global::System.Func<string> ResBwScan { get; set; }
-            public static global::System.Func<string> Reset { get; set; }
-            public static global::System.Func<string> ResetExceededLimit { get; set; }
-            public static global::System.Func<string> ResetOffsetDisplay { get; set; }
-            public static dynamic ResetPeakHold { get; set; }
-            public static dynamic ResetPeakHoldOnFreqChange { get; set; }
-            public static global::System.Func<string> Resolution { get; set; }
-            public static dynamic ResourceMapping { get; set; }
-            public static dynamic Response { get; set; }
-            public static global::System.Func<string> Restart { get; set; }
-            public static global::System.Func<string> RestartAveraging { get; set; }
-            public static global::System.Func<string> RestartMaxHold { get; set; }
-            public static global::System.Func<string> RestartMinHold { get; set; }
-            public static global::System.Func<dynamic> RestoreLayoutToDefault { get; set; }
-            public static dynamic Result { get; set; }
-            public static global::System.Func<string> ResultLength { get; set; }
-            public static dynamic ResultLengthAuto { get; set; }
-            public static global::System.Func<string> ResultLengthCaptureInterval { get; set; }
-            public static dynamic ResultMetrics { get; set; }
-            public static dynamic ResultSummary { get; set; }
-            public static dynamic ResultTable { get; set; }
-            public static dynamic ResultTables { get; set; }
-            public static global::System.Func<string> ResultType { get; set; }
-            public static global::System.Func<string> Resume { get; set; }
-            public static dynamic ReverseSweepCapable { get; set; }
-            public static global::System.Func<string> RFBandLockWithNote { get; set; }
-            public static global::System.Func<string> RFBandwidth { get; set; }
-            public static global::System.Func<string> RFCalibrator { get; set; }
-            public static global::System.Func<string> RFCalibratorNote { get; set; }
-            public static global::System.Func<string> RfCarrierSuppression { get; set; }
-            public static dynamic RFCoupling { get; set; }
-            public static dynamic RFCouplingNote { get; set; }
-            public static global::System.Func<string> RfEnvelope { get; set; }
-            public static global::System.Func<string> RfFlatnessVideoShift { get; set; }
-            public static global::System.Func<string> RfFreq { get; set; }
-            public static global::System.Func<string> RFInput { get; set; }
-            public static global::System.Func<dynamic> RFInput2Line { get; set; }
-            public static dynamic RfInputPort { get; set; }
-            public static global::System.Func<string> RfInputRanging { get; set; }
-            public static global::System.Func<string> RFOutput { get; set; }
-            public static global::System.Func<string> RfOutputPort { get; set; }
-            public static dynamic RFOutputPresetOff { get; set; }
-            public static dynamic RfPort { get; set; }
-            public static global::System.Func<string> RFPreselector { get; set; }
-            public static dynamic RFResBW { get; set; }
-            public static dynamic RfSpectrum { get; set; }
-            public static global::System.Func<string> RfSyncDelay { get; set; }
-            public static global::System.Func<string> Rho { get; set; }
-            public static global::System.Func<string> RHold { get; set; }
-            public static global::System.Func<string> Right { get; set; }
-            public static global::System.Func<string> RightAfSpectrumOneLine { get; set; }
-            public static global::System.Func<string> RightMetrics { get; set; }
-            public static global::System.Func<string> RightWaveform { get; set; }
-            public static dynamic RiInfoSize { get; set; }
-            public static dynamic RiOffset { get; set; }
-            public static global::System.Func<string> Ripple { get; set; }
-            public static global::System.Func<string> RippleAnalysis { get; set; }
-            public static global::System.Func<string> Rise { get; set; }
-            public static dynamic RiseTimeLower { get; set; }
-            public static dynamic RiseTimeUpper { get; set; }
-            public static global::System.Func<string> RlbcAdvisoriesEnabled { get; set; }
-            public static dynamic RlbcAttenuationOffset { get; set; }
-            public static dynamic RlbcCommandLogEnabled { get; set; }
-            public static dynamic RlbcEmulationMode { get; set; }
-            public static dynamic RlbcLimitFrequencyRules { get; set; }
-            public static dynamic RlbcLimitSwpTime { get; set; }
-            public static dynamic RlbcSweepTimeRules { get; set; }
-            public static global::System.Func<string> RLCSystemOpt { get; set; }
-            public static global::System.Func<string> RLCUserOpt { get; set; }
-            public static global::System.Func<string> RmsAskError { get; set; }
-            public static global::System.Func<string> RmsDEvm8DpskUpper { get; set; }
-            public static global::System.Func<string> RmsDEvmDQpskUpper { get; set; }
-            public static global::System.Func<string> RMSEVM { get; set; }
-            public static global::System.Func<string> RmsFskError { get; set; }
-            public static global::System.Func<string> RMSMagError { get; set; }
-            public static global::System.Func<string> RmsMagError1 { get; set; }
-            public static global::System.Func<string> RMSOffsetEVM { get; set; }
-            public static global::System.Func<string> RMSOnly { get; set; }
-            public static global::System.Func<string> RMSPhaseError { get; set; }
-            public static global::System.Func<string> RmsPhaseError1 { get; set; }
-            public static dynamic RmsPhaseErrorGmsk { get; set; }
-            public static global::System.Func<string> RMSPhaseErrorTwoLines { get; set; }
-            public static dynamic RMSRatio { get; set; }
-            public static dynamic RmsUpperCase { get; set; }
-            public static global::System.Func<string> RNTI { get; set; }
-            public static global::System.Func<string> RNTIDCISettings { get; set; }
-            public static global::System.Func<string> RootRaisedCosine { get; set; }
-            public static global::System.Func<string> RootShortNyquist { get; set; }
-            public static dynamic RootString { get; set; }
-            public static global::System.Func<string> RoundPowerToStd { get; set; }
-            public static dynamic RrcFilter { get; set; }
-            public static global::System.Func<string> RrcFilterAlpha { get; set; }
-            public static global::System.Func<string> RrcFilterBw { get; set; }
-            public static global::System.Func<string> RrcWeightedTitle { get; set; }
-            public static global::System.Func<string> RrcWeightingOffsets { get; set; }
-            public static dynamic RSInclude { get; set; }
-            public static global::System.Func<string> RsPrs { get; set; }
-            public static dynamic RST { get; set; }
-            public static global::System.Func<string> RSwitching { get; set; }
-            public static global::System.Func<string> Ru { get; set; }
-            public static global::System.Func<string> RuAllocation { get; set; }
-            public static global::System.Func<string> RuAllocationDiagram { get; set; }
-            public static global::System.Func<string> RuArrangementIndex { get; set; }
-            public static global::System.Func<string> RunningAnalysis { get; set; }
-            public static global::System.Func<string> RunTimeScaling { get; set; }
-            public static global::System.Func<string> RuTones { get; set; }
-            public static global::System.Func<string> RuTonesSuffix { get; set; }
-            public static global::System.Func<string> S15K { get; set; }
-            public static global::System.Func<string> S3K75 { get; set; }
-            public static global::System.Func<string> SameAsIGain { get; set; }
-            public static global::System.Func<string> Sample { get; set; }
-            public static global::System.Func<string> SampleRate { get; set; }
-            public static dynamic SampleRatio { get; set; }
-            public static dynamic SaveAs { get; set; }
-            public static global::System.Func<string> SaveAs_Slider { get; set; }
-            public static global::System.Func<string> SaveFromTrace { get; set; }
-            public static global::System.Func<dynamic> SaveLayoutAsNewView { get; set; }
-            public static global::System.Func<string> ScalarLimits { get; set; }
-            public static global::System.Func<string> Scale { get; set; }
-            public static global::System.Func<string> ScalePerDiv { get; set; }
-            public static global::System.Func<string> ScaleType { get; set; }
-            public static global::System.Func<string> ScaleXAxis { get; set; }
-            public static global::System.Func<string> Scan { get; set; }
-            public static dynamic ScanAddGpibPowerMeter { get; set; }
-            public static global::System.Func<string> ScanCaps { get; set; }
-            public static global::System.Func<string> ScanPauseResume { get; set; }
-            public static global::System.Func<string> ScanPoints { get; set; }
-            public static global::System.Func<string> ScanPointsScan { get; set; }
-            public static dynamic ScanSequence { get; set; }
-            public static global::System.Func<string> ScanTable { get; set; }
-            public static global::System.Func<string> ScanTime { get; set; }
-            public static global::System.Func<string> ScanTimeScan { get; set; }
-            public static global::System.Func<string> ScanType { get; set; }
-            public static dynamic ScatterPlotWithFullRangeAnalysis { get; set; }
-            public static global::System.Func<string> Sch { get; set; }
-            public static dynamic SchedulingCellID { get; set; }
-            public static dynamic SchSuppress { get; set; }
-            public static global::System.Func<string> ScoreRho { get; set; }
-            public static dynamic Scoring { get; set; }
-            public static global::System.Func<string> ScoringMetricsAndStandardIncErrorLabel { get; set; }
-            public static global::System.Func<dynamic> ScoringMetricsSetup { get; set; }
-            public static global::System.Func<string> SCPI { get; set; }
-            public static global::System.Func<string> ScrambleCode { get; set; }
-            public static global::System.Func<string> ScrambleCodeOffset { get; set; }
-            public static global::System.Func<string> ScrambleCodeType { get; set; }
-            public static dynamic Screen { get; set; }
-            public static global::System.Func<string> ScreenAnnotation { get; set; }
-            public static global::System.Func<string> SearchCaps { get; set; }
-            public static global::System.Func<string> SearchLength { get; set; }
-            public static dynamic SecondComponentCarrier { get; set; }
-            public static global::System.Func<dynamic> SecondIF { get; set; }
-            public static global::System.Func<string> SecondLOGainDac { get; set; }
-            public static global::System.Func<string> Seconds { get; set; }
-            public static global::System.Func<string> Segment1 { get; set; }
-            public static global::System.Func<string> Segment2 { get; set; }
-            public static global::System.Func<string> SegmentNumber { get; set; }
-            public static global::System.Func<string> SelectAllDutProfile { get; set; }
-            public static dynamic SelectAllPulses { get; set; }
-            public static dynamic SelectClosestSignalInBracket { get; set; }
-            public static global::System.Func<string> SelectCorrection1 { get; set; }
-            public static global::System.Func<string> SelectDisplayLine { get; set; }
-            public static global::System.Func<string> SelectedComponentCarrier { get; set; }
-            public static global::System.Func<string> SelectedDisturbance { get; set; }
-            public static global::System.Func<string> SelectedFreqListTitle { get; set; }
-            public static global::System.Func<string> SelectedPulses { get; set; }
-            public static global::System.Func<string> SelectedRow { get; set; }
-            public static global::System.Func<string> SelectEmitter { get; set; }
-            public static global::System.Func<string> SelectFile { get; set; }
-            public static global::System.Func<string> SelectFreqLine { get; set; }
-            public static dynamic SelectGateSource { get; set; }
-            public static dynamic SelectHighlightedPwrMtr2Lines { get; set; }
-            public static dynamic SelectInput { get; set; }
-            public static global::System.Func<string> SelectLimit { get; set; }
-            public static global::System.Func<string> SelectLoss { get; set; }
-            public static global::System.Func<string> SelectMarkBit1 { get; set; }
-            public static global::System.Func<string> SelectMarkBit2 { get; set; }
-            public static dynamic SelectMarkerTitle { get; set; }
+            public static global::System.Func<string> ActiveChannels { get; set; } = () => "ActiveChannels";
+            public static global::System.Func<string> AverageActiveCh { get; set; } = () => "AverageActiveCh";
+            public static global::System.Func<string> AverageInactiveCh { get; set; } = () => "AverageInactiveCh";
+            public static global::System.Func<string> AvgCh { get; set; } = () => "AvgCh";
+            public static global::System.Func<string> Comment { get; set; } = () => "Comment";
+            public static global::System.Func<string> ControlPartBeta { get; set; } = () => "ControlPartBeta";
+            public static global::System.Func<string> ControlPartPower { get; set; } = () => "ControlPartPower";
+            public static global::System.Func<string> DataPartBeta { get; set; } = () => "DataPartBeta";
+            public static global::System.Func<string> Description { get; set; } = () => "Description";
+            public static global::System.Func<string> DpcchBeta { get; set; } = () => "DpcchBeta";
+            public static global::System.Func<string> DpcchPower { get; set; } = () => "DpcchPower";
+            public static global::System.Func<string> DvbT { get; set; } = () => "DvbT";
+            public static global::System.Func<string> HsDpcchBeta { get; set; } = () => "HsDpcchBeta";
+            public static global::System.Func<string> IAvgActiveCh { get; set; } = () => "IAvgActiveCh";
+            public static global::System.Func<string> IAvgCh { get; set; } = () => "IAvgCh";
+            public static global::System.Func<string> IMaxCh { get; set; } = () => "IMaxCh";
+            public static global::System.Func<string> IMaxInactiveCh { get; set; } = () => "IMaxInactiveCh";
+            public static global::System.Func<string> MaxActiveCh { get; set; } = () => "MaxActiveCh";
+            public static global::System.Func<string> MaxCh { get; set; } = () => "MaxCh";
+            public static global::System.Func<string> MaxInactiveCh { get; set; } = () => "MaxInactiveCh";
+            public static global::System.Func<string> MinimumPeak { get; set; } = () => "MinimumPeak";
+            public static global::System.Func<string> NextPeak { get; set; } = () => "NextPeak";
+            public static global::System.Func<string> NextPeakLeft { get; set; } = () => "NextPeakLeft";
+            public static global::System.Func<string> NextPeakRight { get; set; } = () => "NextPeakRight";
+            public static global::System.Func<string> NumberOfActiveCh { get; set; } = () => "NumberOfActiveCh";
+            public static global::System.Func<string> PeakSearch { get; set; } = () => "PeakSearch";
+            public static global::System.Func<string> Psch { get; set; } = () => "Psch";
+            public static global::System.Func<string> QAvgActiveCh { get; set; } = () => "QAvgActiveCh";
+            public static global::System.Func<string> QAvgCh { get; set; } = () => "QAvgCh";
+            public static global::System.Func<string> QMaxCh { get; set; } = () => "QMaxCh";
+            public static global::System.Func<string> QMaxInactiveCh { get; set; } = () => "QMaxInactiveCh";
+            public static global::System.Func<string> Ssch { get; set; } = () => "Ssch";
+            public static global::System.Func<string> ThreeGppLTE { get; set; } = () => "ThreeGppLTE";
+            public static global::System.Func<string> ThreeGppWCDMA { get; set; } = () => "ThreeGppWCDMA";
+            public static global::System.Func<string> TotalActiveCh { get; set; } = () => "TotalActiveCh";
+            public static global::System.Func<string> TotalPower { get; set; } = () => "TotalPower";
+            public static global::System.Func<string> V5G { get; set; } = () => "V5G";
+            public static global::System.Func<string> WLAN { get; set; } = () => "WLAN";
+            public static global::System.Func<string> Wlan_802_11_B160M { get; set; } = () => "Wlan_802_11_B160M";
+            public static global::System.Func<string> Wlan_802_11_B20M { get; set; } = () => "Wlan_802_11_B20M";
+            public static global::System.Func<string> Wlan_802_11_B40M { get; set; } = () => "Wlan_802_11_B40M";
+            public static global::System.Func<string> Wlan_802_11_B80M { get; set; } = () => "Wlan_802_11_B80M";
+            public static string ActiveCarriers() => "ActiveCarriers";
+            public static string AddFromConnectionExpertList2Lines() => "AddFromConnectionExpertList2Lines";
+            public static string AddGpibSource() => "AddGpibSource";
+            public static string AddInstalledUsbExtLO() => "AddInstalledUsbExtLO";
+            public static string AddLanSource() => "AddLanSource";
+            public static string AdjustRangeForMinClip() => "AdjustRangeForMinClip";
+            public static string AdvancedLimitSetupTitle() => "AdvancedLimitSetupTitle";
+            public static string AdvancedSettingsTitle() => "AdvancedSettingsTitle";
+            public static string AdvancedSynchronizationTitle() => "AdvancedSynchronizationTitle";
+            public static string AllocationBreakPointCarrier() => "AllocationBreakPointCarrier";
+            public static global::Keysight.XFramework.Common.ResourceString AMChannelBW { get; set; } = "AMChannelBW";
+            public static string AmplDroop() => "AmplDroop";
+            public static string AmplitudeDroop() => "AmplitudeDroop";
+            public static string AmPmOffs() => "AmPmOffs";
+            public static string AmPmOffset() => "AmPmOffset";
+            public static string AmPmOffsetSec() => "AmPmOffsetSec";
+            public static string AmPmOffsetSymb() => "AmPmOffsetSymb";
+            public static string AnnotBar_PNO() => "AnnotBar_PNO";
+            public static string AnnotBar_PNOHash() => "AnnotBar_PNOHash";
+            public static string AudioRange0() => "AudioRange0";
+            public static string AudioRange1() => "AudioRange1";
+            public static string AudioRange2() => "AudioRange2";
+            public static string AudioRange3() => "AudioRange3";
+            public static string AudioRange4() => "AudioRange4";
+            public static string AutoNsNormalAnnot() => "AutoNsNormalAnnot";
+            public static string AutoSnsAnnot() => "AutoSnsAnnot";
+            public static string AverageModeLong() => "AverageModeLong";
+            public static string AverageNumberComplete() => "AverageNumberComplete";
+            public static string AverageSetup() => "AverageSetup";
+            public static string BlockDiagram() => "BlockDiagram";
+            public static string BTSClass() => "BTSClass";
+            public static string BtsType() => "BtsType";
+            public static string BurstWidthAutoDetection() => "BurstWidthAutoDetection";
+            public static string BurstWidthAutoDetectionMessage() => "BurstWidthAutoDetectionMessage";
+            public static string BurstWidthAutoDetectionShort() => "BurstWidthAutoDetectionShort";
+            public static string BurstWidthMessage() => "BurstWidthMessage";
+            public static string CarrierBPF() => "CarrierBPF";
+            public static string CarrierCenterToCenter() => "CarrierCenterToCenter";
+            public static string CC() => "CC";
+            public static string ChannelPower() => "ChannelPower";
+            public static string ChannelType() => "ChannelType";
+            public static string Compat() => "Compat";
+            public static string CompositeAmpCor() => "CompositeAmpCor";
+            public static string ControlChannelsInclude() => "ControlChannelsInclude";
+            public static string CoupleTo() => "CoupleTo";
+            public static string CurrentPosition() => "CurrentPosition";
+            public static string DataRegFormat() => "DataRegFormat";
+            public static string DBcPerHz() => "DBcPerHz";
+            public static string Default() => "Default";
+            public static string DeleteHighlightedExtLO2Lines() => "DeleteHighlightedExtLO2Lines";
+            public static string DeltaAdjacentPwr() => "DeltaAdjacentPwr";
+            public static string DeltaToLimitLine() => "DeltaToLimitLine";
+            public static string DigitalIFBwBw() => "DigitalIFBwBw";
+            public static string DisplayInSelectedWindow() => "DisplayInSelectedWindow";
+            public static string DistLevelEMeas() => "DistLevelEMeas";
+            public static string DistLevelVsLimit() => "DistLevelVsLimit";
+            public static string DynamicRbw() => "DynamicRbw";
+            public static string EditCorrTitle() => "EditCorrTitle";
+            public static string EditLimitTitle() => "EditLimitTitle";
+            public static string EDpcchBeta() => "EDpcchBeta";
+            public static string ENV216() => "ENV216";
+            public static string ErrorTrace() => "ErrorTrace";
+            public static string ESH2Z5() => "ESH2Z5";
+            public static string ESU1() => "ESU1";
+            public static string EutraParameters() => "EutraParameters";
+            public static string ExceededLimit() => "ExceededLimit";
+            public static string ExtLOAddressHeader() => "ExtLOAddressHeader";
+            public static string ExtLOManufacturerHeader() => "ExtLOManufacturerHeader";
+            public static string ExtLOModelHeader() => "ExtLOModelHeader";
+            public static string ExtLOSNHeader() => "ExtLOSNHeader";
+            public static string FilterAlphaNotAvailWhenMethodIsIbw() => "FilterAlphaNotAvailWhenMethodIsIbw";
+            public static string FilterFftSummaryTable() => "FilterFftSummaryTable";
+            public static string FilterFftSummaryTableTitle() => "FilterFftSummaryTableTitle";
+            public static global::Keysight.XFramework.Common.ResourceString FMChannelBW { get; set; } = "FMChannelBW";
+            public static string FMDemodDeemphasis1() => "FMDemodDeemphasis1";
+            public static string FreqChanTitle() => "FreqChanTitle";
+            public static string FreqErr() => "FreqErr";
+            public static string FreqIncr() => "FreqIncr";
+            public static string FreqSeparation() => "FreqSeparation";
+            public static string FrequencyDelta() => "FrequencyDelta";
+            public static string FrequencyInitial() => "FrequencyInitial";
+            public static string FrequencyTimeEstimationTitle() => "FrequencyTimeEstimationTitle";
+            public static string FSE() => "FSE";
+            public static string FSP() => "FSP";
+            public static string FSU() => "FSU";
+            public static string GateEventsLimit() => "GateEventsLimit";
+            public static string GateSource() => "GateSource";
+            public static string GateTimeLimit() => "GateTimeLimit";
+            public static string HitTheAutoSettingsKeyToAutomaticallyDetermineTheMultiCarrBTSClass() => "HitTheAutoSettingsKeyToAutomaticallyDetermineTheMultiCarrBTSClass";
+            public static string Hz() => "Hz";
+            public static string I() => "I";
+            public static string InBandParameters() => "InBandParameters";
+            public static string InnerOffsetLimitsTitle() => "InnerOffsetLimitsTitle";
+            public static string IpAddress() => "IpAddress";
+            public static string IqOrigOffs() => "IqOrigOffs";
+            public static string kHz() => "kHz";
+            public static string LeftToRight() => "LeftToRight";
+            public static string LISNControl() => "LISNControl";
+            public static string LL() => "LL";
+            public static string LoadCorrectionFromSingleLine() => "LoadCorrectionFromSingleLine";
+            public static string Lower3rd() => "Lower3rd";
+            public static string MagErr() => "MagErr";
+            public static string ManPDSCH() => "ManPDSCH";
+            public static string MaxHold() => "MaxHold";
+            public static string MaxPower() => "MaxPower";
+            public static string MBSFNSubFrame() => "MBSFNSubFrame";
+            public static string MCBTSClass() => "MCBTSClass";
+            public static string MeasBw() => "MeasBw";
+            public static string Measured2() => "Measured2";
+            public static string MeasurementTrace() => "MeasurementTrace";
+            public static string Meter() => "Meter";
+            public static string MHz() => "MHz";
+            public static string MinPower() => "MinPower";
+            public static string MixerLvlOffset() => "MixerLvlOffset";
+            public static string MixerSetupMessage() => "MixerSetupMessage";
+            public static string ModScheme() => "ModScheme";
+            public static string MonoToStereo() => "MonoToStereo";
+            public static string NBIoTTxAntennaTitle() => "NBIoTTxAntennaTitle";
+            public static string NPRACH() => "NPRACH";
+            public static string NPUCCH() => "NPUCCH";
+            public static string NsNormalAnnot() => "NsNormalAnnot";
+            public static string NumberOfSlots() => "NumberOfSlots";
+            public static string NumOfSymbols() => "NumOfSymbols";
+            public static string OBWPower() => "OBWPower";
+            public static string OccupiedBandwidth() => "OccupiedBandwidth";
+            public static string OffPowerAfter() => "OffPowerAfter";
+            public static string OffPowerAt() => "OffPowerAt";
+            public static string OffPowerBefore() => "OffPowerBefore";
+            public static string OffPowerTitle() => "OffPowerTitle";
+            public static string OffsetFreqList() => "OffsetFreqList";
+            public static string OneHundredthPercent() => "OneHundredthPercent";
+            public static string OnePercent() => "OnePercent";
+            public static string OneTenThousandthPercent() => "OneTenThousandthPercent";
+            public static string OneTenthPercent() => "OneTenthPercent";
+            public static string OneThousandthPercent() => "OneThousandthPercent";
+            public static string OnPower() => "OnPower";
+            public static string OtherParameters() => "OtherParameters";
+            public static string ParamCanBeChangedWhenCarrAllocIsNonContiguous() => "ParamCanBeChangedWhenCarrAllocIsNonContiguous";
+            public static string ParamCanBeChangedWhenFilterTypeIsGaussian() => "ParamCanBeChangedWhenFilterTypeIsGaussian";
+            public static string ParamCanBeChangedWhenNumOfCarrsIsGreaterThan1() => "ParamCanBeChangedWhenNumOfCarrsIsGreaterThan1";
+            public static string ParamCannotBeChangedWhenRbwVbwAutoIsOn() => "ParamCannotBeChangedWhenRbwVbwAutoIsOn";
+            public static string PeakLfPhaseError() => "PeakLfPhaseError";
+            public static string PeakPlus() => "PeakPlus";
+            public static string PeakSearchAll() => "PeakSearchAll";
+            public static string PeakToAverageRatio() => "PeakToAverageRatio";
+            public static string PeakToPeakAverage() => "PeakToPeakAverage";
+            public static string PhaseDiscon() => "PhaseDiscon";
+            public static string PhaseErr() => "PhaseErr";
+            public static string PhaseErrorTwoLines() => "PhaseErrorTwoLines";
+            public static string PkEVM() => "PkEVM";
+            public static string PlaybackStart() => "PlaybackStart";
+            public static string PlaybackStop() => "PlaybackStop";
+            public static global::Keysight.XFramework.Common.ResourceString PMChannelBW { get; set; } = "PMChannelBW";
+            public static string PMCHPresent() => "PMCHPresent";
+            public static string PMIConfig() => "PMIConfig";
+            public static string PMParentheses() => "PMParentheses";
+            public static string PowerReferenceCarrier2Lines() => "PowerReferenceCarrier2Lines";
+            public static string PrbltyOfTime() => "PrbltyOfTime";
+            public static string PrbltyvsLimit() => "PrbltyvsLimit";
+            public static string PreAdjustForMinClip() => "PreAdjustForMinClip";
+            public static string PreselAdjust() => "PreselAdjust";
+            public static string ProtectiveEarth() => "ProtectiveEarth";
+            public static string PvtMetrics() => "PvtMetrics";
+            public static string Q() => "Q";
+            public static string QpdCaps() => "QpdCaps";
+            public static string RadioInfo() => "RadioInfo";
+            public static string RadioStandardBand() => "RadioStandardBand";
+            public static string RampDown() => "RampDown";
+            public static string RampUp() => "RampUp";
+            public static string Range0() => "Range0";
+            public static string Range1() => "Range1";
+            public static string Range2() => "Range2";
+            public static string Range3() => "Range3";
+            public static string Range4() => "Range4";
+            public static string RbwPoints() => "RbwPoints";
+            public static string RecallTraceTo() => "RecallTraceTo";
+            public static string Record() => "Record";
+            public static string RecordTime() => "RecordTime";
+            public static string ReferenceTrace() => "ReferenceTrace";
+            public static string RelativePwr() => "RelativePwr";
+            public static string ResBwBw() => "ResBwBw";
+            public static string RestoreDefaults1() => "RestoreDefaults1";
+            public static string ResultFormat() => "ResultFormat";
+            public static string RfAmplitude() => "RfAmplitude";
+            public static string RfCarrierFreqError() => "RfCarrierFreqError";
+            public static string RfCarrierPower() => "RfCarrierPower";
+            public static string RmsLfPhaseError() => "RmsLfPhaseError";
+            public static string RunConnectionExpert2Lines() => "RunConnectionExpert2Lines";
+            public static string SBLeft() => "SBLeft";
+            public static string SBRight() => "SBRight";
+            public static string ScanAddGpibExtLO2Lines() => "ScanAddGpibExtLO2Lines";
+            public static string Segment1CF() => "Segment1CF";
+            public static string Segment2CF() => "Segment2CF";
+            public static string SelectedBurstIndex() => "SelectedBurstIndex";
+            public static string SelectedFreqIndex() => "SelectedFreqIndex";
+            public static string SelectedWindow() => "SelectedWindow";
+            public static string SelectHighlightedSource() => "SelectHighlightedSource";
+            public static string SemOffsetBandwidth() => "SemOffsetBandwidth";
+            public static string SenseExternal() => "SenseExternal";
+            public static string SenseInternal() => "SenseInternal";
+            public static string SensePulse() => "SensePulse";
+            public static string SigTrack() => "SigTrack";
+            public static string Simulation() => "Simulation";
+            public static string SimulationDataType() => "SimulationDataType";
+            public static string SlotDown() => "SlotDown";
+            public static string SlotUp() => "SlotUp";
+            public static string SlotUpperCase() => "SlotUpperCase";
+            public static string SNS() => "SNS";
+            public static string SoftwarePreselection() => "SoftwarePreselection";
+            public static string SourceArbClearHeader() => "SourceArbClearHeader";
+            public static string SourceArbSaveHeader() => "SourceArbSaveHeader";
+            public static string SourceFileHeaderInformation() => "SourceFileHeaderInformation";
+            public static string SourceRadioStandard() => "SourceRadioStandard";
+            public static string SourceSettingsEquations() => "SourceSettingsEquations";
+            public static string SpanFreq() => "SpanFreq";
+            public static string SpectrumFlatnessMask() => "SpectrumFlatnessMask";
+            public static string SpectrumTraceDisplay() => "SpectrumTraceDisplay";
+            public static string SsbNoiseColumnName() => "SsbNoiseColumnName";
+            public static string StepBack() => "StepBack";
+            public static string StepForward() => "StepForward";
+            public static string StereoCarrierFreqError() => "StereoCarrierFreqError";
+            public static string StereoCarrierPhaseError() => "StereoCarrierPhaseError";
+            public static string SubframeChannelType() => "SubframeChannelType";
+            public static string SubframeDown() => "SubframeDown";
+            public static string SubframeUp() => "SubframeUp";
+            public static string SweepNumber() => "SweepNumber";
+            public static string SweepTimeNormal() => "SweepTimeNormal";
+            public static string SWPreselectionType() => "SWPreselectionType";
+            public static string Symbols() => "Symbols";
+            public static string T0OffsetSec() => "T0OffsetSec";
+            public static string T0OffsetSymb() => "T0OffsetSymb";
+            public static string tDPCH() => "tDPCH";
+            public static string TenPercent() => "TenPercent";
+            public static string ThresholdLevel() => "ThresholdLevel";
+            public static string ThresholdLvl() => "ThresholdLvl";
+            public static string TOI() => "TOI";
+            public static string TotalAcqTime() => "TotalAcqTime";
+            public static string TotalCarPwr() => "TotalCarPwr";
+            public static string TotalPSD() => "TotalPSD";
+            public static string TraceFormat() => "TraceFormat";
+            public static string TraceMarker() => "TraceMarker";
+            public static string TrainingSeq() => "TrainingSeq";
+            public static string TransientRampDown() => "TransientRampDown";
+            public static string TransientRampUp() => "TransientRampUp";
+            public static string TransmitFreqError() => "TransmitFreqError";
+            public static string Trc() => "Trc";
+            public static string TriggerDiff() => "TriggerDiff";
+            public static string Upper3rd() => "Upper3rd";
+            public static string UsbParentheses() => "UsbParentheses";
+            public static string UserDefined() => "UserDefined";
+            public static string VBWRBWRatioTitle() => "VBWRBWRatioTitle";
+            public static string VfpHelp() => "VfpHelp";
+            public static string xdBBandwidth() => "xdBBandwidth";
+            public static string XdBReference() => "XdBReference";
+            public static string ZeroDbCorrec() => "ZeroDbCorrec";
+            public static string AbsAndRel() => "AbsAndRel";
+            public static string AbsLimit() => "AbsLimit";
+            public static global::System.Func<string> AbsLimitLevelDeltaOffsetTitle { get; set; } = () => "AbsLimitLevelDeltaOffsetTitle";
+            public static string Absolute() => "Absolute";
+            public static global::System.Func<string> AbsoluteFrequency { get; set; } = () => "AbsoluteFrequency";
+            public static global::System.Func<string> AbsoluteTrigLevel { get; set; } = () => "AbsoluteTrigLevel";
+            public static string AbsOrRel() => "AbsOrRel";
+            public static global::System.Func<string> AbsStartLimit { get; set; } = () => "AbsStartLimit";
+            public static global::System.Func<string> AbsStartLimit2Line { get; set; } = () => "AbsStartLimit2Line";
+            public static global::System.Func<string> AbsStopLimit { get; set; } = () => "AbsStopLimit";
+            public static global::System.Func<string> Accuracy { get; set; } = () => "Accuracy";
+            public static global::System.Func<string> ACP { get; set; } = () => "ACP";
+            public static global::System.Func<string> AcpConfigTable { get; set; } = () => "AcpConfigTable";
+            public static global::Keysight.XFramework.Common.ResourceString ACPEnhancedDynamicRange { get; set; } = "ACPEnhancedDynamicRange";
+            public static global::System.Func<string> AcpMeasurementNoiseBW { get; set; } = () => "AcpMeasurementNoiseBW";
+            public static global::System.Func<string> ACPresetState { get; set; } = () => "ACPresetState";
+            public static global::System.Func<string> AcqBW { get; set; } = () => "AcqBW";
+            public static global::System.Func<string> AcqPerTrigger { get; set; } = () => "AcqPerTrigger";
+            public static global::System.Func<string> AcqTime { get; set; } = () => "AcqTime";
+            public static global::System.Func<string> AcquisitionMode { get; set; } = () => "AcquisitionMode";
+            public static global::System.Func<string> AcquisitionTime { get; set; } = () => "AcquisitionTime";
+            public static global::System.Func<string> Active { get; set; } = () => "Active";
+            public static global::System.Func<string> ActiveRuIndex { get; set; } = () => "ActiveRuIndex";
+            public static global::Keysight.XFramework.Common.ResourceString AdcDither { get; set; } = "AdcDither";
+            public static global::System.Func<string> AddAllocation { get; set; } = () => "AddAllocation";
+            public static global::Keysight.XFramework.Common.ResourceString AddInstalledUsbPowerMeter { get; set; } = "AddInstalledUsbPowerMeter";
+            public static global::System.Func<string> AdditionalContents { get; set; } = () => "AdditionalContents";
+            public static global::System.Func<string> AddMpdcch { get; set; } = () => "AddMpdcch";
+            public static global::System.Func<string> AddPoint { get; set; } = () => "AddPoint";
+            public static global::System.Func<string> AddRus { get; set; } = () => "AddRus";
+            public static global::System.Func<string> AddUser { get; set; } = () => "AddUser";
+            public static global::System.Func<string> Adjustable { get; set; } = () => "Adjustable";
+            public static global::System.Func<string> AdjustAttenFor { get; set; } = () => "AdjustAttenFor";
+            public static global::System.Func<string> AdjustAttenType { get; set; } = () => "AdjustAttenType";
+            public static global::System.Func<string> AdjustAttenuationForMinClipUL { get; set; } = () => "AdjustAttenuationForMinClipUL";
+            public static global::System.Func<string> AdjustSpantoCarrierConfig { get; set; } = () => "AdjustSpantoCarrierConfig";
+            public static global::Keysight.XFramework.Common.ResourceString AdjustThreshForDroop { get; set; } = "AdjustThreshForDroop";
+            public static global::System.Func<string> Advanced { get; set; } = () => "Advanced";
+            public static global::System.Func<string> AdvancedBurstSyncSetup { get; set; } = () => "AdvancedBurstSyncSetup";
+            public static global::Keysight.XFramework.Common.ResourceString AdvancedChannelLayerSetup { get; set; } = "AdvancedChannelLayerSetup";
+            public static global::System.Func<string> AdvancedChanSetup { get; set; } = () => "AdvancedChanSetup";
+            public static global::System.Func<string> AdvancedDemodSetup { get; set; } = () => "AdvancedDemodSetup";
+            public static global::Keysight.XFramework.Common.ResourceString AdvancedDemodulationTitle { get; set; } = "AdvancedDemodulationTitle";
+            public static global::System.Func<string> AdvancedLimitSetup { get; set; } = () => "AdvancedLimitSetup";
+            public static global::System.Func<string> AdvancedModulationSetup { get; set; } = () => "AdvancedModulationSetup";
+            public static global::System.Func<string> AdvancedSettings { get; set; } = () => "AdvancedSettings";
+            public static global::System.Func<string> AdvancedSetup { get; set; } = () => "AdvancedSetup";
+            public static global::System.Func<string> AdvancedSwitchingSetup { get; set; } = () => "AdvancedSwitchingSetup";
+            public static global::Keysight.XFramework.Common.ResourceString AdvancedSyncSetup { get; set; } = "AdvancedSyncSetup";
+            public static global::System.Func<string> AdvancedSyncSetup2Lines { get; set; } = () => "AdvancedSyncSetup2Lines";
+            public static global::System.Func<string> AdvancedSyncSetupLF { get; set; } = () => "AdvancedSyncSetupLF";
+            public static string AdvancedTitle() => "AdvancedTitle";
+            public static global::System.Func<string> AFResBW { get; set; } = () => "AFResBW";
+            public static global::System.Func<string> AFSpectrum { get; set; } = () => "AFSpectrum";
+            public static global::System.Func<string> AFStartFreq { get; set; } = () => "AFStartFreq";
+            public static global::System.Func<string> AFStopFreq { get; set; } = () => "AFStopFreq";
+            public static global::System.Func<string> AggrChanBw { get; set; } = () => "AggrChanBw";
+            public static global::System.Func<string> AggregatedChanBandwidth { get; set; } = () => "AggregatedChanBandwidth";
+            public static global::System.Func<string> Align { get; set; } = () => "Align";
+            public static global::System.Func<string> AllButRF { get; set; } = () => "AllButRF";
+            public static global::System.Func<string> AllCorrections { get; set; } = () => "AllCorrections";
+            public static global::System.Func<string> AllMarkersOff { get; set; } = () => "AllMarkersOff";
+            public static global::System.Func<string> Allocation { get; set; } = () => "Allocation";
+            public static global::System.Func<string> AllocationBreakPoint { get; set; } = () => "AllocationBreakPoint";
+            public static global::System.Func<string> AllocationParametersTitle { get; set; } = () => "AllocationParametersTitle";
+            public static global::System.Func<string> Allow0dbAtten { get; set; } = () => "Allow0dbAtten";
+            public static global::System.Func<string> Allow0dbAttenOneLine { get; set; } = () => "Allow0dbAttenOneLine";
+            public static global::Keysight.XFramework.Common.ResourceString AllRangeGraph { get; set; } = "AllRangeGraph";
+            public static global::Keysight.XFramework.Common.ResourceString AllRangeTable { get; set; } = "AllRangeTable";
+            public static global::System.Func<string> AllSymbols { get; set; } = () => "AllSymbols";
+            public static global::System.Func<string> AllTraces { get; set; } = () => "AllTraces";
+            public static global::System.Func<string> AllTracesOn { get; set; } = () => "AllTracesOn";
+            public static global::System.Func<string> AMModulationDepth { get; set; } = () => "AMModulationDepth";
+            public static global::System.Func<string> AmpDroop { get; set; } = () => "AmpDroop";
+            public static string Amplitude() => "Amplitude";
+            public static global::Keysight.XFramework.Common.ResourceString AmplitudeCorrectionSingleLine { get; set; } = "AmplitudeCorrectionSingleLine";
+            public static global::Keysight.XFramework.Common.ResourceString AmplitudeDomain { get; set; } = "AmplitudeDomain";
+            public static global::Keysight.XFramework.Common.ResourceString AmplitudeResolution { get; set; } = "AmplitudeResolution";
+            public static global::System.Func<string> AmplitudeSetup { get; set; } = () => "AmplitudeSetup";
+            public static global::System.Func<string> AmplitudeTraceUnit { get; set; } = () => "AmplitudeTraceUnit";
+            public static string Amptd() => "Amptd";
+            public static global::Keysight.XFramework.Common.ResourceString AmptdOffset { get; set; } = "AmptdOffset";
+            public static global::System.Func<string> AmptdReference { get; set; } = () => "AmptdReference";
+            public static global::Keysight.XFramework.Common.ResourceString AmptdStep { get; set; } = "AmptdStep";
+            public static global::System.Func<string> AmRejectionOffset { get; set; } = () => "AmRejectionOffset";
+            public static global::System.Func<string> AnalogOut { get; set; } = () => "AnalogOut";
+            public static global::Keysight.XFramework.Common.ResourceString AnalogOutPresetState { get; set; } = "AnalogOutPresetState";
+            public static global::System.Func<string> AnalogOutScaleAdj { get; set; } = () => "AnalogOutScaleAdj";
+            public static global::System.Func<string> AnalysisBoundary { get; set; } = () => "AnalysisBoundary";
+            public static global::System.Func<string> AnalysisRegions { get; set; } = () => "AnalysisRegions";
+            public static global::System.Func<string> AnalysisSlot { get; set; } = () => "AnalysisSlot";
+            public static global::Keysight.XFramework.Common.ResourceString AnalyzerStartFrequency { get; set; } = "AnalyzerStartFrequency";
+            public static global::Keysight.XFramework.Common.ResourceString AnalyzerStopFrequency { get; set; } = "AnalyzerStopFrequency";
+            public static global::Keysight.XFramework.Common.ResourceString Annotation { get; set; } = "Annotation";
+            public static global::System.Func<string> AnnotBar_Atten { get; set; } = () => "AnnotBar_Atten";
+            public static global::System.Func<string> AnnotBar_AttenHash { get; set; } = () => "AnnotBar_AttenHash";
+            public static global::System.Func<string> AnnotBar_AutoAlign { get; set; } = () => "AnnotBar_AutoAlign";
+            public static string AnnotBar_AvgType() => "AnnotBar_AvgType";
+            public static string AnnotBar_AvgTypeHash() => "AnnotBar_AvgTypeHash";
+            public static global::System.Func<string> AnnotBar_BusOut { get; set; } = () => "AnnotBar_BusOut";
+            public static global::System.Func<string> AnnotBar_ChanDet { get; set; } = () => "AnnotBar_ChanDet";
+            public static global::System.Func<string> AnnotBar_ChanDetHash { get; set; } = () => "AnnotBar_ChanDetHash";
+            public static global::System.Func<string> AnnotBar_Corrections { get; set; } = () => "AnnotBar_Corrections";
+            public static global::System.Func<string> AnnotBar_Coupling { get; set; } = () => "AnnotBar_Coupling";
+            public static string AnnotBar_Detector() => "AnnotBar_Detector";
+            public static string AnnotBar_DetectorHash() => "AnnotBar_DetectorHash";
+            public static global::System.Func<string> AnnotBar_ExtGain { get; set; } = () => "AnnotBar_ExtGain";
+            public static global::Keysight.XFramework.Common.ResourceString AnnotBar_Fail { get; set; } = "AnnotBar_Fail";
+            public static global::System.Func<string> AnnotBar_FreqRef { get; set; } = () => "AnnotBar_FreqRef";
+            public static string AnnotBar_IfGain() => "AnnotBar_IfGain";
+            public static global::System.Func<string> AnnotBar_IfGainHash { get; set; } = () => "AnnotBar_IfGainHash";
+            public static global::System.Func<string> AnnotBar_Input { get; set; } = () => "AnnotBar_Input";
+            public static global::System.Func<string> AnnotBar_IntPreamp { get; set; } = () => "AnnotBar_IntPreamp";
+            public static global::System.Func<string> AnnotBar_Nfe { get; set; } = () => "AnnotBar_Nfe";
+            public static global::System.Func<string> AnnotBar_OffsDet { get; set; } = () => "AnnotBar_OffsDet";
+            public static global::System.Func<string> AnnotBar_OffsDetHash { get; set; } = () => "AnnotBar_OffsDetHash";
+            public static global::Keysight.XFramework.Common.ResourceString AnnotBar_Pass { get; set; } = "AnnotBar_Pass";
+            public static global::System.Func<string> AnnotBar_RfPowerRange { get; set; } = () => "AnnotBar_RfPowerRange";
+            public static global::System.Func<string> AnnotBar_RFPresel { get; set; } = () => "AnnotBar_RFPresel";
+            public static global::System.Func<string> AnnotBar_Rng { get; set; } = () => "AnnotBar_Rng";
+            public static global::System.Func<string> AnnotBar_RngHash { get; set; } = () => "AnnotBar_RngHash";
+            public static global::System.Func<string> AnnotBar_Trig { get; set; } = () => "AnnotBar_Trig";
+            public static global::System.Func<string> AnnotBar_TrigDelay { get; set; } = () => "AnnotBar_TrigDelay";
+            public static global::System.Func<string> Anntena1TstdSch { get; set; } = () => "Anntena1TstdSch";
+            public static global::System.Func<string> Anntena1TstdSchShort { get; set; } = () => "Anntena1TstdSchShort";
+            public static global::System.Func<string> Anntena2Cpich { get; set; } = () => "Anntena2Cpich";
+            public static global::System.Func<string> Anntena2TstdSch { get; set; } = () => "Anntena2TstdSch";
+            public static global::System.Func<string> Anntena2TstdSchShort { get; set; } = () => "Anntena2TstdSchShort";
+            public static global::System.Func<string> AntDetThresh { get; set; } = () => "AntDetThresh";
+            public static global::System.Func<string> AntennaPort { get; set; } = () => "AntennaPort";
+            public static string AntennaSettings() => "AntennaSettings";
+            public static global::Keysight.XFramework.Common.ResourceString AntiAliasFilter { get; set; } = "AntiAliasFilter";
+            public static global::Keysight.XFramework.Common.ResourceString APDMethod { get; set; } = "APDMethod";
+            public static global::System.Func<string> Aperture { get; set; } = () => "Aperture";
+            public static global::System.Func<string> AppendInBracket { get; set; } = () => "AppendInBracket";
+            public static global::System.Func<string> Apply { get; set; } = () => "Apply";
+            public static global::System.Func<string> ApplyCalibration { get; set; } = () => "ApplyCalibration";
+            public static global::System.Func<string> ApplyCarrConfToOffsLimitforAcp { get; set; } = () => "ApplyCarrConfToOffsLimitforAcp";
+            public static global::System.Func<string> ApplyCarrConfToOffsLimitForSem { get; set; } = () => "ApplyCarrConfToOffsLimitForSem";
+            public static global::Keysight.XFramework.Common.ResourceString ApplyCarrConfToRangeTable { get; set; } = "ApplyCarrConfToRangeTable";
+            public static global::System.Func<string> ApplyCarrConfToRangeTableforSpur { get; set; } = () => "ApplyCarrConfToRangeTableforSpur";
+            public static global::Keysight.XFramework.Common.ResourceString ApplyCorrections { get; set; } = "ApplyCorrections";
+            public static global::Keysight.XFramework.Common.ResourceString ApplyCustomMask { get; set; } = "ApplyCustomMask";
+            public static global::System.Func<string> ApplyLevelDeltaOffsetTitle { get; set; } = () => "ApplyLevelDeltaOffsetTitle";
+            public static global::System.Func<string> ApplyOffsetsToMask { get; set; } = () => "ApplyOffsetsToMask";
+            public static global::System.Func<string> ApplyOffsetToLimitTable { get; set; } = () => "ApplyOffsetToLimitTable";
+            public static global::System.Func<string> ApplySelection { get; set; } = () => "ApplySelection";
+            public static global::System.Func<string> ApplyStartStopPulseNumbers { get; set; } = () => "ApplyStartStopPulseNumbers";
+            public static global::System.Func<string> ApplyToMeasOffsetLimits { get; set; } = () => "ApplyToMeasOffsetLimits";
+            public static global::System.Func<string> ApskR2R1Ration { get; set; } = () => "ApskR2R1Ration";
+            public static global::System.Func<string> ApskR3R1Ration { get; set; } = () => "ApskR3R1Ration";
+            public static global::System.Func<string> AqpskAutoDetect { get; set; } = () => "AqpskAutoDetect";
+            public static global::System.Func<string> AqpskScpir { get; set; } = () => "AqpskScpir";
+            public static global::System.Func<string> ArbExtTrigDelayTime { get; set; } = () => "ArbExtTrigDelayTime";
+            public static global::System.Func<string> ArbExtTrigPolarity { get; set; } = () => "ArbExtTrigPolarity";
+            public static global::System.Func<string> ArbitraryIFFreq { get; set; } = () => "ArbitraryIFFreq";
+            public static global::System.Func<string> ARFCN { get; set; } = () => "ARFCN";
+            public static global::System.Func<string> Argument { get; set; } = () => "Argument";
+            public static global::System.Func<string> AssumedAdjChan { get; set; } = () => "AssumedAdjChan";
+            public static global::System.Func<string> AssumedPulseModulation { get; set; } = () => "AssumedPulseModulation";
+            public static global::System.Func<string> At { get; set; } = () => "At";
+            public static string AtMark() => "AtMark";
+            public static global::System.Func<string> Atten { get; set; } = () => "Atten";
+            public static global::Keysight.XFramework.Common.ResourceString AttenMeters { get; set; } = "AttenMeters";
+            public static global::System.Func<string> AttenScan { get; set; } = () => "AttenScan";
+            public static global::System.Func<string> Attenuation { get; set; } = () => "Attenuation";
+            public static global::System.Func<string> AudAtten { get; set; } = () => "AudAtten";
+            public static global::System.Func<string> AudioCalibrator { get; set; } = () => "AudioCalibrator";
+            public static string AudioInputRanging() => "AudioInputRanging";
+            public static string AudioRange() => "AudioRange";
+            public static global::Keysight.XFramework.Common.ResourceString Auto { get; set; } = "Auto";
+            public static global::Keysight.XFramework.Common.ResourceString AutoAdjDenLev { get; set; } = "AutoAdjDenLev";
+            public static global::Keysight.XFramework.Common.ResourceString AutoAdjustHuePosition { get; set; } = "AutoAdjustHuePosition";
+            public static global::System.Func<string> AutoAtCurrentCF { get; set; } = () => "AutoAtCurrentCF";
+            public static global::System.Func<string> AutoBWScale { get; set; } = () => "AutoBWScale";
+            public static global::System.Func<string> AutoCalcPerSlotParams { get; set; } = () => "AutoCalcPerSlotParams";
+            public static global::System.Func<string> AutoCarrierFreq { get; set; } = () => "AutoCarrierFreq";
+            public static global::System.Func<string> AutoCarrierPhase { get; set; } = () => "AutoCarrierPhase";
+            public static global::System.Func<string> AutoCoef { get; set; } = () => "AutoCoef";
+            public static global::System.Func<string> AutoCouple { get; set; } = () => "AutoCouple";
+            public static string AutoDecodedPDSCH() => "AutoDecodedPDSCH";
+            public static global::System.Func<string> AutoDetect { get; set; } = () => "AutoDetect";
+            public static string AutoDetectCtlChPowerBoost() => "AutoDetectCtlChPowerBoost";
+            public static global::System.Func<string> AutoDetectSingleWord { get; set; } = () => "AutoDetectSingleWord";
+            public static global::System.Func<string> AutoFill { get; set; } = () => "AutoFill";
+            public static global::Keysight.XFramework.Common.ResourceString AutoHoldoff { get; set; } = "AutoHoldoff";
+            public static global::System.Func<string> AutoInitialize { get; set; } = () => "AutoInitialize";
+            public static global::System.Func<string> AutoLevel { get; set; } = () => "AutoLevel";
+            public static global::System.Func<string> AutoLoadENR { get; set; } = () => "AutoLoadENR";
+            public static global::System.Func<string> AutoPowerBased { get; set; } = () => "AutoPowerBased";
+            public static global::System.Func<string> AutoPreamp { get; set; } = () => "AutoPreamp";
+            public static global::Keysight.XFramework.Common.ResourceString Autorange { get; set; } = "Autorange";
+            public static string AutorangeAtten10dBMinimum() => "AutorangeAtten10dBMinimum";
+            public static global::System.Func<string> AutoScale { get; set; } = () => "AutoScale";
+            public static global::System.Func<string> AutoScaling { get; set; } = () => "AutoScaling";
+            public static global::System.Func<string> AutoSort { get; set; } = () => "AutoSort";
+            public static global::System.Func<string> AutoTimingAdjust { get; set; } = () => "AutoTimingAdjust";
+            public static global::System.Func<string> AutoTrig { get; set; } = () => "AutoTrig";
+            public static global::Keysight.XFramework.Common.ResourceString AutoTune { get; set; } = "AutoTune";
+            public static global::System.Func<string> AutoTuneCaps { get; set; } = () => "AutoTuneCaps";
+            public static global::System.Func<string> AuxFunctions { get; set; } = () => "AuxFunctions";
+            public static global::System.Func<string> AuxIFOut { get; set; } = () => "AuxIFOut";
+            public static global::System.Func<string> Auxiliary { get; set; } = () => "Auxiliary";
+            public static global::Keysight.XFramework.Common.ResourceString AuxIOControl { get; set; } = "AuxIOControl";
+            public static global::System.Func<string> AvailableOnlyMeasMethodIsRrcWeighted { get; set; } = () => "AvailableOnlyMeasMethodIsRrcWeighted";
+            public static global::System.Func<string> Average { get; set; } = () => "Average";
+            public static global::Keysight.XFramework.Common.ResourceString AverageHold { get; set; } = "AverageHold";
+            public static global::System.Func<string> AverageHoldNumber { get; set; } = () => "AverageHoldNumber";
+            public static global::System.Func<string> AverageHoldNumberPipe { get; set; } = () => "AverageHoldNumberPipe";
+            public static global::Keysight.XFramework.Common.ResourceString AverageHoldTraceNote { get; set; } = "AverageHoldTraceNote";
+            public static global::System.Func<string> AverageLine { get; set; } = () => "AverageLine";
+            public static global::System.Func<string> AverageLower { get; set; } = () => "AverageLower";
+            public static string AverageNumber1() => "AverageNumber1";
+            public static string AveragePower() => "AveragePower";
+            public static global::System.Func<string> AverageTimePoint { get; set; } = () => "AverageTimePoint";
+            public static global::Keysight.XFramework.Common.ResourceString AverageType { get; set; } = "AverageType";
+            public static string AverageTypeLong() => "AverageTypeLong";
+            public static global::System.Func<string> AverageUpper { get; set; } = () => "AverageUpper";
+            public static global::System.Func<string> AverageVoltage { get; set; } = () => "AverageVoltage";
+            public static global::System.Func<string> Averaging { get; set; } = () => "Averaging";
+            public static global::System.Func<string> AveragingMethod { get; set; } = () => "AveragingMethod";
+            public static global::System.Func<string> Avg { get; set; } = () => "Avg";
+            public static string AvgBurstNumber() => "AvgBurstNumber";
+            public static global::System.Func<string> AvgBurstPower1 { get; set; } = () => "AvgBurstPower1";
+            public static global::System.Func<string> AvgHoldPipe { get; set; } = () => "AvgHoldPipe";
+            public static string AvgMode() => "AvgMode";
+            public static global::System.Func<string> AvgNumberInBracket { get; set; } = () => "AvgNumberInBracket";
+            public static global::System.Func<string> AvgType { get; set; } = () => "AvgType";
+            public static global::System.Func<string> Back { get; set; } = () => "Back";
+            public static global::System.Func<string> Background { get; set; } = () => "Background";
+            public static global::System.Func<string> Band0 { get; set; } = () => "Band0";
+            public static global::System.Func<string> Band1 { get; set; } = () => "Band1";
+            public static global::System.Func<string> Band2 { get; set; } = () => "Band2";
+            public static global::System.Func<string> Band3 { get; set; } = () => "Band3";
+            public static global::Keysight.XFramework.Common.ResourceString BandCategory { get; set; } = "BandCategory";
+            public static global::System.Func<string> BandCenter { get; set; } = () => "BandCenter";
+            public static global::System.Func<string> BandFunction { get; set; } = () => "BandFunction";
+            public static global::Keysight.XFramework.Common.ResourceString BandLeft { get; set; } = "BandLeft";
+            public static global::System.Func<string> BandpassFilter { get; set; } = () => "BandpassFilter";
+            public static global::System.Func<string> BandpassFilterAbbr { get; set; } = () => "BandpassFilterAbbr";
+            public static global::Keysight.XFramework.Common.ResourceString BandRight { get; set; } = "BandRight";
+            public static global::Keysight.XFramework.Common.ResourceString BandSpan { get; set; } = "BandSpan";
+            public static global::Keysight.XFramework.Common.ResourceString BandTypeFFT { get; set; } = "BandTypeFFT";
+            public static string BandWidth() => "BandWidth";
+            public static global::System.Func<string> BandWidth2 { get; set; } = () => "BandWidth2";
+            public static global::Keysight.XFramework.Common.ResourceString BandWidthNarrow { get; set; } = "BandWidthNarrow";
+            public static global::Keysight.XFramework.Common.ResourceString BandwidthRelativeToSampleRate { get; set; } = "BandwidthRelativeToSampleRate";
+            public static global::System.Func<string> BarGraph { get; set; } = () => "BarGraph";
+            public static global::Keysight.XFramework.Common.ResourceString BarkerPhase { get; set; } = "BarkerPhase";
+            public static global::System.Func<string> BaseBandFreqOffset { get; set; } = () => "BaseBandFreqOffset";
+            public static global::System.Func<string> BaseSequenceIndex { get; set; } = () => "BaseSequenceIndex";
+            public static global::Keysight.XFramework.Common.ResourceString Basic { get; set; } = "Basic";
+            public static global::System.Func<string> BasicConfig { get; set; } = () => "BasicConfig";
+            public static global::Keysight.XFramework.Common.ResourceString BasicCtrlCh { get; set; } = "BasicCtrlCh";
+            public static global::Keysight.XFramework.Common.ResourceString BasicGraphs { get; set; } = "BasicGraphs";
+            public static global::System.Func<string> BER { get; set; } = () => "BER";
+            public static global::Keysight.XFramework.Common.ResourceString BestFitFM { get; set; } = "BestFitFM";
+            public static global::System.Func<string> BestforLargeSignals1 { get; set; } = () => "BestforLargeSignals1";
+            public static string BestLogAccy() => "BestLogAccy";
+            public static string BestNoise() => "BestNoise";
+            public static global::System.Func<string> BestNoiseLevelSupp { get; set; } = () => "BestNoiseLevelSupp";
+            public static global::System.Func<string> Binary { get; set; } = () => "Binary";
+            public static global::System.Func<string> BitDots { get; set; } = () => "BitDots";
+            public static global::System.Func<string> BitErrors { get; set; } = () => "BitErrors";
+            public static global::System.Func<string> Blackman { get; set; } = () => "Blackman";
+            public static global::System.Func<string> BlackmanHarris { get; set; } = () => "BlackmanHarris";
+            public static global::System.Func<string> Blank { get; set; } = () => "Blank";
+            public static global::System.Func<string> BlerBlockCountOneLine { get; set; } = () => "BlerBlockCountOneLine";
+            public static global::System.Func<string> BlockFreqLower { get; set; } = () => "BlockFreqLower";
+            public static global::System.Func<string> BlockFreqUpper { get; set; } = () => "BlockFreqUpper";
+            public static global::System.Func<string> BMTFrequency { get; set; } = () => "BMTFrequency";
+            public static global::System.Func<string> BoostLevel { get; set; } = () => "BoostLevel";
+            public static global::Keysight.XFramework.Common.ResourceString Bot { get; set; } = "Bot";
+            public static global::System.Func<string> Both { get; set; } = () => "Both";
+            public static global::Keysight.XFramework.Common.ResourceString BottomHuePosition { get; set; } = "BottomHuePosition";
+            public static string BottomValue() => "BottomValue";
+            public static global::System.Func<string> BoundaryFrequency { get; set; } = () => "BoundaryFrequency";
+            public static global::Keysight.XFramework.Common.ResourceString Bpsk { get; set; } = "Bpsk";
+            public static global::System.Func<string> Break { get; set; } = () => "Break";
+            public static global::System.Func<string> Browse { get; set; } = () => "Browse";
+            public static global::System.Func<string> BT { get; set; } = () => "BT";
+            public static global::Keysight.XFramework.Common.ResourceString BTChannelLow { get; set; } = "BTChannelLow";
+            public static global::Keysight.XFramework.Common.ResourceString BTS { get; set; } = "BTS";
+            public static global::System.Func<string> BTSOffPower { get; set; } = () => "BTSOffPower";
+            public static global::System.Func<string> BTSTransientPeriod { get; set; } = () => "BTSTransientPeriod";
+            public static global::System.Func<string> Build { get; set; } = () => "Build";
+            public static global::System.Func<string> BuildFromTraceTitle { get; set; } = () => "BuildFromTraceTitle";
+            public static global::System.Func<string> BuildMaskFromTrace { get; set; } = () => "BuildMaskFromTrace";
+            public static global::System.Func<string> Burst { get; set; } = () => "Burst";
+            public static global::Keysight.XFramework.Common.ResourceString BurstAlign { get; set; } = "BurstAlign";
+            public static global::System.Func<string> BurstAndRampSearch { get; set; } = () => "BurstAndRampSearch";
+            public static global::System.Func<string> BurstAutoThreshold { get; set; } = () => "BurstAutoThreshold";
+            public static global::System.Func<string> BurstIndex { get; set; } = () => "BurstIndex";
+            public static global::System.Func<string> BurstLineState { get; set; } = () => "BurstLineState";
+            public static global::System.Func<string> BurstOnPwrAbs { get; set; } = () => "BurstOnPwrAbs";
+            public static global::System.Func<string> BurstOnPwrRel { get; set; } = () => "BurstOnPwrRel";
+            public static global::System.Func<string> BurstSearch { get; set; } = () => "BurstSearch";
+            public static global::System.Func<string> BurstSearchThreshold { get; set; } = () => "BurstSearchThreshold";
+            public static global::System.Func<string> BurstSignal { get; set; } = () => "BurstSignal";
+            public static global::System.Func<string> BurstSync { get; set; } = () => "BurstSync";
+            public static global::Keysight.XFramework.Common.ResourceString BurstSyncWithSlash { get; set; } = "BurstSyncWithSlash";
+            public static global::System.Func<string> BurstTime { get; set; } = () => "BurstTime";
+            public static global::System.Func<string> BurstTraceState { get; set; } = () => "BurstTraceState";
+            public static global::System.Func<string> BurstType { get; set; } = () => "BurstType";
+            public static string BurstWidth() => "BurstWidth";
+            public static global::System.Func<string> BW { get; set; } = () => "BW";
+            public static global::Keysight.XFramework.Common.ResourceString BWAndAvgTypeTitle2 { get; set; } = "BWAndAvgTypeTitle2";
+            public static global::Keysight.XFramework.Common.ResourceString ByDetectorAmptd { get; set; } = "ByDetectorAmptd";
+            public static global::System.Func<string> CableCalibrate { get; set; } = () => "CableCalibrate";
+            public static global::Keysight.XFramework.Common.ResourceString CableIFLoss { get; set; } = "CableIFLoss";
+            public static global::System.Func<string> CalcDensity { get; set; } = () => "CalcDensity";
+            public static global::System.Func<string> CalcPower { get; set; } = () => "CalcPower";
+            public static global::Keysight.XFramework.Common.ResourceString CalFactor { get; set; } = "CalFactor";
+            public static global::Keysight.XFramework.Common.ResourceString CalFactor1 { get; set; } = "CalFactor1";
+            public static global::Keysight.XFramework.Common.ResourceString CalFactor2 { get; set; } = "CalFactor2";
+            public static global::Keysight.XFramework.Common.ResourceString CalFactor3 { get; set; } = "CalFactor3";
+            public static global::Keysight.XFramework.Common.ResourceString CalFactorWithPercInBrackets { get; set; } = "CalFactorWithPercInBrackets";
+            public static global::System.Func<string> Calibrate { get; set; } = () => "Calibrate";
+            public static global::System.Func<string> CalibratePowerMeter { get; set; } = () => "CalibratePowerMeter";
+            public static global::System.Func<string> CalibrateProfiles { get; set; } = () => "CalibrateProfiles";
+            public static global::System.Func<string> CalibrateTrfl { get; set; } = () => "CalibrateTrfl";
+            public static global::System.Func<string> Calibrating { get; set; } = () => "Calibrating";
+            public static global::Keysight.XFramework.Common.ResourceString Calibration { get; set; } = "Calibration";
+            public static global::System.Func<string> CalibrationDate { get; set; } = () => "CalibrationDate";
+            public static global::Keysight.XFramework.Common.ResourceString CalSetup { get; set; } = "CalSetup";
+            public static global::System.Func<string> Cancel { get; set; } = () => "Cancel";
+            public static global::System.Func<string> CancelSelection { get; set; } = () => "CancelSelection";
+            public static global::System.Func<string> CaptureBufferOffset { get; set; } = () => "CaptureBufferOffset";
+            public static global::Keysight.XFramework.Common.ResourceString CaptureInterval { get; set; } = "CaptureInterval";
+            public static string CaptureTime() => "CaptureTime";
+            public static global::System.Func<string> CaptureTimeDiagram { get; set; } = () => "CaptureTimeDiagram";
+            public static global::System.Func<string> CaptureTimeDiagram2Lines { get; set; } = () => "CaptureTimeDiagram2Lines";
+            public static global::Keysight.XFramework.Common.ResourceString CaptureTimeSummary { get; set; } = "CaptureTimeSummary";
+            public static global::System.Func<string> CarNumber { get; set; } = () => "CarNumber";
+            public static global::System.Func<string> CarPwrPresent { get; set; } = () => "CarPwrPresent";
+            public static global::System.Func<string> CarrFilterAlpha { get; set; } = () => "CarrFilterAlpha";
+            public static global::System.Func<string> CarrFreqStability { get; set; } = () => "CarrFreqStability";
+            public static global::Keysight.XFramework.Common.ResourceString Carrier { get; set; } = "Carrier";
+            public static string CarrierAllocation() => "CarrierAllocation";
+            public static global::System.Func<string> CarrierAttribute { get; set; } = () => "CarrierAttribute";
+            public static global::System.Func<string> CarrierConfigPresets { get; set; } = () => "CarrierConfigPresets";
+            public static global::Keysight.XFramework.Common.ResourceString CarrierConfigration { get; set; } = "CarrierConfigration";
+            public static global::Keysight.XFramework.Common.ResourceString CarrierConfSpacingDeltaTwoLines { get; set; } = "CarrierConfSpacingDeltaTwoLines";
+            public static global::System.Func<string> CarrierFreq { get; set; } = () => "CarrierFreq";
+            public static global::System.Func<string> CarrierFreqOffsetAutoCalc { get; set; } = () => "CarrierFreqOffsetAutoCalc";
+            public static global::System.Func<string> CarrierFreqType { get; set; } = () => "CarrierFreqType";
+            public static global::System.Func<string> CarrierFreqTypeNotAvailWhenViewNotCarrierInfo { get; set; } = () => "CarrierFreqTypeNotAvailWhenViewNotCarrierInfo";
+            public static string CarrierFrequency() => "CarrierFrequency";
+            public static global::System.Func<string> CarrierIndex { get; set; } = () => "CarrierIndex";
+            public static string CarrierIndicatorFieldPresent() => "CarrierIndicatorFieldPresent";
+            public static global::Keysight.XFramework.Common.ResourceString CarrierInfo { get; set; } = "CarrierInfo";
+            public static global::Keysight.XFramework.Common.ResourceString CarrierMetrics { get; set; } = "CarrierMetrics";
+            public static global::System.Func<string> CarrierPower { get; set; } = () => "CarrierPower";
+            public static global::System.Func<string> CarrierPower2Lines { get; set; } = () => "CarrierPower2Lines";
+            public static global::System.Func<string> CarrierPowerUnit { get; set; } = () => "CarrierPowerUnit";
+            public static global::System.Func<string> CarrierPSD { get; set; } = () => "CarrierPSD";
+            public static global::System.Func<string> CarrierPwr { get; set; } = () => "CarrierPwr";
+            public static global::System.Func<string> CarrierPwrPresent { get; set; } = () => "CarrierPwrPresent";
+            public static global::Keysight.XFramework.Common.ResourceString CarrierRbw { get; set; } = "CarrierRbw";
+            public static global::System.Func<string> CarrierRefFreq { get; set; } = () => "CarrierRefFreq";
+            public static global::System.Func<string> CarrierRefFreqTitle { get; set; } = () => "CarrierRefFreqTitle";
+            public static global::System.Func<string> CarrierRRC { get; set; } = () => "CarrierRRC";
+            public static global::Keysight.XFramework.Common.ResourceString Carriers { get; set; } = "Carriers";
+            public static global::Keysight.XFramework.Common.ResourceString CarrierSetup { get; set; } = "CarrierSetup";
+            public static string CarrierSetup2() => "CarrierSetup2";
+            public static global::System.Func<string> CarrierSpacing { get; set; } = () => "CarrierSpacing";
+            public static global::System.Func<string> CarrMeasNoiseBW { get; set; } = () => "CarrMeasNoiseBW";
+            public static global::System.Func<string> CCForAllWindows { get; set; } = () => "CCForAllWindows";
+            public static global::System.Func<string> CCInfo { get; set; } = () => "CCInfo";
+            public static global::System.Func<string> CdedB { get; set; } = () => "CdedB";
+            public static global::Keysight.XFramework.Common.ResourceString Cdma2000 { get; set; } = "Cdma2000";
+            public static global::Keysight.XFramework.Common.ResourceString CdpMetrics { get; set; } = "CdpMetrics";
+            public static global::System.Func<string> CellId { get; set; } = () => "CellId";
+            public static global::System.Func<string> CellIdMode { get; set; } = () => "CellIdMode";
+            public static global::System.Func<string> CellIdModeWrong { get; set; } = () => "CellIdModeWrong";
+            public static global::System.Func<string> CellRS { get; set; } = () => "CellRS";
+            public static global::System.Func<string> Cellular { get; set; } = () => "Cellular";
+            public static global::System.Func<string> CenterFreq { get; set; } = () => "CenterFreq";
+            public static global::System.Func<string> CenterFreqOffset { get; set; } = () => "CenterFreqOffset";
+            public static global::System.Func<string> CenterFrequency { get; set; } = () => "CenterFrequency";
+            public static global::System.Func<string> CenterFrequencySegment1 { get; set; } = () => "CenterFrequencySegment1";
+            public static global::System.Func<string> CenterFrequencySegment2 { get; set; } = () => "CenterFrequencySegment2";
+            public static global::System.Func<string> CenterLong { get; set; } = () => "CenterLong";
+            public static global::Keysight.XFramework.Common.ResourceString CenterPercentOfPulseTop { get; set; } = "CenterPercentOfPulseTop";
+            public static global::Keysight.XFramework.Common.ResourceString CenteruWPresel { get; set; } = "CenteruWPresel";
+            public static global::System.Func<string> CFStep { get; set; } = () => "CFStep";
+            public static global::Keysight.XFramework.Common.ResourceString CFToList { get; set; } = "CFToList";
+            public static global::Keysight.XFramework.Common.ResourceString CFToSignal { get; set; } = "CFToSignal";
+            public static global::System.Func<string> Channel { get; set; } = () => "Channel";
+            public static global::System.Func<string> ChannelBW { get; set; } = () => "ChannelBW";
+            public static global::Keysight.XFramework.Common.ResourceString ChannelByChannel { get; set; } = "ChannelByChannel";
+            public static global::System.Func<string> ChannelDetector { get; set; } = () => "ChannelDetector";
+            public static global::Keysight.XFramework.Common.ResourceString ChannelLayer { get; set; } = "ChannelLayer";
+            public static global::Keysight.XFramework.Common.ResourceString ChannelOrOption { get; set; } = "ChannelOrOption";
+            public static global::Keysight.XFramework.Common.ResourceString ChannelProfileTitle { get; set; } = "ChannelProfileTitle";
+            public static global::System.Func<string> ChanSpacingDelta { get; set; } = () => "ChanSpacingDelta";
+            public static global::System.Func<string> ChipOffset { get; set; } = () => "ChipOffset";
+            public static global::System.Func<string> ChipPower { get; set; } = () => "ChipPower";
+            public static global::System.Func<string> ChipRate { get; set; } = () => "ChipRate";
+            public static global::System.Func<string> CHP { get; set; } = () => "CHP";
+            public static global::System.Func<string> ChpIntegrationBW { get; set; } = () => "ChpIntegrationBW";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRA { get; set; } = "CISPRA";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRASupp { get; set; } = "CISPRASupp";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRB { get; set; } = "CISPRB";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRBSupp { get; set; } = "CISPRBSupp";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRC { get; set; } = "CISPRC";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRCD { get; set; } = "CISPRCD";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRCDSupp { get; set; } = "CISPRCDSupp";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRCSupp { get; set; } = "CISPRCSupp";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRD { get; set; } = "CISPRD";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRDSupp { get; set; } = "CISPRDSupp";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRE { get; set; } = "CISPRE";
+            public static global::Keysight.XFramework.Common.ResourceString CISPRESupp { get; set; } = "CISPRESupp";
+            public static global::System.Func<string> CisprPresets { get; set; } = () => "CisprPresets";
+            public static global::System.Func<string> Clear { get; set; } = () => "Clear";
+            public static global::System.Func<string> ClearAll { get; set; } = () => "ClearAll";
+            public static global::System.Func<string> ClearAllMarks { get; set; } = () => "ClearAllMarks";
+            public static global::System.Func<string> ClearAllTraces { get; set; } = () => "ClearAllTraces";
+            public static global::System.Func<string> ClearAndWrite { get; set; } = () => "ClearAndWrite";
+            public static global::System.Func<string> ClearCalibrate { get; set; } = () => "ClearCalibrate";
+            public static global::System.Func<string> ClearListAndStart { get; set; } = () => "ClearListAndStart";
+            public static global::System.Func<string> ClearListAndStart1 { get; set; } = () => "ClearListAndStart1";
+            public static global::System.Func<string> ClearLog { get; set; } = () => "ClearLog";
+            public static global::System.Func<string> ClearMark { get; set; } = () => "ClearMark";
+            public static global::System.Func<string> ClearPowerSensor { get; set; } = () => "ClearPowerSensor";
+            public static global::System.Func<string> ClearProfileCalData { get; set; } = () => "ClearProfileCalData";
+            public static global::System.Func<string> ClearTable { get; set; } = () => "ClearTable";
+            public static global::System.Func<string> ClearTrace { get; set; } = () => "ClearTrace";
+            public static global::System.Func<string> ClearUserCalData { get; set; } = () => "ClearUserCalData";
+            public static global::System.Func<string> ClickCorrection { get; set; } = () => "ClickCorrection";
+            public static global::System.Func<string> ClickCount { get; set; } = () => "ClickCount";
+            public static string ClickRate() => "ClickRate";
+            public static global::System.Func<string> Clicks { get; set; } = () => "Clicks";
+            public static global::System.Func<string> Client { get; set; } = () => "Client";
+            public static global::System.Func<string> ClockAdjust { get; set; } = () => "ClockAdjust";
+            public static global::System.Func<string> ClockError { get; set; } = () => "ClockError";
+            public static string Code() => "Code";
+            public static global::Keysight.XFramework.Common.ResourceString CodeDomainError { get; set; } = "CodeDomainError";
+            public static global::Keysight.XFramework.Common.ResourceString CodeDomainPower { get; set; } = "CodeDomainPower";
+            public static global::System.Func<string> CodeNumber { get; set; } = () => "CodeNumber";
+            public static global::System.Func<string> CodingRate { get; set; } = () => "CodingRate";
+            public static global::System.Func<string> ColorAdjust { get; set; } = () => "ColorAdjust";
+            public static global::Keysight.XFramework.Common.ResourceString ColorPalettes1Line { get; set; } = "ColorPalettes1Line";
+            public static global::System.Func<string> CommandConfig { get; set; } = () => "CommandConfig";
+            public static global::System.Func<string> CommandSet { get; set; } = () => "CommandSet";
+            public static global::System.Func<string> CommonPilotError1 { get; set; } = () => "CommonPilotError1";
+            public static global::System.Func<string> CompensateSymbolClkErr { get; set; } = () => "CompensateSymbolClkErr";
+            public static global::Keysight.XFramework.Common.ResourceString Compensation { get; set; } = "Compensation";
+            public static global::System.Func<string> ComplexFormat { get; set; } = () => "ComplexFormat";
+            public static string ComponentCarrier() => "ComponentCarrier";
+            public static global::System.Func<string> ComponentCarrierConfigPreset { get; set; } = () => "ComponentCarrierConfigPreset";
+            public static global::Keysight.XFramework.Common.ResourceString ComponentCarriers { get; set; } = "ComponentCarriers";
+            public static global::System.Func<string> ComponentCarrierTitle { get; set; } = () => "ComponentCarrierTitle";
+            public static global::System.Func<string> Composite { get; set; } = () => "Composite";
+            public static global::System.Func<string> CompositeChipPwr { get; set; } = () => "CompositeChipPwr";
+            public static string CompositeExcludeAll() => "CompositeExcludeAll";
+            public static string CompositeIncludeAll() => "CompositeIncludeAll";
+            public static global::Keysight.XFramework.Common.ResourceString Config1NoE_DPCH { get; set; } = "Config1NoE_DPCH";
+            public static global::Keysight.XFramework.Common.ResourceString Config1NoE_DPCH_Short { get; set; } = "Config1NoE_DPCH_Short";
+            public static global::Keysight.XFramework.Common.ResourceString Config2W_DPDCH { get; set; } = "Config2W_DPDCH";
+            public static global::Keysight.XFramework.Common.ResourceString Config2W_DPDCH_Short { get; set; } = "Config2W_DPDCH_Short";
+            public static global::Keysight.XFramework.Common.ResourceString Config2WO_DPDCH { get; set; } = "Config2WO_DPDCH";
+            public static global::Keysight.XFramework.Common.ResourceString Config2WO_DPDCH_Short { get; set; } = "Config2WO_DPDCH_Short";
+            public static global::Keysight.XFramework.Common.ResourceString Config3_NoDPDCH { get; set; } = "Config3_NoDPDCH";
+            public static global::Keysight.XFramework.Common.ResourceString Config3_NoDPDCH_Short { get; set; } = "Config3_NoDPDCH_Short";
+            public static global::System.Func<string> ConfigComponentCarriers { get; set; } = () => "ConfigComponentCarriers";
+            public static string ConfigComponentCarriersShortTitle() => "ConfigComponentCarriersShortTitle";
+            public static global::System.Func<string> ConfigManualSyncMethod { get; set; } = () => "ConfigManualSyncMethod";
+            public static global::Keysight.XFramework.Common.ResourceString Configuration { get; set; } = "Configuration";
+            public static string ConfigureCarriers() => "ConfigureCarriers";
+            public static global::System.Func<string> ConfigureParameterSet { get; set; } = () => "ConfigureParameterSet";
+            public static global::System.Func<string> ConfigureWindows { get; set; } = () => "ConfigureWindows";
+            public static global::System.Func<string> Const { get; set; } = () => "Const";
+            public static global::System.Func<string> ConstellationState { get; set; } = () => "ConstellationState";
+            public static global::System.Func<string> Continue { get; set; } = () => "Continue";
+            public static global::System.Func<string> Continuous { get; set; } = () => "Continuous";
+            public static global::System.Func<string> ContinuousDisturbances { get; set; } = () => "ContinuousDisturbances";
+            public static global::System.Func<string> ContinuousPeakSearch2 { get; set; } = () => "ContinuousPeakSearch2";
+            public static global::Keysight.XFramework.Common.ResourceString ContinuousWave { get; set; } = "ContinuousWave";
+            public static global::System.Func<string> Control { get; set; } = () => "Control";
+            public static global::System.Func<string> ControlAnnotation { get; set; } = () => "ControlAnnotation";
+            public static global::System.Func<string> ControlRegionSize { get; set; } = () => "ControlRegionSize";
+            public static global::System.Func<string> ControlUserChannels { get; set; } = () => "ControlUserChannels";
+            public static global::System.Func<string> Convergence { get; set; } = () => "Convergence";
+            public static global::System.Func<string> Copy { get; set; } = () => "Copy";
+            public static global::System.Func<string> CopyAutoToMan { get; set; } = () => "CopyAutoToMan";
+            public static global::System.Func<string> CopyExchange { get; set; } = () => "CopyExchange";
+            public static global::System.Func<string> CopyFromLimitTitle { get; set; } = () => "CopyFromLimitTitle";
+            public static global::Keysight.XFramework.Common.ResourceString CopyFromMeasuredIQ { get; set; } = "CopyFromMeasuredIQ";
+            public static global::System.Func<string> CopyFromMod { get; set; } = () => "CopyFromMod";
+            public static global::Keysight.XFramework.Common.ResourceString CopyNow { get; set; } = "CopyNow";
+            public static global::System.Func<string> CopyToCaptureBuffer { get; set; } = () => "CopyToCaptureBuffer";
+            public static global::System.Func<string> CopyTraces { get; set; } = () => "CopyTraces";
+            public static global::System.Func<string> Correction { get; set; } = () => "Correction";
+            public static global::System.Func<string> CorrectionGroupSingleLine { get; set; } = () => "CorrectionGroupSingleLine";
+            public static global::Keysight.XFramework.Common.ResourceString Corrections { get; set; } = "Corrections";
+            public static global::System.Func<string> CorrectionTrace { get; set; } = () => "CorrectionTrace";
+            public static global::Keysight.XFramework.Common.ResourceString Correlation { get; set; } = "Correlation";
+            public static global::System.Func<string> CounterGate { get; set; } = () => "CounterGate";
+            public static global::System.Func<string> Counts { get; set; } = () => "Counts";
+            public static global::System.Func<string> Couple { get; set; } = () => "Couple";
+            public static global::Keysight.XFramework.Common.ResourceString CoupleDisplayTracePosition { get; set; } = "CoupleDisplayTracePosition";
+            public static global::System.Func<string> CoupleMarkersSingleLine { get; set; } = () => "CoupleMarkersSingleLine";
+            public static global::System.Func<string> CoupleMeasureToMetersDetectors { get; set; } = () => "CoupleMeasureToMetersDetectors";
+            public static global::Keysight.XFramework.Common.ResourceString CoupleMetersToMarker { get; set; } = "CoupleMetersToMarker";
+            public static global::Keysight.XFramework.Common.ResourceString CoupleMetersToSignalList { get; set; } = "CoupleMetersToSignalList";
+            public static global::System.Func<string> CoupleRefToRange { get; set; } = () => "CoupleRefToRange";
+            public static global::Keysight.XFramework.Common.ResourceString CoupleTraceMarker { get; set; } = "CoupleTraceMarker";
+            public static global::Keysight.XFramework.Common.ResourceString CoupleTrigToNumTraces { get; set; } = "CoupleTrigToNumTraces";
+            public static string Coupling() => "Coupling";
+            public static string Cpich() => "Cpich";
+            public static global::System.Func<string> CPICHPower { get; set; } = () => "CPICHPower";
+            public static global::System.Func<string> CpmAutoH1H2 { get; set; } = () => "CpmAutoH1H2";
+            public static global::System.Func<string> CpmIndex { get; set; } = () => "CpmIndex";
+            public static global::Keysight.XFramework.Common.ResourceString CqiPmiInfoSize { get; set; } = "CqiPmiInfoSize";
+            public static global::Keysight.XFramework.Common.ResourceString CqiPmiOffset { get; set; } = "CqiPmiOffset";
+            public static string CrossCarrierSchedulingEnabled() => "CrossCarrierSchedulingEnabled";
+            public static global::System.Func<string> CS { get; set; } = () => "CS";
+            public static global::System.Func<string> CSField { get; set; } = () => "CSField";
+            public static string CSIRSActive() => "CSIRSActive";
+            public static string CsiRsInclude() => "CsiRsInclude";
+            public static string CsiRsNonZeroConfigIndex() => "CsiRsNonZeroConfigIndex";
+            public static string CsiRsNonzeroSubframeConfigIndex() => "CsiRsNonzeroSubframeConfigIndex";
+            public static string CsiRsNumPorts() => "CsiRsNumPorts";
+            public static global::System.Func<string> CSIRSTitle { get; set; } = () => "CSIRSTitle";
+            public static global::System.Func<string> CumulateMask { get; set; } = () => "CumulateMask";
+            public static global::System.Func<string> CumulateMaskStopFreq { get; set; } = () => "CumulateMaskStopFreq";
+            public static global::System.Func<string> Cumulative { get; set; } = () => "Cumulative";
+            public static global::System.Func<string> CurrentData { get; set; } = () => "CurrentData";
+            public static global::Keysight.XFramework.Common.ResourceString CurveNonlinearity1Line { get; set; } = "CurveNonlinearity1Line";
+            public static global::System.Func<string> CustomOffsetAndLimitsTitle { get; set; } = () => "CustomOffsetAndLimitsTitle";
+            public static global::System.Func<string> CW0 { get; set; } = () => "CW0";
+            public static global::System.Func<string> CW1 { get; set; } = () => "CW1";
+            public static global::Keysight.XFramework.Common.ResourceString CWFrequencyOffset { get; set; } = "CWFrequencyOffset";
+            public static global::System.Func<string> CyclicShift { get; set; } = () => "CyclicShift";
+            public static global::System.Func<string> DanlFloor { get; set; } = () => "DanlFloor";
+            public static global::System.Func<string> Data { get; set; } = () => "Data";
+            public static global::System.Func<string> DataDisplay { get; set; } = () => "DataDisplay";
+            public static global::System.Func<string> DataEVM { get; set; } = () => "DataEVM";
+            public static global::Keysight.XFramework.Common.ResourceString DataOutOfRangeDetection { get; set; } = "DataOutOfRangeDetection";
+            public static global::System.Func<string> DataRate { get; set; } = () => "DataRate";
+            public static global::System.Func<string> DataSource { get; set; } = () => "DataSource";
+            public static global::System.Func<string> DataStream { get; set; } = () => "DataStream";
+            public static global::System.Func<string> DataType { get; set; } = () => "DataType";
+            public static global::System.Func<string> dBm { get; set; } = () => "dBm";
+            public static global::System.Func<string> DbmPerHz { get; set; } = () => "DbmPerHz";
+            public static global::System.Func<string> DbmPerMHz { get; set; } = () => "DbmPerMHz";
+            public static global::System.Func<string> dBUnit { get; set; } = () => "dBUnit";
+            public static global::System.Func<string> DciFormat1Format1ADetect { get; set; } = () => "DciFormat1Format1ADetect";
+            public static global::System.Func<string> DcmOfTriggerbasedPpdu { get; set; } = () => "DcmOfTriggerbasedPpdu";
+            public static global::Keysight.XFramework.Common.ResourceString Decode { get; set; } = "Decode";
+            public static global::System.Func<string> DecodeCountType { get; set; } = () => "DecodeCountType";
+            public static global::Keysight.XFramework.Common.ResourceString DecodeResults { get; set; } = "DecodeResults";
+            public static global::System.Func<string> DeEmphasis { get; set; } = () => "DeEmphasis";
+            public static global::System.Func<string> DefaultTCold { get; set; } = () => "DefaultTCold";
+            public static global::System.Func<string> DeleteAll { get; set; } = () => "DeleteAll";
+            public static global::System.Func<string> DeleteAllCorrections { get; set; } = () => "DeleteAllCorrections";
+            public static global::Keysight.XFramework.Common.ResourceString DeleteAllLimits { get; set; } = "DeleteAllLimits";
+            public static global::System.Func<string> DeleteAllMasks { get; set; } = () => "DeleteAllMasks";
+            public static global::System.Func<string> DeleteAllocation { get; set; } = () => "DeleteAllocation";
+            public static global::System.Func<string> DeleteCorrection1 { get; set; } = () => "DeleteCorrection1";
+            public static global::Keysight.XFramework.Common.ResourceString DeleteHighlightedPwrMtr2Lines { get; set; } = "DeleteHighlightedPwrMtr2Lines";
+            public static global::System.Func<string> DeleteLimit { get; set; } = () => "DeleteLimit";
+            public static global::System.Func<string> DeleteMarked { get; set; } = () => "DeleteMarked";
+            public static global::System.Func<string> DeleteMask { get; set; } = () => "DeleteMask";
+            public static global::System.Func<string> DeleteMpdcch { get; set; } = () => "DeleteMpdcch";
+            public static global::System.Func<string> DeletePoint { get; set; } = () => "DeletePoint";
+            public static string DeleteRow() => "DeleteRow";
+            public static global::System.Func<string> DeleteSelectedRU { get; set; } = () => "DeleteSelectedRU";
+            public static global::System.Func<string> DeleteSignal { get; set; } = () => "DeleteSignal";
+            public static global::System.Func<string> DeleteUnmarked { get; set; } = () => "DeleteUnmarked";
+            public static global::System.Func<string> DeleteUser { get; set; } = () => "DeleteUser";
+            public static global::System.Func<string> DeleteUserView { get; set; } = () => "DeleteUserView";
+            public static global::System.Func<string> DeltaF1Avg { get; set; } = () => "DeltaF1Avg";
+            public static global::System.Func<string> DeltaF1Max { get; set; } = () => "DeltaF1Max";
+            public static global::System.Func<string> DeltaF2Avg { get; set; } = () => "DeltaF2Avg";
+            public static global::System.Func<string> DeltaF2F1Ratio { get; set; } = () => "DeltaF2F1Ratio";
+            public static global::System.Func<string> DeltaF2Max { get; set; } = () => "DeltaF2Max";
+            public static global::System.Func<string> DeltaF2Rate115K { get; set; } = () => "DeltaF2Rate115K";
+            public static global::Keysight.XFramework.Common.ResourceString DeltaF2Rate185K { get; set; } = "DeltaF2Rate185K";
+            public static global::Keysight.XFramework.Common.ResourceString DeltaF2Rate370K { get; set; } = "DeltaF2Rate370K";
+            public static string DeltaFreq() => "DeltaFreq";
+            public static global::System.Func<string> DeltaFromCarrier { get; set; } = () => "DeltaFromCarrier";
+            public static global::System.Func<string> DeltaFromLimit { get; set; } = () => "DeltaFromLimit";
+            public static global::System.Func<string> DeltaFromReference { get; set; } = () => "DeltaFromReference";
+            public static global::System.Func<string> DeltaLimDbTitle { get; set; } = () => "DeltaLimDbTitle";
+            public static global::Keysight.XFramework.Common.ResourceString deltaLimit { get; set; } = "deltaLimit";
+            public static global::System.Func<string> DeltaMarkerScaleOneLine { get; set; } = () => "DeltaMarkerScaleOneLine";
+            public static global::System.Func<string> DeltaSS { get; set; } = () => "DeltaSS";
+            public static global::Keysight.XFramework.Common.ResourceString Demod { get; set; } = "Demod";
+            public static global::System.Func<string> DemodAnalysisSetupTable { get; set; } = () => "DemodAnalysisSetupTable";
+            public static global::Keysight.XFramework.Common.ResourceString DemodAnalysisSetupTableOneLine { get; set; } = "DemodAnalysisSetupTableOneLine";
+            public static global::System.Func<string> DemodAvg { get; set; } = () => "DemodAvg";
+            public static global::Keysight.XFramework.Common.ResourceString DemodBits { get; set; } = "DemodBits";
+            public static global::System.Func<string> DemodBitsFormat { get; set; } = () => "DemodBitsFormat";
+            public static global::Keysight.XFramework.Common.ResourceString DemodError { get; set; } = "DemodError";
+            public static global::System.Func<string> DemodInfo { get; set; } = () => "DemodInfo";
+            public static global::System.Func<string> DemodMax { get; set; } = () => "DemodMax";
+            public static global::System.Func<string> DemodMin { get; set; } = () => "DemodMin";
+            public static global::System.Func<string> DemodSettings { get; set; } = () => "DemodSettings";
+            public static global::Keysight.XFramework.Common.ResourceString DemodSlashDecodeBitsFormat { get; set; } = "DemodSlashDecodeBitsFormat";
+            public static string DemodTime() => "DemodTime";
+            public static global::System.Func<string> DemodToSpeakerOneLine { get; set; } = () => "DemodToSpeakerOneLine";
+            public static global::Keysight.XFramework.Common.ResourceString DemodType { get; set; } = "DemodType";
+            public static global::System.Func<string> DemodWaveform { get; set; } = () => "DemodWaveform";
+            public static global::System.Func<string> DemodWaveformOffset { get; set; } = () => "DemodWaveformOffset";
+            public static global::System.Func<string> DemodWaveformPoints { get; set; } = () => "DemodWaveformPoints";
+            public static global::System.Func<string> DemodWaveformTime { get; set; } = () => "DemodWaveformTime";
+            public static global::System.Func<string> Descramble { get; set; } = () => "Descramble";
+            public static global::System.Func<string> DeselectAllDutProfile { get; set; } = () => "DeselectAllDutProfile";
+            public static global::System.Func<string> Dest { get; set; } = () => "Dest";
+            public static global::System.Func<string> DetectMode { get; set; } = () => "DetectMode";
+            public static string Detector() => "Detector";
+            public static global::System.Func<string> Detector1 { get; set; } = () => "Detector1";
+            public static global::Keysight.XFramework.Common.ResourceString Detector1DwellTime { get; set; } = "Detector1DwellTime";
+            public static global::System.Func<string> Detector2 { get; set; } = () => "Detector2";
+            public static global::System.Func<string> Detector2DwellTime { get; set; } = () => "Detector2DwellTime";
+            public static global::System.Func<string> Detector3 { get; set; } = () => "Detector3";
+            public static global::System.Func<string> Detector3DwellTime { get; set; } = () => "Detector3DwellTime";
+            public static global::Keysight.XFramework.Common.ResourceString DetectorAuto { get; set; } = "DetectorAuto";
+            public static global::System.Func<string> DetectorAutoAllTraces { get; set; } = () => "DetectorAutoAllTraces";
+            public static global::System.Func<string> DetectorAveragePreset { get; set; } = () => "DetectorAveragePreset";
+            public static global::System.Func<string> Detectors { get; set; } = () => "Detectors";
+            public static global::System.Func<string> DetectorSamplePreset { get; set; } = () => "DetectorSamplePreset";
+            public static global::System.Func<string> DetectorSelect { get; set; } = () => "DetectorSelect";
+            public static global::Keysight.XFramework.Common.ResourceString DetectorSweep { get; set; } = "DetectorSweep";
+            public static global::System.Func<string> DeviationAccuracy { get; set; } = () => "DeviationAccuracy";
+            public static global::System.Func<string> Device { get; set; } = () => "Device";
+            public static global::System.Func<string> DEvm8DpskUpper { get; set; } = () => "DEvm8DpskUpper";
+            public static global::System.Func<string> DEvmDQpskUpper { get; set; } = () => "DEvmDQpskUpper";
+            public static global::System.Func<string> DEvmPeak { get; set; } = () => "DEvmPeak";
+            public static global::System.Func<string> DEvmRms { get; set; } = () => "DEvmRms";
+            public static global::System.Func<string> DFT { get; set; } = () => "DFT";
+            public static global::System.Func<string> DH1 { get; set; } = () => "DH1";
+            public static global::Keysight.XFramework.Common.ResourceString DH1EDR2 { get; set; } = "DH1EDR2";
+            public static global::Keysight.XFramework.Common.ResourceString DH1EDR3 { get; set; } = "DH1EDR3";
+            public static global::System.Func<string> DH3 { get; set; } = () => "DH3";
+            public static global::Keysight.XFramework.Common.ResourceString DH3EDR2 { get; set; } = "DH3EDR2";
+            public static global::Keysight.XFramework.Common.ResourceString DH3EDR3 { get; set; } = "DH3EDR3";
+            public static global::System.Func<string> DH5 { get; set; } = () => "DH5";
+            public static global::Keysight.XFramework.Common.ResourceString DH5EDR2 { get; set; } = "DH5EDR2";
+            public static global::Keysight.XFramework.Common.ResourceString DH5EDR3 { get; set; } = "DH5EDR3";
+            public static global::System.Func<string> DiagramTitle { get; set; } = () => "DiagramTitle";
+            public static global::System.Func<string> DigitalBusOut { get; set; } = () => "DigitalBusOut";
+            public static global::Keysight.XFramework.Common.ResourceString DigitalDemod { get; set; } = "DigitalDemod";
+            public static global::Keysight.XFramework.Common.ResourceString DigitalIFBw { get; set; } = "DigitalIFBw";
+            public static global::System.Func<string> Direction { get; set; } = () => "Direction";
+            public static global::System.Func<string> DiscardMismatch { get; set; } = () => "DiscardMismatch";
+            public static global::System.Func<string> DiscardNonMatchingSlots { get; set; } = () => "DiscardNonMatchingSlots";
+            public static global::System.Func<string> DispCenter { get; set; } = () => "DispCenter";
+            public static global::Keysight.XFramework.Common.ResourceString Display { get; set; } = "Display";
+            public static global::System.Func<string> DisplayAllLines { get; set; } = () => "DisplayAllLines";
+            public static global::Keysight.XFramework.Common.ResourceString DisplayDetectionThresholdLine { get; set; } = "DisplayDetectionThresholdLine";
+            public static global::Keysight.XFramework.Common.ResourceString DisplayLength { get; set; } = "DisplayLength";
+            public static global::System.Func<string> DisplayLine { get; set; } = () => "DisplayLine";
+            public static global::System.Func<string> DisplayMode { get; set; } = () => "DisplayMode";
+            public static global::System.Func<string> DisplayScale { get; set; } = () => "DisplayScale";
+            public static global::System.Func<string> DisplayTrace { get; set; } = () => "DisplayTrace";
+            public static global::System.Func<string> DisplayUnit { get; set; } = () => "DisplayUnit";
+            public static global::System.Func<string> DistAndThdUnit { get; set; } = () => "DistAndThdUnit";
+            public static global::System.Func<string> DistIndicatorLine { get; set; } = () => "DistIndicatorLine";
+            public static global::Keysight.XFramework.Common.ResourceString DistLevel { get; set; } = "DistLevel";
+            public static global::System.Func<string> DistLevelElimitOneLine { get; set; } = () => "DistLevelElimitOneLine";
+            public static global::System.Func<string> DisturbanceListTitle { get; set; } = () => "DisturbanceListTitle";
+            public static global::System.Func<string> DisturbanceZoom { get; set; } = () => "DisturbanceZoom";
+            public static global::System.Func<string> DlAllocCW0ModType { get; set; } = () => "DlAllocCW0ModType";
+            public static global::System.Func<string> DlAllocCW0PowerBoost { get; set; } = () => "DlAllocCW0PowerBoost";
+            public static global::System.Func<string> DlAllocCW1ModType { get; set; } = () => "DlAllocCW1ModType";
+            public static global::System.Func<string> DlAllocCW1PowerBoost { get; set; } = () => "DlAllocCW1PowerBoost";
+            public static global::System.Func<string> DlAllocIndexArray { get; set; } = () => "DlAllocIndexArray";
+            public static global::System.Func<string> DlAllocPerAntennaEpre { get; set; } = () => "DlAllocPerAntennaEpre";
+            public static global::System.Func<string> DlAllocRbEnd { get; set; } = () => "DlAllocRbEnd";
+            public static global::System.Func<string> DlAllocRbStart { get; set; } = () => "DlAllocRbStart";
+            public static global::System.Func<string> DlAllocSlotEnd { get; set; } = () => "DlAllocSlotEnd";
+            public static global::System.Func<string> DlAllocSlotStart { get; set; } = () => "DlAllocSlotStart";
+            public static global::System.Func<string> DLAutoDecodeUserCount { get; set; } = () => "DLAutoDecodeUserCount";
+            public static global::System.Func<string> DLEqTrainMimoChFreqNorm { get; set; } = () => "DLEqTrainMimoChFreqNorm";
+            public static global::System.Func<string> DlRbAutoDetectPowerLevelsInPowerMode { get; set; } = () => "DlRbAutoDetectPowerLevelsInPowerMode";
+            public static global::System.Func<string> DlUserCDDArray { get; set; } = () => "DlUserCDDArray";
+            public static global::System.Func<string> DlUserCodeBookIndexArray { get; set; } = () => "DlUserCodeBookIndexArray";
+            public static global::System.Func<string> DlUserCW0ModTypeArray { get; set; } = () => "DlUserCW0ModTypeArray";
+            public static global::System.Func<string> DlUserCW0PowerBoostArray { get; set; } = () => "DlUserCW0PowerBoostArray";
+            public static global::System.Func<string> DlUserCW1ModTypeArray { get; set; } = () => "DlUserCW1ModTypeArray";
+            public static global::System.Func<string> DlUserCW1PowerBoostArray { get; set; } = () => "DlUserCW1PowerBoostArray";
+            public static global::System.Func<string> DlUserFrameIndexArray { get; set; } = () => "DlUserFrameIndexArray";
+            public static global::System.Func<string> DlUserNumCodeWordsArray { get; set; } = () => "DlUserNumCodeWordsArray";
+            public static global::System.Func<string> DlUserNumLayersArray { get; set; } = () => "DlUserNumLayersArray";
+            public static global::System.Func<string> DlUserPerAntennaEpreArray { get; set; } = () => "DlUserPerAntennaEpreArray";
+            public static global::System.Func<string> DlUserPrecodingTypeArray { get; set; } = () => "DlUserPrecodingTypeArray";
+            public static global::Keysight.XFramework.Common.ResourceString DM1 { get; set; } = "DM1";
+            public static global::Keysight.XFramework.Common.ResourceString DM3 { get; set; } = "DM3";
+            public static global::Keysight.XFramework.Common.ResourceString DM5 { get; set; } = "DM5";
+            public static string DMRS() => "DMRS";
+            public static global::System.Func<string> DMRSCS { get; set; } = () => "DMRSCS";
+            public static global::System.Func<string> DMRSGroup { get; set; } = () => "DMRSGroup";
+            public static global::System.Func<string> DMRSPower { get; set; } = () => "DMRSPower";
+            public static global::System.Func<string> DMRSSeq { get; set; } = () => "DMRSSeq";
+            public static global::Keysight.XFramework.Common.ResourceString Doubler { get; set; } = "Doubler";
+            public static global::System.Func<string> DownEndLevel { get; set; } = () => "DownEndLevel";
+            public static global::System.Func<string> DownStartLevel { get; set; } = () => "DownStartLevel";
+            public static global::System.Func<string> Dpcch { get; set; } = () => "Dpcch";
+            public static global::System.Func<string> DPSKAvgPwr { get; set; } = () => "DPSKAvgPwr";
+            public static global::Keysight.XFramework.Common.ResourceString Droop { get; set; } = "Droop";
+            public static global::System.Func<string> DroopAnalysis { get; set; } = () => "DroopAnalysis";
+            public static global::Keysight.XFramework.Common.ResourceString DroopCompensation { get; set; } = "DroopCompensation";
+            public static global::System.Func<string> DropdownPanelData1 { get; set; } = () => "DropdownPanelData1";
+            public static global::System.Func<string> DropdownPanelData2 { get; set; } = () => "DropdownPanelData2";
+            public static string Duration() => "Duration";
+            public static global::System.Func<string> DutGain { get; set; } = () => "DutGain";
+            public static global::System.Func<string> DutInMatchDistribution { get; set; } = () => "DutInMatchDistribution";
+            public static global::System.Func<string> DutInMatchSpecStyle { get; set; } = () => "DutInMatchSpecStyle";
+            public static global::System.Func<string> DutInputMatchOneLine { get; set; } = () => "DutInputMatchOneLine";
+            public static global::System.Func<string> DUTLOSetupTitle { get; set; } = () => "DUTLOSetupTitle";
+            public static global::System.Func<string> DutNFOneLine { get; set; } = () => "DutNFOneLine";
+            public static global::System.Func<string> DutOutMatchDistribution { get; set; } = () => "DutOutMatchDistribution";
+            public static global::System.Func<string> DutOutMatchSpecStyle { get; set; } = () => "DutOutMatchSpecStyle";
+            public static global::System.Func<string> DutOutputMatchOneLine { get; set; } = () => "DutOutputMatchOneLine";
+            public static global::System.Func<string> DutProfile { get; set; } = () => "DutProfile";
+            public static global::System.Func<string> DutSetupAndCal { get; set; } = () => "DutSetupAndCal";
+            public static global::System.Func<string> DutTitle { get; set; } = () => "DutTitle";
+            public static global::System.Func<string> Dwell { get; set; } = () => "Dwell";
+            public static global::Keysight.XFramework.Common.ResourceString DwellTime { get; set; } = "DwellTime";
+            public static global::System.Func<string> DwellTimeAuto { get; set; } = () => "DwellTimeAuto";
+            public static global::System.Func<string> DwellTimeScan { get; set; } = () => "DwellTimeScan";
+            public static global::System.Func<string> DwGPUpLen { get; set; } = () => "DwGPUpLen";
+            public static global::Keysight.XFramework.Common.ResourceString EdgeStartFromTop { get; set; } = "EdgeStartFromTop";
+            public static global::Keysight.XFramework.Common.ResourceString EdgeStopFromTop { get; set; } = "EdgeStopFromTop";
+            public static string EditBasicCtrlCh() => "EditBasicCtrlCh";
+            public static global::System.Func<string> EditCalFactors { get; set; } = () => "EditCalFactors";
+            public static global::System.Func<string> EditCalTable { get; set; } = () => "EditCalTable";
+            public static global::Keysight.XFramework.Common.ResourceString EditCommonLimit { get; set; } = "EditCommonLimit";
+            public static global::System.Func<string> EditCorrectionGroup { get; set; } = () => "EditCorrectionGroup";
+            public static global::System.Func<string> EditCorrectionTitle { get; set; } = () => "EditCorrectionTitle";
+            public static string EditCSIRSCtrlCh() => "EditCSIRSCtrlCh";
+            public static global::System.Func<string> EditFilterCoeff { get; set; } = () => "EditFilterCoeff";
+            public static global::System.Func<string> EditFreqListTitle { get; set; } = () => "EditFreqListTitle";
+            public static global::Keysight.XFramework.Common.ResourceString EditFrequencyList { get; set; } = "EditFrequencyList";
+            public static global::System.Func<string> EditGuardIntvls { get; set; } = () => "EditGuardIntvls";
+            public static global::System.Func<string> EditLimit { get; set; } = () => "EditLimit";
+            public static global::Keysight.XFramework.Common.ResourceString EditLimitSettings { get; set; } = "EditLimitSettings";
+            public static global::System.Func<string> EditLossTable { get; set; } = () => "EditLossTable";
+            public static global::System.Func<string> EditMask { get; set; } = () => "EditMask";
+            public static global::System.Func<string> EditMeasTable { get; set; } = () => "EditMeasTable";
+            public static global::System.Func<string> EditMpdcchChannelsTitle { get; set; } = () => "EditMpdcchChannelsTitle";
+            public static global::System.Func<string> EditNBIoTChannelsTitle { get; set; } = () => "EditNBIoTChannelsTitle";
+            public static string EditPDCCHCtrlCh() => "EditPDCCHCtrlCh";
+            public static string EditPRSMBMSCtrlCh() => "EditPRSMBMSCtrlCh";
+            public static string EditRuAllocation() => "EditRuAllocation";
+            public static global::System.Func<string> EditScalarLimits { get; set; } = () => "EditScalarLimits";
+            public static global::System.Func<string> EditTimeGaps { get; set; } = () => "EditTimeGaps";
+            public static global::System.Func<string> EditTraceLimit { get; set; } = () => "EditTraceLimit";
+            public static global::System.Func<string> EditUserMapping { get; set; } = () => "EditUserMapping";
+            public static string EditUserMappingSlideKey() => "EditUserMappingSlideKey";
+            public static global::System.Func<string> EditUserMappingTitle2 { get; set; } = () => "EditUserMappingTitle2";
+            public static global::System.Func<string> EdpcchC8 { get; set; } = () => "EdpcchC8";
+            public static global::Keysight.XFramework.Common.ResourceString EDR { get; set; } = "EDR";
+            public static global::Keysight.XFramework.Common.ResourceString Eight { get; set; } = "Eight";
+            public static global::Keysight.XFramework.Common.ResourceString Eighteen { get; set; } = "Eighteen";
+            public static global::Keysight.XFramework.Common.ResourceString EightFrames { get; set; } = "EightFrames";
+            public static global::Keysight.XFramework.Common.ResourceString EightFramesShort { get; set; } = "EightFramesShort";
+            public static global::System.Func<string> ElectricalAttenuation { get; set; } = () => "ElectricalAttenuation";
+            public static global::Keysight.XFramework.Common.ResourceString Eleven { get; set; } = "Eleven";
+            public static global::Keysight.XFramework.Common.ResourceString EmcStandard { get; set; } = "EmcStandard";
+            public static global::Keysight.XFramework.Common.ResourceString EmcStdPresetTo { get; set; } = "EmcStdPresetTo";
+            public static global::System.Func<string> EmcStdTitle { get; set; } = () => "EmcStdTitle";
+            public static global::System.Func<string> Emitter { get; set; } = () => "Emitter";
+            public static global::System.Func<string> EMTCAnalysisEnabled { get; set; } = () => "EMTCAnalysisEnabled";
+            public static global::System.Func<string> EMTCAnalysisEnabledWrong { get; set; } = () => "EMTCAnalysisEnabledWrong";
+            public static global::System.Func<string> EmtcAutoDetectMode { get; set; } = () => "EmtcAutoDetectMode";
+            public static global::System.Func<string> EmtcCeMode { get; set; } = () => "EmtcCeMode";
+            public static global::System.Func<string> EmtcConsecutiveSubframeNum { get; set; } = () => "EmtcConsecutiveSubframeNum";
+            public static global::System.Func<string> EmtcPdschAbsSubFramNum { get; set; } = () => "EmtcPdschAbsSubFramNum";
+            public static global::System.Func<string> EmtcPdschTxSpan { get; set; } = () => "EmtcPdschTxSpan";
+            public static global::System.Func<string> EmtcPuschAbsSubFramNum { get; set; } = () => "EmtcPuschAbsSubFramNum";
+            public static global::System.Func<string> EmtcPuschTxSpan { get; set; } = () => "EmtcPuschTxSpan";
+            public static global::System.Func<string> EMTCSetup { get; set; } = () => "EMTCSetup";
+            public static global::System.Func<string> Enable { get; set; } = () => "Enable";
+            public static global::System.Func<string> Enabled { get; set; } = () => "Enabled";
+            public static string EnableNonStdMeasurementsOneLine() => "EnableNonStdMeasurementsOneLine";
+            public static global::System.Func<string> End { get; set; } = () => "End";
+            public static global::Keysight.XFramework.Common.ResourceString EndOffsetFromTopEnd { get; set; } = "EndOffsetFromTopEnd";
+            public static global::System.Func<string> ENR { get; set; } = () => "ENR";
+            public static global::System.Func<string> ENRMode { get; set; } = () => "ENRMode";
+            public static global::System.Func<string> EnrTable { get; set; } = () => "EnrTable";
+            public static global::System.Func<string> ENRUncertainty { get; set; } = () => "ENRUncertainty";
+            public static global::Keysight.XFramework.Common.ResourceString EnrValue { get; set; } = "EnrValue";
+            public static global::Keysight.XFramework.Common.ResourceString EqAndTracking { get; set; } = "EqAndTracking";
+            public static global::System.Func<string> EqAvgMode { get; set; } = () => "EqAvgMode";
+            public static global::System.Func<string> EqSmoothingWindow { get; set; } = () => "EqSmoothingWindow";
+            public static global::System.Func<string> EqTraining { get; set; } = () => "EqTraining";
+            public static global::System.Func<string> EqTrainingMovingAvg { get; set; } = () => "EqTrainingMovingAvg";
+            public static global::System.Func<string> EqTrainingUsingLegacyLTF { get; set; } = () => "EqTrainingUsingLegacyLTF";
+            public static global::System.Func<string> EqualizerTitle { get; set; } = () => "EqualizerTitle";
+            public static global::System.Func<string> EqualizerTraining { get; set; } = () => "EqualizerTraining";
+            public static global::System.Func<string> EqUseData { get; set; } = () => "EqUseData";
+            public static global::System.Func<string> EqUseDCPilot { get; set; } = () => "EqUseDCPilot";
+            public static global::System.Func<string> EqUsePilots { get; set; } = () => "EqUsePilots";
+            public static global::System.Func<string> EqUsePreamble { get; set; } = () => "EqUsePreamble";
+            public static global::Keysight.XFramework.Common.ResourceString ErrorLog { get; set; } = "ErrorLog";
+            public static global::System.Func<string> ErrorReport { get; set; } = () => "ErrorReport";
+            public static global::System.Func<string> EstimatedCarrierPwr { get; set; } = () => "EstimatedCarrierPwr";
+            public static global::System.Func<string> ETC1 { get; set; } = () => "ETC1";
+            public static global::System.Func<string> ETC1AttributesAllocContTitle { get; set; } = () => "ETC1AttributesAllocContTitle";
+            public static global::Keysight.XFramework.Common.ResourceString ETC1AttributesAllocNonContTitle { get; set; } = "ETC1AttributesAllocNonContTitle";
+            public static global::System.Func<string> ETC1ChannelBw { get; set; } = () => "ETC1ChannelBw";
+            public static global::System.Func<string> ETC1ChannelBwNarrow { get; set; } = () => "ETC1ChannelBwNarrow";
+            public static global::System.Func<string> ETC1MaxCarriers { get; set; } = () => "ETC1MaxCarriers";
+            public static global::System.Func<string> ETC2 { get; set; } = () => "ETC2";
+            public static global::System.Func<string> ETC2CarrierSide { get; set; } = () => "ETC2CarrierSide";
+            public static global::System.Func<string> ETC3ChannelBw { get; set; } = () => "ETC3ChannelBw";
+            public static global::Keysight.XFramework.Common.ResourceString EV3EDR2 { get; set; } = "EV3EDR2";
+            public static global::Keysight.XFramework.Common.ResourceString EV3EDR3 { get; set; } = "EV3EDR3";
+            public static global::Keysight.XFramework.Common.ResourceString EV5EDR2 { get; set; } = "EV5EDR2";
+            public static global::Keysight.XFramework.Common.ResourceString EV5EDR3 { get; set; } = "EV5EDR3";
+            public static global::Keysight.XFramework.Common.ResourceString Evdo { get; set; } = "Evdo";
+            public static global::System.Func<string> EVM { get; set; } = () => "EVM";
+            public static global::System.Func<string> EVM95Percentile { get; set; } = () => "EVM95Percentile";
+            public static global::System.Func<string> EvmLimits { get; set; } = () => "EvmLimits";
+            public static global::System.Func<string> EvmMinimization { get; set; } = () => "EvmMinimization";
+            public static global::System.Func<string> EvmMinimizationAmp { get; set; } = () => "EvmMinimizationAmp";
+            public static global::System.Func<string> EvmMinimizationFreq { get; set; } = () => "EvmMinimizationFreq";
+            public static global::System.Func<string> EvmMinimizationIqImb { get; set; } = () => "EvmMinimizationIqImb";
+            public static global::System.Func<string> EvmMinimizationIqOffset { get; set; } = () => "EvmMinimizationIqOffset";
+            public static global::System.Func<string> EvmMinimizationTiming { get; set; } = () => "EvmMinimizationTiming";
+            public static global::System.Func<string> EVMMinimizationTitle { get; set; } = () => "EVMMinimizationTitle";
+            public static global::Keysight.XFramework.Common.ResourceString EvmMinIQImbalance { get; set; } = "EvmMinIQImbalance";
+            public static global::System.Func<string> EvmNormalizationRef { get; set; } = () => "EvmNormalizationRef";
+            public static global::System.Func<string> EvmNormByReference { get; set; } = () => "EvmNormByReference";
+            public static global::Keysight.XFramework.Common.ResourceString EvmResultIQOffset { get; set; } = "EvmResultIQOffset";
+            public static global::System.Func<string> EvmVsCarrier { get; set; } = () => "EvmVsCarrier";
+            public static string EvmVsChip() => "EvmVsChip";
+            public static global::System.Func<string> EvmVsSymbol { get; set; } = () => "EvmVsSymbol";
+            public static global::System.Func<string> EvmWindowLengthMode { get; set; } = () => "EvmWindowLengthMode";
+            public static global::System.Func<string> EvmWindowLengthSamp { get; set; } = () => "EvmWindowLengthSamp";
+            public static global::System.Func<string> EVMWindowTitle { get; set; } = () => "EVMWindowTitle";
+            public static global::System.Func<string> ExceptionRuleUsed { get; set; } = () => "ExceptionRuleUsed";
+            public static global::System.Func<string> Exchange { get; set; } = () => "Exchange";
+            public static global::System.Func<string> ExchangeTraces { get; set; } = () => "ExchangeTraces";
+            public static global::System.Func<string> Expand { get; set; } = () => "Expand";
+            public static global::System.Func<string> ExpandMeters { get; set; } = () => "ExpandMeters";
+            public static global::System.Func<string> ExportMaskToFile { get; set; } = () => "ExportMaskToFile";
+            public static global::System.Func<string> ExtAtten { get; set; } = () => "ExtAtten";
+            public static global::System.Func<string> ExtendedFreqLockRange { get; set; } = () => "ExtendedFreqLockRange";
+            public static global::System.Func<string> ExtendedFreqLockRangeWidth { get; set; } = () => "ExtendedFreqLockRangeWidth";
+            public static global::System.Func<string> External { get; set; } = () => "External";
+            public static global::System.Func<string> ExternalAudioAttenuation { get; set; } = () => "ExternalAudioAttenuation";
+            public static global::System.Func<string> ExternalGainBts { get; set; } = () => "ExternalGainBts";
+            public static global::System.Func<string> ExternalGainMs { get; set; } = () => "ExternalGainMs";
+            public static global::Keysight.XFramework.Common.ResourceString ExternalGainTitle { get; set; } = "ExternalGainTitle";
+            public static global::System.Func<string> ExternalLOSetup { get; set; } = () => "ExternalLOSetup";
+            public static global::System.Func<string> ExternalMixer2Line { get; set; } = () => "ExternalMixer2Line";
+            public static global::System.Func<string> ExternalMixerSetup2Line { get; set; } = () => "ExternalMixerSetup2Line";
+            public static global::Keysight.XFramework.Common.ResourceString ExternalRefCoupling { get; set; } = "ExternalRefCoupling";
+            public static global::System.Func<string> ExternalRefFreq { get; set; } = () => "ExternalRefFreq";
+            public static global::System.Func<string> ExternalRefFreqDefault { get; set; } = () => "ExternalRefFreqDefault";
+            public static global::System.Func<string> ExtIFIn { get; set; } = () => "ExtIFIn";
+            public static global::System.Func<string> ExtIfOut { get; set; } = () => "ExtIfOut";
+            public static global::System.Func<string> ExtLOControl { get; set; } = () => "ExtLOControl";
+            public static global::Keysight.XFramework.Common.ResourceString ExtLOSelectSourceAsDutLO { get; set; } = "ExtLOSelectSourceAsDutLO";
+            public static global::System.Func<string> ExtLOSelectSourceAsSysLO { get; set; } = () => "ExtLOSelectSourceAsSysLO";
+            public static global::System.Func<string> ExtLOTurnOffWithNote { get; set; } = () => "ExtLOTurnOffWithNote";
+            public static global::System.Func<string> ExtPaDistribution { get; set; } = () => "ExtPaDistribution";
+            public static global::System.Func<string> ExtPaSpecStyle { get; set; } = () => "ExtPaSpecStyle";
+            public static global::System.Func<string> ExtPreamp { get; set; } = () => "ExtPreamp";
+            public static global::Keysight.XFramework.Common.ResourceString ExtraAcquisition { get; set; } = "ExtraAcquisition";
+            public static global::Keysight.XFramework.Common.ResourceString ExtRefLockBW { get; set; } = "ExtRefLockBW";
+            public static global::System.Func<string> Extreme { get; set; } = () => "Extreme";
+            public static global::System.Func<string> ExtRfAtten { get; set; } = () => "ExtRfAtten";
+            public static global::System.Func<string> EyeLen { get; set; } = () => "EyeLen";
+            public static global::System.Func<string> f1AvgLower { get; set; } = () => "f1AvgLower";
+            public static global::System.Func<string> f1AvgUpper { get; set; } = () => "f1AvgUpper";
+            public static global::System.Func<string> f1f2AvgLower { get; set; } = () => "f1f2AvgLower";
+            public static global::System.Func<string> f2maxLower { get; set; } = () => "f2maxLower";
+            public static global::System.Func<string> FactorF { get; set; } = () => "FactorF";
+            public static global::System.Func<string> Fail { get; set; } = () => "Fail";
+            public static string FailMask() => "FailMask";
+            public static global::System.Func<string> Fall { get; set; } = () => "Fall";
+            public static global::Keysight.XFramework.Common.ResourceString FallTimeLower { get; set; } = "FallTimeLower";
+            public static global::Keysight.XFramework.Common.ResourceString FallTimeUpper { get; set; } = "FallTimeUpper";
+            public static global::System.Func<string> False { get; set; } = () => "False";
+            public static global::System.Func<string> Fast { get; set; } = () => "Fast";
+            public static global::System.Func<string> Fast70usRMSPowerState { get; set; } = () => "Fast70usRMSPowerState";
+            public static global::Keysight.XFramework.Common.ResourceString FastAveraging { get; set; } = "FastAveraging";
+            public static global::Keysight.XFramework.Common.ResourceString FastPeakDetection { get; set; } = "FastPeakDetection";
+            public static global::System.Func<string> FastPower { get; set; } = () => "FastPower";
+            public static string FFT() => "FFT";
+            public static global::Keysight.XFramework.Common.ResourceString FftIFGain { get; set; } = "FftIFGain";
+            public static global::System.Func<string> FftLength { get; set; } = () => "FftLength";
+            public static global::System.Func<string> FFTWidthTitle { get; set; } = () => "FFTWidthTitle";
+            public static global::System.Func<string> FftWindow { get; set; } = () => "FftWindow";
+            public static global::System.Func<string> FftWindowTitle { get; set; } = () => "FftWindowTitle";
+            public static global::System.Func<string> Field { get; set; } = () => "Field";
+            public static global::Keysight.XFramework.Common.ResourceString Fifteen { get; set; } = "Fifteen";
+            public static global::Keysight.XFramework.Common.ResourceString FifthComponentCarrier { get; set; } = "FifthComponentCarrier";
+            public static global::System.Func<string> FillTableFromSnsOneLine { get; set; } = () => "FillTableFromSnsOneLine";
+            public static global::System.Func<string> FillUsingStartAndStopFreq { get; set; } = () => "FillUsingStartAndStopFreq";
+            public static global::System.Func<string> Filter { get; set; } = () => "Filter";
+            public static global::System.Func<string> FilterAlpha { get; set; } = () => "FilterAlpha";
+            public static global::System.Func<string> FilterBandwidth { get; set; } = () => "FilterBandwidth";
+            public static global::System.Func<string> FilteredIbw { get; set; } = () => "FilteredIbw";
+            public static global::System.Func<string> FilterLength { get; set; } = () => "FilterLength";
+            public static global::Keysight.XFramework.Common.ResourceString Filters { get; set; } = "Filters";
+            public static global::System.Func<string> FiltersSettings { get; set; } = () => "FiltersSettings";
+            public static global::System.Func<string> FilterType { get; set; } = () => "FilterType";
+            public static global::Keysight.XFramework.Common.ResourceString Finite { get; set; } = "Finite";
+            public static global::Keysight.XFramework.Common.ResourceString FirstComponentCarrier { get; set; } = "FirstComponentCarrier";
+            public static global::System.Func<string> FirstErrorPoint { get; set; } = () => "FirstErrorPoint";
+            public static string FirstRB() => "FirstRB";
+            public static global::Keysight.XFramework.Common.ResourceString Five { get; set; } = "Five";
+            public static global::System.Func<string> Fixed { get; set; } = () => "Fixed";
+            public static global::System.Func<string> FixedFrequency { get; set; } = () => "FixedFrequency";
+            public static global::System.Func<string> FixedLoss { get; set; } = () => "FixedLoss";
+            public static global::System.Func<string> Flattop { get; set; } = () => "Flattop";
+            public static global::System.Func<string> FMFilterBandwidth { get; set; } = () => "FMFilterBandwidth";
+            public static global::Keysight.XFramework.Common.ResourceString FMSlope { get; set; } = "FMSlope";
+            public static global::System.Func<string> FMT { get; set; } = () => "FMT";
+            public static global::Keysight.XFramework.Common.ResourceString FMTMask { get; set; } = "FMTMask";
+            public static global::System.Func<string> ForceMethod { get; set; } = () => "ForceMethod";
+            public static global::System.Func<string> ForceSelectedMethodOnAllSlots { get; set; } = () => "ForceSelectedMethodOnAllSlots";
+            public static string Format() => "Format";
+            public static global::Keysight.XFramework.Common.ResourceString Formats { get; set; } = "Formats";
+            public static global::System.Func<string> ForScanOnly { get; set; } = () => "ForScanOnly";
+            public static global::Keysight.XFramework.Common.ResourceString Four { get; set; } = "Four";
+            public static global::Keysight.XFramework.Common.ResourceString FourFrames { get; set; } = "FourFrames";
+            public static global::Keysight.XFramework.Common.ResourceString FourFramesShort { get; set; } = "FourFramesShort";
+            public static global::Keysight.XFramework.Common.ResourceString Fourteen { get; set; } = "Fourteen";
+            public static global::Keysight.XFramework.Common.ResourceString FourthComponentCarrier { get; set; } = "FourthComponentCarrier";
+            public static global::System.Func<string> FpowIfGainOffset { get; set; } = () => "FpowIfGainOffset";
+            public static global::System.Func<string> FpowRbwMode { get; set; } = () => "FpowRbwMode";
+            public static global::System.Func<string> Frame { get; set; } = () => "Frame";
+            public static global::System.Func<string> FrameLength { get; set; } = () => "FrameLength";
+            public static global::System.Func<string> FrameNo { get; set; } = () => "FrameNo";
+            public static global::Keysight.XFramework.Common.ResourceString Frank { get; set; } = "Frank";
+            public static global::Keysight.XFramework.Common.ResourceString Freq { get; set; } = "Freq";
+            public static global::System.Func<string> FreqDomainPosition { get; set; } = () => "FreqDomainPosition";
+            public static global::System.Func<string> FreqDrift { get; set; } = () => "FreqDrift";
+            public static global::System.Func<string> FreqDriftLower { get; set; } = () => "FreqDriftLower";
+            public static global::System.Func<string> FreqDriftUpper { get; set; } = () => "FreqDriftUpper";
+            public static global::System.Func<string> FreqError { get; set; } = () => "FreqError";
+            public static global::Keysight.XFramework.Common.ResourceString FreqErrorTolRange { get; set; } = "FreqErrorTolRange";
+            public static string FreqInterpolation() => "FreqInterpolation";
+            public static global::System.Func<string> FreqLine { get; set; } = () => "FreqLine";
+            public static global::System.Func<string> FreqList { get; set; } = () => "FreqList";
+            public static global::System.Func<string> FreqMode { get; set; } = () => "FreqMode";
+            public static global::System.Func<string> FreqOffset { get; set; } = () => "FreqOffset";
+            public static global::System.Func<string> FreqOffset2M { get; set; } = () => "FreqOffset2M";
+            public static global::System.Func<string> FreqOffset4M { get; set; } = () => "FreqOffset4M";
+            public static global::System.Func<string> FreqOffset5M { get; set; } = () => "FreqOffset5M";
+            public static global::System.Func<string> FreqOffsetI { get; set; } = () => "FreqOffsetI";
+            public static global::System.Func<string> FreqOffsetIPlusO { get; set; } = () => "FreqOffsetIPlusO";
+            public static global::Keysight.XFramework.Common.ResourceString FreqOffsetLower { get; set; } = "FreqOffsetLower";
+            public static global::System.Func<string> FreqOffsetO { get; set; } = () => "FreqOffsetO";
+            public static global::Keysight.XFramework.Common.ResourceString FreqOffsetUpper { get; set; } = "FreqOffsetUpper";
+            public static global::System.Func<string> FreqPrefix { get; set; } = () => "FreqPrefix";
+            public static global::System.Func<string> FreqReference { get; set; } = () => "FreqReference";
+            public static global::System.Func<string> FreqRefInput { get; set; } = () => "FreqRefInput";
+            public static global::System.Func<string> FreqStep { get; set; } = () => "FreqStep";
+            public static global::System.Func<string> FreqSuffix { get; set; } = () => "FreqSuffix";
+            public static global::System.Func<string> FreqToList { get; set; } = () => "FreqToList";
+            public static global::Keysight.XFramework.Common.ResourceString FreqToSignal { get; set; } = "FreqToSignal";
+            public static string Frequency() => "Frequency";
+            public static global::System.Func<string> FrequencyAnnotation { get; set; } = () => "FrequencyAnnotation";
+            public static global::System.Func<string> FrequencyError { get; set; } = () => "FrequencyError";
+            public static global::System.Func<string> FrequencyError1 { get; set; } = () => "FrequencyError1";
+            public static global::System.Func<string> FrequencyIndex { get; set; } = () => "FrequencyIndex";
+            public static global::Keysight.XFramework.Common.ResourceString FrequencyMean { get; set; } = "FrequencyMean";
+            public static global::Keysight.XFramework.Common.ResourceString FrequencyMeters { get; set; } = "FrequencyMeters";
+            public static string FrequencyOffset() => "FrequencyOffset";
+            public static global::Keysight.XFramework.Common.ResourceString FrequencyOffsetFromEdge { get; set; } = "FrequencyOffsetFromEdge";
+            public static global::System.Func<string> FrequencyPhaseAnalysisForBpskQpskBarkerFrankPCodes { get; set; } = () => "FrequencyPhaseAnalysisForBpskQpskBarkerFrankPCodes";
+            public static global::System.Func<string> FrequencyPhaseAnalysisForCWLinearFM { get; set; } = () => "FrequencyPhaseAnalysisForCWLinearFM";
+            public static global::System.Func<string> FrequencyPhaseAnalysisForTriangularFM { get; set; } = () => "FrequencyPhaseAnalysisForTriangularFM";
+            public static global::System.Func<string> FrequencyPhaseAnalysisWidth { get; set; } = () => "FrequencyPhaseAnalysisWidth";
+            public static global::System.Func<string> FrequencyPhaseMeanAndPulseToPulseAnalysis { get; set; } = () => "FrequencyPhaseMeanAndPulseToPulseAnalysis";
+            public static string FrequencyRange() => "FrequencyRange";
+            public static global::Keysight.XFramework.Common.ResourceString FrequencyResolution { get; set; } = "FrequencyResolution";
+            public static global::System.Func<string> FrequencyScan1 { get; set; } = () => "FrequencyScan1";
+            public static global::System.Func<string> FrequencySetup { get; set; } = () => "FrequencySetup";
+            public static global::System.Func<string> FrequencySync { get; set; } = () => "FrequencySync";
+            public static global::Keysight.XFramework.Common.ResourceString FrequencyValuesAre { get; set; } = "FrequencyValuesAre";
+            public static global::System.Func<string> FreqUnit { get; set; } = () => "FreqUnit";
+            public static global::System.Func<string> FromSignalSymbols { get; set; } = () => "FromSignalSymbols";
+            public static global::System.Func<string> FromTrace { get; set; } = () => "FromTrace";
+            public static global::System.Func<string> FskDeviationReference { get; set; } = () => "FskDeviationReference";
+            public static global::Keysight.XFramework.Common.ResourceString FullDisplayUpdate1Line { get; set; } = "FullDisplayUpdate1Line";
+            public static global::System.Func<string> FullMetrics { get; set; } = () => "FullMetrics";
+            public static global::Keysight.XFramework.Common.ResourceString FullRangeAnalysisMode { get; set; } = "FullRangeAnalysisMode";
+            public static global::System.Func<string> FullRangeAtten { get; set; } = () => "FullRangeAtten";
+            public static global::System.Func<string> FullScale { get; set; } = () => "FullScale";
+            public static global::Keysight.XFramework.Common.ResourceString FullSpan { get; set; } = "FullSpan";
+            public static global::System.Func<string> FullVectorBackground { get; set; } = () => "FullVectorBackground";
+            public static global::System.Func<string> Function { get; set; } = () => "Function";
+            public static global::System.Func<string> FunctionUnavailableWithThisMarkerMode { get; set; } = () => "FunctionUnavailableWithThisMarkerMode";
+            public static global::System.Func<string> FunctionUnavailableWithThisMarkerTrace { get; set; } = () => "FunctionUnavailableWithThisMarkerTrace";
+            public static global::System.Func<string> FunctionValue { get; set; } = () => "FunctionValue";
+            public static global::System.Func<string> FunctionWidth { get; set; } = () => "FunctionWidth";
+            public static global::System.Func<string> FuncUnavailableInFastOrRbwMode { get; set; } = () => "FuncUnavailableInFastOrRbwMode";
+            public static global::System.Func<string> FuncUnavailableWithThisMeasType { get; set; } = () => "FuncUnavailableWithThisMeasType";
+            public static global::System.Func<string> FuncUnavailableWithThisMeasTypeAndPowerRefType { get; set; } = () => "FuncUnavailableWithThisMeasTypeAndPowerRefType";
+            public static global::System.Func<string> FuncUnavailableWithThisMetricsSettings { get; set; } = () => "FuncUnavailableWithThisMetricsSettings";
+            public static global::System.Func<string> Fundamental { get; set; } = () => "Fundamental";
+            public static global::System.Func<string> Gain { get; set; } = () => "Gain";
+            public static global::System.Func<string> GainImb { get; set; } = () => "GainImb";
+            public static global::Keysight.XFramework.Common.ResourceString GainImbQuadSkewCoupling { get; set; } = "GainImbQuadSkewCoupling";
+            public static global::Keysight.XFramework.Common.ResourceString Gate { get; set; } = "Gate";
+            public static global::Keysight.XFramework.Common.ResourceString GateCount { get; set; } = "GateCount";
+            public static global::System.Func<string> GateDelay { get; set; } = () => "GateDelay";
+            public static global::System.Func<string> GateDelayCompensation { get; set; } = () => "GateDelayCompensation";
+            public static global::System.Func<string> GateHoldoff { get; set; } = () => "GateHoldoff";
+            public static global::System.Func<string> GateLength { get; set; } = () => "GateLength";
+            public static global::System.Func<string> GateMethod { get; set; } = () => "GateMethod";
+            public static global::Keysight.XFramework.Common.ResourceString GateSettings { get; set; } = "GateSettings";
+            public static global::Keysight.XFramework.Common.ResourceString GateStartDelay { get; set; } = "GateStartDelay";
+            public static global::Keysight.XFramework.Common.ResourceString GateStopDelay { get; set; } = "GateStopDelay";
+            public static global::System.Func<string> GateTime { get; set; } = () => "GateTime";
+            public static global::System.Func<string> GateType { get; set; } = () => "GateType";
+            public static global::System.Func<string> GateView { get; set; } = () => "GateView";
+            public static global::System.Func<string> GateViewStartTime1 { get; set; } = () => "GateViewStartTime1";
+            public static global::System.Func<string> GateViewSweepTime1 { get; set; } = () => "GateViewSweepTime1";
+            public static global::System.Func<string> Gaussian { get; set; } = () => "Gaussian";
+            public static global::System.Func<string> GaussianLine { get; set; } = () => "GaussianLine";
+            public static global::System.Func<string> General { get; set; } = () => "General";
+            public static global::System.Func<string> Geography { get; set; } = () => "Geography";
+            public static global::System.Func<string> GFSKAvgPwr { get; set; } = () => "GFSKAvgPwr";
+            public static global::Keysight.XFramework.Common.ResourceString Global { get; set; } = "Global";
+            public static global::Keysight.XFramework.Common.ResourceString GlobalCenterFrequency { get; set; } = "GlobalCenterFrequency";
+            public static string GlobalCF() => "GlobalCF";
+            public static global::System.Func<string> GlobalEMCStd { get; set; } = () => "GlobalEMCStd";
+            public static global::Keysight.XFramework.Common.ResourceString GlobalExtendBandLimitUL { get; set; } = "GlobalExtendBandLimitUL";
+            public static global::System.Func<string> GlobalSettingsTitle { get; set; } = () => "GlobalSettingsTitle";
+            public static global::System.Func<string> GoToRow { get; set; } = () => "GoToRow";
+            public static global::System.Func<string> GpibAddressTitle { get; set; } = () => "GpibAddressTitle";
+            public static global::Keysight.XFramework.Common.ResourceString Graph { get; set; } = "Graph";
+            public static global::Keysight.XFramework.Common.ResourceString Graphs { get; set; } = "Graphs";
+            public static global::System.Func<string> Graticule { get; set; } = () => "Graticule";
+            public static global::Keysight.XFramework.Common.ResourceString Grid2x2 { get; set; } = "Grid2x2";
+            public static global::Keysight.XFramework.Common.ResourceString Grid2x3 { get; set; } = "Grid2x3";
+            public static global::Keysight.XFramework.Common.ResourceString Grid3x2 { get; set; } = "Grid3x2";
+            public static global::System.Func<string> Group { get; set; } = () => "Group";
+            public static global::System.Func<string> GroupAssignment { get; set; } = () => "GroupAssignment";
+            public static global::System.Func<string> GroupDelayAperture { get; set; } = () => "GroupDelayAperture";
+            public static global::System.Func<string> GroupHop { get; set; } = () => "GroupHop";
+            public static global::System.Func<string> GroupHoppingEnabled { get; set; } = () => "GroupHoppingEnabled";
+            public static global::Keysight.XFramework.Common.ResourceString GroupWithoutSymbol { get; set; } = "GroupWithoutSymbol";
+            public static global::Keysight.XFramework.Common.ResourceString GsmEdge { get; set; } = "GsmEdge";
+            public static global::System.Func<string> GuardDelay { get; set; } = () => "GuardDelay";
+            public static global::System.Func<string> GuardInterval { get; set; } = () => "GuardInterval";
+            public static global::System.Func<string> GuardIntervalSelection { get; set; } = () => "GuardIntervalSelection";
+            public static global::System.Func<string> GuardLowerSubcarriers { get; set; } = () => "GuardLowerSubcarriers";
+            public static global::System.Func<string> GuardUpperSubcarriers { get; set; } = () => "GuardUpperSubcarriers";
+            public static global::System.Func<string> Halfframe { get; set; } = () => "Halfframe";
+            public static global::System.Func<string> Hamming { get; set; } = () => "Hamming";
+            public static global::System.Func<string> Hanning { get; set; } = () => "Hanning";
+            public static global::System.Func<string> Harmonic { get; set; } = () => "Harmonic";
+            public static global::Keysight.XFramework.Common.ResourceString Harmonics { get; set; } = "Harmonics";
+            public static global::Keysight.XFramework.Common.ResourceString HarqAckInfoSize { get; set; } = "HarqAckInfoSize";
+            public static global::Keysight.XFramework.Common.ResourceString HarqAckOffset { get; set; } = "HarqAckOffset";
+            public static global::System.Func<string> Hb16Qam { get; set; } = () => "Hb16Qam";
+            public static global::System.Func<string> Hb32Qam { get; set; } = () => "Hb32Qam";
+            public static global::System.Func<string> HbQpsk { get; set; } = () => "HbQpsk";
+            public static global::System.Func<string> HeaderInformation { get; set; } = () => "HeaderInformation";
+            public static global::System.Func<string> HeGuardIntervalSelection { get; set; } = () => "HeGuardIntervalSelection";
+            public static global::System.Func<string> HeLtfSize { get; set; } = () => "HeLtfSize";
+            public static global::System.Func<string> HeOtherGuardInterval { get; set; } = () => "HeOtherGuardInterval";
+            public static global::System.Func<string> HeSubcarrierSpacing { get; set; } = () => "HeSubcarrierSpacing";
+            public static global::System.Func<string> Hex { get; set; } = () => "Hex";
+            public static global::Keysight.XFramework.Common.ResourceString High { get; set; } = "High";
+            public static global::Keysight.XFramework.Common.ResourceString HighestDensityHue1Line { get; set; } = "HighestDensityHue1Line";
+            public static global::Keysight.XFramework.Common.ResourceString HighGain { get; set; } = "HighGain";
+            public static global::Keysight.XFramework.Common.ResourceString HighlightSelectedPulsesOnTraces { get; set; } = "HighlightSelectedPulsesOnTraces";
+            public static string Highpass() => "Highpass";
+            public static global::System.Func<string> HighpassFilter { get; set; } = () => "HighpassFilter";
+            public static global::System.Func<string> HighpassFilterAbbr { get; set; } = () => "HighpassFilterAbbr";
+            public static global::System.Func<string> HighSymbolRateHsrBurstHb { get; set; } = () => "HighSymbolRateHsrBurstHb";
+            public static global::Keysight.XFramework.Common.ResourceString HistogramRange { get; set; } = "HistogramRange";
+            public static global::Keysight.XFramework.Common.ResourceString Histograms { get; set; } = "Histograms";
+            public static global::Keysight.XFramework.Common.ResourceString Hold { get; set; } = "Hold";
+            public static global::System.Func<string> HoldoffType { get; set; } = () => "HoldoffType";
+            public static global::System.Func<string> HoldResult { get; set; } = () => "HoldResult";
+            public static global::System.Func<string> HOModulation { get; set; } = () => "HOModulation";
+            public static global::System.Func<string> Hours { get; set; } = () => "Hours";
+            public static string HP8560E() => "HP8560E";
+            public static string HP8561E() => "HP8561E";
+            public static string HP8562E() => "HP8562E";
+            public static string HP8563E() => "HP8563E";
+            public static string HP8564E() => "HP8564E";
+            public static string HP8565E() => "HP8565E";
+            public static string HP8566A() => "HP8566A";
+            public static string HP8566B() => "HP8566B";
+            public static string HP8568A() => "HP8568A";
+            public static string HP8568B() => "HP8568B";
+            public static global::System.Func<string> HPFManualFilter { get; set; } = () => "HPFManualFilter";
+            public static global::Keysight.XFramework.Common.ResourceString HspaEnable { get; set; } = "HspaEnable";
+            public static global::Keysight.XFramework.Common.ResourceString HspaPlusEnable { get; set; } = "HspaPlusEnable";
+            public static global::System.Func<string> HsrBurstHb { get; set; } = () => "HsrBurstHb";
+            public static global::System.Func<string> HSRFilter { get; set; } = () => "HSRFilter";
+            public static global::System.Func<string> HsrPulseShapingFilter { get; set; } = () => "HsrPulseShapingFilter";
+            public static global::Keysight.XFramework.Common.ResourceString Hysteresis { get; set; } = "Hysteresis";
+            public static global::System.Func<string> ICFT { get; set; } = () => "ICFT";
+            public static global::System.Func<string> ICFTLong { get; set; } = () => "ICFTLong";
+            public static global::System.Func<string> ICFTLower { get; set; } = () => "ICFTLower";
+            public static global::System.Func<string> ICFTUpper { get; set; } = () => "ICFTUpper";
+            public static global::System.Func<string> IdealStateShape { get; set; } = () => "IdealStateShape";
+            public static global::System.Func<string> IdealStateSize { get; set; } = () => "IdealStateSize";
+            public static global::System.Func<string> IdnResponse { get; set; } = () => "IdnResponse";
+            public static global::System.Func<string> IExtGain { get; set; } = () => "IExtGain";
+            public static global::System.Func<string> IF2Out { get; set; } = () => "IF2Out";
+            public static global::System.Func<string> IFBW { get; set; } = () => "IFBW";
+            public static global::System.Func<string> IfDithering { get; set; } = () => "IfDithering";
+            public static global::Keysight.XFramework.Common.ResourceString IFDuplex { get; set; } = "IFDuplex";
+            public static global::System.Func<string> IFFixedTitle { get; set; } = () => "IFFixedTitle";
+            public static global::System.Func<string> IFFlatness { get; set; } = () => "IFFlatness";
+            public static global::System.Func<string> IfFreq { get; set; } = () => "IfFreq";
+            public static global::System.Func<string> IfGain { get; set; } = () => "IfGain";
+            public static global::System.Func<string> IFGainOffset { get; set; } = () => "IFGainOffset";
+            public static global::System.Func<string> IFPath { get; set; } = () => "IFPath";
+            public static global::Keysight.XFramework.Common.ResourceString IFPathTitle { get; set; } = "IFPathTitle";
+            public static string IFTitle() => "IFTitle";
+            public static global::Keysight.XFramework.Common.ResourceString IgnoreDropoutsLessThan { get; set; } = "IgnoreDropoutsLessThan";
+            public static global::System.Func<string> ImageProtection { get; set; } = () => "ImageProtection";
+            public static global::System.Func<string> ImmediateAction { get; set; } = () => "ImmediateAction";
+            public static global::System.Func<string> ImportMaskFromFile { get; set; } = () => "ImportMaskFromFile";
+            public static global::Keysight.XFramework.Common.ResourceString IMProductOrder { get; set; } = "IMProductOrder";
+            public static global::System.Func<string> InactiveAntPathInclude { get; set; } = () => "InactiveAntPathInclude";
+            public static global::System.Func<string> Include { get; set; } = () => "Include";
+            public static global::System.Func<string> IncludeDataSubcarriers { get; set; } = () => "IncludeDataSubcarriers";
+            public static global::Keysight.XFramework.Common.ResourceString IncludeExtraDataBeforeAndAfter { get; set; } = "IncludeExtraDataBeforeAndAfter";
+            public static global::System.Func<string> Independent { get; set; } = () => "Independent";
+            public static global::System.Func<string> Index { get; set; } = () => "Index";
+            public static global::System.Func<string> Index2 { get; set; } = () => "Index2";
+            public static global::Keysight.XFramework.Common.ResourceString Infinite { get; set; } = "Infinite";
+            public static global::System.Func<string> InfoBw { get; set; } = () => "InfoBw";
+            public static global::System.Func<string> InfoBwFilterType { get; set; } = () => "InfoBwFilterType";
+            public static global::System.Func<string> InitEqMode { get; set; } = () => "InitEqMode";
+            public static global::System.Func<string> InitEqSymbols { get; set; } = () => "InitEqSymbols";
+            public static global::System.Func<string> InitialFreqLower { get; set; } = () => "InitialFreqLower";
+            public static global::System.Func<string> InitialFreqUpper { get; set; } = () => "InitialFreqUpper";
+            public static global::Keysight.XFramework.Common.ResourceString Inner { get; set; } = "Inner";
+            public static global::Keysight.XFramework.Common.ResourceString Input { get; set; } = "Input";
+            public static global::System.Func<string> InputAtten { get; set; } = () => "InputAtten";
+            public static global::System.Func<string> InputOutput { get; set; } = () => "InputOutput";
+            public static global::System.Func<string> InputOutputGlobal { get; set; } = () => "InputOutputGlobal";
+            public static global::System.Func<string> InputOutputPreset { get; set; } = () => "InputOutputPreset";
+            public static global::Keysight.XFramework.Common.ResourceString InputOutputTitle { get; set; } = "InputOutputTitle";
+            public static global::System.Func<string> InputRanging { get; set; } = () => "InputRanging";
+            public static global::Keysight.XFramework.Common.ResourceString InputTabTitle { get; set; } = "InputTabTitle";
+            public static global::System.Func<string> InputZ { get; set; } = () => "InputZ";
+            public static string InputZCorrection1() => "InputZCorrection1";
+            public static string InsertRowBelow() => "InsertRowBelow";
+            public static global::System.Func<string> InstFreq { get; set; } = () => "InstFreq";
+            public static global::System.Func<string> InstGainUncertOneLine { get; set; } = () => "InstGainUncertOneLine";
+            public static global::System.Func<string> InstInputMatch { get; set; } = () => "InstInputMatch";
+            public static global::System.Func<string> InstMatchDistribution { get; set; } = () => "InstMatchDistribution";
+            public static global::System.Func<string> InstMatchSpecStyle { get; set; } = () => "InstMatchSpecStyle";
+            public static global::System.Func<string> InstNFUncertOneLine { get; set; } = () => "InstNFUncertOneLine";
+            public static global::System.Func<string> IntCal { get; set; } = () => "IntCal";
+            public static global::System.Func<string> IntegBw { get; set; } = () => "IntegBw";
+            public static global::System.Func<string> IntegratedRmsNoiseUnit { get; set; } = () => "IntegratedRmsNoiseUnit";
+            public static global::System.Func<string> IntegrationBW { get; set; } = () => "IntegrationBW";
+            public static global::System.Func<string> InterferenceFreqOffset { get; set; } = () => "InterferenceFreqOffset";
+            public static global::System.Func<string> InterferencePwrPresent { get; set; } = () => "InterferencePwrPresent";
+            public static global::System.Func<string> InterferenceRegion { get; set; } = () => "InterferenceRegion";
+            public static global::System.Func<string> Intermod { get; set; } = () => "Intermod";
+            public static global::System.Func<string> IntermodNulling { get; set; } = () => "IntermodNulling";
+            public static global::System.Func<string> InternalPreamp { get; set; } = () => "InternalPreamp";
+            public static global::Keysight.XFramework.Common.ResourceString InternalPreampAuto { get; set; } = "InternalPreampAuto";
+            public static global::Keysight.XFramework.Common.ResourceString InternalPreampMeters { get; set; } = "InternalPreampMeters";
+            public static global::Keysight.XFramework.Common.ResourceString InternalPreampScan { get; set; } = "InternalPreampScan";
+            public static global::System.Func<string> InternalPreampSingleLine { get; set; } = () => "InternalPreampSingleLine";
+            public static global::System.Func<string> Interpolation { get; set; } = () => "Interpolation";
+            public static global::System.Func<string> IntervalFunction { get; set; } = () => "IntervalFunction";
+            public static global::System.Func<string> IntervalLeft { get; set; } = () => "IntervalLeft";
+            public static global::System.Func<string> IntervalRight { get; set; } = () => "IntervalRight";
+            public static global::System.Func<string> IntervalSpan { get; set; } = () => "IntervalSpan";
+            public static global::System.Func<string> IntPA { get; set; } = () => "IntPA";
+            public static global::Keysight.XFramework.Common.ResourceString InvalidCharacterDetection { get; set; } = "InvalidCharacterDetection";
+            public static global::Keysight.XFramework.Common.ResourceString Invert { get; set; } = "Invert";
+            public static global::System.Func<string> IProbe { get; set; } = () => "IProbe";
+            public static global::System.Func<string> IQ { get; set; } = () => "IQ";
+            public static global::System.Func<string> IQCalOut { get; set; } = () => "IQCalOut";
+            public static global::System.Func<string> IqChips { get; set; } = () => "IqChips";
+            public static global::System.Func<string> IqCompensation { get; set; } = () => "IqCompensation";
+            public static global::System.Func<string> IqFreqResponse { get; set; } = () => "IqFreqResponse";
+            public static global::System.Func<string> IqGain { get; set; } = () => "IqGain";
+            public static global::System.Func<string> IQGainImbalance { get; set; } = () => "IQGainImbalance";
+            public static global::System.Func<string> IQImbalanceFreqComp { get; set; } = () => "IQImbalanceFreqComp";
+            public static global::System.Func<string> IQInput2Line { get; set; } = () => "IQInput2Line";
+            public static global::Keysight.XFramework.Common.ResourceString IQMeasuredPolar { get; set; } = "IQMeasuredPolar";
+            public static global::Keysight.XFramework.Common.ResourceString IqNormalize { get; set; } = "IqNormalize";
+            public static global::System.Func<string> IQOffset { get; set; } = () => "IQOffset";
+            public static global::System.Func<string> IQOffsetComp { get; set; } = () => "IQOffsetComp";
+            public static global::System.Func<string> IQOffsetCompensation { get; set; } = () => "IQOffsetCompensation";
+            public static global::System.Func<string> IQOriginOffset { get; set; } = () => "IQOriginOffset";
+            public static global::System.Func<string> IqOriginOffset1 { get; set; } = () => "IqOriginOffset1";
+            public static global::System.Func<string> IQPath { get; set; } = () => "IQPath";
+            public static global::System.Func<string> IqPoints { get; set; } = () => "IqPoints";
+            public static global::System.Func<string> IqPointsOffset { get; set; } = () => "IqPointsOffset";
+            public static global::System.Func<string> IqPolarVectorConstellation { get; set; } = () => "IqPolarVectorConstellation";
+            public static global::System.Func<string> IQQuadError { get; set; } = () => "IQQuadError";
+            public static string IqQuadratureSkew() => "IqQuadratureSkew";
+            public static global::System.Func<string> IqRotation { get; set; } = () => "IqRotation";
+            public static global::System.Func<string> IQRotation1 { get; set; } = () => "IQRotation1";
+            public static global::System.Func<string> IQSetupTitle { get; set; } = () => "IQSetupTitle";
+            public static global::System.Func<string> IqSymbolDerotation { get; set; } = () => "IqSymbolDerotation";
+            public static global::Keysight.XFramework.Common.ResourceString IQSymbolPolar { get; set; } = "IQSymbolPolar";
+            public static string IQWaveformTitle() => "IQWaveformTitle";
+            public static global::System.Func<string> IRange { get; set; } = () => "IRange";
+            public static global::System.Func<string> IsCarrierAllocated { get; set; } = () => "IsCarrierAllocated";
+            public static global::System.Func<string> JitterRms { get; set; } = () => "JitterRms";
+            public static global::System.Func<string> Kb110Db { get; set; } = () => "Kb110Db";
+            public static global::System.Func<string> Kb70db { get; set; } = () => "Kb70db";
+            public static global::System.Func<string> Kb90dB { get; set; } = () => "Kb90dB";
+            public static global::System.Func<string> KChipsEvm1 { get; set; } = () => "KChipsEvm1";
+            public static global::Keysight.XFramework.Common.ResourceString KSKTolerance { get; set; } = "KSKTolerance";
+            public static global::System.Func<string> LandRCar { get; set; } = () => "LandRCar";
+            public static global::System.Func<string> LandRCarriers { get; set; } = () => "LandRCarriers";
+            public static global::System.Func<string> LastCalibration { get; set; } = () => "LastCalibration";
+            public static global::Keysight.XFramework.Common.ResourceString LastSpan { get; set; } = "LastSpan";
+            public static global::System.Func<string> Layer1 { get; set; } = () => "Layer1";
+            public static global::System.Func<string> Layer2 { get; set; } = () => "Layer2";
+            public static global::System.Func<string> Layer3 { get; set; } = () => "Layer3";
+            public static global::System.Func<string> Layer4 { get; set; } = () => "Layer4";
+            public static global::System.Func<string> LayerIndex { get; set; } = () => "LayerIndex";
+            public static global::System.Func<string> Layout { get; set; } = () => "Layout";
+            public static global::Keysight.XFramework.Common.ResourceString LE { get; set; } = "LE";
+            public static global::Keysight.XFramework.Common.ResourceString LE1MRef { get; set; } = "LE1MRef";
+            public static global::Keysight.XFramework.Common.ResourceString LE2MRef { get; set; } = "LE2MRef";
+            public static global::Keysight.XFramework.Common.ResourceString LECodeRef { get; set; } = "LECodeRef";
+            public static global::System.Func<string> Left { get; set; } = () => "Left";
+            public static global::System.Func<string> LeftAfSpectrumOneLine { get; set; } = () => "LeftAfSpectrumOneLine";
+            public static global::System.Func<string> LeftMetrics { get; set; } = () => "LeftMetrics";
+            public static global::System.Func<string> LeftWaveform { get; set; } = () => "LeftWaveform";
+            public static global::System.Func<string> LegacyCompatibility { get; set; } = () => "LegacyCompatibility";
+            public static global::System.Func<string> LegacyCompatibilityOneLine { get; set; } = () => "LegacyCompatibilityOneLine";
+            public static global::System.Func<string> Length { get; set; } = () => "Length";
+            public static global::System.Func<string> LengthControl { get; set; } = () => "LengthControl";
+            public static string LEPhy() => "LEPhy";
+            public static global::System.Func<string> LERef { get; set; } = () => "LERef";
+            public static global::Keysight.XFramework.Common.ResourceString Level { get; set; } = "Level";
+            public static string Limit() => "Limit";
+            public static global::System.Func<string> Limit12MRmsEvm { get; set; } = () => "Limit12MRmsEvm";
+            public static global::System.Func<string> Limit16QAMR1B2RmsEvm { get; set; } = () => "Limit16QAMR1B2RmsEvm";
+            public static global::System.Func<string> Limit16QAMR3B4RmsEvm { get; set; } = () => "Limit16QAMR3B4RmsEvm";
+            public static global::System.Func<string> Limit18MRmsEvm1 { get; set; } = () => "Limit18MRmsEvm1";
+            public static global::System.Func<string> Limit24MRmsEvm { get; set; } = () => "Limit24MRmsEvm";
+            public static global::System.Func<string> Limit256QAMR3B4RmsEvm { get; set; } = () => "Limit256QAMR3B4RmsEvm";
+            public static global::System.Func<string> Limit256QAMR5B6RmsEvm { get; set; } = () => "Limit256QAMR5B6RmsEvm";
+            public static global::System.Func<string> Limit36MRmsEvm { get; set; } = () => "Limit36MRmsEvm";
+            public static global::System.Func<string> Limit48MRmsEvm1 { get; set; } = () => "Limit48MRmsEvm1";
+            public static global::System.Func<string> Limit54MRmsEvm { get; set; } = () => "Limit54MRmsEvm";
+            public static global::System.Func<string> Limit64QAMR2B3RmsEvm { get; set; } = () => "Limit64QAMR2B3RmsEvm";
+            public static global::System.Func<string> Limit64QAMR3B4RmsEvm { get; set; } = () => "Limit64QAMR3B4RmsEvm";
+            public static global::System.Func<string> Limit64QAMR5B6RmsEvm { get; set; } = () => "Limit64QAMR5B6RmsEvm";
+            public static global::System.Func<string> Limit6MRmsEvm { get; set; } = () => "Limit6MRmsEvm";
+            public static global::System.Func<string> Limit9MRmsEvm { get; set; } = () => "Limit9MRmsEvm";
+            public static global::System.Func<string> LimitBpskR1B2RepRmsEvm { get; set; } = () => "LimitBpskR1B2RepRmsEvm";
+            public static global::System.Func<string> LimitBpskR1B2RmsEvm { get; set; } = () => "LimitBpskR1B2RmsEvm";
+            public static global::System.Func<string> LimitBpskR3B4RmsEvm { get; set; } = () => "LimitBpskR3B4RmsEvm";
+            public static global::System.Func<string> LimitChipsEvm { get; set; } = () => "LimitChipsEvm";
+            public static global::System.Func<string> LimitExceptionRule { get; set; } = () => "LimitExceptionRule";
+            public static global::Keysight.XFramework.Common.ResourceString LimitExceptionState { get; set; } = "LimitExceptionState";
+            public static global::System.Func<string> LimitFar { get; set; } = () => "LimitFar";
+            public static global::System.Func<string> LimitForDeltaTitle { get; set; } = () => "LimitForDeltaTitle";
+            public static global::Keysight.XFramework.Common.ResourceString LimitInterpolation { get; set; } = "LimitInterpolation";
+            public static global::System.Func<string> LimitLines { get; set; } = () => "LimitLines";
+            public static global::Keysight.XFramework.Common.ResourceString LimitMask { get; set; } = "LimitMask";
+            public static global::System.Func<string> LimitMaskState { get; set; } = () => "LimitMaskState";
+            public static global::System.Func<string> LimitNear { get; set; } = () => "LimitNear";
+            public static global::System.Func<string> LimitQpskR1B2RmsEvm { get; set; } = () => "LimitQpskR1B2RmsEvm";
+            public static global::System.Func<string> LimitQpskR3B4RmsEvm { get; set; } = () => "LimitQpskR3B4RmsEvm";
+            public static global::System.Func<string> LimitRel { get; set; } = () => "LimitRel";
+            public static global::System.Func<string> Limits { get; set; } = () => "Limits";
+            public static global::System.Func<string> LimitsSetup { get; set; } = () => "LimitsSetup";
+            public static string LimitsTable() => "LimitsTable";
+            public static global::Keysight.XFramework.Common.ResourceString LimitsTitle { get; set; } = "LimitsTitle";
+            public static global::System.Func<string> LimitTest { get; set; } = () => "LimitTest";
+            public static global::Keysight.XFramework.Common.ResourceString LinearFM { get; set; } = "LinearFM";
+            public static global::System.Func<string> Lines { get; set; } = () => "Lines";
+            public static global::System.Func<string> LisnControlSettings { get; set; } = () => "LisnControlSettings";
+            public static global::System.Func<string> LisnControlSettingsMeasure { get; set; } = () => "LisnControlSettingsMeasure";
+            public static string List() => "List";
+            public static global::System.Func<string> LMHChannel { get; set; } = () => "LMHChannel";
+            public static global::System.Func<string> LO1Out { get; set; } = () => "LO1Out";
+            public static global::System.Func<string> LoBandLock { get; set; } = () => "LoBandLock";
+            public static global::Keysight.XFramework.Common.ResourceString Location { get; set; } = "Location";
+            public static global::System.Func<string> LockOff { get; set; } = () => "LockOff";
+            public static global::System.Func<string> LockOn { get; set; } = () => "LockOn";
+            public static global::Keysight.XFramework.Common.ResourceString LOCommands { get; set; } = "LOCommands";
+            public static global::System.Func<string> LoDither { get; set; } = () => "LoDither";
+            public static global::System.Func<string> LoFeedthruNulling { get; set; } = () => "LoFeedthruNulling";
+            public static global::System.Func<string> LOFixedTitle { get; set; } = () => "LOFixedTitle";
+            public static global::System.Func<string> LoFreq { get; set; } = () => "LoFreq";
+            public static global::Keysight.XFramework.Common.ResourceString LogAccy { get; set; } = "LogAccy";
+            public static global::System.Func<string> LogDiff { get; set; } = () => "LogDiff";
+            public static global::System.Func<string> Logging { get; set; } = () => "Logging";
+            public static global::System.Func<string> Logo { get; set; } = () => "Logo";
+            public static global::System.Func<string> LogOffset { get; set; } = () => "LogOffset";
+            public static global::System.Func<string> LogPercentOfFreq { get; set; } = () => "LogPercentOfFreq";
+            public static global::System.Func<string> LogPwrAvg { get; set; } = () => "LogPwrAvg";
+            public static global::Keysight.XFramework.Common.ResourceString LogPwrVideo { get; set; } = "LogPwrVideo";
+            public static global::System.Func<string> LogRatio { get; set; } = () => "LogRatio";
+            public static global::System.Func<string> LOMode { get; set; } = () => "LOMode";
+            public static global::System.Func<string> LOPower { get; set; } = () => "LOPower";
+            public static global::System.Func<string> LOSelect { get; set; } = () => "LOSelect";
+            public static global::Keysight.XFramework.Common.ResourceString LOSettings { get; set; } = "LOSettings";
+            public static global::System.Func<string> LossComp { get; set; } = () => "LossComp";
+            public static global::System.Func<string> LossCompMode { get; set; } = () => "LossCompMode";
+            public static global::Keysight.XFramework.Common.ResourceString LossValue { get; set; } = "LossValue";
+            public static global::System.Func<string> LOTitle { get; set; } = () => "LOTitle";
+            public static string Lower() => "Lower";
+            public static global::System.Func<string> LowerAdjacent { get; set; } = () => "LowerAdjacent";
+            public static global::Keysight.XFramework.Common.ResourceString LowerLimitSection1 { get; set; } = "LowerLimitSection1";
+            public static global::Keysight.XFramework.Common.ResourceString LowerLimitSection2 { get; set; } = "LowerLimitSection2";
+            public static global::System.Func<string> Lowermost { get; set; } = () => "Lowermost";
+            public static string LowerTone() => "LowerTone";
+            public static global::Keysight.XFramework.Common.ResourceString LowestDensityHue1Line { get; set; } = "LowestDensityHue1Line";
+            public static global::Keysight.XFramework.Common.ResourceString LowGain { get; set; } = "LowGain";
+            public static global::System.Func<string> LowNoisePath { get; set; } = () => "LowNoisePath";
+            public static global::System.Func<string> LowpassFilter { get; set; } = () => "LowpassFilter";
+            public static global::System.Func<string> LowpassFilterAbbr { get; set; } = () => "LowpassFilterAbbr";
+            public static global::Keysight.XFramework.Common.ResourceString LowSnrEnhancement { get; set; } = "LowSnrEnhancement";
+            public static global::System.Func<string> LPFManualFilter { get; set; } = () => "LPFManualFilter";
+            public static global::System.Func<string> LteCcSystemBwTitle { get; set; } = () => "LteCcSystemBwTitle";
+            public static global::System.Func<string> LteEtc2AttrContTitle { get; set; } = () => "LteEtc2AttrContTitle";
+            public static global::Keysight.XFramework.Common.ResourceString LteEtc2AttrNonContTitle { get; set; } = "LteEtc2AttrNonContTitle";
+            public static global::Keysight.XFramework.Common.ResourceString LteFdd { get; set; } = "LteFdd";
+            public static global::System.Func<string> LtePdschRbMapping { get; set; } = () => "LtePdschRbMapping";
+            public static global::System.Func<string> LtePuschRbMapping { get; set; } = () => "LtePuschRbMapping";
+            public static global::Keysight.XFramework.Common.ResourceString LteTdd { get; set; } = "LteTdd";
+            public static global::System.Func<string> MagError { get; set; } = () => "MagError";
+            public static string MagnitudeError() => "MagnitudeError";
+            public static string Man() => "Man";
+            public static global::System.Func<string> Manual { get; set; } = () => "Manual";
+            public static global::System.Func<string> ManualCoef { get; set; } = () => "ManualCoef";
+            public static global::System.Func<string> ManualCoefficients { get; set; } = () => "ManualCoefficients";
+            public static global::System.Func<string> ManualFrequency { get; set; } = () => "ManualFrequency";
+            public static global::System.Func<string> ManualPower { get; set; } = () => "ManualPower";
+            public static global::Keysight.XFramework.Common.ResourceString ManualTrackDelay { get; set; } = "ManualTrackDelay";
+            public static global::System.Func<string> Margin { get; set; } = () => "Margin";
+            public static global::System.Func<string> MarkAll { get; set; } = () => "MarkAll";
+            public static global::System.Func<string> MarkBit1 { get; set; } = () => "MarkBit1";
+            public static global::System.Func<string> MarkBit2 { get; set; } = () => "MarkBit2";
+            public static global::System.Func<string> Marker { get; set; } = () => "Marker";
+            public static global::System.Func<string> Marker1Polarity { get; set; } = () => "Marker1Polarity";
+            public static global::System.Func<string> Marker2Polarity { get; set; } = () => "Marker2Polarity";
+            public static global::System.Func<string> Marker3Polarity { get; set; } = () => "Marker3Polarity";
+            public static global::System.Func<string> Marker4Polarity { get; set; } = () => "Marker4Polarity";
+            public static global::System.Func<string> MarkerAmplitude { get; set; } = () => "MarkerAmplitude";
+            public static global::System.Func<string> MarkerBit { get; set; } = () => "MarkerBit";
+            public static global::System.Func<string> MarkerCarrierDeltaTime { get; set; } = () => "MarkerCarrierDeltaTime";
+            public static global::System.Func<string> MarkerCarrierTime { get; set; } = () => "MarkerCarrierTime";
+            public static global::System.Func<string> MarkerChipDeltaTime { get; set; } = () => "MarkerChipDeltaTime";
+            public static global::System.Func<string> MarkerChipTime { get; set; } = () => "MarkerChipTime";
+            public static global::System.Func<string> MarkerCodeDeltaNumber { get; set; } = () => "MarkerCodeDeltaNumber";
+            public static global::System.Func<string> MarkerCodeNumber { get; set; } = () => "MarkerCodeNumber";
+            public static global::System.Func<string> MarkerCompatibilityOneLine { get; set; } = () => "MarkerCompatibilityOneLine";
+            public static global::System.Func<string> MarkerCount { get; set; } = () => "MarkerCount";
+            public static global::System.Func<string> MarkerDelta { get; set; } = () => "MarkerDelta";
+            public static global::System.Func<string> MarkerDeltaAmplitude { get; set; } = () => "MarkerDeltaAmplitude";
+            public static global::System.Func<string> MarkerDeltaBit { get; set; } = () => "MarkerDeltaBit";
+            public static global::System.Func<string> MarkerDeltaFrequency { get; set; } = () => "MarkerDeltaFrequency";
+            public static global::System.Func<string> MarkerDeltaTime { get; set; } = () => "MarkerDeltaTime";
+            public static global::System.Func<string> MarkerDeltaToCF { get; set; } = () => "MarkerDeltaToCF";
+            public static global::System.Func<string> MarkerDeltaToSpan { get; set; } = () => "MarkerDeltaToSpan";
+            public static global::System.Func<string> MarkerDeltaXValue { get; set; } = () => "MarkerDeltaXValue";
+            public static global::System.Func<string> MarkerDespread { get; set; } = () => "MarkerDespread";
+            public static global::System.Func<string> MarkerFrequency { get; set; } = () => "MarkerFrequency";
+            public static global::Keysight.XFramework.Common.ResourceString MarkerFunction { get; set; } = "MarkerFunction";
+            public static global::Keysight.XFramework.Common.ResourceString MarkerMeas { get; set; } = "MarkerMeas";
+            public static global::System.Func<string> MarkerMode { get; set; } = () => "MarkerMode";
+            public static global::System.Func<string> MarkerRouting { get; set; } = () => "MarkerRouting";
+            public static global::System.Func<string> MarkerSettingsDiagram { get; set; } = () => "MarkerSettingsDiagram";
+            public static global::Keysight.XFramework.Common.ResourceString MarkerSettingsDiagramTitle { get; set; } = "MarkerSettingsDiagramTitle";
+            public static global::System.Func<string> MarkerSymbolDeltaTime { get; set; } = () => "MarkerSymbolDeltaTime";
+            public static global::System.Func<string> MarkerSymbolTime { get; set; } = () => "MarkerSymbolTime";
+            public static global::System.Func<string> MarkerTable { get; set; } = () => "MarkerTable";
+            public static global::Keysight.XFramework.Common.ResourceString MarkerTableView { get; set; } = "MarkerTableView";
+            public static global::Keysight.XFramework.Common.ResourceString MarkerTime { get; set; } = "MarkerTime";
+            public static global::System.Func<string> MarkerToCF { get; set; } = () => "MarkerToCF";
+            public static global::System.Func<string> MarkerToCFStep { get; set; } = () => "MarkerToCFStep";
+            public static global::System.Func<string> MarkerToRefLvl { get; set; } = () => "MarkerToRefLvl";
+            public static global::System.Func<string> MarkerToStart { get; set; } = () => "MarkerToStart";
+            public static global::System.Func<string> MarkerToStop { get; set; } = () => "MarkerToStop";
+            public static global::System.Func<string> MarkerToZoneCenter2 { get; set; } = () => "MarkerToZoneCenter2";
+            public static global::System.Func<string> MarkerToZoomCenter2 { get; set; } = () => "MarkerToZoomCenter2";
+            public static global::System.Func<string> MarkerTrace { get; set; } = () => "MarkerTrace";
+            public static global::System.Func<string> MarkerWindow { get; set; } = () => "MarkerWindow";
+            public static global::System.Func<string> MarkerX { get; set; } = () => "MarkerX";
+            public static global::System.Func<string> MarkerXValue { get; set; } = () => "MarkerXValue";
+            public static global::System.Func<string> MarkerY { get; set; } = () => "MarkerY";
+            public static global::System.Func<string> MarkerYImag { get; set; } = () => "MarkerYImag";
+            public static global::System.Func<string> MarkerZ { get; set; } = () => "MarkerZ";
+            public static global::System.Func<string> MarkerZoom { get; set; } = () => "MarkerZoom";
+            public static global::System.Func<string> MarkerZoomOut { get; set; } = () => "MarkerZoomOut";
+            public static global::System.Func<string> MarkerZoomOutFull { get; set; } = () => "MarkerZoomOutFull";
+            public static global::System.Func<string> MarkSignal { get; set; } = () => "MarkSignal";
+            public static global::System.Func<string> MaskHue { get; set; } = () => "MaskHue";
+            public static global::System.Func<string> MaskName { get; set; } = () => "MaskName";
+            public static global::System.Func<string> MaskOpacity { get; set; } = () => "MaskOpacity";
+            public static global::Keysight.XFramework.Common.ResourceString MaskOpacityPreview { get; set; } = "MaskOpacityPreview";
+            public static global::System.Func<string> Masks { get; set; } = () => "Masks";
+            public static string MaskStandard() => "MaskStandard";
+            public static string MaskState() => "MaskState";
+            public static global::System.Func<string> MaskType { get; set; } = () => "MaskType";
+            public static global::System.Func<string> Math { get; set; } = () => "Math";
+            public static global::System.Func<string> MathFunction { get; set; } = () => "MathFunction";
+            public static global::System.Func<string> Max { get; set; } = () => "Max";
+            public static global::System.Func<string> MaxAttenuation { get; set; } = () => "MaxAttenuation";
+            public static global::System.Func<string> MaxBsRfBw { get; set; } = () => "MaxBsRfBw";
+            public static global::Keysight.XFramework.Common.ResourceString MaxCarriers { get; set; } = "MaxCarriers";
+            public static global::System.Func<string> MaxDriftRate { get; set; } = () => "MaxDriftRate";
+            public static global::System.Func<string> MaxDriftRateLower { get; set; } = () => "MaxDriftRateLower";
+            public static global::System.Func<string> MaxDriftRateUpper { get; set; } = () => "MaxDriftRateUpper";
+            public static string MaxFftWidth() => "MaxFftWidth";
+            public static global::System.Func<string> MaxFreq { get; set; } = () => "MaxFreq";
+            public static global::System.Func<string> MaxHoldState { get; set; } = () => "MaxHoldState";
+            public static global::System.Func<string> MaxHoldTrace { get; set; } = () => "MaxHoldTrace";
+            public static global::Keysight.XFramework.Common.ResourceString MaximumPulseCount { get; set; } = "MaximumPulseCount";
+            public static global::System.Func<string> MaxMixerLevelRule { get; set; } = () => "MaxMixerLevelRule";
+            public static global::System.Func<string> MaxMixerLevelUxa { get; set; } = () => "MaxMixerLevelUxa";
+            public static global::System.Func<string> MaxPoint { get; set; } = () => "MaxPoint";
+            public static global::System.Func<string> MaxPointPower { get; set; } = () => "MaxPointPower";
+            public static global::System.Func<string> MaxPowerOfMcs7 { get; set; } = () => "MaxPowerOfMcs7";
+            public static global::Keysight.XFramework.Common.ResourceString MaxPulseWidth { get; set; } = "MaxPulseWidth";
+            public static global::System.Func<string> MaxPwrCarInSB { get; set; } = () => "MaxPwrCarInSB";
+            public static global::System.Func<string> MaxPwrCarrier { get; set; } = () => "MaxPwrCarrier";
+            public static global::System.Func<string> MaxPwrCarrierInSubBlock { get; set; } = () => "MaxPwrCarrierInSubBlock";
+            public static global::System.Func<string> MaxRampDownTime { get; set; } = () => "MaxRampDownTime";
+            public static global::System.Func<string> MaxRampUpTime { get; set; } = () => "MaxRampUpTime";
+            public static global::System.Func<string> MaxResultLength { get; set; } = () => "MaxResultLength";
+            public static global::Keysight.XFramework.Common.ResourceString MaxSpectrumFFTLength { get; set; } = "MaxSpectrumFFTLength";
+            public static global::Keysight.XFramework.Common.ResourceString MaxSweepPoints { get; set; } = "MaxSweepPoints";
+            public static global::System.Func<string> MaxToMin { get; set; } = () => "MaxToMin";
+            public static global::Keysight.XFramework.Common.ResourceString MaxTraces { get; set; } = "MaxTraces";
+            public static global::System.Func<string> MaxValue { get; set; } = () => "MaxValue";
+            public static global::System.Func<string> MBMS { get; set; } = () => "MBMS";
+            public static global::System.Func<string> MBSFNActive { get; set; } = () => "MBSFNActive";
+            public static string MbsfnAreaId() => "MbsfnAreaId";
+            public static string MbsfnRegionLength() => "MbsfnRegionLength";
+            public static string MBSFNRSInclude() => "MBSFNRSInclude";
+            public static string MbsfnScaleFactor() => "MbsfnScaleFactor";
+            public static global::System.Func<string> MbsfnSubframeConfigArray { get; set; } = () => "MbsfnSubframeConfigArray";
+            public static global::System.Func<string> MBSFNSubFrameConfiguration { get; set; } = () => "MBSFNSubFrameConfiguration";
+            public static global::System.Func<string> Mcs { get; set; } = () => "Mcs";
+            public static global::System.Func<string> MeanPowerEntireTrace { get; set; } = () => "MeanPowerEntireTrace";
+            public static string MeanTransmitPower() => "MeanTransmitPower";
+            public static global::System.Func<string> MeasAllRefCarriers { get; set; } = () => "MeasAllRefCarriers";
+            public static global::Keysight.XFramework.Common.ResourceString MeasAtCfResultToList { get; set; } = "MeasAtCfResultToList";
+            public static global::System.Func<string> MeasAtMarkerWindow { get; set; } = () => "MeasAtMarkerWindow";
+            public static global::System.Func<string> MeasatMkrResultToList { get; set; } = () => "MeasatMkrResultToList";
+            public static global::System.Func<string> MeasBarTitle { get; set; } = () => "MeasBarTitle";
+            public static global::System.Func<string> MeasConfSetting { get; set; } = () => "MeasConfSetting";
+            public static global::Keysight.XFramework.Common.ResourceString MeasDelay { get; set; } = "MeasDelay";
+            public static string MeasDisplay() => "MeasDisplay";
+            public static global::System.Func<string> MeasFilter { get; set; } = () => "MeasFilter";
+            public static global::Keysight.XFramework.Common.ResourceString MeasInterval { get; set; } = "MeasInterval";
+            public static global::System.Func<string> MeasIntSlot { get; set; } = () => "MeasIntSlot";
+            public static global::System.Func<string> MeasIntSym { get; set; } = () => "MeasIntSym";
+            public static global::System.Func<string> MeasMethod { get; set; } = () => "MeasMethod";
+            public static global::System.Func<string> MeasMethodNotAvailWhenSlotPhase { get; set; } = () => "MeasMethodNotAvailWhenSlotPhase";
+            public static string MeasMethodTitle() => "MeasMethodTitle";
+            public static global::System.Func<string> MeasMode { get; set; } = () => "MeasMode";
+            public static global::Keysight.XFramework.Common.ResourceString MeasOffset { get; set; } = "MeasOffset";
+            public static global::System.Func<string> MeasOffsetSlot { get; set; } = () => "MeasOffsetSlot";
+            public static global::System.Func<string> MeasOffsetSym { get; set; } = () => "MeasOffsetSym";
+            public static global::System.Func<string> MeasPreset { get; set; } = () => "MeasPreset";
+            public static global::Keysight.XFramework.Common.ResourceString MeasResult { get; set; } = "MeasResult";
+            public static global::Keysight.XFramework.Common.ResourceString MeasResults { get; set; } = "MeasResults";
+            public static global::System.Func<string> MeasSettings { get; set; } = () => "MeasSettings";
+            public static global::System.Func<string> MeasSetup { get; set; } = () => "MeasSetup";
+            public static global::System.Func<string> MeasSetupSummaryTable { get; set; } = () => "MeasSetupSummaryTable";
+            public static global::System.Func<string> MeasSetupSummaryTableTitle { get; set; } = () => "MeasSetupSummaryTableTitle";
+            public static global::Keysight.XFramework.Common.ResourceString MeasSetupTitle { get; set; } = "MeasSetupTitle";
+            public static string MeasStandard() => "MeasStandard";
+            public static global::System.Func<string> MeasStd { get; set; } = () => "MeasStd";
+            public static global::System.Func<string> MeasStdShort { get; set; } = () => "MeasStdShort";
+            public static global::Keysight.XFramework.Common.ResourceString MeasTime { get; set; } = "MeasTime";
+            public static global::Keysight.XFramework.Common.ResourceString MeasTimeDiagram { get; set; } = "MeasTimeDiagram";
+            public static global::System.Func<string> MeasTimeDiagramTwoLine { get; set; } = () => "MeasTimeDiagramTwoLine";
+            public static global::Keysight.XFramework.Common.ResourceString MeasType { get; set; } = "MeasType";
+            public static global::System.Func<string> Measure { get; set; } = () => "Measure";
+            public static global::Keysight.XFramework.Common.ResourceString MeasureAtCf { get; set; } = "MeasureAtCf";
+            public static global::System.Func<string> MeasureAtCfWindowTitle { get; set; } = () => "MeasureAtCfWindowTitle";
+            public static string MeasureAtMarker() => "MeasureAtMarker";
+            public static global::System.Func<string> MeasureAtMarkerConfig { get; set; } = () => "MeasureAtMarkerConfig";
+            public static global::Keysight.XFramework.Common.ResourceString MeasureAtMarkerSingle { get; set; } = "MeasureAtMarkerSingle";
+            public static global::System.Func<string> MeasureAtMarkerWindow2 { get; set; } = () => "MeasureAtMarkerWindow2";
+            public static global::System.Func<string> MeasureCaps { get; set; } = () => "MeasureCaps";
+            public static global::Keysight.XFramework.Common.ResourceString MeasureCarrier { get; set; } = "MeasureCarrier";
+            public static global::Keysight.XFramework.Common.ResourceString MeasureCarrier2Lines { get; set; } = "MeasureCarrier2Lines";
+            public static global::System.Func<string> MeasureConfig { get; set; } = () => "MeasureConfig";
+            public static string Measured() => "Measured";
+            public static global::System.Func<string> MeasuredPower { get; set; } = () => "MeasuredPower";
+            public static global::System.Func<string> MeasureFrequencyError { get; set; } = () => "MeasureFrequencyError";
+            public static global::System.Func<string> Measurement { get; set; } = () => "Measurement";
+            public static global::System.Func<string> MeasurementData { get; set; } = () => "MeasurementData";
+            public static global::System.Func<string> MeasurementFilter { get; set; } = () => "MeasurementFilter";
+            public static global::System.Func<string> MeasurementItem { get; set; } = () => "MeasurementItem";
+            public static global::Keysight.XFramework.Common.ResourceString MeasurementList { get; set; } = "MeasurementList";
+            public static global::System.Func<string> MeasurementMode { get; set; } = () => "MeasurementMode";
+            public static global::System.Func<string> MeasurementNoiseBandwidth { get; set; } = () => "MeasurementNoiseBandwidth";
+            public static global::Keysight.XFramework.Common.ResourceString MeasurementPauseEnable { get; set; } = "MeasurementPauseEnable";
+            public static global::Keysight.XFramework.Common.ResourceString MeasurementReport { get; set; } = "MeasurementReport";
+            public static global::System.Func<string> MeasurementSetup { get; set; } = () => "MeasurementSetup";
+            public static global::System.Func<string> MeasurementType { get; set; } = () => "MeasurementType";
+            public static global::System.Func<string> MeasureTone { get; set; } = () => "MeasureTone";
+            public static global::System.Func<string> MechanicalAttenuation { get; set; } = () => "MechanicalAttenuation";
+            public static global::System.Func<string> MechanicalAttenunationStep { get; set; } = () => "MechanicalAttenunationStep";
+            public static global::Keysight.XFramework.Common.ResourceString Medium { get; set; } = "Medium";
+            public static global::Keysight.XFramework.Common.ResourceString MEQ { get; set; } = "MEQ";
+            public static global::System.Func<string> Message { get; set; } = () => "Message";
+            public static global::Keysight.XFramework.Common.ResourceString MessageLength { get; set; } = "MessageLength";
+            public static global::Keysight.XFramework.Common.ResourceString Meters { get; set; } = "Meters";
+            public static global::Keysight.XFramework.Common.ResourceString MetersConfig { get; set; } = "MetersConfig";
+            public static global::System.Func<string> MetersFreqInBracket { get; set; } = () => "MetersFreqInBracket";
+            public static global::System.Func<string> MetersFreqLineSingleLine { get; set; } = () => "MetersFreqLineSingleLine";
+            public static global::Keysight.XFramework.Common.ResourceString MetersIncr { get; set; } = "MetersIncr";
+            public static global::Keysight.XFramework.Common.ResourceString MetersMaxToList { get; set; } = "MetersMaxToList";
+            public static global::Keysight.XFramework.Common.ResourceString MetersMaxToSignal { get; set; } = "MetersMaxToSignal";
+            public static global::System.Func<string> MetersRBWLines { get; set; } = () => "MetersRBWLines";
+            public static global::Keysight.XFramework.Common.ResourceString MetersToList { get; set; } = "MetersToList";
+            public static global::Keysight.XFramework.Common.ResourceString MetersToSignal { get; set; } = "MetersToSignal";
+            public static global::System.Func<string> Method { get; set; } = () => "Method";
+            public static global::Keysight.XFramework.Common.ResourceString Metric { get; set; } = "Metric";
+            public static global::System.Func<string> Metrics { get; set; } = () => "Metrics";
+            public static global::System.Func<string> MetricsSettingsTitle { get; set; } = () => "MetricsSettingsTitle";
+            public static string MicroWavePathCtrlUxa() => "MicroWavePathCtrlUxa";
+            public static global::System.Func<string> MidamblePower { get; set; } = () => "MidamblePower";
+            public static global::Keysight.XFramework.Common.ResourceString Middle { get; set; } = "Middle";
+            public static global::System.Func<string> MidspanFreq { get; set; } = () => "MidspanFreq";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd10k { get; set; } = "MILStd10k";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd10kSupp { get; set; } = "MILStd10kSupp";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd150k { get; set; } = "MILStd150k";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd150kSupp { get; set; } = "MILStd150kSupp";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd1G { get; set; } = "MILStd1G";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd1GSupp { get; set; } = "MILStd1GSupp";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd1k { get; set; } = "MILStd1k";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd1kSupp { get; set; } = "MILStd1kSupp";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd30M { get; set; } = "MILStd30M";
+            public static global::Keysight.XFramework.Common.ResourceString MILStd30MSupp { get; set; } = "MILStd30MSupp";
+            public static global::Keysight.XFramework.Common.ResourceString MILStdMore1G { get; set; } = "MILStdMore1G";
+            public static global::Keysight.XFramework.Common.ResourceString MIMO { get; set; } = "MIMO";
+            public static global::System.Func<string> MimoDecoding { get; set; } = () => "MimoDecoding";
+            public static global::System.Func<string> Min { get; set; } = () => "Min";
+            public static global::System.Func<string> MinAttenuation { get; set; } = () => "MinAttenuation";
+            public static global::System.Func<string> MinCarrierLevel { get; set; } = () => "MinCarrierLevel";
+            public static global::System.Func<string> MinFreq { get; set; } = () => "MinFreq";
+            public static global::Keysight.XFramework.Common.ResourceString MinFreqUsingDirectTimeTitle { get; set; } = "MinFreqUsingDirectTimeTitle";
+            public static global::System.Func<string> MinHoldState { get; set; } = () => "MinHoldState";
+            public static global::System.Func<string> MinHoldTrace { get; set; } = () => "MinHoldTrace";
+            public static global::Keysight.XFramework.Common.ResourceString MinimumRho { get; set; } = "MinimumRho";
+            public static global::System.Func<string> MinPoint { get; set; } = () => "MinPoint";
+            public static global::System.Func<string> MinPointPower { get; set; } = () => "MinPointPower";
+            public static global::Keysight.XFramework.Common.ResourceString MinPulseWidth { get; set; } = "MinPulseWidth";
+            public static global::Keysight.XFramework.Common.ResourceString Minus135DegreeRotation { get; set; } = "Minus135DegreeRotation";
+            public static global::System.Func<string> Minus3dB { get; set; } = () => "Minus3dB";
+            public static global::Keysight.XFramework.Common.ResourceString Minus45DegreeRotation { get; set; } = "Minus45DegreeRotation";
+            public static global::System.Func<string> Minus6dB { get; set; } = () => "Minus6dB";
+            public static global::Keysight.XFramework.Common.ResourceString Minus90DegreeRotation { get; set; } = "Minus90DegreeRotation";
+            public static global::System.Func<string> Minutes { get; set; } = () => "Minutes";
+            public static global::System.Func<string> MinValue { get; set; } = () => "MinValue";
+            public static global::System.Func<string> Mirror { get; set; } = () => "Mirror";
+            public static global::Keysight.XFramework.Common.ResourceString MixerBias { get; set; } = "MixerBias";
+            public static global::System.Func<string> MixerInput2Line { get; set; } = () => "MixerInput2Line";
+            public static string MixerPath() => "MixerPath";
+            public static global::System.Func<string> MixerPresets { get; set; } = () => "MixerPresets";
+            public static global::System.Func<string> MixerSelection { get; set; } = () => "MixerSelection";
+            public static global::System.Func<string> MixingMode { get; set; } = () => "MixingMode";
+            public static global::System.Func<string> MixingModes { get; set; } = () => "MixingModes";
+            public static global::System.Func<string> MkrToList { get; set; } = () => "MkrToList";
+            public static global::System.Func<string> ModAccuracy { get; set; } = () => "ModAccuracy";
+            public static global::System.Func<string> ModCharacter { get; set; } = () => "ModCharacter";
+            public static global::System.Func<string> Mode { get; set; } = () => "Mode";
+            public static string ModeIDNResponse() => "ModeIDNResponse";
+            public static global::System.Func<string> ModelId { get; set; } = () => "ModelId";
+            public static global::System.Func<string> ModelNumber { get; set; } = () => "ModelNumber";
+            public static global::System.Func<string> ModeOfOperations { get; set; } = () => "ModeOfOperations";
+            public static global::System.Func<string> ModifyX { get; set; } = () => "ModifyX";
+            public static global::System.Func<string> ModifyY { get; set; } = () => "ModifyY";
+            public static global::Keysight.XFramework.Common.ResourceString ModRefPower { get; set; } = "ModRefPower";
+            public static global::System.Func<string> ModType { get; set; } = () => "ModType";
+            public static global::System.Func<string> Modulation { get; set; } = () => "Modulation";
+            public static global::System.Func<string> ModulationFormat { get; set; } = () => "ModulationFormat";
+            public static global::System.Func<string> ModulationFormatTwoLines { get; set; } = () => "ModulationFormatTwoLines";
+            public static global::System.Func<string> ModulationParametersTitle { get; set; } = () => "ModulationParametersTitle";
+            public static global::System.Func<string> ModulationRate { get; set; } = () => "ModulationRate";
+            public static global::System.Func<string> ModulationRateShort { get; set; } = () => "ModulationRateShort";
+            public static string ModulationScheme() => "ModulationScheme";
+            public static global::System.Func<string> ModulationSetup { get; set; } = () => "ModulationSetup";
+            public static global::System.Func<string> ModulationT1 { get; set; } = () => "ModulationT1";
+            public static global::System.Func<string> MonoAfSpectrumOneLine { get; set; } = () => "MonoAfSpectrumOneLine";
+            public static global::System.Func<string> MonoMetrics { get; set; } = () => "MonoMetrics";
+            public static global::System.Func<string> MonoSinadBW { get; set; } = () => "MonoSinadBW";
+            public static global::System.Func<string> MonoWaveform { get; set; } = () => "MonoWaveform";
+            public static string MoveDisplayTraceToMarker() => "MoveDisplayTraceToMarker";
+            public static string MoveMarkerToDisplayTrace() => "MoveMarkerToDisplayTrace";
+            public static global::System.Func<string> MoveMarkertoMetersFreq { get; set; } = () => "MoveMarkertoMetersFreq";
+            public static global::System.Func<string> MoveMeterstoMarkerFreq { get; set; } = () => "MoveMeterstoMarkerFreq";
+            public static global::Keysight.XFramework.Common.ResourceString MpdcchAllocation { get; set; } = "MpdcchAllocation";
+            public static global::System.Func<string> MpdcchInclude { get; set; } = () => "MpdcchInclude";
+            public static global::System.Func<string> MpdcchIncludeAlias { get; set; } = () => "MpdcchIncludeAlias";
+            public static global::System.Func<string> MpdcchRb0 { get; set; } = () => "MpdcchRb0";
+            public static global::System.Func<string> MpdcchRb1 { get; set; } = () => "MpdcchRb1";
+            public static global::System.Func<string> MpdcchRb2 { get; set; } = () => "MpdcchRb2";
+            public static global::System.Func<string> MpdcchRb3 { get; set; } = () => "MpdcchRb3";
+            public static global::System.Func<string> MpdcchRb4 { get; set; } = () => "MpdcchRb4";
+            public static global::System.Func<string> MpdcchRb5 { get; set; } = () => "MpdcchRb5";
+            public static global::System.Func<string> MpdcchSet0 { get; set; } = () => "MpdcchSet0";
+            public static global::System.Func<string> MpdcchSet0NarrowBandIdx { get; set; } = () => "MpdcchSet0NarrowBandIdx";
+            public static global::System.Func<string> MpdcchSet0RbIdx { get; set; } = () => "MpdcchSet0RbIdx";
+            public static global::System.Func<string> MpdcchSet0RbNum { get; set; } = () => "MpdcchSet0RbNum";
+            public static global::System.Func<string> MpdcchSet0ScramblingSeq { get; set; } = () => "MpdcchSet0ScramblingSeq";
+            public static global::System.Func<string> MpdcchSet0TxType { get; set; } = () => "MpdcchSet0TxType";
+            public static global::System.Func<string> MpdcchSet1 { get; set; } = () => "MpdcchSet1";
+            public static global::System.Func<string> MpdcchSet1Active { get; set; } = () => "MpdcchSet1Active";
+            public static global::System.Func<string> MpdcchSet1NarrowBandIdx { get; set; } = () => "MpdcchSet1NarrowBandIdx";
+            public static global::System.Func<string> MpdcchSet1RbIdx { get; set; } = () => "MpdcchSet1RbIdx";
+            public static global::System.Func<string> MpdcchSet1RbNum { get; set; } = () => "MpdcchSet1RbNum";
+            public static global::System.Func<string> MpdcchSet1ScramblingSeq { get; set; } = () => "MpdcchSet1ScramblingSeq";
+            public static global::System.Func<string> MpdcchSet1TxType { get; set; } = () => "MpdcchSet1TxType";
+            public static global::System.Func<string> MpdcchStartSymbol { get; set; } = () => "MpdcchStartSymbol";
+            public static global::System.Func<string> MPXAfSpectrumOneLine { get; set; } = () => "MPXAfSpectrumOneLine";
+            public static global::Keysight.XFramework.Common.ResourceString MPXMetrics { get; set; } = "MPXMetrics";
+            public static global::System.Func<string> MpxSinadBW { get; set; } = () => "MpxSinadBW";
+            public static global::System.Func<string> MPXWaveform { get; set; } = () => "MPXWaveform";
+            public static global::Keysight.XFramework.Common.ResourceString MS { get; set; } = "MS";
+            public static global::Keysight.XFramework.Common.ResourceString MsrCarrierConfigPresetTC4FDD { get; set; } = "MsrCarrierConfigPresetTC4FDD";
+            public static global::Keysight.XFramework.Common.ResourceString MsrLteFddLocationTypeLower { get; set; } = "MsrLteFddLocationTypeLower";
+            public static global::Keysight.XFramework.Common.ResourceString MsrLteFddLocationTypeLowerLong { get; set; } = "MsrLteFddLocationTypeLowerLong";
+            public static global::Keysight.XFramework.Common.ResourceString MsrLteFddLocationTypeUpper { get; set; } = "MsrLteFddLocationTypeUpper";
+            public static global::Keysight.XFramework.Common.ResourceString MsrLteFddLocationTypeUpperLong { get; set; } = "MsrLteFddLocationTypeUpperLong";
+            public static global::Keysight.XFramework.Common.ResourceString MsrNonContigTestConfig { get; set; } = "MsrNonContigTestConfig";
+            public static global::Keysight.XFramework.Common.ResourceString MsrTestConfig { get; set; } = "MsrTestConfig";
+            public static global::Keysight.XFramework.Common.ResourceString MulticarrierBandExtensionTitle { get; set; } = "MulticarrierBandExtensionTitle";
+            public static global::System.Func<string> MultiCarrierFilter { get; set; } = () => "MultiCarrierFilter";
+            public static global::System.Func<string> MultiFrameAnalysisEnabled { get; set; } = () => "MultiFrameAnalysisEnabled";
+            public static global::System.Func<string> MultiOffset { get; set; } = () => "MultiOffset";
+            public static global::Keysight.XFramework.Common.ResourceString MultiOffsetMetrics { get; set; } = "MultiOffsetMetrics";
+            public static global::System.Func<string> MultiplierDenominator { get; set; } = () => "MultiplierDenominator";
+            public static global::System.Func<string> MultiplierNumerator { get; set; } = () => "MultiplierNumerator";
+            public static global::System.Func<string> MultiSlot { get; set; } = () => "MultiSlot";
+            public static string MWPreselAdjust1() => "MWPreselAdjust1";
+            public static string MWPreselCenter1() => "MWPreselCenter1";
+            public static string N1() => "N1";
+            public static global::System.Func<string> n10MHz { get; set; } = () => "n10MHz";
+            public static global::System.Func<string> n125MHz { get; set; } = () => "n125MHz";
+            public static global::System.Func<string> n140MHz { get; set; } = () => "n140MHz";
+            public static global::System.Func<string> n160MHz { get; set; } = () => "n160MHz";
+            public static global::System.Func<string> n1GHz { get; set; } = () => "n1GHz";
+            public static global::System.Func<string> n2100Mhz { get; set; } = () => "n2100Mhz";
+            public static global::System.Func<string> n255MHz { get; set; } = () => "n255MHz";
+            public static global::System.Func<string> n25MHz { get; set; } = () => "n25MHz";
+            public static string N3() => "N3";
+            public static global::System.Func<string> n40MHz { get; set; } = () => "n40MHz";
+            public static global::System.Func<string> n510MHz { get; set; } = () => "n510MHz";
+            public static global::System.Func<string> n85MHz { get; set; } = () => "n85MHz";
+            public static global::System.Func<string> Name { get; set; } = () => "Name";
+            public static global::System.Func<string> NAnalysisBoundary { get; set; } = () => "NAnalysisBoundary";
+            public static global::System.Func<string> Nb16Qam { get; set; } = () => "Nb16Qam";
+            public static global::System.Func<string> Nb32Qam { get; set; } = () => "Nb32Qam";
+            public static global::System.Func<string> Nb8Psk { get; set; } = () => "Nb8Psk";
+            public static global::Keysight.XFramework.Common.ResourceString NbAqpskHighScpir { get; set; } = "NbAqpskHighScpir";
+            public static global::System.Func<string> NbAqpskLowScpir { get; set; } = () => "NbAqpskLowScpir";
+            public static global::System.Func<string> NBIoTAntennaPort { get; set; } = () => "NBIoTAntennaPort";
+            public static global::System.Func<string> NBIoTNumTxAntenna { get; set; } = () => "NBIoTNumTxAntenna";
+            public static global::System.Func<string> NBIoTSlot { get; set; } = () => "NBIoTSlot";
+            public static global::System.Func<string> NBIoTSlotShort { get; set; } = () => "NBIoTSlotShort";
+            public static global::System.Func<string> NbIotSubcarrierSpacing { get; set; } = () => "NbIotSubcarrierSpacing";
+            public static global::System.Func<string> NBIoTSyncSigAntennaPort { get; set; } = () => "NBIoTSyncSigAntennaPort";
+            public static global::System.Func<string> NBIoTTwoFrames { get; set; } = () => "NBIoTTwoFrames";
+            public static global::System.Func<string> NDbPoints { get; set; } = () => "NDbPoints";
+            public static global::System.Func<string> NDMRS1 { get; set; } = () => "NDMRS1";
+            public static global::System.Func<string> NDMRS2 { get; set; } = () => "NDMRS2";
+            public static global::System.Func<string> NearLimits { get; set; } = () => "NearLimits";
+            public static global::System.Func<string> Negative { get; set; } = () => "Negative";
+            public static global::Keysight.XFramework.Common.ResourceString NegativeLong { get; set; } = "NegativeLong";
+            public static global::System.Func<string> NegativePeak { get; set; } = () => "NegativePeak";
+            public static global::System.Func<string> NewMask { get; set; } = () => "NewMask";
+            public static global::System.Func<string> Next { get; set; } = () => "Next";
+            public static global::System.Func<string> NextPeakHigher { get; set; } = () => "NextPeakHigher";
+            public static global::System.Func<string> NextPeakLower { get; set; } = () => "NextPeakLower";
+            public static global::System.Func<string> NextRange { get; set; } = () => "NextRange";
+            public static global::System.Func<string> NextSpur { get; set; } = () => "NextSpur";
+            public static global::System.Func<string> NextSpurLeft { get; set; } = () => "NextSpurLeft";
+            public static global::System.Func<string> NextSpurRight { get; set; } = () => "NextSpurRight";
+            public static global::System.Func<string> NFE { get; set; } = () => "NFE";
+            public static global::System.Func<string> NfigCalibrate { get; set; } = () => "NfigCalibrate";
+            public static global::System.Func<string> NfigCalibrationType { get; set; } = () => "NfigCalibrationType";
+            public static global::Keysight.XFramework.Common.ResourceString NfigSignalPathConfig { get; set; } = "NfigSignalPathConfig";
+            public static global::System.Func<string> NfigSignalPathConfigMessage { get; set; } = () => "NfigSignalPathConfigMessage";
+            public static global::Keysight.XFramework.Common.ResourceString Nine { get; set; } = "Nine";
+            public static global::Keysight.XFramework.Common.ResourceString Nineteen { get; set; } = "Nineteen";
+            public static global::Keysight.XFramework.Common.ResourceString NlfmAnalysis { get; set; } = "NlfmAnalysis";
+            public static global::System.Func<string> No { get; set; } = () => "No";
+            public static global::System.Func<string> NoCalSourceNotTracking { get; set; } = () => "NoCalSourceNotTracking";
+            public static global::Keysight.XFramework.Common.ResourceString NoiseBandwidth { get; set; } = "NoiseBandwidth";
+            public static global::System.Func<string> NoiseCancel { get; set; } = () => "NoiseCancel";
+            public static global::System.Func<string> NoiseCorr { get; set; } = () => "NoiseCorr";
+            public static global::System.Func<string> NoiseCorrection { get; set; } = () => "NoiseCorrection";
+            public static global::System.Func<string> NoiseFactor { get; set; } = () => "NoiseFactor";
+            public static global::System.Func<string> NoiseFigure { get; set; } = () => "NoiseFigure";
+            public static global::System.Func<string> NoiseFigureContext { get; set; } = () => "NoiseFigureContext";
+            public static global::System.Func<string> NoiseFigureSysDownConv { get; set; } = () => "NoiseFigureSysDownConv";
+            public static global::System.Func<string> NoiseFloor { get; set; } = () => "NoiseFloor";
+            public static string NoiseFloorExt() => "NoiseFloorExt";
+            public static global::System.Func<string> NoiseFloorExtension { get; set; } = () => "NoiseFloorExtension";
+            public static global::Keysight.XFramework.Common.ResourceString NoiseSource { get; set; } = "NoiseSource";
+            public static global::System.Func<string> NoiseSourceMatch { get; set; } = () => "NoiseSourceMatch";
+            public static global::System.Func<string> NoiseSourcePreference { get; set; } = () => "NoiseSourcePreference";
+            public static global::System.Func<string> NoiseSourceSettlingTime { get; set; } = () => "NoiseSourceSettlingTime";
+            public static global::System.Func<string> NoiseSourceState { get; set; } = () => "NoiseSourceState";
+            public static string NonAllocInclude() => "NonAllocInclude";
+            public static global::System.Func<string> NonContiguousInterfereRegion { get; set; } = () => "NonContiguousInterfereRegion";
+            public static global::System.Func<string> NonContiguousMeasRegion { get; set; } = () => "NonContiguousMeasRegion";
+            public static global::Keysight.XFramework.Common.ResourceString None { get; set; } = "None";
+            public static global::Keysight.XFramework.Common.ResourceString NoneInCapitalLetter { get; set; } = "NoneInCapitalLetter";
+            public static global::System.Func<string> NonzeroPowerCSIRS { get; set; } = () => "NonzeroPowerCSIRS";
+            public static global::System.Func<string> Normal { get; set; } = () => "Normal";
+            public static global::System.Func<string> NormalBurstNb { get; set; } = () => "NormalBurstNb";
+            public static global::System.Func<string> NormalizationTime { get; set; } = () => "NormalizationTime";
+            public static global::Keysight.XFramework.Common.ResourceString Normalize { get; set; } = "Normalize";
+            public static global::Keysight.XFramework.Common.ResourceString NormalRefLevel { get; set; } = "NormalRefLevel";
+            public static global::Keysight.XFramework.Common.ResourceString NormalRefPosition { get; set; } = "NormalRefPosition";
+            public static global::System.Func<string> NormIQTraces { get; set; } = () => "NormIQTraces";
+            public static global::System.Func<string> NotAvailableUnlessBBIQMessage { get; set; } = () => "NotAvailableUnlessBBIQMessage";
+            public static global::Keysight.XFramework.Common.ResourceString NoTerminatorCommandsState { get; set; } = "NoTerminatorCommandsState";
+            public static global::System.Func<string> NPBCH { get; set; } = () => "NPBCH";
+            public static global::System.Func<string> NPDCCH { get; set; } = () => "NPDCCH";
+            public static global::System.Func<string> NPRACHPreambleFormat { get; set; } = () => "NPRACHPreambleFormat";
+            public static global::System.Func<string> NPrachSubcarrierOffset { get; set; } = () => "NPrachSubcarrierOffset";
+            public static global::System.Func<string> NPSS { get; set; } = () => "NPSS";
+            public static global::System.Func<string> NPUSCH { get; set; } = () => "NPUSCH";
+            public static global::System.Func<string> NPUSCHDMRS { get; set; } = () => "NPUSCHDMRS";
+            public static global::System.Func<string> NRS { get; set; } = () => "NRS";
+            public static global::System.Func<string> NSCID { get; set; } = () => "NSCID";
+            public static global::System.Func<string> NSFreq { get; set; } = () => "NSFreq";
+            public static global::System.Func<string> NSMatchDistribution { get; set; } = () => "NSMatchDistribution";
+            public static global::System.Func<string> NSMatchSpecStyle { get; set; } = () => "NSMatchSpecStyle";
+            public static global::System.Func<string> NSSS { get; set; } = () => "NSSS";
+            public static global::System.Func<string> Ntc4Carriers { get; set; } = () => "Ntc4Carriers";
+            public static global::System.Func<string> Number { get; set; } = () => "Number";
+            public static global::System.Func<string> NumberOfCarriers { get; set; } = () => "NumberOfCarriers";
+            public static global::System.Func<string> NumberOfDivisions { get; set; } = () => "NumberOfDivisions";
+            public static global::Keysight.XFramework.Common.ResourceString NumberOfPulses { get; set; } = "NumberOfPulses";
+            public static global::System.Func<string> NumberOfRepetitions { get; set; } = () => "NumberOfRepetitions";
+            public static global::System.Func<string> NumberOfRUs { get; set; } = () => "NumberOfRUs";
+            public static global::System.Func<string> NumberOfScans { get; set; } = () => "NumberOfScans";
+            public static global::System.Func<string> NumberOfSubcarriers { get; set; } = () => "NumberOfSubcarriers";
+            public static global::System.Func<string> NumComponentCarriers { get; set; } = () => "NumComponentCarriers";
+            public static global::System.Func<string> NumTxAntenna { get; set; } = () => "NumTxAntenna";
+            public static global::Keysight.XFramework.Common.ResourceString OBStartFreq { get; set; } = "OBStartFreq";
+            public static global::Keysight.XFramework.Common.ResourceString OBStopFreq { get; set; } = "OBStopFreq";
+            public static global::System.Func<string> OBW { get; set; } = () => "OBW";
+            public static global::System.Func<string> OCC { get; set; } = () => "OCC";
+            public static string Off() => "Off";
+            public static global::Keysight.XFramework.Common.ResourceString OffPowerInterval { get; set; } = "OffPowerInterval";
+            public static global::Keysight.XFramework.Common.ResourceString Offset { get; set; } = "Offset";
+            public static global::System.Func<string> OffsetDetector { get; set; } = () => "OffsetDetector";
+            public static global::System.Func<string> OffsetFreq { get; set; } = () => "OffsetFreq";
+            public static global::System.Func<string> OffsetFreqDefineSingleLine { get; set; } = () => "OffsetFreqDefineSingleLine";
+            public static global::System.Func<string> OffsetFrequency { get; set; } = () => "OffsetFrequency";
+            public static global::System.Func<string> OffsetFrequency2Lines { get; set; } = () => "OffsetFrequency2Lines";
+            public static global::System.Func<string> OffsetFrequencyList { get; set; } = () => "OffsetFrequencyList";
+            public static global::System.Func<string> OffsetLimitsTitle { get; set; } = () => "OffsetLimitsTitle";
+            public static global::Keysight.XFramework.Common.ResourceString OffsetRbwGreaterThan6MHzTitle { get; set; } = "OffsetRbwGreaterThan6MHzTitle";
+            public static global::Keysight.XFramework.Common.ResourceString OffsetRbwGreaterThanOrEqualTo1800kHzTitle { get; set; } = "OffsetRbwGreaterThanOrEqualTo1800kHzTitle";
+            public static global::Keysight.XFramework.Common.ResourceString OffsetRbwLessThan1800kHzTitle { get; set; } = "OffsetRbwLessThan1800kHzTitle";
+            public static global::Keysight.XFramework.Common.ResourceString OffsetSetup { get; set; } = "OffsetSetup";
+            public static global::System.Func<string> OffsetSide { get; set; } = () => "OffsetSide";
+            public static global::System.Func<string> OffsFreq { get; set; } = () => "OffsFreq";
+            public static global::System.Func<string> OK { get; set; } = () => "OK";
+            public static string On() => "On";
+            public static global::Keysight.XFramework.Common.ResourceString One { get; set; } = "One";
+            public static global::Keysight.XFramework.Common.ResourceString OneFrame { get; set; } = "OneFrame";
+            public static global::Keysight.XFramework.Common.ResourceString OneSlot { get; set; } = "OneSlot";
+            public static global::System.Func<string> OpenShortCal { get; set; } = () => "OpenShortCal";
+            public static global::System.Func<string> Operand1 { get; set; } = () => "Operand1";
+            public static global::System.Func<string> Operand2 { get; set; } = () => "Operand2";
+            public static global::Keysight.XFramework.Common.ResourceString OperatingBand { get; set; } = "OperatingBand";
+            public static global::Keysight.XFramework.Common.ResourceString Operator { get; set; } = "Operator";
+            public static global::System.Func<string> OppositeDirectionPresent { get; set; } = () => "OppositeDirectionPresent";
+            public static global::System.Func<string> OptimizeEvm { get; set; } = () => "OptimizeEvm";
+            public static global::Keysight.XFramework.Common.ResourceString Option { get; set; } = "Option";
+            public static global::System.Func<string> Options { get; set; } = () => "Options";
+            public static global::Keysight.XFramework.Common.ResourceString OrfsModulation { get; set; } = "OrfsModulation";
+            public static global::Keysight.XFramework.Common.ResourceString OrfsModulationCustomOffsetAndLimits { get; set; } = "OrfsModulationCustomOffsetAndLimits";
+            public static global::Keysight.XFramework.Common.ResourceString OrfsSwitching { get; set; } = "OrfsSwitching";
+            public static global::Keysight.XFramework.Common.ResourceString OrfsSwitchingCustomOffsetAndLimits { get; set; } = "OrfsSwitchingCustomOffsetAndLimits";
+            public static string OS() => "OS";
+            public static global::Keysight.XFramework.Common.ResourceString OtherCtrlCh { get; set; } = "OtherCtrlCh";
+            public static global::System.Func<string> OtherGuardInterval { get; set; } = () => "OtherGuardInterval";
+            public static string OtherIfGain() => "OtherIfGain";
+            public static global::System.Func<string> OtherLimits { get; set; } = () => "OtherLimits";
+            public static global::System.Func<string> Others { get; set; } = () => "Others";
+            public static global::System.Func<string> Outer { get; set; } = () => "Outer";
+            public static global::System.Func<string> OuterAndInner { get; set; } = () => "OuterAndInner";
+            public static global::Keysight.XFramework.Common.ResourceString Output { get; set; } = "Output";
+            public static global::System.Func<string> OutputFormat { get; set; } = () => "OutputFormat";
+            public static global::System.Func<string> OutputPower { get; set; } = () => "OutputPower";
+            public static global::System.Func<string> OverlayTraces { get; set; } = () => "OverlayTraces";
+            public static global::System.Func<string> Overload { get; set; } = () => "Overload";
+            public static global::Keysight.XFramework.Common.ResourceString Overshoot { get; set; } = "Overshoot";
+            public static global::Keysight.XFramework.Common.ResourceString P1Code { get; set; } = "P1Code";
+            public static global::Keysight.XFramework.Common.ResourceString P2Code { get; set; } = "P2Code";
+            public static global::Keysight.XFramework.Common.ResourceString P3Code { get; set; } = "P3Code";
+            public static global::Keysight.XFramework.Common.ResourceString P4Code { get; set; } = "P4Code";
+            public static global::System.Func<string> Packet { get; set; } = () => "Packet";
+            public static string PacketType() => "PacketType";
+            public static string ParamCannotBeChangedInFastOrRbwMode() => "ParamCannotBeChangedInFastOrRbwMode";
+            public static global::System.Func<string> Parameter { get; set; } = () => "Parameter";
+            public static global::Keysight.XFramework.Common.ResourceString ParameterList { get; set; } = "ParameterList";
+            public static global::System.Func<string> ParameterSet { get; set; } = () => "ParameterSet";
+            public static global::System.Func<string> ParameterSetName { get; set; } = () => "ParameterSetName";
+            public static global::System.Func<string> PassBandwidth { get; set; } = () => "PassBandwidth";
+            public static global::System.Func<string> Pause { get; set; } = () => "Pause";
+            public static global::System.Func<string> Payload { get; set; } = () => "Payload";
+            public static global::System.Func<string> PayloadLength { get; set; } = () => "PayloadLength";
+            public static global::System.Func<string> PBCHDecodeType { get; set; } = () => "PBCHDecodeType";
+            public static global::System.Func<string> PBCHInclude { get; set; } = () => "PBCHInclude";
+            public static global::System.Func<string> PbchRepetitionActive { get; set; } = () => "PbchRepetitionActive";
+            public static global::System.Func<string> PbchRepetitionActiveAlias { get; set; } = () => "PbchRepetitionActiveAlias";
+            public static global::System.Func<string> PbchTitle { get; set; } = () => "PbchTitle";
+            public static global::System.Func<string> Pc99DEvm { get; set; } = () => "Pc99DEvm";
+            public static global::System.Func<string> Pc99DEvmRate { get; set; } = () => "Pc99DEvmRate";
+            public static global::System.Func<string> PCFICHDecodeType { get; set; } = () => "PCFICHDecodeType";
+            public static global::System.Func<string> PCFICHInclude { get; set; } = () => "PCFICHInclude";
+            public static global::Keysight.XFramework.Common.ResourceString PCGLength { get; set; } = "PCGLength";
+            public static global::System.Func<string> PCL { get; set; } = () => "PCL";
+            public static global::System.Func<string> PCold { get; set; } = () => "PCold";
+            public static global::System.Func<string> PDCCHAllocationsTitle { get; set; } = () => "PDCCHAllocationsTitle";
+            public static global::System.Func<string> PDCCHAllocConst { get; set; } = () => "PDCCHAllocConst";
+            public static global::System.Func<string> PDCCHCACrosscarrierSchedulingTitle { get; set; } = () => "PDCCHCACrosscarrierSchedulingTitle";
+            public static global::System.Func<string> PDCCHDecodeType { get; set; } = () => "PDCCHDecodeType";
+            public static string PDCCHInclude() => "PDCCHInclude";
+            public static global::System.Func<string> PDCCHPowerBoostdBTitle { get; set; } = () => "PDCCHPowerBoostdBTitle";
+            public static string PDCCHScaleFactorIncr() => "PDCCHScaleFactorIncr";
+            public static global::Keysight.XFramework.Common.ResourceString PDSCH { get; set; } = "PDSCH";
+            public static global::System.Func<string> PdschCellSpecificRatio { get; set; } = () => "PdschCellSpecificRatio";
+            public static global::System.Func<string> PDSCHDecodeType { get; set; } = () => "PDSCHDecodeType";
+            public static global::System.Func<string> PdschIqRef { get; set; } = () => "PdschIqRef";
+            public static string PdschStartOfdmSym() => "PdschStartOfdmSym";
+            public static global::Keysight.XFramework.Common.ResourceString PdwReferencePower { get; set; } = "PdwReferencePower";
+            public static global::System.Func<string> Peak { get; set; } = () => "Peak";
+            public static global::Keysight.XFramework.Common.ResourceString PeakAverageMetrics { get; set; } = "PeakAverageMetrics";
+            public static global::System.Func<string> PeakAverageNegPk { get; set; } = () => "PeakAverageNegPk";
+            public static global::System.Func<string> PeakBurstPower1 { get; set; } = () => "PeakBurstPower1";
+            public static global::System.Func<string> PeakDEvm8DpskUpper { get; set; } = () => "PeakDEvm8DpskUpper";
+            public static global::System.Func<string> PeakDEvmDQpskUpper { get; set; } = () => "PeakDEvmDQpskUpper";
+            public static global::System.Func<string> PeakEVM { get; set; } = () => "PeakEVM";
+            public static global::System.Func<string> PeakExcursion { get; set; } = () => "PeakExcursion";
+            public static global::System.Func<string> PeakExcursion2Line { get; set; } = () => "PeakExcursion2Line";
+            public static global::System.Func<string> PeakHold { get; set; } = () => "PeakHold";
+            public static global::System.Func<string> PeakHoldTime { get; set; } = () => "PeakHoldTime";
+            public static global::System.Func<string> PeakPhaseError { get; set; } = () => "PeakPhaseError";
+            public static global::Keysight.XFramework.Common.ResourceString PeakPhaseErrorGmsk { get; set; } = "PeakPhaseErrorGmsk";
+            public static global::System.Func<string> PeakPhaseErrorTwoLines { get; set; } = () => "PeakPhaseErrorTwoLines";
+            public static global::System.Func<string> PeakPlusOnly { get; set; } = () => "PeakPlusOnly";
+            public static string PeakPower() => "PeakPower";
+            public static global::System.Func<string> PeakRCDE { get; set; } = () => "PeakRCDE";
+            public static global::System.Func<string> PeakRmsUnusedToneError1 { get; set; } = () => "PeakRmsUnusedToneError1";
+            public static global::System.Func<string> PeakSampleNegPk { get; set; } = () => "PeakSampleNegPk";
+            public static global::System.Func<string> PeakSearchAllTraces2 { get; set; } = () => "PeakSearchAllTraces2";
+            public static global::System.Func<string> PeakSearchMode { get; set; } = () => "PeakSearchMode";
+            public static global::System.Func<string> PeakTable { get; set; } = () => "PeakTable";
+            public static global::System.Func<string> PeakTableReadout { get; set; } = () => "PeakTableReadout";
+            public static global::System.Func<string> PeakTableSort { get; set; } = () => "PeakTableSort";
+            public static global::Keysight.XFramework.Common.ResourceString PeakTableView { get; set; } = "PeakTableView";
+            public static global::System.Func<string> PeakThreshold { get; set; } = () => "PeakThreshold";
+            public static global::System.Func<string> PeakThreshold2Line { get; set; } = () => "PeakThreshold2Line";
+            public static global::System.Func<string> PeakThresholdLine { get; set; } = () => "PeakThresholdLine";
+            public static global::System.Func<string> PeakToMean { get; set; } = () => "PeakToMean";
+            public static global::System.Func<string> PeakToPeakSearch { get; set; } = () => "PeakToPeakSearch";
+            public static global::System.Func<string> PeakUpper { get; set; } = () => "PeakUpper";
+            public static global::System.Func<string> PEFLO { get; set; } = () => "PEFLO";
+            public static global::System.Func<string> PEGRO { get; set; } = () => "PEGRO";
+            public static string PerAllocationParameters() => "PerAllocationParameters";
+            public static string PercentOfObwPower() => "PercentOfObwPower";
+            public static string PercentUnit() => "PercentUnit";
+            public static global::System.Func<string> Period { get; set; } = () => "Period";
+            public static global::Keysight.XFramework.Common.ResourceString PeriodicSyncSrc { get; set; } = "PeriodicSyncSrc";
+            public static global::System.Func<string> PerMHz { get; set; } = () => "PerMHz";
+            public static global::Keysight.XFramework.Common.ResourceString Persistence { get; set; } = "Persistence";
+            public static string Phase() => "Phase";
+            public static global::Keysight.XFramework.Common.ResourceString PhaseCompensation { get; set; } = "PhaseCompensation";
+            public static global::System.Func<string> PhaseError { get; set; } = () => "PhaseError";
+            public static global::System.Func<string> PhaseL1 { get; set; } = () => "PhaseL1";
+            public static global::System.Func<string> PhaseL2 { get; set; } = () => "PhaseL2";
+            public static global::System.Func<string> PhaseL3 { get; set; } = () => "PhaseL3";
+            public static global::Keysight.XFramework.Common.ResourceString PhaseModulationPercentOfChip { get; set; } = "PhaseModulationPercentOfChip";
+            public static global::System.Func<string> PhaseN { get; set; } = () => "PhaseN";
+            public static global::System.Func<string> PhaseNoise { get; set; } = () => "PhaseNoise";
+            public static global::System.Func<string> PhaseNoiseCancellation { get; set; } = () => "PhaseNoiseCancellation";
+            public static global::System.Func<string> PhaseNoiseOpt { get; set; } = () => "PhaseNoiseOpt";
+            public static global::System.Func<string> PhaseNoiseOptimization { get; set; } = () => "PhaseNoiseOptimization";
+            public static global::Keysight.XFramework.Common.ResourceString PhaseSlashDelay { get; set; } = "PhaseSlashDelay";
+            public static global::System.Func<string> PhaseTrellisOffset { get; set; } = () => "PhaseTrellisOffset";
+            public static global::System.Func<string> PhaseVsFreq { get; set; } = () => "PhaseVsFreq";
+            public static string PHICHAlloc() => "PHICHAlloc";
+            public static string PHICHDespread() => "PHICHDespread";
+            public static string PHICHDuration() => "PHICHDuration";
+            public static string PHICHInclude() => "PHICHInclude";
+            public static global::System.Func<string> PHICHMiDefinition { get; set; } = () => "PHICHMiDefinition";
+            public static string PHICHScaleFactorIncr() => "PHICHScaleFactorIncr";
+            public static global::System.Func<string> PHICHTitle { get; set; } = () => "PHICHTitle";
+            public static global::System.Func<string> PHot { get; set; } = () => "PHot";
+            public static global::System.Func<string> PilotAidedTimingEst { get; set; } = () => "PilotAidedTimingEst";
+            public static global::System.Func<string> PilotEVM { get; set; } = () => "PilotEVM";
+            public static global::System.Func<string> PkActiveCde { get; set; } = () => "PkActiveCde";
+            public static global::System.Func<string> PkCde { get; set; } = () => "PkCde";
+            public static global::System.Func<string> PkToPkOnly { get; set; } = () => "PkToPkOnly";
+            public static global::System.Func<string> PkToPkSearch { get; set; } = () => "PkToPkSearch";
+            public static global::System.Func<string> Playback { get; set; } = () => "Playback";
+            public static global::System.Func<string> PlaybackConfig { get; set; } = () => "PlaybackConfig";
+            public static global::Keysight.XFramework.Common.ResourceString Plus135DegreeRotation { get; set; } = "Plus135DegreeRotation";
+            public static global::Keysight.XFramework.Common.ResourceString Plus180DegreeRotation { get; set; } = "Plus180DegreeRotation";
+            public static global::Keysight.XFramework.Common.ResourceString Plus45DegreeRotation { get; set; } = "Plus45DegreeRotation";
+            public static global::Keysight.XFramework.Common.ResourceString Plus90DegreeRotation { get; set; } = "Plus90DegreeRotation";
+            public static global::System.Func<string> PMCHInclude { get; set; } = () => "PMCHInclude";
+            public static string PmchScaleFactorArray() => "PmchScaleFactorArray";
+            public static global::System.Func<string> PMError { get; set; } = () => "PMError";
+            public static global::System.Func<string> PMNotReady { get; set; } = () => "PMNotReady";
+            public static global::System.Func<string> Points { get; set; } = () => "Points";
+            public static global::System.Func<string> PointsPerRBW { get; set; } = () => "PointsPerRBW";
+            public static global::System.Func<string> PointsPerSymbol { get; set; } = () => "PointsPerSymbol";
+            public static global::System.Func<string> PointTrigger { get; set; } = () => "PointTrigger";
+            public static global::System.Func<string> PolarModAlign { get; set; } = () => "PolarModAlign";
+            public static global::Keysight.XFramework.Common.ResourceString PolyCoefOrder { get; set; } = "PolyCoefOrder";
+            public static global::Keysight.XFramework.Common.ResourceString PolyFitTimeUnit { get; set; } = "PolyFitTimeUnit";
+            public static global::System.Func<string> Port { get; set; } = () => "Port";
+            public static global::System.Func<string> Positive { get; set; } = () => "Positive";
+            public static global::Keysight.XFramework.Common.ResourceString PositiveLong { get; set; } = "PositiveLong";
+            public static global::System.Func<string> PostBurstOffPwr { get; set; } = () => "PostBurstOffPwr";
+            public static global::System.Func<string> Power { get; set; } = () => "Power";
+            public static global::System.Func<string> Power70usRMSTraceState { get; set; } = () => "Power70usRMSTraceState";
+            public static string PowerBoost() => "PowerBoost";
+            public static global::System.Func<string> PowerBoostdB { get; set; } = () => "PowerBoostdB";
+            public static global::System.Func<string> PowerCtrlLevel { get; set; } = () => "PowerCtrlLevel";
+            public static global::System.Func<string> PowerdB { get; set; } = () => "PowerdB";
+            public static global::System.Func<string> PowerDiff { get; set; } = () => "PowerDiff";
+            public static global::Keysight.XFramework.Common.ResourceString PowerLimit { get; set; } = "PowerLimit";
+            public static global::Keysight.XFramework.Common.ResourceString PowerMeter { get; set; } = "PowerMeter";
+            public static global::System.Func<string> PowerMeterConfig { get; set; } = () => "PowerMeterConfig";
+            public static global::System.Func<string> PowerPrefix { get; set; } = () => "PowerPrefix";
+            public static global::System.Func<string> PowerPresent { get; set; } = () => "PowerPresent";
+            public static global::System.Func<string> PowerRef { get; set; } = () => "PowerRef";
+            public static global::System.Func<string> PowerRef2Lines { get; set; } = () => "PowerRef2Lines";
+            public static global::System.Func<string> PowerRefType { get; set; } = () => "PowerRefType";
+            public static global::System.Func<string> PowerResults { get; set; } = () => "PowerResults";
+            public static global::Keysight.XFramework.Common.ResourceString PowerRMS { get; set; } = "PowerRMS";
+            public static global::Keysight.XFramework.Common.ResourceString PowerSensor { get; set; } = "PowerSensor";
+            public static global::System.Func<string> PowerSuffix { get; set; } = () => "PowerSuffix";
+            public static global::System.Func<string> PowerSum { get; set; } = () => "PowerSum";
+            public static global::Keysight.XFramework.Common.ResourceString PowerSweep { get; set; } = "PowerSweep";
+            public static global::System.Func<string> PRACH { get; set; } = () => "PRACH";
+            public static global::System.Func<string> PrachConfigIdx { get; set; } = () => "PrachConfigIdx";
+            public static global::System.Func<string> PrachCSConfig { get; set; } = () => "PrachCSConfig";
+            public static global::System.Func<string> PrachCSSet { get; set; } = () => "PrachCSSet";
+            public static global::System.Func<string> PrachMessage { get; set; } = () => "PrachMessage";
+            public static global::Keysight.XFramework.Common.ResourceString PrachNoiseFloor { get; set; } = "PrachNoiseFloor";
+            public static global::System.Func<string> PrachNRAprb { get; set; } = () => "PrachNRAprb";
+            public static string PrachPowerMetrics() => "PrachPowerMetrics";
+            public static global::System.Func<string> PrachPreamble { get; set; } = () => "PrachPreamble";
+            public static global::System.Func<string> PRACHPreambleFormat { get; set; } = () => "PRACHPreambleFormat";
+            public static global::System.Func<string> PrachPreambleID { get; set; } = () => "PrachPreambleID";
+            public static global::System.Func<string> PrachRootSeqIdx { get; set; } = () => "PrachRootSeqIdx";
+            public static global::System.Func<string> PrachSyncResource { get; set; } = () => "PrachSyncResource";
+            public static global::System.Func<string> PRB { get; set; } = () => "PRB";
+            public static global::System.Func<string> PRBEnd { get; set; } = () => "PRBEnd";
+            public static global::System.Func<string> PRBStart { get; set; } = () => "PRBStart";
+            public static global::System.Func<string> PreAdjustForMinClipping { get; set; } = () => "PreAdjustForMinClipping";
+            public static global::System.Func<string> Preamble { get; set; } = () => "Preamble";
+            public static global::System.Func<string> PreambleFormat { get; set; } = () => "PreambleFormat";
+            public static global::Keysight.XFramework.Common.ResourceString PreambleLength { get; set; } = "PreambleLength";
+            public static global::System.Func<string> PreambleSignature { get; set; } = () => "PreambleSignature";
+            public static string PreambleSignatureLong() => "PreambleSignatureLong";
+            public static global::System.Func<string> Preamp { get; set; } = () => "Preamp";
+            public static global::System.Func<string> PreBurstOffPwr { get; set; } = () => "PreBurstOffPwr";
+            public static global::System.Func<string> PreCpLengthMode { get; set; } = () => "PreCpLengthMode";
+            public static global::System.Func<string> PredefinedParametersTitle { get; set; } = () => "PredefinedParametersTitle";
+            public static global::Keysight.XFramework.Common.ResourceString Predemod { get; set; } = "Predemod";
+            public static global::System.Func<string> Preferences { get; set; } = () => "Preferences";
+            public static string PreselCenter() => "PreselCenter";
+            public static global::System.Func<string> Present { get; set; } = () => "Present";
+            public static global::System.Func<string> PresetAllTracesSingle { get; set; } = () => "PresetAllTracesSingle";
+            public static global::System.Func<string> PresetClear { get; set; } = () => "PresetClear";
+            public static global::Keysight.XFramework.Common.ResourceString PresetGroup { get; set; } = "PresetGroup";
+            public static global::System.Func<string> PresetStandard { get; set; } = () => "PresetStandard";
+            public static global::System.Func<string> PresetToDwGPUpLenConfig { get; set; } = () => "PresetToDwGPUpLenConfig";
+            public static global::System.Func<string> PresetToStandard { get; set; } = () => "PresetToStandard";
+            public static global::System.Func<string> PresetToStandardTitle { get; set; } = () => "PresetToStandardTitle";
+            public static global::System.Func<string> PresetToUlDlConfig { get; set; } = () => "PresetToUlDlConfig";
+            public static global::System.Func<string> Pri { get; set; } = () => "Pri";
+            public static global::System.Func<string> ProbabilityOfTimeOneLine { get; set; } = () => "ProbabilityOfTimeOneLine";
+            public static global::System.Func<string> Prs { get; set; } = () => "Prs";
+            public static global::System.Func<string> PRSActive { get; set; } = () => "PRSActive";
+            public static string PrsConfigIndex() => "PrsConfigIndex";
+            public static string PRSInclude() => "PRSInclude";
+            public static string PrsNprs() => "PrsNprs";
+            public static global::System.Func<string> PscrambleCode { get; set; } = () => "PscrambleCode";
+            public static global::System.Func<string> PsdLimit { get; set; } = () => "PsdLimit";
+            public static global::System.Func<string> PsdRef { get; set; } = () => "PsdRef";
+            public static global::System.Func<string> PsdReference { get; set; } = () => "PsdReference";
+            public static global::System.Func<string> PsdUnit { get; set; } = () => "PsdUnit";
+            public static global::System.Func<string> PsdUnitTitle { get; set; } = () => "PsdUnitTitle";
+            public static global::System.Func<string> PSSInclude { get; set; } = () => "PSSInclude";
+            public static global::System.Func<string> PUCCH { get; set; } = () => "PUCCH";
+            public static global::System.Func<string> PUCCHDecodeType { get; set; } = () => "PUCCHDecodeType";
+            public static global::System.Func<string> PUCCHDMRS { get; set; } = () => "PUCCHDMRS";
+            public static global::Keysight.XFramework.Common.ResourceString PUCCHPerSlotParameters { get; set; } = "PUCCHPerSlotParameters";
+            public static global::System.Func<string> Pulse { get; set; } = () => "Pulse";
+            public static global::Keysight.XFramework.Common.ResourceString PulseDescriptorWord { get; set; } = "PulseDescriptorWord";
+            public static global::Keysight.XFramework.Common.ResourceString PulseDescriptorWordFullRecording { get; set; } = "PulseDescriptorWordFullRecording";
+            public static global::Keysight.XFramework.Common.ResourceString PulseNumber { get; set; } = "PulseNumber";
+            public static global::Keysight.XFramework.Common.ResourceString PulseTableFullRecording { get; set; } = "PulseTableFullRecording";
+            public static global::Keysight.XFramework.Common.ResourceString PulseWidth { get; set; } = "PulseWidth";
+            public static global::System.Func<string> PUSCH { get; set; } = () => "PUSCH";
+            public static global::System.Func<string> PuschAutoSyncSlot { get; set; } = () => "PuschAutoSyncSlot";
+            public static global::System.Func<string> PUSCHDecodeType { get; set; } = () => "PUSCHDecodeType";
+            public static global::System.Func<string> PuschDftSwap { get; set; } = () => "PuschDftSwap";
+            public static global::System.Func<string> PUSCHDMRS { get; set; } = () => "PUSCHDMRS";
+            public static string PUSCHPerSlotParameters() => "PUSCHPerSlotParameters";
+            public static global::System.Func<string> PUSCHPUCCHDecodeParams { get; set; } = () => "PUSCHPUCCHDecodeParams";
+            public static global::System.Func<string> PwrIntegBW { get; set; } = () => "PwrIntegBW";
+            public static global::System.Func<string> PxiSrcTrigOutTitle { get; set; } = () => "PxiSrcTrigOutTitle";
+            public static global::System.Func<string> QAM64RCDE { get; set; } = () => "QAM64RCDE";
+            public static global::System.Func<string> QExtGain { get; set; } = () => "QExtGain";
+            public static global::System.Func<string> QgainCoupled { get; set; } = () => "QgainCoupled";
+            public static global::System.Func<string> QProbe { get; set; } = () => "QProbe";
+            public static global::Keysight.XFramework.Common.ResourceString Qpsk { get; set; } = "Qpsk";
+            public static global::System.Func<string> QRange { get; set; } = () => "QRange";
+            public static global::System.Func<string> QSameAsI { get; set; } = () => "QSameAsI";
+            public static global::System.Func<string> QuadError { get; set; } = () => "QuadError";
+            public static global::Keysight.XFramework.Common.ResourceString QuadMetrics { get; set; } = "QuadMetrics";
+            public static global::System.Func<string> QuadratureError { get; set; } = () => "QuadratureError";
+            public static string Radio() => "Radio";
+            public static global::Keysight.XFramework.Common.ResourceString RadioBand { get; set; } = "RadioBand";
+            public static string RadioDevice() => "RadioDevice";
+            public static global::System.Func<string> RadioFormat { get; set; } = () => "RadioFormat";
+            public static global::System.Func<string> RadioSettings { get; set; } = () => "RadioSettings";
+            public static global::System.Func<string> RadioStandardPresets { get; set; } = () => "RadioStandardPresets";
+            public static global::Keysight.XFramework.Common.ResourceString RadioStd { get; set; } = "RadioStd";
+            public static global::System.Func<string> RadioStdDetection { get; set; } = () => "RadioStdDetection";
+            public static global::System.Func<string> RaisedCosine { get; set; } = () => "RaisedCosine";
+            public static global::System.Func<string> RampLineState { get; set; } = () => "RampLineState";
+            public static global::System.Func<string> RampTimeLength { get; set; } = () => "RampTimeLength";
+            public static string Range() => "Range";
+            public static global::Keysight.XFramework.Common.ResourceString Range2SwitchingLevel { get; set; } = "Range2SwitchingLevel";
+            public static global::Keysight.XFramework.Common.ResourceString Range3SwitchingLevel { get; set; } = "Range3SwitchingLevel";
+            public static global::System.Func<string> RangeHold { get; set; } = () => "RangeHold";
+            public static global::System.Func<string> RangePresetTo { get; set; } = () => "RangePresetTo";
+            public static global::System.Func<string> RangeSettings { get; set; } = () => "RangeSettings";
+            public static global::System.Func<string> RangeSwitching { get; set; } = () => "RangeSwitching";
+            public static global::System.Func<string> RangeTable { get; set; } = () => "RangeTable";
+            public static global::Keysight.XFramework.Common.ResourceString RangeTableTitle { get; set; } = "RangeTableTitle";
+            public static global::System.Func<string> RangeToSA { get; set; } = () => "RangeToSA";
+            public static global::Keysight.XFramework.Common.ResourceString RaRntiRange { get; set; } = "RaRntiRange";
+            public static string Raster() => "Raster";
+            public static global::System.Func<string> RatioMode { get; set; } = () => "RatioMode";
+            public static string RatioReference() => "RatioReference";
+            public static global::Keysight.XFramework.Common.ResourceString RawDemodWaveform { get; set; } = "RawDemodWaveform";
+            public static global::Keysight.XFramework.Common.ResourceString RBAutoDetect { get; set; } = "RBAutoDetect";
+            public static global::System.Func<string> RbAutoDetectEnabledTitle { get; set; } = () => "RbAutoDetectEnabledTitle";
+            public static global::System.Func<string> RbAutoDetectMode { get; set; } = () => "RbAutoDetectMode";
+            public static global::System.Func<string> RbAutoDetectModeWrong { get; set; } = () => "RbAutoDetectModeWrong";
+            public static global::System.Func<string> RbAutoDetectULPowerLevels { get; set; } = () => "RbAutoDetectULPowerLevels";
+            public static global::System.Func<string> RbAutoDetectWrong { get; set; } = () => "RbAutoDetectWrong";
+            public static global::System.Func<string> RBOffset { get; set; } = () => "RBOffset";
+            public static string RBW() => "RBW";
+            public static global::System.Func<string> RbwAuto { get; set; } = () => "RbwAuto";
+            public static global::System.Func<string> RbwFilterBW { get; set; } = () => "RbwFilterBW";
+            public static global::System.Func<string> RbwFilterType { get; set; } = () => "RbwFilterType";
+            public static global::Keysight.XFramework.Common.ResourceString RbwSpotOffset1 { get; set; } = "RbwSpotOffset1";
+            public static global::System.Func<string> RcdedB { get; set; } = () => "RcdedB";
+            public static global::Keysight.XFramework.Common.ResourceString RdsRbds { get; set; } = "RdsRbds";
+            public static global::System.Func<string> Recal { get; set; } = () => "Recal";
+            public static global::System.Func<string> RecalledPdwSetup { get; set; } = () => "RecalledPdwSetup";
+            public static global::System.Func<string> RecallFrom { get; set; } = () => "RecallFrom";
+            public static global::System.Func<string> Recording { get; set; } = () => "Recording";
+            public static global::System.Func<string> RefCarrier { get; set; } = () => "RefCarrier";
+            public static global::System.Func<string> RefCarrierFreqLong { get; set; } = () => "RefCarrierFreqLong";
+            public static string RefCarrierPower() => "RefCarrierPower";
+            public static global::System.Func<string> RefCarrNotAvailWhenNumOfCarrIsOne { get; set; } = () => "RefCarrNotAvailWhenNumOfCarrIsOne";
+            public static global::System.Func<string> RefCarrNotAvailWhenTypeNotCarrierIndx { get; set; } = () => "RefCarrNotAvailWhenTypeNotCarrierIndx";
+            public static global::System.Func<string> RefDeviation { get; set; } = () => "RefDeviation";
+            public static global::Keysight.XFramework.Common.ResourceString Reference { get; set; } = "Reference";
+            public static global::System.Func<string> ReferenceCalFactor { get; set; } = () => "ReferenceCalFactor";
+            public static string ReferenceCarrier() => "ReferenceCarrier";
+            public static global::System.Func<string> ReferenceCarrierPower { get; set; } = () => "ReferenceCarrierPower";
+            public static global::System.Func<string> ReferenceCC { get; set; } = () => "ReferenceCC";
+            public static global::System.Func<string> ReferenceFilter { get; set; } = () => "ReferenceFilter";
+            public static global::Keysight.XFramework.Common.ResourceString ReferenceHue { get; set; } = "ReferenceHue";
+            public static global::Keysight.XFramework.Common.ResourceString ReferenceHuePosn { get; set; } = "ReferenceHuePosn";
+            public static global::System.Func<string> ReferenceIQ { get; set; } = () => "ReferenceIQ";
+            public static global::Keysight.XFramework.Common.ResourceString ReferencePdwScoring { get; set; } = "ReferencePdwScoring";
+            public static global::System.Func<string> ReferencePosition { get; set; } = () => "ReferencePosition";
+            public static global::System.Func<string> ReferencePower { get; set; } = () => "ReferencePower";
+            public static global::Keysight.XFramework.Common.ResourceString ReferencePowerOffset { get; set; } = "ReferencePowerOffset";
+            public static global::System.Func<string> ReferencePowerRBW { get; set; } = () => "ReferencePowerRBW";
+            public static global::Keysight.XFramework.Common.ResourceString ReferencePowerType { get; set; } = "ReferencePowerType";
+            public static global::System.Func<string> ReferencePulses { get; set; } = () => "ReferencePulses";
+            public static global::System.Func<string> ReferenceSelection { get; set; } = () => "ReferenceSelection";
+            public static global::Keysight.XFramework.Common.ResourceString ReferenceTime { get; set; } = "ReferenceTime";
+            public static global::System.Func<string> RefFilter { get; set; } = () => "RefFilter";
+            public static global::System.Func<string> RefGeneration { get; set; } = () => "RefGeneration";
+            public static global::Keysight.XFramework.Common.ResourceString RefImpedance { get; set; } = "RefImpedance";
+            public static global::System.Func<string> RefLevel { get; set; } = () => "RefLevel";
+            public static global::System.Func<string> RefLevelOffset { get; set; } = () => "RefLevelOffset";
+            public static global::System.Func<string> RefLevelOffsetUxa { get; set; } = () => "RefLevelOffsetUxa";
+            public static global::System.Func<string> RefLine { get; set; } = () => "RefLine";
+            public static global::Keysight.XFramework.Common.ResourceString RefLockBW { get; set; } = "RefLockBW";
+            public static global::System.Func<string> RefLockBwCrossOver { get; set; } = () => "RefLockBwCrossOver";
+            public static global::Keysight.XFramework.Common.ResourceString RefPowerAverage { get; set; } = "RefPowerAverage";
+            public static global::System.Func<string> Refresh { get; set; } = () => "Refresh";
+            public static global::System.Func<string> RefreshUsbMixerConnection1 { get; set; } = () => "RefreshUsbMixerConnection1";
+            public static global::System.Func<string> RefSymbol { get; set; } = () => "RefSymbol";
+            public static global::System.Func<string> RefSymbolPosition { get; set; } = () => "RefSymbolPosition";
+            public static global::System.Func<string> RefTrace { get; set; } = () => "RefTrace";
+            public static global::System.Func<string> RefValue { get; set; } = () => "RefValue";
+            public static global::Keysight.XFramework.Common.ResourceString RefWindowType { get; set; } = "RefWindowType";
+            public static string Relative() => "Relative";
+            public static global::System.Func<string> RelativeConstellationErrorCommon { get; set; } = () => "RelativeConstellationErrorCommon";
+            public static global::System.Func<string> RelativeConstellationErrorTriggerBased { get; set; } = () => "RelativeConstellationErrorTriggerBased";
+            public static global::System.Func<string> RelativeConstellationErrorTriggerBasedSmallPower { get; set; } = () => "RelativeConstellationErrorTriggerBasedSmallPower";
+            public static global::System.Func<string> RelativeconstellationErrorWithDcm { get; set; } = () => "RelativeconstellationErrorWithDcm";
+            public static global::System.Func<string> RelativeConstellationErrorWithoutDcm { get; set; } = () => "RelativeConstellationErrorWithoutDcm";
+            public static global::System.Func<string> RelativeTo { get; set; } = () => "RelativeTo";
+            public static global::System.Func<string> RelativeToCf { get; set; } = () => "RelativeToCf";
+            public static global::System.Func<string> RelativeToRl { get; set; } = () => "RelativeToRl";
+            public static global::System.Func<string> RelativeTrigLevel { get; set; } = () => "RelativeTrigLevel";
+            public static global::System.Func<string> RelAvgPwr { get; set; } = () => "RelAvgPwr";
+            public static global::Keysight.XFramework.Common.ResourceString RelLimit { get; set; } = "RelLimit";
+            public static global::System.Func<string> RelLimitCar { get; set; } = () => "RelLimitCar";
+            public static global::System.Func<string> RelLimitLevelDeltaOffsetTitle { get; set; } = () => "RelLimitLevelDeltaOffsetTitle";
+            public static global::System.Func<string> RelLimitPsd { get; set; } = () => "RelLimitPsd";
+            public static global::System.Func<string> ReloadCorrectionFromFileSingleLine { get; set; } = () => "ReloadCorrectionFromFileSingleLine";
+            public static global::System.Func<string> RelPeakUpper { get; set; } = () => "RelPeakUpper";
+            public static global::System.Func<string> RelPeakUpperBraced { get; set; } = () => "RelPeakUpperBraced";
+            public static global::System.Func<string> RelPwrLower { get; set; } = () => "RelPwrLower";
+            public static global::System.Func<string> RelPwrUpper { get; set; } = () => "RelPwrUpper";
+            public static global::System.Func<string> RelTxPower { get; set; } = () => "RelTxPower";
+            public static global::System.Func<string> RemeasureType { get; set; } = () => "RemeasureType";
+            public static global::System.Func<string> RemoveFile { get; set; } = () => "RemoveFile";
+            public static global::Keysight.XFramework.Common.ResourceString RemoveMean { get; set; } = "RemoveMean";
+            public static global::Keysight.XFramework.Common.ResourceString RemoveSecondOrder { get; set; } = "RemoveSecondOrder";
+            public static global::Keysight.XFramework.Common.ResourceString RemoveSlope { get; set; } = "RemoveSlope";
+            public static global::System.Func<string> RenameUserView { get; set; } = () => "RenameUserView";
+            public static global::Keysight.XFramework.Common.ResourceString RepeatIndex { get; set; } = "RepeatIndex";
+            public static global::Keysight.XFramework.Common.ResourceString ReplaceInBracket { get; set; } = "ReplaceInBracket";
+            public static global::System.Func<string> ReSaveUserView { get; set; } = () => "ReSaveUserView";
+            public static global::System.Func<string> ResBw { get; set; } = () => "ResBw";
+            public static global::Keysight.XFramework.Common.ResourceString ResBWMeters { get; set; } = "ResBWMeters";
+            public static global::System.Func<string> ResBwScan { get; set; } = () => "ResBwScan";
+            public static global::System.Func<string> Reset { get; set; } = () => "Reset";
+            public static global::System.Func<string> ResetExceededLimit { get; set; } = () => "ResetExceededLimit";
+            public static global::System.Func<string> ResetOffsetDisplay { get; set; } = () => "ResetOffsetDisplay";
+            public static global::Keysight.XFramework.Common.ResourceString ResetPeakHold { get; set; } = "ResetPeakHold";
+            public static global::Keysight.XFramework.Common.ResourceString ResetPeakHoldOnFreqChange { get; set; } = "ResetPeakHoldOnFreqChange";
+            public static global::System.Func<string> Resolution { get; set; } = () => "Resolution";
+            public static global::Keysight.XFramework.Common.ResourceString ResourceMapping { get; set; } = "ResourceMapping";
+            public static global::Keysight.XFramework.Common.ResourceString Response { get; set; } = "Response";
+            public static global::System.Func<string> Restart { get; set; } = () => "Restart";
+            public static global::System.Func<string> RestartAveraging { get; set; } = () => "RestartAveraging";
+            public static global::System.Func<string> RestartMaxHold { get; set; } = () => "RestartMaxHold";
+            public static global::System.Func<string> RestartMinHold { get; set; } = () => "RestartMinHold";
+            public static global::System.Func<string> RestoreLayoutToDefault { get; set; } = () => "RestoreLayoutToDefault";
+            public static string Result() => "Result";
+            public static global::System.Func<string> ResultLength { get; set; } = () => "ResultLength";
+            public static global::Keysight.XFramework.Common.ResourceString ResultLengthAuto { get; set; } = "ResultLengthAuto";
+            public static global::System.Func<string> ResultLengthCaptureInterval { get; set; } = () => "ResultLengthCaptureInterval";
+            public static global::Keysight.XFramework.Common.ResourceString ResultMetrics { get; set; } = "ResultMetrics";
+            public static global::Keysight.XFramework.Common.ResourceString ResultSummary { get; set; } = "ResultSummary";
+            public static global::Keysight.XFramework.Common.ResourceString ResultTable { get; set; } = "ResultTable";
+            public static global::Keysight.XFramework.Common.ResourceString ResultTables { get; set; } = "ResultTables";
+            public static global::System.Func<string> ResultType { get; set; } = () => "ResultType";
+            public static global::System.Func<string> Resume { get; set; } = () => "Resume";
+            public static global::Keysight.XFramework.Common.ResourceString ReverseSweepCapable { get; set; } = "ReverseSweepCapable";
+            public static global::System.Func<string> RFBandLockWithNote { get; set; } = () => "RFBandLockWithNote";
+            public static global::System.Func<string> RFBandwidth { get; set; } = () => "RFBandwidth";
+            public static global::System.Func<string> RFCalibrator { get; set; } = () => "RFCalibrator";
+            public static global::System.Func<string> RFCalibratorNote { get; set; } = () => "RFCalibratorNote";
+            public static global::System.Func<string> RfCarrierSuppression { get; set; } = () => "RfCarrierSuppression";
+            public static string RFCoupling() => "RFCoupling";
+            public static string RFCouplingNote() => "RFCouplingNote";
+            public static global::System.Func<string> RfEnvelope { get; set; } = () => "RfEnvelope";
+            public static global::System.Func<string> RfFlatnessVideoShift { get; set; } = () => "RfFlatnessVideoShift";
+            public static global::System.Func<string> RfFreq { get; set; } = () => "RfFreq";
+            public static global::System.Func<string> RFInput { get; set; } = () => "RFInput";
+            public static global::System.Func<string> RFInput2Line { get; set; } = () => "RFInput2Line";
+            public static string RfInputPort() => "RfInputPort";
+            public static global::System.Func<string> RfInputRanging { get; set; } = () => "RfInputRanging";
+            public static global::System.Func<string> RFOutput { get; set; } = () => "RFOutput";
+            public static global::System.Func<string> RfOutputPort { get; set; } = () => "RfOutputPort";
+            public static global::Keysight.XFramework.Common.ResourceString RFOutputPresetOff { get; set; } = "RFOutputPresetOff";
+            public static string RfPort() => "RfPort";
+            public static global::System.Func<string> RFPreselector { get; set; } = () => "RFPreselector";
+            public static global::Keysight.XFramework.Common.ResourceString RFResBW { get; set; } = "RFResBW";
+            public static string RfSpectrum() => "RfSpectrum";
+            public static global::System.Func<string> RfSyncDelay { get; set; } = () => "RfSyncDelay";
+            public static global::System.Func<string> Rho { get; set; } = () => "Rho";
+            public static global::System.Func<string> RHold { get; set; } = () => "RHold";
+            public static global::System.Func<string> Right { get; set; } = () => "Right";
+            public static global::System.Func<string> RightAfSpectrumOneLine { get; set; } = () => "RightAfSpectrumOneLine";
+            public static global::System.Func<string> RightMetrics { get; set; } = () => "RightMetrics";
+            public static global::System.Func<string> RightWaveform { get; set; } = () => "RightWaveform";
+            public static global::Keysight.XFramework.Common.ResourceString RiInfoSize { get; set; } = "RiInfoSize";
+            public static global::Keysight.XFramework.Common.ResourceString RiOffset { get; set; } = "RiOffset";
+            public static global::System.Func<string> Ripple { get; set; } = () => "Ripple";
+            public static global::System.Func<string> RippleAnalysis { get; set; } = () => "RippleAnalysis";
+            public static global::System.Func<string> Rise { get; set; } = () => "Rise";
+            public static global::Keysight.XFramework.Common.ResourceString RiseTimeLower { get; set; } = "RiseTimeLower";
+            public static global::Keysight.XFramework.Common.ResourceString RiseTimeUpper { get; set; } = "RiseTimeUpper";
+            public static global::System.Func<string> RlbcAdvisoriesEnabled { get; set; } = () => "RlbcAdvisoriesEnabled";
+            public static global::Keysight.XFramework.Common.ResourceString RlbcAttenuationOffset { get; set; } = "RlbcAttenuationOffset";
+            public static global::Keysight.XFramework.Common.ResourceString RlbcCommandLogEnabled { get; set; } = "RlbcCommandLogEnabled";
+            public static string RlbcEmulationMode() => "RlbcEmulationMode";
+            public static global::Keysight.XFramework.Common.ResourceString RlbcLimitFrequencyRules { get; set; } = "RlbcLimitFrequencyRules";
+            public static global::Keysight.XFramework.Common.ResourceString RlbcLimitSwpTime { get; set; } = "RlbcLimitSwpTime";
+            public static global::Keysight.XFramework.Common.ResourceString RlbcSweepTimeRules { get; set; } = "RlbcSweepTimeRules";
+            public static global::System.Func<string> RLCSystemOpt { get; set; } = () => "RLCSystemOpt";
+            public static global::System.Func<string> RLCUserOpt { get; set; } = () => "RLCUserOpt";
+            public static global::System.Func<string> RmsAskError { get; set; } = () => "RmsAskError";
+            public static global::System.Func<string> RmsDEvm8DpskUpper { get; set; } = () => "RmsDEvm8DpskUpper";
+            public static global::System.Func<string> RmsDEvmDQpskUpper { get; set; } = () => "RmsDEvmDQpskUpper";
+            public static global::System.Func<string> RMSEVM { get; set; } = () => "RMSEVM";
+            public static global::System.Func<string> RmsFskError { get; set; } = () => "RmsFskError";
+            public static global::System.Func<string> RMSMagError { get; set; } = () => "RMSMagError";
+            public static global::System.Func<string> RmsMagError1 { get; set; } = () => "RmsMagError1";
+            public static global::System.Func<string> RMSOffsetEVM { get; set; } = () => "RMSOffsetEVM";
+            public static global::System.Func<string> RMSOnly { get; set; } = () => "RMSOnly";
+            public static global::System.Func<string> RMSPhaseError { get; set; } = () => "RMSPhaseError";
+            public static global::System.Func<string> RmsPhaseError1 { get; set; } = () => "RmsPhaseError1";
+            public static global::Keysight.XFramework.Common.ResourceString RmsPhaseErrorGmsk { get; set; } = "RmsPhaseErrorGmsk";
+            public static global::System.Func<string> RMSPhaseErrorTwoLines { get; set; } = () => "RMSPhaseErrorTwoLines";
+            public static string RMSRatio() => "RMSRatio";
+            public static string RmsUpperCase() => "RmsUpperCase";
+            public static global::System.Func<string> RNTI { get; set; } = () => "RNTI";
+            public static global::System.Func<string> RNTIDCISettings { get; set; } = () => "RNTIDCISettings";
+            public static global::System.Func<string> RootRaisedCosine { get; set; } = () => "RootRaisedCosine";
+            public static global::System.Func<string> RootShortNyquist { get; set; } = () => "RootShortNyquist";
+            public static global::Keysight.XFramework.Common.ResourceString RootString { get; set; } = "RootString";
+            public static global::System.Func<string> RoundPowerToStd { get; set; } = () => "RoundPowerToStd";
+            public static global::Keysight.XFramework.Common.ResourceString RrcFilter { get; set; } = "RrcFilter";
+            public static global::System.Func<string> RrcFilterAlpha { get; set; } = () => "RrcFilterAlpha";
+            public static global::System.Func<string> RrcFilterBw { get; set; } = () => "RrcFilterBw";
+            public static global::System.Func<string> RrcWeightedTitle { get; set; } = () => "RrcWeightedTitle";
+            public static global::System.Func<string> RrcWeightingOffsets { get; set; } = () => "RrcWeightingOffsets";
+            public static string RSInclude() => "RSInclude";
+            public static global::System.Func<string> RsPrs { get; set; } = () => "RsPrs";
+            public static global::Keysight.XFramework.Common.ResourceString RST { get; set; } = "RST";
+            public static global::System.Func<string> RSwitching { get; set; } = () => "RSwitching";
+            public static global::System.Func<string> Ru { get; set; } = () => "Ru";
+            public static global::System.Func<string> RuAllocation { get; set; } = () => "RuAllocation";
+            public static global::System.Func<string> RuAllocationDiagram { get; set; } = () => "RuAllocationDiagram";
+            public static global::System.Func<string> RuArrangementIndex { get; set; } = () => "RuArrangementIndex";
+            public static global::System.Func<string> RunningAnalysis { get; set; } = () => "RunningAnalysis";
+            public static global::System.Func<string> RunTimeScaling { get; set; } = () => "RunTimeScaling";
+            public static global::System.Func<string> RuTones { get; set; } = () => "RuTones";
+            public static global::System.Func<string> RuTonesSuffix { get; set; } = () => "RuTonesSuffix";
+            public static global::System.Func<string> S15K { get; set; } = () => "S15K";
+            public static global::System.Func<string> S3K75 { get; set; } = () => "S3K75";
+            public static global::System.Func<string> SameAsIGain { get; set; } = () => "SameAsIGain";
+            public static global::System.Func<string> Sample { get; set; } = () => "Sample";
+            public static global::System.Func<string> SampleRate { get; set; } = () => "SampleRate";
+            public static global::Keysight.XFramework.Common.ResourceString SampleRatio { get; set; } = "SampleRatio";
+            public static global::Keysight.XFramework.Common.ResourceString SaveAs { get; set; } = "SaveAs";
+            public static global::System.Func<string> SaveAs_Slider { get; set; } = () => "SaveAs_Slider";
+            public static global::System.Func<string> SaveFromTrace { get; set; } = () => "SaveFromTrace";
+            public static global::System.Func<string> SaveLayoutAsNewView { get; set; } = () => "SaveLayoutAsNewView";
+            public static global::System.Func<string> ScalarLimits { get; set; } = () => "ScalarLimits";
+            public static global::System.Func<string> Scale { get; set; } = () => "Scale";
+            public static global::System.Func<string> ScalePerDiv { get; set; } = () => "ScalePerDiv";
+            public static global::System.Func<string> ScaleType { get; set; } = () => "ScaleType";
+            public static global::System.Func<string> ScaleXAxis { get; set; } = () => "ScaleXAxis";
+            public static global::System.Func<string> Scan { get; set; } = () => "Scan";
+            public static global::Keysight.XFramework.Common.ResourceString ScanAddGpibPowerMeter { get; set; } = "ScanAddGpibPowerMeter";
+            public static global::System.Func<string> ScanCaps { get; set; } = () => "ScanCaps";
+            public static global::System.Func<string> ScanPauseResume { get; set; } = () => "ScanPauseResume";
+            public static global::System.Func<string> ScanPoints { get; set; } = () => "ScanPoints";
+            public static global::System.Func<string> ScanPointsScan { get; set; } = () => "ScanPointsScan";
+            public static global::Keysight.XFramework.Common.ResourceString ScanSequence { get; set; } = "ScanSequence";
+            public static global::System.Func<string> ScanTable { get; set; } = () => "ScanTable";
+            public static global::System.Func<string> ScanTime { get; set; } = () => "ScanTime";
+            public static global::System.Func<string> ScanTimeScan { get; set; } = () => "ScanTimeScan";
+            public static global::System.Func<string> ScanType { get; set; } = () => "ScanType";
+            public static global::Keysight.XFramework.Common.ResourceString ScatterPlotWithFullRangeAnalysis { get; set; } = "ScatterPlotWithFullRangeAnalysis";
+            public static global::System.Func<string> Sch { get; set; } = () => "Sch";
+            public static string SchedulingCellID() => "SchedulingCellID";
+            public static global::Keysight.XFramework.Common.ResourceString SchSuppress { get; set; } = "SchSuppress";
+            public static global::System.Func<string> ScoreRho { get; set; } = () => "ScoreRho";
+            public static global::Keysight.XFramework.Common.ResourceString Scoring { get; set; } = "Scoring";
+            public static global::System.Func<string> ScoringMetricsAndStandardIncErrorLabel { get; set; } = () => "ScoringMetricsAndStandardIncErrorLabel";
+            public static global::System.Func<string> ScoringMetricsSetup { get; set; } = () => "ScoringMetricsSetup";
+            public static global::System.Func<string> SCPI { get; set; } = () => "SCPI";
+            public static global::System.Func<string> ScrambleCode { get; set; } = () => "ScrambleCode";
+            public static global::System.Func<string> ScrambleCodeOffset { get; set; } = () => "ScrambleCodeOffset";
+            public static global::System.Func<string> ScrambleCodeType { get; set; } = () => "ScrambleCodeType";
+            public static global::Keysight.XFramework.Common.ResourceString Screen { get; set; } = "Screen";
+            public static global::System.Func<string> ScreenAnnotation { get; set; } = () => "ScreenAnnotation";
+            public static global::System.Func<string> SearchCaps { get; set; } = () => "SearchCaps";
+            public static global::System.Func<string> SearchLength { get; set; } = () => "SearchLength";
+            public static global::Keysight.XFramework.Common.ResourceString SecondComponentCarrier { get; set; } = "SecondComponentCarrier";
+            public static global::System.Func<string> SecondIF { get; set; } = () => "SecondIF";
+            public static global::System.Func<string> SecondLOGainDac { get; set; } = () => "SecondLOGainDac";
+            public static global::System.Func<string> Seconds { get; set; } = () => "Seconds";
+            public static global::System.Func<string> Segment1 { get; set; } = () => "Segment1";
+            public static global::System.Func<string> Segment2 { get; set; } = () => "Segment2";
+            public static global::System.Func<string> SegmentNumber { get; set; } = () => "SegmentNumber";
+            public static global::System.Func<string> SelectAllDutProfile { get; set; } = () => "SelectAllDutProfile";
+            public static global::Keysight.XFramework.Common.ResourceString SelectAllPulses { get; set; } = "SelectAllPulses";
+            public static global::Keysight.XFramework.Common.ResourceString SelectClosestSignalInBracket { get; set; } = "SelectClosestSignalInBracket";
+            public static global::System.Func<string> SelectCorrection1 { get; set; } = () => "SelectCorrection1";
+            public static global::System.Func<string> SelectDisplayLine { get; set; } = () => "SelectDisplayLine";
+            public static global::System.Func<string> SelectedComponentCarrier { get; set; } = () => "SelectedComponentCarrier";
+            public static global::System.Func<string> SelectedDisturbance { get; set; } = () => "SelectedDisturbance";
+            public static global::System.Func<string> SelectedFreqListTitle { get; set; } = () => "SelectedFreqListTitle";
+            public static global::System.Func<string> SelectedPulses { get; set; } = () => "SelectedPulses";
+            public static global::System.Func<string> SelectedRow { get; set; } = () => "SelectedRow";
+            public static global::System.Func<string> SelectEmitter { get; set; } = () => "SelectEmitter";
+            public static global::System.Func<string> SelectFile { get; set; } = () => "SelectFile";
+            public static global::System.Func<string> SelectFreqLine { get; set; } = () => "SelectFreqLine";
+            public static global::Keysight.XFramework.Common.ResourceString SelectGateSource { get; set; } = "SelectGateSource";
+            public static global::Keysight.XFramework.Common.ResourceString SelectHighlightedPwrMtr2Lines { get; set; } = "SelectHighlightedPwrMtr2Lines";
+            public static string SelectInput() => "SelectInput";
+            public static global::System.Func<string> SelectLimit { get; set; } = () => "SelectLimit";
+            public static global::System.Func<string> SelectLoss { get; set; } = () => "SelectLoss";
+            public static global::System.Func<string> SelectMarkBit1 { get; set; } = () => "SelectMarkBit1";
+            public static global::System.Func<string> SelectMarkBit2 { get; set; } = () => "SelectMarkBit2";
+            public static global::Keysight.XFramework.Common.ResourceString SelectMarkerTitle { get; set; } = "SelectMarkerTitle";
             public static global::System.Action SelectMeter { get; set; }
-            public static global::System.Func<string> SelectPeriodicTriggerSyncSrc { get; set; }
-            public static global::System.Func<string> SelectPoints { get; set; }
-            public static global::System.Func<string> SelectPxiTriggerLineTitle { get; set; }
-            public static global::System.Func<string> SelectRange { get; set; }
-            public static dynamic SelectSignal { get; set; }
-            public static global::System.Func<string> SelectSource { get; set; }
-            public static global::System.Func<string> SelectTimeLine { get; set; }
-            public static dynamic SelectTrace { get; set; }
-            public static dynamic SelectTraceTitle { get; set; }
-            public static global::System.Func<string> SelectTriggerSource { get; set; }
-            public static global::System.Func<string> SEM { get; set; }
-            public static global::System.Func<string> SemConfigTable { get; set; }
-            public static dynamic SemInnerOffsetBandwidth { get; set; }
-            public static dynamic SemInnerOffsetSweep { get; set; }
-            public static global::System.Func<string> SemIntegrationBW { get; set; }
-            public static dynamic SemOffsetSweep { get; set; }
-            public static global::System.Func<string> Sense { get; set; }
-            public static global::System.Func<string> Seq { get; set; }
-            public static global::System.Func<string> Seq2 { get; set; }
-            public static global::System.Func<string> SeqHop { get; set; }
-            public static dynamic SequenceOffset { get; set; }
-            public static global::System.Func<string> SerialNumber { get; set; }
-            public static global::System.Func<string> SerialNumberLabel { get; set; }
-            public static global::System.Func<string> ServingCellIndex { get; set; }
-            public static global::System.Func<string> SetRef { get; set; }
-            public static global::System.Func<string> SetReference { get; set; }
-            public static global::System.Func<string> SetSourceReferenceFrequency { get; set; }
-            public static global::System.Func<string> SetSourceReferencePower { get; set; }
-            public static dynamic Setting { get; set; }
-            public static dynamic Settings { get; set; }
-            public static dynamic SettingsTitle { get; set; }
-            public static global::System.Func<string> SettlingTime { get; set; }
-            public static global::System.Func<string> SetupTable { get; set; }
-            public static dynamic Seven { get; set; }
-            public static dynamic Seventeen { get; set; }
-            public static global::System.Func<string> ShortNyquist { get; set; }
-            public static global::System.Func<string> ShowAdapter { get; set; }
-            public static global::System.Func<string> ShowAllItems { get; set; }
-            public static global::System.Func<string> ShowMapping { get; set; }
-            public static global::System.Func<string> ShowReference { get; set; }
-            public static global::System.Func<string> ShowSource { get; set; }
-            public static global::System.Func<string> Sideband { get; set; }
-            public static dynamic SidelobeKeepOutMode { get; set; }
-            public static dynamic SidelobeKeepOutTime { get; set; }
-            public static dynamic SidelobeSearchRangeRatio { get; set; }
-            public static dynamic Sig { get; set; }
-            public static global::System.Func<string> SigHi { get; set; }
-            public static global::System.Func<string> SigLow { get; set; }
-            public static dynamic SignalID { get; set; }
-            public static dynamic SignalIDMode { get; set; }
-            public static global::System.Func<string> SignalingNotchFilter { get; set; }
-            public static dynamic SignalList { get; set; }
-            public static global::System.Func<string> SignalModulationIsPeriodic { get; set; }
-            public static dynamic SignalPath { get; set; }
-            public static global::System.Func<string> SignalToNoiseAndDistortionAbbr { get; set; }
-            public static dynamic SignalTrack { get; set; }
-            public static dynamic SignalTracking { get; set; }
-            public static global::System.Func<string> SignalZoom { get; set; }
-            public static dynamic SigTracking { get; set; }
-            public static global::System.Func<string> SinadAndDistTHD { get; set; }
-            public static global::System.Func<string> SinadBandwidth { get; set; }
-            public static global::System.Func<string> Single { get; set; }
-            public static global::System.Func<string> SingleAttenuation { get; set; }
-            public static global::System.Func<string> SingleAttenuationStep { get; set; }
-            public static global::System.Func<string> SingleOffset { get; set; }
-            public static dynamic SingleOffsetFreq { get; set; }
-            public static dynamic SingleOffsetGraph { get; set; }
-            public static dynamic SingleOffsetMetrics { get; set; }
-            public static dynamic SingleRatTestConfig { get; set; }
-            public static global::System.Func<string> SingleSubCarrier { get; set; }
-            public static global::System.Func<string> SingleTrigger { get; set; }
-            public static dynamic Six { get; set; }
-            public static dynamic Sixteen { get; set; }
-            public static dynamic SixteenFrames { get; set; }
-            public static dynamic SixteenFramesShort { get; set; }
-            public static global::System.Func<string> SixTonesCShift { get; set; }
-            public static global::System.Func<string> Size { get; set; }
-            public static global::System.Func<string> SlotFormat { get; set; }
-            public static dynamic SlotOffset { get; set; }
-            public static dynamic SlotPhaseMetrics { get; set; }
-            public static global::System.Func<string> SlotPosition { get; set; }
-            public static dynamic SlotPowerMetrics { get; set; }
-            public static global::System.Func<string> SlotSharp { get; set; }
-            public static global::System.Func<string> SlotTitle { get; set; }
-            public static dynamic SlotView { get; set; }
-            public static global::System.Func<dynamic> SlowerFollowsSignals1 { get; set; }
-            public static global::System.Func<string> SmallSizedMetrics { get; set; }
-            public static global::System.Func<string> Smoothing { get; set; }
-            public static global::System.Func<string> SnapshotAlignments { get; set; }
-            public static dynamic SnapToMeters { get; set; }
-            public static global::System.Func<string> SnrMer { get; set; }
-            public static global::System.Func<string> SnsTCold { get; set; }
-            public static global::System.Func<string> SortBy { get; set; }
-            public static global::System.Func<string> SortOrder { get; set; }
-            public static global::System.Func<string> Source { get; set; }
-            public static global::System.Func<string> SourceAMModulationRate { get; set; }
-            public static global::System.Func<string> SourceAmplitude { get; set; }
-            public static global::System.Func<string> SourceAmplitudeOffset { get; set; }
-            public static global::System.Func<string> SourceAmplitudeSetup { get; set; }
-            public static global::System.Func<string> SourceArbAddWaveform { get; set; }
-            public static global::System.Func<string> SourceArbALCRouting { get; set; }
-            public static global::System.Func<string> SourceArbBasicControl { get; set; }
-            public static global::System.Func<string> SourceArbClearWaveformFromSlot { get; set; }
-            public static global::System.Func<string> SourceArbContinuousTrigger { get; set; }
-            public static global::System.Func<string> SourceArbDeleteAllFromArbMemory { get; set; }
-            public static global::System.Func<string> SourceArbDeleteFromArbMemory { get; set; }
-            public static global::System.Func<string> SourceArbInsertWaveform { get; set; }
-            public static global::System.Func<string> SourceArbIQAdjustments { get; set; }
-            public static global::System.Func<string> SourceArbIQDelay { get; set; }
-            public static global::System.Func<string> SourceArbIQGain { get; set; }
-            public static global::System.Func<string> SourceArbLockWaveformInSlot { get; set; }
-            public static global::System.Func<string> SourceArbMarkerPolarity { get; set; }
-            public static global::System.Func<string> SourceArbPulseRFBlank { get; set; }
-            public static global::System.Func<string> SourceArbReplaceSelectedWaveform { get; set; }
-            public static global::System.Func<string> SourceArbRMS { get; set; }
-            public static global::System.Func<string> SourceArbSegAdvTrig { get; set; }
-            public static global::System.Func<string> SourceArbSelectWaveform { get; set; }
-            public static global::System.Func<string> SourceArbSetup { get; set; }
-            public static global::System.Func<string> SourceArbState { get; set; }
-            public static global::System.Func<string> SourceBuildNewSequence { get; set; }
-            public static global::System.Func<string> SourceCurrentWaveform { get; set; }
-            public static global::System.Func<string> SourceDeleteSegment { get; set; }
-            public static global::System.Func<string> SourceEditSelectedSequence { get; set; }
-            public static global::System.Func<string> SourceFMDeviation { get; set; }
-            public static global::System.Func<string> SourceFMModulationRate { get; set; }
-            public static global::System.Func<string> SourceFreqOffset { get; set; }
-            public static global::System.Func<string> SourceFrequencySetup { get; set; }
-            public static dynamic SourceMenuTab { get; set; }
-            public static global::System.Func<string> SourceMode { get; set; }
-            public static global::System.Func<string> SourceModulationPresetOff { get; set; }
-            public static global::System.Func<string> SourceModulationSetup { get; set; }
-            public static global::System.Func<string> SourcePMDeviation { get; set; }
-            public static global::System.Func<string> SourcePMModulationRate { get; set; }
-            public static global::System.Func<string> SourcePowerRef { get; set; }
-            public static global::System.Func<string> SourcePreset { get; set; }
-            public static global::System.Func<string> SourceRadioSetup { get; set; }
-            public static global::System.Func<string> SourceSetupTable { get; set; }
-            public static dynamic SourceStartAmplitude { get; set; }
-            public static dynamic SourceStartFrequency { get; set; }
-            public static dynamic SourceStateRestore { get; set; }
-            public static dynamic SourceStopAmplitude { get; set; }
-            public static dynamic SourceStopFrequency { get; set; }
-            public static dynamic SourceSweepReverse { get; set; }
-            public static global::System.Func<string> SourceSyncSeqFile { get; set; }
-            public static global::System.Func<string> Span { get; set; }
-            public static dynamic SpanAcqBW { get; set; }
-            public static global::System.Func<string> SpanPvT { get; set; }
-            public static global::System.Func<string> SpanRbwRatio1 { get; set; }
-            public static dynamic SpanZoomBraced { get; set; }
-            public static global::System.Func<string> SpecifyFile { get; set; }
-            public static dynamic Spectrum { get; set; }
-            public static dynamic SpectrumDetType { get; set; }
-            public static global::System.Func<string> SpectrumPkRef { get; set; }
-            public static global::System.Func<string> SpectrumPkReference { get; set; }
-            public static global::System.Func<string> SpectrumRBW { get; set; }
-            public static dynamic SpectrumWindow { get; set; }
-            public static global::System.Func<string> SpotENR { get; set; }
-            public static dynamic SpotEnrLabel { get; set; }
-            public static global::System.Func<string> SpotMode { get; set; }
-            public static dynamic SpotOffset { get; set; }
-            public static global::System.Func<string> SpotTHot { get; set; }
-            public static global::System.Func<string> SpreadCode { get; set; }
-            public static dynamic Spur { get; set; }
-            public static global::System.Func<string> SpurReportModeTitle { get; set; }
-            public static dynamic Spurs { get; set; }
-            public static global::System.Func<string> SrcTrigOutPolarity { get; set; }
-            public static global::System.Func<string> SRS { get; set; }
-            public static global::System.Func<string> SRSBandwidth { get; set; }
-            public static global::System.Func<string> SRSBWConfig { get; set; }
-            public static global::System.Func<string> SRSConfigIdx { get; set; }
-            public static global::System.Func<string> SRSHoppingBW { get; set; }
-            public static global::System.Func<string> SRSMaxUpPTS { get; set; }
-            public static global::System.Func<string> SRSNraS1 { get; set; }
-            public static global::System.Func<string> SRSNraS6 { get; set; }
-            public static global::System.Func<string> SSSInclude { get; set; }
-            public static dynamic Stack2 { get; set; }
-            public static dynamic Stack3 { get; set; }
-            public static dynamic Stack4 { get; set; }
-            public static dynamic Stack6 { get; set; }
-            public static global::System.Func<string> Standard { get; set; }
-            public static dynamic Start { get; set; }
-            public static global::System.Func<string> StartAnalysis { get; set; }
-            public static global::System.Func<string> StartCodeNumberOneLine { get; set; }
-            public static dynamic StartFreq { get; set; }
-            public static dynamic StartingPulse { get; set; }
-            public static global::System.Func<string> StartMarkerDPSK { get; set; }
-            public static global::System.Func<string> StartMarkerGFSK { get; set; }
-            public static global::System.Func<string> StartMarkerOutPower { get; set; }
-            public static dynamic StartMeasure { get; set; }
-            public static dynamic StartOffset { get; set; }
-            public static dynamic StartOffsetFromTopStart { get; set; }
-            public static global::System.Func<string> StartPulseNumber { get; set; }
-            public static global::System.Func<string> StartSequence { get; set; }
-            public static global::System.Func<string> State { get; set; }
-            public static dynamic StepControl { get; set; }
-            public static global::System.Func<string> StepSize { get; set; }
-            public static global::System.Func<string> StepSizeScan { get; set; }
-            public static global::System.Func<string> StereoAfSpectrumOneLine { get; set; }
-            public static global::System.Func<string> StereoMetrics { get; set; }
-            public static global::System.Func<string> StereoWaveform { get; set; }
-            public static dynamic Stop { get; set; }
-            public static global::System.Func<string> StopCodeNumberOneLine { get; set; }
-            public static dynamic StopFreq { get; set; }
-            public static global::System.Func<string> StopMarkerDPSK { get; set; }
-            public static global::System.Func<string> StopMarkerGFSK { get; set; }
-            public static global::System.Func<string> StopMarkerOutPower { get; set; }
-            public static dynamic StopOffset { get; set; }
-            public static global::System.Func<string> StopPulseNumber { get; set; }
-            public static global::System.Func<string> StopSequence { get; set; }
-            public static dynamic StoreEqChanFreqResp { get; set; }
-            public static global::System.Func<string> StoreReference { get; set; }
-            public static global::System.Func<string> StoreRefTrace { get; set; }
-            public static global::System.Func<string> StripChartMaxDuration { get; set; }
-            public static global::System.Func<string> SttdDiff { get; set; }
-            public static global::System.Func<string> SubBlock { get; set; }
-            public static global::System.Func<string> SubblockAttribute { get; set; }
-            public static dynamic SubcarrierIndex { get; set; }
-            public static global::System.Func<string> SubCarrierIndField { get; set; }
-            public static global::System.Func<string> SubcarrierIQEstimation { get; set; }
-            public static global::System.Func<string> SubCarrierOffset { get; set; }
-            public static global::System.Func<string> SubcarrierSpacing { get; set; }
-            public static global::System.Func<string> SubCarriersSelection { get; set; }
-            public static global::System.Func<string> Subframe { get; set; }
-            public static global::System.Func<string> SubframeConfig { get; set; }
-            public static global::System.Func<string> SubframePosition { get; set; }
-            public static dynamic SubPartSelection { get; set; }
-            public static dynamic Sweep { get; set; }
-            public static dynamic SweepConfig { get; set; }
-            public static dynamic SweepControl { get; set; }
-            public static global::System.Func<string> SweepMeasure { get; set; }
-            public static global::System.Func<string> SweepTime { get; set; }
-            public static global::System.Func<string> SweepTimeAnnotation { get; set; }
-            public static global::System.Func<string> SweepTimeRulesTitleUxa { get; set; }
-            public static global::System.Func<string> SweepType { get; set; }
-            public static global::System.Func<string> SweepTypeRulesTitleUxa { get; set; }
-            public static global::System.Func<string> SweepTypeTitle { get; set; }
-            public static global::System.Func<string> Swept { get; set; }
-            public static dynamic SweptGraph { get; set; }
-            public static dynamic SweptIfGain { get; set; }
-            public static global::System.Func<string> SweptSpan { get; set; }
-            public static dynamic SwitchingRefPower { get; set; }
-            public static global::System.Func<string> SwitchingRefPowerTypeTitle { get; set; }
-            public static global::System.Func<string> SymbolBased { get; set; }
-            public static global::System.Func<string> SymbolBoundary { get; set; }
-            public static global::System.Func<string> SymbolClockError { get; set; }
-            public static global::System.Func<string> SymbolClockError1 { get; set; }
-            public static global::System.Func<string> SymbolColorDependsOn { get; set; }
-            public static global::System.Func<string> SymbolDots { get; set; }
-            public static dynamic SymbolErrorMetrics { get; set; }
-            public static dynamic SymbolIndex { get; set; }
-            public static global::System.Func<string> SymbolInterval { get; set; }
-            public static dynamic SymbolPower { get; set; }
-            public static global::System.Func<string> SymbolRate { get; set; }
-            public static global::System.Func<string> SymbolShape { get; set; }
-            public static global::System.Func<string> SymbolShapeDependentOnModulation { get; set; }
-            public static global::System.Func<string> SymbolTableFormat { get; set; }
-            public static global::System.Func<string> SymbolTimeAdjustAuto { get; set; }
-            public static global::System.Func<string> SymbolTimingAdjustmentTitle { get; set; }
-            public static global::System.Func<string> SymTimeAdjMode { get; set; }
-            public static global::System.Func<string> SymTimeAdjust { get; set; }
-            public static global::System.Func<string> Sync { get; set; }
-            public static dynamic SyncFormat { get; set; }
-            public static global::System.Func<string> SyncHoldoff { get; set; }
-            public static global::System.Func<string> Synchronization { get; set; }
-            public static global::System.Func<string> SynchronizationMode { get; set; }
-            public static global::System.Func<string> SyncOffset { get; set; }
-            public static global::System.Func<string> SyncPattern { get; set; }
-            public static global::System.Func<string> SyncRefInterval { get; set; }
-            public static global::System.Func<string> SyncRefOffset { get; set; }
-            public static global::System.Func<string> SyncRegionSelection { get; set; }
-            public static dynamic SyncSearch { get; set; }
-            public static global::System.Func<string> SyncSearchInterval { get; set; }
-            public static global::System.Func<string> SyncSearchOffset { get; set; }
-            public static global::System.Func<string> SyncSetting { get; set; }
-            public static global::System.Func<string> SyncSigAntennaPort { get; set; }
-            public static global::System.Func<string> SyncSlot { get; set; }
-            public static global::System.Func<string> SyncSource { get; set; }
-            public static global::System.Func<string> SyncStartSlot { get; set; }
-            public static global::System.Func<dynamic> SyncTrainingNotAvailable { get; set; }
-            public static global::System.Func<string> SyncTrainingSequence { get; set; }
-            public static global::System.Func<string> SyncType { get; set; }
-            public static global::System.Func<string> SysDownconvLOSetupTitle { get; set; }
-            public static global::System.Func<string> System { get; set; }
-            public static global::System.Func<string> SystemBW { get; set; }
-            public static global::System.Func<string> SystemSampleFreq { get; set; }
-            public static dynamic T0Offset { get; set; }
-            public static dynamic Table { get; set; }
-            public static dynamic TableEnrLabel { get; set; }
-            public static global::System.Func<string> TablePosition { get; set; }
-            public static dynamic Tables { get; set; }
-            public static dynamic TableType { get; set; }
-            public static global::System.Func<string> TailbitsPower { get; set; }
-            public static global::System.Func<string> TargetEmitter { get; set; }
-            public static global::System.Func<string> TCold { get; set; }
-            public static global::System.Func<string> TColdMode { get; set; }
-            public static global::System.Func<string> TDDAckNackFBMode { get; set; }
-            public static global::System.Func<string> TddConfigRelativeToComponentCarrier { get; set; }
-            public static dynamic Tdscdma { get; set; }
-            public static global::System.Func<string> TEffective { get; set; }
-            public static global::System.Func<string> Temperature { get; set; }
-            public static global::System.Func<string> TemperatureGainAndTilt { get; set; }
-            public static dynamic Ten { get; set; }
-            public static global::System.Func<string> Terminal { get; set; }
-            public static dynamic TestCondition { get; set; }
-            public static global::System.Func<string> TestLimits { get; set; }
-            public static dynamic TestTrace { get; set; }
-            public static global::System.Func<string> TGBandLockWithNote { get; set; }
-            public static dynamic ThirdComponentCarrier { get; set; }
-            public static dynamic Thirteen { get; set; }
-            public static dynamic Three { get; set; }
-            public static dynamic ThreeFrames { get; set; }
-            public static dynamic ThreeSlots { get; set; }
-            public static global::System.Func<string> ThreeTonesCShift { get; set; }
-            public static dynamic Threshold { get; set; }
-            public static dynamic Threshold2 { get; set; }
-            public static global::System.Func<string> Thresholds { get; set; }
-            public static global::System.Func<string> Time { get; set; }
-            public static global::System.Func<string> TimeAvgNum { get; set; }
-            public static dynamic TimeDuration1 { get; set; }
-            public static dynamic TimeDuration2 { get; set; }
-            public static global::System.Func<string> TimeLine { get; set; }
-            public static global::System.Func<string> TimeOffset { get; set; }
-            public static global::System.Func<string> TimeOffsetChip { get; set; }
-            public static global::System.Func<string> TimeOffsetUnit { get; set; }
-            public static global::System.Func<string> Timeout { get; set; }
-            public static dynamic TimeQualCriteria { get; set; }
-            public static global::System.Func<string> TimeSidelobe { get; set; }
-            public static global::System.Func<string> TimeSlot { get; set; }
-            public static global::System.Func<string> TimeslotLength { get; set; }
-            public static dynamic TimeSlotMetrics { get; set; }
-            public static dynamic TimeStamp { get; set; }
-            public static global::System.Func<string> TimeStampBlank { get; set; }
-            public static global::System.Func<string> TimeUnit { get; set; }
-            public static dynamic TimeValuesAreRelativeTo { get; set; }
-            public static global::System.Func<string> TimingProfile { get; set; }
-            public static global::System.Func<string> TimingSkew { get; set; }
-            public static global::System.Func<string> TitleLabel { get; set; }
-            public static global::System.Func<string> TM1Include { get; set; }
-            public static global::System.Func<string> TM2Include { get; set; }
-            public static global::System.Func<string> TM3Include { get; set; }
-            public static global::System.Func<string> TM4Include { get; set; }
-            public static global::System.Func<string> TM5Include { get; set; }
-            public static global::System.Func<string> TM6Include { get; set; }
-            public static global::System.Func<string> TM7Include { get; set; }
-            public static global::System.Func<string> TM8Include { get; set; }
-            public static global::System.Func<string> TM9Include { get; set; }
-            public static dynamic Top { get; set; }
-            public static dynamic TopBaseCalcMethod { get; set; }
-            public static dynamic TopLevel { get; set; }
-            public static dynamic TopValue { get; set; }
-            public static global::System.Func<string> TotalBitNum { get; set; }
-            public static global::System.Func<string> TotalFormatPower { get; set; }
-            public static global::System.Func<string> TotalFreqLower { get; set; }
-            public static global::System.Func<string> TotalFreqUpper { get; set; }
-            public static global::System.Func<string> TotalHarmonicDistortionAbbr { get; set; }
-            public static global::System.Func<string> TotalMulticarriers { get; set; }
-            public static global::System.Func<string> TotalPacketNum { get; set; }
-            public static global::System.Func<string> TotalPowerRef { get; set; }
-            public static global::System.Func<string> TotalPowerReference { get; set; }
-            public static global::System.Func<string> ToTrace { get; set; }
-            public static dynamic TouchSetting { get; set; }
-            public static dynamic TpcRntiRange { get; set; }
-            public static global::System.Func<string> Trace { get; set; }
-            public static global::System.Func<dynamic> Trace1Trace3 { get; set; }
-            public static dynamic Trace3WithBrackets { get; set; }
-            public static global::System.Func<string> TraceAnnotation { get; set; }
-            public static dynamic TraceControl { get; set; }
-            public static global::System.Func<string> TraceData { get; set; }
-            public static dynamic TraceDisplay { get; set; }
-            public static global::System.Func<string> TraceFunction { get; set; }
-            public static global::System.Func<dynamic> TraceLimits { get; set; }
-            public static dynamic TraceMarkerTimeUI { get; set; }
-            public static dynamic TracePoints { get; set; }
-            public static dynamic TraceSelection { get; set; }
-            public static global::System.Func<string> TraceSettingsTable1 { get; set; }
-            public static global::System.Func<string> TraceSmoothing { get; set; }
-            public static dynamic TracesPerUpdate { get; set; }
-            public static global::System.Func<string> TraceToMemory { get; set; }
-            public static global::System.Func<string> TraceType { get; set; }
-            public static global::System.Func<string> TrackAmplitude { get; set; }
-            public static global::System.Func<string> TrackingPeak { get; set; }
-            public static global::System.Func<string> TrackingTitle { get; set; }
-            public static global::System.Func<string> TrackMode { get; set; }
-            public static global::System.Func<string> TrackPhase { get; set; }
-            public static global::System.Func<string> TrackRange { get; set; }
-            public static global::System.Func<string> TrackRng { get; set; }
-            public static global::System.Func<string> TrackTiming { get; set; }
-            public static global::System.Func<string> TransducerUnit { get; set; }
-            public static global::System.Func<string> TransientPeriod { get; set; }
-            public static global::System.Func<string> TransitionBandwidth { get; set; }
-            public static global::System.Func<string> TransmitterWindBeta { get; set; }
-            public static dynamic TrendlineLength { get; set; }
-            public static dynamic TrendLines { get; set; }
-            public static dynamic TriangularFM { get; set; }
-            public static dynamic TriangularFMAnalysisWidth { get; set; }
-            public static dynamic TriangularFMIsSymmetrical { get; set; }
-            public static global::System.Func<string> Trig1Out { get; set; }
-            public static global::System.Func<string> Trig1OutPolarity { get; set; }
-            public static global::System.Func<string> Trig2Out { get; set; }
-            public static global::System.Func<string> Trig2OutPolarity { get; set; }
-            public static global::System.Func<string> Trig3Out { get; set; }
-            public static global::System.Func<string> Trig3OutPolarity { get; set; }
-            public static global::System.Func<string> Trig4Out { get; set; }
-            public static global::System.Func<string> Trig4OutPolarity { get; set; }
-            public static global::System.Func<dynamic> Trigger { get; set; }
-            public static global::System.Func<string> TriggerBasedMcs { get; set; }
-            public static global::System.Func<string> TriggerBw { get; set; }
-            public static global::System.Func<string> TriggerCenterFreq { get; set; }
-            public static dynamic TriggerCriteriaTitle { get; set; }
-            public static dynamic TriggerDelay { get; set; }
-            public static global::System.Func<string> TriggerDelay1 { get; set; }
-            public static global::System.Func<dynamic> TriggerGateSources { get; set; }
-            public static global::System.Func<string> TriggerLevel { get; set; }
-            public static global::System.Func<string> TriggerLineState { get; set; }
-            public static dynamic TriggerMask { get; set; }
-            public static dynamic TriggerOutput { get; set; }
-            public static global::System.Func<string> TriggerSettingsDiagram { get; set; }
-            public static global::System.Func<string> TriggerSlope1 { get; set; }
-            public static global::System.Func<string> TriggerSource { get; set; }
-            public static global::System.Func<string> TriggerType { get; set; }
-            public static global::System.Func<string> TrigHoldoff { get; set; }
-            public static global::System.Func<string> True { get; set; }
-            public static dynamic Tsc { get; set; }
-            public static global::System.Func<string> TscWithStandard { get; set; }
-            public static global::System.Func<string> TuneListen { get; set; }
-            public static global::System.Func<string> TuningFrequency { get; set; }
-            public static global::System.Func<string> TVLine { get; set; }
-            public static dynamic Twelve { get; set; }
-            public static dynamic Two { get; set; }
-            public static dynamic TwoFrames { get; set; }
-            public static global::System.Func<string> TxAntenna { get; set; }
-            public static global::System.Func<string> TxBandCustomize { get; set; }
-            public static dynamic TxBandLowerEdge { get; set; }
-            public static dynamic TxBandUpperEdge { get; set; }
-            public static global::System.Func<string> TxComb { get; set; }
-            public static global::System.Func<string> TxFreqOffset { get; set; }
-            public static global::System.Func<string> TxPower { get; set; }
-            public static global::System.Func<string> Type { get; set; }
-            public static global::System.Func<string> TypeOfDisturbance { get; set; }
-            public static global::System.Func<string> UEOffPower { get; set; }
-            public static global::System.Func<string> UESpecificRS { get; set; }
-            public static global::System.Func<string> UlAutoPucchAutoDetect { get; set; }
-            public static global::System.Func<string> ULBWForDciDecoding { get; set; }
-            public static global::System.Func<dynamic> ULDLConfig { get; set; }
-            public static global::System.Func<string> ULEqTrainingMode { get; set; }
-            public static global::System.Func<string> ULHalfSubcarShift { get; set; }
-            public static global::System.Func<string> UlUserPucchDeltaShiftArray { get; set; }
-            public static global::System.Func<string> UlUserPucchN2Array { get; set; }
-            public static global::System.Func<string> UlUserPucchNCS1Array { get; set; }
-            public static global::System.Func<string> UlUserPucchNRB2Array { get; set; }
-            public static global::System.Func<string> UlUserPuschAutoSyncArray { get; set; }
-            public static global::System.Func<string> UlUserPuschFreqHopNsbArray { get; set; }
-            public static global::System.Func<string> UlUserPuschFreqHopOffsetArray { get; set; }
-            public static global::System.Func<string> UlUserPuschFreqHoppingArray { get; set; }
-            public static dynamic UlUserPuschFreqHoppingMode { get; set; }
-            public static global::System.Func<string> UlUserPuschSyncSlotArray { get; set; }
-            public static global::System.Func<string> Uncal_shortform { get; set; }
-            public static global::System.Func<string> UncalShort { get; set; }
-            public static global::System.Func<string> UncertaintyCalc { get; set; }
-            public static global::System.Func<string> UncertCalcDUT { get; set; }
-            public static global::System.Func<string> UncertCalcExtPreamNF { get; set; }
-            public static global::System.Func<string> UncertCalcExtPreamp { get; set; }
-            public static global::System.Func<string> UncertCalcExtPreampGain { get; set; }
-            public static global::System.Func<string> UncertCalcExtPreampMatch { get; set; }
-            public static global::System.Func<string> UncertCalcExtPreampNfe { get; set; }
-            public static global::System.Func<string> UncertCalcInst { get; set; }
-            public static global::System.Func<string> UncertCalcInstNfe { get; set; }
-            public static global::System.Func<string> UncertCalcInstNFOneLine { get; set; }
-            public static global::System.Func<string> UncertCalcNS { get; set; }
-            public static global::System.Func<string> UncertResults { get; set; }
-            public static global::System.Func<string> Uniform { get; set; }
-            public static global::System.Func<string> UnusedToneError { get; set; }
-            public static global::System.Func<string> UnwrapPhaseRef { get; set; }
-            public static global::System.Func<string> UpEndLevel { get; set; }
-            public static dynamic Upper { get; set; }
-            public static global::System.Func<string> UpperAdjacent { get; set; }
-            public static dynamic UpperLimitSection1 { get; set; }
-            public static dynamic UpperLimitSection2 { get; set; }
-            public static global::System.Func<string> Uppermost { get; set; }
-            public static dynamic UpperTone { get; set; }
-            public static global::System.Func<string> UpStartLevel { get; set; }
-            public static global::System.Func<string> USBMixerDetected { get; set; }
-            public static global::System.Func<string> USBMixerNotDetected { get; set; }
-            public static global::System.Func<string> UsbPA { get; set; }
-            public static global::System.Func<string> UsbPASN { get; set; }
-            public static dynamic UseClientCodeWords { get; set; }
-            public static global::System.Func<string> UseCSFromDCI { get; set; }
-            public static global::System.Func<string> UseLimitLine { get; set; }
-            public static global::System.Func<string> UseMeasTableDataforCal { get; set; }
-            public static global::System.Func<string> UsePerAntennaEpre { get; set; }
-            public static global::System.Func<string> UsePowerMeter { get; set; }
-            public static dynamic User { get; set; }
-            public static global::System.Func<string> UserCal { get; set; }
-            public static global::System.Func<string> UserChannel { get; set; }
-            public static dynamic UserChannelSummary { get; set; }
-            public static dynamic UserIFFreq { get; set; }
-            public static global::System.Func<string> UserIndex { get; set; }
-            public static dynamic UserSummary { get; set; }
-            public static global::System.Func<string> UserTCold { get; set; }
-            public static global::System.Func<string> UserTColdfromSns { get; set; }
-            public static dynamic UserView { get; set; }
-            public static dynamic UseSameDataAsFreqPhaseAnalysis { get; set; }
-            public static global::System.Func<string> Value { get; set; }
-            public static global::System.Func<string> Variable { get; set; }
-            public static global::System.Func<string> VBW { get; set; }
-            public static dynamic VbwRbwRatio { get; set; }
-            public static global::System.Func<string> VbwRbwRatio2 { get; set; }
-            public static global::System.Func<string> VectorHorizCenter { get; set; }
-            public static global::System.Func<string> VerifyConnection { get; set; }
-            public static global::System.Func<string> Video1 { get; set; }
-            public static global::System.Func<string> VideoBw { get; set; }
-            public static global::System.Func<string> View { get; set; }
-            public static global::System.Func<string> ViewBlankTitle { get; set; }
-            public static dynamic Voltage { get; set; }
-            public static global::System.Func<string> Watt { get; set; }
-            public static dynamic WcdmaWithDash { get; set; }
-            public static global::System.Func<string> Wide { get; set; }
-            public static global::System.Func<string> WidebandDigitalBus { get; set; }
-            public static dynamic WidebandNoise { get; set; }
-            public static global::System.Func<string> WideBandwidth { get; set; }
-            public static global::System.Func<string> Width { get; set; }
-            public static global::System.Func<string> Window { get; set; }
-            public static dynamic WindowLengthSingleLine { get; set; }
-            public static global::System.Func<string> Wireless { get; set; }
-            public static global::System.Func<string> WirelessNetworking { get; set; }
-            public static dynamic Wlan_802_11a { get; set; }
-            public static dynamic Wlan_802_11ac { get; set; }
-            public static dynamic Wlan_802_11ad { get; set; }
-            public static dynamic Wlan_802_11b { get; set; }
-            public static dynamic Wlan_802_11g { get; set; }
-            public static dynamic Wlan_802_11n { get; set; }
-            public static dynamic Wlan_HiperLan { get; set; }
-            public static dynamic Wlan80211abgjp { get; set; }
-            public static dynamic Wlan80211ac { get; set; }
-            public static dynamic Wlan80211af { get; set; }
-            public static dynamic Wlan80211agjp { get; set; }
-            public static dynamic Wlan80211ah { get; set; }
-            public static dynamic Wlan80211ax { get; set; }
-            public static dynamic Wlan80211axOfdmaSetup { get; set; }
-            public static dynamic Wlan80211bg { get; set; }
-            public static dynamic Wlan80211g { get; set; }
-            public static dynamic Wlan80211jp { get; set; }
-            public static dynamic Wlan80211n { get; set; }
-            public static dynamic Wlan80211p { get; set; }
-            public static global::System.Func<string> Worst { get; set; }
-            public static global::System.Func<string> XAxisCoupled { get; set; }
-            public static global::System.Func<string> XAxisRelativeToTrigger { get; set; }
-            public static global::System.Func<string> XAxisScale { get; set; }
-            public static dynamic xdB { get; set; }
-            public static global::System.Func<string> xdBBWBoundariesSingleRow { get; set; }
-            public static global::System.Func<string> XOffset { get; set; }
-            public static dynamic XScale { get; set; }
-            public static dynamic YAxisUnit { get; set; }
-            public static global::System.Func<string> YAxisUnitTitle { get; set; }
-            public static global::System.Func<string> Yes { get; set; }
-            public static global::System.Func<string> YFactor { get; set; }
-            public static global::System.Func<string> YOffset { get; set; }
-            public static global::System.Func<string> YScale { get; set; }
-            public static global::System.Func<string> YUnitReference { get; set; }
-            public static dynamic Zero { get; set; }
-            public static global::System.Func<string> ZeroAndCalibrate { get; set; }
-            public static dynamic ZeroDegreeRotation { get; set; }
-            public static global::System.Func<string> ZeroDelta { get; set; }
-            public static global::System.Func<string> ZeroPowerMeter { get; set; }
-            public static global::System.Func<string> ZeroSpan { get; set; }
-            public static global::System.Func<string> ZeroSpanDelayComp1 { get; set; }
-            public static global::System.Func<string> ZigBeeProfile1 { get; set; }
-            public static global::System.Func<string> ZigBeeProfile2 { get; set; }
-            public static global::System.Func<string> ZigBeeProfile3 { get; set; }
-            public static global::System.Func<string> ZoneCenter { get; set; }
-            public static global::System.Func<string> ZoneSpan { get; set; }
-            public static global::System.Func<string> ZoomCenter { get; set; }
-            public static global::System.Func<string> ZoomOut { get; set; }
-            public static global::System.Func<string> ZoomPoints { get; set; }
-            public static global::System.Func<string> ZoomSpan { get; set; }
-            public static global::System.Func<string> ZoomSweepTime { get; set; }
-            public static global::System.Func<string> ZWaveProfile1 { get; set; }
-            public static global::System.Func<string> ZWaveProfile2 { get; set; }
-            public static global::System.Func<string> ZWaveProfile3 { get; set; }
+            public static global::System.Func<string> SelectPeriodicTriggerSyncSrc { get; set; } = () => "SelectPeriodicTriggerSyncSrc";
+            public static global::System.Func<string> SelectPoints { get; set; } = () => "SelectPoints";
+            public static global::System.Func<string> SelectPxiTriggerLineTitle { get; set; } = () => "SelectPxiTriggerLineTitle";
+            public static global::System.Func<string> SelectRange { get; set; } = () => "SelectRange";
+            public static string SelectSignal() => "SelectSignal";
+            public static global::System.Func<string> SelectSource { get; set; } = () => "SelectSource";
+            public static global::System.Func<string> SelectTimeLine { get; set; } = () => "SelectTimeLine";
+            public static string SelectTrace() => "SelectTrace";
+            public static global::Keysight.XFramework.Common.ResourceString SelectTraceTitle { get; set; } = "SelectTraceTitle";
+            public static global::System.Func<string> SelectTriggerSource { get; set; } = () => "SelectTriggerSource";
+            public static global::System.Func<string> SEM { get; set; } = () => "SEM";
+            public static global::System.Func<string> SemConfigTable { get; set; } = () => "SemConfigTable";
+            public static global::Keysight.XFramework.Common.ResourceString SemInnerOffsetBandwidth { get; set; } = "SemInnerOffsetBandwidth";
+            public static global::Keysight.XFramework.Common.ResourceString SemInnerOffsetSweep { get; set; } = "SemInnerOffsetSweep";
+            public static global::System.Func<string> SemIntegrationBW { get; set; } = () => "SemIntegrationBW";
+            public static global::Keysight.XFramework.Common.ResourceString SemOffsetSweep { get; set; } = "SemOffsetSweep";
+            public static global::System.Func<string> Sense { get; set; } = () => "Sense";
+            public static global::System.Func<string> Seq { get; set; } = () => "Seq";
+            public static global::System.Func<string> Seq2 { get; set; } = () => "Seq2";
+            public static global::System.Func<string> SeqHop { get; set; } = () => "SeqHop";
+            public static global::Keysight.XFramework.Common.ResourceString SequenceOffset { get; set; } = "SequenceOffset";
+            public static global::System.Func<string> SerialNumber { get; set; } = () => "SerialNumber";
+            public static global::System.Func<string> SerialNumberLabel { get; set; } = () => "SerialNumberLabel";
+            public static global::System.Func<string> ServingCellIndex { get; set; } = () => "ServingCellIndex";
+            public static global::System.Func<string> SetRef { get; set; } = () => "SetRef";
+            public static global::System.Func<string> SetReference { get; set; } = () => "SetReference";
+            public static global::System.Func<string> SetSourceReferenceFrequency { get; set; } = () => "SetSourceReferenceFrequency";
+            public static global::System.Func<string> SetSourceReferencePower { get; set; } = () => "SetSourceReferencePower";
+            public static global::Keysight.XFramework.Common.ResourceString Setting { get; set; } = "Setting";
+            public static global::Keysight.XFramework.Common.ResourceString Settings { get; set; } = "Settings";
+            public static string SettingsTitle() => "SettingsTitle";
+            public static global::System.Func<string> SettlingTime { get; set; } = () => "SettlingTime";
+            public static global::System.Func<string> SetupTable { get; set; } = () => "SetupTable";
+            public static global::Keysight.XFramework.Common.ResourceString Seven { get; set; } = "Seven";
+            public static global::Keysight.XFramework.Common.ResourceString Seventeen { get; set; } = "Seventeen";
+            public static global::System.Func<string> ShortNyquist { get; set; } = () => "ShortNyquist";
+            public static global::System.Func<string> ShowAdapter { get; set; } = () => "ShowAdapter";
+            public static global::System.Func<string> ShowAllItems { get; set; } = () => "ShowAllItems";
+            public static global::System.Func<string> ShowMapping { get; set; } = () => "ShowMapping";
+            public static global::System.Func<string> ShowReference { get; set; } = () => "ShowReference";
+            public static global::System.Func<string> ShowSource { get; set; } = () => "ShowSource";
+            public static global::System.Func<string> Sideband { get; set; } = () => "Sideband";
+            public static global::Keysight.XFramework.Common.ResourceString SidelobeKeepOutMode { get; set; } = "SidelobeKeepOutMode";
+            public static global::Keysight.XFramework.Common.ResourceString SidelobeKeepOutTime { get; set; } = "SidelobeKeepOutTime";
+            public static global::Keysight.XFramework.Common.ResourceString SidelobeSearchRangeRatio { get; set; } = "SidelobeSearchRangeRatio";
+            public static string Sig() => "Sig";
+            public static global::System.Func<string> SigHi { get; set; } = () => "SigHi";
+            public static global::System.Func<string> SigLow { get; set; } = () => "SigLow";
+            public static string SignalID() => "SignalID";
+            public static global::Keysight.XFramework.Common.ResourceString SignalIDMode { get; set; } = "SignalIDMode";
+            public static global::System.Func<string> SignalingNotchFilter { get; set; } = () => "SignalingNotchFilter";
+            public static global::Keysight.XFramework.Common.ResourceString SignalList { get; set; } = "SignalList";
+            public static global::System.Func<string> SignalModulationIsPeriodic { get; set; } = () => "SignalModulationIsPeriodic";
+            public static global::Keysight.XFramework.Common.ResourceString SignalPath { get; set; } = "SignalPath";
+            public static global::System.Func<string> SignalToNoiseAndDistortionAbbr { get; set; } = () => "SignalToNoiseAndDistortionAbbr";
+            public static string SignalTrack() => "SignalTrack";
+            public static string SignalTracking() => "SignalTracking";
+            public static global::System.Func<string> SignalZoom { get; set; } = () => "SignalZoom";
+            public static string SigTracking() => "SigTracking";
+            public static global::System.Func<string> SinadAndDistTHD { get; set; } = () => "SinadAndDistTHD";
+            public static global::System.Func<string> SinadBandwidth { get; set; } = () => "SinadBandwidth";
+            public static global::System.Func<string> Single { get; set; } = () => "Single";
+            public static global::System.Func<string> SingleAttenuation { get; set; } = () => "SingleAttenuation";
+            public static global::System.Func<string> SingleAttenuationStep { get; set; } = () => "SingleAttenuationStep";
+            public static global::System.Func<string> SingleOffset { get; set; } = () => "SingleOffset";
+            public static global::Keysight.XFramework.Common.ResourceString SingleOffsetFreq { get; set; } = "SingleOffsetFreq";
+            public static global::Keysight.XFramework.Common.ResourceString SingleOffsetGraph { get; set; } = "SingleOffsetGraph";
+            public static global::Keysight.XFramework.Common.ResourceString SingleOffsetMetrics { get; set; } = "SingleOffsetMetrics";
+            public static global::Keysight.XFramework.Common.ResourceString SingleRatTestConfig { get; set; } = "SingleRatTestConfig";
+            public static global::System.Func<string> SingleSubCarrier { get; set; } = () => "SingleSubCarrier";
+            public static global::System.Func<string> SingleTrigger { get; set; } = () => "SingleTrigger";
+            public static global::Keysight.XFramework.Common.ResourceString Six { get; set; } = "Six";
+            public static global::Keysight.XFramework.Common.ResourceString Sixteen { get; set; } = "Sixteen";
+            public static global::Keysight.XFramework.Common.ResourceString SixteenFrames { get; set; } = "SixteenFrames";
+            public static global::Keysight.XFramework.Common.ResourceString SixteenFramesShort { get; set; } = "SixteenFramesShort";
+            public static global::System.Func<string> SixTonesCShift { get; set; } = () => "SixTonesCShift";
+            public static global::System.Func<string> Size { get; set; } = () => "Size";
+            public static global::System.Func<string> SlotFormat { get; set; } = () => "SlotFormat";
+            public static global::Keysight.XFramework.Common.ResourceString SlotOffset { get; set; } = "SlotOffset";
+            public static string SlotPhaseMetrics() => "SlotPhaseMetrics";
+            public static global::System.Func<string> SlotPosition { get; set; } = () => "SlotPosition";
+            public static string SlotPowerMetrics() => "SlotPowerMetrics";
+            public static global::System.Func<string> SlotSharp { get; set; } = () => "SlotSharp";
+            public static global::System.Func<string> SlotTitle { get; set; } = () => "SlotTitle";
+            public static string SlotView() => "SlotView";
+            public static global::System.Func<string> SlowerFollowsSignals1 { get; set; } = () => "SlowerFollowsSignals1";
+            public static global::System.Func<string> SmallSizedMetrics { get; set; } = () => "SmallSizedMetrics";
+            public static global::System.Func<string> Smoothing { get; set; } = () => "Smoothing";
+            public static global::System.Func<string> SnapshotAlignments { get; set; } = () => "SnapshotAlignments";
+            public static global::Keysight.XFramework.Common.ResourceString SnapToMeters { get; set; } = "SnapToMeters";
+            public static global::System.Func<string> SnrMer { get; set; } = () => "SnrMer";
+            public static global::System.Func<string> SnsTCold { get; set; } = () => "SnsTCold";
+            public static global::System.Func<string> SortBy { get; set; } = () => "SortBy";
+            public static global::System.Func<string> SortOrder { get; set; } = () => "SortOrder";
+            public static global::System.Func<string> Source { get; set; } = () => "Source";
+            public static global::System.Func<string> SourceAMModulationRate { get; set; } = () => "SourceAMModulationRate";
+            public static global::System.Func<string> SourceAmplitude { get; set; } = () => "SourceAmplitude";
+            public static global::System.Func<string> SourceAmplitudeOffset { get; set; } = () => "SourceAmplitudeOffset";
+            public static global::System.Func<string> SourceAmplitudeSetup { get; set; } = () => "SourceAmplitudeSetup";
+            public static global::System.Func<string> SourceArbAddWaveform { get; set; } = () => "SourceArbAddWaveform";
+            public static global::System.Func<string> SourceArbALCRouting { get; set; } = () => "SourceArbALCRouting";
+            public static global::System.Func<string> SourceArbBasicControl { get; set; } = () => "SourceArbBasicControl";
+            public static global::System.Func<string> SourceArbClearWaveformFromSlot { get; set; } = () => "SourceArbClearWaveformFromSlot";
+            public static global::System.Func<string> SourceArbContinuousTrigger { get; set; } = () => "SourceArbContinuousTrigger";
+            public static global::System.Func<string> SourceArbDeleteAllFromArbMemory { get; set; } = () => "SourceArbDeleteAllFromArbMemory";
+            public static global::System.Func<string> SourceArbDeleteFromArbMemory { get; set; } = () => "SourceArbDeleteFromArbMemory";
+            public static global::System.Func<string> SourceArbInsertWaveform { get; set; } = () => "SourceArbInsertWaveform";
+            public static global::System.Func<string> SourceArbIQAdjustments { get; set; } = () => "SourceArbIQAdjustments";
+            public static global::System.Func<string> SourceArbIQDelay { get; set; } = () => "SourceArbIQDelay";
+            public static global::System.Func<string> SourceArbIQGain { get; set; } = () => "SourceArbIQGain";
+            public static global::System.Func<string> SourceArbLockWaveformInSlot { get; set; } = () => "SourceArbLockWaveformInSlot";
+            public static global::System.Func<string> SourceArbMarkerPolarity { get; set; } = () => "SourceArbMarkerPolarity";
+            public static global::System.Func<string> SourceArbPulseRFBlank { get; set; } = () => "SourceArbPulseRFBlank";
+            public static global::System.Func<string> SourceArbReplaceSelectedWaveform { get; set; } = () => "SourceArbReplaceSelectedWaveform";
+            public static global::System.Func<string> SourceArbRMS { get; set; } = () => "SourceArbRMS";
+            public static global::System.Func<string> SourceArbSegAdvTrig { get; set; } = () => "SourceArbSegAdvTrig";
+            public static global::System.Func<string> SourceArbSelectWaveform { get; set; } = () => "SourceArbSelectWaveform";
+            public static global::System.Func<string> SourceArbSetup { get; set; } = () => "SourceArbSetup";
+            public static global::System.Func<string> SourceArbState { get; set; } = () => "SourceArbState";
+            public static global::System.Func<string> SourceBuildNewSequence { get; set; } = () => "SourceBuildNewSequence";
+            public static global::System.Func<string> SourceCurrentWaveform { get; set; } = () => "SourceCurrentWaveform";
+            public static global::System.Func<string> SourceDeleteSegment { get; set; } = () => "SourceDeleteSegment";
+            public static global::System.Func<string> SourceEditSelectedSequence { get; set; } = () => "SourceEditSelectedSequence";
+            public static global::System.Func<string> SourceFMDeviation { get; set; } = () => "SourceFMDeviation";
+            public static global::System.Func<string> SourceFMModulationRate { get; set; } = () => "SourceFMModulationRate";
+            public static global::System.Func<string> SourceFreqOffset { get; set; } = () => "SourceFreqOffset";
+            public static global::System.Func<string> SourceFrequencySetup { get; set; } = () => "SourceFrequencySetup";
+            public static global::Keysight.XFramework.Common.ResourceString SourceMenuTab { get; set; } = "SourceMenuTab";
+            public static global::System.Func<string> SourceMode { get; set; } = () => "SourceMode";
+            public static global::System.Func<string> SourceModulationPresetOff { get; set; } = () => "SourceModulationPresetOff";
+            public static global::System.Func<string> SourceModulationSetup { get; set; } = () => "SourceModulationSetup";
+            public static global::System.Func<string> SourcePMDeviation { get; set; } = () => "SourcePMDeviation";
+            public static global::System.Func<string> SourcePMModulationRate { get; set; } = () => "SourcePMModulationRate";
+            public static global::System.Func<string> SourcePowerRef { get; set; } = () => "SourcePowerRef";
+            public static global::System.Func<string> SourcePreset { get; set; } = () => "SourcePreset";
+            public static global::System.Func<string> SourceRadioSetup { get; set; } = () => "SourceRadioSetup";
+            public static global::System.Func<string> SourceSetupTable { get; set; } = () => "SourceSetupTable";
+            public static global::Keysight.XFramework.Common.ResourceString SourceStartAmplitude { get; set; } = "SourceStartAmplitude";
+            public static global::Keysight.XFramework.Common.ResourceString SourceStartFrequency { get; set; } = "SourceStartFrequency";
+            public static global::Keysight.XFramework.Common.ResourceString SourceStateRestore { get; set; } = "SourceStateRestore";
+            public static global::Keysight.XFramework.Common.ResourceString SourceStopAmplitude { get; set; } = "SourceStopAmplitude";
+            public static global::Keysight.XFramework.Common.ResourceString SourceStopFrequency { get; set; } = "SourceStopFrequency";
+            public static global::Keysight.XFramework.Common.ResourceString SourceSweepReverse { get; set; } = "SourceSweepReverse";
+            public static global::System.Func<string> SourceSyncSeqFile { get; set; } = () => "SourceSyncSeqFile";
+            public static global::System.Func<string> Span { get; set; } = () => "Span";
+            public static global::Keysight.XFramework.Common.ResourceString SpanAcqBW { get; set; } = "SpanAcqBW";
+            public static global::System.Func<string> SpanPvT { get; set; } = () => "SpanPvT";
+            public static global::System.Func<string> SpanRbwRatio1 { get; set; } = () => "SpanRbwRatio1";
+            public static global::Keysight.XFramework.Common.ResourceString SpanZoomBraced { get; set; } = "SpanZoomBraced";
+            public static global::System.Func<string> SpecifyFile { get; set; } = () => "SpecifyFile";
+            public static global::Keysight.XFramework.Common.ResourceString Spectrum { get; set; } = "Spectrum";
+            public static global::Keysight.XFramework.Common.ResourceString SpectrumDetType { get; set; } = "SpectrumDetType";
+            public static global::System.Func<string> SpectrumPkRef { get; set; } = () => "SpectrumPkRef";
+            public static global::System.Func<string> SpectrumPkReference { get; set; } = () => "SpectrumPkReference";
+            public static global::System.Func<string> SpectrumRBW { get; set; } = () => "SpectrumRBW";
+            public static global::Keysight.XFramework.Common.ResourceString SpectrumWindow { get; set; } = "SpectrumWindow";
+            public static global::System.Func<string> SpotENR { get; set; } = () => "SpotENR";
+            public static global::Keysight.XFramework.Common.ResourceString SpotEnrLabel { get; set; } = "SpotEnrLabel";
+            public static global::System.Func<string> SpotMode { get; set; } = () => "SpotMode";
+            public static global::Keysight.XFramework.Common.ResourceString SpotOffset { get; set; } = "SpotOffset";
+            public static global::System.Func<string> SpotTHot { get; set; } = () => "SpotTHot";
+            public static global::System.Func<string> SpreadCode { get; set; } = () => "SpreadCode";
+            public static global::Keysight.XFramework.Common.ResourceString Spur { get; set; } = "Spur";
+            public static global::System.Func<string> SpurReportModeTitle { get; set; } = () => "SpurReportModeTitle";
+            public static global::Keysight.XFramework.Common.ResourceString Spurs { get; set; } = "Spurs";
+            public static global::System.Func<string> SrcTrigOutPolarity { get; set; } = () => "SrcTrigOutPolarity";
+            public static global::System.Func<string> SRS { get; set; } = () => "SRS";
+            public static global::System.Func<string> SRSBandwidth { get; set; } = () => "SRSBandwidth";
+            public static global::System.Func<string> SRSBWConfig { get; set; } = () => "SRSBWConfig";
+            public static global::System.Func<string> SRSConfigIdx { get; set; } = () => "SRSConfigIdx";
+            public static global::System.Func<string> SRSHoppingBW { get; set; } = () => "SRSHoppingBW";
+            public static global::System.Func<string> SRSMaxUpPTS { get; set; } = () => "SRSMaxUpPTS";
+            public static global::System.Func<string> SRSNraS1 { get; set; } = () => "SRSNraS1";
+            public static global::System.Func<string> SRSNraS6 { get; set; } = () => "SRSNraS6";
+            public static global::System.Func<string> SSSInclude { get; set; } = () => "SSSInclude";
+            public static global::Keysight.XFramework.Common.ResourceString Stack2 { get; set; } = "Stack2";
+            public static global::Keysight.XFramework.Common.ResourceString Stack3 { get; set; } = "Stack3";
+            public static global::Keysight.XFramework.Common.ResourceString Stack4 { get; set; } = "Stack4";
+            public static global::Keysight.XFramework.Common.ResourceString Stack6 { get; set; } = "Stack6";
+            public static global::System.Func<string> Standard { get; set; } = () => "Standard";
+            public static string Start() => "Start";
+            public static global::System.Func<string> StartAnalysis { get; set; } = () => "StartAnalysis";
+            public static global::System.Func<string> StartCodeNumberOneLine { get; set; } = () => "StartCodeNumberOneLine";
+            public static string StartFreq() => "StartFreq";
+            public static global::Keysight.XFramework.Common.ResourceString StartingPulse { get; set; } = "StartingPulse";
+            public static global::System.Func<string> StartMarkerDPSK { get; set; } = () => "StartMarkerDPSK";
+            public static global::System.Func<string> StartMarkerGFSK { get; set; } = () => "StartMarkerGFSK";
+            public static global::System.Func<string> StartMarkerOutPower { get; set; } = () => "StartMarkerOutPower";
+            public static global::Keysight.XFramework.Common.ResourceString StartMeasure { get; set; } = "StartMeasure";
+            public static global::Keysight.XFramework.Common.ResourceString StartOffset { get; set; } = "StartOffset";
+            public static global::Keysight.XFramework.Common.ResourceString StartOffsetFromTopStart { get; set; } = "StartOffsetFromTopStart";
+            public static global::System.Func<string> StartPulseNumber { get; set; } = () => "StartPulseNumber";
+            public static global::System.Func<string> StartSequence { get; set; } = () => "StartSequence";
+            public static global::System.Func<string> State { get; set; } = () => "State";
+            public static global::Keysight.XFramework.Common.ResourceString StepControl { get; set; } = "StepControl";
+            public static global::System.Func<string> StepSize { get; set; } = () => "StepSize";
+            public static global::System.Func<string> StepSizeScan { get; set; } = () => "StepSizeScan";
+            public static global::System.Func<string> StereoAfSpectrumOneLine { get; set; } = () => "StereoAfSpectrumOneLine";
+            public static global::System.Func<string> StereoMetrics { get; set; } = () => "StereoMetrics";
+            public static global::System.Func<string> StereoWaveform { get; set; } = () => "StereoWaveform";
+            public static string Stop() => "Stop";
+            public static global::System.Func<string> StopCodeNumberOneLine { get; set; } = () => "StopCodeNumberOneLine";
+            public static string StopFreq() => "StopFreq";
+            public static global::System.Func<string> StopMarkerDPSK { get; set; } = () => "StopMarkerDPSK";
+            public static global::System.Func<string> StopMarkerGFSK { get; set; } = () => "StopMarkerGFSK";
+            public static global::System.Func<string> StopMarkerOutPower { get; set; } = () => "StopMarkerOutPower";
+            public static global::Keysight.XFramework.Common.ResourceString StopOffset { get; set; } = "StopOffset";
+            public static global::System.Func<string> StopPulseNumber { get; set; } = () => "StopPulseNumber";
+            public static global::System.Func<string> StopSequence { get; set; } = () => "StopSequence";
+            public static global::Keysight.XFramework.Common.ResourceString StoreEqChanFreqResp { get; set; } = "StoreEqChanFreqResp";
+            public static global::System.Func<string> StoreReference { get; set; } = () => "StoreReference";
+            public static global::System.Func<string> StoreRefTrace { get; set; } = () => "StoreRefTrace";
+            public static global::System.Func<string> StripChartMaxDuration { get; set; } = () => "StripChartMaxDuration";
+            public static global::System.Func<string> SttdDiff { get; set; } = () => "SttdDiff";
+            public static global::System.Func<string> SubBlock { get; set; } = () => "SubBlock";
+            public static global::System.Func<string> SubblockAttribute { get; set; } = () => "SubblockAttribute";
+            public static global::Keysight.XFramework.Common.ResourceString SubcarrierIndex { get; set; } = "SubcarrierIndex";
+            public static global::System.Func<string> SubCarrierIndField { get; set; } = () => "SubCarrierIndField";
+            public static global::System.Func<string> SubcarrierIQEstimation { get; set; } = () => "SubcarrierIQEstimation";
+            public static global::System.Func<string> SubCarrierOffset { get; set; } = () => "SubCarrierOffset";
+            public static global::System.Func<string> SubcarrierSpacing { get; set; } = () => "SubcarrierSpacing";
+            public static global::System.Func<string> SubCarriersSelection { get; set; } = () => "SubCarriersSelection";
+            public static global::System.Func<string> Subframe { get; set; } = () => "Subframe";
+            public static global::System.Func<string> SubframeConfig { get; set; } = () => "SubframeConfig";
+            public static global::System.Func<string> SubframePosition { get; set; } = () => "SubframePosition";
+            public static global::Keysight.XFramework.Common.ResourceString SubPartSelection { get; set; } = "SubPartSelection";
+            public static global::Keysight.XFramework.Common.ResourceString Sweep { get; set; } = "Sweep";
+            public static global::Keysight.XFramework.Common.ResourceString SweepConfig { get; set; } = "SweepConfig";
+            public static global::Keysight.XFramework.Common.ResourceString SweepControl { get; set; } = "SweepControl";
+            public static global::System.Func<string> SweepMeasure { get; set; } = () => "SweepMeasure";
+            public static global::System.Func<string> SweepTime { get; set; } = () => "SweepTime";
+            public static global::System.Func<string> SweepTimeAnnotation { get; set; } = () => "SweepTimeAnnotation";
+            public static global::System.Func<string> SweepTimeRulesTitleUxa { get; set; } = () => "SweepTimeRulesTitleUxa";
+            public static global::System.Func<string> SweepType { get; set; } = () => "SweepType";
+            public static global::System.Func<string> SweepTypeRulesTitleUxa { get; set; } = () => "SweepTypeRulesTitleUxa";
+            public static global::System.Func<string> SweepTypeTitle { get; set; } = () => "SweepTypeTitle";
+            public static global::System.Func<string> Swept { get; set; } = () => "Swept";
+            public static global::Keysight.XFramework.Common.ResourceString SweptGraph { get; set; } = "SweptGraph";
+            public static global::Keysight.XFramework.Common.ResourceString SweptIfGain { get; set; } = "SweptIfGain";
+            public static global::System.Func<string> SweptSpan { get; set; } = () => "SweptSpan";
+            public static global::Keysight.XFramework.Common.ResourceString SwitchingRefPower { get; set; } = "SwitchingRefPower";
+            public static global::System.Func<string> SwitchingRefPowerTypeTitle { get; set; } = () => "SwitchingRefPowerTypeTitle";
+            public static global::System.Func<string> SymbolBased { get; set; } = () => "SymbolBased";
+            public static global::System.Func<string> SymbolBoundary { get; set; } = () => "SymbolBoundary";
+            public static global::System.Func<string> SymbolClockError { get; set; } = () => "SymbolClockError";
+            public static global::System.Func<string> SymbolClockError1 { get; set; } = () => "SymbolClockError1";
+            public static global::System.Func<string> SymbolColorDependsOn { get; set; } = () => "SymbolColorDependsOn";
+            public static global::System.Func<string> SymbolDots { get; set; } = () => "SymbolDots";
+            public static string SymbolErrorMetrics() => "SymbolErrorMetrics";
+            public static global::Keysight.XFramework.Common.ResourceString SymbolIndex { get; set; } = "SymbolIndex";
+            public static global::System.Func<string> SymbolInterval { get; set; } = () => "SymbolInterval";
+            public static global::Keysight.XFramework.Common.ResourceString SymbolPower { get; set; } = "SymbolPower";
+            public static global::System.Func<string> SymbolRate { get; set; } = () => "SymbolRate";
+            public static global::System.Func<string> SymbolShape { get; set; } = () => "SymbolShape";
+            public static global::System.Func<string> SymbolShapeDependentOnModulation { get; set; } = () => "SymbolShapeDependentOnModulation";
+            public static global::System.Func<string> SymbolTableFormat { get; set; } = () => "SymbolTableFormat";
+            public static global::System.Func<string> SymbolTimeAdjustAuto { get; set; } = () => "SymbolTimeAdjustAuto";
+            public static global::System.Func<string> SymbolTimingAdjustmentTitle { get; set; } = () => "SymbolTimingAdjustmentTitle";
+            public static global::System.Func<string> SymTimeAdjMode { get; set; } = () => "SymTimeAdjMode";
+            public static global::System.Func<string> SymTimeAdjust { get; set; } = () => "SymTimeAdjust";
+            public static global::System.Func<string> Sync { get; set; } = () => "Sync";
+            public static global::Keysight.XFramework.Common.ResourceString SyncFormat { get; set; } = "SyncFormat";
+            public static global::System.Func<string> SyncHoldoff { get; set; } = () => "SyncHoldoff";
+            public static global::System.Func<string> Synchronization { get; set; } = () => "Synchronization";
+            public static global::System.Func<string> SynchronizationMode { get; set; } = () => "SynchronizationMode";
+            public static global::System.Func<string> SyncOffset { get; set; } = () => "SyncOffset";
+            public static global::System.Func<string> SyncPattern { get; set; } = () => "SyncPattern";
+            public static global::System.Func<string> SyncRefInterval { get; set; } = () => "SyncRefInterval";
+            public static global::System.Func<string> SyncRefOffset { get; set; } = () => "SyncRefOffset";
+            public static global::System.Func<string> SyncRegionSelection { get; set; } = () => "SyncRegionSelection";
+            public static global::Keysight.XFramework.Common.ResourceString SyncSearch { get; set; } = "SyncSearch";
+            public static global::System.Func<string> SyncSearchInterval { get; set; } = () => "SyncSearchInterval";
+            public static global::System.Func<string> SyncSearchOffset { get; set; } = () => "SyncSearchOffset";
+            public static global::System.Func<string> SyncSetting { get; set; } = () => "SyncSetting";
+            public static global::System.Func<string> SyncSigAntennaPort { get; set; } = () => "SyncSigAntennaPort";
+            public static global::System.Func<string> SyncSlot { get; set; } = () => "SyncSlot";
+            public static global::System.Func<string> SyncSource { get; set; } = () => "SyncSource";
+            public static global::System.Func<string> SyncStartSlot { get; set; } = () => "SyncStartSlot";
+            public static global::System.Func<string> SyncTrainingNotAvailable { get; set; } = () => "SyncTrainingNotAvailable";
+            public static global::System.Func<string> SyncTrainingSequence { get; set; } = () => "SyncTrainingSequence";
+            public static global::System.Func<string> SyncType { get; set; } = () => "SyncType";
+            public static global::System.Func<string> SysDownconvLOSetupTitle { get; set; } = () => "SysDownconvLOSetupTitle";
+            public static global::System.Func<string> System { get; set; } = () => "System";
+            public static global::System.Func<string> SystemBW { get; set; } = () => "SystemBW";
+            public static global::System.Func<string> SystemSampleFreq { get; set; } = () => "SystemSampleFreq";
+            public static string T0Offset() => "T0Offset";
+            public static global::Keysight.XFramework.Common.ResourceString Table { get; set; } = "Table";
+            public static global::Keysight.XFramework.Common.ResourceString TableEnrLabel { get; set; } = "TableEnrLabel";
+            public static global::System.Func<string> TablePosition { get; set; } = () => "TablePosition";
+            public static global::Keysight.XFramework.Common.ResourceString Tables { get; set; } = "Tables";
+            public static global::Keysight.XFramework.Common.ResourceString TableType { get; set; } = "TableType";
+            public static global::System.Func<string> TailbitsPower { get; set; } = () => "TailbitsPower";
+            public static global::System.Func<string> TargetEmitter { get; set; } = () => "TargetEmitter";
+            public static global::System.Func<string> TCold { get; set; } = () => "TCold";
+            public static global::System.Func<string> TColdMode { get; set; } = () => "TColdMode";
+            public static global::System.Func<string> TDDAckNackFBMode { get; set; } = () => "TDDAckNackFBMode";
+            public static global::System.Func<string> TddConfigRelativeToComponentCarrier { get; set; } = () => "TddConfigRelativeToComponentCarrier";
+            public static global::Keysight.XFramework.Common.ResourceString Tdscdma { get; set; } = "Tdscdma";
+            public static global::System.Func<string> TEffective { get; set; } = () => "TEffective";
+            public static global::System.Func<string> Temperature { get; set; } = () => "Temperature";
+            public static global::System.Func<string> TemperatureGainAndTilt { get; set; } = () => "TemperatureGainAndTilt";
+            public static global::Keysight.XFramework.Common.ResourceString Ten { get; set; } = "Ten";
+            public static global::System.Func<string> Terminal { get; set; } = () => "Terminal";
+            public static global::Keysight.XFramework.Common.ResourceString TestCondition { get; set; } = "TestCondition";
+            public static global::System.Func<string> TestLimits { get; set; } = () => "TestLimits";
+            public static string TestTrace() => "TestTrace";
+            public static global::System.Func<string> TGBandLockWithNote { get; set; } = () => "TGBandLockWithNote";
+            public static global::Keysight.XFramework.Common.ResourceString ThirdComponentCarrier { get; set; } = "ThirdComponentCarrier";
+            public static global::Keysight.XFramework.Common.ResourceString Thirteen { get; set; } = "Thirteen";
+            public static global::Keysight.XFramework.Common.ResourceString Three { get; set; } = "Three";
+            public static global::Keysight.XFramework.Common.ResourceString ThreeFrames { get; set; } = "ThreeFrames";
+            public static global::Keysight.XFramework.Common.ResourceString ThreeSlots { get; set; } = "ThreeSlots";
+            public static global::System.Func<string> ThreeTonesCShift { get; set; } = () => "ThreeTonesCShift";
+            public static global::Keysight.XFramework.Common.ResourceString Threshold { get; set; } = "Threshold";
+            public static global::Keysight.XFramework.Common.ResourceString Threshold2 { get; set; } = "Threshold2";
+            public static global::System.Func<string> Thresholds { get; set; } = () => "Thresholds";
+            public static global::System.Func<string> Time { get; set; } = () => "Time";
+            public static global::System.Func<string> TimeAvgNum { get; set; } = () => "TimeAvgNum";
+            public static global::Keysight.XFramework.Common.ResourceString TimeDuration1 { get; set; } = "TimeDuration1";
+            public static global::Keysight.XFramework.Common.ResourceString TimeDuration2 { get; set; } = "TimeDuration2";
+            public static global::System.Func<string> TimeLine { get; set; } = () => "TimeLine";
+            public static global::System.Func<string> TimeOffset { get; set; } = () => "TimeOffset";
+            public static global::System.Func<string> TimeOffsetChip { get; set; } = () => "TimeOffsetChip";
+            public static global::System.Func<string> TimeOffsetUnit { get; set; } = () => "TimeOffsetUnit";
+            public static global::System.Func<string> Timeout { get; set; } = () => "Timeout";
+            public static global::Keysight.XFramework.Common.ResourceString TimeQualCriteria { get; set; } = "TimeQualCriteria";
+            public static global::System.Func<string> TimeSidelobe { get; set; } = () => "TimeSidelobe";
+            public static global::System.Func<string> TimeSlot { get; set; } = () => "TimeSlot";
+            public static global::System.Func<string> TimeslotLength { get; set; } = () => "TimeslotLength";
+            public static global::Keysight.XFramework.Common.ResourceString TimeSlotMetrics { get; set; } = "TimeSlotMetrics";
+            public static string TimeStamp() => "TimeStamp";
+            public static global::System.Func<string> TimeStampBlank { get; set; } = () => "TimeStampBlank";
+            public static global::System.Func<string> TimeUnit { get; set; } = () => "TimeUnit";
+            public static global::Keysight.XFramework.Common.ResourceString TimeValuesAreRelativeTo { get; set; } = "TimeValuesAreRelativeTo";
+            public static global::System.Func<string> TimingProfile { get; set; } = () => "TimingProfile";
+            public static global::System.Func<string> TimingSkew { get; set; } = () => "TimingSkew";
+            public static global::System.Func<string> TitleLabel { get; set; } = () => "TitleLabel";
+            public static global::System.Func<string> TM1Include { get; set; } = () => "TM1Include";
+            public static global::System.Func<string> TM2Include { get; set; } = () => "TM2Include";
+            public static global::System.Func<string> TM3Include { get; set; } = () => "TM3Include";
+            public static global::System.Func<string> TM4Include { get; set; } = () => "TM4Include";
+            public static global::System.Func<string> TM5Include { get; set; } = () => "TM5Include";
+            public static global::System.Func<string> TM6Include { get; set; } = () => "TM6Include";
+            public static global::System.Func<string> TM7Include { get; set; } = () => "TM7Include";
+            public static global::System.Func<string> TM8Include { get; set; } = () => "TM8Include";
+            public static global::System.Func<string> TM9Include { get; set; } = () => "TM9Include";
+            public static global::Keysight.XFramework.Common.ResourceString Top { get; set; } = "Top";
+            public static global::Keysight.XFramework.Common.ResourceString TopBaseCalcMethod { get; set; } = "TopBaseCalcMethod";
+            public static global::Keysight.XFramework.Common.ResourceString TopLevel { get; set; } = "TopLevel";
+            public static string TopValue() => "TopValue";
+            public static global::System.Func<string> TotalBitNum { get; set; } = () => "TotalBitNum";
+            public static global::System.Func<string> TotalFormatPower { get; set; } = () => "TotalFormatPower";
+            public static global::System.Func<string> TotalFreqLower { get; set; } = () => "TotalFreqLower";
+            public static global::System.Func<string> TotalFreqUpper { get; set; } = () => "TotalFreqUpper";
+            public static global::System.Func<string> TotalHarmonicDistortionAbbr { get; set; } = () => "TotalHarmonicDistortionAbbr";
+            public static global::System.Func<string> TotalMulticarriers { get; set; } = () => "TotalMulticarriers";
+            public static global::System.Func<string> TotalPacketNum { get; set; } = () => "TotalPacketNum";
+            public static global::System.Func<string> TotalPowerRef { get; set; } = () => "TotalPowerRef";
+            public static global::System.Func<string> TotalPowerReference { get; set; } = () => "TotalPowerReference";
+            public static global::System.Func<string> ToTrace { get; set; } = () => "ToTrace";
+            public static string TouchSetting() => "TouchSetting";
+            public static global::Keysight.XFramework.Common.ResourceString TpcRntiRange { get; set; } = "TpcRntiRange";
+            public static global::System.Func<string> Trace { get; set; } = () => "Trace";
+            public static global::System.Func<string> Trace1Trace3 { get; set; } = () => "Trace1Trace3";
+            public static global::Keysight.XFramework.Common.ResourceString Trace3WithBrackets { get; set; } = "Trace3WithBrackets";
+            public static global::System.Func<string> TraceAnnotation { get; set; } = () => "TraceAnnotation";
+            public static global::Keysight.XFramework.Common.ResourceString TraceControl { get; set; } = "TraceControl";
+            public static global::System.Func<string> TraceData { get; set; } = () => "TraceData";
+            public static string TraceDisplay() => "TraceDisplay";
+            public static global::System.Func<string> TraceFunction { get; set; } = () => "TraceFunction";
+            public static global::System.Func<string> TraceLimits { get; set; } = () => "TraceLimits";
+            public static string TraceMarkerTimeUI() => "TraceMarkerTimeUI";
+            public static global::Keysight.XFramework.Common.ResourceString TracePoints { get; set; } = "TracePoints";
+            public static global::Keysight.XFramework.Common.ResourceString TraceSelection { get; set; } = "TraceSelection";
+            public static global::System.Func<string> TraceSettingsTable1 { get; set; } = () => "TraceSettingsTable1";
+            public static global::System.Func<string> TraceSmoothing { get; set; } = () => "TraceSmoothing";
+            public static global::Keysight.XFramework.Common.ResourceString TracesPerUpdate { get; set; } = "TracesPerUpdate";
+            public static global::System.Func<string> TraceToMemory { get; set; } = () => "TraceToMemory";
+            public static global::System.Func<string> TraceType { get; set; } = () => "TraceType";
+            public static global::System.Func<string> TrackAmplitude { get; set; } = () => "TrackAmplitude";
+            public static global::System.Func<string> TrackingPeak { get; set; } = () => "TrackingPeak";
+            public static global::System.Func<string> TrackingTitle { get; set; } = () => "TrackingTitle";
+            public static global::System.Func<string> TrackMode { get; set; } = () => "TrackMode";
+            public static global::System.Func<string> TrackPhase { get; set; } = () => "TrackPhase";
+            public static global::System.Func<string> TrackRange { get; set; } = () => "TrackRange";
+            public static global::System.Func<string> TrackRng { get; set; } = () => "TrackRng";
+            public static global::System.Func<string> TrackTiming { get; set; } = () => "TrackTiming";
+            public static global::System.Func<string> TransducerUnit { get; set; } = () => "TransducerUnit";
+            public static global::System.Func<string> TransientPeriod { get; set; } = () => "TransientPeriod";
+            public static global::System.Func<string> TransitionBandwidth { get; set; } = () => "TransitionBandwidth";
+            public static global::System.Func<string> TransmitterWindBeta { get; set; } = () => "TransmitterWindBeta";
+            public static global::Keysight.XFramework.Common.ResourceString TrendlineLength { get; set; } = "TrendlineLength";
+            public static global::Keysight.XFramework.Common.ResourceString TrendLines { get; set; } = "TrendLines";
+            public static global::Keysight.XFramework.Common.ResourceString TriangularFM { get; set; } = "TriangularFM";
+            public static global::Keysight.XFramework.Common.ResourceString TriangularFMAnalysisWidth { get; set; } = "TriangularFMAnalysisWidth";
+            public static global::Keysight.XFramework.Common.ResourceString TriangularFMIsSymmetrical { get; set; } = "TriangularFMIsSymmetrical";
+            public static global::System.Func<string> Trig1Out { get; set; } = () => "Trig1Out";
+            public static global::System.Func<string> Trig1OutPolarity { get; set; } = () => "Trig1OutPolarity";
+            public static global::System.Func<string> Trig2Out { get; set; } = () => "Trig2Out";
+            public static global::System.Func<string> Trig2OutPolarity { get; set; } = () => "Trig2OutPolarity";
+            public static global::System.Func<string> Trig3Out { get; set; } = () => "Trig3Out";
+            public static global::System.Func<string> Trig3OutPolarity { get; set; } = () => "Trig3OutPolarity";
+            public static global::System.Func<string> Trig4Out { get; set; } = () => "Trig4Out";
+            public static global::System.Func<string> Trig4OutPolarity { get; set; } = () => "Trig4OutPolarity";
+            public static global::System.Func<string> Trigger { get; set; } = () => "Trigger";
+            public static global::System.Func<string> TriggerBasedMcs { get; set; } = () => "TriggerBasedMcs";
+            public static global::System.Func<string> TriggerBw { get; set; } = () => "TriggerBw";
+            public static global::System.Func<string> TriggerCenterFreq { get; set; } = () => "TriggerCenterFreq";
+            public static global::Keysight.XFramework.Common.ResourceString TriggerCriteriaTitle { get; set; } = "TriggerCriteriaTitle";
+            public static global::Keysight.XFramework.Common.ResourceString TriggerDelay { get; set; } = "TriggerDelay";
+            public static global::System.Func<string> TriggerDelay1 { get; set; } = () => "TriggerDelay1";
+            public static global::System.Func<string> TriggerGateSources { get; set; } = () => "TriggerGateSources";
+            public static global::System.Func<string> TriggerLevel { get; set; } = () => "TriggerLevel";
+            public static global::System.Func<string> TriggerLineState { get; set; } = () => "TriggerLineState";
+            public static global::Keysight.XFramework.Common.ResourceString TriggerMask { get; set; } = "TriggerMask";
+            public static global::Keysight.XFramework.Common.ResourceString TriggerOutput { get; set; } = "TriggerOutput";
+            public static global::System.Func<string> TriggerSettingsDiagram { get; set; } = () => "TriggerSettingsDiagram";
+            public static global::System.Func<string> TriggerSlope1 { get; set; } = () => "TriggerSlope1";
+            public static global::System.Func<string> TriggerSource { get; set; } = () => "TriggerSource";
+            public static global::System.Func<string> TriggerType { get; set; } = () => "TriggerType";
+            public static global::System.Func<string> TrigHoldoff { get; set; } = () => "TrigHoldoff";
+            public static global::System.Func<string> True { get; set; } = () => "True";
+            public static string Tsc() => "Tsc";
+            public static global::System.Func<string> TscWithStandard { get; set; } = () => "TscWithStandard";
+            public static global::System.Func<string> TuneListen { get; set; } = () => "TuneListen";
+            public static global::System.Func<string> TuningFrequency { get; set; } = () => "TuningFrequency";
+            public static global::System.Func<string> TVLine { get; set; } = () => "TVLine";
+            public static global::Keysight.XFramework.Common.ResourceString Twelve { get; set; } = "Twelve";
+            public static global::Keysight.XFramework.Common.ResourceString Two { get; set; } = "Two";
+            public static global::Keysight.XFramework.Common.ResourceString TwoFrames { get; set; } = "TwoFrames";
+            public static global::System.Func<string> TxAntenna { get; set; } = () => "TxAntenna";
+            public static global::System.Func<string> TxBandCustomize { get; set; } = () => "TxBandCustomize";
+            public static global::Keysight.XFramework.Common.ResourceString TxBandLowerEdge { get; set; } = "TxBandLowerEdge";
+            public static global::Keysight.XFramework.Common.ResourceString TxBandUpperEdge { get; set; } = "TxBandUpperEdge";
+            public static global::System.Func<string> TxComb { get; set; } = () => "TxComb";
+            public static global::System.Func<string> TxFreqOffset { get; set; } = () => "TxFreqOffset";
+            public static global::System.Func<string> TxPower { get; set; } = () => "TxPower";
+            public static global::System.Func<string> Type { get; set; } = () => "Type";
+            public static global::System.Func<string> TypeOfDisturbance { get; set; } = () => "TypeOfDisturbance";
+            public static global::System.Func<string> UEOffPower { get; set; } = () => "UEOffPower";
+            public static global::System.Func<string> UESpecificRS { get; set; } = () => "UESpecificRS";
+            public static global::System.Func<string> UlAutoPucchAutoDetect { get; set; } = () => "UlAutoPucchAutoDetect";
+            public static global::System.Func<string> ULBWForDciDecoding { get; set; } = () => "ULBWForDciDecoding";
+            public static global::System.Func<string> ULDLConfig { get; set; } = () => "ULDLConfig";
+            public static global::System.Func<string> ULEqTrainingMode { get; set; } = () => "ULEqTrainingMode";
+            public static global::System.Func<string> ULHalfSubcarShift { get; set; } = () => "ULHalfSubcarShift";
+            public static global::System.Func<string> UlUserPucchDeltaShiftArray { get; set; } = () => "UlUserPucchDeltaShiftArray";
+            public static global::System.Func<string> UlUserPucchN2Array { get; set; } = () => "UlUserPucchN2Array";
+            public static global::System.Func<string> UlUserPucchNCS1Array { get; set; } = () => "UlUserPucchNCS1Array";
+            public static global::System.Func<string> UlUserPucchNRB2Array { get; set; } = () => "UlUserPucchNRB2Array";
+            public static global::System.Func<string> UlUserPuschAutoSyncArray { get; set; } = () => "UlUserPuschAutoSyncArray";
+            public static global::System.Func<string> UlUserPuschFreqHopNsbArray { get; set; } = () => "UlUserPuschFreqHopNsbArray";
+            public static global::System.Func<string> UlUserPuschFreqHopOffsetArray { get; set; } = () => "UlUserPuschFreqHopOffsetArray";
+            public static global::System.Func<string> UlUserPuschFreqHoppingArray { get; set; } = () => "UlUserPuschFreqHoppingArray";
+            public static global::Keysight.XFramework.Common.ResourceString UlUserPuschFreqHoppingMode { get; set; } = "UlUserPuschFreqHoppingMode";
+            public static global::System.Func<string> UlUserPuschSyncSlotArray { get; set; } = () => "UlUserPuschSyncSlotArray";
+            public static global::System.Func<string> Uncal_shortform { get; set; } = () => "Uncal_shortform";
+            public static global::System.Func<string> UncalShort { get; set; } = () => "UncalShort";
+            public static global::System.Func<string> UncertaintyCalc { get; set; } = () => "UncertaintyCalc";
+            public static global::System.Func<string> UncertCalcDUT { get; set; } = () => "UncertCalcDUT";
+            public static global::System.Func<string> UncertCalcExtPreamNF { get; set; } = () => "UncertCalcExtPreamNF";
+            public static global::System.Func<string> UncertCalcExtPreamp { get; set; } = () => "UncertCalcExtPreamp";
+            public static global::System.Func<string> UncertCalcExtPreampGain { get; set; } = () => "UncertCalcExtPreampGain";
+            public static global::System.Func<string> UncertCalcExtPreampMatch { get; set; } = () => "UncertCalcExtPreampMatch";
+            public static global::System.Func<string> UncertCalcExtPreampNfe { get; set; } = () => "UncertCalcExtPreampNfe";
+            public static global::System.Func<string> UncertCalcInst { get; set; } = () => "UncertCalcInst";
+            public static global::System.Func<string> UncertCalcInstNfe { get; set; } = () => "UncertCalcInstNfe";
+            public static global::System.Func<string> UncertCalcInstNFOneLine { get; set; } = () => "UncertCalcInstNFOneLine";
+            public static global::System.Func<string> UncertCalcNS { get; set; } = () => "UncertCalcNS";
+            public static global::System.Func<string> UncertResults { get; set; } = () => "UncertResults";
+            public static global::System.Func<string> Uniform { get; set; } = () => "Uniform";
+            public static global::System.Func<string> UnusedToneError { get; set; } = () => "UnusedToneError";
+            public static global::System.Func<string> UnwrapPhaseRef { get; set; } = () => "UnwrapPhaseRef";
+            public static global::System.Func<string> UpEndLevel { get; set; } = () => "UpEndLevel";
+            public static string Upper() => "Upper";
+            public static global::System.Func<string> UpperAdjacent { get; set; } = () => "UpperAdjacent";
+            public static global::Keysight.XFramework.Common.ResourceString UpperLimitSection1 { get; set; } = "UpperLimitSection1";
+            public static global::Keysight.XFramework.Common.ResourceString UpperLimitSection2 { get; set; } = "UpperLimitSection2";
+            public static global::System.Func<string> Uppermost { get; set; } = () => "Uppermost";
+            public static string UpperTone() => "UpperTone";
+            public static global::System.Func<string> UpStartLevel { get; set; } = () => "UpStartLevel";
+            public static global::System.Func<string> USBMixerDetected { get; set; } = () => "USBMixerDetected";
+            public static global::System.Func<string> USBMixerNotDetected { get; set; } = () => "USBMixerNotDetected";
+            public static global::System.Func<string> UsbPA { get; set; } = () => "UsbPA";
+            public static global::System.Func<string> UsbPASN { get; set; } = () => "UsbPASN";
+            public static global::Keysight.XFramework.Common.ResourceString UseClientCodeWords { get; set; } = "UseClientCodeWords";
+            public static global::System.Func<string> UseCSFromDCI { get; set; } = () => "UseCSFromDCI";
+            public static global::System.Func<string> UseLimitLine { get; set; } = () => "UseLimitLine";
+            public static global::System.Func<string> UseMeasTableDataforCal { get; set; } = () => "UseMeasTableDataforCal";
+            public static global::System.Func<string> UsePerAntennaEpre { get; set; } = () => "UsePerAntennaEpre";
+            public static global::System.Func<string> UsePowerMeter { get; set; } = () => "UsePowerMeter";
+            public static string User() => "User";
+            public static global::System.Func<string> UserCal { get; set; } = () => "UserCal";
+            public static global::System.Func<string> UserChannel { get; set; } = () => "UserChannel";
+            public static string UserChannelSummary() => "UserChannelSummary";
+            public static string UserIFFreq() => "UserIFFreq";
+            public static global::System.Func<string> UserIndex { get; set; } = () => "UserIndex";
+            public static global::Keysight.XFramework.Common.ResourceString UserSummary { get; set; } = "UserSummary";
+            public static global::System.Func<string> UserTCold { get; set; } = () => "UserTCold";
+            public static global::System.Func<string> UserTColdfromSns { get; set; } = () => "UserTColdfromSns";
+            public static global::Keysight.XFramework.Common.ResourceString UserView { get; set; } = "UserView";
+            public static global::Keysight.XFramework.Common.ResourceString UseSameDataAsFreqPhaseAnalysis { get; set; } = "UseSameDataAsFreqPhaseAnalysis";
+            public static global::System.Func<string> Value { get; set; } = () => "Value";
+            public static global::System.Func<string> Variable { get; set; } = () => "Variable";
+            public static global::System.Func<string> VBW { get; set; } = () => "VBW";
+            public static string VbwRbwRatio() => "VbwRbwRatio";
+            public static global::System.Func<string> VbwRbwRatio2 { get; set; } = () => "VbwRbwRatio2";
+            public static global::System.Func<string> VectorHorizCenter { get; set; } = () => "VectorHorizCenter";
+            public static global::System.Func<string> VerifyConnection { get; set; } = () => "VerifyConnection";
+            public static global::System.Func<string> Video1 { get; set; } = () => "Video1";
+            public static global::System.Func<string> VideoBw { get; set; } = () => "VideoBw";
+            public static global::System.Func<string> View { get; set; } = () => "View";
+            public static global::System.Func<string> ViewBlankTitle { get; set; } = () => "ViewBlankTitle";
+            public static global::Keysight.XFramework.Common.ResourceString Voltage { get; set; } = "Voltage";
+            public static global::System.Func<string> Watt { get; set; } = () => "Watt";
+            public static global::Keysight.XFramework.Common.ResourceString WcdmaWithDash { get; set; } = "WcdmaWithDash";
+            public static global::System.Func<string> Wide { get; set; } = () => "Wide";
+            public static global::System.Func<string> WidebandDigitalBus { get; set; } = () => "WidebandDigitalBus";
+            public static global::Keysight.XFramework.Common.ResourceString WidebandNoise { get; set; } = "WidebandNoise";
+            public static global::System.Func<string> WideBandwidth { get; set; } = () => "WideBandwidth";
+            public static global::System.Func<string> Width { get; set; } = () => "Width";
+            public static global::System.Func<string> Window { get; set; } = () => "Window";
+            public static global::Keysight.XFramework.Common.ResourceString WindowLengthSingleLine { get; set; } = "WindowLengthSingleLine";
+            public static global::System.Func<string> Wireless { get; set; } = () => "Wireless";
+            public static global::System.Func<string> WirelessNetworking { get; set; } = () => "WirelessNetworking";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_802_11a { get; set; } = "Wlan_802_11a";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_802_11ac { get; set; } = "Wlan_802_11ac";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_802_11ad { get; set; } = "Wlan_802_11ad";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_802_11b { get; set; } = "Wlan_802_11b";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_802_11g { get; set; } = "Wlan_802_11g";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_802_11n { get; set; } = "Wlan_802_11n";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan_HiperLan { get; set; } = "Wlan_HiperLan";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211abgjp { get; set; } = "Wlan80211abgjp";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211ac { get; set; } = "Wlan80211ac";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211af { get; set; } = "Wlan80211af";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211agjp { get; set; } = "Wlan80211agjp";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211ah { get; set; } = "Wlan80211ah";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211ax { get; set; } = "Wlan80211ax";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211axOfdmaSetup { get; set; } = "Wlan80211axOfdmaSetup";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211bg { get; set; } = "Wlan80211bg";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211g { get; set; } = "Wlan80211g";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211jp { get; set; } = "Wlan80211jp";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211n { get; set; } = "Wlan80211n";
+            public static global::Keysight.XFramework.Common.ResourceString Wlan80211p { get; set; } = "Wlan80211p";
+            public static global::System.Func<string> Worst { get; set; } = () => "Worst";
+            public static global::System.Func<string> XAxisCoupled { get; set; } = () => "XAxisCoupled";
+            public static global::System.Func<string> XAxisRelativeToTrigger { get; set; } = () => "XAxisRelativeToTrigger";
+            public static global::System.Func<string> XAxisScale { get; set; } = () => "XAxisScale";
+            public static string xdB() => "xdB";
+            public static global::System.Func<string> xdBBWBoundariesSingleRow { get; set; } = () => "xdBBWBoundariesSingleRow";
+            public static global::System.Func<string> XOffset { get; set; } = () => "XOffset";
+            public static string XScale() => "XScale";
+            public static global::Keysight.XFramework.Common.ResourceString YAxisUnit { get; set; } = "YAxisUnit";
+            public static global::System.Func<string> YAxisUnitTitle { get; set; } = () => "YAxisUnitTitle";
+            public static global::System.Func<string> Yes { get; set; } = () => "Yes";
+            public static global::System.Func<string> YFactor { get; set; } = () => "YFactor";
+            public static global::System.Func<string> YOffset { get; set; } = () => "YOffset";
+            public static global::System.Func<string> YScale { get; set; } = () => "YScale";
+            public static global::System.Func<string> YUnitReference { get; set; } = () => "YUnitReference";
+            public static global::Keysight.XFramework.Common.ResourceString Zero { get; set; } = "Zero";
+            public static global::System.Func<string> ZeroAndCalibrate { get; set; } = () => "ZeroAndCalibrate";
+            public static global::Keysight.XFramework.Common.ResourceString ZeroDegreeRotation { get; set; } = "ZeroDegreeRotation";
+            public static global::System.Func<string> ZeroDelta { get; set; } = () => "ZeroDelta";
+            public static global::System.Func<string> ZeroPowerMeter { get; set; } = () => "ZeroPowerMeter";
+            public static global::System.Func<string> ZeroSpan { get; set; } = () => "ZeroSpan";
+            public static global::System.Func<string> ZeroSpanDelayComp1 { get; set; } = () => "ZeroSpanDelayComp1";
+            public static global::System.Func<string> ZigBeeProfile1 { get; set; } = () => "ZigBeeProfile1";
+            public static global::System.Func<string> ZigBeeProfile2 { get; set; } = () => "ZigBeeProfile2";
+            public static global::System.Func<string> ZigBeeProfile3 { get; set; } = () => "ZigBeeProfile3";
+            public static global::System.Func<string> ZoneCenter { get; set; } = () => "ZoneCenter";
+            public static global::System.Func<string> ZoneSpan { get; set; } = () => "ZoneSpan";
+            public static global::System.Func<string> ZoomCenter { get; set; } = () => "ZoomCenter";
+            public static global::System.Func<string> ZoomOut { get; set; } = () => "ZoomOut";
+            public static global::System.Func<string> ZoomPoints { get; set; } = () => "ZoomPoints";
+            public static global::System.Func<string> ZoomSpan { get; set; } = () => "ZoomSpan";
+            public static global::System.Func<string> ZoomSweepTime { get; set; } = () => "ZoomSweepTime";
+            public static global::System.Func<string> ZWaveProfile1 { get; set; } = () => "ZWaveProfile1";
+            public static global::System.Func<string> ZWaveProfile2 { get; set; } = () => "ZWaveProfile2";
+            public static global::System.Func<string> ZWaveProfile3 { get; set; } = () => "ZWaveProfile3";
             public Methods() { }
         }
     }

@@ -61,58 +61,58 @@ namespace Agilent.SA.Application
     }
     public partial class MessageResource
     {
-        public static dynamic Common_PulseNotFound { get; set; }
-        public static dynamic MsgAreYouSure { get; set; }
-        public static dynamic MsgDeleteAllCorrections { get; set; }
-        public static dynamic MsgDeleteAllDisturbances { get; set; }
-        public static dynamic MsgDeleteAllSignal { get; set; }
-        public static dynamic MsgDeleteCorrection { get; set; }
-        public static dynamic MsgDeleteDevice { get; set; }
-        public static dynamic MsgDeleteExtLO { get; set; }
-        public static dynamic MsgDeleteLimit { get; set; }
-        public static dynamic MsgDeleteMarkSignal { get; set; }
-        public static dynamic MsgDeletePwrMeter { get; set; }
-        public static dynamic MsgDeleteSignal { get; set; }
-        public static dynamic MsgDeleteSignalListStartSeqWarn { get; set; }
-        public static dynamic MsgDeleteSignalListStartWarn { get; set; }
-        public static dynamic MsgDeleteSignalListWarn { get; set; }
-        public static dynamic MsgDeleteUnMarkSignal { get; set; }
-        public static dynamic MsgLimitIsOff { get; set; }
-        public static dynamic MsgLimitIsRequired { get; set; }
-        public static dynamic MsgNfigDeleteUserCal { get; set; }
-        public static string MsgNfigManCalColdPgb { get; set; }
-        public static string MsgNfigManCalColdSource { get; set; }
-        public static string MsgNfigManCalComplete { get; set; }
-        public static string MsgNfigManCalHotPgb { get; set; }
-        public static string MsgNfigManCalHotSource { get; set; }
-        public static string MsgNfigManMeasColdPgb { get; set; }
-        public static string MsgNfigManMeasColdSource { get; set; }
-        public static string MsgNfigManMeasComplete { get; set; }
-        public static string MsgNfigManMeasHotPgb { get; set; }
-        public static string MsgNfigManMeasHotSource { get; set; }
-        public static dynamic MsgNfigManualCal { get; set; }
-        public static dynamic MsgNfigManualCalUsbPaNotRequired { get; set; }
-        public static dynamic MsgNfigManualCalUsbPaRequired { get; set; }
-        public static dynamic MsgNfigOptPresel { get; set; }
-        public static string MsgNfigOptPreselProgressBar { get; set; }
-        public static dynamic MsgNfigProfileCalInProgress { get; set; }
-        public static string MsgNfigProfileCalPending { get; set; }
-        public static dynamic MsgNfigProfileCalPgb { get; set; }
-        public static dynamic MsgNfigProfileCalUsbPaNotRequiredInProgress { get; set; }
-        public static dynamic MsgNfigProfileCalUsbPaRequiredInProgress { get; set; }
-        public static dynamic MsgNfigUserCal { get; set; }
-        public static string MsgNfigUserCalIntCalOn { get; set; }
-        public static string MsgNfigUserCalIntCalOnUsbPaNotRequired { get; set; }
-        public static string MsgNfigUserCalIntCalOnUsbPaRequired { get; set; }
-        public static dynamic MsgNfigUserCalPgbApplyCalOff { get; set; }
-        public static dynamic MsgNfigUserCalPgbApplyCalOn { get; set; }
-        public static dynamic MsgNfigUserCalUsbPaNotRequired { get; set; }
-        public static dynamic MsgNfigUserCalUsbPaRequired { get; set; }
-        public static dynamic MsgPvtContMeas { get; set; }
-        public static dynamic MsgRestoreInputOutputWarn { get; set; }
-        public static dynamic MsgRestoreModeWarn { get; set; }
-        public static dynamic MsgXAxisUnit { get; set; }
-        public static dynamic NeedToRunFullRangeAnalysisBeforeSavingMeasurementData { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString Common_PulseNotFound { get; set; } = "Common_PulseNotFound";
+        public static global::Keysight.XFramework.Common.ResourceString MsgAreYouSure { get; set; } = "MsgAreYouSure";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteAllCorrections { get; set; } = "MsgDeleteAllCorrections";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteAllDisturbances { get; set; } = "MsgDeleteAllDisturbances";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteAllSignal { get; set; } = "MsgDeleteAllSignal";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteCorrection { get; set; } = "MsgDeleteCorrection";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteDevice { get; set; } = "MsgDeleteDevice";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteExtLO { get; set; } = "MsgDeleteExtLO";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteLimit { get; set; } = "MsgDeleteLimit";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteMarkSignal { get; set; } = "MsgDeleteMarkSignal";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeletePwrMeter { get; set; } = "MsgDeletePwrMeter";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteSignal { get; set; } = "MsgDeleteSignal";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteSignalListStartSeqWarn { get; set; } = "MsgDeleteSignalListStartSeqWarn";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteSignalListStartWarn { get; set; } = "MsgDeleteSignalListStartWarn";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteSignalListWarn { get; set; } = "MsgDeleteSignalListWarn";
+        public static global::Keysight.XFramework.Common.ResourceString MsgDeleteUnMarkSignal { get; set; } = "MsgDeleteUnMarkSignal";
+        public static global::Keysight.XFramework.Common.ResourceString MsgLimitIsOff { get; set; } = "MsgLimitIsOff";
+        public static global::Keysight.XFramework.Common.ResourceString MsgLimitIsRequired { get; set; } = "MsgLimitIsRequired";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigDeleteUserCal { get; set; } = "MsgNfigDeleteUserCal";
+        public static string MsgNfigManCalColdPgb { get; set; } = "MsgNfigManCalColdPgb";
+        public static string MsgNfigManCalColdSource { get; set; } = "MsgNfigManCalColdSource";
+        public static string MsgNfigManCalComplete { get; set; } = "MsgNfigManCalComplete";
+        public static string MsgNfigManCalHotPgb { get; set; } = "MsgNfigManCalHotPgb";
+        public static string MsgNfigManCalHotSource { get; set; } = "MsgNfigManCalHotSource";
+        public static string MsgNfigManMeasColdPgb { get; set; } = "MsgNfigManMeasColdPgb";
+        public static string MsgNfigManMeasColdSource { get; set; } = "MsgNfigManMeasColdSource";
+        public static string MsgNfigManMeasComplete { get; set; } = "MsgNfigManMeasComplete";
+        public static string MsgNfigManMeasHotPgb { get; set; } = "MsgNfigManMeasHotPgb";
+        public static string MsgNfigManMeasHotSource { get; set; } = "MsgNfigManMeasHotSource";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigManualCal { get; set; } = "MsgNfigManualCal";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigManualCalUsbPaNotRequired { get; set; } = "MsgNfigManualCalUsbPaNotRequired";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigManualCalUsbPaRequired { get; set; } = "MsgNfigManualCalUsbPaRequired";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigOptPresel { get; set; } = "MsgNfigOptPresel";
+        public static string MsgNfigOptPreselProgressBar { get; set; } = "MsgNfigOptPreselProgressBar";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigProfileCalInProgress { get; set; } = "MsgNfigProfileCalInProgress";
+        public static string MsgNfigProfileCalPending { get; set; } = "MsgNfigProfileCalPending";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigProfileCalPgb { get; set; } = "MsgNfigProfileCalPgb";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigProfileCalUsbPaNotRequiredInProgress { get; set; } = "MsgNfigProfileCalUsbPaNotRequiredInProgress";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigProfileCalUsbPaRequiredInProgress { get; set; } = "MsgNfigProfileCalUsbPaRequiredInProgress";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigUserCal { get; set; } = "MsgNfigUserCal";
+        public static string MsgNfigUserCalIntCalOn { get; set; } = "MsgNfigUserCalIntCalOn";
+        public static string MsgNfigUserCalIntCalOnUsbPaNotRequired { get; set; } = "MsgNfigUserCalIntCalOnUsbPaNotRequired";
+        public static string MsgNfigUserCalIntCalOnUsbPaRequired { get; set; } = "MsgNfigUserCalIntCalOnUsbPaRequired";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigUserCalPgbApplyCalOff { get; set; } = "MsgNfigUserCalPgbApplyCalOff";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigUserCalPgbApplyCalOn { get; set; } = "MsgNfigUserCalPgbApplyCalOn";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigUserCalUsbPaNotRequired { get; set; } = "MsgNfigUserCalUsbPaNotRequired";
+        public static global::Keysight.XFramework.Common.ResourceString MsgNfigUserCalUsbPaRequired { get; set; } = "MsgNfigUserCalUsbPaRequired";
+        public static global::Keysight.XFramework.Common.ResourceString MsgPvtContMeas { get; set; } = "MsgPvtContMeas";
+        public static global::Keysight.XFramework.Common.ResourceString MsgRestoreInputOutputWarn { get; set; } = "MsgRestoreInputOutputWarn";
+        public static global::Keysight.XFramework.Common.ResourceString MsgRestoreModeWarn { get; set; } = "MsgRestoreModeWarn";
+        public static global::Keysight.XFramework.Common.ResourceString MsgXAxisUnit { get; set; } = "MsgXAxisUnit";
+        public static global::Keysight.XFramework.Common.ResourceString NeedToRunFullRangeAnalysisBeforeSavingMeasurementData { get; set; } = "NeedToRunFullRangeAnalysisBeforeSavingMeasurementData";
         public MessageResource() { }
     }
 }

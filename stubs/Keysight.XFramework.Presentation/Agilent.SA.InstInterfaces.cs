@@ -30,21 +30,6 @@ namespace Agilent.SA.InstInterfaces
     {
         dynamic ScpiName { get; }
     }
-    public partial interface IDataDictionary
-    {
-        dynamic this[string key] { get; set; }
-        void AllChangesCommitted();
-        bool Contains(dynamic drawCrossLine);
-        bool ExtTriggerPulseSetAvailable();
-        void ModifyList(dynamic p0, global::System.Action<dynamic> p1);
-        dynamic SafeGet<TM0>(dynamic keyOfDataObject);
-        dynamic SafeGet(dynamic maxPos500kHzTxPower);
-        TM0 SafeGetIfExists<TM0>(string p0);
-        TM0 SafeGetValue<TM0>(dynamic nF2FPLicense);
-        bool ZeroSpanDelayCompAvailable();
-        string Name { get; }
-        dynamic Parent { get; }
-    }
     public partial interface IDisplaySyncRoot
     {
         void UpdateTimeStamp();
@@ -102,46 +87,6 @@ namespace Agilent.SA.InstInterfaces
         public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
         public NumericViewValueWrapperColumn() { }
-    }
-    public partial class SaSaveMeasDataViewModel : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual global::Keysight.SA.Data.ISaveRecallSelectionViewDataManager<global::Keysight.SA.Data.TraceWAll> CreateTraceViewDataManager(string traceValueName, global::System.Func<string> traceLabelFunc) => default;
-        protected virtual void InitializeDataTypeDefinition() { }
-        public SaSaveMeasDataViewModel(global::Agilent.SA.Vsa.IViewDataEx model, object parent, object viewLocator, object serviceContext) { }
-        public virtual void AddDataTypeEntry(global::Keysight.SA.Data.SaveRecallOnOffDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> p0) { }
-        public virtual void Initialize() { }
-        public virtual dynamic AddValue { get; set; }
-        public virtual dynamic DefaultDataType { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public SaSaveMeasDataViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
-    public partial class SaveRecallMaskBaseViewModel<T0> : global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel
-    {
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        protected virtual void InitializeDataTypeDefinition() { }
-        protected virtual void RecallFile(string fullFileName) { }
-        protected virtual global::System.Func<string> DataTypeSettingLabelFunc { get; set; }
-        protected virtual string DefaultExtension { get; set; }
-        protected virtual string DefaultPrefix { get; set; }
-        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
-        protected virtual bool IsSave { get; set; }
-        public SaveRecallMaskBaseViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.ViewModelBase parent, object p2, object serviceContext) { }
-        public virtual void AddDataTypeEntry(dynamic p0) { }
-        public virtual void Close() { }
-        public virtual void Initialize() { }
-        public virtual void InitializeSaveRecallPanel(string panelName, dynamic masksFileActionSetting, global::System.Func<string> labelFunc) { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public virtual dynamic _saveRecallServiceWpf { get; set; }
-        public virtual dynamic DefaultDataType { get; set; }
-        public virtual dynamic Measurement { get; set; }
-        public virtual dynamic SelectedEntry { get; set; }
-        public SaveRecallMaskBaseViewModel() { }
     }
     public partial class SimpleCellGetter<T0>
     {

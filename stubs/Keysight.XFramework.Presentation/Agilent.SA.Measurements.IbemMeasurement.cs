@@ -5,10 +5,10 @@ namespace Agilent.SA.Measurements.IbemMeasurement
 {
     public partial class IbemNames
     {
-        public static string MarkerBandLeft { get; set; }
-        public static string MarkerBandRight { get; set; }
-        public static string MarkerBandSpan { get; set; }
-        public static string MarkerFunctionType { get; set; }
+        public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+        public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+        public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+        public static string MarkerFunctionType { get; set; } = "MarkerFunctionType";
         public IbemNames() { }
     }
 }

@@ -29,40 +29,40 @@ namespace Agilent.SA.Measurements.MonitorSpectrum
     }
     public partial class NameStrings
     {
-        public static string SelectedTrace { get; set; }
-        public static dynamic AutoScale { get; set; }
-        public static dynamic CarrierPower { get; set; }
-        public static dynamic CenterFrequencyAuto { get; set; }
-        public static dynamic ClearAllTracesAction { get; set; }
-        public static dynamic DeltaMarkerScale { get; set; }
-        public static dynamic DetectorArray { get; set; }
-        public static dynamic DetectorAutoArray { get; set; }
-        public static dynamic FromTrace { get; set; }
-        public static string MarkerBandLeft { get; set; }
-        public static string MarkerBandRight { get; set; }
-        public static string MarkerBandSpan { get; set; }
-        public static string MarkerFunctionType { get; set; }
-        public static dynamic MarkerIntTraceArray { get; set; }
-        public static dynamic MarkerRmsNoiseType { get; set; }
-        public static string MarkerTable { get; set; }
-        public static dynamic MonAdjustSpan { get; set; }
-        public static string NextSpurLeft { get; set; }
-        public static string NextSpurRight { get; set; }
-        public static string NextSpurSearch { get; set; }
-        public static string PeakSpurSearch { get; set; }
-        public static dynamic SpanRbwRatio { get; set; }
-        public static dynamic SpanRbwRatioAuto { get; set; }
-        public static dynamic StartOffset { get; set; }
-        public static dynamic StopOffset { get; set; }
-        public static dynamic ToTrace { get; set; }
-        public static dynamic TraceCopy { get; set; }
-        public static dynamic TraceExchange { get; set; }
-        public static dynamic TraceType { get; set; }
-        public static dynamic TraceTypeArray { get; set; }
-        public static dynamic TraceUpdateArray { get; set; }
-        public static dynamic TraceVisibleArray { get; set; }
-        public static dynamic VbwRbwRatio { get; set; }
-        public static dynamic VbwRbwRatioAuto { get; set; }
+        public static string SelectedTrace { get; set; } = "SelectedTrace";
+        public static global::Keysight.XFramework.Common.ResourceString AutoScale { get; set; } = "AutoScale";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierPower { get; set; } = "CarrierPower";
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyAuto { get; set; } = "CenterFrequencyAuto";
+        public static global::Keysight.XFramework.Common.ResourceString ClearAllTracesAction { get; set; } = "ClearAllTracesAction";
+        public static global::Keysight.XFramework.Common.ResourceString DeltaMarkerScale { get; set; } = "DeltaMarkerScale";
+        public static global::Keysight.XFramework.Common.ResourceString DetectorArray { get; set; } = "DetectorArray";
+        public static global::Keysight.XFramework.Common.ResourceString DetectorAutoArray { get; set; } = "DetectorAutoArray";
+        public static global::Keysight.XFramework.Common.ResourceString FromTrace { get; set; } = "FromTrace";
+        public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+        public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+        public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+        public static string MarkerFunctionType { get; set; } = "MarkerFunctionType";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerIntTraceArray { get; set; } = "MarkerIntTraceArray";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerRmsNoiseType { get; set; } = "MarkerRmsNoiseType";
+        public static string MarkerTable { get; set; } = "MarkerTable";
+        public static global::Keysight.XFramework.Common.ResourceString MonAdjustSpan { get; set; } = "MonAdjustSpan";
+        public static string NextSpurLeft { get; set; } = "NextSpurLeft";
+        public static string NextSpurRight { get; set; } = "NextSpurRight";
+        public static string NextSpurSearch { get; set; } = "NextSpurSearch";
+        public static string PeakSpurSearch { get; set; } = "PeakSpurSearch";
+        public static global::Keysight.XFramework.Common.ResourceString SpanRbwRatio { get; set; } = "SpanRbwRatio";
+        public static global::Keysight.XFramework.Common.ResourceString SpanRbwRatioAuto { get; set; } = "SpanRbwRatioAuto";
+        public static global::Keysight.XFramework.Common.ResourceString StartOffset { get; set; } = "StartOffset";
+        public static global::Keysight.XFramework.Common.ResourceString StopOffset { get; set; } = "StopOffset";
+        public static global::Keysight.XFramework.Common.ResourceString ToTrace { get; set; } = "ToTrace";
+        public static global::Keysight.XFramework.Common.ResourceString TraceCopy { get; set; } = "TraceCopy";
+        public static global::Keysight.XFramework.Common.ResourceString TraceExchange { get; set; } = "TraceExchange";
+        public static global::Keysight.XFramework.Common.ResourceString TraceType { get; set; } = "TraceType";
+        public static global::Keysight.XFramework.Common.ResourceString TraceTypeArray { get; set; } = "TraceTypeArray";
+        public static global::Keysight.XFramework.Common.ResourceString TraceUpdateArray { get; set; } = "TraceUpdateArray";
+        public static global::Keysight.XFramework.Common.ResourceString TraceVisibleArray { get; set; } = "TraceVisibleArray";
+        public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatio { get; set; } = "VbwRbwRatio";
+        public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatioAuto { get; set; } = "VbwRbwRatioAuto";
         public NameStrings() { }
     }
 }

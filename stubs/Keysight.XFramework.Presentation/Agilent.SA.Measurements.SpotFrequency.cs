@@ -5,495 +5,495 @@ namespace Agilent.SA.Measurements.SpotFrequency
 {
     public partial class NameStrings
     {
-        public static string SelectedTrace { get; set; }
-        public static dynamic ActuralCarriewNum { get; set; }
-        public static string ActuralDataRate { get; set; }
-        public static dynamic ActuralResultLen { get; set; }
-        public static string AllowZeroAtten { get; set; }
-        public static dynamic AmRejectionOffset { get; set; }
-        public static dynamic ApdExportDataType { get; set; }
-        public static dynamic ApdImportDataType { get; set; }
-        public static dynamic AutoLoadENR { get; set; }
-        public static dynamic AutoScaling1 { get; set; }
-        public static string AutoScaling2 { get; set; }
-        public static dynamic AutoScalingDeltaFreq { get; set; }
-        public static string AutoScalingMeterView { get; set; }
-        public static dynamic AutoScalingSSB { get; set; }
-        public static dynamic Auxiliary { get; set; }
-        public static dynamic AvgBurstPowerAvg { get; set; }
-        public static string AvgBurstPowerMax { get; set; }
-        public static dynamic BurstInfoEvm { get; set; }
-        public static dynamic BurstInfoPower { get; set; }
-        public static dynamic BurstInfoType { get; set; }
-        public static dynamic BurstInfoType11ah { get; set; }
-        public static dynamic CalENRFrequencies { get; set; }
-        public static dynamic CalENRModelID { get; set; }
-        public static dynamic CalENRSerialNumer { get; set; }
-        public static dynamic CalENRValues { get; set; }
-        public static dynamic CalibrationStatus { get; set; }
-        public static dynamic CalibrationType { get; set; }
-        public static dynamic Cancellation { get; set; }
-        public static dynamic CarrierPower { get; set; }
-        public static string CarrSupprAvg { get; set; }
-        public static string CarrSupprMin { get; set; }
-        public static string ChipPeakEvmAvg { get; set; }
-        public static string ChipPeakEvmMax { get; set; }
-        public static string ChipsEvmFailStatus { get; set; }
-        public static string ClockErrorAvg { get; set; }
-        public static string ClockErrorFailStatus { get; set; }
-        public static string ClockErrorMax { get; set; }
-        public static dynamic CommandSet { get; set; }
-        public static string ContinuousPkSearch { get; set; }
-        public static dynamic DataDisplay { get; set; }
-        public static string DataEvmAvg { get; set; }
-        public static string DataEvmAvgByPercent { get; set; }
-        public static string DataEvmMax { get; set; }
-        public static string DataEvmMaxByPercent { get; set; }
-        public static dynamic DeltaFrequency { get; set; }
-        public static dynamic DemodBitsV { get; set; }
-        public static dynamic DisplayFreqList { get; set; }
-        public static string DSSSActuralModeFormat { get; set; }
-        public static dynamic DsssDataV { get; set; }
-        public static dynamic DsssHeaderV { get; set; }
-        public static dynamic DsssPreambleV { get; set; }
-        public static dynamic EnableAMRejection { get; set; }
-        public static dynamic ENRMode { get; set; }
-        public static string EvmChipV { get; set; }
-        public static dynamic EvmInSymbol { get; set; }
-        public static dynamic FakeMarkerTrace { get; set; }
-        public static dynamic FilterType { get; set; }
-        public static dynamic FreqDeltaScalePerDiv { get; set; }
-        public static dynamic FreqDeltaYRefValue { get; set; }
-        public static string FreqErrorAvgHz { get; set; }
-        public static string FreqErrorAvgPpm { get; set; }
-        public static string FreqErrorFailStatus { get; set; }
-        public static string FreqErrorMaxHz { get; set; }
-        public static string FreqErrorMaxPpm { get; set; }
-        public static dynamic FreqPrefix { get; set; }
-        public static dynamic FreqSuffix { get; set; }
-        public static dynamic FrequencyMode { get; set; }
-        public static dynamic FromHtSig { get; set; }
-        public static string GainImbalanceAvg { get; set; }
-        public static string GainImbalanceMax { get; set; }
-        public static dynamic gainRefPosition { get; set; }
-        public static dynamic gainYRefValue { get; set; }
-        public static dynamic gainYScalePerDiv { get; set; }
-        public static dynamic GuardInterval { get; set; }
-        public static dynamic IFFrequencyList { get; set; }
-        public static dynamic IFGainAuto { get; set; }
-        public static dynamic IfGainLevel { get; set; }
-        public static dynamic IfGainValue { get; set; }
-        public static string IFSpan { get; set; }
-        public static string IFullPolarV { get; set; }
-        public static dynamic IFUserFreqList { get; set; }
-        public static dynamic ImportENRDataType { get; set; }
-        public static dynamic ImportLossDataType { get; set; }
-        public static dynamic InfoBw { get; set; }
-        public static dynamic InfoBW { get; set; }
-        public static dynamic InitialFrequency { get; set; }
-        public static string IPolarV { get; set; }
-        public static dynamic IQNormalize { get; set; }
-        public static string IQOffsetAvg { get; set; }
-        public static string IQOffsetFailStatus { get; set; }
-        public static string IQOffsetMax { get; set; }
-        public static string IqTimingSkewAvg { get; set; }
-        public static string IqTimingSkewMax { get; set; }
-        public static dynamic IsStopped { get; set; }
-        public static dynamic Layout { get; set; }
-        public static dynamic LayoutAuto { get; set; }
-        public static string LDataLen { get; set; }
-        public static string LDataRate { get; set; }
-        public static string LimitChipsEvm { get; set; }
-        public static string LimitClockError { get; set; }
-        public static string LimitFreqError { get; set; }
-        public static string LimitIQOffset { get; set; }
-        public static dynamic LimitLineName { get; set; }
-        public static string LimitOFDMRmsEvm { get; set; }
-        public static string LimitRfCarrSuppress { get; set; }
-        public static string LimitRmsEvm { get; set; }
-        public static dynamic LimitTraceArray { get; set; }
-        public static dynamic ListModeLocalStartFreq { get; set; }
-        public static dynamic ListModeLocalStopFreq { get; set; }
-        public static dynamic LoDither { get; set; }
-        public static dynamic LOFrequencyList { get; set; }
-        public static dynamic LOMaxFreq { get; set; }
-        public static dynamic LOMinFreq { get; set; }
-        public static dynamic LOPower { get; set; }
-        public static dynamic LOSettlingTime { get; set; }
-        public static string LOSpan { get; set; }
-        public static dynamic LossAfterDUTFixedValue { get; set; }
-        public static dynamic LossAfterDUTFrequencies { get; set; }
-        public static dynamic LossAfterDUTTemperature { get; set; }
-        public static dynamic LossAfterDUTValues { get; set; }
-        public static dynamic LossBeforeDUTFixedValue { get; set; }
-        public static dynamic LossBeforeDUTFrequencies { get; set; }
-        public static dynamic LossBeforeDUTTemperature { get; set; }
-        public static dynamic LossBeforeDUTValues { get; set; }
-        public static dynamic LOUserFreqList { get; set; }
-        public static dynamic LowerLimitA { get; set; }
-        public static dynamic LowerLimitB { get; set; }
-        public static string LParity { get; set; }
-        public static string LReserved { get; set; }
-        public static string LSigTail { get; set; }
-        public static string MarkerAbsXPosition { get; set; }
-        public static string MarkerTable { get; set; }
-        public static string MarkerXPFETime { get; set; }
-        public static string MarkerXSubCarrier { get; set; }
-        public static string MarkerXSymbol { get; set; }
-        public static dynamic MarkerYType { get; set; }
-        public static dynamic MaxAPass { get; set; }
-        public static dynamic MaxBPass { get; set; }
-        public static dynamic MaxDeltaToUpperA { get; set; }
-        public static dynamic MaxDeltaToUpperB { get; set; }
-        public static dynamic MaxDeviation { get; set; }
-        public static dynamic MaxIndexInUpperA { get; set; }
-        public static dynamic MaxIndexInUpperB { get; set; }
-        public static string MaxPeakEvmIndex { get; set; }
-        public static dynamic MaxResultLength { get; set; }
-        public static dynamic MaxUserCalAttenuation { get; set; }
-        public static dynamic MaxValueInUpperA { get; set; }
-        public static dynamic MaxValueInUpperB { get; set; }
-        public static dynamic MeasENRFrequencies { get; set; }
-        public static dynamic MeasENRModelID { get; set; }
-        public static dynamic MeasENRSerialNumer { get; set; }
-        public static dynamic MeasENRValues { get; set; }
-        public static dynamic MeasFreqList { get; set; }
-        public static dynamic MeasInterval { get; set; }
-        public static dynamic MeasOffset { get; set; }
-        public static dynamic MeasType { get; set; }
-        public static dynamic MeasValid { get; set; }
-        public static dynamic meterViewGainYRefValue { get; set; }
-        public static dynamic meterViewGainYScalePerDiv { get; set; }
-        public static dynamic meterViewNfacYRefValue { get; set; }
-        public static dynamic meterViewNfacYScalePerDiv { get; set; }
-        public static dynamic meterViewNfigYRefValue { get; set; }
-        public static dynamic meterViewNfigYScalePerDiv { get; set; }
-        public static dynamic meterViewPColdYRefValue { get; set; }
-        public static dynamic meterViewPColdYScalePerDiv { get; set; }
-        public static dynamic meterViewPHotYRefValue { get; set; }
-        public static dynamic meterViewPHotYScalePerDiv { get; set; }
-        public static dynamic meterViewTeffYRefValue { get; set; }
-        public static dynamic meterViewTeffYScalePerDiv { get; set; }
-        public static dynamic MeterViewTraceDataType { get; set; }
-        public static dynamic MeterViewTraceDisplay { get; set; }
-        public static dynamic MeterViewTraceUpdate { get; set; }
-        public static dynamic meterViewYfacYRefValue { get; set; }
-        public static dynamic meterViewYfacYScalePerDiv { get; set; }
-        public static dynamic MinAPass { get; set; }
-        public static dynamic MinBPass { get; set; }
-        public static dynamic MinDeltaToLowerA { get; set; }
-        public static dynamic MinDeltaToLowerB { get; set; }
-        public static dynamic MinIndexInLowerA { get; set; }
-        public static dynamic MinIndexInLowerB { get; set; }
-        public static dynamic MinUserCalAttenuation { get; set; }
-        public static dynamic MinValueInLowerA { get; set; }
-        public static dynamic MinValueInLowerB { get; set; }
-        public static dynamic MirrorSpectrum { get; set; }
-        public static dynamic ModFormat { get; set; }
-        public static dynamic MultiplierDenominator { get; set; }
-        public static dynamic MultiplierHandler { get; set; }
-        public static dynamic MultiplierNumerator { get; set; }
-        public static string NextSpurLeft { get; set; }
-        public static string NextSpurRight { get; set; }
-        public static string NextSpurSearch { get; set; }
-        public static dynamic NF2FPLicense { get; set; }
-        public static dynamic NfigMeterTrace { get; set; }
-        public static dynamic NFManualCal { get; set; }
-        public static dynamic NFManualMeas { get; set; }
-        public static dynamic NFManualStatus { get; set; }
-        public static dynamic noiseFactorRefPosition { get; set; }
-        public static dynamic noiseFactorYRefValue { get; set; }
-        public static dynamic noiseFactorYScalePerDiv { get; set; }
-        public static dynamic NoiseFigureExtLOAddressList { get; set; }
-        public static dynamic NoiseFigureExtLOCount { get; set; }
-        public static dynamic NoiseFigureExtLOGpibAddress { get; set; }
-        public static dynamic NoiseFigureExtLOLanAddress { get; set; }
-        public static dynamic NoiseFigureExtLOManufactorList { get; set; }
-        public static dynamic NoiseFigureExtLOModelList { get; set; }
-        public static dynamic NoiseFigureExtLOSerialNumberList { get; set; }
-        public static dynamic noiseFigureRefPosition { get; set; }
-        public static dynamic noiseFigureYRefValue { get; set; }
-        public static dynamic noiseFigureYScalePerDiv { get; set; }
-        public static dynamic NoiseSourcePreference { get; set; }
-        public static dynamic NoiseSourceSettlingTime { get; set; }
-        public static dynamic NoiseSourceState { get; set; }
-        public static dynamic OFDM11acUserInfoV { get; set; }
-        public static dynamic OFDM11acVHTSIGAStat { get; set; }
-        public static dynamic OFDM11acVHTSigBitV { get; set; }
-        public static dynamic OFDM11ahSIGAStat { get; set; }
-        public static dynamic OFDM11ahSIGStat { get; set; }
-        public static dynamic OFDM11ahStd { get; set; }
-        public static dynamic OFDM11axHESIGAStat { get; set; }
-        public static dynamic OFDM11axHESIGBStat { get; set; }
-        public static dynamic OFDM11axSigABitV { get; set; }
-        public static dynamic OFDM11axSigBCommonBitV1 { get; set; }
-        public static dynamic OFDM11axSigBCommonBitV2 { get; set; }
-        public static dynamic OFDM11nBurstInfoV { get; set; }
-        public static dynamic OFDM11nHTSIGStat { get; set; }
-        public static dynamic OFDM11nLSIGStat { get; set; }
-        public static dynamic OFDM11nStd { get; set; }
-        public static dynamic OFDM11nStreamsOut { get; set; }
-        public static dynamic OFDMActuralModeFormat { get; set; }
-        public static string OFDMIqGainImbV { get; set; }
-        public static string OFDMIqQuarErrorV { get; set; }
-        public static dynamic OFDMPreFreqErrV { get; set; }
-        public static dynamic OFDMRaidoInfo { get; set; }
-        public static dynamic OFDMStatePositionV { get; set; }
-        public static dynamic OtherGuardInterval { get; set; }
-        public static string Overdrive { get; set; }
-        public static dynamic OverlayedTraces { get; set; }
-        public static dynamic PauseResume { get; set; }
-        public static dynamic pColdRefPosition { get; set; }
-        public static dynamic pColdYRefValue { get; set; }
-        public static dynamic pColdYScalePerDiv { get; set; }
-        public static string PeakBurstPowerAvg { get; set; }
-        public static string PeakBurstPowerMax { get; set; }
-        public static string PeakEvmAvg { get; set; }
-        public static string PeakEvmAvgByPercent { get; set; }
-        public static string PeakEvmMax { get; set; }
-        public static string PeakEvmMaxByPercent { get; set; }
-        public static string PeakMagErrorAvg { get; set; }
-        public static string PeakMagErrorMax { get; set; }
-        public static string PeakPhaseErrorAvg { get; set; }
-        public static string PeakPhaseErrorMax { get; set; }
-        public static string PeakSearchType { get; set; }
-        public static string PeakSpurSearch { get; set; }
-        public static string PeakToAvgRatioAvg { get; set; }
-        public static string PeakToAvgRatioMax { get; set; }
-        public static dynamic PhaseNoiseOpt { get; set; }
-        public static dynamic PhaseNoiseScalePerDiv { get; set; }
-        public static dynamic PhaseNoiseYRefValue { get; set; }
-        public static dynamic pHotRefPosition { get; set; }
-        public static dynamic pHotYRefValue { get; set; }
-        public static dynamic pHotYScalePerDiv { get; set; }
-        public static string PilotEvmAvg { get; set; }
-        public static string PilotEvmAvgByPercent { get; set; }
-        public static string PilotEvmMax { get; set; }
-        public static string PilotEvmMaxByPercent { get; set; }
-        public static dynamic PowerPrefix { get; set; }
-        public static dynamic PowerSuffix { get; set; }
-        public static dynamic ProfileCalOnOff { get; set; }
-        public static string QFullPolarV { get; set; }
-        public static string QPolarV { get; set; }
-        public static string QuadrErrorAvg { get; set; }
-        public static string QuadrErrorMax { get; set; }
-        public static dynamic Rbw { get; set; }
-        public static dynamic RbwFilterType { get; set; }
-        public static dynamic RbwSpotOffsetRatio { get; set; }
-        public static string RefLockBwCrossover { get; set; }
-        public static string RefTrace { get; set; }
-        public static dynamic ResolutionBandwidth { get; set; }
-        public static dynamic ResultAvgTrace { get; set; }
-        public static dynamic ResultDeltaTrace { get; set; }
-        public static dynamic ResultLengthIn { get; set; }
-        public static dynamic ResultLengthInAuto { get; set; }
-        public static dynamic ResultsReady { get; set; }
-        public static dynamic ResultTrace { get; set; }
-        public static string RfCarrSuppFailStatus { get; set; }
-        public static dynamic RFFrequencyList { get; set; }
-        public static string RFSpan { get; set; }
-        public static dynamic RFUserFreqList { get; set; }
-        public static string RmsEvmAvg { get; set; }
-        public static string RmsEvmAvgByPercent { get; set; }
-        public static string RmsEvmFailStatus { get; set; }
-        public static string RmsEvmMax { get; set; }
-        public static string RmsEvmMaxByPercent { get; set; }
-        public static string RmsMagErrorAvg { get; set; }
-        public static string RmsMagErrorMax { get; set; }
-        public static string RmsPhaseErrorAvg { get; set; }
-        public static string RmsPhaseErrorMax { get; set; }
-        public static dynamic SelectDutProfile { get; set; }
-        public static dynamic SelectedFreqList { get; set; }
-        public static dynamic SelectLoss { get; set; }
-        public static dynamic ShowGain { get; set; }
-        public static dynamic ShowNFac { get; set; }
-        public static dynamic ShowNfig { get; set; }
-        public static dynamic ShowPCold { get; set; }
-        public static dynamic ShowPHot { get; set; }
-        public static dynamic ShowTeff { get; set; }
-        public static dynamic ShowYFac { get; set; }
-        public static dynamic SignalPathConfig { get; set; }
-        public static dynamic SignalPathConfigAttenResults { get; set; }
-        public static dynamic SignalPathConfigUncertaintyResults { get; set; }
-        public static string Smoothing { get; set; }
-        public static dynamic SNSTColdMode { get; set; }
-        public static dynamic SNSTColdValue { get; set; }
-        public static dynamic SpectralFlatnessResult { get; set; }
-        public static dynamic SpotENR { get; set; }
-        public static dynamic SpotENRMode { get; set; }
-        public static dynamic SpotOffset { get; set; }
-        public static dynamic SpotTHot { get; set; }
-        public static dynamic SpuriousJitterList { get; set; }
-        public static dynamic SpuriousOffsetFrequencyList { get; set; }
-        public static dynamic SpuriousPowerList { get; set; }
-        public static dynamic SpuriousTableSelectedRowIndex { get; set; }
-        public static dynamic SpuriousYPositionList { get; set; }
-        public static dynamic SpurTable { get; set; }
-        public static dynamic SsbAvgResult { get; set; }
-        public static dynamic SsbResult { get; set; }
-        public static dynamic StartOffset { get; set; }
-        public static dynamic StartStop { get; set; }
-        public static dynamic StopOffset { get; set; }
-        public static dynamic SubCarrierSpacing { get; set; }
-        public static dynamic SycnSequence { get; set; }
-        public static dynamic SysAuxiliary { get; set; }
-        public static dynamic SysCommandSet { get; set; }
-        public static dynamic SysFreqPrefix { get; set; }
-        public static dynamic SysFreqSuffix { get; set; }
-        public static dynamic SysLOControlOnOff { get; set; }
-        public static dynamic SysLOMaxFreq { get; set; }
-        public static dynamic SysLOMinFreq { get; set; }
-        public static dynamic SysLOPower { get; set; }
-        public static dynamic SysLOSettlingTime { get; set; }
-        public static dynamic SysMultiplierDenominator { get; set; }
-        public static dynamic SysMultiplierNumerator { get; set; }
-        public static dynamic SysPowerPrefix { get; set; }
-        public static dynamic SysPowerSuffix { get; set; }
-        public static dynamic TablePosition { get; set; }
-        public static dynamic TCold { get; set; }
-        public static dynamic TColdMode { get; set; }
-        public static dynamic tEffectiveRefPosition { get; set; }
-        public static dynamic tEffectiveYRefValue { get; set; }
-        public static dynamic tEffectiveYScalePerDiv { get; set; }
-        public static string Threshold { get; set; }
-        public static dynamic TimeAdj { get; set; }
-        public static string TimeOffset { get; set; }
-        public static dynamic TimeSearchLength { get; set; }
-        public static dynamic TotalSubCarrierNum { get; set; }
-        public static dynamic Trace1DataType { get; set; }
-        public static dynamic Trace2DataType { get; set; }
-        public static dynamic TraceArray { get; set; }
-        public static dynamic TraceDisplayState { get; set; }
-        public static dynamic TracePointsUI { get; set; }
-        public static dynamic TraceType { get; set; }
-        public static dynamic TraceUpdateState { get; set; }
-        public static dynamic UncertaintyCalcAutoInitialize { get; set; }
-        public static dynamic UncertaintyCalcCenterFreq { get; set; }
-        public static dynamic UncertaintyCalcDut { get; set; }
-        public static dynamic UncertaintyCalcExtPreamp { get; set; }
-        public static dynamic UncertaintyCalcInstrument { get; set; }
-        public static dynamic UncertaintyCalcInstrumentFreq { get; set; }
-        public static dynamic UncertaintyCalcIntCalUncertaintyTrace { get; set; }
-        public static dynamic UncertaintyCalcNoiseSource { get; set; }
-        public static dynamic UncertaintyCalcNoiseSourceFreq { get; set; }
-        public static dynamic UncertaintyCalcShowIntCalTrace { get; set; }
-        public static dynamic UncertaintyCalcShowUncalTrace { get; set; }
-        public static dynamic UncertaintyCalcShowUserCalTrace { get; set; }
-        public static dynamic UncertaintyCalcSweepParamLower { get; set; }
-        public static dynamic UncertaintyCalcSweepParamUpper { get; set; }
-        public static dynamic UncertaintyCalcSweepPoints { get; set; }
-        public static dynamic UncertaintyCalcUnCalUncertaintyTrace { get; set; }
-        public static dynamic UncertaintyCalcUserCalUncertaintyTrace { get; set; }
-        public static dynamic UpperLimitA { get; set; }
-        public static dynamic UpperLimitB { get; set; }
-        public static dynamic UseCommonENRTable { get; set; }
-        public static dynamic UserDefinedUncert { get; set; }
-        public static dynamic UserFrequencyList { get; set; }
-        public static dynamic UserTColdFromSNS { get; set; }
-        public static dynamic Vbw { get; set; }
-        public static dynamic VbwRbwRatio { get; set; }
-        public static dynamic VbwRbwRatioAuto { get; set; }
-        public static dynamic VbwRbwRatioMode { get; set; }
-        public static dynamic VecConstln { get; set; }
-        public static string ViewFullVector { get; set; }
-        public static dynamic ViewIQPoints { get; set; }
-        public static dynamic ViewIQPointsOffset { get; set; }
-        public static dynamic ViewIQRotation { get; set; }
-        public static dynamic ViewIQRotationState { get; set; }
-        public static dynamic ViewSmoothTrace { get; set; }
-        public static dynamic ViewSmoothWindowLength { get; set; }
-        public static dynamic XAutoScale_RfEnv { get; set; }
-        public static dynamic XRefLevel_RfEnv { get; set; }
-        public static dynamic XRefPosition_RfEnv { get; set; }
-        public static dynamic XScaleAutoEvm { get; set; }
-        public static dynamic XScaleAutoEvmCarrier { get; set; }
-        public static dynamic XScaleAutoEvmSymbol { get; set; }
-        public static dynamic XScaleAutoGainImbalance { get; set; }
-        public static dynamic XScaleAutoMag { get; set; }
-        public static dynamic XScaleAutoPFE { get; set; }
-        public static dynamic XScaleAutoPhase { get; set; }
-        public static dynamic XScaleAutoQuadSkew { get; set; }
-        public static dynamic XScaleAutoUnusedToneError { get; set; }
-        public static dynamic XScaleDiv { get; set; }
-        public static dynamic XScaleDivEvm { get; set; }
-        public static dynamic XScaleDivEvmCarrier { get; set; }
-        public static dynamic XScaleDivEvmSymbol { get; set; }
-        public static string XScaleDivGainImbalance { get; set; }
-        public static dynamic XScaleDivMag { get; set; }
-        public static dynamic XScaleDivPFE { get; set; }
-        public static dynamic XScaleDivPhase { get; set; }
-        public static dynamic XScaleDivQuadSkew { get; set; }
-        public static dynamic XScaleDivUnusedToneError { get; set; }
-        public static dynamic XScalePerDiv { get; set; }
-        public static dynamic XScalePerDiv_RfEnv { get; set; }
-        public static dynamic XScaleRef { get; set; }
-        public static dynamic XScaleRefEvm { get; set; }
-        public static dynamic XScaleRefEvmCarrier { get; set; }
-        public static dynamic XScaleRefEvmSymbol { get; set; }
-        public static string XScaleRefGainImbalance { get; set; }
-        public static dynamic XScaleRefMag { get; set; }
-        public static dynamic XScaleRefPFE { get; set; }
-        public static dynamic XScaleRefPhase { get; set; }
-        public static dynamic XScaleRefPos { get; set; }
-        public static dynamic XScaleRefPosEvm { get; set; }
-        public static dynamic XScaleRefPosEvmCarrier { get; set; }
-        public static dynamic XScaleRefPosEvmSymbol { get; set; }
-        public static string XScaleRefPosGainImbalance { get; set; }
-        public static dynamic XScaleRefPosMag { get; set; }
-        public static dynamic XScaleRefPosPFE { get; set; }
-        public static dynamic XScaleRefPosPhase { get; set; }
-        public static dynamic XScaleRefPosQuadSkew { get; set; }
-        public static dynamic XScaleRefPosUnusedToneError { get; set; }
-        public static dynamic XScaleRefQuadSkew { get; set; }
-        public static dynamic XScaleRefUnusedToneError { get; set; }
-        public static dynamic YAutoScale_RfEnv { get; set; }
-        public static dynamic yFactorRefPosition { get; set; }
-        public static dynamic yFactorYRefValue { get; set; }
-        public static dynamic yFactorYScalePerDiv { get; set; }
-        public static dynamic YRefLevel_RfEnv { get; set; }
-        public static dynamic YRefPosition_RfEnv { get; set; }
-        public static dynamic YScaleAutoEvmCarr { get; set; }
-        public static dynamic YScaleAutoEvmErr { get; set; }
-        public static dynamic YScaleAutoEvmSymb { get; set; }
-        public static dynamic YScaleAutoGainImbalance { get; set; }
-        public static dynamic YScaleAutoMagErr { get; set; }
-        public static dynamic YScaleAutoPFE { get; set; }
-        public static dynamic YScaleAutoPhaseErr { get; set; }
-        public static dynamic YScaleAutoQuadSkew { get; set; }
-        public static dynamic YScaleAutoUnusedToneError { get; set; }
-        public static dynamic YScaleBottomValueUi { get; set; }
-        public static dynamic YScaleDiv { get; set; }
-        public static dynamic YScaleDivEvmCarr { get; set; }
-        public static dynamic YScaleDivEvmErr { get; set; }
-        public static dynamic YScaleDivEvmSymb { get; set; }
-        public static string YScaleDivGainImbalance { get; set; }
-        public static dynamic YScaleDivMagErr { get; set; }
-        public static dynamic YScaleDivPFE { get; set; }
-        public static dynamic YScaleDivPhaseErr { get; set; }
-        public static string YScaleDivQuadSkew { get; set; }
-        public static dynamic YScaleDivUnusedToneError { get; set; }
-        public static dynamic YScalePerDiv_RfEnv { get; set; }
-        public static dynamic YScaleRef { get; set; }
-        public static dynamic YScaleRefEvmCarr { get; set; }
-        public static dynamic YScaleRefEvmErr { get; set; }
-        public static dynamic YScaleRefEvmSymb { get; set; }
-        public static string YScaleRefGainImbalance { get; set; }
-        public static dynamic YScaleRefMagErr { get; set; }
-        public static dynamic YScaleRefPFE { get; set; }
-        public static dynamic YScaleRefPhaseErr { get; set; }
-        public static dynamic YScaleRefPos { get; set; }
-        public static dynamic YScaleRefPosEvmCarr { get; set; }
-        public static dynamic YScaleRefPosEvmErr { get; set; }
-        public static dynamic YScaleRefPosEvmSymb { get; set; }
-        public static string YScaleRefPosGainImbalance { get; set; }
-        public static dynamic YScaleRefPosMagErr { get; set; }
-        public static dynamic YScaleRefPosPFE { get; set; }
-        public static dynamic YScaleRefPosPhaseErr { get; set; }
-        public static string YScaleRefPosQuadSkew { get; set; }
-        public static dynamic YScaleRefPosUnusedToneError { get; set; }
-        public static string YScaleRefQuadSkew { get; set; }
-        public static dynamic YScaleRefUnusedToneError { get; set; }
-        public static dynamic YScaleTopValueUi { get; set; }
+        public static string SelectedTrace { get; set; } = "SelectedTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ActuralCarriewNum { get; set; } = "ActuralCarriewNum";
+        public static string ActuralDataRate { get; set; } = "ActuralDataRate";
+        public static global::Keysight.XFramework.Common.ResourceString ActuralResultLen { get; set; } = "ActuralResultLen";
+        public static string AllowZeroAtten { get; set; } = "AllowZeroAtten";
+        public static global::Keysight.XFramework.Common.ResourceString AmRejectionOffset { get; set; } = "AmRejectionOffset";
+        public static global::Keysight.XFramework.Common.ResourceString ApdExportDataType { get; set; } = "ApdExportDataType";
+        public static global::Keysight.XFramework.Common.ResourceString ApdImportDataType { get; set; } = "ApdImportDataType";
+        public static global::Keysight.XFramework.Common.ResourceString AutoLoadENR { get; set; } = "AutoLoadENR";
+        public static global::Keysight.XFramework.Common.ResourceString AutoScaling1 { get; set; } = "AutoScaling1";
+        public static string AutoScaling2 { get; set; } = "AutoScaling2";
+        public static global::Keysight.XFramework.Common.ResourceString AutoScalingDeltaFreq { get; set; } = "AutoScalingDeltaFreq";
+        public static string AutoScalingMeterView { get; set; } = "AutoScalingMeterView";
+        public static global::Keysight.XFramework.Common.ResourceString AutoScalingSSB { get; set; } = "AutoScalingSSB";
+        public static global::Keysight.XFramework.Common.ResourceString Auxiliary { get; set; } = "Auxiliary";
+        public static global::Keysight.XFramework.Common.ResourceString AvgBurstPowerAvg { get; set; } = "AvgBurstPowerAvg";
+        public static string AvgBurstPowerMax { get; set; } = "AvgBurstPowerMax";
+        public static global::Keysight.XFramework.Common.ResourceString BurstInfoEvm { get; set; } = "BurstInfoEvm";
+        public static global::Keysight.XFramework.Common.ResourceString BurstInfoPower { get; set; } = "BurstInfoPower";
+        public static global::Keysight.XFramework.Common.ResourceString BurstInfoType { get; set; } = "BurstInfoType";
+        public static global::Keysight.XFramework.Common.ResourceString BurstInfoType11ah { get; set; } = "BurstInfoType11ah";
+        public static global::Keysight.XFramework.Common.ResourceString CalENRFrequencies { get; set; } = "CalENRFrequencies";
+        public static global::Keysight.XFramework.Common.ResourceString CalENRModelID { get; set; } = "CalENRModelID";
+        public static global::Keysight.XFramework.Common.ResourceString CalENRSerialNumer { get; set; } = "CalENRSerialNumer";
+        public static global::Keysight.XFramework.Common.ResourceString CalENRValues { get; set; } = "CalENRValues";
+        public static global::Keysight.XFramework.Common.ResourceString CalibrationStatus { get; set; } = "CalibrationStatus";
+        public static global::Keysight.XFramework.Common.ResourceString CalibrationType { get; set; } = "CalibrationType";
+        public static global::Keysight.XFramework.Common.ResourceString Cancellation { get; set; } = "Cancellation";
+        public static global::Keysight.XFramework.Common.ResourceString CarrierPower { get; set; } = "CarrierPower";
+        public static string CarrSupprAvg { get; set; } = "CarrSupprAvg";
+        public static string CarrSupprMin { get; set; } = "CarrSupprMin";
+        public static string ChipPeakEvmAvg { get; set; } = "ChipPeakEvmAvg";
+        public static string ChipPeakEvmMax { get; set; } = "ChipPeakEvmMax";
+        public static string ChipsEvmFailStatus { get; set; } = "ChipsEvmFailStatus";
+        public static string ClockErrorAvg { get; set; } = "ClockErrorAvg";
+        public static string ClockErrorFailStatus { get; set; } = "ClockErrorFailStatus";
+        public static string ClockErrorMax { get; set; } = "ClockErrorMax";
+        public static global::Keysight.XFramework.Common.ResourceString CommandSet { get; set; } = "CommandSet";
+        public static string ContinuousPkSearch { get; set; } = "ContinuousPkSearch";
+        public static global::Keysight.XFramework.Common.ResourceString DataDisplay { get; set; } = "DataDisplay";
+        public static string DataEvmAvg { get; set; } = "DataEvmAvg";
+        public static string DataEvmAvgByPercent { get; set; } = "DataEvmAvgByPercent";
+        public static string DataEvmMax { get; set; } = "DataEvmMax";
+        public static string DataEvmMaxByPercent { get; set; } = "DataEvmMaxByPercent";
+        public static global::Keysight.XFramework.Common.ResourceString DeltaFrequency { get; set; } = "DeltaFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString DemodBitsV { get; set; } = "DemodBitsV";
+        public static global::Keysight.XFramework.Common.ResourceString DisplayFreqList { get; set; } = "DisplayFreqList";
+        public static string DSSSActuralModeFormat { get; set; } = "DSSSActuralModeFormat";
+        public static global::Keysight.XFramework.Common.ResourceString DsssDataV { get; set; } = "DsssDataV";
+        public static global::Keysight.XFramework.Common.ResourceString DsssHeaderV { get; set; } = "DsssHeaderV";
+        public static global::Keysight.XFramework.Common.ResourceString DsssPreambleV { get; set; } = "DsssPreambleV";
+        public static global::Keysight.XFramework.Common.ResourceString EnableAMRejection { get; set; } = "EnableAMRejection";
+        public static global::Keysight.XFramework.Common.ResourceString ENRMode { get; set; } = "ENRMode";
+        public static string EvmChipV { get; set; } = "EvmChipV";
+        public static global::Keysight.XFramework.Common.ResourceString EvmInSymbol { get; set; } = "EvmInSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString FakeMarkerTrace { get; set; } = "FakeMarkerTrace";
+        public static global::Keysight.XFramework.Common.ResourceString FilterType { get; set; } = "FilterType";
+        public static global::Keysight.XFramework.Common.ResourceString FreqDeltaScalePerDiv { get; set; } = "FreqDeltaScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString FreqDeltaYRefValue { get; set; } = "FreqDeltaYRefValue";
+        public static string FreqErrorAvgHz { get; set; } = "FreqErrorAvgHz";
+        public static string FreqErrorAvgPpm { get; set; } = "FreqErrorAvgPpm";
+        public static string FreqErrorFailStatus { get; set; } = "FreqErrorFailStatus";
+        public static string FreqErrorMaxHz { get; set; } = "FreqErrorMaxHz";
+        public static string FreqErrorMaxPpm { get; set; } = "FreqErrorMaxPpm";
+        public static global::Keysight.XFramework.Common.ResourceString FreqPrefix { get; set; } = "FreqPrefix";
+        public static global::Keysight.XFramework.Common.ResourceString FreqSuffix { get; set; } = "FreqSuffix";
+        public static global::Keysight.XFramework.Common.ResourceString FrequencyMode { get; set; } = "FrequencyMode";
+        public static global::Keysight.XFramework.Common.ResourceString FromHtSig { get; set; } = "FromHtSig";
+        public static string GainImbalanceAvg { get; set; } = "GainImbalanceAvg";
+        public static string GainImbalanceMax { get; set; } = "GainImbalanceMax";
+        public static global::Keysight.XFramework.Common.ResourceString gainRefPosition { get; set; } = "gainRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString gainYRefValue { get; set; } = "gainYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString gainYScalePerDiv { get; set; } = "gainYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString GuardInterval { get; set; } = "GuardInterval";
+        public static global::Keysight.XFramework.Common.ResourceString IFFrequencyList { get; set; } = "IFFrequencyList";
+        public static global::Keysight.XFramework.Common.ResourceString IFGainAuto { get; set; } = "IFGainAuto";
+        public static global::Keysight.XFramework.Common.ResourceString IfGainLevel { get; set; } = "IfGainLevel";
+        public static global::Keysight.XFramework.Common.ResourceString IfGainValue { get; set; } = "IfGainValue";
+        public static string IFSpan { get; set; } = "IFSpan";
+        public static string IFullPolarV { get; set; } = "IFullPolarV";
+        public static global::Keysight.XFramework.Common.ResourceString IFUserFreqList { get; set; } = "IFUserFreqList";
+        public static global::Keysight.XFramework.Common.ResourceString ImportENRDataType { get; set; } = "ImportENRDataType";
+        public static global::Keysight.XFramework.Common.ResourceString ImportLossDataType { get; set; } = "ImportLossDataType";
+        public static global::Keysight.XFramework.Common.ResourceString InfoBw { get; set; } = "InfoBw";
+        public static global::Keysight.XFramework.Common.ResourceString InfoBW { get; set; } = "InfoBW";
+        public static global::Keysight.XFramework.Common.ResourceString InitialFrequency { get; set; } = "InitialFrequency";
+        public static string IPolarV { get; set; } = "IPolarV";
+        public static global::Keysight.XFramework.Common.ResourceString IQNormalize { get; set; } = "IQNormalize";
+        public static string IQOffsetAvg { get; set; } = "IQOffsetAvg";
+        public static string IQOffsetFailStatus { get; set; } = "IQOffsetFailStatus";
+        public static string IQOffsetMax { get; set; } = "IQOffsetMax";
+        public static string IqTimingSkewAvg { get; set; } = "IqTimingSkewAvg";
+        public static string IqTimingSkewMax { get; set; } = "IqTimingSkewMax";
+        public static global::Keysight.XFramework.Common.ResourceString IsStopped { get; set; } = "IsStopped";
+        public static global::Keysight.XFramework.Common.ResourceString Layout { get; set; } = "Layout";
+        public static global::Keysight.XFramework.Common.ResourceString LayoutAuto { get; set; } = "LayoutAuto";
+        public static string LDataLen { get; set; } = "LDataLen";
+        public static string LDataRate { get; set; } = "LDataRate";
+        public static string LimitChipsEvm { get; set; } = "LimitChipsEvm";
+        public static string LimitClockError { get; set; } = "LimitClockError";
+        public static string LimitFreqError { get; set; } = "LimitFreqError";
+        public static string LimitIQOffset { get; set; } = "LimitIQOffset";
+        public static global::Keysight.XFramework.Common.ResourceString LimitLineName { get; set; } = "LimitLineName";
+        public static string LimitOFDMRmsEvm { get; set; } = "LimitOFDMRmsEvm";
+        public static string LimitRfCarrSuppress { get; set; } = "LimitRfCarrSuppress";
+        public static string LimitRmsEvm { get; set; } = "LimitRmsEvm";
+        public static global::Keysight.XFramework.Common.ResourceString LimitTraceArray { get; set; } = "LimitTraceArray";
+        public static global::Keysight.XFramework.Common.ResourceString ListModeLocalStartFreq { get; set; } = "ListModeLocalStartFreq";
+        public static global::Keysight.XFramework.Common.ResourceString ListModeLocalStopFreq { get; set; } = "ListModeLocalStopFreq";
+        public static global::Keysight.XFramework.Common.ResourceString LoDither { get; set; } = "LoDither";
+        public static global::Keysight.XFramework.Common.ResourceString LOFrequencyList { get; set; } = "LOFrequencyList";
+        public static global::Keysight.XFramework.Common.ResourceString LOMaxFreq { get; set; } = "LOMaxFreq";
+        public static global::Keysight.XFramework.Common.ResourceString LOMinFreq { get; set; } = "LOMinFreq";
+        public static global::Keysight.XFramework.Common.ResourceString LOPower { get; set; } = "LOPower";
+        public static global::Keysight.XFramework.Common.ResourceString LOSettlingTime { get; set; } = "LOSettlingTime";
+        public static string LOSpan { get; set; } = "LOSpan";
+        public static global::Keysight.XFramework.Common.ResourceString LossAfterDUTFixedValue { get; set; } = "LossAfterDUTFixedValue";
+        public static global::Keysight.XFramework.Common.ResourceString LossAfterDUTFrequencies { get; set; } = "LossAfterDUTFrequencies";
+        public static global::Keysight.XFramework.Common.ResourceString LossAfterDUTTemperature { get; set; } = "LossAfterDUTTemperature";
+        public static global::Keysight.XFramework.Common.ResourceString LossAfterDUTValues { get; set; } = "LossAfterDUTValues";
+        public static global::Keysight.XFramework.Common.ResourceString LossBeforeDUTFixedValue { get; set; } = "LossBeforeDUTFixedValue";
+        public static global::Keysight.XFramework.Common.ResourceString LossBeforeDUTFrequencies { get; set; } = "LossBeforeDUTFrequencies";
+        public static global::Keysight.XFramework.Common.ResourceString LossBeforeDUTTemperature { get; set; } = "LossBeforeDUTTemperature";
+        public static global::Keysight.XFramework.Common.ResourceString LossBeforeDUTValues { get; set; } = "LossBeforeDUTValues";
+        public static global::Keysight.XFramework.Common.ResourceString LOUserFreqList { get; set; } = "LOUserFreqList";
+        public static global::Keysight.XFramework.Common.ResourceString LowerLimitA { get; set; } = "LowerLimitA";
+        public static global::Keysight.XFramework.Common.ResourceString LowerLimitB { get; set; } = "LowerLimitB";
+        public static string LParity { get; set; } = "LParity";
+        public static string LReserved { get; set; } = "LReserved";
+        public static string LSigTail { get; set; } = "LSigTail";
+        public static string MarkerAbsXPosition { get; set; } = "MarkerAbsXPosition";
+        public static string MarkerTable { get; set; } = "MarkerTable";
+        public static string MarkerXPFETime { get; set; } = "MarkerXPFETime";
+        public static string MarkerXSubCarrier { get; set; } = "MarkerXSubCarrier";
+        public static string MarkerXSymbol { get; set; } = "MarkerXSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerYType { get; set; } = "MarkerYType";
+        public static global::Keysight.XFramework.Common.ResourceString MaxAPass { get; set; } = "MaxAPass";
+        public static global::Keysight.XFramework.Common.ResourceString MaxBPass { get; set; } = "MaxBPass";
+        public static global::Keysight.XFramework.Common.ResourceString MaxDeltaToUpperA { get; set; } = "MaxDeltaToUpperA";
+        public static global::Keysight.XFramework.Common.ResourceString MaxDeltaToUpperB { get; set; } = "MaxDeltaToUpperB";
+        public static global::Keysight.XFramework.Common.ResourceString MaxDeviation { get; set; } = "MaxDeviation";
+        public static global::Keysight.XFramework.Common.ResourceString MaxIndexInUpperA { get; set; } = "MaxIndexInUpperA";
+        public static global::Keysight.XFramework.Common.ResourceString MaxIndexInUpperB { get; set; } = "MaxIndexInUpperB";
+        public static string MaxPeakEvmIndex { get; set; } = "MaxPeakEvmIndex";
+        public static global::Keysight.XFramework.Common.ResourceString MaxResultLength { get; set; } = "MaxResultLength";
+        public static global::Keysight.XFramework.Common.ResourceString MaxUserCalAttenuation { get; set; } = "MaxUserCalAttenuation";
+        public static global::Keysight.XFramework.Common.ResourceString MaxValueInUpperA { get; set; } = "MaxValueInUpperA";
+        public static global::Keysight.XFramework.Common.ResourceString MaxValueInUpperB { get; set; } = "MaxValueInUpperB";
+        public static global::Keysight.XFramework.Common.ResourceString MeasENRFrequencies { get; set; } = "MeasENRFrequencies";
+        public static global::Keysight.XFramework.Common.ResourceString MeasENRModelID { get; set; } = "MeasENRModelID";
+        public static global::Keysight.XFramework.Common.ResourceString MeasENRSerialNumer { get; set; } = "MeasENRSerialNumer";
+        public static global::Keysight.XFramework.Common.ResourceString MeasENRValues { get; set; } = "MeasENRValues";
+        public static global::Keysight.XFramework.Common.ResourceString MeasFreqList { get; set; } = "MeasFreqList";
+        public static global::Keysight.XFramework.Common.ResourceString MeasInterval { get; set; } = "MeasInterval";
+        public static global::Keysight.XFramework.Common.ResourceString MeasOffset { get; set; } = "MeasOffset";
+        public static global::Keysight.XFramework.Common.ResourceString MeasType { get; set; } = "MeasType";
+        public static global::Keysight.XFramework.Common.ResourceString MeasValid { get; set; } = "MeasValid";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewGainYRefValue { get; set; } = "meterViewGainYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewGainYScalePerDiv { get; set; } = "meterViewGainYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewNfacYRefValue { get; set; } = "meterViewNfacYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewNfacYScalePerDiv { get; set; } = "meterViewNfacYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewNfigYRefValue { get; set; } = "meterViewNfigYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewNfigYScalePerDiv { get; set; } = "meterViewNfigYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewPColdYRefValue { get; set; } = "meterViewPColdYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewPColdYScalePerDiv { get; set; } = "meterViewPColdYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewPHotYRefValue { get; set; } = "meterViewPHotYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewPHotYScalePerDiv { get; set; } = "meterViewPHotYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewTeffYRefValue { get; set; } = "meterViewTeffYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewTeffYScalePerDiv { get; set; } = "meterViewTeffYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString MeterViewTraceDataType { get; set; } = "MeterViewTraceDataType";
+        public static global::Keysight.XFramework.Common.ResourceString MeterViewTraceDisplay { get; set; } = "MeterViewTraceDisplay";
+        public static global::Keysight.XFramework.Common.ResourceString MeterViewTraceUpdate { get; set; } = "MeterViewTraceUpdate";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewYfacYRefValue { get; set; } = "meterViewYfacYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString meterViewYfacYScalePerDiv { get; set; } = "meterViewYfacYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString MinAPass { get; set; } = "MinAPass";
+        public static global::Keysight.XFramework.Common.ResourceString MinBPass { get; set; } = "MinBPass";
+        public static global::Keysight.XFramework.Common.ResourceString MinDeltaToLowerA { get; set; } = "MinDeltaToLowerA";
+        public static global::Keysight.XFramework.Common.ResourceString MinDeltaToLowerB { get; set; } = "MinDeltaToLowerB";
+        public static global::Keysight.XFramework.Common.ResourceString MinIndexInLowerA { get; set; } = "MinIndexInLowerA";
+        public static global::Keysight.XFramework.Common.ResourceString MinIndexInLowerB { get; set; } = "MinIndexInLowerB";
+        public static global::Keysight.XFramework.Common.ResourceString MinUserCalAttenuation { get; set; } = "MinUserCalAttenuation";
+        public static global::Keysight.XFramework.Common.ResourceString MinValueInLowerA { get; set; } = "MinValueInLowerA";
+        public static global::Keysight.XFramework.Common.ResourceString MinValueInLowerB { get; set; } = "MinValueInLowerB";
+        public static global::Keysight.XFramework.Common.ResourceString MirrorSpectrum { get; set; } = "MirrorSpectrum";
+        public static global::Keysight.XFramework.Common.ResourceString ModFormat { get; set; } = "ModFormat";
+        public static global::Keysight.XFramework.Common.ResourceString MultiplierDenominator { get; set; } = "MultiplierDenominator";
+        public static global::Keysight.XFramework.Common.ResourceString MultiplierHandler { get; set; } = "MultiplierHandler";
+        public static global::Keysight.XFramework.Common.ResourceString MultiplierNumerator { get; set; } = "MultiplierNumerator";
+        public static string NextSpurLeft { get; set; } = "NextSpurLeft";
+        public static string NextSpurRight { get; set; } = "NextSpurRight";
+        public static string NextSpurSearch { get; set; } = "NextSpurSearch";
+        public static global::Keysight.XFramework.Common.ResourceString NF2FPLicense { get; set; } = "NF2FPLicense";
+        public static global::Keysight.XFramework.Common.ResourceString NfigMeterTrace { get; set; } = "NfigMeterTrace";
+        public static global::Keysight.XFramework.Common.ResourceString NFManualCal { get; set; } = "NFManualCal";
+        public static global::Keysight.XFramework.Common.ResourceString NFManualMeas { get; set; } = "NFManualMeas";
+        public static global::Keysight.XFramework.Common.ResourceString NFManualStatus { get; set; } = "NFManualStatus";
+        public static global::Keysight.XFramework.Common.ResourceString noiseFactorRefPosition { get; set; } = "noiseFactorRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString noiseFactorYRefValue { get; set; } = "noiseFactorYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString noiseFactorYScalePerDiv { get; set; } = "noiseFactorYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOAddressList { get; set; } = "NoiseFigureExtLOAddressList";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOCount { get; set; } = "NoiseFigureExtLOCount";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOGpibAddress { get; set; } = "NoiseFigureExtLOGpibAddress";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOLanAddress { get; set; } = "NoiseFigureExtLOLanAddress";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOManufactorList { get; set; } = "NoiseFigureExtLOManufactorList";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOModelList { get; set; } = "NoiseFigureExtLOModelList";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureExtLOSerialNumberList { get; set; } = "NoiseFigureExtLOSerialNumberList";
+        public static global::Keysight.XFramework.Common.ResourceString noiseFigureRefPosition { get; set; } = "noiseFigureRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString noiseFigureYRefValue { get; set; } = "noiseFigureYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString noiseFigureYScalePerDiv { get; set; } = "noiseFigureYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseSourcePreference { get; set; } = "NoiseSourcePreference";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseSourceSettlingTime { get; set; } = "NoiseSourceSettlingTime";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseSourceState { get; set; } = "NoiseSourceState";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11acUserInfoV { get; set; } = "OFDM11acUserInfoV";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11acVHTSIGAStat { get; set; } = "OFDM11acVHTSIGAStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11acVHTSigBitV { get; set; } = "OFDM11acVHTSigBitV";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11ahSIGAStat { get; set; } = "OFDM11ahSIGAStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11ahSIGStat { get; set; } = "OFDM11ahSIGStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11ahStd { get; set; } = "OFDM11ahStd";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11axHESIGAStat { get; set; } = "OFDM11axHESIGAStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11axHESIGBStat { get; set; } = "OFDM11axHESIGBStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11axSigABitV { get; set; } = "OFDM11axSigABitV";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11axSigBCommonBitV1 { get; set; } = "OFDM11axSigBCommonBitV1";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11axSigBCommonBitV2 { get; set; } = "OFDM11axSigBCommonBitV2";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11nBurstInfoV { get; set; } = "OFDM11nBurstInfoV";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11nHTSIGStat { get; set; } = "OFDM11nHTSIGStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11nLSIGStat { get; set; } = "OFDM11nLSIGStat";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11nStd { get; set; } = "OFDM11nStd";
+        public static global::Keysight.XFramework.Common.ResourceString OFDM11nStreamsOut { get; set; } = "OFDM11nStreamsOut";
+        public static global::Keysight.XFramework.Common.ResourceString OFDMActuralModeFormat { get; set; } = "OFDMActuralModeFormat";
+        public static string OFDMIqGainImbV { get; set; } = "OFDMIqGainImbV";
+        public static string OFDMIqQuarErrorV { get; set; } = "OFDMIqQuarErrorV";
+        public static global::Keysight.XFramework.Common.ResourceString OFDMPreFreqErrV { get; set; } = "OFDMPreFreqErrV";
+        public static global::Keysight.XFramework.Common.ResourceString OFDMRaidoInfo { get; set; } = "OFDMRaidoInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OFDMStatePositionV { get; set; } = "OFDMStatePositionV";
+        public static global::Keysight.XFramework.Common.ResourceString OtherGuardInterval { get; set; } = "OtherGuardInterval";
+        public static string Overdrive { get; set; } = "Overdrive";
+        public static global::Keysight.XFramework.Common.ResourceString OverlayedTraces { get; set; } = "OverlayedTraces";
+        public static global::Keysight.XFramework.Common.ResourceString PauseResume { get; set; } = "PauseResume";
+        public static global::Keysight.XFramework.Common.ResourceString pColdRefPosition { get; set; } = "pColdRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString pColdYRefValue { get; set; } = "pColdYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString pColdYScalePerDiv { get; set; } = "pColdYScalePerDiv";
+        public static string PeakBurstPowerAvg { get; set; } = "PeakBurstPowerAvg";
+        public static string PeakBurstPowerMax { get; set; } = "PeakBurstPowerMax";
+        public static string PeakEvmAvg { get; set; } = "PeakEvmAvg";
+        public static string PeakEvmAvgByPercent { get; set; } = "PeakEvmAvgByPercent";
+        public static string PeakEvmMax { get; set; } = "PeakEvmMax";
+        public static string PeakEvmMaxByPercent { get; set; } = "PeakEvmMaxByPercent";
+        public static string PeakMagErrorAvg { get; set; } = "PeakMagErrorAvg";
+        public static string PeakMagErrorMax { get; set; } = "PeakMagErrorMax";
+        public static string PeakPhaseErrorAvg { get; set; } = "PeakPhaseErrorAvg";
+        public static string PeakPhaseErrorMax { get; set; } = "PeakPhaseErrorMax";
+        public static string PeakSearchType { get; set; } = "PeakSearchType";
+        public static string PeakSpurSearch { get; set; } = "PeakSpurSearch";
+        public static string PeakToAvgRatioAvg { get; set; } = "PeakToAvgRatioAvg";
+        public static string PeakToAvgRatioMax { get; set; } = "PeakToAvgRatioMax";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOpt { get; set; } = "PhaseNoiseOpt";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseScalePerDiv { get; set; } = "PhaseNoiseScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseYRefValue { get; set; } = "PhaseNoiseYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString pHotRefPosition { get; set; } = "pHotRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString pHotYRefValue { get; set; } = "pHotYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString pHotYScalePerDiv { get; set; } = "pHotYScalePerDiv";
+        public static string PilotEvmAvg { get; set; } = "PilotEvmAvg";
+        public static string PilotEvmAvgByPercent { get; set; } = "PilotEvmAvgByPercent";
+        public static string PilotEvmMax { get; set; } = "PilotEvmMax";
+        public static string PilotEvmMaxByPercent { get; set; } = "PilotEvmMaxByPercent";
+        public static global::Keysight.XFramework.Common.ResourceString PowerPrefix { get; set; } = "PowerPrefix";
+        public static global::Keysight.XFramework.Common.ResourceString PowerSuffix { get; set; } = "PowerSuffix";
+        public static global::Keysight.XFramework.Common.ResourceString ProfileCalOnOff { get; set; } = "ProfileCalOnOff";
+        public static string QFullPolarV { get; set; } = "QFullPolarV";
+        public static string QPolarV { get; set; } = "QPolarV";
+        public static string QuadrErrorAvg { get; set; } = "QuadrErrorAvg";
+        public static string QuadrErrorMax { get; set; } = "QuadrErrorMax";
+        public static global::Keysight.XFramework.Common.ResourceString Rbw { get; set; } = "Rbw";
+        public static global::Keysight.XFramework.Common.ResourceString RbwFilterType { get; set; } = "RbwFilterType";
+        public static global::Keysight.XFramework.Common.ResourceString RbwSpotOffsetRatio { get; set; } = "RbwSpotOffsetRatio";
+        public static string RefLockBwCrossover { get; set; } = "RefLockBwCrossover";
+        public static string RefTrace { get; set; } = "RefTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ResolutionBandwidth { get; set; } = "ResolutionBandwidth";
+        public static global::Keysight.XFramework.Common.ResourceString ResultAvgTrace { get; set; } = "ResultAvgTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ResultDeltaTrace { get; set; } = "ResultDeltaTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ResultLengthIn { get; set; } = "ResultLengthIn";
+        public static global::Keysight.XFramework.Common.ResourceString ResultLengthInAuto { get; set; } = "ResultLengthInAuto";
+        public static global::Keysight.XFramework.Common.ResourceString ResultsReady { get; set; } = "ResultsReady";
+        public static global::Keysight.XFramework.Common.ResourceString ResultTrace { get; set; } = "ResultTrace";
+        public static string RfCarrSuppFailStatus { get; set; } = "RfCarrSuppFailStatus";
+        public static global::Keysight.XFramework.Common.ResourceString RFFrequencyList { get; set; } = "RFFrequencyList";
+        public static string RFSpan { get; set; } = "RFSpan";
+        public static global::Keysight.XFramework.Common.ResourceString RFUserFreqList { get; set; } = "RFUserFreqList";
+        public static string RmsEvmAvg { get; set; } = "RmsEvmAvg";
+        public static string RmsEvmAvgByPercent { get; set; } = "RmsEvmAvgByPercent";
+        public static string RmsEvmFailStatus { get; set; } = "RmsEvmFailStatus";
+        public static string RmsEvmMax { get; set; } = "RmsEvmMax";
+        public static string RmsEvmMaxByPercent { get; set; } = "RmsEvmMaxByPercent";
+        public static string RmsMagErrorAvg { get; set; } = "RmsMagErrorAvg";
+        public static string RmsMagErrorMax { get; set; } = "RmsMagErrorMax";
+        public static string RmsPhaseErrorAvg { get; set; } = "RmsPhaseErrorAvg";
+        public static string RmsPhaseErrorMax { get; set; } = "RmsPhaseErrorMax";
+        public static global::Keysight.XFramework.Common.ResourceString SelectDutProfile { get; set; } = "SelectDutProfile";
+        public static global::Keysight.XFramework.Common.ResourceString SelectedFreqList { get; set; } = "SelectedFreqList";
+        public static global::Keysight.XFramework.Common.ResourceString SelectLoss { get; set; } = "SelectLoss";
+        public static global::Keysight.XFramework.Common.ResourceString ShowGain { get; set; } = "ShowGain";
+        public static global::Keysight.XFramework.Common.ResourceString ShowNFac { get; set; } = "ShowNFac";
+        public static global::Keysight.XFramework.Common.ResourceString ShowNfig { get; set; } = "ShowNfig";
+        public static global::Keysight.XFramework.Common.ResourceString ShowPCold { get; set; } = "ShowPCold";
+        public static global::Keysight.XFramework.Common.ResourceString ShowPHot { get; set; } = "ShowPHot";
+        public static global::Keysight.XFramework.Common.ResourceString ShowTeff { get; set; } = "ShowTeff";
+        public static global::Keysight.XFramework.Common.ResourceString ShowYFac { get; set; } = "ShowYFac";
+        public static global::Keysight.XFramework.Common.ResourceString SignalPathConfig { get; set; } = "SignalPathConfig";
+        public static global::Keysight.XFramework.Common.ResourceString SignalPathConfigAttenResults { get; set; } = "SignalPathConfigAttenResults";
+        public static global::Keysight.XFramework.Common.ResourceString SignalPathConfigUncertaintyResults { get; set; } = "SignalPathConfigUncertaintyResults";
+        public static string Smoothing { get; set; } = "Smoothing";
+        public static global::Keysight.XFramework.Common.ResourceString SNSTColdMode { get; set; } = "SNSTColdMode";
+        public static global::Keysight.XFramework.Common.ResourceString SNSTColdValue { get; set; } = "SNSTColdValue";
+        public static global::Keysight.XFramework.Common.ResourceString SpectralFlatnessResult { get; set; } = "SpectralFlatnessResult";
+        public static global::Keysight.XFramework.Common.ResourceString SpotENR { get; set; } = "SpotENR";
+        public static global::Keysight.XFramework.Common.ResourceString SpotENRMode { get; set; } = "SpotENRMode";
+        public static global::Keysight.XFramework.Common.ResourceString SpotOffset { get; set; } = "SpotOffset";
+        public static global::Keysight.XFramework.Common.ResourceString SpotTHot { get; set; } = "SpotTHot";
+        public static global::Keysight.XFramework.Common.ResourceString SpuriousJitterList { get; set; } = "SpuriousJitterList";
+        public static global::Keysight.XFramework.Common.ResourceString SpuriousOffsetFrequencyList { get; set; } = "SpuriousOffsetFrequencyList";
+        public static global::Keysight.XFramework.Common.ResourceString SpuriousPowerList { get; set; } = "SpuriousPowerList";
+        public static global::Keysight.XFramework.Common.ResourceString SpuriousTableSelectedRowIndex { get; set; } = "SpuriousTableSelectedRowIndex";
+        public static global::Keysight.XFramework.Common.ResourceString SpuriousYPositionList { get; set; } = "SpuriousYPositionList";
+        public static global::Keysight.XFramework.Common.ResourceString SpurTable { get; set; } = "SpurTable";
+        public static global::Keysight.XFramework.Common.ResourceString SsbAvgResult { get; set; } = "SsbAvgResult";
+        public static global::Keysight.XFramework.Common.ResourceString SsbResult { get; set; } = "SsbResult";
+        public static global::Keysight.XFramework.Common.ResourceString StartOffset { get; set; } = "StartOffset";
+        public static global::Keysight.XFramework.Common.ResourceString StartStop { get; set; } = "StartStop";
+        public static global::Keysight.XFramework.Common.ResourceString StopOffset { get; set; } = "StopOffset";
+        public static global::Keysight.XFramework.Common.ResourceString SubCarrierSpacing { get; set; } = "SubCarrierSpacing";
+        public static global::Keysight.XFramework.Common.ResourceString SycnSequence { get; set; } = "SycnSequence";
+        public static global::Keysight.XFramework.Common.ResourceString SysAuxiliary { get; set; } = "SysAuxiliary";
+        public static global::Keysight.XFramework.Common.ResourceString SysCommandSet { get; set; } = "SysCommandSet";
+        public static global::Keysight.XFramework.Common.ResourceString SysFreqPrefix { get; set; } = "SysFreqPrefix";
+        public static global::Keysight.XFramework.Common.ResourceString SysFreqSuffix { get; set; } = "SysFreqSuffix";
+        public static global::Keysight.XFramework.Common.ResourceString SysLOControlOnOff { get; set; } = "SysLOControlOnOff";
+        public static global::Keysight.XFramework.Common.ResourceString SysLOMaxFreq { get; set; } = "SysLOMaxFreq";
+        public static global::Keysight.XFramework.Common.ResourceString SysLOMinFreq { get; set; } = "SysLOMinFreq";
+        public static global::Keysight.XFramework.Common.ResourceString SysLOPower { get; set; } = "SysLOPower";
+        public static global::Keysight.XFramework.Common.ResourceString SysLOSettlingTime { get; set; } = "SysLOSettlingTime";
+        public static global::Keysight.XFramework.Common.ResourceString SysMultiplierDenominator { get; set; } = "SysMultiplierDenominator";
+        public static global::Keysight.XFramework.Common.ResourceString SysMultiplierNumerator { get; set; } = "SysMultiplierNumerator";
+        public static global::Keysight.XFramework.Common.ResourceString SysPowerPrefix { get; set; } = "SysPowerPrefix";
+        public static global::Keysight.XFramework.Common.ResourceString SysPowerSuffix { get; set; } = "SysPowerSuffix";
+        public static global::Keysight.XFramework.Common.ResourceString TablePosition { get; set; } = "TablePosition";
+        public static global::Keysight.XFramework.Common.ResourceString TCold { get; set; } = "TCold";
+        public static global::Keysight.XFramework.Common.ResourceString TColdMode { get; set; } = "TColdMode";
+        public static global::Keysight.XFramework.Common.ResourceString tEffectiveRefPosition { get; set; } = "tEffectiveRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString tEffectiveYRefValue { get; set; } = "tEffectiveYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString tEffectiveYScalePerDiv { get; set; } = "tEffectiveYScalePerDiv";
+        public static string Threshold { get; set; } = "Threshold";
+        public static global::Keysight.XFramework.Common.ResourceString TimeAdj { get; set; } = "TimeAdj";
+        public static string TimeOffset { get; set; } = "TimeOffset";
+        public static global::Keysight.XFramework.Common.ResourceString TimeSearchLength { get; set; } = "TimeSearchLength";
+        public static global::Keysight.XFramework.Common.ResourceString TotalSubCarrierNum { get; set; } = "TotalSubCarrierNum";
+        public static global::Keysight.XFramework.Common.ResourceString Trace1DataType { get; set; } = "Trace1DataType";
+        public static global::Keysight.XFramework.Common.ResourceString Trace2DataType { get; set; } = "Trace2DataType";
+        public static global::Keysight.XFramework.Common.ResourceString TraceArray { get; set; } = "TraceArray";
+        public static global::Keysight.XFramework.Common.ResourceString TraceDisplayState { get; set; } = "TraceDisplayState";
+        public static global::Keysight.XFramework.Common.ResourceString TracePointsUI { get; set; } = "TracePointsUI";
+        public static global::Keysight.XFramework.Common.ResourceString TraceType { get; set; } = "TraceType";
+        public static global::Keysight.XFramework.Common.ResourceString TraceUpdateState { get; set; } = "TraceUpdateState";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcAutoInitialize { get; set; } = "UncertaintyCalcAutoInitialize";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcCenterFreq { get; set; } = "UncertaintyCalcCenterFreq";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcDut { get; set; } = "UncertaintyCalcDut";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcExtPreamp { get; set; } = "UncertaintyCalcExtPreamp";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcInstrument { get; set; } = "UncertaintyCalcInstrument";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcInstrumentFreq { get; set; } = "UncertaintyCalcInstrumentFreq";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcIntCalUncertaintyTrace { get; set; } = "UncertaintyCalcIntCalUncertaintyTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcNoiseSource { get; set; } = "UncertaintyCalcNoiseSource";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcNoiseSourceFreq { get; set; } = "UncertaintyCalcNoiseSourceFreq";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcShowIntCalTrace { get; set; } = "UncertaintyCalcShowIntCalTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcShowUncalTrace { get; set; } = "UncertaintyCalcShowUncalTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcShowUserCalTrace { get; set; } = "UncertaintyCalcShowUserCalTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcSweepParamLower { get; set; } = "UncertaintyCalcSweepParamLower";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcSweepParamUpper { get; set; } = "UncertaintyCalcSweepParamUpper";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcSweepPoints { get; set; } = "UncertaintyCalcSweepPoints";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcUnCalUncertaintyTrace { get; set; } = "UncertaintyCalcUnCalUncertaintyTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UncertaintyCalcUserCalUncertaintyTrace { get; set; } = "UncertaintyCalcUserCalUncertaintyTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UpperLimitA { get; set; } = "UpperLimitA";
+        public static global::Keysight.XFramework.Common.ResourceString UpperLimitB { get; set; } = "UpperLimitB";
+        public static global::Keysight.XFramework.Common.ResourceString UseCommonENRTable { get; set; } = "UseCommonENRTable";
+        public static global::Keysight.XFramework.Common.ResourceString UserDefinedUncert { get; set; } = "UserDefinedUncert";
+        public static global::Keysight.XFramework.Common.ResourceString UserFrequencyList { get; set; } = "UserFrequencyList";
+        public static global::Keysight.XFramework.Common.ResourceString UserTColdFromSNS { get; set; } = "UserTColdFromSNS";
+        public static global::Keysight.XFramework.Common.ResourceString Vbw { get; set; } = "Vbw";
+        public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatio { get; set; } = "VbwRbwRatio";
+        public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatioAuto { get; set; } = "VbwRbwRatioAuto";
+        public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatioMode { get; set; } = "VbwRbwRatioMode";
+        public static global::Keysight.XFramework.Common.ResourceString VecConstln { get; set; } = "VecConstln";
+        public static string ViewFullVector { get; set; } = "ViewFullVector";
+        public static global::Keysight.XFramework.Common.ResourceString ViewIQPoints { get; set; } = "ViewIQPoints";
+        public static global::Keysight.XFramework.Common.ResourceString ViewIQPointsOffset { get; set; } = "ViewIQPointsOffset";
+        public static global::Keysight.XFramework.Common.ResourceString ViewIQRotation { get; set; } = "ViewIQRotation";
+        public static global::Keysight.XFramework.Common.ResourceString ViewIQRotationState { get; set; } = "ViewIQRotationState";
+        public static global::Keysight.XFramework.Common.ResourceString ViewSmoothTrace { get; set; } = "ViewSmoothTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ViewSmoothWindowLength { get; set; } = "ViewSmoothWindowLength";
+        public static global::Keysight.XFramework.Common.ResourceString XAutoScale_RfEnv { get; set; } = "XAutoScale_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XRefLevel_RfEnv { get; set; } = "XRefLevel_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XRefPosition_RfEnv { get; set; } = "XRefPosition_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoEvm { get; set; } = "XScaleAutoEvm";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoEvmCarrier { get; set; } = "XScaleAutoEvmCarrier";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoEvmSymbol { get; set; } = "XScaleAutoEvmSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoGainImbalance { get; set; } = "XScaleAutoGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoMag { get; set; } = "XScaleAutoMag";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoPFE { get; set; } = "XScaleAutoPFE";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoPhase { get; set; } = "XScaleAutoPhase";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoQuadSkew { get; set; } = "XScaleAutoQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAutoUnusedToneError { get; set; } = "XScaleAutoUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDiv { get; set; } = "XScaleDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivEvm { get; set; } = "XScaleDivEvm";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivEvmCarrier { get; set; } = "XScaleDivEvmCarrier";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivEvmSymbol { get; set; } = "XScaleDivEvmSymbol";
+        public static string XScaleDivGainImbalance { get; set; } = "XScaleDivGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivMag { get; set; } = "XScaleDivMag";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivPFE { get; set; } = "XScaleDivPFE";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivPhase { get; set; } = "XScaleDivPhase";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivQuadSkew { get; set; } = "XScaleDivQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDivUnusedToneError { get; set; } = "XScaleDivUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv { get; set; } = "XScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv_RfEnv { get; set; } = "XScalePerDiv_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRef { get; set; } = "XScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefEvm { get; set; } = "XScaleRefEvm";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefEvmCarrier { get; set; } = "XScaleRefEvmCarrier";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefEvmSymbol { get; set; } = "XScaleRefEvmSymbol";
+        public static string XScaleRefGainImbalance { get; set; } = "XScaleRefGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefMag { get; set; } = "XScaleRefMag";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPFE { get; set; } = "XScaleRefPFE";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPhase { get; set; } = "XScaleRefPhase";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosEvm { get; set; } = "XScaleRefPosEvm";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosEvmCarrier { get; set; } = "XScaleRefPosEvmCarrier";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosEvmSymbol { get; set; } = "XScaleRefPosEvmSymbol";
+        public static string XScaleRefPosGainImbalance { get; set; } = "XScaleRefPosGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosMag { get; set; } = "XScaleRefPosMag";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosPFE { get; set; } = "XScaleRefPosPFE";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosPhase { get; set; } = "XScaleRefPosPhase";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosQuadSkew { get; set; } = "XScaleRefPosQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPosUnusedToneError { get; set; } = "XScaleRefPosUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefQuadSkew { get; set; } = "XScaleRefQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefUnusedToneError { get; set; } = "XScaleRefUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString YAutoScale_RfEnv { get; set; } = "YAutoScale_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString yFactorRefPosition { get; set; } = "yFactorRefPosition";
+        public static global::Keysight.XFramework.Common.ResourceString yFactorYRefValue { get; set; } = "yFactorYRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString yFactorYScalePerDiv { get; set; } = "yFactorYScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefLevel_RfEnv { get; set; } = "YRefLevel_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosition_RfEnv { get; set; } = "YRefPosition_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoEvmCarr { get; set; } = "YScaleAutoEvmCarr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoEvmErr { get; set; } = "YScaleAutoEvmErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoEvmSymb { get; set; } = "YScaleAutoEvmSymb";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoGainImbalance { get; set; } = "YScaleAutoGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoMagErr { get; set; } = "YScaleAutoMagErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoPFE { get; set; } = "YScaleAutoPFE";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoPhaseErr { get; set; } = "YScaleAutoPhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoQuadSkew { get; set; } = "YScaleAutoQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAutoUnusedToneError { get; set; } = "YScaleAutoUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleBottomValueUi { get; set; } = "YScaleBottomValueUi";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDiv { get; set; } = "YScaleDiv";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivEvmCarr { get; set; } = "YScaleDivEvmCarr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivEvmErr { get; set; } = "YScaleDivEvmErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivEvmSymb { get; set; } = "YScaleDivEvmSymb";
+        public static string YScaleDivGainImbalance { get; set; } = "YScaleDivGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivMagErr { get; set; } = "YScaleDivMagErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivPFE { get; set; } = "YScaleDivPFE";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivPhaseErr { get; set; } = "YScaleDivPhaseErr";
+        public static string YScaleDivQuadSkew { get; set; } = "YScaleDivQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDivUnusedToneError { get; set; } = "YScaleDivUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString YScalePerDiv_RfEnv { get; set; } = "YScalePerDiv_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRef { get; set; } = "YScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefEvmCarr { get; set; } = "YScaleRefEvmCarr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefEvmErr { get; set; } = "YScaleRefEvmErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefEvmSymb { get; set; } = "YScaleRefEvmSymb";
+        public static string YScaleRefGainImbalance { get; set; } = "YScaleRefGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefMagErr { get; set; } = "YScaleRefMagErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPFE { get; set; } = "YScaleRefPFE";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPhaseErr { get; set; } = "YScaleRefPhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPos { get; set; } = "YScaleRefPos";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosEvmCarr { get; set; } = "YScaleRefPosEvmCarr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosEvmErr { get; set; } = "YScaleRefPosEvmErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosEvmSymb { get; set; } = "YScaleRefPosEvmSymb";
+        public static string YScaleRefPosGainImbalance { get; set; } = "YScaleRefPosGainImbalance";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosMagErr { get; set; } = "YScaleRefPosMagErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosPFE { get; set; } = "YScaleRefPosPFE";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosPhaseErr { get; set; } = "YScaleRefPosPhaseErr";
+        public static string YScaleRefPosQuadSkew { get; set; } = "YScaleRefPosQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPosUnusedToneError { get; set; } = "YScaleRefPosUnusedToneError";
+        public static string YScaleRefQuadSkew { get; set; } = "YScaleRefQuadSkew";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefUnusedToneError { get; set; } = "YScaleRefUnusedToneError";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleTopValueUi { get; set; } = "YScaleTopValueUi";
         public NameStrings() { }
     }
 }

@@ -5,19 +5,19 @@ namespace Agilent.SA.Measurements.StripChart
 {
     public partial class NameStrings
     {
-        public static dynamic AcqPoints { get; set; }
-        public static dynamic ClearAllTraces { get; set; }
-        public static dynamic ClearTrace { get; set; }
-        public static dynamic CurrentSegment { get; set; }
-        public static dynamic DataTrace { get; set; }
-        public static dynamic FullScale { get; set; }
-        public static dynamic IsStop { get; set; }
-        public static dynamic SchMaxDuration { get; set; }
-        public static dynamic SelectedTrace { get; set; }
-        public static dynamic StartStop { get; set; }
-        public static dynamic StripChartCont { get; set; }
-        public static dynamic XRefLevel { get; set; }
-        public static dynamic XScalePerDiv { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AcqPoints { get; set; } = "AcqPoints";
+        public static global::Keysight.XFramework.Common.ResourceString ClearAllTraces { get; set; } = "ClearAllTraces";
+        public static global::Keysight.XFramework.Common.ResourceString ClearTrace { get; set; } = "ClearTrace";
+        public static global::Keysight.XFramework.Common.ResourceString CurrentSegment { get; set; } = "CurrentSegment";
+        public static global::Keysight.XFramework.Common.ResourceString DataTrace { get; set; } = "DataTrace";
+        public static global::Keysight.XFramework.Common.ResourceString FullScale { get; set; } = "FullScale";
+        public static global::Keysight.XFramework.Common.ResourceString IsStop { get; set; } = "IsStop";
+        public static global::Keysight.XFramework.Common.ResourceString SchMaxDuration { get; set; } = "SchMaxDuration";
+        public static global::Keysight.XFramework.Common.ResourceString SelectedTrace { get; set; } = "SelectedTrace";
+        public static global::Keysight.XFramework.Common.ResourceString StartStop { get; set; } = "StartStop";
+        public static global::Keysight.XFramework.Common.ResourceString StripChartCont { get; set; } = "StripChartCont";
+        public static global::Keysight.XFramework.Common.ResourceString XRefLevel { get; set; } = "XRefLevel";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv { get; set; } = "XScalePerDiv";
         public NameStrings() { }
     }
     public partial class StripChartMeasurement

@@ -5,10 +5,10 @@ namespace Agilent.SA.Measurements.TransmitAnalysisMeasurement
 {
     public partial class CBluetoothNames
     {
-        public static string MarkerBandLeft { get; set; }
-        public static string MarkerBandRight { get; set; }
-        public static string MarkerBandSpan { get; set; }
-        public static string MarkerFunctionType { get; set; }
+        public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+        public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+        public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+        public static string MarkerFunctionType { get; set; } = "MarkerFunctionType";
         public CBluetoothNames() { }
     }
     public partial class LimitTestResult

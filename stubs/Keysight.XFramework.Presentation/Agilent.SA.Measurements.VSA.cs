@@ -53,50 +53,50 @@ namespace Agilent.SA.Measurements.VSA
     }
     public partial class NameStringMarker
     {
-        public static string AllOffMarker { get; set; }
-        public static dynamic FakeMarkerTrace { get; set; }
-        public static dynamic MarkerBandDensityCalc { get; set; }
-        public static string MarkerBandLeft { get; set; }
-        public static dynamic MarkerBandPowerCalc { get; set; }
-        public static string MarkerBandRight { get; set; }
-        public static string MarkerBandSpan { get; set; }
-        public static dynamic MarkerBandType { get; set; }
-        public static dynamic MarkerCount { get; set; }
-        public static string MarkerCouple { get; set; }
-        public static string MarkerCoupleState { get; set; }
-        public static string MarkerDeltaToCF { get; set; }
-        public static string MarkerDeltaToSpan { get; set; }
-        public static string MarkerMode { get; set; }
-        public static string MarkerMoveHigher { get; set; }
-        public static string MarkerMoveLeft { get; set; }
-        public static string MarkerMoveLower { get; set; }
-        public static string MarkerMoveMin { get; set; }
-        public static string MarkerMovePeak { get; set; }
-        public static string MarkerMoveRight { get; set; }
-        public static dynamic MarkerPolar { get; set; }
-        public static string MarkerRef { get; set; }
-        public static string MarkerState { get; set; }
-        public static dynamic MarkerTable { get; set; }
-        public static string MarkerToCF { get; set; }
-        public static string MarkerToCFStep { get; set; }
-        public static string MarkerToRef { get; set; }
-        public static string MarkerToStart { get; set; }
-        public static string MarkerToStop { get; set; }
-        public static string MarkerTrace { get; set; }
-        public static dynamic MarkerTraceNum { get; set; }
-        public static string MarkerTrackPeak { get; set; }
-        public static string MarkerType { get; set; }
-        public static string MarkerXPosition { get; set; }
-        public static string MarkerXScpi { get; set; }
-        public static string MarkerXValue { get; set; }
-        public static string MarkerXValueAbs { get; set; }
-        public static string MarkerY { get; set; }
-        public static dynamic MarkerYImag { get; set; }
-        public static string MarkerYValue { get; set; }
-        public static string MarkerZScpi { get; set; }
-        public static string RelativeTo { get; set; }
-        public static string SelectedMarker { get; set; }
-        public static dynamic ZeroDeltaMarker { get; set; }
+        public static string AllOffMarker { get; set; } = "AllOffMarker";
+        public static global::Keysight.XFramework.Common.ResourceString FakeMarkerTrace { get; set; } = "FakeMarkerTrace";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerBandDensityCalc { get; set; } = "MarkerBandDensityCalc";
+        public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerBandPowerCalc { get; set; } = "MarkerBandPowerCalc";
+        public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+        public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerBandType { get; set; } = "MarkerBandType";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerCount { get; set; } = "MarkerCount";
+        public static string MarkerCouple { get; set; } = "MarkerCouple";
+        public static string MarkerCoupleState { get; set; } = "MarkerCoupleState";
+        public static string MarkerDeltaToCF { get; set; } = "MarkerDeltaToCF";
+        public static string MarkerDeltaToSpan { get; set; } = "MarkerDeltaToSpan";
+        public static string MarkerMode { get; set; } = "MarkerMode";
+        public static string MarkerMoveHigher { get; set; } = "MarkerMoveHigher";
+        public static string MarkerMoveLeft { get; set; } = "MarkerMoveLeft";
+        public static string MarkerMoveLower { get; set; } = "MarkerMoveLower";
+        public static string MarkerMoveMin { get; set; } = "MarkerMoveMin";
+        public static string MarkerMovePeak { get; set; } = "MarkerMovePeak";
+        public static string MarkerMoveRight { get; set; } = "MarkerMoveRight";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerPolar { get; set; } = "MarkerPolar";
+        public static string MarkerRef { get; set; } = "MarkerRef";
+        public static string MarkerState { get; set; } = "MarkerState";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerTable { get; set; } = "MarkerTable";
+        public static string MarkerToCF { get; set; } = "MarkerToCF";
+        public static string MarkerToCFStep { get; set; } = "MarkerToCFStep";
+        public static string MarkerToRef { get; set; } = "MarkerToRef";
+        public static string MarkerToStart { get; set; } = "MarkerToStart";
+        public static string MarkerToStop { get; set; } = "MarkerToStop";
+        public static string MarkerTrace { get; set; } = "MarkerTrace";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerTraceNum { get; set; } = "MarkerTraceNum";
+        public static string MarkerTrackPeak { get; set; } = "MarkerTrackPeak";
+        public static string MarkerType { get; set; } = "MarkerType";
+        public static string MarkerXPosition { get; set; } = "MarkerXPosition";
+        public static string MarkerXScpi { get; set; } = "MarkerXScpi";
+        public static string MarkerXValue { get; set; } = "MarkerXValue";
+        public static string MarkerXValueAbs { get; set; } = "MarkerXValueAbs";
+        public static string MarkerY { get; set; } = "MarkerY";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerYImag { get; set; } = "MarkerYImag";
+        public static string MarkerYValue { get; set; } = "MarkerYValue";
+        public static string MarkerZScpi { get; set; } = "MarkerZScpi";
+        public static string RelativeTo { get; set; } = "RelativeTo";
+        public static string SelectedMarker { get; set; } = "SelectedMarker";
+        public static global::Keysight.XFramework.Common.ResourceString ZeroDeltaMarker { get; set; } = "ZeroDeltaMarker";
         public NameStringMarker() { }
     }
     public partial class StringUtil

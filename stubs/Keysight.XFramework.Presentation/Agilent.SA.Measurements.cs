@@ -401,40 +401,40 @@ namespace Agilent.SA.Measurements
     }
     public partial class SweepKeys
     {
-        public static dynamic DemodWfmSweepTime { get; set; }
-        public static dynamic DwellTime { get; set; }
-        public static dynamic DwellTimeAuto { get; set; }
-        public static dynamic FftWidth { get; set; }
-        public static dynamic FftWidthAuto { get; set; }
-        public static dynamic IfDithering { get; set; }
-        public static dynamic ImageProtection { get; set; }
-        public static dynamic Pause { get; set; }
-        public static dynamic Restart { get; set; }
-        public static dynamic StartCodeNumber { get; set; }
-        public static dynamic StopCodeNumber { get; set; }
-        public static dynamic SweepMeasure { get; set; }
-        public static dynamic SweepPoints { get; set; }
-        public static dynamic SweepTime { get; set; }
-        public static dynamic SweepTimeAnnot { get; set; }
-        public static dynamic SweepTimeAnnotAuto { get; set; }
-        public static dynamic SweepTimeAuto { get; set; }
-        public static dynamic SweepTimeDisplayed { get; set; }
-        public static dynamic SweepTimeRule { get; set; }
-        public static dynamic SweepTimeRuleAuto { get; set; }
-        public static dynamic SweepTimeRuleWithoutAuto { get; set; }
-        public static dynamic SweepType { get; set; }
-        public static dynamic SweepTypeAuto { get; set; }
-        public static dynamic SweepTypeRule { get; set; }
-        public static dynamic SweepTypeRuleAuto { get; set; }
-        public static dynamic SweepTypeWithoutAuto { get; set; }
-        public static dynamic TraceZoomCenterTime { get; set; }
-        public static dynamic TraceZoomPoints { get; set; }
-        public static dynamic TraceZoomState { get; set; }
-        public static dynamic TraceZoomTime { get; set; }
-        public static dynamic XScaleAuto { get; set; }
-        public static dynamic XScalePerDiv { get; set; }
-        public static dynamic XScaleRef { get; set; }
-        public static dynamic XScaleRefPos { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString DemodWfmSweepTime { get; set; } = "DemodWfmSweepTime";
+        public static global::Keysight.XFramework.Common.ResourceString DwellTime { get; set; } = "DwellTime";
+        public static global::Keysight.XFramework.Common.ResourceString DwellTimeAuto { get; set; } = "DwellTimeAuto";
+        public static global::Keysight.XFramework.Common.ResourceString FftWidth { get; set; } = "FftWidth";
+        public static global::Keysight.XFramework.Common.ResourceString FftWidthAuto { get; set; } = "FftWidthAuto";
+        public static global::Keysight.XFramework.Common.ResourceString IfDithering { get; set; } = "IfDithering";
+        public static global::Keysight.XFramework.Common.ResourceString ImageProtection { get; set; } = "ImageProtection";
+        public static global::Keysight.XFramework.Common.ResourceString Pause { get; set; } = "Pause";
+        public static global::Keysight.XFramework.Common.ResourceString Restart { get; set; } = "Restart";
+        public static global::Keysight.XFramework.Common.ResourceString StartCodeNumber { get; set; } = "StartCodeNumber";
+        public static global::Keysight.XFramework.Common.ResourceString StopCodeNumber { get; set; } = "StopCodeNumber";
+        public static global::Keysight.XFramework.Common.ResourceString SweepMeasure { get; set; } = "SweepMeasure";
+        public static global::Keysight.XFramework.Common.ResourceString SweepPoints { get; set; } = "SweepPoints";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTime { get; set; } = "SweepTime";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeAnnot { get; set; } = "SweepTimeAnnot";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeAnnotAuto { get; set; } = "SweepTimeAnnotAuto";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeAuto { get; set; } = "SweepTimeAuto";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeDisplayed { get; set; } = "SweepTimeDisplayed";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeRule { get; set; } = "SweepTimeRule";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeRuleAuto { get; set; } = "SweepTimeRuleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeRuleWithoutAuto { get; set; } = "SweepTimeRuleWithoutAuto";
+        public static global::Keysight.XFramework.Common.ResourceString SweepType { get; set; } = "SweepType";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTypeAuto { get; set; } = "SweepTypeAuto";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTypeRule { get; set; } = "SweepTypeRule";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTypeRuleAuto { get; set; } = "SweepTypeRuleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTypeWithoutAuto { get; set; } = "SweepTypeWithoutAuto";
+        public static global::Keysight.XFramework.Common.ResourceString TraceZoomCenterTime { get; set; } = "TraceZoomCenterTime";
+        public static global::Keysight.XFramework.Common.ResourceString TraceZoomPoints { get; set; } = "TraceZoomPoints";
+        public static global::Keysight.XFramework.Common.ResourceString TraceZoomState { get; set; } = "TraceZoomState";
+        public static global::Keysight.XFramework.Common.ResourceString TraceZoomTime { get; set; } = "TraceZoomTime";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv { get; set; } = "XScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRef { get; set; } = "XScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
         public SweepKeys() { }
     }
     public enum TraceType

@@ -94,26 +94,26 @@ namespace Agilent.SA.Types
     }
     public partial class DataNames
     {
-        public static dynamic BluetoothPacketType { get; set; }
-        public static dynamic Impedance { get; set; }
-        public static dynamic Is97d98dBandClass { get; set; }
-        public static dynamic LPS_ActualAcqPoints { get; set; }
-        public static dynamic LPS_BarStateArray { get; set; }
-        public static dynamic LPS_BarWidth { get; set; }
-        public static dynamic LPS_BarXStartArray { get; set; }
-        public static dynamic LPS_CaptureTime { get; set; }
-        public static dynamic LPS_InfoBw { get; set; }
-        public static dynamic LPS_RfEnvelopeTrace { get; set; }
-        public static dynamic LPS_SampleInterval { get; set; }
-        public static dynamic LPS_XAutoScale_RfEnv { get; set; }
-        public static dynamic LPS_XRefLevel_RfEnv { get; set; }
-        public static dynamic LPS_XRefPosition_RfEnv { get; set; }
-        public static dynamic LPS_XScalePerDiv_RfEnv { get; set; }
-        public static dynamic LPS_YAutoScale_RfEnv { get; set; }
-        public static dynamic LPS_YRefLevel_RfEnv { get; set; }
-        public static dynamic LPS_YRefPosition_RfEnv { get; set; }
-        public static dynamic LPS_YScalePerDiv_RfEnv { get; set; }
-        public static dynamic RadioStandard { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString BluetoothPacketType { get; set; } = "BluetoothPacketType";
+        public static global::Keysight.XFramework.Common.ResourceString Impedance { get; set; } = "Impedance";
+        public static global::Keysight.XFramework.Common.ResourceString Is97d98dBandClass { get; set; } = "Is97d98dBandClass";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_ActualAcqPoints { get; set; } = "LPS_ActualAcqPoints";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_BarStateArray { get; set; } = "LPS_BarStateArray";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_BarWidth { get; set; } = "LPS_BarWidth";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_BarXStartArray { get; set; } = "LPS_BarXStartArray";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_CaptureTime { get; set; } = "LPS_CaptureTime";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_InfoBw { get; set; } = "LPS_InfoBw";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_RfEnvelopeTrace { get; set; } = "LPS_RfEnvelopeTrace";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_SampleInterval { get; set; } = "LPS_SampleInterval";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_XAutoScale_RfEnv { get; set; } = "LPS_XAutoScale_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_XRefLevel_RfEnv { get; set; } = "LPS_XRefLevel_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_XRefPosition_RfEnv { get; set; } = "LPS_XRefPosition_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_XScalePerDiv_RfEnv { get; set; } = "LPS_XScalePerDiv_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_YAutoScale_RfEnv { get; set; } = "LPS_YAutoScale_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_YRefLevel_RfEnv { get; set; } = "LPS_YRefLevel_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_YRefPosition_RfEnv { get; set; } = "LPS_YRefPosition_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString LPS_YScalePerDiv_RfEnv { get; set; } = "LPS_YScalePerDiv_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString RadioStandard { get; set; } = "RadioStandard";
         public DataNames() { }
     }
     public partial class DataRegType
@@ -318,35 +318,35 @@ namespace Agilent.SA.Types
     }
     public partial class KnownViewItemKeys
     {
-        public static dynamic CenterFrequency { get; set; }
-        public static dynamic ElectricalAtten { get; set; }
-        public static dynamic ElectricalAttenState { get; set; }
-        public static dynamic IfGainState { get; set; }
-        public static dynamic InputZ { get; set; }
-        public static dynamic MechanicalAttenWithoutAuto { get; set; }
-        public static dynamic NfeAnnotation { get; set; }
-        public static dynamic Pause { get; set; }
-        public static dynamic ReferenceLevel { get; set; }
-        public static dynamic Restart { get; set; }
-        public static dynamic ResultType { get; set; }
-        public static dynamic ScalePerDivision { get; set; }
-        public static dynamic SweepMeasure { get; set; }
-        public static dynamic XCenterPopup1 { get; set; }
-        public static dynamic XCenterRow1Value { get; set; }
-        public static dynamic XLeftPopup1 { get; set; }
-        public static dynamic XLeftPopup2 { get; set; }
-        public static dynamic XLeftRow2Value { get; set; }
-        public static dynamic XRightPopup1 { get; set; }
-        public static dynamic XRightPopup2 { get; set; }
-        public static dynamic XRightRow2_1Value { get; set; }
-        public static dynamic XRightRow2_2Value { get; set; }
-        public static dynamic XScaleAuto { get; set; }
-        public static dynamic XScalePerDiv { get; set; }
-        public static dynamic XScaleRef { get; set; }
-        public static dynamic XScaleRefPos { get; set; }
-        public static dynamic YAutoScaling { get; set; }
-        public static dynamic YAxisUnit { get; set; }
-        public static dynamic YRefPosition { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequency { get; set; } = "CenterFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString ElectricalAtten { get; set; } = "ElectricalAtten";
+        public static global::Keysight.XFramework.Common.ResourceString ElectricalAttenState { get; set; } = "ElectricalAttenState";
+        public static global::Keysight.XFramework.Common.ResourceString IfGainState { get; set; } = "IfGainState";
+        public static global::Keysight.XFramework.Common.ResourceString InputZ { get; set; } = "InputZ";
+        public static global::Keysight.XFramework.Common.ResourceString MechanicalAttenWithoutAuto { get; set; } = "MechanicalAttenWithoutAuto";
+        public static global::Keysight.XFramework.Common.ResourceString NfeAnnotation { get; set; } = "NfeAnnotation";
+        public static global::Keysight.XFramework.Common.ResourceString Pause { get; set; } = "Pause";
+        public static global::Keysight.XFramework.Common.ResourceString ReferenceLevel { get; set; } = "ReferenceLevel";
+        public static global::Keysight.XFramework.Common.ResourceString Restart { get; set; } = "Restart";
+        public static global::Keysight.XFramework.Common.ResourceString ResultType { get; set; } = "ResultType";
+        public static global::Keysight.XFramework.Common.ResourceString ScalePerDivision { get; set; } = "ScalePerDivision";
+        public static global::Keysight.XFramework.Common.ResourceString SweepMeasure { get; set; } = "SweepMeasure";
+        public static global::Keysight.XFramework.Common.ResourceString XCenterPopup1 { get; set; } = "XCenterPopup1";
+        public static global::Keysight.XFramework.Common.ResourceString XCenterRow1Value { get; set; } = "XCenterRow1Value";
+        public static global::Keysight.XFramework.Common.ResourceString XLeftPopup1 { get; set; } = "XLeftPopup1";
+        public static global::Keysight.XFramework.Common.ResourceString XLeftPopup2 { get; set; } = "XLeftPopup2";
+        public static global::Keysight.XFramework.Common.ResourceString XLeftRow2Value { get; set; } = "XLeftRow2Value";
+        public static global::Keysight.XFramework.Common.ResourceString XRightPopup1 { get; set; } = "XRightPopup1";
+        public static global::Keysight.XFramework.Common.ResourceString XRightPopup2 { get; set; } = "XRightPopup2";
+        public static global::Keysight.XFramework.Common.ResourceString XRightRow2_1Value { get; set; } = "XRightRow2_1Value";
+        public static global::Keysight.XFramework.Common.ResourceString XRightRow2_2Value { get; set; } = "XRightRow2_2Value";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv { get; set; } = "XScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRef { get; set; } = "XScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
+        public static global::Keysight.XFramework.Common.ResourceString YAutoScaling { get; set; } = "YAutoScaling";
+        public static global::Keysight.XFramework.Common.ResourceString YAxisUnit { get; set; } = "YAxisUnit";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosition { get; set; } = "YRefPosition";
         public KnownViewItemKeys() { }
     }
     public partial class LimitControlMode

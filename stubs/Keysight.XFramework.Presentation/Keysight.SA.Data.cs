@@ -612,13 +612,6 @@ namespace Keysight.SA.Data
         dynamic FormattedValue { get; }
         dynamic Value { get; set; }
     }
-    public partial interface ISaveRecallSelectionViewDataManager<T0>
-    {
-        int GetSelectionIndex(bool p0);
-        void Initialize();
-        void RefreshOnReentry();
-        dynamic SelectedValue { get; }
-    }
     public partial interface ISpectrum
     {
         bool IsFreqDomain { get; }
@@ -713,30 +706,30 @@ namespace Keysight.SA.Data
     }
     public partial class LteUiNames
     {
-        public static dynamic Aperture { get; set; }
-        public static dynamic DemodFreqUnit { get; set; }
-        public static dynamic DemodShow2DAvgLine { get; set; }
-        public static dynamic DemodStateShape { get; set; }
-        public static dynamic DemodStateSize { get; set; }
-        public static dynamic DemodSymbolShape { get; set; }
-        public static dynamic DemodTblFormat { get; set; }
-        public static dynamic DemodTimeUnit { get; set; }
-        public static dynamic ObwPower { get; set; }
-        public static dynamic PhsOffset { get; set; }
-        public static dynamic UnwrapRef { get; set; }
-        public static dynamic VectXCtr { get; set; }
-        public static dynamic XEyeLength { get; set; }
-        public static dynamic XRefPos { get; set; }
-        public static dynamic XRefValue { get; set; }
-        public static dynamic XScaleAuto { get; set; }
-        public static dynamic XWidth { get; set; }
-        public static dynamic YLogRatio { get; set; }
-        public static dynamic YPerDiv { get; set; }
-        public static dynamic YRefLevel { get; set; }
-        public static dynamic YRefPosEnum { get; set; }
-        public static dynamic YRefTrackRange { get; set; }
-        public static dynamic YRefVisible { get; set; }
-        public static dynamic YUnit { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString Aperture { get; set; } = "Aperture";
+        public static global::Keysight.XFramework.Common.ResourceString DemodFreqUnit { get; set; } = "DemodFreqUnit";
+        public static global::Keysight.XFramework.Common.ResourceString DemodShow2DAvgLine { get; set; } = "DemodShow2DAvgLine";
+        public static global::Keysight.XFramework.Common.ResourceString DemodStateShape { get; set; } = "DemodStateShape";
+        public static global::Keysight.XFramework.Common.ResourceString DemodStateSize { get; set; } = "DemodStateSize";
+        public static global::Keysight.XFramework.Common.ResourceString DemodSymbolShape { get; set; } = "DemodSymbolShape";
+        public static global::Keysight.XFramework.Common.ResourceString DemodTblFormat { get; set; } = "DemodTblFormat";
+        public static global::Keysight.XFramework.Common.ResourceString DemodTimeUnit { get; set; } = "DemodTimeUnit";
+        public static global::Keysight.XFramework.Common.ResourceString ObwPower { get; set; } = "ObwPower";
+        public static global::Keysight.XFramework.Common.ResourceString PhsOffset { get; set; } = "PhsOffset";
+        public static global::Keysight.XFramework.Common.ResourceString UnwrapRef { get; set; } = "UnwrapRef";
+        public static global::Keysight.XFramework.Common.ResourceString VectXCtr { get; set; } = "VectXCtr";
+        public static global::Keysight.XFramework.Common.ResourceString XEyeLength { get; set; } = "XEyeLength";
+        public static global::Keysight.XFramework.Common.ResourceString XRefPos { get; set; } = "XRefPos";
+        public static global::Keysight.XFramework.Common.ResourceString XRefValue { get; set; } = "XRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XWidth { get; set; } = "XWidth";
+        public static global::Keysight.XFramework.Common.ResourceString YLogRatio { get; set; } = "YLogRatio";
+        public static global::Keysight.XFramework.Common.ResourceString YPerDiv { get; set; } = "YPerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefLevel { get; set; } = "YRefLevel";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosEnum { get; set; } = "YRefPosEnum";
+        public static global::Keysight.XFramework.Common.ResourceString YRefTrackRange { get; set; } = "YRefTrackRange";
+        public static global::Keysight.XFramework.Common.ResourceString YRefVisible { get; set; } = "YRefVisible";
+        public static global::Keysight.XFramework.Common.ResourceString YUnit { get; set; } = "YUnit";
         public LteUiNames() { }
     }
     public partial class MarkerDataHandlerBase : global::Keysight.SA.Data.NoiseFigureMarkerDataHandler
@@ -805,79 +798,79 @@ namespace Keysight.SA.Data
     }
     public partial class NameStringAcp
     {
-        public static dynamic AcpAlphaArray { get; set; }
-        public static dynamic AcpBwArray { get; set; }
-        public static dynamic AcpLimitsArray { get; set; }
-        public static dynamic AcpLimitsOnArray { get; set; }
-        public static dynamic AcpOffsetArray { get; set; }
-        public static dynamic AcpOffsetRrc { get; set; }
-        public static dynamic AcpOffsetRrcArray { get; set; }
-        public static dynamic AcpOnArray { get; set; }
-        public static dynamic AcpRefAlpha { get; set; }
-        public static dynamic AcpRefAlphaArray { get; set; }
-        public static dynamic AcpRefBw { get; set; }
-        public static dynamic AcpRefBwArray { get; set; }
-        public static dynamic AcpRefOffset { get; set; }
-        public static dynamic AcpRefOffsetArray { get; set; }
-        public static dynamic AcpRefRrc { get; set; }
-        public static dynamic AcpRefRrcArray { get; set; }
-        public static dynamic AcpVisible { get; set; }
-        public static dynamic AcpVisibleArray { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AcpAlphaArray { get; set; } = "AcpAlphaArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpBwArray { get; set; } = "AcpBwArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpLimitsArray { get; set; } = "AcpLimitsArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpLimitsOnArray { get; set; } = "AcpLimitsOnArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpOffsetArray { get; set; } = "AcpOffsetArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpOffsetRrc { get; set; } = "AcpOffsetRrc";
+        public static global::Keysight.XFramework.Common.ResourceString AcpOffsetRrcArray { get; set; } = "AcpOffsetRrcArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpOnArray { get; set; } = "AcpOnArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefAlpha { get; set; } = "AcpRefAlpha";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefAlphaArray { get; set; } = "AcpRefAlphaArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefBw { get; set; } = "AcpRefBw";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefBwArray { get; set; } = "AcpRefBwArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefOffset { get; set; } = "AcpRefOffset";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefOffsetArray { get; set; } = "AcpRefOffsetArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefRrc { get; set; } = "AcpRefRrc";
+        public static global::Keysight.XFramework.Common.ResourceString AcpRefRrcArray { get; set; } = "AcpRefRrcArray";
+        public static global::Keysight.XFramework.Common.ResourceString AcpVisible { get; set; } = "AcpVisible";
+        public static global::Keysight.XFramework.Common.ResourceString AcpVisibleArray { get; set; } = "AcpVisibleArray";
         public NameStringAcp() { }
     }
     public partial class NameStringMeas
     {
-        public static dynamic AverageFast { get; set; }
-        public static dynamic AverageUpdate { get; set; }
-        public static dynamic AverageUpdateIsCnt { get; set; }
-        public static dynamic DisplayLayout { get; set; }
-        public static dynamic ObwThreshold { get; set; }
-        public static dynamic ObwThresholdArray { get; set; }
-        public static dynamic ObwThresholdOn { get; set; }
-        public static dynamic ObwThresholdOnArray { get; set; }
-        public static dynamic ObwVisible { get; set; }
-        public static dynamic ObwVisibleArray { get; set; }
-        public static dynamic XCenterFreq { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AverageFast { get; set; } = "AverageFast";
+        public static global::Keysight.XFramework.Common.ResourceString AverageUpdate { get; set; } = "AverageUpdate";
+        public static global::Keysight.XFramework.Common.ResourceString AverageUpdateIsCnt { get; set; } = "AverageUpdateIsCnt";
+        public static global::Keysight.XFramework.Common.ResourceString DisplayLayout { get; set; } = "DisplayLayout";
+        public static global::Keysight.XFramework.Common.ResourceString ObwThreshold { get; set; } = "ObwThreshold";
+        public static global::Keysight.XFramework.Common.ResourceString ObwThresholdArray { get; set; } = "ObwThresholdArray";
+        public static global::Keysight.XFramework.Common.ResourceString ObwThresholdOn { get; set; } = "ObwThresholdOn";
+        public static global::Keysight.XFramework.Common.ResourceString ObwThresholdOnArray { get; set; } = "ObwThresholdOnArray";
+        public static global::Keysight.XFramework.Common.ResourceString ObwVisible { get; set; } = "ObwVisible";
+        public static global::Keysight.XFramework.Common.ResourceString ObwVisibleArray { get; set; } = "ObwVisibleArray";
+        public static global::Keysight.XFramework.Common.ResourceString XCenterFreq { get; set; } = "XCenterFreq";
         public NameStringMeas() { }
     }
     public partial class NameStringTrace
     {
-        public static string Aperture { get; set; }
-        public static dynamic DataName { get; set; }
-        public static string DemodFreqUnit { get; set; }
-        public static string DemodShow2DAvgLine { get; set; }
-        public static string DemodStateShape { get; set; }
-        public static string DemodStateSize { get; set; }
-        public static string DemodSymbolShape { get; set; }
-        public static string DemodTblFormat { get; set; }
-        public static string DemodTimeUnit { get; set; }
-        public static dynamic ObwPower { get; set; }
-        public static string PhsOffset { get; set; }
-        public static dynamic TraceArray { get; set; }
-        public static string UnwrapRef { get; set; }
-        public static dynamic VectXCtr { get; set; }
-        public static string XEyeLength { get; set; }
-        public static dynamic XRefPos { get; set; }
-        public static dynamic XRefValue { get; set; }
-        public static dynamic XScaleAuto { get; set; }
-        public static dynamic XWidth { get; set; }
-        public static dynamic YAutoScale { get; set; }
-        public static dynamic YCoordinate { get; set; }
-        public static dynamic YLogRatio { get; set; }
-        public static dynamic YPerDiv { get; set; }
-        public static dynamic YRefLevel { get; set; }
-        public static dynamic YRefPosEnum { get; set; }
-        public static dynamic YRefTrackRange { get; set; }
-        public static dynamic YRefVisible { get; set; }
-        public static dynamic YUnit { get; set; }
+        public static string Aperture { get; set; } = "Aperture";
+        public static global::Keysight.XFramework.Common.ResourceString DataName { get; set; } = "DataName";
+        public static string DemodFreqUnit { get; set; } = "DemodFreqUnit";
+        public static string DemodShow2DAvgLine { get; set; } = "DemodShow2DAvgLine";
+        public static string DemodStateShape { get; set; } = "DemodStateShape";
+        public static string DemodStateSize { get; set; } = "DemodStateSize";
+        public static string DemodSymbolShape { get; set; } = "DemodSymbolShape";
+        public static string DemodTblFormat { get; set; } = "DemodTblFormat";
+        public static string DemodTimeUnit { get; set; } = "DemodTimeUnit";
+        public static global::Keysight.XFramework.Common.ResourceString ObwPower { get; set; } = "ObwPower";
+        public static string PhsOffset { get; set; } = "PhsOffset";
+        public static global::Keysight.XFramework.Common.ResourceString TraceArray { get; set; } = "TraceArray";
+        public static string UnwrapRef { get; set; } = "UnwrapRef";
+        public static global::Keysight.XFramework.Common.ResourceString VectXCtr { get; set; } = "VectXCtr";
+        public static string XEyeLength { get; set; } = "XEyeLength";
+        public static global::Keysight.XFramework.Common.ResourceString XRefPos { get; set; } = "XRefPos";
+        public static global::Keysight.XFramework.Common.ResourceString XRefValue { get; set; } = "XRefValue";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XWidth { get; set; } = "XWidth";
+        public static global::Keysight.XFramework.Common.ResourceString YAutoScale { get; set; } = "YAutoScale";
+        public static global::Keysight.XFramework.Common.ResourceString YCoordinate { get; set; } = "YCoordinate";
+        public static global::Keysight.XFramework.Common.ResourceString YLogRatio { get; set; } = "YLogRatio";
+        public static global::Keysight.XFramework.Common.ResourceString YPerDiv { get; set; } = "YPerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefLevel { get; set; } = "YRefLevel";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosEnum { get; set; } = "YRefPosEnum";
+        public static global::Keysight.XFramework.Common.ResourceString YRefTrackRange { get; set; } = "YRefTrackRange";
+        public static global::Keysight.XFramework.Common.ResourceString YRefVisible { get; set; } = "YRefVisible";
+        public static global::Keysight.XFramework.Common.ResourceString YUnit { get; set; } = "YUnit";
         public NameStringTrace() { }
     }
     public partial class NameStringTraces
     {
-        public static string ActiveTrace { get; set; }
-        public static dynamic ActiveTraceShadowAcpTabView { get; set; }
-        public static dynamic ActiveTraceShadowObwTabView { get; set; }
-        public static dynamic DisplayAllLines { get; set; }
+        public static string ActiveTrace { get; set; } = "ActiveTrace";
+        public static global::Keysight.XFramework.Common.ResourceString ActiveTraceShadowAcpTabView { get; set; } = "ActiveTraceShadowAcpTabView";
+        public static global::Keysight.XFramework.Common.ResourceString ActiveTraceShadowObwTabView { get; set; } = "ActiveTraceShadowObwTabView";
+        public static global::Keysight.XFramework.Common.ResourceString DisplayAllLines { get; set; } = "DisplayAllLines";
         public NameStringTraces() { }
     }
     public partial class NativeSingleListValue
@@ -1028,60 +1021,60 @@ namespace Keysight.SA.Data
     }
     public partial class PropertyNames
     {
-        public static dynamic AcqsPerTrigger { get; set; }
-        public static dynamic AutoDensityLevels { get; set; }
-        public static dynamic AverageHoldTraceNote { get; set; }
-        public static dynamic CaptureTime { get; set; }
-        public static dynamic CenterFrequency { get; set; }
-        public static dynamic CoupleTrigToNumTraces { get; set; }
-        public static dynamic FmtSetup { get; set; }
-        public static dynamic FullSpan { get; set; }
-        public static dynamic GateFrameSyncHoldoff { get; set; }
-        public static dynamic GateFrameSyncHoldoffState { get; set; }
-        public static dynamic GateSource { get; set; }
-        public static dynamic HistogramBottomHuePosition { get; set; }
-        public static dynamic HistogramHuePosition { get; set; }
-        public static dynamic HistogramWeight { get; set; }
-        public static dynamic LevelTrigger { get; set; }
-        public static dynamic MaxCaptureTraces { get; set; }
-        public static dynamic MaxPersistence { get; set; }
-        public static dynamic Pause { get; set; }
-        public static dynamic PeriodicRfBurstAbsoluteTrigLevel { get; set; }
-        public static dynamic PeriodicRfBurstTrigDelay { get; set; }
-        public static dynamic PeriodicRfBurstTrigSlope { get; set; }
-        public static dynamic Persistence { get; set; }
-        public static dynamic PowergramAutoAdjustHuePosition { get; set; }
-        public static dynamic PowergramBottomHuePosition { get; set; }
-        public static dynamic PowergramHue { get; set; }
-        public static dynamic PowergramRefHuePosition { get; set; }
-        public static dynamic PreselectorAdjust { get; set; }
-        public static dynamic PreselectorCenter { get; set; }
-        public static dynamic Restart { get; set; }
-        public static dynamic ResumeIO { get; set; }
-        public static dynamic RtsaColorPalette { get; set; }
-        public static dynamic RtsaMaxRatio { get; set; }
-        public static dynamic RtsaRbwOnKeys1 { get; set; }
-        public static dynamic RtsaRbwOnKeys2 { get; set; }
-        public static dynamic RtsaRbwOnKeys3 { get; set; }
-        public static dynamic RtsaRbwOnKeys4 { get; set; }
-        public static dynamic RtsaRbwOnKeys5 { get; set; }
-        public static dynamic RtsaRbwOnKeys6 { get; set; }
-        public static dynamic Span { get; set; }
-        public static dynamic SpectrogramAutoAdjustHuePosition { get; set; }
-        public static dynamic SpectrogramBottomHuePosition { get; set; }
-        public static dynamic SpectrogramHue { get; set; }
-        public static dynamic SpectrogramRefHuePosition { get; set; }
-        public static dynamic StartFrequency { get; set; }
-        public static dynamic StopFrequency { get; set; }
-        public static dynamic SweepMeasure { get; set; }
-        public static dynamic SweepPoints { get; set; }
-        public static dynamic SweepTime { get; set; }
-        public static dynamic SweepTimeAuto { get; set; }
-        public static dynamic TriggerSource { get; set; }
-        public static dynamic XScaleAuto { get; set; }
-        public static dynamic XScalePerDiv { get; set; }
-        public static dynamic XScaleRef { get; set; }
-        public static dynamic XScaleRefPos { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AcqsPerTrigger { get; set; } = "AcqsPerTrigger";
+        public static global::Keysight.XFramework.Common.ResourceString AutoDensityLevels { get; set; } = "AutoDensityLevels";
+        public static global::Keysight.XFramework.Common.ResourceString AverageHoldTraceNote { get; set; } = "AverageHoldTraceNote";
+        public static global::Keysight.XFramework.Common.ResourceString CaptureTime { get; set; } = "CaptureTime";
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequency { get; set; } = "CenterFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString CoupleTrigToNumTraces { get; set; } = "CoupleTrigToNumTraces";
+        public static global::Keysight.XFramework.Common.ResourceString FmtSetup { get; set; } = "FmtSetup";
+        public static global::Keysight.XFramework.Common.ResourceString FullSpan { get; set; } = "FullSpan";
+        public static global::Keysight.XFramework.Common.ResourceString GateFrameSyncHoldoff { get; set; } = "GateFrameSyncHoldoff";
+        public static global::Keysight.XFramework.Common.ResourceString GateFrameSyncHoldoffState { get; set; } = "GateFrameSyncHoldoffState";
+        public static global::Keysight.XFramework.Common.ResourceString GateSource { get; set; } = "GateSource";
+        public static global::Keysight.XFramework.Common.ResourceString HistogramBottomHuePosition { get; set; } = "HistogramBottomHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString HistogramHuePosition { get; set; } = "HistogramHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString HistogramWeight { get; set; } = "HistogramWeight";
+        public static global::Keysight.XFramework.Common.ResourceString LevelTrigger { get; set; } = "LevelTrigger";
+        public static global::Keysight.XFramework.Common.ResourceString MaxCaptureTraces { get; set; } = "MaxCaptureTraces";
+        public static global::Keysight.XFramework.Common.ResourceString MaxPersistence { get; set; } = "MaxPersistence";
+        public static global::Keysight.XFramework.Common.ResourceString Pause { get; set; } = "Pause";
+        public static global::Keysight.XFramework.Common.ResourceString PeriodicRfBurstAbsoluteTrigLevel { get; set; } = "PeriodicRfBurstAbsoluteTrigLevel";
+        public static global::Keysight.XFramework.Common.ResourceString PeriodicRfBurstTrigDelay { get; set; } = "PeriodicRfBurstTrigDelay";
+        public static global::Keysight.XFramework.Common.ResourceString PeriodicRfBurstTrigSlope { get; set; } = "PeriodicRfBurstTrigSlope";
+        public static global::Keysight.XFramework.Common.ResourceString Persistence { get; set; } = "Persistence";
+        public static global::Keysight.XFramework.Common.ResourceString PowergramAutoAdjustHuePosition { get; set; } = "PowergramAutoAdjustHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString PowergramBottomHuePosition { get; set; } = "PowergramBottomHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString PowergramHue { get; set; } = "PowergramHue";
+        public static global::Keysight.XFramework.Common.ResourceString PowergramRefHuePosition { get; set; } = "PowergramRefHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString PreselectorAdjust { get; set; } = "PreselectorAdjust";
+        public static global::Keysight.XFramework.Common.ResourceString PreselectorCenter { get; set; } = "PreselectorCenter";
+        public static global::Keysight.XFramework.Common.ResourceString Restart { get; set; } = "Restart";
+        public static global::Keysight.XFramework.Common.ResourceString ResumeIO { get; set; } = "ResumeIO";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaColorPalette { get; set; } = "RtsaColorPalette";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaMaxRatio { get; set; } = "RtsaMaxRatio";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaRbwOnKeys1 { get; set; } = "RtsaRbwOnKeys1";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaRbwOnKeys2 { get; set; } = "RtsaRbwOnKeys2";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaRbwOnKeys3 { get; set; } = "RtsaRbwOnKeys3";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaRbwOnKeys4 { get; set; } = "RtsaRbwOnKeys4";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaRbwOnKeys5 { get; set; } = "RtsaRbwOnKeys5";
+        public static global::Keysight.XFramework.Common.ResourceString RtsaRbwOnKeys6 { get; set; } = "RtsaRbwOnKeys6";
+        public static global::Keysight.XFramework.Common.ResourceString Span { get; set; } = "Span";
+        public static global::Keysight.XFramework.Common.ResourceString SpectrogramAutoAdjustHuePosition { get; set; } = "SpectrogramAutoAdjustHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString SpectrogramBottomHuePosition { get; set; } = "SpectrogramBottomHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString SpectrogramHue { get; set; } = "SpectrogramHue";
+        public static global::Keysight.XFramework.Common.ResourceString SpectrogramRefHuePosition { get; set; } = "SpectrogramRefHuePosition";
+        public static global::Keysight.XFramework.Common.ResourceString StartFrequency { get; set; } = "StartFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString StopFrequency { get; set; } = "StopFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString SweepMeasure { get; set; } = "SweepMeasure";
+        public static global::Keysight.XFramework.Common.ResourceString SweepPoints { get; set; } = "SweepPoints";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTime { get; set; } = "SweepTime";
+        public static global::Keysight.XFramework.Common.ResourceString SweepTimeAuto { get; set; } = "SweepTimeAuto";
+        public static global::Keysight.XFramework.Common.ResourceString TriggerSource { get; set; } = "TriggerSource";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv { get; set; } = "XScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRef { get; set; } = "XScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
         public PropertyNames() { }
     }
     public enum RangePreset
@@ -1098,31 +1091,6 @@ namespace Keysight.SA.Data
         MILStd_1kHz = 9,
         MILStd_30MHz = 10,
         MILStd_More1GHz = 11,
-    }
-    public partial class RecallMeasDataTraceViewModel : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual global::Keysight.SA.Data.ISaveRecallSelectionViewDataManager<global::Keysight.SA.Data.TraceWOAll> CreateTraceViewDataManager(string traceValueName, global::System.Func<string> traceLabelFunc) => default;
-        public RecallMeasDataTraceViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void Initialize() { }
-        public virtual global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> AddValue { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public RecallMeasDataTraceViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
-    public partial class RecallTraceViewDataManager
-    {
-        protected virtual global::Keysight.SA.Data.IIntParameter GetSelectedParameter(out string key, out global::Agilent.SA.InstInterfaces.IDataDictionary data) { key = default; data = default; return default; }
-        protected virtual string GetSelectedValueLabel(int i) => default;
-        protected virtual void InitializeNumberOfEntries() { }
-        protected virtual int DefaultNumberOfEntries { get; set; }
-        public RecallTraceViewDataManager(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> addValue, string traceValueName, global::System.Func<string> traceLabelFunc) { }
-        public virtual int NumberOfEntries { get; set; }
-        public RecallTraceViewDataManager() { }
     }
     public partial class RelativeAmplitudeParameter : global::Keysight.SA.Data.IDoubleParameter
     {
@@ -1214,27 +1182,11 @@ namespace Keysight.SA.Data
         public static dynamic SWEEP_TIME { get; set; }
         public SASimonParameters() { }
     }
-    public partial class SaveRecallOnOffDataTypeEntry<T0> : global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<T0>
-    {
-        public SaveRecallOnOffDataTypeEntry(object histogram, object histogram1, global::Keysight.SA.Data.IBooleanParameter param, string disabledMessage, int serializerIndex) { }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public SaveRecallOnOffDataTypeEntry() { }
-    }
     public partial class SaveRecallUndoRedoItem
     {
         public SaveRecallUndoRedoItem(object clearAndWrite, object clearAndWrite1, global::System.Action traceTypeCallback) { }
         public SaveRecallUndoRedoItem(string name, global::System.Func<string> label, global::System.Action restartMeasurement) { }
         public SaveRecallUndoRedoItem() { }
-    }
-    public partial class SaveTraceViewDataManager
-    {
-        protected virtual global::Keysight.SA.Data.IIntParameter GetSelectedParameter(out string key, out global::Agilent.SA.InstInterfaces.IDataDictionary data) { key = default; data = default; return default; }
-        protected virtual string GetSelectedValueLabel(int i) => default;
-        protected virtual void InitializeNumberOfEntries() { }
-        protected virtual int DefaultNumberOfEntries { get; set; }
-        public SaveTraceViewDataManager(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> addValue, string traceValueName, global::System.Func<string> traceLabelFunc) { }
-        public virtual int NumberOfEntries { get; set; }
-        public SaveTraceViewDataManager() { }
     }
     public partial class ScaleTypeEnumParam
     {
@@ -1296,21 +1248,9 @@ namespace Keysight.SA.Data
         Square = 3,
         Triangle = 4,
     }
-    public partial class SupportedInputParameter : global::Agilent.SA.InstInterfaces.IDataDictionary
+    public partial class SupportedInputParameter
     {
         public SupportedInputParameter() { }
-        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGet<TM0>(dynamic keyOfDataObject) { return default; }
-        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGet(dynamic maxPos500kHzTxPower) { return default; }
-        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.this[string key] { get => default; set { } }
-        dynamic global::Agilent.SA.InstInterfaces.IDataDictionary.Parent { get => default; }
-        bool global::Agilent.SA.InstInterfaces.IDataDictionary.Contains(dynamic drawCrossLine) { return default; }
-        TM0 global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGetValue<TM0>(dynamic nF2FPLicense) { return default; }
-        string global::Agilent.SA.InstInterfaces.IDataDictionary.Name { get => default; }
-        TM0 global::Agilent.SA.InstInterfaces.IDataDictionary.SafeGetIfExists<TM0>(string p0) { return default; }
-        bool global::Agilent.SA.InstInterfaces.IDataDictionary.ExtTriggerPulseSetAvailable() { return default; }
-        bool global::Agilent.SA.InstInterfaces.IDataDictionary.ZeroSpanDelayCompAvailable() { return default; }
-        void global::Agilent.SA.InstInterfaces.IDataDictionary.AllChangesCommitted() { }
-        void global::Agilent.SA.InstInterfaces.IDataDictionary.ModifyList(dynamic p0, global::System.Action<dynamic> p1) { }
     }
     public partial class SymbolShape
     {
@@ -1359,11 +1299,11 @@ namespace Keysight.SA.Data
     public partial class TraceNames
     {
         public static implicit operator int(global::Keysight.SA.Data.TraceNames value) => default;
-        public static string RtsaRecallTrace { get; set; }
-        public static string RtsaSaveTrace { get; set; }
-        public static dynamic Trace1 { get; set; }
-        public static dynamic Trace2 { get; set; }
-        public static dynamic Trace3 { get; set; }
+        public static string RtsaRecallTrace { get; set; } = "RtsaRecallTrace";
+        public static string RtsaSaveTrace { get; set; } = "RtsaSaveTrace";
+        public static global::Keysight.XFramework.Common.ResourceString Trace1 { get; set; } = "Trace1";
+        public static global::Keysight.XFramework.Common.ResourceString Trace2 { get; set; } = "Trace2";
+        public static global::Keysight.XFramework.Common.ResourceString Trace3 { get; set; } = "Trace3";
         public TraceNames() { }
     }
     public partial class TraceSelectionAxisType

@@ -256,29 +256,29 @@ namespace Keysight.XFramework.Common
     }
     public partial class DisplayNameStrings
     {
-        public static dynamic ChipPowerComposite { get; set; }
-        public static dynamic CodeDomainComposite { get; set; }
-        public static dynamic CodeDomainCompositeSymbolRate { get; set; }
-        public static string CodeDomainError { get; set; }
-        public static string CodeDomainPower1 { get; set; }
-        public static string CodeDomainPower4 { get; set; }
-        public static dynamic CodeSpan { get; set; }
-        public static dynamic EvmInSymbol { get; set; }
-        public static dynamic Expand { get; set; }
-        public static dynamic MagErrorInSymbol { get; set; }
-        public static string PhaseErrorInSymbol { get; set; }
-        public static dynamic StartCodeNumber { get; set; }
-        public static dynamic StopCodeNumber { get; set; }
-        public static string SymbolPower1 { get; set; }
-        public static string SymbolPower2 { get; set; }
-        public static dynamic XScaleAuto { get; set; }
-        public static dynamic XScaleDiv { get; set; }
-        public static dynamic XScaleRef { get; set; }
-        public static dynamic XScaleRefPos { get; set; }
-        public static dynamic YScaleAuto { get; set; }
-        public static dynamic YScaleDiv { get; set; }
-        public static dynamic YScaleRef { get; set; }
-        public static dynamic YScaleRefPos { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString ChipPowerComposite { get; set; } = "ChipPowerComposite";
+        public static global::Keysight.XFramework.Common.ResourceString CodeDomainComposite { get; set; } = "CodeDomainComposite";
+        public static global::Keysight.XFramework.Common.ResourceString CodeDomainCompositeSymbolRate { get; set; } = "CodeDomainCompositeSymbolRate";
+        public static string CodeDomainError { get; set; } = "CodeDomainError";
+        public static string CodeDomainPower1 { get; set; } = "CodeDomainPower1";
+        public static string CodeDomainPower4 { get; set; } = "CodeDomainPower4";
+        public static global::Keysight.XFramework.Common.ResourceString CodeSpan { get; set; } = "CodeSpan";
+        public static global::Keysight.XFramework.Common.ResourceString EvmInSymbol { get; set; } = "EvmInSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString Expand { get; set; } = "Expand";
+        public static global::Keysight.XFramework.Common.ResourceString MagErrorInSymbol { get; set; } = "MagErrorInSymbol";
+        public static string PhaseErrorInSymbol { get; set; } = "PhaseErrorInSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString StartCodeNumber { get; set; } = "StartCodeNumber";
+        public static global::Keysight.XFramework.Common.ResourceString StopCodeNumber { get; set; } = "StopCodeNumber";
+        public static string SymbolPower1 { get; set; } = "SymbolPower1";
+        public static string SymbolPower2 { get; set; } = "SymbolPower2";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleDiv { get; set; } = "XScaleDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRef { get; set; } = "XScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleAuto { get; set; } = "YScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleDiv { get; set; } = "YScaleDiv";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRef { get; set; } = "YScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString YScaleRefPos { get; set; } = "YScaleRefPos";
         public DisplayNameStrings() { }
     }
     public partial class EdgeEvmMarkerDataHandler
@@ -295,7 +295,7 @@ namespace Keysight.XFramework.Common
     }
     public partial class EMINameStrings
     {
-        public static dynamic ScaleType { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString ScaleType { get; set; } = "ScaleType";
         public EMINameStrings() { }
     }
     public partial class EnumMemberInfo
@@ -424,22 +424,22 @@ namespace Keysight.XFramework.Common
     }
     public partial class KeyNames
     {
-        public static dynamic CenterFrequency { get; set; }
-        public static dynamic CenterFrequencyStep { get; set; }
-        public static dynamic CenterFrequencyStepState { get; set; }
-        public static dynamic CenterFrequencyUI { get; set; }
-        public static dynamic ContinuousMode { get; set; }
-        public static dynamic Dialog { get; set; }
-        public static dynamic ExtGainDb { get; set; }
-        public static dynamic Global { get; set; }
-        public static dynamic IfGainState { get; set; }
-        public static dynamic MechanicalAtten { get; set; }
-        public static dynamic MechanicalAttenWithoutAuto { get; set; }
-        public static dynamic NfeAnnotation { get; set; }
-        public static dynamic Pause { get; set; }
-        public static dynamic Restart { get; set; }
-        public static dynamic Span { get; set; }
-        public static dynamic SweepMeasure { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequency { get; set; } = "CenterFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyStep { get; set; } = "CenterFrequencyStep";
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyStepState { get; set; } = "CenterFrequencyStepState";
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyUI { get; set; } = "CenterFrequencyUI";
+        public static global::Keysight.XFramework.Common.ResourceString ContinuousMode { get; set; } = "ContinuousMode";
+        public static global::Keysight.XFramework.Common.ResourceString Dialog { get; set; } = "Dialog";
+        public static global::Keysight.XFramework.Common.ResourceString ExtGainDb { get; set; } = "ExtGainDb";
+        public static global::Keysight.XFramework.Common.ResourceString Global { get; set; } = "Global";
+        public static global::Keysight.XFramework.Common.ResourceString IfGainState { get; set; } = "IfGainState";
+        public static global::Keysight.XFramework.Common.ResourceString MechanicalAtten { get; set; } = "MechanicalAtten";
+        public static global::Keysight.XFramework.Common.ResourceString MechanicalAttenWithoutAuto { get; set; } = "MechanicalAttenWithoutAuto";
+        public static global::Keysight.XFramework.Common.ResourceString NfeAnnotation { get; set; } = "NfeAnnotation";
+        public static global::Keysight.XFramework.Common.ResourceString Pause { get; set; } = "Pause";
+        public static global::Keysight.XFramework.Common.ResourceString Restart { get; set; } = "Restart";
+        public static global::Keysight.XFramework.Common.ResourceString Span { get; set; } = "Span";
+        public static global::Keysight.XFramework.Common.ResourceString SweepMeasure { get; set; } = "SweepMeasure";
         public KeyNames() { }
     }
     public partial class LocalIntValue
@@ -488,58 +488,6 @@ namespace Keysight.XFramework.Common
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
         public virtual string Value { get; set; }
         public LocalValueEx() { }
-    }
-    public partial class Locator
-    {
-        public virtual dynamic Ancestor(int p0) => default;
-        public virtual dynamic CreateChild(dynamic nfig) => default;
-        public virtual global::Keysight.XFramework.Common.Locator CreateChild(string p0, dynamic none) => default;
-        public static dynamic Empty { get; set; }
-        public virtual dynamic LeafTokenName { get; set; }
-        public Locator() { }
-    }
-    public partial class LocatorTokenFlags
-    {
-        public static dynamic AddWidgetsChild { get; set; }
-        public static dynamic CancelReuseCurrent { get; set; }
-        public static dynamic Common { get; set; }
-        public static dynamic CreateToken { get; set; }
-        public static dynamic CreateUniqueFromParent { get; set; }
-        public static dynamic CreateWhenNeeded { get; set; }
-        public static dynamic Default { get; set; }
-        public static dynamic DefaultToInstance { get; set; }
-        public static dynamic DoNotCreate { get; set; }
-        public static dynamic Dynamic { get; set; }
-        public static dynamic ExtendsLeaf { get; set; }
-        public static dynamic Hidden { get; set; }
-        public static dynamic Indexed { get; set; }
-        public static dynamic InfoArea { get; set; }
-        public static dynamic InstanceToken { get; set; }
-        public static dynamic InstantiateCatalogData { get; set; }
-        public static dynamic Invariant { get; set; }
-        public static dynamic IsShared { get; set; }
-        public static dynamic KeepChildLocator { get; set; }
-        public static dynamic KeepTokenConnectionsBeforRefresh { get; set; }
-        public static dynamic MeasBar { get; set; }
-        public static dynamic Named { get; set; }
-        public static dynamic NoCompression { get; set; }
-        public static dynamic NoFlags { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic NotInheritable { get; set; }
-        public static dynamic Permanent { get; set; }
-        public static dynamic ReplaceExisting { get; set; }
-        public static dynamic Root { get; set; }
-        public static dynamic Routed { get; set; }
-        public static dynamic SearchUp { get; set; }
-        public static dynamic Shared { get; set; }
-        public static dynamic ShowSettingsOnly { get; set; }
-        public static dynamic Singleton { get; set; }
-        public static dynamic Temporary { get; set; }
-        public static dynamic Transient { get; set; }
-        public static dynamic Unique { get; set; }
-        public static dynamic UniqueInstance { get; set; }
-        public static dynamic VolatileRoot { get; set; }
-        public LocatorTokenFlags() { }
     }
     public partial class MarkerSettingsDiagramImage
     {
@@ -654,50 +602,50 @@ namespace Keysight.XFramework.Common
     }
     public partial class Methods
     {
-        public static dynamic AverageHoldNumberPipe { get; set; }
-        public static dynamic AverageHoldTraceNote { get; set; }
-        public static dynamic AverageModeLong { get; set; }
-        public static dynamic Averaging { get; set; }
-        public static dynamic CommonFixed { get; set; }
-        public static dynamic CommonRelative { get; set; }
-        public static dynamic Exponential { get; set; }
-        public static dynamic FreqConversion { get; set; }
-        public static dynamic Limit { get; set; }
-        public static dynamic Linear { get; set; }
-        public static dynamic Logarthmic { get; set; }
-        public static dynamic Margin { get; set; }
-        public static dynamic PhaseNoiseOpt { get; set; }
-        public static dynamic Repeat { get; set; }
-        public static global::System.Func<string> SweepTime { get; set; }
-        public static dynamic Type { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AverageHoldNumberPipe { get; set; } = "AverageHoldNumberPipe";
+        public static global::Keysight.XFramework.Common.ResourceString AverageHoldTraceNote { get; set; } = "AverageHoldTraceNote";
+        public static string AverageModeLong() => "AverageModeLong";
+        public static global::Keysight.XFramework.Common.ResourceString Averaging { get; set; } = "Averaging";
+        public static global::Keysight.XFramework.Common.ResourceString CommonFixed { get; set; } = "CommonFixed";
+        public static global::Keysight.XFramework.Common.ResourceString CommonRelative { get; set; } = "CommonRelative";
+        public static global::Keysight.XFramework.Common.ResourceString Exponential { get; set; } = "Exponential";
+        public static global::Keysight.XFramework.Common.ResourceString FreqConversion { get; set; } = "FreqConversion";
+        public static string Limit() => "Limit";
+        public static global::Keysight.XFramework.Common.ResourceString Linear { get; set; } = "Linear";
+        public static global::Keysight.XFramework.Common.ResourceString Logarthmic { get; set; } = "Logarthmic";
+        public static global::Keysight.XFramework.Common.ResourceString Margin { get; set; } = "Margin";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOpt { get; set; } = "PhaseNoiseOpt";
+        public static global::Keysight.XFramework.Common.ResourceString Repeat { get; set; } = "Repeat";
+        public static global::System.Func<string> SweepTime { get; set; } = () => "SweepTime";
+        public static global::Keysight.XFramework.Common.ResourceString Type { get; set; } = "Type";
         public Methods() { }
     }
     public partial class NameStringApp
     {
-        public static dynamic DispInTrace { get; set; }
-        public static string ImportRegNum { get; set; }
-        public static dynamic IncludeTraceHdr { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString DispInTrace { get; set; } = "DispInTrace";
+        public static string ImportRegNum { get; set; } = "ImportRegNum";
+        public static global::Keysight.XFramework.Common.ResourceString IncludeTraceHdr { get; set; } = "IncludeTraceHdr";
         public NameStringApp() { }
     }
     public partial class NameStringDisplay
     {
-        public static dynamic ViewType { get; set; }
-        public static dynamic XAutoScale_PhaseErr { get; set; }
-        public static dynamic XAutoScale_RFEnv { get; set; }
-        public static dynamic XRefPosition_PhaseErr { get; set; }
-        public static dynamic XRefPosition_RFEnv { get; set; }
-        public static dynamic XRefValue_PhaseErr { get; set; }
-        public static dynamic XRefValue_RFEnv { get; set; }
-        public static dynamic XScalePerDiv_PhaseErr { get; set; }
-        public static dynamic XScalePerDiv_RFEnv { get; set; }
-        public static dynamic YAutoScale_PhaseErr { get; set; }
-        public static dynamic YAutoScale_RFEnv { get; set; }
-        public static dynamic YRefPosition_PhaseErr { get; set; }
-        public static dynamic YRefPosition_RFEnv { get; set; }
-        public static dynamic YRefValue_PhaseErr { get; set; }
-        public static dynamic YRefValue_RFEnv { get; set; }
-        public static dynamic YScalePerDiv_PhaseErr { get; set; }
-        public static dynamic YScalePerDiv_RFEnv { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString ViewType { get; set; } = "ViewType";
+        public static global::Keysight.XFramework.Common.ResourceString XAutoScale_PhaseErr { get; set; } = "XAutoScale_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString XAutoScale_RFEnv { get; set; } = "XAutoScale_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XRefPosition_PhaseErr { get; set; } = "XRefPosition_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString XRefPosition_RFEnv { get; set; } = "XRefPosition_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XRefValue_PhaseErr { get; set; } = "XRefValue_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString XRefValue_RFEnv { get; set; } = "XRefValue_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv_PhaseErr { get; set; } = "XScalePerDiv_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv_RFEnv { get; set; } = "XScalePerDiv_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YAutoScale_PhaseErr { get; set; } = "YAutoScale_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString YAutoScale_RFEnv { get; set; } = "YAutoScale_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosition_PhaseErr { get; set; } = "YRefPosition_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosition_RFEnv { get; set; } = "YRefPosition_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefValue_PhaseErr { get; set; } = "YRefValue_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString YRefValue_RFEnv { get; set; } = "YRefValue_RFEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YScalePerDiv_PhaseErr { get; set; } = "YScalePerDiv_PhaseErr";
+        public static global::Keysight.XFramework.Common.ResourceString YScalePerDiv_RFEnv { get; set; } = "YScalePerDiv_RFEnv";
         public NameStringDisplay() { }
     }
     public partial class NumericConverter : global::Keysight.XFramework.Common.ValueConverter
@@ -717,7 +665,6 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        public virtual global::Keysight.XFramework.Common.Values Modifier { get; set; }
         public NumericParamValue(object data, object id, object index) { }
         public NumericParamValue(object commonLimit, object index) { }
         public NumericParamValue(object data, object traceNumber, object traceMarkerLabel, object createMin) { }
@@ -786,11 +733,6 @@ namespace Keysight.XFramework.Common
     {
         public static dynamic FMT { get; set; }
         public RtsaMaskEnum() { }
-    }
-    public partial class ServiceContext
-    {
-        public virtual TM0 Get<TM0>() => default;
-        public ServiceContext() { }
     }
     public partial class TraceTimeUnit
     {
@@ -903,28 +845,6 @@ namespace Keysight.XFramework.Common
         public static dynamic None { get; set; }
         public static dynamic Value { get; set; }
         public ValueConverterFormatFlag() { }
-    }
-    public partial class ValueModifier<T0> : global::Keysight.XFramework.Common.Values
-    {
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> modifyAction, object selectedMarker, object pdschAllocProvider, object displayEnable, object markerTraceModeArray) { }
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0, object selectedMarker, object pdschAllocProvider, object coupled, object functionArray, object displayEnable) { }
-        public ValueModifier(global::System.Action<dynamic> p0, global::Keysight.SA.Data.IEnumParameter p1, object pdschAllocProvider, object enabled, object coupled, object couple, object autoPrecoding) { }
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0, object radioStd, object puschNBIoTActive) { }
-        public ValueModifier(object data, global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> configureParameterSetNameParamValue, object actionTriggers) { }
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> action, object activeViewName) { }
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0) { }
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ResultValueEx> extGainVisible, object p1, object p2, object p3, object p4, object p5, object autoPrecoding, object autoNumLayers) { }
-        public ValueModifier(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> p0, object traceHolderMax, object traceHolderMin, object traceHolder70us) { }
-        public ValueModifier(global::System.Delegate p0, object deviceSelection) { }
-        public ValueModifier(object data, global::System.Action<dynamic> p1, object resultDataParameterArray, string p3, string p4) { }
-        public ValueModifier(global::System.Func<dynamic, dynamic> p0, object viewSel) { }
-        public ValueModifier(object data, global::System.Action<dynamic> p1, object resultDataParameterArray, string p3) { }
-        public ValueModifier(object data, global::System.Action<dynamic> p1, string p2, object ratioReference, object yAxisUnit, object measurementMode, object relativeReference) { }
-        public virtual void AddAction(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> markerXModifyAction, dynamic zoneSpan) { }
-        public virtual void AddAction(global::System.Action<dynamic> p0, global::Keysight.XFramework.Common.NumericParamValue pucchSlotSlotStart, dynamic pucchCountIndexArray, global::Keysight.XFramework.Common.BooleanParamValue p3, dynamic pucchActive) { }
-        public virtual void Attach(dynamic p0) { }
-        public virtual void Detach() { }
-        public ValueModifier() { }
     }
     public partial class ValueRange
     {

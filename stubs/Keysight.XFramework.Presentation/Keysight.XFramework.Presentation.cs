@@ -17,10 +17,10 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class AcpNames
     {
-        public static string MarkerBandLeft { get; set; }
-        public static string MarkerBandRight { get; set; }
-        public static string MarkerBandSpan { get; set; }
-        public static string MarkerFunctionType { get; set; }
+        public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+        public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+        public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+        public static string MarkerFunctionType { get; set; } = "MarkerFunctionType";
         public AcpNames() { }
     }
     public partial class Acpr
@@ -46,9 +46,9 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class AcprNameStrings
     {
-        public static dynamic SelectedTrace { get; set; }
-        public static dynamic TraceUpdateArray { get; set; }
-        public static dynamic TraceVisibleArray { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString SelectedTrace { get; set; } = "SelectedTrace";
+        public static global::Keysight.XFramework.Common.ResourceString TraceUpdateArray { get; set; } = "TraceUpdateArray";
+        public static global::Keysight.XFramework.Common.ResourceString TraceVisibleArray { get; set; } = "TraceVisibleArray";
         public AcprNameStrings() { }
     }
     public partial class AcpTraceViewModel : global::Keysight.XFramework.Presentation.ResultViewModelEx
@@ -204,7 +204,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class AggregatingPanelViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
     {
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public AggregatingPanelViewModel(object p0, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1, bool p2) { }
         public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child) { }
@@ -216,12 +216,12 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Values { get; set; }
         public virtual dynamic ViewLocator { get; set; }
         public AggregatingPanelViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class AllocationIndex
     {
@@ -322,12 +322,12 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic ViewData { get; set; }
         public virtual dynamic ViewLocator { get; set; }
         public AnnotationPanelViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class AnnotationUtilities
     {
@@ -580,12 +580,12 @@ namespace Keysight.XFramework.Presentation
         public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) { }
         public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) { }
         public BlankHardkeyPanelViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class BlankResultViewModel
     {
@@ -599,7 +599,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class BooleanKeys
     {
-        public static dynamic IsLongPulseTableAvailable { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString IsLongPulseTableAvailable { get; set; } = "IsLongPulseTableAvailable";
         public BooleanKeys() { }
     }
     public partial class BPFilter
@@ -780,8 +780,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ChpParamNames
     {
-        public static dynamic CarrierFreqType { get; set; }
-        public static dynamic ChpBarGraphOnOff { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString CarrierFreqType { get; set; } = "CarrierFreqType";
+        public static global::Keysight.XFramework.Common.ResourceString ChpBarGraphOnOff { get; set; } = "ChpBarGraphOnOff";
         public ChpParamNames() { }
     }
     public partial class ChpTraceUpdateUtil
@@ -812,7 +812,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Dispose(bool isDisposing) { }
         protected virtual void SelectedItemChanged(global::Keysight.XFramework.Presentation.IViewModel value) { }
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public CollectionHardkeyPanelViewModelEx(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(dynamic viewModel) { }
         public virtual void AddChild(dynamic child, bool p1, bool p2) { }
@@ -831,12 +831,12 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Windows.FrameworkElement View { get; set; }
         public virtual dynamic ViewLocator { get; set; }
         public CollectionHardkeyPanelViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class ColumnData<T0>
     {
@@ -855,9 +855,9 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class CommonKeys
     {
-        public static dynamic Expand { get; set; }
-        public static dynamic XAxisCoupled { get; set; }
-        public static dynamic ZeroSpanState { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString Expand { get; set; } = "Expand";
+        public static global::Keysight.XFramework.Common.ResourceString XAxisCoupled { get; set; } = "XAxisCoupled";
+        public static global::Keysight.XFramework.Common.ResourceString ZeroSpanState { get; set; } = "ZeroSpanState";
         public CommonKeys() { }
     }
     public partial class CommonUtilties
@@ -1163,7 +1163,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DiagramViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         protected virtual global::System.Type ViewType { get; set; }
         public DiagramViewModelBase(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(dynamic blockDiagramVM) { }
@@ -1175,12 +1175,12 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Values { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public DiagramViewModelBase() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     [global::System.Flags]
     public enum DialogButtons
@@ -1244,7 +1244,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void InitializeComponent() { }
         public DialogPagePresentationBase() { }
     }
-    public partial class DialogPageViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    public partial class DialogPageViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual void Activated(object view) { }
         protected virtual void Attach(bool attach) { }
@@ -1255,15 +1255,8 @@ namespace Keysight.XFramework.Presentation
         protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         public virtual void Opening() { }
         protected virtual void Refresh() { }
-        public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-        public virtual global::Data.Name Name { get; set; }
         protected virtual global::System.Type ViewType { get; set; }
-        public DialogPageViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) { }
-        public virtual void AddChild(dynamic value) { }
-        public virtual void AddChild(dynamic value, bool isVisible, bool dispose) { }
-        public virtual void AddChild(dynamic sourceFrequencyRadioSetup, bool p1) { }
-        public virtual TM0 AddChild<TM0>(string p0, bool p1) => default;
+        public DialogPageViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic AddCloneValue(string p0, global::System.Action p1, global::System.Collections.Generic.List<string> alreadyAdded) => default;
         public virtual void AddEnumValue(string key, global::System.Func<string> bWAndAvgTypeTitle2) { }
         public virtual void AddEnumValue(dynamic mamDetector, int p1, global::System.Type p2, dynamic detector1) { }
@@ -1271,8 +1264,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddNumericValue(string p0, dynamic p1, dynamic offset) { }
         public virtual void AddNumericValue(dynamic mamDetDwell, int p1, dynamic timeUnits, dynamic detector1DwellTime) { }
         public virtual void AddOnOffValue(string p0, dynamic centeruWPresel) { }
-        public virtual void AddValue(dynamic annotationValue) { }
-        public virtual void AddValue(string k, dynamic numberOfAvgs) { }
         public virtual void AddValues() { }
         public virtual void AddValuesByName(dynamic viewData) { }
         public virtual void Close() { }
@@ -1285,8 +1276,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void IncludeValuesByName(dynamic viewData, dynamic avgType, dynamic averageFast, dynamic averageUpdate, dynamic averageUpdateIsCnt, dynamic demodLTEReportEvmInDb, dynamic demodLTEUseRelPowerLvls, dynamic demodLTEPowerBoostNormalize, dynamic phNoiseOpt, string p9, string p10, string p11, string p12, string p13, string p14, string p15) { }
         public virtual void Initialize() { }
         public virtual void InitializeItems() { }
-        public virtual dynamic NotifyOfPropertyChange(global::System.Func<dynamic> p0) => default;
-        public virtual void NotifyOfPropertyChange(string p0) { }
         public virtual dynamic OnRemoveFileClick() => default;
         public virtual dynamic RecallFile(string path) => default;
         public virtual void SwitchPage(dynamic parent) { }
@@ -1294,24 +1283,9 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic BitmapFactory { get; set; }
         public virtual dynamic BitmapKeysight1153 { get; set; }
         public virtual dynamic CableCalibrationCompleted { get; set; }
-        public virtual dynamic Measurement { get; set; }
-        public virtual dynamic NavigationService { get; set; }
-        public virtual dynamic Parent { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic SoftPanelUtils { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
-        public virtual dynamic Values { get; set; }
-        public virtual dynamic View { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public virtual dynamic WaveformSlotStatus { get; set; }
         public DialogPageViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class DialogService
     {
@@ -1326,7 +1300,7 @@ namespace Keysight.XFramework.Presentation
     public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.IViewModel
     {
         protected virtual void Activated(object view) { }
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(dynamic traceResult) { }
         public virtual void AddChild(dynamic offsetAdvancedViewModel, bool p1, bool p2) { }
@@ -1347,17 +1321,17 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic ViewData { get; set; }
         public virtual dynamic ViewLocator { get; set; }
         public DialogTablePageViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class DialogViewModel : global::Keysight.XFramework.Presentation.IViewModel
     {
         public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public DialogViewModel(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(dynamic editCorrectionPage) { }
         public virtual void AddChild(dynamic p0, bool p1) { }
@@ -1368,12 +1342,12 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic ViewLocator { get; set; }
         public DialogViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class DialogViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
@@ -1389,39 +1363,22 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Values { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public DialogViewModelBase() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
-    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual void Activated(object view) { }
         protected virtual void Deactivated(object view) { }
-        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-        public virtual global::Data.Name Name { get; set; }
-        public DialogViewModelEx(object viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) { }
-        public virtual void AddChild(dynamic subAdvancedParent) { }
-        public virtual void AddChild(dynamic subModel, bool showTabStrip) { }
-        public virtual void AddChild(dynamic dialogPage, bool p1, bool p2) { }
-        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue p0) { }
+        public DialogViewModelEx(object viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Close() { }
         public virtual void Initialize() { }
-        public virtual bool IsActive { get; set; }
         public virtual bool IsAttached { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public DialogViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class DicUtil
     {
@@ -1532,7 +1489,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Refresh() { }
         protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
         protected virtual void SelectionChanged(global::Keysight.XFramework.Common.Locator oldSelection, global::Keysight.XFramework.Common.Locator newSelection) { }
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public DualHorizontalResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
         public virtual void AddValue(dynamic markerTable) { }
         public virtual void ChangeResult(global::Keysight.XFramework.Presentation.ResultViewModel p0, global::Keysight.XFramework.Presentation.ResultViewModel p1) { }
@@ -1964,21 +1921,21 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class FSPNameStrings
     {
-        public static dynamic ActualAcquisitionPoints { get; set; }
-        public static dynamic ActualAcquisitionTime { get; set; }
-        public static dynamic MaxCurPwr { get; set; }
-        public static dynamic MeanPwr { get; set; }
-        public static dynamic MinCurPwr { get; set; }
-        public static dynamic PeakToMean { get; set; }
-        public static dynamic RfEnvelopeTrace { get; set; }
-        public static dynamic SampleInterval { get; set; }
-        public static dynamic UseIQHandler { get; set; }
-        public static dynamic XRefLevel_RfEnv { get; set; }
-        public static dynamic XRefPosition_RfEnv { get; set; }
-        public static dynamic XScalePerDiv_RfEnv { get; set; }
-        public static dynamic YRefLevel_RfEnv { get; set; }
-        public static dynamic YRefPosition_RfEnv { get; set; }
-        public static dynamic YScalePerDiv_RfEnv { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString ActualAcquisitionPoints { get; set; } = "ActualAcquisitionPoints";
+        public static global::Keysight.XFramework.Common.ResourceString ActualAcquisitionTime { get; set; } = "ActualAcquisitionTime";
+        public static global::Keysight.XFramework.Common.ResourceString MaxCurPwr { get; set; } = "MaxCurPwr";
+        public static global::Keysight.XFramework.Common.ResourceString MeanPwr { get; set; } = "MeanPwr";
+        public static global::Keysight.XFramework.Common.ResourceString MinCurPwr { get; set; } = "MinCurPwr";
+        public static global::Keysight.XFramework.Common.ResourceString PeakToMean { get; set; } = "PeakToMean";
+        public static global::Keysight.XFramework.Common.ResourceString RfEnvelopeTrace { get; set; } = "RfEnvelopeTrace";
+        public static global::Keysight.XFramework.Common.ResourceString SampleInterval { get; set; } = "SampleInterval";
+        public static global::Keysight.XFramework.Common.ResourceString UseIQHandler { get; set; } = "UseIQHandler";
+        public static global::Keysight.XFramework.Common.ResourceString XRefLevel_RfEnv { get; set; } = "XRefLevel_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XRefPosition_RfEnv { get; set; } = "XRefPosition_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv_RfEnv { get; set; } = "XScalePerDiv_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefLevel_RfEnv { get; set; } = "YRefLevel_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YRefPosition_RfEnv { get; set; } = "YRefPosition_RfEnv";
+        public static global::Keysight.XFramework.Common.ResourceString YScalePerDiv_RfEnv { get; set; } = "YScalePerDiv_RfEnv";
         public FSPNameStrings() { }
     }
     public enum FSPRLCType
@@ -2245,48 +2202,32 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddChild(dynamic stdSettingsPanelViewModel, bool isTab) { }
         public virtual void Initialize() { }
         public virtual dynamic Model { get; set; }
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public HardkeyPanelViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
-    public partial class HardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    public partial class HardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
         protected virtual void Activated(object view) { }
         protected virtual void ConstructionWrapper(global::Agilent.SA.Vsa.IViewDataEx viewData) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
-        public virtual global::Data.Name Name { get; set; }
-        public HardkeyPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) { }
-        public virtual void AddChild(dynamic child) { }
-        public virtual void AddChild(dynamic vm, bool addBare, bool isReadOnly) { }
-        public virtual void AddChild(dynamic rlbcStatusVM, bool defaultLeaf) { }
-        public virtual void AddValue(dynamic ccSelector) { }
+        public HardkeyPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void DoConstruction(global::Agilent.SA.Vsa.IViewDataEx viewData) { }
         public virtual void Initialize() { }
-        public virtual dynamic ChildViewModels { get; set; }
         public virtual dynamic SelectedUpperTab { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public static string SettingsTab { get; set; }
         public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; }
-        public virtual dynamic Values { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public HardkeyPanelViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class HarmonicTableType
     {
@@ -3117,18 +3058,9 @@ namespace Keysight.XFramework.Presentation
         string Label { get; }
         dynamic Name { get; }
     }
-    public partial interface IViewModel
-    {
-        dynamic Dispose();
-        void ReParent(dynamic p0, dynamic p1);
-        global::System.Collections.Generic.List<dynamic> ChildViewModels { get; }
-        dynamic Description { get; }
-        global::Keysight.XFramework.Presentation.IViewModel Parent { get; }
-        dynamic ViewLocator { get; }
-    }
     public partial interface IViewModelEx
     {
-        global::Data.Name Name { get; }
+        global::Keysight.XFramework.Presentation.NameValue Name { get; }
     }
     public partial interface IViewServices
     {
@@ -3171,15 +3103,15 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class Keys
     {
-        public static dynamic Context { get; set; }
-        public static dynamic DetectorAnnotation { get; set; }
-        public static dynamic DUT { get; set; }
-        public static dynamic LTE { get; set; }
-        public static dynamic MasksFileActionSetting { get; set; }
-        public static dynamic MeasData { get; set; }
-        public static dynamic POIAnnotation { get; set; }
-        public static string RecallMaskSaveRecallPanel { get; set; }
-        public static string SaveMaskSaveRecallPanel { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString Context { get; set; } = "Context";
+        public static global::Keysight.XFramework.Common.ResourceString DetectorAnnotation { get; set; } = "DetectorAnnotation";
+        public static global::Keysight.XFramework.Common.ResourceString DUT { get; set; } = "DUT";
+        public static global::Keysight.XFramework.Common.ResourceString LTE { get; set; } = "LTE";
+        public static global::Keysight.XFramework.Common.ResourceString MasksFileActionSetting { get; set; } = "MasksFileActionSetting";
+        public static global::Keysight.XFramework.Common.ResourceString MeasData { get; set; } = "MeasData";
+        public static global::Keysight.XFramework.Common.ResourceString POIAnnotation { get; set; } = "POIAnnotation";
+        public static string RecallMaskSaveRecallPanel { get; set; } = "RecallMaskSaveRecallPanel";
+        public static string SaveMaskSaveRecallPanel { get; set; } = "SaveMaskSaveRecallPanel";
         public Keys() { }
     }
     public partial class KeyStrings
@@ -3789,7 +3721,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LteParamNames
     {
-        public static dynamic NumComponentCarriers { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString NumComponentCarriers { get; set; } = "NumComponentCarriers";
         public LteParamNames() { }
     }
     public partial class LtePDCCHDecodeType
@@ -4097,7 +4029,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MeasurementDataKeys
     {
-        public static dynamic PausingKey { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString PausingKey { get; set; } = "PausingKey";
         public MeasurementDataKeys() { }
     }
     public enum MeasurementDataType
@@ -4156,86 +4088,11 @@ namespace Keysight.XFramework.Presentation
         LessThan = 4,
         LessThanOrEqual = 5,
     }
-    public partial class MeasurementViewModelBase : global::Keysight.XFramework.Presentation.MeasurementViewModelBaseEx
+    public partial class MeasurementViewModelBase : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void RemoveResultSet(global::Keysight.XFramework.Presentation.ResultSetViewModel p0) { }
         public virtual global::System.Collections.Generic.List<dynamic> HardkeyPanels { get; set; }
-        public virtual dynamic ServiceContext { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public MeasurementViewModelBase() { }
-    }
-    public partial class MeasurementViewModelBaseEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual void Activated(object view) { }
-        protected virtual void AllResultsActive() { }
-        protected virtual global::Keysight.XFramework.Presentation.RecallViewModel CreateRecallViewModel(string childName) => default;
-        public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig CreateResultSelectionComboBoxConfig() => default;
-        protected virtual global::Keysight.XFramework.Presentation.SaveViewModel CreateSaveViewModel(string childName) => default;
-        protected virtual void Deactivated(object view) { }
-        protected virtual void Dispose(bool isDisposing) { }
-        protected virtual global::System.Collections.Generic.IEnumerable<string> GetResultNamesToBeDisabled() => default;
-        protected virtual void Initialize() { }
-        public virtual void MeasurementSelected() { }
-        public virtual void MeasurementUnselected() { }
-        protected virtual void OnIsAmpcorGroupBreakChanged() { }
-        protected virtual void OnIsDirtyChanged(object sender, global::System.ComponentModel.PropertyChangedEventArgs e) { }
-        protected virtual void OnLayoutChanged(object sender, global::Keysight.XFramework.Presentation.LayoutEventArgs e) { }
-        protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
-        protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
-        protected virtual bool PromptAmpcorGroupBreakMsg() => default;
-        protected virtual void Refresh() { }
-        protected virtual void ResetUserView(global::Keysight.XFramework.Presentation.ResultSetViewModelEx rsvm) { }
-        public virtual void UpdateViewNames() { }
-        public virtual global::System.Collections.Generic.List<object> MarkerModeEntries { get; set; }
-        public virtual global::Data.Name Name { get; set; }
-        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
-        public MeasurementViewModelBaseEx(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic traceVM, bool allowDuplicates) { }
-        public virtual dynamic AddChild(dynamic resultModel) => default;
-        public virtual dynamic AddChild(dynamic measBar, bool addToListView, bool addToResultView) => default;
-        public virtual void AddGateView(dynamic gateVM, dynamic traceResultVM, dynamic carrierInfoVM, string p3) { }
-        public virtual void AddGateView(dynamic gateViewResult, dynamic traceModel, string p2) { }
-        public virtual void AddResultView(dynamic emptyResult) { }
-        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue winDataValue) { }
-        public virtual void AddViews() { }
-        public virtual TM0 GetService<TM0>() => default;
-        public virtual dynamic GetUserViewNames() => default;
-        public virtual dynamic GetViewNames() => default;
-        public virtual void IsFrequencyInputChanged(bool p0) { }
-        public virtual void RecallUserViewState() { }
-        public virtual void RenameUserView() { }
-        public virtual void ReSaveUserView() { }
-        public virtual void ResultsChange() { }
-        public virtual void SaveUserView(bool p0) { }
-        public virtual void SetActiveResultView(string p0, bool p1) { }
-        public virtual dynamic _activeViewNameParam { get; set; }
-        public virtual dynamic _viewAdapter { get; set; }
-        public virtual dynamic _viewData { get; set; }
-        public virtual bool AllResultActive { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
-        public virtual dynamic Data { get; set; }
-        public virtual dynamic DialogService { get; set; }
-        public virtual dynamic Dispatcher { get; set; }
-        public virtual dynamic eBandFunctionType { get; set; }
-        public virtual bool EditModeSupported { get; set; }
-        public virtual global::System.TimeSpan Interval { get; set; }
-        public virtual bool IsMeasurementSelected { get; set; }
-        public virtual global::System.Action MarkerHardkeyPressed { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
-        public virtual dynamic NavigationService { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ShowResultSelection { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
-        public virtual dynamic View { get; set; }
-        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
-        public MeasurementViewModelBaseEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class MeasureMethod
     {
@@ -4595,25 +4452,25 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class NameStringDataAcq
     {
-        public static dynamic AcqPoints { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AcqPoints { get; set; } = "AcqPoints";
         public NameStringDataAcq() { }
     }
     public partial class NameStringDisp
     {
-        public static dynamic DownlinkResultForTrace { get; set; }
-        public static dynamic SelectCCForTrace { get; set; }
-        public static dynamic UplinkResultForTrace { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString DownlinkResultForTrace { get; set; } = "DownlinkResultForTrace";
+        public static global::Keysight.XFramework.Common.ResourceString SelectCCForTrace { get; set; } = "SelectCCForTrace";
+        public static global::Keysight.XFramework.Common.ResourceString UplinkResultForTrace { get; set; } = "UplinkResultForTrace";
         public NameStringDisp() { }
     }
     public partial class NameStringNewMeas
     {
-        public static dynamic AvgType { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AvgType { get; set; } = "AvgType";
         public NameStringNewMeas() { }
     }
     public partial class NameStringTimeFreq
     {
-        public static dynamic CaptureTime { get; set; }
-        public static dynamic SampleInterval { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString CaptureTime { get; set; } = "CaptureTime";
+        public static global::Keysight.XFramework.Common.ResourceString SampleInterval { get; set; } = "SampleInterval";
         public NameStringTimeFreq() { }
     }
     public partial class NativeSingleListParameter
@@ -4736,7 +4593,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class NoiseFigureKeys
     {
-        public static dynamic Key_RFFixedFreq { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString Key_RFFixedFreq { get; set; } = "Key_RFFixedFreq";
         public NoiseFigureKeys() { }
     }
     public partial class NoiseFigureLimit
@@ -4940,35 +4797,35 @@ namespace Keysight.XFramework.Presentation
         public ParameterRepository() { }
         public partial class Names
         {
-            public static dynamic GateDelay { get; set; }
-            public static dynamic GateHoldoffAuto { get; set; }
-            public static dynamic GateLength { get; set; }
-            public static dynamic GateSource { get; set; }
-            public static dynamic GateSourceVideoAvail { get; set; }
-            public static dynamic GateState { get; set; }
-            public static dynamic GateView { get; set; }
-            public static dynamic GateViewStartTime { get; set; }
-            public static dynamic GateViewSweepTime { get; set; }
-            public static dynamic LINE_TRIGGER_AVAILABLE { get; set; }
-            public static string LineTriggerSlope { get; set; }
-            public static dynamic PLATFORM_DATABASE { get; set; }
-            public static dynamic PxiBackplaneTriggerAvailable { get; set; }
-            public static string VideoTriggerDelay { get; set; }
-            public static string VideoTriggerDelayState { get; set; }
-            public static string VideoTriggerLevel { get; set; }
-            public static string VideoTriggerSlope { get; set; }
+            public static global::Keysight.XFramework.Common.ResourceString GateDelay { get; set; } = "GateDelay";
+            public static global::Keysight.XFramework.Common.ResourceString GateHoldoffAuto { get; set; } = "GateHoldoffAuto";
+            public static global::Keysight.XFramework.Common.ResourceString GateLength { get; set; } = "GateLength";
+            public static global::Keysight.XFramework.Common.ResourceString GateSource { get; set; } = "GateSource";
+            public static global::Keysight.XFramework.Common.ResourceString GateSourceVideoAvail { get; set; } = "GateSourceVideoAvail";
+            public static global::Keysight.XFramework.Common.ResourceString GateState { get; set; } = "GateState";
+            public static global::Keysight.XFramework.Common.ResourceString GateView { get; set; } = "GateView";
+            public static global::Keysight.XFramework.Common.ResourceString GateViewStartTime { get; set; } = "GateViewStartTime";
+            public static global::Keysight.XFramework.Common.ResourceString GateViewSweepTime { get; set; } = "GateViewSweepTime";
+            public static global::Keysight.XFramework.Common.ResourceString LINE_TRIGGER_AVAILABLE { get; set; } = "LINE_TRIGGER_AVAILABLE";
+            public static string LineTriggerSlope { get; set; } = "LineTriggerSlope";
+            public static global::Keysight.XFramework.Common.ResourceString PLATFORM_DATABASE { get; set; } = "PLATFORM_DATABASE";
+            public static global::Keysight.XFramework.Common.ResourceString PxiBackplaneTriggerAvailable { get; set; } = "PxiBackplaneTriggerAvailable";
+            public static string VideoTriggerDelay { get; set; } = "VideoTriggerDelay";
+            public static string VideoTriggerDelayState { get; set; } = "VideoTriggerDelayState";
+            public static string VideoTriggerLevel { get; set; } = "VideoTriggerLevel";
+            public static string VideoTriggerSlope { get; set; } = "VideoTriggerSlope";
             public Names() { }
         }
     }
     public partial class ParamKeys
     {
-        public static dynamic NbIotDlUserCountParamKey { get; set; }
-        public static dynamic NbIotUlUserCountParamKey { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString NbIotDlUserCountParamKey { get; set; } = "NbIotDlUserCountParamKey";
+        public static global::Keysight.XFramework.Common.ResourceString NbIotUlUserCountParamKey { get; set; } = "NbIotUlUserCountParamKey";
         public ParamKeys() { }
     }
     public partial class ParamNames
     {
-        public static dynamic EmcStandard { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString EmcStandard { get; set; } = "EmcStandard";
         public ParamNames() { }
     }
     public partial class ParamType
@@ -5019,7 +4876,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void AddValues(global::Keysight.XFramework.Common.ValuesInfo info) { }
         protected virtual void InitializeDataObjects(global::Keysight.XFramework.Common.ValuesInfo info) { }
         protected virtual void UpdateResults() { }
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
         public PconTraceResultViewModelBase(global::Agilent.SA.Vsa.IViewDataEx viewData, object p1, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddValue(dynamic booleanParamValue) { }
@@ -5261,12 +5118,12 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Func<dynamic> SelectFunc { get; set; }
         public virtual dynamic ViewModelValue { get; set; }
         public ProxyResultViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class PucchDemodConfig1ASegment
     {
@@ -5290,14 +5147,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class PulseKeys
     {
-        public static dynamic AmplitudeTraceUnit { get; set; }
-        public static dynamic DisplayTimeOffset { get; set; }
-        public static dynamic HistogramDelta { get; set; }
-        public static dynamic HistogramNumberOfPoints { get; set; }
-        public static dynamic HistogramStart { get; set; }
-        public static dynamic MarkerTraceEnum { get; set; }
-        public static string XScatterMetric { get; set; }
-        public static string YScatterMetric { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AmplitudeTraceUnit { get; set; } = "AmplitudeTraceUnit";
+        public static global::Keysight.XFramework.Common.ResourceString DisplayTimeOffset { get; set; } = "DisplayTimeOffset";
+        public static global::Keysight.XFramework.Common.ResourceString HistogramDelta { get; set; } = "HistogramDelta";
+        public static global::Keysight.XFramework.Common.ResourceString HistogramNumberOfPoints { get; set; } = "HistogramNumberOfPoints";
+        public static global::Keysight.XFramework.Common.ResourceString HistogramStart { get; set; } = "HistogramStart";
+        public static global::Keysight.XFramework.Common.ResourceString MarkerTraceEnum { get; set; } = "MarkerTraceEnum";
+        public static string XScatterMetric { get; set; } = "XScatterMetric";
+        public static string YScatterMetric { get; set; } = "YScatterMetric";
         public PulseKeys() { }
     }
     public partial class PulseTimeStartReportMode
@@ -5381,88 +5238,6 @@ namespace Keysight.XFramework.Presentation
         Gaussian = 3,
         Normal = 4,
     }
-    public partial class RecallAmpCorViewModel
-    {
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        public RecallAmpCorViewModel(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void Initialize() { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public RecallAmpCorViewModel() { }
-    }
-    public partial class RecallFixedCountLimitViewModel : global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel
-    {
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        public RecallFixedCountLimitViewModel(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext, int numberOfLimits, bool zeroBased, global::System.Func<string> selectionLabelFunc) { }
-        public RecallFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, int p4, bool p5) { }
-        public RecallFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, object dDemodLimitVect, bool p5, object p6) { }
-        public RecallFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, int p4) { }
-        public virtual void AddValue(global::Keysight.XFramework.Common.EnumParamValue importValue) { }
-        public virtual void Initialize() { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public virtual dynamic LimitSelected { get; set; }
-        public virtual dynamic SelectionLabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.ViewData ViewData { get; set; }
-        public RecallFixedCountLimitViewModel() { }
-    }
-    public partial class RecallMeasurementDataViewModel : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual void InitializeDataTypeDefinition() { }
-        protected virtual void RecallFile(string filename) { }
-        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
-        public RecallMeasurementDataViewModel(global::Agilent.SA.Vsa.IViewDataEx model, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) { }
-        public virtual void AddDataTypeEntry(global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> p0) { }
-        public virtual void Close() { }
-        public virtual void Initialize() { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.ISaveRecallServiceWpf _saveRecallServiceWpf { get; set; }
-        public virtual dynamic DefaultDataType { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> SelectedEntry { get; set; }
-        public virtual dynamic Values { get; set; }
-        public RecallMeasurementDataViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
-    public partial class RecallTraceDataTypeEntry
-    {
-        public RecallTraceDataTypeEntry(global::Keysight.SA.Data.RecallTraceViewDataManager recallTraceViewDataManager) { }
-        public RecallTraceDataTypeEntry(global::Keysight.SA.Data.RecallTraceViewDataManager recallTraceViewDataManager, bool p1) { }
-        public RecallTraceDataTypeEntry() { }
-    }
-    public partial class RecallViewModel : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual void AddCorrectionGroupViewModel() { }
-        protected virtual global::Keysight.XFramework.Presentation.RecallAmpCorViewModel CreateCorrectionViewModel(string childName) => default;
-        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateLimitViewModel(string childName) => default;
-        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateMaskViewModel(string childName) => default;
-        protected virtual global::Keysight.XFramework.Presentation.IViewModel CreateMeasDataViewModel(string childName) => default;
-        protected virtual dynamic CreateStateTraceViewModel(string childName) => default;
-        protected virtual bool HasCorrections { get; set; }
-        protected virtual bool HasLimits { get; set; }
-        protected virtual bool HasMasks { get; set; }
-        protected virtual bool HasMeasData { get; set; }
-        protected virtual bool HasTraces { get; set; }
-        public RecallViewModel(object model, object parent, object viewLocator, object serviceContext, bool hasTraces, bool hasCorrections) { }
-        public RecallViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
-        public RecallViewModel(dynamic viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, bool recallInitDefaultViewStateData) { }
-        public virtual void AddChild(dynamic p0, bool p1, bool p2) { }
-        public virtual void AddChild(dynamic calFactorTable) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel p0, bool p1) { }
-        public virtual void Initialize() { }
-        public virtual dynamic Model { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
-        public RecallViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
     public partial class ReferenceOscillator
     {
         public static dynamic Ext { get; set; }
@@ -5498,7 +5273,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class RegistryKeys
     {
-        public static dynamic ScopeKeysight { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString ScopeKeysight { get; set; } = "ScopeKeysight";
         public RegistryKeys() { }
     }
     public partial class RemeasureType
@@ -5586,7 +5361,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ResultSetViewModelEx
     {
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public ResultSetViewModelEx(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual event global::System.EventHandler<global::Keysight.XFramework.Presentation.LayoutEventArgs> LayoutChanged;
         public virtual void ChangeResult(dynamic p0, dynamic p1) { }
@@ -5667,14 +5442,14 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic ServiceContext { get; set; }
         public virtual dynamic Values { get; set; }
         public ResultViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
-    public partial class ResultViewModelEx : global::Keysight.XFramework.Presentation.Screen, global::Keysight.XFramework.Presentation.IViewModel
+    public partial class ResultViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
         protected virtual void Activated(object view) { }
@@ -5703,26 +5478,15 @@ namespace Keysight.XFramework.Presentation
         protected virtual void TraceUpdate(int i, bool traceInView, int numToCopy, global::Keysight.XFramework.Presentation.MemoryManager.SpannedArray<double> ySource, double[] xSource, int tracePoints) { }
         protected virtual void Unselected() { }
         protected virtual void UpdateXRangeOverride(double xStart, double xStop) { }
-        public virtual global::Data.Name Name { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
         protected virtual global::System.Type ViewType { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
-        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) { }
-        public virtual void AddChild(dynamic p0, bool p1) { }
-        public virtual void AddChild(dynamic resultSelectorChild, bool p1, bool p2) { }
-        public virtual void AddChild(dynamic child) { }
-        public virtual void AddValue(dynamic activeChannelValue) { }
-        public virtual void AddValue(string annotationKey, dynamic metersFreqLineValue) { }
+        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic Frequency() => default;
         public virtual dynamic GetOutputPower(int i) => default;
         public static global::System.Collections.Generic.List<dynamic> GetScpiCommandTable(dynamic measurement) => default;
-        public virtual TM0 GetService<TM0>() => default;
         public virtual dynamic GetWindowTitle(dynamic graphTitle) => default;
         public virtual dynamic GetWindowTitle(global::System.Func<string> p0) => default;
         public virtual void Initialize() { }
-        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
-        public virtual void NotifyOfPropertyChange(string p0) { }
-        public virtual void NotifyOfPropertyChange<TM0>(global::System.Func<dynamic> p0) { }
         public virtual dynamic OBWPower() => default;
         public virtual dynamic OccupiedBandwidth() => default;
         public virtual dynamic OffsetFreq() => default;
@@ -5734,31 +5498,23 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic AbsPower { get; set; }
         public virtual dynamic BoundaryMetrics { get; set; }
         public virtual string BurstPower { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
         public virtual dynamic Coding { get; set; }
-        public virtual dynamic Data { get; set; }
         public virtual dynamic Dcm { get; set; }
-        public virtual dynamic Dispatcher { get; set; }
         public virtual dynamic FailIndicator { get; set; }
         public virtual string HeSigBUserField { get; set; }
-        public virtual bool IsActive { get; set; }
         public virtual bool IsMenuDropDownVisible { get; set; }
         public virtual dynamic LowerBoundary { get; set; }
         public virtual dynamic M { get; set; }
         public virtual dynamic Margin { get; set; }
         public virtual string MaxPowerOfMcs71 { get; set; }
         public virtual dynamic Mcs { get; set; }
-        public virtual dynamic Measurement { get; set; }
         public virtual dynamic Navigable { get; set; }
-        public virtual dynamic NavigationService { get; set; }
         public virtual dynamic Nsts { get; set; }
-        public virtual dynamic Parent { get; set; }
         public virtual dynamic RelPower { get; set; }
         public virtual dynamic ResourceCatalog { get; set; }
         public virtual string ResultName { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual dynamic ResultSelectionComboBoxConfig { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic ShowResultMenu { get; set; }
         public virtual dynamic StartFrequencyAnnotationName { get; set; }
         public virtual dynamic StationId { get; set; }
@@ -5766,22 +5522,12 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic SubCarrierRange { get; set; }
         public virtual dynamic Trace { get; set; }
         public virtual dynamic TxBeamforming { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
         public virtual dynamic UnusedToneError { get; set; }
         public virtual string UnusedToneErrorMetrics { get; set; }
         public virtual dynamic UpperBoundary { get; set; }
         public virtual string UsedToneErrorRms { get; set; }
         public virtual dynamic User { get; set; }
-        public virtual dynamic View { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public ResultViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class RFCalibrator
     {
@@ -5907,141 +5653,24 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SAMParameterNameString
     {
-        public static dynamic SelectedRowNum { get; set; }
-        public static dynamic ShowAllSummaryItems { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString SelectedRowNum { get; set; } = "SelectedRowNum";
+        public static global::Keysight.XFramework.Common.ResourceString ShowAllSummaryItems { get; set; } = "ShowAllSummaryItems";
         public SAMParameterNameString() { }
     }
     public partial class SANameStrings
     {
-        public static dynamic PhaseNoiseOpt { get; set; }
-        public static dynamic PhaseNoiseOptAuto { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOpt { get; set; } = "PhaseNoiseOpt";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOptAuto { get; set; } = "PhaseNoiseOptAuto";
         public SANameStrings() { }
     }
     public partial class SANumericUIAdapter
     {
         public SANumericUIAdapter() { }
     }
-    public partial class SaveAmpCorViewModel
-    {
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        public SaveAmpCorViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void Initialize() { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public SaveAmpCorViewModel() { }
-    }
     public partial class SaveDataFileFormat
     {
         public static dynamic DefaultAll { get; set; }
         public SaveDataFileFormat() { }
-    }
-    public partial class SaveFixedCountLimitViewModel : global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel
-    {
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext, int numberOfLimits, bool zeroBased, global::System.Func<string> selectionLabelFunc) { }
-        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, object dDemodLimitVect, bool p5, object p6) { }
-        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, int p4, bool p5) { }
-        public SaveFixedCountLimitViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, int p4) { }
-        public virtual void AddValue(global::Keysight.XFramework.Common.EnumParamValue exportValue) { }
-        public virtual void Initialize() { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public virtual dynamic LimitSelected { get; set; }
-        public virtual dynamic SelectionLabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.ViewData ViewData { get; set; }
-        public SaveFixedCountLimitViewModel() { }
-    }
-    public partial class SaveRecallBaseDataViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual global::Keysight.XFramework.Presentation.FileBrowserConfiguration CreateDefaultSaveRecallInfo(global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection fileBrowserShortcuts) => default;
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        protected virtual global::Keysight.SA.Data.IEnumParameter GetTraceSaveParameter() => default;
-        protected virtual void InitializeDataTypeDefinition() { }
-        public virtual void Opening() { }
-        protected virtual void SaveFile(string fullFileName) { }
-        protected virtual void SetTraceRecallFlag() { }
-        protected virtual void SetTraceSaveFlag() { }
-        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
-        protected virtual global::System.Func<string> DataTypeSettingLabelFunc { get; set; }
-        protected virtual string DataTypeSettingName { get; set; }
-        protected virtual string DefaultExtension { get; set; }
-        protected virtual string DefaultPrefix { get; set; }
-        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
-        protected virtual bool IsSave { get; set; }
-        public SaveRecallBaseDataViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddDataTypeEntry(dynamic p0) { }
-        public virtual void Close() { }
-        public virtual void Initialize() { }
-        public virtual void InitializeSaveRecallPanel(string p0, string fileActionSettingName, global::System.Func<dynamic> saveAs_Slider) { }
-        public virtual dynamic _saveRecallServiceWpf { get; set; }
-        public virtual dynamic AddValue { get; set; }
-        public virtual dynamic DefaultDataType { get; set; }
-        public virtual global::Data.Name Name { get; set; }
-        public virtual dynamic SelectedDataType { get; set; }
-        public virtual dynamic SelectedEntry { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public SaveRecallBaseDataViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
-    public partial class SaveRecallBaseViewModel : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual void CreateSaveRecallDefinition() { }
-        protected virtual string GetDefaultDirectory(global::Agilent.SA.InstInterfaces.IApplicationInfo appInfo) => default;
-        protected virtual string GetFileTypeText() => default;
-        protected virtual void RecallFile(string path) { }
-        protected virtual void SaveFile(string path) { }
-        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
-        protected virtual string DefaultExtension { get; set; }
-        protected virtual string DefaultPrefix { get; set; }
-        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
-        protected virtual bool IsSave { get; set; }
-        public virtual global::Data.Name Name { get; set; }
-        public SaveRecallBaseViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual TM0 AddChild<TM0>(string p0) => default;
-        public virtual void AddValue(dynamic dataType, global::Keysight.XFramework.Common.EnumParamValue p1) { }
-        public virtual void AddValue(dynamic demodInfoImportCc) { }
-        public virtual void Close() { }
-        public virtual dynamic GetNoFilesFoundMessage() => default;
-        public virtual TM0 GetService<TM0>() => default;
-        public virtual void Initialize() { }
-        public virtual void InitializeSaveRecallPanel(string p0, dynamic saveCalfactorToFile, global::System.Func<string> recallFrom) { }
-        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
-        public virtual void SwitchPage(global::Keysight.XFramework.Presentation.FileBrowserViewModel p0) { }
-        public virtual dynamic _saveRecallService { get; set; }
-        public virtual dynamic _saveRecallServiceWpf { get; set; }
-        public virtual dynamic Data { get; set; }
-        public virtual dynamic FileBrowserConfiguration { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
-        public virtual dynamic Parent { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic Values { get; set; }
-        public SaveRecallBaseViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
-    public partial class SaveRecallCorrectionGroupViewModel
-    {
-        public SaveRecallCorrectionGroupViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, object serviceContext, bool p4) { }
-        public SaveRecallCorrectionGroupViewModel() { }
-    }
-    public partial class SaveRecallDataTypeEntry<T0>
-    {
-        public virtual int DataIndex { get; set; }
-        public SaveRecallDataTypeEntry(object allData, object trace, int serializerIndex, object p3) { }
-        public SaveRecallDataTypeEntry(object trace, object trace1) { }
-        public SaveRecallDataTypeEntry(object traces, object mATLAB, int p2) { }
-        public virtual dynamic DisabledMessage { get; set; }
-        public virtual dynamic FileType { get; set; }
-        public virtual bool IsEnabled { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public SaveRecallDataTypeEntry() { }
     }
     public enum SaveRecallDemodInfoDataType
     {
@@ -6053,97 +5682,11 @@ namespace Keysight.XFramework.Presentation
         VoltageAll = 5,
         VsaDemodVectorData = 6,
     }
-    public partial class SaveRecallServiceBase
-    {
-        public static void ResetCurrentDirectory(string filename, dynamic autoFileDirectory) { }
-        public SaveRecallServiceBase() { }
-    }
-    public partial class SaveRecallTraceViewDataManager<T0>
-    {
-        protected virtual string GetSelectedValueLabel(int i) => default;
-        protected virtual bool IsUnmappableValue(T0 value) => default;
-        protected virtual int SelectionEnumToSelectionIndex(T0 value) => default;
-        protected virtual global::System.Enum SelectionIndexToEnum(int value) => default;
-        protected virtual T0 SelectionIndexToSelectionEnum(int value) => default;
-        public SaveRecallTraceViewDataManager(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> addValue, string traceValueName, global::System.Func<string> selectionLabelFunc) { }
-        public virtual int NumberOfEntries { get; set; }
-        public SaveRecallTraceViewDataManager() { }
-    }
     public partial class SaveRecallType
     {
         public static dynamic None { get; set; }
         public static dynamic Value { get; set; }
         public SaveRecallType() { }
-    }
-    public partial class SaveRecallUtils
-    {
-        public static global::Agilent.SA.Types.SaveRecallKind ToSaveRecallKind(dynamic selectedDataType) => default;
-        public SaveRecallUtils() { }
-    }
-    public partial class SaveSingleMeasurementResultViewModel : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual global::Keysight.SA.Data.ISaveRecallSelectionViewDataManager<global::Keysight.SA.Data.TraceWAll> CreateTraceViewDataManager(string traceValueName, global::System.Func<string> traceLabelFunc) => default;
-        protected virtual void InitializeDataTypeDefinition() { }
-        protected virtual void UpdateWithLastInfo(global::Keysight.XFramework.Presentation.FileBrowserConfiguration fileBrowserConfiguration) { }
-        protected virtual global::Agilent.SA.Types.SaveRecallKind FileKind { get; set; }
-        public SaveSingleMeasurementResultViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.ViewModelBase parent, global::Keysight.XFramework.Common.Locator locator, object serviceContext) { }
-        public SaveSingleMeasurementResultViewModel(global::Agilent.SA.Vsa.IViewDataEx model, global::Keysight.XFramework.Presentation.IViewModel parent, object viewLocator, object serviceContext, object p4) { }
-        public virtual void AddDataTypeEntry(dynamic p0) { }
-        public virtual void Initialize() { }
-        public virtual global::Keysight.XFramework.Presentation.ISaveRecallServiceWpf _saveRecallServiceWpf { get; set; }
-        public virtual global::System.Action<string, global::Keysight.XFramework.Common.IViewValue> AddValue { get; set; }
-        public virtual dynamic DefaultDataType { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.SaveRecallDataTypeEntry<global::Keysight.XFramework.Presentation.MeasurementDataType> SelectedEntry { get; set; }
-        public virtual dynamic TraceViewDataManager { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public SaveSingleMeasurementResultViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
-    public partial class SaveTraceDataTypeEntry
-    {
-        public SaveTraceDataTypeEntry(object saveTraceViewDataManager) { }
-        public SaveTraceDataTypeEntry(global::Keysight.SA.Data.SaveTraceViewDataManager saveTraceViewDataManager, object tRACE_NUM, bool p2) { }
-        public SaveTraceDataTypeEntry() { }
-    }
-    public partial class SaveViewModel : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual void AddCorrectionGroupViewModel() { }
-        protected virtual void AddMeasReportViewModel() { }
-        protected virtual global::Keysight.XFramework.Presentation.SaveAmpCorViewModel CreateCorrectionViewModel(string childName) => default;
-        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateLimitViewModel(string childName) => default;
-        protected virtual global::Keysight.XFramework.Presentation.SaveRecallBaseViewModel CreateMaskViewModel(string childName) => default;
-        protected virtual global::Keysight.XFramework.Presentation.IViewModel CreateMeasDataViewModel(string childName) => default;
-        protected virtual dynamic CreateStateTraceViewModel(string childName) => default;
-        protected virtual bool HasCorrections { get; set; }
-        protected virtual bool HasLimits { get; set; }
-        protected virtual bool HasMasks { get; set; }
-        protected virtual bool HasMeasData { get; set; }
-        public SaveViewModel(object model, object parent, object viewLocator, object serviceContext, bool hasTraces, bool hasCorrections) { }
-        public SaveViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext, bool isDefaultOnly) { }
-        public virtual void AddChild(dynamic calFactorTable) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel p0, bool p1) { }
-        public virtual void AddChild(dynamic p0, bool p1, bool p2) { }
-        public virtual void AddSaveScreenImage() { }
-        public virtual void Initialize() { }
-        public virtual void RemoveChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1, bool p2) { }
-        public virtual void RemoveChild(dynamic screenImageViewModel) { }
-        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
-        public virtual dynamic Model { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
-        public SaveViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class ScaleTypeEnum
     {
@@ -6254,7 +5797,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void InitializeComponent() { }
         public SettingsPanelPresentationBase() { }
     }
-    public partial class SettingsPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase, global::Keysight.XFramework.Presentation.IViewModel
+    public partial class SettingsPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
         protected virtual void Activated(object view) { }
@@ -6264,43 +5807,17 @@ namespace Keysight.XFramework.Presentation
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual void Refresh() { }
-        public virtual global::Data.Name Name { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
-        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
-        public SettingsPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public SettingsPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void AddAction(string p0, global::System.Func<dynamic> p1, global::System.Action p2) { }
         public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { }
         public virtual void AddAutoManualValue(string p0) { }
-        public virtual void AddChild(dynamic pulseTableDialog) { }
-        public virtual void AddChild(dynamic sourceAmplitudeSetup, bool addValue) { }
-        public virtual void AddChild(dynamic dialog, bool p1, bool p2) { }
         public virtual void AddPsdReference(dynamic indexParam, global::Agilent.SA.Application.ResourceCatalog.MappedParameter mappedParameter) { }
-        public virtual void AddValue(dynamic reset) { }
-        public virtual void AddValue(string key, dynamic resultType) { }
         public virtual void AddValuesByName(dynamic viewData) { }
         public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { }
         public virtual void Initialize() { }
-        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
-        public virtual void ReParent(dynamic p0, dynamic p1) { }
-        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
-        public virtual dynamic Data { get; set; }
-        public virtual dynamic DialogService { get; set; }
-        public virtual bool IsActive { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
         public virtual dynamic Navigable { get; set; }
-        public virtual dynamic NavigationService { get; set; }
-        public virtual dynamic Parent { get; set; }
         public virtual dynamic Properties { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public SettingsPanelViewModelEx() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
     }
     public partial class SettingsPopupPanel
     {
@@ -6394,7 +5911,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SingleVertDualHorzResultViewModel
     {
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public SingleVertDualHorzResultViewModel(object viewData, object parent, object viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void Initialize() { }
         public virtual void SetName(string p0) { }
@@ -6433,7 +5950,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SoftpanelNames
     {
-        public static dynamic MeasBarBlockF { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString MeasBarBlockF { get; set; } = "MeasBarBlockF";
         public SoftpanelNames() { }
     }
     public partial class SoftPanelUtils
@@ -6486,8 +6003,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SpecAnNames
     {
-        public static dynamic AutoRangeAttenProtection { get; set; }
-        public static dynamic IdnModel { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString AutoRangeAttenProtection { get; set; } = "AutoRangeAttenProtection";
+        public static global::Keysight.XFramework.Common.ResourceString IdnModel { get; set; } = "IdnModel";
         public SpecAnNames() { }
     }
     public partial class SpectrumDetectorType
@@ -6540,17 +6057,17 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
     {
-        public virtual global::Data.Name Name { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) { }
         public virtual void Initialize() { }
         public virtual dynamic Values { get; set; }
         public StdSettingsPanelViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public enum StoredGramType
     {
@@ -6634,12 +6151,12 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic ViewData { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public SweptSAViewModel() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class SwpTypeAutoRule
     {
@@ -7524,18 +7041,18 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class UiAppKeys
     {
-        public static dynamic Calibrating { get; set; }
-        public static dynamic Recal { get; set; }
-        public static dynamic RemainingTime { get; set; }
-        public static dynamic Uncal { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString Calibrating { get; set; } = "Calibrating";
+        public static global::Keysight.XFramework.Common.ResourceString Recal { get; set; } = "Recal";
+        public static global::Keysight.XFramework.Common.ResourceString RemainingTime { get; set; } = "RemainingTime";
+        public static global::Keysight.XFramework.Common.ResourceString Uncal { get; set; } = "Uncal";
         public UiAppKeys() { }
     }
     public partial class UiMsmtKeys
     {
-        public static dynamic CenterFrequency { get; set; }
-        public static dynamic RatioReference { get; set; }
-        public static dynamic TunedRange { get; set; }
-        public static dynamic YAxisUnit { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString CenterFrequency { get; set; } = "CenterFrequency";
+        public static global::Keysight.XFramework.Common.ResourceString RatioReference { get; set; } = "RatioReference";
+        public static global::Keysight.XFramework.Common.ResourceString TunedRange { get; set; } = "TunedRange";
+        public static global::Keysight.XFramework.Common.ResourceString YAxisUnit { get; set; } = "YAxisUnit";
         public UiMsmtKeys() { }
     }
     public partial class UndoRedoItem
@@ -7734,23 +7251,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic ChildViewModel { get; set; }
         public ViewModelActivationInfo() { }
     }
-    public partial class ViewModelBase : global::Keysight.XFramework.Presentation.Screen, global::Keysight.XFramework.Presentation.IViewModel
-    {
-        public virtual global::Keysight.XFramework.Presentation.ResultValue Name { get; set; }
-        public virtual void AddValue(dynamic name, dynamic parameter) { }
-        public virtual void AddValue(dynamic upperResult) { }
-        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-        public virtual dynamic ServiceContext { get; set; }
-        public virtual dynamic Values { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
-        public ViewModelBase() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
-    }
     public partial class ViewModelUtils
     {
         public static void SetParameter(dynamic values, string p1, dynamic data, dynamic refLevelKey) { }
@@ -7773,7 +7273,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ViewNames
     {
-        public static dynamic NR5GEvmNormal { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString NR5GEvmNormal { get; set; } = "NR5GEvmNormal";
         public ViewNames() { }
     }
     public partial class ViewParameter
@@ -7976,7 +7476,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class WLANNameStrings
     {
-        public static dynamic RadioStd { get; set; }
+        public static global::Keysight.XFramework.Common.ResourceString RadioStd { get; set; } = "RadioStd";
         public WLANNameStrings() { }
     }
     public partial class WlanRsMeasurement
@@ -8117,17 +7617,17 @@ namespace Keysight.XFramework.Presentation
                         public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue value) { }
                         public virtual void Initialize() { }
                         public virtual dynamic Data { get; set; }
-                        public virtual global::Data.Name Name { get; set; }
+                        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
                         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
                         public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
                         public virtual dynamic ViewLocator { get; set; }
                         public DialogViewModelEx() { }
-                        dynamic global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => default; }
-                        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(dynamic p0, dynamic p1) { }
+                        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
+                        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
                         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-                        dynamic global::Keysight.XFramework.Presentation.IViewModel.Dispose() { return default; }
+                        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
                         dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-                        global::System.Collections.Generic.List<dynamic> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => default; }
+                        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
                     }
                 }
             }

@@ -9,7 +9,6 @@ using Agilent.SA.Measurements;
 using System.Windows;
 using System.Windows.Media;
 using Agilent.SA.Vsa;
-using Data;
 using IDataObject = System.Windows.IDataObject;
 
 namespace Xsa.Presentation.Emi.Apd

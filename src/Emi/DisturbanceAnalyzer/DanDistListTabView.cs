@@ -12,7 +12,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer

@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

@@ -10,7 +10,6 @@ using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.NoiseFigure;
-using Data;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

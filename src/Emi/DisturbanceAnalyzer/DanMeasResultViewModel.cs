@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using LocalLabel = Keysight.XFramework.Presentation.LocalLabel;
 using XPresentation = Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 #pragma warning disable 1591      // Missing XML comment for publicly visible type or member
 

@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
-using Data;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer

@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Keysight.SA.Data;
 using Xsa.Presentation;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -7,7 +7,6 @@ using Xsa.Presentation.Measurement;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements.NoiseFigure;
-using Data;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

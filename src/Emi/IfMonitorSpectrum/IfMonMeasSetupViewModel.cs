@@ -13,7 +13,6 @@ using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Vsa;
-using Data;
 using Xsa.Presentation.AnalogDemod;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum

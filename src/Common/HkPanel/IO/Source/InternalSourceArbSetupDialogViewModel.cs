@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

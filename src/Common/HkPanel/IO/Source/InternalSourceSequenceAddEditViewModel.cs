@@ -5,7 +5,6 @@ using Agilent.SA.InternalSource;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

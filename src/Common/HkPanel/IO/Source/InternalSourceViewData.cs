@@ -17,7 +17,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
     /// the source's own data dictionary, hides or locks them by hardware capability, and adds an
     /// output-port chooser plus an undoable preset action.
     /// </summary>
-    public sealed class InternalSourceViewData : ViewData
+    public sealed class InternalSourceViewData : Keysight.XFramework.ViewData
     {
         private IDataDictionary _intSrcDataDictionary;
         private IEnumParameter _arbTriggerSource;

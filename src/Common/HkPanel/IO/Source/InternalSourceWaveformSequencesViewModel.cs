@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using Agilent.SA.Vsa;
-using Data;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source
 {

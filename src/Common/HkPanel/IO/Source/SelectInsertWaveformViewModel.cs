@@ -14,7 +14,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Microsoft.Win32;
 using Agilent.SA.Vsa;
-using Data;
 using System.Windows.Threading;
 
 namespace Xsa.Presentation.Common.HkPanel.IO.Source

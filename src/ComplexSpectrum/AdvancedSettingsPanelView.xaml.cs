@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.ComplexSpectrum
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for AdvancedSettingsPanelView.xaml
+    /// </summary>
+    public partial class AdvancedSettingsPanelView : View
+    {
+    }
+}

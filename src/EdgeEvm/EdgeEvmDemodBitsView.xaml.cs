@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.EdgeEvm
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for EdgeEvmDemodBitsView.xaml
+    /// </summary>
+    public partial class EdgeEvmDemodBitsView : View
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Keysight.XFramework.Controls;
+
+namespace Xsa.Presentation.Evm
+{
+    /// <summary>
+    /// Interaction logic for LteCcSettingsView.xaml
+    /// </summary>
+    public partial class LteCcSettingsView : View
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Keysight.XFramework.Controls;
+
+namespace Xsa.Presentation.Evm
+{
+    /// <summary>
+    /// Interaction logic for LtePuschCchDecodeView.xaml
+    /// </summary>
+    public partial class LtePuschCchDecodeView : View
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Keysight.XFramework.Controls;
+
+namespace Xsa.Presentation.Evm
+{
+    /// <summary>
+    /// Interaction logic for NBIoTDlInBandView.xaml
+    /// </summary>
+    public partial class NBIoTDlInBandView : View
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.SpectralFlatness
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for MetricsResultView.xaml
+    /// </summary>
+    public partial class MetricsResultView : View
+    {
+    }
+}

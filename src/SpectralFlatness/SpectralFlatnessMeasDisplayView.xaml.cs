@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.SpectralFlatness
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for SpectralFlatnessMeasDisplayView.xaml
+    /// </summary>
+    public partial class SpectralFlatnessMeasDisplayView : View
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.SpectralFlatness
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for SpectralFlatnessSettingsPanelView.xaml
+    /// </summary>
+    public partial class SpectralFlatnessSettingsPanelView : View
+    {
+    }
+}

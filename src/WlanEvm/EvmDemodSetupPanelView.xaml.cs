@@ -1,0 +1,11 @@
+using Keysight.XFramework.Controls;
+
+namespace Xsa.Presentation.WlanEvm
+{
+    /// <summary>
+    /// Interaction logic for EvmDemodSetupPanelView.xaml
+    /// </summary>
+    public partial class EvmDemodSetupPanelView : View
+    {
+    }
+}
