@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Keysight.XFramework.Core.Utils;
 
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Common;

@@ -16,6 +16,7 @@ namespace Xsa.Presentation
         /// </summary>
         public FmtSetupView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -5,11 +5,11 @@ namespace Xsa.Presentation
     public partial class FrequencyPanelView : View
     {
         /// <summary>
-        /// Constructor is intentionally empty; the four numeric toggles are declared in the XAML
-        /// markup.
+        /// Loads the four numeric toggles declared in the XAML markup.
         /// </summary>
         public FrequencyPanelView()
         {
+            InitializeComponent();
         }
     }
 }

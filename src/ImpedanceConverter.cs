@@ -6,7 +6,7 @@ using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation
 {
-    public class ImpedanceConverter : SingleUnitConverter, ValueConverter
+    public class ImpedanceConverter : SingleUnitConverter
     {
         private const string MegaSymbol = "M";
         private const string KiloSymbol = "k";

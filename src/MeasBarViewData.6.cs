@@ -212,7 +212,7 @@ namespace Xsa.Presentation
 
             // The editable radio device and HSDPA/HSPA+ controls are added before the combined
             // annotation that summarises them.
-            MeasSetupUtils.AddRadioDeviceEnumParamValue( this.Data, this, this.ValuesInfo, ()=>SoftpanelResources.Methods.RadioDevice );
+            MeasSetupUtils.AddRadioDeviceEnumParamValue( this.Data, this, this.ValuesInfo, ()=>SoftpanelResources.Methods.RadioDevice(), null );
             MeasSetupUtils.AddHsdpaAndPlusValues( this.Data, this );
             var radioDeviceAnnotation = new ResultValueEx( WcdmaRadioDeviceAnnotationKey )
                                         {

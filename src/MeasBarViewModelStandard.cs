@@ -19,7 +19,7 @@ namespace Xsa.Presentation
 
 		protected void Initialize()
 		{
-			// Blocks are created and added in B to F order after base setup, and that order is the
+			// Blocks are created and added in B to G order after base setup, and that order is the
 			// child order the bar receives.
 			base.Initialize();
 			BlockB = CreateBlockB();
@@ -32,6 +32,11 @@ namespace Xsa.Presentation
 			base.AddChild(BlockE);
 			BlockF = CreateBlockF();
 			base.AddChild(BlockF);
+			BlockG = CreateBlockG();
+			if (BlockG != null)
+			{
+				base.AddChild(BlockG);
+			}
 		}
 
 		protected virtual IViewModel CreateBlockB()
@@ -60,7 +65,7 @@ namespace Xsa.Presentation
 		}
 
 		/// <summary>
-		/// Never called from Initialize, so no block G is added unless a subclass calls it.
+		/// The standard bar has no block G; a subclass returns its own block G here.
 		/// </summary>
 		protected virtual IViewModel CreateBlockG()
 		{

@@ -37,7 +37,7 @@ namespace Xsa.Presentation.BluetoothIbem
             valuesInfo.KeyMap.Add("YAutoScaling", "YAutoScale_FFT");
             // The default keys are added after the custom ones; the Remove below then takes
             // microwave path control out of the panel.
-            AmplitudePanelUtils.AddDefaultKeyMap(valuesInfo, this.Measurement.DataDictionary, addGainAttenuationKeys: true);
+            AmplitudePanelUtils.AddDefaultKeyMap(valuesInfo, this.Measurement.DataDictionary);
 
             var yAxisUnitEntries = AmplitudePanelUtils.ConstructAntennaAmplitudeUnitEntries();
             valuesInfo.EnumTypeLists.Add("YAxisUnit", yAxisUnitEntries);

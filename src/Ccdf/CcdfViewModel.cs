@@ -46,7 +46,7 @@ namespace Xsa.Presentation.Ccdf
         /// LTE TDD slot layout reuses, and the hardkey panels read ViewData after it has been
         /// settled here.
         /// </summary>
-        protected new void Initialize()
+        protected new virtual void Initialize()
         {
             base.Initialize();
             AddViewModel();

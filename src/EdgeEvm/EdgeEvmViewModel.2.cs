@@ -132,7 +132,7 @@ namespace Xsa.Presentation.EdgeEvm
             valuesInfo.KeyMap.Add("QSameAsI", "BBIQ Range QSameAsI");
 
             // Default amplitude mappings are added after the explicit entries above.
-            AmplitudePanelUtils.AddDefaultKeyMap(valuesInfo, Measurement.DataDictionary, preAmpSupport: true);
+            AmplitudePanelUtils.AddDefaultKeyMap(valuesInfo, Measurement.DataDictionary);
 
             //// Configure Input/Output
             List<object> mechAttenuationStepList = new List<object>();
@@ -155,7 +155,7 @@ namespace Xsa.Presentation.EdgeEvm
         {
             // ResultNumber values 1 to 8 number the result views in the order they are created
             // here.
-            EdgeEvmMetricsViewModel<EdgeEvmPolarMetricsView> iqPolarMetricsViewModel = new EdgeEvmMetricsViewModel<EdgeEvmPolarMetricsView>(ViewData, this, ViewLocator.CreateChild("Metrics"), ServiceContext, "Metrics", SoftpanelResources.Methods.Metrics, showSingleResult: true) { ResultNumber = 1 };
+            EdgeEvmMetricsViewModel<EdgeEvmPolarMetricsView> iqPolarMetricsViewModel = new EdgeEvmMetricsViewModel<EdgeEvmPolarMetricsView>(ViewData, this, ViewLocator.CreateChild("Metrics"), ServiceContext, "Metrics", SoftpanelResources.Methods.Metrics, useTimeOffsetUnit: true) { ResultNumber = 1 };
             AddChild(iqPolarMetricsViewModel);
 
             EdgeEvmPolarTraceViewModel edgeErrorPolarTraceViewModel = new EdgeEvmPolarTraceViewModel(ViewData, this, ViewLocator.CreateChild("Polar"), ServiceContext) { ResultNumber = 2 };
@@ -255,7 +255,7 @@ namespace Xsa.Presentation.EdgeEvm
             EdgeEvmTimeDomainTraceViewModel evmViewModel = new EdgeEvmTimeDomainTraceViewModel(evmGraphInfo, ViewData, this, ViewLocator.CreateChild("Evm"), ServiceContext) { ResultNumber = 5 };
             AddChild(evmViewModel);
 
-            EdgeEvmMetricsViewModel<EdgeEvmShortMetricsView> shortMetricsViewModel = new EdgeEvmMetricsViewModel<EdgeEvmShortMetricsView>(ViewData, this, ViewLocator.CreateChild("ShortMetrics"), ServiceContext, "ShortMetrics", SoftpanelResources.Methods.SmallSizedMetrics, showSingleResult: true) { ResultNumber = 6 };
+            EdgeEvmMetricsViewModel<EdgeEvmShortMetricsView> shortMetricsViewModel = new EdgeEvmMetricsViewModel<EdgeEvmShortMetricsView>(ViewData, this, ViewLocator.CreateChild("ShortMetrics"), ServiceContext, "ShortMetrics", SoftpanelResources.Methods.SmallSizedMetrics, useTimeOffsetUnit: true) { ResultNumber = 6 };
             AddChild(shortMetricsViewModel);
 
             // The order in this list sets the quadrant placement of the four results.
@@ -267,7 +267,7 @@ namespace Xsa.Presentation.EdgeEvm
 
         private void AddDataBitsView()
         {
-            EdgeEvmMetricsViewModel<EdgeEvmFullMetricsView> fullMetricsViewModel = new EdgeEvmMetricsViewModel<EdgeEvmFullMetricsView>(ViewData, this, ViewLocator.CreateChild("FullMetrics"), ServiceContext, "FullMetrics", SoftpanelResources.Methods.FullMetrics, showSingleResult: false) { ResultNumber = 7 };
+            EdgeEvmMetricsViewModel<EdgeEvmFullMetricsView> fullMetricsViewModel = new EdgeEvmMetricsViewModel<EdgeEvmFullMetricsView>(ViewData, this, ViewLocator.CreateChild("FullMetrics"), ServiceContext, "FullMetrics", SoftpanelResources.Methods.FullMetrics, useTimeOffsetUnit: false) { ResultNumber = 7 };
             AddChild(fullMetricsViewModel);
 
             EdgeEvmDemodBitsViewModel edgeErrorDemodBitsViewModel = new EdgeEvmDemodBitsViewModel(ViewData, this, ViewLocator.CreateChild("Demod Bits"), ServiceContext) { ResultNumber = 8 };
@@ -303,7 +303,7 @@ namespace Xsa.Presentation.EdgeEvm
         private void AddDisplayHardkeyPanel()
         {
             ValuesInfo valuesInfo = new ValuesInfo();
-            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(valuesInfo, excludeXAxis: false);
+            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(valuesInfo);
 
             EdgeEvmMeasDisplayViewModel edgeErrorMeasDisplayViewModel = new EdgeEvmMeasDisplayViewModel(Measurement, this, ViewLocator.CreateChild("MeasDisplay"), ServiceContext);
             valuesInfo.ViewModels.Add("MeasDisplayVM", edgeErrorMeasDisplayViewModel);
@@ -332,7 +332,7 @@ namespace Xsa.Presentation.EdgeEvm
 
         private void AddBlockDiagram()
         {
-            AddChild(new IQBlockDiagramSelector(ViewData, this, ViewLocator.CreateChild("BlockDiagram"), ServiceContext, isKeysightSpecified: true));
+            AddChild(new IQBlockDiagramSelector(ViewData, this, ViewLocator.CreateChild("BlockDiagram"), ServiceContext));
         }
 
         private void AddMarkerHardkeyPanel()
@@ -397,7 +397,7 @@ namespace Xsa.Presentation.EdgeEvm
 
         private MarkerSettingsPanelFactory CreateMarkerSettingsFactory()
         {
-            MarkerSettingsPanelFactory markerSettingsFactory = new MarkerSettingsPanelFactory(Measurement.DataDictionary, isMultipleTrackMeasurement: false);
+            MarkerSettingsPanelFactory markerSettingsFactory = new MarkerSettingsPanelFactory(Measurement.DataDictionary);
 
             List<object> supportedMarkerModes = new List<object>();
             supportedMarkerModes.Add(MarkerType.Normal);

@@ -257,7 +257,7 @@ namespace Xsa.Presentation.LogPlot
         private void InitializeContextMenu()
         {
             this.ContextMenuViewModel.RegisterMarkerPropertiesItem();
-            this.ContextMenuViewModel.RegisterTracePropertiesItem(null);
+            this.ContextMenuViewModel.RegisterTracePropertiesItem();
             this.ContextMenuViewModel.RegisterYAxisPropertiesItem();
 
             // The marker mode enum follows the selected marker. Markers are numbered from 1, so

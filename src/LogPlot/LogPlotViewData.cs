@@ -122,7 +122,7 @@ namespace Xsa.Presentation.LogPlot
          // yield null, and the assignments then throw, if that entry is not a NumericParamValue.
          this.Amplitude = new AmplitudeViewData(this.Measurement, info, ServiceContext);
 
-         (this.Amplitude["ReferenceLevel"] as NumericParamValue).Converter = new Xsa.Presentation.Metadata.SingleUnitConverter("dBc/Hz", "{0:f2}");
+         (this.Amplitude["ReferenceLevel"] as NumericParamValue).Converter = new Xsa.Presentation.SingleUnitConverter("dBc/Hz", "{0:f2}");
          (this.Amplitude["ReferenceLevel"] as NumericParamValue).Units = Units.ParseWithoutSemantics(new[]{"dBc/Hz"});
       }
 

@@ -581,8 +581,8 @@ namespace Xsa.Presentation.Pfer
 
         private MarkerSettingsPanelFactory CreateMarkerSettingsFactory()
         {
-            // Markers can be switched Off but not deleted. Off is the default mode.
-            var markerSettingsFactory = new MarkerSettingsPanelFactory(Measurement.DataDictionary, allowMarkerDelete: false);
+            // Off is the default mode.
+            var markerSettingsFactory = new MarkerSettingsPanelFactory(Measurement.DataDictionary);
             var types = new List<object>() { MarkerType.Normal, MarkerType.Delta, MarkerType.Off };
             markerSettingsFactory.RegisterMarkerModeKey("MarkerTypeEnum", types, MarkerType.Off);
             // The marker X key is registered without units. SetupMarkerXLabelAndConverter supplies

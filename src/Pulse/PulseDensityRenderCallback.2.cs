@@ -6,7 +6,6 @@ using System.Drawing;
 
 using DrawEngine = Agilent.SA.Graph.DrawEngine.Wpf;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Xsa.Presentation.Graph;
 using Point = System.Drawing.Point;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

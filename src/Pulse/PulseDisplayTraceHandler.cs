@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using DrawEngine = Agilent.SA.Graph.DrawEngine.Wpf;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

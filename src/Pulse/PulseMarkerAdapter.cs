@@ -266,7 +266,7 @@ namespace Xsa.Presentation.Pulse
 
                     // In absolute-frequency report mode the demod Y is relative to the channel, so
                     // the centre frequency is added back.
-                    if ((FrequencyReportMode)Dictionary.SafeGet<IParameter>(Keys.DemodPulseFreqReportMode).Value == FrequencyReportMode.AbsoluteFrequency)
+                    if ((FrequencyReportMode)Dictionary.SafeGet<IParameter>(PulseKeys.DemodPulseFreqReportMode).Value == FrequencyReportMode.AbsoluteFrequency)
                     {
                         channelOffset = Dictionary.SafeGet<IDoubleParameter>(KeyStrings.CenterFrequency).Value;
                     }

@@ -10,6 +10,14 @@ namespace Xsa.Presentation.Pulse
     [View(typeof(PulseNonlinearFMTabView))]
     class PulseNonlinearFMTabViewModel : DialogPageViewModelEx
     {
+        public PulseNonlinearFMTabViewModel(Agilent.SA.Vsa.IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+            // As on the other pulse setting pages, the page shows the values of viewData by name.
+            this.Initialize();
+            ValueUtils.AddValuesByName(this, viewData, null, null);
+        }
+
         public LocalDataTable CoefficientTable { get; private set; }
 
         /// <summary>

@@ -6,7 +6,6 @@ using DrawEngine = Agilent.SA.Graph.DrawEngine.Wpf;
 using ViewData = Keysight.XFramework.ViewData;
 using Xsa.Presentation.Graph;
 using Point = System.Drawing.Point;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Linq;
 using Xsa.Presentation.Graph;
 using Point = System.Drawing.Point;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 namespace Xsa.Presentation.Pulse
 {

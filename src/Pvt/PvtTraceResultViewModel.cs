@@ -16,7 +16,7 @@ namespace Xsa.Presentation.Pvt
     using System.Drawing;
 
     [ViewAttribute(typeof(PvtTraceResultView))]
-    public abstract class PvtTraceResultViewModel : GeneralTraceResultViewModel
+    public abstract partial class PvtTraceResultViewModel : GeneralTraceResultViewModel
     {
         internal Func<string> _graphTitleFunc;
         protected SAListParameter<float> _rfEnvelopeTrace;

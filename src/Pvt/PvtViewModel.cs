@@ -156,7 +156,7 @@ namespace Xsa.Presentation.Pvt
         /// </summary>
         private void AddBlockDiagram()
 		{
-			var iqBlockDiagramVM = new IQBlockDiagramSelector(ViewData, this, ViewLocator.CreateChild("BlockDiagram", 0), ServiceContext, hasAdvancedPage: true);
+			var iqBlockDiagramVM = new IQBlockDiagramSelector(ViewData, this, ViewLocator.CreateChild("BlockDiagram", 0), ServiceContext);
 			AddChild(iqBlockDiagramVM);
 		}
 

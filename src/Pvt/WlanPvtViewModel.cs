@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.LtePvT;
 
 namespace Xsa.Presentation.Pvt
 {

@@ -14,7 +14,7 @@ namespace Xsa.Presentation.RfPower
             var childData = new RfPowerMeasSetupSettingsViewData(meas, info, ServiceContext); 
             // The settings data goes under the inherited SettingsTab, adding to what the power
             // meter sensor base already provides.
-            this.AddChild(this.SettingsTab, childData);
+            this.AddChild(SettingsTab, childData);
         }
     }
 

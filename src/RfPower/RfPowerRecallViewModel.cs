@@ -31,7 +31,7 @@ namespace Xsa.Presentation.RfPower
         protected void AddCalFactorViewModel()
         {
             // The false flag sets the cal factor child to recall mode.
-            base.AddChild(new Xsa.Presentation.RfPower.SaveRecallCalFactorViewModel(this.Model as IViewDataEx, this, this.ViewLocator.CreateChild("CalFactor"), this.ServiceContext, false), true);
+            base.AddChild(new SaveRecallCalFactorViewModel(this.Model as IViewDataEx, this, this.ViewLocator.CreateChild("CalFactor"), this.ServiceContext, false), true);
         }
     }
 }

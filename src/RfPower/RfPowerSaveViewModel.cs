@@ -33,7 +33,7 @@ namespace Xsa.Presentation.RfPower
         protected void AddCalFactorViewModel()
         {
             // The true flag sets the cal factor child to save mode.
-            base.AddChild(new Xsa.Presentation.RfPower.SaveRecallCalFactorViewModel(this.Model as IViewDataEx, this,
+            base.AddChild(new SaveRecallCalFactorViewModel(this.Model as IViewDataEx, this,
                 this.ViewLocator.CreateChild("CalFactor"), this.ServiceContext, true), true);
         }
     }

@@ -49,6 +49,9 @@ namespace Xsa.Presentation.SaveRecall
             get { return SelectionIndexToSelectionEnum(_selectionIndex); }
         }
 
+        /// <summary>The names of the entries by number; when it is null or gives an empty name, the entry shows its number.</summary>
+        public Func<int, string> EntryLabelFunc { get; set; }
+
         /// <summary>The label of the selected entry.</summary>
         public string SelectedValueLabel
         {
@@ -133,7 +136,8 @@ namespace Xsa.Presentation.SaveRecall
 
         protected virtual string GetSelectedValueLabel(int i)
         {
-            return i.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            string label = EntryLabelFunc != null ? EntryLabelFunc(i) : null;
+            return string.IsNullOrEmpty(label) ? i.ToString(System.Globalization.CultureInfo.InvariantCulture) : label;
         }
 
         /// <summary>True for an engine value that stands for no single entry.</summary>

@@ -12,7 +12,7 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
 using Keysight.SA.Data;
 using Agilent.SA.Vsa;
-using DataObject = System.Windows.DataObject;
+using DataObject = Keysight.SA.Data.DataObject;
 
 namespace Xsa.Presentation.SweptSA
 {

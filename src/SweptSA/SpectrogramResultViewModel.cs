@@ -13,7 +13,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Graph;
 using Agilent.SA.Utils;
 using System.Windows;
-using DataObject = System.Windows.DataObject;
+using DataObject = Keysight.SA.Data.DataObject;
 using MarkerMode = Agilent.SA.Types.MarkerMode;
 using System.Windows.Media;
 

@@ -266,6 +266,7 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
     public enum StateType
     {
         Circle = 0,
+        Default = 7,
         Cross = 1,
         Free = 2,
         None = 3,

@@ -77,17 +77,4 @@ namespace Agilent.SA.Measurements.DDemod
         TimeData = 33,
         TotalPowerState = 34,
     }
-    public partial class TraceFormatType
-    {
-        public static implicit operator global::Agilent.SA.Measurements.DDemod.TraceFormatType(int value) => default;
-        public static implicit operator int(global::Agilent.SA.Measurements.DDemod.TraceFormatType value) => default;
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType Constellation { get; set; }
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType Envelope { get; set; }
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType GraphPolar { get; set; }
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType IqPolar { get; set; }
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType Linear { get; set; }
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType LinearLog { get; set; }
-        public static global::Agilent.SA.Measurements.DDemod.TraceFormatType TFormatBlank { get; set; }
-        public TraceFormatType() { }
-    }
 }

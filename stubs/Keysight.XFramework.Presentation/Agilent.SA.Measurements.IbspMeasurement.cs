@@ -3,9 +3,6 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.IbspMeasurement
 {
-    public partial interface IBSpuriousNames
-    {
-    }
     public enum MarkerTrace
     {
         TraceOne = 0,

@@ -9,10 +9,4 @@ namespace Agilent.SA.Measurements.TxPower
         Min = 1,
         Normal = 2,
     }
-    public enum YRefPosition
-    {
-        Bottom = 0,
-        Center = 1,
-        Top = 2,
-    }
 }

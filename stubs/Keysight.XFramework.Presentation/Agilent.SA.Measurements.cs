@@ -37,6 +37,8 @@ namespace Agilent.SA.Measurements
             Min = 5,
             Minimum = 6,
             PowerAverage = 7,
+            LogPowerAvg = 100,
+            PowerRMS = 101,
             RMS = 8,
             RmsMaximum = 9,
             RmsMinimum = 10,
@@ -151,9 +153,6 @@ namespace Agilent.SA.Measurements
         {
             public HeatMapNameStrings() { }
         }
-    }
-    public partial interface IFPathStateHelpers
-    {
     }
     public partial class InputOutputUtility
     {

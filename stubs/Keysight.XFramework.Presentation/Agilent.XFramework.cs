@@ -5,7 +5,6 @@ namespace Agilent.XFramework
 {
     public partial class CommonUtilities
     {
-        public static dynamic ComplexityAnalysis { get; set; }
         public CommonUtilities() { }
     }
 }

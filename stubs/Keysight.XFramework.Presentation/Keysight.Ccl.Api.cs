@@ -3,7 +3,7 @@
 #pragma warning disable
 namespace Keysight.Ccl.Api
 {
-    public partial class InstrumentException
+    public partial class InstrumentException : global::System.Exception
     {
         public InstrumentException() { }
     }

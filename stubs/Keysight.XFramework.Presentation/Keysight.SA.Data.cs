@@ -1110,13 +1110,6 @@ namespace Keysight.SA.Data
         dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
         event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
     }
-    public partial class ResultMarkerModeEnum
-    {
-        public static dynamic Off { get; set; }
-        public static dynamic Polar { get; set; }
-        public static dynamic PolarDelta { get; set; }
-        public ResultMarkerModeEnum() { }
-    }
     public partial class RtsaBWType
     {
         public static dynamic Five { get; set; }

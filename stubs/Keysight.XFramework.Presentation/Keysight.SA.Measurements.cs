@@ -3,11 +3,4 @@
 #pragma warning disable
 namespace Keysight.SA.Measurements
 {
-    public partial class Common
-    {
-        public static dynamic CommonMeasurement { get; set; }
-        public static dynamic Keysight_RfVsaCustomFormats_Demod { get; set; }
-        public static dynamic Sweep { get; set; }
-        public Common() { }
-    }
 }

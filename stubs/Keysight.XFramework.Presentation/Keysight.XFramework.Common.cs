@@ -372,11 +372,6 @@ namespace Keysight.XFramework.Common
         public virtual int Precision { get; set; }
         public FrequencyConverter() { }
     }
-    public partial class GetEnumString
-    {
-        public virtual string Invoke(global::System.Enum p0) => default;
-        public GetEnumString() { }
-    }
     public partial class HostingEnviroment
     {
         public static dynamic Default { get; set; }
@@ -814,30 +809,6 @@ namespace Keysight.XFramework.Common
         public virtual dynamic ConvertToString(dynamic value, dynamic module) => default;
         public ValueConverter() { }
     }
-    public partial class ValueConverterCulture
-    {
-        public virtual dynamic ToFormatProvider() => default;
-        public const global::Keysight.XFramework.Common.ValueConverterCulture ControlSourceCulture = null;
-        public const global::Keysight.XFramework.Common.ValueConverterCulture Current = null;
-        public const global::Keysight.XFramework.Common.ValueConverterCulture CurrentCulture = null;
-        public static dynamic CurrentCultureIgnoreCase { get; set; }
-        public static dynamic CurrentRegion { get; set; }
-        public static dynamic CurrentUI { get; set; }
-        public static dynamic Default { get; set; }
-        public const global::Keysight.XFramework.Common.ValueConverterCulture Gui = null;
-        public const global::Keysight.XFramework.Common.ValueConverterCulture Invariant = null;
-        public static dynamic Module { get; set; }
-        public static dynamic NativeCulture { get; set; }
-        public static dynamic None { get; set; }
-        public const global::Keysight.XFramework.Common.ValueConverterCulture Numeric = null;
-        public static dynamic Presentation { get; set; }
-        public const global::Keysight.XFramework.Common.ValueConverterCulture ScpiCulture = null;
-        public static dynamic SystemCulture { get; set; }
-        public const global::Keysight.XFramework.Common.ValueConverterCulture Ui = null;
-        public const global::Keysight.XFramework.Common.ValueConverterCulture UI = null;
-        public static dynamic UserInterface { get; set; }
-        public ValueConverterCulture() { }
-    }
     public partial class ValueConverterFormatFlag
     {
         public static dynamic DisableUnits { get; set; }
@@ -877,26 +848,11 @@ namespace Keysight.XFramework.Common
     }
     public partial class ValuesInfo
     {
-        public virtual global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection LabelFuncs { get; set; }
-        public virtual void AddSigIdVisibleState(bool p0) { }
-        public virtual dynamic Clone() => default;
-        public virtual dynamic Callbacks { get; set; }
-        public static global::Keysight.XFramework.Common.ValuesInfo Empty { get; set; }
-        public virtual dynamic EnumTypeDictionary { get; set; }
-        public virtual dynamic EnumTypeLists { get; set; }
-        public virtual dynamic EnumTypes { get; set; }
-        public virtual dynamic ExcludeKeys { get; set; }
-        public virtual dynamic KeyMap { get; set; }
-        public virtual dynamic MiscItems { get; set; }
-        public virtual dynamic ReadOnlyState { get; set; }
         public static dynamic SelectedTrace { get; set; }
         public static dynamic TriggerDelay { get; set; }
         public static dynamic TriggerDelayState { get; set; }
         public static dynamic TriggerLevel { get; set; }
         public static dynamic TriggerSlope { get; set; }
-        public virtual dynamic Units { get; set; }
-        public virtual dynamic ViewModels { get; set; }
-        public virtual dynamic VisibleState { get; set; }
         public static dynamic ZeroSpanDelayComp { get; set; }
         public ValuesInfo() { }
     }

@@ -51,17 +51,6 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString TraceVisibleArray { get; set; } = "TraceVisibleArray";
         public AcprNameStrings() { }
     }
-    public partial class AcpTraceViewModel : global::Keysight.XFramework.Presentation.ResultViewModelEx
-    {
-        public AcpTraceViewModel(object viewData, object valuesInfo, object p2, object p3, object serviceContext) { }
-        public virtual void IsSelectedIndexForCarrier(bool p0) { }
-        public virtual void IsSelectedIndexForOffset(bool p0) { }
-        public virtual void SetSelectedIndex(global::Keysight.XFramework.Common.LocalIntValue p0) { }
-        public virtual bool IsMenuDropDownVisible { get; set; }
-        public virtual int[] SelectedBar { get; set; }
-        public virtual dynamic Values { get; set; }
-        public AcpTraceViewModel() { }
-    }
     public partial class AcquisitionTech
     {
         public static dynamic Fft { get; set; }
@@ -202,26 +191,12 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Watt { get; set; }
         public AfSpectrumUnitFM() { }
     }
-    public partial class AggregatingPanelViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class AggregatingPanelViewModel<T0> : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public AggregatingPanelViewModel(object p0, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1, bool p2) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel child, bool p1) { }
-        public virtual void AddValue(dynamic p0) { }
+        public AggregatingPanelViewModel(object p0, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(p0, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
-        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
         public virtual dynamic Navigable { get; set; }
-        public virtual dynamic Values { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public AggregatingPanelViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class AllocationIndex
     {
@@ -311,23 +286,12 @@ namespace Keysight.XFramework.Presentation
     {
         public AnalysisRegionReference() { }
     }
-    public partial class AnnotationPanelViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class AnnotationPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual global::System.Type ViewType { get; set; }
-        public AnnotationPanelViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic blockB) { }
-        public virtual void AddChild(dynamic blockB, bool updateParent) { }
+        public AnnotationPanelViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public AnnotationPanelViewModelEx() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class AnnotationUtilities
     {
@@ -572,25 +536,14 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Hex { get; set; }
         public BitsFormatType() { }
     }
-    public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
         public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) { }
-        public BlankHardkeyPanelViewModel(object meas, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public BlankHardkeyPanelViewModel(object meas, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, p1, p2, serviceContext) { }
         public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) { }
         public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) { }
         public BlankHardkeyPanelViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
-    }
-    public partial class BlankResultViewModel
-    {
-        public BlankResultViewModel(global::Agilent.SA.Vsa.IViewDataEx p0, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public BlankResultViewModel() { }
     }
     public partial class BoolConverter
     {
@@ -736,13 +689,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetMeasIntervalValue(dynamic data, dynamic info) => default;
         public CcdfMeasSetupParameterUtils() { }
     }
-    public partial class CcdfTraceViewModel
-    {
-        public CcdfTraceViewModel(dynamic viewData, object info, object p2, object p3, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual bool IsMenuDropDownVisible { get; set; }
-        public virtual int ResultNumber { get; set; }
-        public CcdfTraceViewModel() { }
-    }
     public partial class CdpTraceUpdateUtil
     {
         public static void TraceToDrawdata(dynamic value, ref double[] iu, int p2, dynamic value3, dynamic value4, bool p5, int bASE_CODE_LENGTH_UPLINK) { }
@@ -806,37 +752,19 @@ namespace Keysight.XFramework.Presentation
         public static dynamic NationalStandard { get; set; }
         public ClickRateLqType() { }
     }
-    public partial class CollectionHardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class CollectionHardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
         protected virtual void Dispose(bool isDisposing) { }
         protected virtual void SelectedItemChanged(global::Keysight.XFramework.Presentation.IViewModel value) { }
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public CollectionHardkeyPanelViewModelEx(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic viewModel) { }
-        public virtual void AddChild(dynamic child, bool p1, bool p2) { }
-        public virtual void AddChild(dynamic slotPower, bool p1) { }
-        public virtual void AddValue(dynamic selectedMarkerDV) { }
+        public CollectionHardkeyPanelViewModelEx(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Presentation.ActiveChild ActiveChild { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> ChildViewModels { get; set; }
-        public virtual dynamic Data { get; set; }
-        public virtual dynamic Parent { get; set; }
         public virtual dynamic SelectedCollectionItem { get; set; }
         public virtual dynamic SelectedUpperTab { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic UpperTabs { get; set; }
-        public virtual dynamic Values { get; set; }
-        public virtual global::System.Windows.FrameworkElement View { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public CollectionHardkeyPanelViewModelEx() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class ColumnData<T0>
     {
@@ -1297,57 +1225,25 @@ namespace Keysight.XFramework.Presentation
         public static void SuppressAllOverlays(bool p0) { }
         public DialogService() { }
     }
-    public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual void Activated(object view) { }
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic traceResult) { }
-        public virtual void AddChild(dynamic offsetAdvancedViewModel, bool p1, bool p2) { }
+        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void AddLocalDataTable(dynamic bts, dynamic p1) { }
-        public virtual void AddValue(dynamic table) { }
-        public virtual void AddValue(string key, global::Keysight.XFramework.Common.NumericParamValue param) { }
         public virtual dynamic GetCurrentDataTable() => default;
         public virtual void Initialize() { }
-        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
         public virtual dynamic SwitchPage(dynamic offsetAdvancedViewModel) => default;
         public virtual dynamic ConversionUtils { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
         public virtual dynamic DataTableRoot { get; set; }
         public virtual global::Keysight.SA.Data.IIntParameter IndexParameter { get; set; }
-        public virtual dynamic ServiceContext { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public DialogTablePageViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
-    public partial class DialogViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class DialogViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public DialogViewModel(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic editCorrectionPage) { }
-        public virtual void AddChild(dynamic p0, bool p1) { }
-        public virtual void AddChild(dynamic p0, bool p1, bool p2) { }
-        public virtual void AddChild<TM0>(string p0, bool p1) { }
+        public DialogViewModel(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Back_Click() { }
         public virtual void Initialize() { }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ViewLocator { get; set; }
         public DialogViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class DialogViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
@@ -1481,7 +1377,7 @@ namespace Keysight.XFramework.Presentation
         public static dynamic NotCreated { get; set; }
         public DrawEngineStatus() { }
     }
-    public partial class DualHorizontalResultViewModel
+    public partial class DualHorizontalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
         protected virtual void Activated(object view) { }
         protected virtual void Deactivated(object view) { }
@@ -1489,9 +1385,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Refresh() { }
         protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
         protected virtual void SelectionChanged(global::Keysight.XFramework.Common.Locator oldSelection, global::Keysight.XFramework.Common.Locator newSelection) { }
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public DualHorizontalResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
-        public virtual void AddValue(dynamic markerTable) { }
+        public DualHorizontalResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void ChangeResult(global::Keysight.XFramework.Presentation.ResultViewModel p0, global::Keysight.XFramework.Presentation.ResultViewModel p1) { }
         public virtual dynamic GetResultByOrdinal(dynamic sweptSAMeasurement) => default;
         public virtual void Initialize() { }
@@ -1500,31 +1394,22 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetLayoutFromText(string p0) { }
         public virtual void SetName(string viewName) { }
         public virtual dynamic SetResultByIndex(global::Keysight.XFramework.Presentation.ResultViewModel p0, string p1) => default;
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
         public virtual void SetSize(dynamic p0, dynamic p1) { }
         public virtual void SetSize(double overlaidResultWidth) { }
-        public virtual bool IsActive { get; set; }
-        public virtual dynamic NavigationService { get; set; }
-        public virtual string ResultSetName { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
         public DualHorizontalResultViewModel() { }
     }
-    public partial class DualVertHorzResultViewModel
+    public partial class DualVertHorzResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
-        public DualVertHorzResultViewModel(dynamic viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public DualVertHorzResultViewModel(object viewData, object p1, object p2, object serviceContext) : base(viewData, p1, p2, serviceContext) { }
         public virtual void SetName(string p0) { }
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
         public virtual void SetSize(double p0, double p1, double p2, double p3) { }
-        public virtual string ResultSetName { get; set; }
         public DualVertHorzResultViewModel() { }
     }
-    public partial class DualVerticalResultViewModel
+    public partial class DualVerticalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
-        public DualVerticalResultViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public DualVerticalResultViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, p1, p2, serviceContext) { }
         public virtual void SetName(string p0) { }
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
         public virtual void SetSize(dynamic p0, dynamic p1) { }
-        public virtual string ResultSetName { get; set; }
         public DualVerticalResultViewModel() { }
     }
     public partial class Duplexing
@@ -1804,7 +1689,7 @@ namespace Keysight.XFramework.Presentation
         public virtual bool ContainsKey(dynamic uiName) => default;
         public FileBrowserShortcutCollection() { }
     }
-    public partial class FileBrowserViewModel
+    public partial class FileBrowserViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void Opening() { }
         public virtual global::Keysight.XFramework.Presentation.FileBrowserConfiguration Configuration { get; set; }
@@ -1906,11 +1791,6 @@ namespace Keysight.XFramework.Presentation
     {
         public static dynamic FrontPanelKeyPress { get; set; }
         public FrontPanelEvents() { }
-    }
-    public partial class FrontPanelKeyPressEventHandler
-    {
-        public FrontPanelKeyPressEventHandler(object onContextMenuFPKey) { }
-        public FrontPanelKeyPressEventHandler() { }
     }
     public enum FScanImportExportDataType
     {
@@ -2194,25 +2074,13 @@ namespace Keysight.XFramework.Presentation
     {
         public HardkeyPanelController() { }
     }
-    public partial class HardkeyPanelViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class HardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual void Dispose(bool isDisposing) { }
-        public HardkeyPanelViewModel(global::Agilent.SA.Vsa.IViewDataEx vd, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic p0) { }
-        public virtual void AddChild(dynamic stdSettingsPanelViewModel, bool isTab) { }
+        public HardkeyPanelViewModel(global::Agilent.SA.Vsa.IViewDataEx vd, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(vd, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
         public virtual dynamic Model { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public HardkeyPanelViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class HardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
@@ -2463,9 +2331,6 @@ namespace Keysight.XFramework.Presentation
     {
     }
     public partial interface IFmtFeature
-    {
-    }
-    public partial interface IFPathMode
     {
     }
     public partial interface IFreqResolveRule
@@ -3577,11 +3442,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic F1 { get; set; }
         public LteAFormatType() { }
     }
-    public partial class LteCcViewModel
-    {
-        public LteCcViewModel(object viewData, object p1, object p2, object serviceContext) { }
-        public LteCcViewModel() { }
-    }
     public partial class LteCellIdMode
     {
         public static dynamic Auto { get; set; }
@@ -3705,11 +3565,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic FrameIndex1 { get; set; }
         public LteFrameIndexNum() { }
     }
-    public partial class LteMeasStandardViewModel
-    {
-        public LteMeasStandardViewModel(object viewData, object p1, object p2, object serviceContext) { }
-        public LteMeasStandardViewModel() { }
-    }
     public partial class LteOcc
     {
         public LteOcc() { }
@@ -3728,11 +3583,6 @@ namespace Keysight.XFramework.Presentation
     {
         public static global::Keysight.XFramework.Presentation.LtePDCCHDecodeType Auto { get; set; }
         public LtePDCCHDecodeType() { }
-    }
-    public partial class LteRadioViewModel
-    {
-        public LteRadioViewModel(object viewData, object p1, object p2, object serviceContext) { }
-        public LteRadioViewModel() { }
     }
     public partial class LteStandards
     {
@@ -5106,24 +4956,17 @@ namespace Keysight.XFramework.Presentation
         public static dynamic PropertyNameOf(global::System.Func<dynamic> p0) => default;
         public Property() { }
     }
-    public partial class ProxyResultViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class ProxyResultViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
-        public ProxyResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public ProxyResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void UpdateViewModel() { }
-        public virtual dynamic Name { get; set; }
         public virtual dynamic Navigable { get; set; }
         public virtual string ResultName { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual global::System.Func<dynamic> SelectFunc { get; set; }
         public virtual dynamic ViewModelValue { get; set; }
         public ProxyResultViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class PucchDemodConfig1ASegment
     {
@@ -5181,14 +5024,12 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetWlanTraceValuesInfo(dynamic burst) => default;
         public PvtUtil() { }
     }
-    public partial class QuadResultViewModel
+    public partial class QuadResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
-        public QuadResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
+        public QuadResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
         public virtual void SetName(string p0) { }
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
         public virtual void SetSize(double p0, double p1, double p2, double p3, double p4, double p5) { }
-        public virtual string ResultSetName { get; set; }
         public QuadResultViewModel() { }
     }
     public partial class RadioBandLinkEnum
@@ -5318,13 +5159,10 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic DirtyMarkerPosition { get; set; }
         public ResultPanel() { }
     }
-    public partial class ResultPanelTitleMenuViewModel
+    public partial class ResultPanelTitleMenuViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public ResultPanelTitleMenuViewModel(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddValue(dynamic trace1value) { }
         public virtual void Initialize() { }
-        public virtual dynamic DialogService { get; set; }
-        public virtual dynamic Values { get; set; }
         public ResultPanelTitleMenuViewModel() { }
     }
     public partial class ResultRecord
@@ -5340,7 +5178,7 @@ namespace Keysight.XFramework.Presentation
     {
         public ResultSets() { }
     }
-    public partial class ResultSetViewModel
+    public partial class ResultSetViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual event global::System.EventHandler<global::Keysight.XFramework.Presentation.LayoutEventArgs> LayoutChanged;
         public virtual void ChangeResult(dynamic blankResVm, dynamic blankRes) { }
@@ -5354,15 +5192,14 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic EditModeEnabled { get; set; }
         public virtual dynamic IsDirty { get; set; }
         public virtual dynamic IsUserDefined { get; set; }
-        public virtual dynamic Name { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; }
-        public virtual dynamic ResultSetName { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; } = new global::System.Collections.Generic.List<dynamic>();
+        public virtual string ResultSetName { get; set; }
         public ResultSetViewModel() { }
+        public ResultSetViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
     }
-    public partial class ResultSetViewModelEx
+    public partial class ResultSetViewModelEx : global::Keysight.XFramework.Presentation.ResultSetViewModel
     {
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public ResultSetViewModelEx(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public ResultSetViewModelEx(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { }
         public virtual event global::System.EventHandler<global::Keysight.XFramework.Presentation.LayoutEventArgs> LayoutChanged;
         public virtual void ChangeResult(dynamic p0, dynamic p1) { }
         public virtual int GetOrdinalFromContent(global::Keysight.XFramework.Presentation.ResultViewModel rvm) => default;
@@ -5370,11 +5207,9 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetLayoutFromText(string p0) { }
         public virtual void SetName(string p0) { }
         public virtual void SetResultByIndex(dynamic iqTrace, string p1) { }
-        public virtual void SetResults(dynamic p0) { }
         public virtual dynamic IsDirty { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; }
-        public virtual string ResultSetName { get; set; }
         public virtual global::Keysight.XFramework.Presentation.IViewInfo ViewInfo { get; set; }
+        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> results) { Results = new global::System.Collections.Generic.List<dynamic>(results); }
         public ResultSetViewModelEx() { }
     }
     public partial class ResultsGenerator
@@ -5432,22 +5267,12 @@ namespace Keysight.XFramework.Presentation
         global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
         global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
-    public partial class ResultViewModel : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class ResultViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        public virtual dynamic Name { get; set; }
         public virtual dynamic Navigable { get; set; }
-        public virtual dynamic Parent { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig ResultSelectionComboBoxConfig { get; set; }
-        public virtual dynamic ServiceContext { get; set; }
-        public virtual dynamic Values { get; set; }
         public ResultViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class ResultViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
@@ -5909,16 +5734,12 @@ namespace Keysight.XFramework.Presentation
         public SimpleUiIndexProvider(int p0) { }
         public SimpleUiIndexProvider() { }
     }
-    public partial class SingleVertDualHorzResultViewModel
+    public partial class SingleVertDualHorzResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public SingleVertDualHorzResultViewModel(object viewData, object parent, object viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
+        public SingleVertDualHorzResultViewModel(object viewData, object parent, object viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
         public virtual void SetName(string p0) { }
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
         public virtual void SetSize(double p0, double p1, double p2, double p3) { }
-        public virtual string ResultSetName { get; set; }
-        public virtual dynamic Values { get; set; }
         public SingleVertDualHorzResultViewModel() { }
     }
     public partial class SkinColor
@@ -6055,19 +5876,11 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.StdModeEnum TriggerBased { get; set; }
         public StdModeEnum() { }
     }
-    public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.IViewModel
+    public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) { }
+        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { }
         public virtual void Initialize() { }
-        public virtual dynamic Values { get; set; }
         public StdSettingsPanelViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public enum StoredGramType
     {
@@ -6126,7 +5939,7 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Pause { get; set; }
         public SuffixSemiGeneric() { }
     }
-    public partial class SweepPanelViewModelEx
+    public partial class SweepPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public SweepPanelViewModelEx() { }
     }
@@ -6135,28 +5948,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Analog { get; set; }
         public static dynamic FFT { get; set; }
         public SweepTypeUI() { }
-    }
-    public partial class SweptSAViewModel : global::Keysight.XFramework.Presentation.IViewModel
-    {
-        protected virtual void Activated(object view) { }
-        protected virtual void AddMeasBar(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement) { }
-        protected virtual void AddMeasSetupHardkeyPanel() { }
-        protected virtual void AddResults(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement) { }
-        protected virtual global::Keysight.XFramework.Common.MeasurementViewData CreateSweptSaViewData() => default;
-        public SweptSAViewModel(global::Agilent.SA.InstInterfaces.IMeasurementEx measurement, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic measBar) { }
-        public virtual void AddResultView(dynamic resultSetViewModel) { }
-        public virtual void Initialize() { }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic ViewData { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
-        public SweptSAViewModel() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class SwpTypeAutoRule
     {
@@ -6783,11 +6574,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic RefElement { get; set; }
         public TouchPositionRoutedEventArgs() { }
     }
-    public partial class TouchPositionRoutedEventHandler
-    {
-        public TouchPositionRoutedEventHandler(global::System.EventHandler<global::Keysight.XFramework.Presentation.TouchPositionRoutedEventArgs> gestureRootElement_PreviewSingleTap) { }
-        public TouchPositionRoutedEventHandler() { }
-    }
     public partial class TouchRoutedEventArgs
     {
         public TouchRoutedEventArgs() { }
@@ -6958,12 +6744,11 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Normal { get; set; }
         public TriggerHoldoffType() { }
     }
-    public partial class TriHorizontalResultViewModel
+    public partial class TriHorizontalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
         protected virtual void Activated(object view) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
-        public TriHorizontalResultViewModel(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext context) { }
-        public virtual void AddValue(dynamic markerTable) { }
+        public TriHorizontalResultViewModel(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext context) : base(viewData, parent, locator, context) { }
         public virtual void ChangeResult(dynamic result1, global::Keysight.XFramework.Presentation.IViewModel newValue) { }
         public virtual dynamic GetOrdinalFromContent(dynamic newVal) => default;
         public virtual dynamic GetResultByOrdinal(int p0) => default;
@@ -6972,13 +6757,8 @@ namespace Keysight.XFramework.Presentation
         public virtual void ResizeChildren(global::System.Windows.GridLength p0, global::System.Windows.GridLength p1, global::System.Windows.GridLength p2, global::System.Windows.GridLength p3) { }
         public virtual void SetName(string p0) { }
         public virtual dynamic SetResultByIndex(global::Keysight.XFramework.Presentation.ResultViewModel p0, string p1) => default;
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> p0) { }
         public virtual void SetSize(double p0, double p1, double p2) { }
         public virtual void SetSize(double splitResultWidth, double splitResultWidth1) { }
-        public virtual dynamic Data { get; set; }
-        public virtual bool IsActive { get; set; }
-        public virtual string ResultSetName { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
         public TriHorizontalResultViewModel() { }
     }
     public partial class TunedRfLvlBaseMeasurement
@@ -7656,11 +7436,6 @@ namespace Keysight.XFramework.Presentation
         {
             public SortByX() { }
         }
-    }
-    public partial class XYTableActionDelegate
-    {
-        public XYTableActionDelegate(global::System.Action sortStoreSetFocusAndNotify) { }
-        public XYTableActionDelegate() { }
     }
     public enum YAxisScaleType
     {

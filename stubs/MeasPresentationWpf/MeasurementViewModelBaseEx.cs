@@ -25,7 +25,7 @@ namespace Keysight.XFramework.Presentation
 
         public virtual IMeasurementEx Measurement { get; set; }
         public virtual IViewModel Parent { get; set; }
-        public virtual IViewDataEx ViewData { get; set; }
+        public new virtual MeasurementViewData ViewData { get => base.ViewData as MeasurementViewData; set => base.ViewData = value; }
         public virtual List<IViewModel> ChildViewModels { get; } = new List<IViewModel>();
         /// <summary>The result layouts the measurement adds, in order.</summary>
         public virtual List<IViewModel> ResultViews { get; } = new List<IViewModel>();

@@ -262,3 +262,241 @@ namespace Keysight.XFramework.Common
         public virtual void Detach() { }
     }
 }
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>A map of value keys to settings; adding a key again replaces its setting.</summary>
+    public class InfoMap<TValue> : Dictionary<string, TValue>
+    {
+        public InfoMap() { }
+        public InfoMap(IDictionary<string, TValue> other) : base(other) { }
+        public new void Add(string key, TValue value) => this[key] = value;
+    }
+
+    /// <summary>How a view data builds its values: key map, visibility, read-only state, units, labels.</summary>
+    public partial class ValuesInfo
+    {
+        public static ValuesInfo Empty => new ValuesInfo();
+        public virtual InfoMap<string> KeyMap { get; private set; } = new InfoMap<string>();
+        public virtual InfoMap<object> MiscItems { get; private set; } = new InfoMap<object>();
+        public virtual InfoMap<bool> ReadOnlyState { get; private set; } = new InfoMap<bool>();
+        public virtual InfoMap<bool> VisibleState { get; private set; } = new InfoMap<bool>();
+        public virtual InfoMap<dynamic> Units { get; private set; } = new InfoMap<dynamic>();
+        public virtual InfoMap<dynamic> EnumTypeDictionary { get; private set; } = new InfoMap<dynamic>();
+        public virtual InfoMap<List<object>> EnumTypeLists { get; private set; } = new InfoMap<List<object>>();
+        public virtual InfoMap<Type> EnumTypes { get; private set; } = new InfoMap<Type>();
+        public virtual List<string> ExcludeKeys { get; private set; } = new List<string>();
+        public virtual InfoMap<dynamic> ViewModels { get; private set; } = new InfoMap<dynamic>();
+        public virtual InfoMap<dynamic> Callbacks { get; private set; } = new InfoMap<dynamic>();
+        public virtual InfoMap<Func<string>> LabelFuncs { get; private set; } = new InfoMap<Func<string>>();
+
+        public virtual void AddSigIdVisibleState(bool visible) => VisibleState.Add("SigIdVisible", visible);
+
+        public virtual ValuesInfo Clone() => new ValuesInfo
+        {
+            KeyMap = new InfoMap<string>(KeyMap),
+            MiscItems = new InfoMap<object>(MiscItems),
+            ReadOnlyState = new InfoMap<bool>(ReadOnlyState),
+            VisibleState = new InfoMap<bool>(VisibleState),
+            Units = new InfoMap<dynamic>(Units),
+            EnumTypeDictionary = new InfoMap<dynamic>(EnumTypeDictionary),
+            EnumTypeLists = new InfoMap<List<object>>(EnumTypeLists),
+            EnumTypes = new InfoMap<Type>(EnumTypes),
+            ExcludeKeys = new List<string>(ExcludeKeys),
+            ViewModels = new InfoMap<dynamic>(ViewModels),
+            Callbacks = new InfoMap<dynamic>(Callbacks),
+            LabelFuncs = new InfoMap<Func<string>>(LabelFuncs),
+        };
+    }
+}
+
+namespace Xsa
+{
+    /// <summary>The host's parameter and dialog names, which the project names unqualified inside Xsa.* (each holds its own key).</summary>
+    public partial class Names
+    {
+        public static global::Keysight.XFramework.Common.ResourceString ACPresetState { get; set; } = "ACPresetState";
+        public static global::Keysight.XFramework.Common.ResourceString ActualAcqTime { get; set; } = "ActualAcqTime";
+        public static global::Keysight.XFramework.Common.ResourceString AnalogOutPresetState { get; set; } = "AnalogOutPresetState";
+        public static global::Keysight.XFramework.Common.ResourceString BasicConfig { get; set; } = "BasicConfig";
+        public static global::Keysight.XFramework.Common.ResourceString BluetoothPacketType { get; set; } = "BluetoothPacketType";
+        public static global::Keysight.XFramework.Common.ResourceString BurstSearchLength { get; set; } = "BurstSearchLength";
+        public static global::Keysight.XFramework.Common.ResourceString BurstSearchState { get; set; } = "BurstSearchState";
+        public static global::Keysight.XFramework.Common.ResourceString BurstSearchThreshold { get; set; } = "BurstSearchThreshold";
+        public static global::Keysight.XFramework.Common.ResourceString CisprPreset { get; set; } = "CisprPreset";
+        public static global::Keysight.XFramework.Common.ResourceString ClockErrorTestUnit { get; set; } = "ClockErrorTestUnit";
+        public static global::Keysight.XFramework.Common.ResourceString CommandConfig { get; set; } = "CommandConfig";
+        public static global::Keysight.XFramework.Common.ResourceString CurrentWindow { get; set; } = "CurrentWindow";
+        public static global::Keysight.XFramework.Common.ResourceString DeviationAccuracyLimit { get; set; } = "DeviationAccuracyLimit";
+        public static global::Keysight.XFramework.Common.ResourceString DigitalDemodPresetTo { get; set; } = "DigitalDemodPresetTo";
+        public static global::Keysight.XFramework.Common.ResourceString EmcStandardPresetTo { get; set; } = "EmcStandardPresetTo";
+        public static global::Keysight.XFramework.Common.ResourceString ErrorReport { get; set; } = "ErrorReport";
+        public static global::Keysight.XFramework.Common.ResourceString EvmCalcStartIndexInSymbol { get; set; } = "EvmCalcStartIndexInSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString EyeTraceInterval { get; set; } = "EyeTraceInterval";
+        public static global::Keysight.XFramework.Common.ResourceString FilterAlpha { get; set; } = "FilterAlpha";
+        public static global::Keysight.XFramework.Common.ResourceString FilterBT { get; set; } = "FilterBT";
+        public static global::Keysight.XFramework.Common.ResourceString FreqErrorTestUnit { get; set; } = "FreqErrorTestUnit";
+        public static global::Keysight.XFramework.Common.ResourceString FskDeviationRefAuto { get; set; } = "FskDeviationRefAuto";
+        public static global::Keysight.XFramework.Common.ResourceString IDNResponse { get; set; } = "IDNResponse";
+        public static global::Keysight.XFramework.Common.ResourceString Is97d98dBandClass { get; set; } = "Is97d98dBandClass";
+        public static global::Keysight.XFramework.Common.ResourceString IsLimitTestOn { get; set; } = "IsLimitTestOn";
+        public static global::Keysight.XFramework.Common.ResourceString KSKTolerance { get; set; } = "KSKTolerance";
+        public static global::Keysight.XFramework.Common.ResourceString KSKToleranceState { get; set; } = "KSKToleranceState";
+        public static global::Keysight.XFramework.Common.ResourceString LegacyAttOffset { get; set; } = "LegacyAttOffset";
+        public static global::Keysight.XFramework.Common.ResourceString LegacyFreqLimits { get; set; } = "LegacyFreqLimits";
+        public static global::Keysight.XFramework.Common.ResourceString LegacySweepTime { get; set; } = "LegacySweepTime";
+        public static global::Keysight.XFramework.Common.ResourceString MeasFilterType { get; set; } = "MeasFilterType";
+        public static global::Keysight.XFramework.Common.ResourceString MeasInterval { get; set; } = "MeasInterval";
+        public static string MeasStd { get; set; } = "MeasStd";
+        public static global::Keysight.XFramework.Common.ResourceString ModulationFormat { get; set; } = "ModulationFormat";
+        public static global::Keysight.XFramework.Common.ResourceString ModulationFormatDialog { get; set; } = "ModulationFormatDialog";
+        public static global::Keysight.XFramework.Common.ResourceString NFSysLOFreqMode { get; set; } = "NFSysLOFreqMode";
+        public static string NoiseFigureIFFixedFreqMultiStage { get; set; } = "NoiseFigureIFFixedFreqMultiStage";
+        public static global::Keysight.XFramework.Common.ResourceString NoiseFigureLOFixedFreqMultiStage { get; set; } = "NoiseFigureLOFixedFreqMultiStage";
+        public static global::Keysight.XFramework.Common.ResourceString NoTerminatorCommandsState { get; set; } = "NoTerminatorCommandsState";
+        public static global::Keysight.XFramework.Common.ResourceString PointsPerSymbol { get; set; } = "PointsPerSymbol";
+        public static global::Keysight.XFramework.Common.ResourceString RadioSettings { get; set; } = "RadioSettings";
+        public static global::Keysight.XFramework.Common.ResourceString RefFilterType { get; set; } = "RefFilterType";
+        public static global::Keysight.XFramework.Common.ResourceString ResetMaxHoldOnFreqChange { get; set; } = "ResetMaxHoldOnFreqChange";
+        public static global::Keysight.XFramework.Common.ResourceString ResetMaxHoldTime { get; set; } = "ResetMaxHoldTime";
+        public static global::Keysight.XFramework.Common.ResourceString RlbcLimitSwpTime { get; set; } = "RlbcLimitSwpTime";
+        public static global::Keysight.XFramework.Common.ResourceString RmsClockErrorAvgLimitInHz { get; set; } = "RmsClockErrorAvgLimitInHz";
+        public static global::Keysight.XFramework.Common.ResourceString RmsClockErrorAvgLimitInPpm { get; set; } = "RmsClockErrorAvgLimitInPpm";
+        public static global::Keysight.XFramework.Common.ResourceString RmsEvmAvgLimit { get; set; } = "RmsEvmAvgLimit";
+        public static global::Keysight.XFramework.Common.ResourceString RmsFreqErrorAvgLimitInHz { get; set; } = "RmsFreqErrorAvgLimitInHz";
+        public static global::Keysight.XFramework.Common.ResourceString RmsFreqErrorAvgLimitInPpm { get; set; } = "RmsFreqErrorAvgLimitInPpm";
+        public static global::Keysight.XFramework.Common.ResourceString RmsOffsetEvmAvgLimit { get; set; } = "RmsOffsetEvmAvgLimit";
+        public static global::Keysight.XFramework.Common.ResourceString SymbolRate { get; set; } = "SymbolRate";
+        public static global::Keysight.XFramework.Common.ResourceString SyncPattern { get; set; } = "SyncPattern";
+        public static global::Keysight.XFramework.Common.ResourceString SyncSearchOffset { get; set; } = "SyncSearchOffset";
+        public static global::Keysight.XFramework.Common.ResourceString SyncSearchState { get; set; } = "SyncSearchState";
+        public static global::Keysight.XFramework.Common.ResourceString TxPowerAvgLimit { get; set; } = "TxPowerAvgLimit";
+        public static global::Keysight.XFramework.Common.ResourceString WLANRadioStd { get; set; } = "WLANRadioStd";
+        public static global::Keysight.XFramework.Common.ResourceString XAxisUnit { get; set; } = "XAxisUnit";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleAuto { get; set; } = "XScaleAuto";
+        public static global::Keysight.XFramework.Common.ResourceString XScalePerDiv { get; set; } = "XScalePerDiv";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRef { get; set; } = "XScaleRef";
+        public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    /// <summary>Gives the display text of an enum value.</summary>
+    public delegate string GetEnumString(System.Enum value);
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public delegate void XYTableActionDelegate();
+    public delegate void TouchPositionRoutedEventHandler(object sender, TouchPositionRoutedEventArgs e);
+    public delegate void FrontPanelKeyPressEventHandler(object sender, System.Windows.RoutedEventArgs e);
+}
+
+namespace Keysight.SA.Data
+{
+    public enum ResultMarkerModeEnum
+    {
+        Off = 0,
+        Polar = 1,
+        PolarDelta = 2,
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public enum IFPathMode
+    {
+        Normal = 0,
+        MBDIF25 = 1,
+        MBDIF40 = 2,
+        WbdifAux10MHz = 3,
+        MBDIF255 = 4,
+        MBDIF510 = 5,
+        Wide = 6,
+        WideExt = 7,
+        SAIQBOut = 8,
+        External = 9,
+    }
+}
+
+namespace Agilent.SA.Measurements
+{
+    using System.Collections;
+    using Agilent.SA.InstInterfaces;
+
+    /// <summary>
+    /// Which IF paths the instrument has. Plain stand-in: with no instrument hardware here, no optional IF path,
+    /// filter or feature is available.
+    /// </summary>
+    public static class IFPathStateHelpers
+    {
+        public static bool IsArbitrarySampleRateAvailable => false;
+        public static bool IsAdcDitherAvailable => false;
+        public static bool IsChannelFilterAvailable => false;
+        public static bool IsIFGainOffsetAvailable => false;
+        public static bool IsHWVectorAverageAvailable => false;
+        public static bool IsChannelFilterActive(IDataDictionary data) => false;
+        public static bool Is40MHzPathOrWBPathAvailable(IDataDictionary data) => false;
+        public static bool IsWBDIF2100MHz(Hashtable platformDatabase) => false;
+        public static bool IsMBDIF25MHzBwAvailable(Hashtable platformDatabase) => false;
+        public static bool IsMBDIF40MHzBwAvailable(Hashtable platformDatabase) => false;
+        public static bool IsWBDIF85MHz(Hashtable platformDatabase) => false;
+        public static bool IsWBDIF125MHz(Hashtable platformDatabase) => false;
+        public static bool IsWBDIF255MHz(IDataDictionary data) => false;
+        public static bool IsWBDIF510MHz(IDataDictionary data) => false;
+        public static bool IsWBPathExtended(IDataDictionary data) => false;
+        public static string SettingConflict_FeatureNotAvailInNarrowBand() => "SettingConflict_FeatureNotAvailInNarrowBand";
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Globalization;
+
+    /// <summary>Which culture a value converter formats and parses with.</summary>
+    public enum ValueConverterCulture
+    {
+        Invariant = 0,
+        Current,
+        CurrentCulture,
+        CurrentCultureIgnoreCase,
+        CurrentRegion,
+        CurrentUI,
+        Default,
+        ControlSourceCulture,
+        Gui,
+        Module,
+        NativeCulture,
+        None,
+        Numeric,
+        Presentation,
+        ScpiCulture,
+        SystemCulture,
+        UI,
+        Ui,
+        UserInterface,
+    }
+
+    public static class ValueConverterCultureExtensions
+    {
+        /// <summary>The invariant culture for the instrument's own (SCPI, numeric) forms, the current one otherwise.</summary>
+        public static IFormatProvider ToFormatProvider(this ValueConverterCulture culture)
+        {
+            switch (culture)
+            {
+                case ValueConverterCulture.Invariant:
+                case ValueConverterCulture.ScpiCulture:
+                case ValueConverterCulture.Numeric:
+                case ValueConverterCulture.None:
+                    return CultureInfo.InvariantCulture;
+                default:
+                    return CultureInfo.CurrentCulture;
+            }
+        }
+    }
+}

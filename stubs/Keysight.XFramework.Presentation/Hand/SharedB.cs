@@ -119,3 +119,26 @@ namespace Xsa.Measurement.Core
         bool SupportAuxWB { get; }
     }
 }
+
+namespace Xsa
+{
+    /// <summary>Names of the trace copy/exchange and meter parameters (plain stand-in: each name is its own key).</summary>
+    public partial class Names
+    {
+        public static string AutoPreamp { get; set; } = nameof(AutoPreamp);
+        public static string AutoRange { get; set; } = nameof(AutoRange);
+        public static string BargraphDetector { get; set; } = nameof(BargraphDetector);
+        public static string BargraphLimitAmplitude { get; set; } = nameof(BargraphLimitAmplitude);
+        public static string BargraphLimitDisplay { get; set; } = nameof(BargraphLimitDisplay);
+        public static string BargraphState { get; set; } = nameof(BargraphState);
+        public static string FromTrace { get; set; } = nameof(FromTrace);
+        public static string MaxHoldTime { get; set; } = nameof(MaxHoldTime);
+        public static string MaxHoldTimeType { get; set; } = nameof(MaxHoldTimeType);
+        public static string MeasTime { get; set; } = nameof(MeasTime);
+        public static string SelectedBargraph { get; set; } = nameof(SelectedBargraph);
+        public static string ToTrace { get; set; } = nameof(ToTrace);
+        public static string TraceCopy { get; set; } = nameof(TraceCopy);
+        public static string TraceExchange { get; set; } = nameof(TraceExchange);
+        public static string UseLimitLine { get; set; } = nameof(UseLimitLine);
+    }
+}

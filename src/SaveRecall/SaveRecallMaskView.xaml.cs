@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.SaveRecall
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for SaveRecallMaskView.xaml
+    /// </summary>
+    public partial class SaveRecallMaskView : View
+    {
+    }
+}
