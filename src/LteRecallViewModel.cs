@@ -1,5 +1,6 @@
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Xsa.Presentation.SaveRecall;
 using XPresWpf = Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
 

@@ -5,6 +5,7 @@ using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Xsa.Presentation.SaveRecall;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Serialize;
 using Agilent.SA.Application.ResourceCatalog;

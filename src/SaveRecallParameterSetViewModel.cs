@@ -12,6 +12,7 @@ namespace Xsa.Presentation
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
+    using Xsa.Presentation.SaveRecall;
 
     [View(typeof(SaveRecallParameterSetView))]
     internal abstract class SaveRecallParameterSetViewModel

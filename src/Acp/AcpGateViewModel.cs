@@ -3,7 +3,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
-using GateViewViewModel = Xsa.Presentation.Result.GateViewViewModel;
+using GateViewViewModel = Xsa.Presentation.GateViewViewModel;
 using IZeroSpanTraceHolder = Agilent.SA.Measurements.IZeroSpanTraceHolder;
 using Agilent.SA.Vsa;
 

@@ -399,14 +399,14 @@ namespace Xsa.Presentation.Acp
             var panelFactories = new MarkerPanelFactoryBase[] { markerSettingsFactory, peakSearchPanelFactory, markerPropertiesFactory };
 
             var markerHardkeyPanel = new MarkersHardkeyPanelViewModel(
-                measurement: this.Measurement,
+                meas: this.Measurement,
                 parent: this,
                 viewLocator: this.ViewLocator.CreateChild("Marker"),
                 serviceContext: this.ServiceContext,
-                panelFactories: panelFactories,
+                factories: panelFactories,
                 selectedMarkerKey: "SelectedMarker",
-                enabledKey: "MarkerState",
-                maxMarkers: 12);
+                markerStateKey: "MarkerState",
+                totalMarkerNumber: 12);
 
             markerHardkeyPanel.SetDefaultMarkerTraceBrushFunc();
 

@@ -5,6 +5,7 @@ using System.Linq;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.ComplexSpectrum;
 using Keysight.SA.Data;
+using Xsa.Presentation.Common.Spec;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;

@@ -203,13 +203,232 @@ namespace Xsa.Presentation.DDemod
                 AddValue(winFormatValue);
             }
         }
+        #region AddViews
+
+        /// <summary>
+        /// Builds the numbered graph results, the metrics of every modulation family behind one
+        /// proxy, the demod bits and the decode result, and puts them in the result sets. Every
+        /// graph result is kept in _graphResults under its result index (data type * 100 +
+        /// format), where DoResultSelectedAction finds it when a window's result is changed. The
+        /// trace and scale parameter names follow the engine's "Res...V", "YScaleRef..." and
+        /// "XScaleRef..." naming, as in CaptureTimeDialogViewModel.
+        /// </summary>
+        private void AddViews()
+        {
+            EventHandler<LayoutEventArgs> layoutChangedHandler = OnLayoutChanged;
+
+            // Result 1-4
+            _iqMeasSpecResultVm = AddSpectrumResult(DDemodResultNames.IqMeasSpectrum, SoftpanelResources.IqMeasSpectrum, "ResIqMeasSpectrumV", "IqMeasSpectrum", TraceDataType.IQMeasSpectrum);
+            _iqRefSpecResultVm = AddSpectrumResult(DDemodResultNames.IqRefSpectrum, SoftpanelResources.IqRefSpectrum, "ResIqRefSpectrumV", "IqRefSpectrum", TraceDataType.IQRefSpectrum);
+            _iqMeasPolarResultVm = AddIqResult(DDemodResultNames.IqMeasTimeIQ, SoftpanelResources.IqMeasTimeIQ, "Meas", TraceDataType.IQMeasTime, TraceFormatType.IqPolar);
+            _iqRefPolarResultVm = AddIqResult(DDemodResultNames.IqRefTimeIQ, SoftpanelResources.IqRefTimeIQ, "Ref", TraceDataType.IQRefTime, TraceFormatType.IqPolar);
+
+            // Result 5-8
+            _iqMeasConstResultVm = AddIqResult(DDemodResultNames.IqMeasTimeConst, SoftpanelResources.IqMeasTimeConst, "Meas", TraceDataType.IQMeasTime, TraceFormatType.Constellation);
+            _iqRefConstResultVm = AddIqResult(DDemodResultNames.IqRefTimeConst, SoftpanelResources.IqRefTimeConst, "Ref", TraceDataType.IQRefTime, TraceFormatType.Constellation);
+            _iMeasEyeResultVm = AddEyeResult(DDemodResultNames.IqMeasTimeIEye, SoftpanelResources.IqMeasTimeIEye, "Meas", TraceDataType.IQMeasTime, TraceFormatType.IEye);
+            _qMeasEyeResultVm = AddEyeResult(DDemodResultNames.IqMeasTimeQEye, SoftpanelResources.IqMeasTimeQEye, "Meas", TraceDataType.IQMeasTime, TraceFormatType.QEye);
+
+            // Result 9-14
+            _iRefEyeResultVm = AddEyeResult(DDemodResultNames.IqRefTimeIEye, SoftpanelResources.IqRefTimeIEye, "Ref", TraceDataType.IQRefTime, TraceFormatType.IEye);
+            _qRefEyeResultVm = AddEyeResult(DDemodResultNames.IqRefTimeQEye, SoftpanelResources.IqRefTimeQEye, "Ref", TraceDataType.IQRefTime, TraceFormatType.QEye);
+            _evmResultVm = AddErrorResult(DDemodResultNames.ErrorVectorTime, SoftpanelResources.ErrorVectorTime, "ResEvmTimeV", "Evm", TraceDataType.ErrorVectorTimeData, TraceFormatType.Linear, _percentConverter);
+            _magErrorResultVm = AddErrorResult(DDemodResultNames.MagError, SoftpanelResources.MagError, "ResMagErrorTimeV", "MagError", TraceDataType.AmplitudeError, TraceFormatType.Linear, _percentConverter);
+            _phaseErrorResultVm = AddErrorResult(DDemodResultNames.PhaseError, SoftpanelResources.PhaseError, "ResPhaseErrorTimeV", "PhaseError", TraceDataType.PhaseError, TraceFormatType.Linear, _degreeConverter);
+            _evmSpecResultVm = AddSpectrumResult(DDemodResultNames.ErrorVectorSpectrum, SoftpanelResources.EvmSpectrum, "ResEvmSpectrumV", "EvmSpectrum", TraceDataType.ErrorVectorSpectrum);
+
+            // The real and imaginary time traces of the measured and reference signal.
+            _realIqMeasTimeTraceVm = AddErrorResult(DDemodResultNames.IqMeasTimeReal, SoftpanelResources.IqMeasTimeReal, "ResIMeasDataV", "IqMeasReal", TraceDataType.IQMeasTime, TraceFormatType.Real, _voltConverter);
+            _imagIqMeasTimeTraceVm = AddErrorResult(DDemodResultNames.IqMeasTimeImag, SoftpanelResources.IqMeasTimeImag, "ResQMeasDataV", "IqMeasImag", TraceDataType.IQMeasTime, TraceFormatType.Imaginary, _voltConverter);
+            _realIqRefTimeTraceVm = AddErrorResult(DDemodResultNames.IqRefTimeReal, SoftpanelResources.IqRefTimeReal, "ResIRefDataV", "IqRefReal", TraceDataType.IQRefTime, TraceFormatType.Real, _voltConverter);
+            _imagIqRefTimeTraceVm = AddErrorResult(DDemodResultNames.IqRefTimeImag, SoftpanelResources.IqRefTimeImag, "ResQRefDataV", "IqRefImag", TraceDataType.IQRefTime, TraceFormatType.Imaginary, _voltConverter);
+
+            // One metrics view model per modulation family; the proxy shows the one that
+            // AddMetricsViewModelToHashtable maps to the current modulation format.
+            _oqpskViewModel = AddMetricsResult((l, s) => new OqpskMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsOQPSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _bpskViewModel = AddMetricsResult((l, s) => new BpskMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsBPSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _fsk2ViewModel = AddMetricsResult((l, s) => new Fsk2MetricsViewModel(ViewData, this, l, s, DDemodResultNames.Metrics2FSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _fskViewModel = AddMetricsResult((l, s) => new FskMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsFSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _qpskViewModel = AddMetricsResult((l, s) => new QpskMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsQPSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _dpskViewModel = AddMetricsResult((l, s) => new DpskMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsDPSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _psk8ViewModel = AddMetricsResult((l, s) => new Psk8MetricsViewModel(ViewData, this, l, s, DDemodResultNames.Metrics8PSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _cpmViewModel = AddMetricsResult((l, s) => new CpmMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsCPM, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _edgeViewModel = AddMetricsResult((l, s) => new EdgeMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsEDGE, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _apsk16ViewModel = AddMetricsResult((l, s) => new Apsk16MetricsViewModel(ViewData, this, l, s, DDemodResultNames.Metrics16APSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _apsk32ViewModel = AddMetricsResult((l, s) => new Apsk32MetricsViewModel(ViewData, this, l, s, DDemodResultNames.Metrics32APSK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _vsbViewModel = AddMetricsResult((l, s) => new VsbMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsVSB, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _msk1ViewModel = AddMetricsResult((l, s) => new Msk1MetricsViewModel(ViewData, this, l, s, DDemodResultNames.Metrics1Msk, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _msk2ViewModel = AddMetricsResult((l, s) => new Msk2MetricsViewModel(ViewData, this, l, s, DDemodResultNames.Metrics2Msk, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _qamViewModel = AddMetricsResult((l, s) => new QamMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsQAM, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+            _askViewModel = AddMetricsResult((l, s) => new AskMetricsViewModel(ViewData, this, l, s, DDemodResultNames.MetricsASK, SoftpanelResources.Methods.Metrics, TraceDataType.ErrorSummary, default));
+
+            var metricsViewModels = new Hashtable();
+            AddMetricsViewModelToHashtable(metricsViewModels);
+            _metricsVmProxy = new DDemodProxyResultViewModel(ViewData, this, ViewLocator.CreateChild(DDemodResultNames.MetricsProxy), ServiceContext, TraceDataType.ErrorSummary, default)
+            {
+                Name = { GetFunction = SoftpanelResources.Methods.Metrics },
+                ResultName = DDemodResultNames.MetricsProxy,
+                SelectFunc = () => (ResultViewModel)metricsViewModels[SelectedModulationFormat.Value]
+            };
+            AddChild(_metricsVmProxy, true);
+
+            var demodBitsVm = new DemodBitsViewModel(ViewData, this, ViewLocator.CreateChild(DDemodResultNames.DemodBits), ServiceContext, TraceDataType.SymbolTable, default);
+            AddChild(demodBitsVm, true);
+
+            // The quad view holds the measured I/Q, its spectrum, the error vector and the
+            // metrics; the demod error set holds the three error traces and the metrics. Its
+            // third window shows the phase error, or the EVM spectrum for a format without
+            // phase (UpdateViewLayouts).
+            AddResultSet("Quad View", "[V [H [L] [L]] [H [L] [L]]]", layoutChangedHandler, _iqMeasPolarResultVm, _iqMeasSpecResultVm, _evmResultVm, _metricsVmProxy);
+            _demodErrorViewSet = AddResultSet("Demod Error", "[V [H [L] [L]] [H [L] [L]]]", layoutChangedHandler, _evmResultVm, _magErrorResultVm, _phaseErrorResultVm, _metricsVmProxy);
+            AddResultSet(DDemodResultNames.DemodBits, "[V [L] [L]]", layoutChangedHandler, demodBitsVm, _metricsVmProxy);
+            AddDecodeView(layoutChangedHandler);
+
+            UpdateProxyViewLayouts();
+        }
+
+        private ResultSetViewModelEx AddResultSet(string name, string layout, EventHandler<LayoutEventArgs> layoutChangedHandler, params ResultViewModelEx[] results)
+        {
+            var resultSet = new ResultSetViewModelEx(ViewData, this, ViewLocator.CreateChild(name), ServiceContext);
+            resultSet.ResultSetName = name;
+            resultSet.SetLayoutFromText(layout);
+            resultSet.SetResults(new List<ResultViewModelEx>(results));
+            resultSet.LayoutChanged += layoutChangedHandler;
+            AddResultView(resultSet);
+            return resultSet;
+        }
+
+        private T AddGraphResult<T>(T result) where T : DDemodTraceResultViewModelBase
+        {
+            AddChild(result, true);
+            _graphResults[result.ResultIndex] = result;
+            return result;
+        }
+
+        private T AddMetricsResult<T>(Func<Locator, ServiceContext, T> create) where T : DDemodMetricsResultViewModelBase
+        {
+            // The metrics are shown through the proxy only.
+            T result = create(ViewLocator.CreateChild(typeof(T).Name), ServiceContext);
+            result.Navigable.Value = false;
+            AddChild(result, true);
+            return result;
+        }
+
+        private SpectrumTraceViewModel AddSpectrumResult(string resultName, string title, string traceName, string scaleKey, TraceDataType traceData)
+        {
+            var info = new SpectrumTraceViewModel.GraphViewInfo
+            {
+                ResultName = resultName,
+                GraphTitle = title,
+                TraceName = traceName,
+                YScaleRefUnits = UnitTerminations.DbmUnits,
+                YScaleRefConverter = _dBmConverter,
+                YScaleDivUnits = UnitTerminations.DbUnits,
+                YScaleDivConverter = _dBConverter,
+                XScaleUnits = UnitTerminations.FrequencyUnits,
+                XScaleConverter = _freqConverter,
+                MarkerXUnits = UnitTerminations.FrequencyUnits,
+                MarkerXConverter = _markerXFreqConverter,
+                MeasurementMarkerAdapter = new DDemodMarkerAdapter(ViewData, false, false, resultName),
+                YRef = "YScaleRef" + scaleKey,
+                YScalePerDiv = "YScaleDiv" + scaleKey,
+                YRefPos = "YScaleRefPos" + scaleKey,
+                XRef = "XScaleRef" + scaleKey,
+                XWidth = "XScaleWidth" + scaleKey,
+                XRefPos = "XScaleRefPos" + scaleKey
+            };
+            return AddGraphResult(new SpectrumTraceViewModel(info, ViewData, this, ViewLocator.CreateChild(resultName), ServiceContext, traceData, TraceFormatType.LinearLog));
+        }
+
+        private IqConstlnTrcViewModel AddIqResult(string resultName, string title, string signal, TraceDataType traceData, TraceFormatType traceFormat)
+        {
+            var info = new IqConstlnTrcViewModel.GraphViewInfo
+            {
+                ResultName = resultName,
+                GraphTitle = title,
+                ITraceName = "ResI" + signal + "DataV",
+                QTraceName = "ResQ" + signal + "DataV",
+                INormalizedTraceName = "ResINormalized" + signal + "DataV",
+                QNormalizedTraceName = "ResQNormalized" + signal + "DataV",
+                YScaleRefUnits = Units.NoUnits,
+                YScaleRefConverter = new NumericConverter(Units.NoUnits, 2),
+                YScaleDivUnits = Units.NoUnits,
+                YScaleDivConverter = new NumericConverter(Units.NoUnits, 2),
+                MarkerAdapter = new DDemodMarkerAdapter(ViewData, true, false, resultName),
+                MarkerTraceType = DDemodResultUtils.GetMarkerTrace(traceData, traceFormat),
+                YRef = "YScaleRefIq" + signal + "Constln",
+                YScalePerDiv = "YScaleDivIq" + signal + "Constln",
+                YRefPos = "YScaleRefPosIq" + signal + "Constln",
+                XRef = "XScaleRefIq" + signal + "Constln",
+                XScaleWidth = "XScaleWidthIq" + signal + "Constln",
+                XRefPos = "XScaleRefPosIq" + signal + "Constln"
+            };
+            return AddGraphResult(new IqConstlnTrcViewModel(info, ViewData, this, ViewLocator.CreateChild(resultName), ServiceContext, traceData, traceFormat));
+        }
+
+        private EyeDiagramTraceViewModel AddEyeResult(string resultName, string title, string signal, TraceDataType traceData, TraceFormatType traceFormat)
+        {
+            var info = new EyeDiagramTraceViewModel.GraphViewInfo
+            {
+                ResultName = resultName,
+                GraphTitle = title,
+                TraceIName = "ResI" + signal + "DataV",
+                TraceQName = "ResQ" + signal + "DataV",
+                TraceNormalizedIName = "ResINormalized" + signal + "DataV",
+                TraceNormalizedQName = "ResQNormalized" + signal + "DataV",
+                PointsPerSymbol = "PointsPerSymbol",
+                DisplayLengthInSymbol = "DisplayLengthInSymbol",
+                NormalizeState = "IqNormalizeState",
+                EyeTraceInterval = "EyeTraceInterval",
+                YScaleUnits = Units.NoUnits,
+                YScaleConverter = new NumericConverter(Units.NoUnits, 2),
+                MarkerXLabelFunc = SoftpanelResources.Methods.MarkerSymbolTime,
+                MarkerDeltaXLabelFunc = SoftpanelResources.Methods.MarkerSymbolDeltaTime,
+                MeasurementMarkerAdapter = new DDemodMarkerAdapter(ViewData, false, true, resultName),
+                YRef = "YScaleRefIq" + signal + "Eye",
+                YScalePerDiv = "YScaleDivIq" + signal + "Eye",
+                YRefPos = "YScaleRefPosIq" + signal + "Eye",
+                XRef = "XScaleRefIq" + signal + "Eye",
+                XScaleWidth = "XScaleWidthIq" + signal + "Eye",
+                XRefPos = "XScaleRefPosIq" + signal + "Eye"
+            };
+            return AddGraphResult(new EyeDiagramTraceViewModel(info, ViewData, this, ViewLocator.CreateChild(resultName), ServiceContext, traceData, traceFormat));
+        }
+
+        private IqErrorTraceViewModel AddErrorResult(string resultName, string title, string traceName, string scaleKey, TraceDataType traceData, TraceFormatType traceFormat, NumericConverter yConverter)
+        {
+            var info = new IqErrorTraceViewModel.GraphViewInfo
+            {
+                ResultName = resultName,
+                GraphTitle = title,
+                TraceName = traceName,
+                DisplayLengthInSymbol = "DisplayLengthInSymbol",
+                YScaleUnits = yConverter.Units,
+                YScaleConverter = yConverter,
+                XScaleUnits = UnitTerminations.SymbolsUnits,
+                MarkerXLabelFunc = SoftpanelResources.Methods.MarkerSymbolTime,
+                MarkerDeltaXLabelFunc = SoftpanelResources.Methods.MarkerSymbolDeltaTime,
+                MeasurementMarkerAdapter = new DDemodMarkerAdapter(ViewData, false, false, resultName),
+                YRef = "YScaleRef" + scaleKey,
+                YScalePerDiv = "YScaleDiv" + scaleKey,
+                YRefPos = "YScaleRefPos" + scaleKey,
+                XRef = "XScaleRef" + scaleKey,
+                XScaleWidth = "XScaleWidth" + scaleKey,
+                XRefPos = "XScaleRefPos" + scaleKey,
+                XScaleTimeUnit = "XScaleTimeUnit" + scaleKey
+            };
+            return AddGraphResult(new IqErrorTraceViewModel(info, ViewData, this, ViewLocator.CreateChild(resultName), ServiceContext, traceData, traceFormat));
+        }
+
+        #endregion
+
         protected virtual ValuesInfo ConfigMeasViewDataValuesInfo()
         {
             return new ValuesInfo();
         }
         protected virtual void AddDecodeView(EventHandler<LayoutEventArgs> layoutChangedHandler)
         {
-            DecodeResultViewModel decodeResultVm = new DecodeResultViewModel(ViewData, this, ViewLocator.CreateChild("Decode Results"), ServiceContext, TraceDataType.ChannelDecode);
+            DecodeResultViewModel decodeResultVm = new DecodeResultViewModel(ViewData, this, ViewLocator.CreateChild("Decode Results"), ServiceContext, TraceDataType.ChannelDecode, default);
             AddChild(decodeResultVm, true);
             int ordinal = 1600;
             // Decode results are stored in _graphResults under ordinal 1600.

@@ -8,6 +8,7 @@ using Agilent.SA.Measurements.IFMonitorSpectrum;
 using Agilent.SA.Serialize;
 using Xsa.Presentation.SaveRecall;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
 
 
 namespace Xsa.Presentation.SaveRecall
@@ -18,7 +19,7 @@ namespace Xsa.Presentation.SaveRecall
     [Keysight.XFramework.Presentation.View(typeof(RecallUserLimitView))]
     public class EmiRecallLimitViewModel : RecallFixedCountLimitViewModel
     {
-        public EmiRecallLimitViewModel(Xsa.Presentation.IViewDataEx model,
+        public EmiRecallLimitViewModel(IViewDataEx model,
                                     Keysight.XFramework.Presentation.IViewModel parent,
                                     Keysight.XFramework.Common.Locator viewLocator,
                                     Keysight.XFramework.Common.ServiceContext serviceContext,
@@ -78,7 +79,7 @@ namespace Xsa.Presentation.SaveRecall
     [Keysight.XFramework.Presentation.View(typeof(RecallUserAmpCorView))]
     public class EmiRecallAmpCorViewModel : RecallAmpCorViewModel
     {
-        public EmiRecallAmpCorViewModel(Xsa.Presentation.IViewDataEx model,
+        public EmiRecallAmpCorViewModel(IViewDataEx model,
                                      Keysight.XFramework.Presentation.IViewModel parent,
                                      Keysight.XFramework.Common.Locator viewLocator,
                                      Keysight.XFramework.Common.ServiceContext serviceContext) :

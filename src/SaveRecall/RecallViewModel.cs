@@ -18,13 +18,24 @@ namespace Xsa.Presentation.SaveRecall
         /// <param name="model">The measurement's view data, handed on to every page.</param>
         /// <param name="hasTraces">Whether the panel has the trace (+state) page.</param>
         /// <param name="hasCorrections">Whether the panel has the amplitude corrections page.</param>
+        /// <param name="hasAdmUnitToRecall">Whether the panel offers the ADM unit.</param>
+        /// <param name="hasWfmFileToRecall">Whether the panel offers the waveform file.</param>
+        /// <param name="supportRecallAs">Whether the panel offers "Recall As".</param>
+        /// <param name="isFileSelectAllowed">Whether a file may be picked in the panel.</param>
+        /// <param name="recallInitDefaultViewStateData">Whether the default view state data is recalled too.</param>
         public RecallViewModel(IViewDataEx model, IViewModel parent, Locator viewLocator, ServiceContext serviceContext,
-                               bool hasTraces = false, bool hasCorrections = false)
+                               bool hasTraces = false, bool hasCorrections = false, bool hasAdmUnitToRecall = false, bool hasWfmFileToRecall = false,
+                               bool supportRecallAs = true, bool isFileSelectAllowed = false, bool recallInitDefaultViewStateData = true)
             : base(model, parent, viewLocator, serviceContext)
         {
             Model = model;
             _hasTraces = hasTraces;
             _hasCorrections = hasCorrections;
+            HasAdmUnit = hasAdmUnitToRecall;
+            HasWfmFile = hasWfmFileToRecall;
+            SupportRecallAs = supportRecallAs;
+            IsFileSelectAllowed = isFileSelectAllowed;
+            InitDefaultViewStateData = recallInitDefaultViewStateData;
             if (GetType() == typeof(RecallViewModel))
             {
                 Initialize();
@@ -33,6 +44,21 @@ namespace Xsa.Presentation.SaveRecall
 
         /// <summary>The measurement's view data.</summary>
         public IViewDataEx Model { get; private set; }
+
+        /// <summary>Whether the panel offers the ADM unit.</summary>
+        public bool HasAdmUnit { get; private set; }
+
+        /// <summary>Whether the panel offers the waveform file.</summary>
+        public bool HasWfmFile { get; private set; }
+
+        /// <summary>Whether the panel offers "Recall As".</summary>
+        public bool SupportRecallAs { get; private set; }
+
+        /// <summary>Whether a file may be picked in the panel.</summary>
+        public bool IsFileSelectAllowed { get; private set; }
+
+        /// <summary>Whether the default view state data is recalled too.</summary>
+        public bool InitDefaultViewStateData { get; private set; }
 
         protected virtual bool HasTraces
         {

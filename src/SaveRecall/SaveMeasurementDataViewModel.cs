@@ -1,5 +1,6 @@
 using System;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;

@@ -18,13 +18,26 @@ namespace Xsa.Presentation.SaveRecall
         /// <param name="model">The measurement's view data, handed on to every page.</param>
         /// <param name="hasTraces">Whether the panel has the trace (+state) page.</param>
         /// <param name="hasCorrections">Whether the panel has the amplitude corrections page.</param>
+        /// <param name="hasAdmUnitToSave">Whether the panel offers the ADM unit.</param>
+        /// <param name="hasWfmFileToSave">Whether the panel offers the waveform file.</param>
+        /// <param name="isDefaultOnly">Whether the panel offers only its default choice.</param>
+        /// <param name="supportSaveAs">Whether the panel offers "Save As".</param>
+        /// <param name="isFileSelectAllowed">Whether a file may be picked in the panel.</param>
+        /// <param name="saveInitDefaultViewStateData">Whether the default view state data is saved too.</param>
         public SaveViewModel(IViewDataEx model, IViewModel parent, Locator viewLocator, ServiceContext serviceContext,
-                             bool hasTraces = false, bool hasCorrections = false)
+                             bool hasTraces = false, bool hasCorrections = false, bool hasAdmUnitToSave = false, bool hasWfmFileToSave = false,
+                             bool isDefaultOnly = true, bool supportSaveAs = true, bool isFileSelectAllowed = false, bool saveInitDefaultViewStateData = true)
             : base(model, parent, viewLocator, serviceContext)
         {
             Model = model;
             _hasTraces = hasTraces;
             _hasCorrections = hasCorrections;
+            HasAdmUnit = hasAdmUnitToSave;
+            HasWfmFile = hasWfmFileToSave;
+            IsDefaultOnly = isDefaultOnly;
+            SupportSaveAs = supportSaveAs;
+            IsFileSelectAllowed = isFileSelectAllowed;
+            InitDefaultViewStateData = saveInitDefaultViewStateData;
             if (GetType() == typeof(SaveViewModel))
             {
                 Initialize();
@@ -33,6 +46,24 @@ namespace Xsa.Presentation.SaveRecall
 
         /// <summary>The measurement's view data.</summary>
         public IViewDataEx Model { get; private set; }
+
+        /// <summary>Whether the panel offers the ADM unit.</summary>
+        public bool HasAdmUnit { get; private set; }
+
+        /// <summary>Whether the panel offers the waveform file.</summary>
+        public bool HasWfmFile { get; private set; }
+
+        /// <summary>Whether the panel offers only its default choice.</summary>
+        public bool IsDefaultOnly { get; private set; }
+
+        /// <summary>Whether the panel offers "Save As".</summary>
+        public bool SupportSaveAs { get; private set; }
+
+        /// <summary>Whether a file may be picked in the panel.</summary>
+        public bool IsFileSelectAllowed { get; private set; }
+
+        /// <summary>Whether the default view state data is saved too.</summary>
+        public bool InitDefaultViewStateData { get; private set; }
 
         protected virtual bool HasTraces
         {

@@ -8,7 +8,6 @@ using Agilent.SA.Application;
 using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
-using Xsa.Presentation.ComplexSpectrum;
 
 namespace Xsa.Presentation.Waveform
 {

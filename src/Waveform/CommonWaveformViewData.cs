@@ -38,7 +38,7 @@ namespace Xsa.Presentation.Waveform
             bool holdOffExists = this.Data.Contains("Trigger Holdoff Type", false);
             bool isExternal3TrigAvailable = (bool)platformDatabase["External3 Trigger Available"];
             // Holdoff controls are shown only when the dictionary holds the holdoff type key.
-            this.AddCommonTriggerViewData(externalSourceDisabledState: false, externalDelayState: true, holdOffExists: holdOffExists, wavState: true, external3State: isExternal3TrigAvailable);
+            this.AddCommonTriggerViewData(false, true, holdOffExists, true, isExternal3TrigAvailable);
         }
     }
 }

@@ -11,7 +11,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
-using Xsa.Presentation.ComplexSpectrum;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -42,7 +42,7 @@ namespace Xsa.Presentation.Waveform
         {
             // Holdoff is always shown and external 3 always hidden, unlike the common variant,
             // which checks the data dictionary.
-            this.AddCommonTriggerViewData(externalSourceDisabledState: false, externalDelayState: true, holdOffExists: true, wavState: true, external3State: false);
+            this.AddCommonTriggerViewData(false, true, true, true, false);
         }
         protected abstract void AddMeasSetupViewData();
     }

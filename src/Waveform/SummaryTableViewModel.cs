@@ -5,7 +5,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using Xsa.Presentation.ComplexSpectrum;
 
 namespace Xsa.Presentation.Waveform
 {

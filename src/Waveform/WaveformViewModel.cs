@@ -8,6 +8,7 @@ using Agilent.SA.Measurements.Waveform;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
+using Agilent.SA.Measurements.Waveform.MarkerUiDependencyProperties;
 using Xsa.Presentation.SaveRecall;
 using Keysight.SA.Presentation;
 using Keysight.XFramework.Model.Common;

@@ -106,9 +106,10 @@ namespace Agilent.SA.InstInterfaces
         public static dynamic Standard { get; set; }
         public TxBandType() { }
     }
-    public partial class ViewDataSlice : global::Agilent.SA.Vsa.IViewDataEx
+    public partial class ViewDataSlice : global::Keysight.XFramework.ViewData
     {
-        public ViewDataSlice(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, int index, object info, global::Keysight.XFramework.Common.ServiceContext context) { }
+        public ViewDataSlice(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, int index, object info, global::Keysight.XFramework.Common.ServiceContext context) : base(meas, info, context) { Index = index; }
+        public virtual int Index { get; }
         public virtual void AddAutoManualValue(dynamic p0, int index, dynamic detectorAuto) { }
         public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic traceType) { }
         public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic type, dynamic p4) { }
@@ -117,31 +118,6 @@ namespace Agilent.SA.InstInterfaces
         public virtual void AddOnOffValue(dynamic p0, int index, dynamic limit) { }
         public virtual void AddOnOffValue(dynamic p0, int index) { }
         public virtual void AddValue(dynamic viewblank) { }
-        public virtual dynamic Data { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
         public ViewDataSlice() { }
-        global::Agilent.SA.InstInterfaces.IDataDictionary global::Agilent.SA.Vsa.IViewDataEx.Data { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Measurement { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.ValuesInfo { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.this[string selectedIndexKey] { get => default; set { } }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Values { get => default; }
-        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetCopy<TM0>(dynamic emcStandard) { return default; }
-        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetParameter(string p0, out global::Keysight.SA.Data.IEnumParameter p1) { p1 = default; return default; }
-        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetValue(string p0, out dynamic p1) { p1 = default; return default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetCopy<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue tAndLValue) { tAndLValue = default; return default; }
-        void global::Agilent.SA.Vsa.IViewDataEx.Detach() { }
-        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetValue<TM0>(string p0) { return default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasSetup { get => default; set { } }
-        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Frequency { get => default; }
-        void global::Agilent.SA.Vsa.IViewDataEx.IncludeValuesByName(dynamic p0, string[] p1) { }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Amplitude { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Display { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.BandWidth { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Sweep { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Trace { get => default; set { } }
-        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Trigger { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.InputOutput { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasBar { get => default; set { } }
-        dynamic global::Keysight.XFramework.Presentation.IViewData.Values { get => default; }
     }
 }

@@ -513,13 +513,11 @@ namespace Keysight.XFramework.Common
         public static dynamic Wideband { get; set; }
         public MeasType() { }
     }
-    public partial class MeasurementViewData : global::Agilent.SA.Vsa.IViewDataEx
+    public partial class MeasurementViewData : global::Keysight.XFramework.ViewData
     {
         protected virtual global::Agilent.SA.Vsa.IViewDataEx CreateMeasSetupViewData(global::Keysight.XFramework.Common.ValuesInfo info) => default;
         protected virtual global::Keysight.XFramework.Common.ValuesInfo CreateSweepInfo() => default;
-        protected virtual void Initialize() { }
-        public MeasurementViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, object info, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual global::Keysight.XFramework.Common.IViewValue this[string p0] { get => default; set { } }
+        public MeasurementViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, object info, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, info, serviceContext) { }
         public virtual void AddBooleanValue(dynamic maxPersistence, dynamic p1, dynamic infinite, dynamic finite) { }
         public virtual void AddBooleanValue(string p0) { }
         public virtual void AddEnumValue(dynamic rtsaColorPalette, global::System.Type p1, dynamic colorPalettes1Line) { }
@@ -530,24 +528,12 @@ namespace Keysight.XFramework.Common
         public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { }
         public virtual void AddValue(string resultViewValueKey, global::Keysight.XFramework.Common.EnumParamValue p1) { }
         public virtual void AddValue(dynamic p0) { }
-        public virtual dynamic GetInitialized() => default;
         public virtual void Merge(dynamic p0) { }
         public virtual void Merge(dynamic limitViewData, dynamic p1, dynamic p2) { }
-        public virtual bool TrySafeGetValue(string p0, out global::Keysight.XFramework.Common.EnumParamValue triggerSource) { triggerSource = default; return default; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext _serviceContext { get; set; }
-        public virtual dynamic Amplitude { get; set; }
-        public virtual dynamic BandWidth { get; set; }
         public static dynamic CurrentPosition { get; set; }
-        public virtual dynamic Data { get; set; }
         public static dynamic DeviceSelectionDependency { get; set; }
-        public virtual dynamic Display { get; set; }
-        public virtual dynamic Frequency { get; set; }
         public static dynamic GateState { get; set; }
-        public virtual dynamic InputOutput { get; set; }
         public static dynamic LongPulseTableResultArray { get; set; }
-        public virtual dynamic MeasBar { get; set; }
-        public virtual dynamic MeasSetup { get; set; }
-        public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
         public static dynamic PlaybackStart { get; set; }
         public static dynamic PlaybackStop { get; set; }
         public static dynamic PlaybackXRefPosition { get; set; }
@@ -557,39 +543,10 @@ namespace Keysight.XFramework.Common
         public static dynamic PlaybackYRefValueArray { get; set; }
         public static dynamic PlaybackYScalePerDivArray { get; set; }
         public static dynamic RecordLength { get; set; }
-        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic Sweep { get; set; }
-        public virtual dynamic Trace { get; set; }
-        public virtual dynamic Trigger { get; set; }
         public virtual dynamic TxPowerMeas { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
         public static dynamic UsingExtGainBtsMs { get; set; }
-        public virtual dynamic ValuesInfo { get; set; }
         public static dynamic WindowLength { get; set; }
         public MeasurementViewData() { }
-        global::Agilent.SA.InstInterfaces.IDataDictionary global::Agilent.SA.Vsa.IViewDataEx.Data { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Measurement { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.ValuesInfo { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.this[string selectedIndexKey] { get => default; set { } }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Values { get => default; }
-        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetCopy<TM0>(dynamic emcStandard) { return default; }
-        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetParameter(string p0, out global::Keysight.SA.Data.IEnumParameter p1) { p1 = default; return default; }
-        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetValue(string p0, out dynamic p1) { p1 = default; return default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetCopy<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue tAndLValue) { tAndLValue = default; return default; }
-        void global::Agilent.SA.Vsa.IViewDataEx.Detach() { }
-        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetValue<TM0>(string p0) { return default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasSetup { get => default; set { } }
-        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Frequency { get => default; }
-        void global::Agilent.SA.Vsa.IViewDataEx.IncludeValuesByName(dynamic p0, string[] p1) { }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Amplitude { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Display { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.BandWidth { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Sweep { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Trace { get => default; set { } }
-        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Trigger { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.InputOutput { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasBar { get => default; set { } }
-        dynamic global::Keysight.XFramework.Presentation.IViewData.Values { get => default; }
     }
     public partial class MemberValue
     {
@@ -825,26 +782,6 @@ namespace Keysight.XFramework.Common
         public virtual dynamic YMax { get; set; }
         public virtual dynamic YMin { get; set; }
         public ValueRange() { }
-    }
-    public partial class Values : global::Keysight.XFramework.Presentation.ViewValueCollection
-    {
-        public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { yield break; }
-        public virtual dynamic this[dynamic key] { get => default; set { } }
-        public virtual void Add(dynamic advancedDialogAction) { }
-        public virtual void Add(string leftFrequencyAnnotationName, global::Keysight.XFramework.Common.IViewValue leftFrequencyAnnotation) { }
-        public virtual void AddAction(string p0, dynamic captureTimeDiagram2Lines, global::System.Action p2) { }
-        public static void AddAction(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> changeBandSpanReadOnly, dynamic parameter) { }
-        public static void AddAction(global::System.Action<global::Keysight.XFramework.Presentation.ParamValue> changeBandSpanReadOnly, dynamic zeroSpanBoolean, dynamic displayEnable) { }
-        public virtual void Attach() { }
-        public virtual bool Contains(global::Agilent.SA.Vsa.IViewDataEx viewData) => default;
-        public virtual bool ContainsKey(string attenAnnotationKey) => default;
-        public static void Detach() { }
-        public virtual void ForEach(global::System.Action<dynamic> p0) { }
-        public virtual void Remove(dynamic attenAnnotationKey) { }
-        public virtual TM0 SafeGetValue<TM0>(dynamic codeDomainComposite) => default;
-        public static bool TrySafeGetValue(string p0, out global::Keysight.XFramework.Presentation.ParamValue controlVisiblePar) { controlVisiblePar = default; return default; }
-        public static dynamic Keys { get; set; }
-        public Values() { }
     }
     public partial class ValuesInfo
     {

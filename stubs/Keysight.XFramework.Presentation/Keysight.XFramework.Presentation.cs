@@ -2911,10 +2911,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IViewController
     {
     }
-    public partial interface IViewData
-    {
-        dynamic Values { get; }
-    }
     public partial interface IViewInfo
     {
         bool IsClonedForEdit { get; }
@@ -6927,7 +6923,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ValueMetadataBase
     {
-        public ValueMetadataBase(string mapKey) { }
+        public ValueMetadataBase(string mapKey) { Key = mapKey; }
+        public virtual string Key { get; set; }
         public virtual void ConditionalInvoke(global::System.Func<dynamic> p0) { }
         public virtual void ConditionalInvoke(global::System.Action action) { }
         public virtual dynamic DisabledMessageFunc { get; set; }

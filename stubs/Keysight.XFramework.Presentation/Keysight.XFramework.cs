@@ -15,12 +15,8 @@ namespace Keysight.XFramework
     {
         protected virtual void AddMeasStandard(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, global::Keysight.XFramework.Common.ValuesInfo info, global::Keysight.XFramework.Common.ServiceContext context) { }
         protected virtual void AddSelectedTraceValue(global::Keysight.XFramework.Common.ValuesInfo info) { }
-        public virtual void Detach() { }
-        protected virtual void Initialize() { }
         public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
         public virtual global::Keysight.XFramework.Common.Values ViewDataCollection { get; set; }
-        public ViewData(object meas, object info, global::Keysight.XFramework.Common.ServiceContext context) { }
-        public virtual dynamic this[string p0] { get => default; set { } }
         public virtual void AddAutoManualValue(dynamic sweepTimeAnnotAuto) { }
         public virtual void AddAutoManualValue(dynamic resultLengthInAuto, global::System.Func<string> internalPreampAuto) { }
         public virtual void AddBooleanValue(string p0) { }
@@ -66,8 +62,6 @@ namespace Keysight.XFramework
         public virtual void ExtendIntArray<TM0>(string p0, string p1, dynamic optionalNumCount, global::System.Action<dynamic> p3) { }
         public virtual void ExtendIntFormatArray(string p0, string pucchFormat, string prefix, string p3) { }
         public virtual void ExtendNumeric(string p0, dynamic channelCount) { }
-        public virtual dynamic GetInitialized() => default;
-        public virtual TM0 GetInitialized<TM0>() => default;
         public virtual TM0 GetParameter<TM0>(string name) => default;
         public virtual void InitAction(string p0, string p1, global::System.Action p2, global::System.Action<dynamic> p3) { }
         public virtual dynamic InitBoolean(string p0, dynamic p1, dynamic p2, bool active, bool p4, bool p5) => default;
@@ -85,24 +79,15 @@ namespace Keysight.XFramework
         public virtual void InitVariants(string p0, string p1, dynamic p2, dynamic p3, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p4, bool p5) { }
         public virtual void Merge(dynamic globalSetup, dynamic p1, dynamic sweepExcludedList1) { }
         public virtual void Merge(dynamic settings) { }
-        public virtual TM0 SafeGetCopy<TM0>(string allowZeroAtten) => default;
-        public virtual TM0 SafeGetValue<TM0>(string averageTypeAnnotationKey) => default;
         public virtual dynamic StreamingList(int i, dynamic limitType) => default;
-        public static TM0 TrySafeGetCopy<TM0>(string p0, out dynamic globalCf) { globalCf = default; return default; }
-        public virtual bool TrySafeGetCopy(string p0, out global::Keysight.XFramework.Common.NumericParamValue fixIFFreq) { fixIFFreq = default; return default; }
-        public virtual dynamic TrySafeGetValue<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue phyValue) { phyValue = default; return default; }
-        public virtual bool TrySafeGetValue(string p0, out dynamic value) { value = default; return default; }
         public virtual dynamic UiUpdate() => default;
         public virtual bool ValuesInfoExcludes(string p0) => default;
         public virtual bool ValuesInfoKeymapContains(string p0) => default;
         public virtual dynamic _Values { get; set; }
         public virtual dynamic AmpCorUtil { get; set; }
-        public static dynamic Amplitude { get; set; }
         public virtual dynamic AveragingTab { get; set; }
-        public static dynamic BandWidth { get; set; }
         public virtual dynamic ConnectionExpertUtil { get; set; }
         public virtual dynamic DigitalDemodPresetTo { get; set; }
-        public static dynamic Display { get; set; }
         public virtual dynamic dlNBIoTAutoPuschActive { get; set; }
         public virtual dynamic dlNBIoTPuschUserIncludeArray { get; set; }
         public virtual dynamic dlNBIoTUserPuschActiveArray { get; set; }
@@ -114,14 +99,11 @@ namespace Keysight.XFramework
         public virtual dynamic ExtDeviceVisaAddressList { get; set; }
         public virtual dynamic files { get; set; }
         public virtual dynamic FmtFeature { get; set; }
-        public static global::Agilent.SA.Vsa.IViewDataEx Frequency { get; set; }
         public virtual dynamic GlobalSettingsTab { get; set; }
-        public static dynamic InputOutput { get; set; }
         public virtual dynamic LimitTestState { get; set; }
         public virtual dynamic LimitUiFunctionality { get; set; }
         public virtual dynamic mappingGetter { get; set; }
         public virtual dynamic MeasSettingsTab { get; set; }
-        public static dynamic MeasSetup { get; set; }
         public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
         public virtual dynamic nPrachActive { get; set; }
         public virtual dynamic nprachInclude { get; set; }
@@ -171,10 +153,7 @@ namespace Keysight.XFramework
         public virtual dynamic RowCount_SubFrameOnly { get; set; }
         public virtual dynamic ScaleLimitXAxis { get; set; }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public static dynamic Sweep { get; set; }
         public virtual dynamic TouchSettingTab { get; set; }
-        public static dynamic Trace { get; set; }
-        public static global::Agilent.SA.Vsa.IViewDataEx Trigger { get; set; }
         public virtual dynamic ulNBIoTAutoPuschActive { get; set; }
         public virtual dynamic ulNBIoTAutoPuschDmrsInclude { get; set; }
         public virtual dynamic ulNBIoTUserPuschActiveArray { get; set; }
@@ -191,32 +170,7 @@ namespace Keysight.XFramework
         public virtual dynamic ulSrsAutoSync { get; set; }
         public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
         public virtual dynamic UserProfile { get; set; }
-        public virtual dynamic Values { get; set; }
         public virtual global::Keysight.XFramework.Common.ValuesInfo ValuesInfo { get; set; }
         public virtual dynamic VmaLimitUiFunctionality { get; set; }
-        public ViewData() { }
-        global::Agilent.SA.InstInterfaces.IDataDictionary global::Agilent.SA.Vsa.IViewDataEx.Data { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Measurement { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.ValuesInfo { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.this[string selectedIndexKey] { get => default; set { } }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Values { get => default; }
-        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetCopy<TM0>(dynamic emcStandard) { return default; }
-        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetParameter(string p0, out global::Keysight.SA.Data.IEnumParameter p1) { p1 = default; return default; }
-        bool global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetValue(string p0, out dynamic p1) { p1 = default; return default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.TrySafeGetCopy<TM0>(string p0, out global::Keysight.XFramework.Common.EnumParamValue tAndLValue) { tAndLValue = default; return default; }
-        void global::Agilent.SA.Vsa.IViewDataEx.Detach() { }
-        TM0 global::Agilent.SA.Vsa.IViewDataEx.SafeGetValue<TM0>(string p0) { return default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasSetup { get => default; set { } }
-        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Frequency { get => default; }
-        void global::Agilent.SA.Vsa.IViewDataEx.IncludeValuesByName(dynamic p0, string[] p1) { }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Amplitude { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Display { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.BandWidth { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Sweep { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.Trace { get => default; set { } }
-        global::Agilent.SA.Vsa.IViewDataEx global::Agilent.SA.Vsa.IViewDataEx.Trigger { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.InputOutput { get => default; }
-        dynamic global::Agilent.SA.Vsa.IViewDataEx.MeasBar { get => default; set { } }
-        dynamic global::Keysight.XFramework.Presentation.IViewData.Values { get => default; }
     }
 }

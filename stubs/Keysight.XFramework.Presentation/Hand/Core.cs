@@ -500,3 +500,182 @@ namespace Keysight.XFramework.Common
         }
     }
 }
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Keysight.XFramework.Presentation;
+
+    /// <summary>The values a view data or view model shows, by key, in the order they were added.</summary>
+    public partial class Values : ViewValueCollection, IEnumerable<object>
+    {
+        private readonly List<KeyValuePair<string, object>> _items = new List<KeyValuePair<string, object>>();
+
+        public Values() { }
+
+        public virtual int Count => _items.Count;
+        public virtual IEnumerable<string> Keys => _items.Select(item => item.Key).ToList();
+
+        public virtual dynamic this[string key]
+        {
+            get => _items.FirstOrDefault(item => item.Key == key).Value;
+            set
+            {
+                Remove(key);
+                _items.Add(new KeyValuePair<string, object>(key, value));
+            }
+        }
+
+        /// <summary>Adds a value under its own key (a parameter value's key, else its position).</summary>
+        public virtual void Add(object value) => this[KeyOf(value) ?? "#" + _items.Count] = value;
+
+        public virtual void Add(string key, object value) => this[key] = value;
+
+        public virtual void AddRange(IEnumerable<object> values)
+        {
+            foreach (var value in values) Add(value);
+        }
+
+        public virtual void AddAction(string key, Func<string> labelFunc, Action action) =>
+            Add(key, new ActionValue(key) { LabelFunc = labelFunc, Action = action });
+
+        public virtual bool ContainsKey(string key) => _items.Any(item => item.Key == key);
+        public virtual bool Contains(object value) => _items.Any(item => Equals(item.Value, value));
+        public virtual void Remove(string key) => _items.RemoveAll(item => item.Key == key);
+        public virtual void Clear() => _items.Clear();
+        public virtual void ForEach(Action<dynamic> action) => _items.ToList().ForEach(item => action(item.Value));
+        public virtual T SafeGetValue<T>(string key) => this[key] is T value ? value : default(T);
+        public virtual T SafeGetCopy<T>(string key) => SafeGetValue<T>(key);
+
+        public virtual bool TrySafeGetValue<T>(string key, out T value)
+        {
+            value = SafeGetValue<T>(key);
+            return value != null;
+        }
+
+        public virtual void Attach() { }
+        public virtual void Detach() { }
+
+        public IEnumerator<object> GetEnumerator() => _items.Select(item => item.Value).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        private static string KeyOf(object value) => (value as ValueMetadataBase)?.Key;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using Keysight.XFramework.Common;
+
+    public partial interface IViewData
+    {
+        Values Values { get; }
+    }
+}
+
+namespace Agilent.SA.Vsa
+{
+    using Agilent.SA.InstInterfaces;
+    using Keysight.XFramework.Common;
+    using Keysight.XFramework.Presentation;
+
+    /// <summary>The data behind a panel or a screen: the measurement's data, the values built from it, and the parts.</summary>
+    public partial interface IViewDataEx : IViewData
+    {
+        dynamic this[string key] { get; set; }
+        IDataDictionary Data { get; }
+        IMeasurementEx Measurement { get; }
+        ValuesInfo ValuesInfo { get; }
+        IViewDataEx Frequency { get; }
+        IViewDataEx Amplitude { get; }
+        IViewDataEx BandWidth { get; }
+        IViewDataEx Display { get; }
+        IViewDataEx InputOutput { get; }
+        IViewDataEx Sweep { get; }
+        IViewDataEx Trigger { get; }
+        IViewDataEx MeasBar { get; set; }
+        IViewDataEx MeasSetup { get; set; }
+        IViewDataEx Trace { get; set; }
+        T SafeGetValue<T>(string key);
+        T SafeGetCopy<T>(string key);
+        bool TrySafeGetValue<T>(string key, out T value);
+        bool TrySafeGetParameter<T>(string key, out T parameter);
+        void IncludeValuesByName(object target, string[] names);
+        void Detach();
+    }
+}
+
+namespace Keysight.XFramework
+{
+    using Agilent.SA.InstInterfaces;
+    using Agilent.SA.Vsa;
+    using Keysight.XFramework.Common;
+
+    /// <summary>
+    /// The host's base of all view data: it keeps the measurement, its data dictionary, the build settings and the
+    /// values that Initialize adds; GetInitialized runs Initialize once.
+    /// </summary>
+    public partial class ViewData : IViewDataEx
+    {
+        private bool _initialized;
+
+        public ViewData() : this(null, null, null) { }
+
+        public ViewData(object meas, object info, ServiceContext context)
+        {
+            Measurement = meas as IMeasurementEx;
+            ValuesInfo = info as ValuesInfo ?? new ValuesInfo();
+            ServiceContext = context;
+            Data = Measurement?.DataDictionary;
+        }
+
+        public virtual Values Values { get; set; } = new Values();
+        public virtual IViewDataEx Frequency { get; set; }
+        public virtual IViewDataEx Amplitude { get; set; }
+        public virtual IViewDataEx BandWidth { get; set; }
+        public virtual IViewDataEx Display { get; set; }
+        public virtual IViewDataEx InputOutput { get; set; }
+        public virtual IViewDataEx Sweep { get; set; }
+        public virtual IViewDataEx Trigger { get; set; }
+        public virtual IViewDataEx MeasBar { get; set; }
+        public virtual IViewDataEx MeasSetup { get; set; }
+        public virtual IViewDataEx Trace { get; set; }
+
+        public virtual dynamic this[string key]
+        {
+            get => Values[key];
+            set => Values[key] = value;
+        }
+
+        protected virtual void Initialize() { }
+
+        /// <summary>Runs Initialize the first time and gives back this view data.</summary>
+        public virtual dynamic GetInitialized()
+        {
+            if (!_initialized)
+            {
+                _initialized = true;
+                Initialize();
+            }
+            return this;
+        }
+
+        public virtual T GetInitialized<T>() => (T)(object)GetInitialized();
+        public virtual T SafeGetValue<T>(string key) => Values.SafeGetValue<T>(key);
+        public virtual T SafeGetCopy<T>(string key) => Values.SafeGetCopy<T>(key);
+        public virtual bool TrySafeGetValue<T>(string key, out T value) => Values.TrySafeGetValue(key, out value);
+        public virtual bool TrySafeGetCopy<T>(string key, out T value) => Values.TrySafeGetValue(key, out value);
+
+        public virtual bool TrySafeGetParameter<T>(string key, out T parameter)
+        {
+            parameter = Data != null && Data.Contains(key) ? Data.SafeGet<T>(key) : default(T);
+            return parameter != null;
+        }
+
+        public virtual void IncludeValuesByName(object target, string[] names) { }
+        public virtual void Detach() => Values.Detach();
+    }
+}

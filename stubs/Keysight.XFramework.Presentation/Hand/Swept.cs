@@ -44,3 +44,25 @@ namespace Keysight.XFramework.Presentation
         public virtual void Initialize() { }
     }
 }
+
+namespace Agilent.SA.Measurements.Waveform.MarkerUiDependencyProperties
+{
+    /// <summary>The interval (band) functions of the waveform markers (plain stand-in: the members the project names).</summary>
+    public enum eBandFunctionType
+    {
+        None = 0,
+        BandPower = 1,
+        NoisePowerDensity = 2,
+        NoisePowerRatio = 3,
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The log plot measurement's limit lines, by index from 0.</summary>
+    public partial interface ILogPlotLimitsHandler
+    {
+        dynamic this[int limitIndex] { get; }
+        void BuildExtrema(int limitIndex, double[] extremaTrace);
+    }
+}
