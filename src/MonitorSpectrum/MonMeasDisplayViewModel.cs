@@ -100,7 +100,7 @@ namespace Xsa.Presentation.MonitorSpectrum
                     valuesInfo.KeyMap)
                 {
                     LabelFunc = SoftpanelResources.Methods.CarrierFreqType,
-                    Modifier = new ValueModifier<ParamValue>(pv => (pv.IsReadOnly = !((McViewSelection)viewSel.Value == McViewSelection.CarrierInfo)), viewSel),
+                    Modifier = new ValueModifier<ParamValue>(pv => pv.IsReadOnly = !((McViewSelection)viewSel.Value == McViewSelection.CarrierInfo), viewSel),
                     DisabledMessageFunc = SoftpanelResources.Methods.CarrierFreqTypeNotAvailWhenViewNotCarrierInfo,
                 };
                 AddValue(carrierFreqEnum);

@@ -478,15 +478,15 @@ namespace Xsa.Presentation.Pulse
 
             AddOnOffValue(Data.SafeGet<IParameterArray>("TargetEmitterFrequencyEnable"), 0);
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterUpperFrequency"),
-                            0, UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.Upper);
+                            0, UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.Upper());
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterLowerFrequency"),
-                            0, UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.Lower);
+                            0, UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.Lower());
 
             AddOnOffValue(Data.SafeGet<IParameterArray>("TargetEmitterAmplitudeEnable"), 0);
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterUpperAmplitude"),
-                            0, UnitTerminations.DbmOnlyUnits, () => SoftpanelResources.Methods.Upper);
+                            0, UnitTerminations.DbmOnlyUnits, () => SoftpanelResources.Methods.Upper());
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterLowerAmplitude"),
-                            0, UnitTerminations.DbmOnlyUnits, () => SoftpanelResources.Methods.Lower);
+                            0, UnitTerminations.DbmOnlyUnits, () => SoftpanelResources.Methods.Lower());
 
             AddOnOffValue(Data.SafeGet<IParameterArray>("TargetEmitterModulationEnable"), 0);
             AddEnumValue(Data.SafeGet<IParameterArray>("TargetEmitterModulation"),
@@ -494,15 +494,15 @@ namespace Xsa.Presentation.Pulse
 
             AddOnOffValue(Data.SafeGet<IParameterArray>("TargetEmitterPriEnable"), 0);
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterUpperPri"),
-                            0, UnitTerminations.TimeUnits, () => SoftpanelResources.Methods.Upper);
+                            0, UnitTerminations.TimeUnits, () => SoftpanelResources.Methods.Upper());
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterLowerPri"),
-                            0, UnitTerminations.TimeUnits, () => SoftpanelResources.Methods.Lower);
+                            0, UnitTerminations.TimeUnits, () => SoftpanelResources.Methods.Lower());
 
             AddOnOffValue(Data.SafeGet<IParameterArray>("TargetEmitterScoreEnable"), 0);
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterUpperScore"),
-                            0, Units.NoUnits, () => SoftpanelResources.Methods.Upper);
+                            0, Units.NoUnits, () => SoftpanelResources.Methods.Upper());
             AddNumericValue(Data.SafeGet<IParameterArray>("TargetEmitterLowerScore"),
-                            0, Units.NoUnits, () => SoftpanelResources.Methods.Lower);
+                            0, Units.NoUnits, () => SoftpanelResources.Methods.Lower());
 
             // Every key here must already have been added above. The Values lookup and the cast to
             // ParamValue throw on a missing key or on a value that is not a ParamValue.

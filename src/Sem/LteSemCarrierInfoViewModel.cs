@@ -57,7 +57,7 @@ namespace Xsa.Presentation.Sem
         {
             // Stays dashed when the index is beyond the result array, the carrier is not measured,
             // or the power is negative infinity.
-            var resultString = this.StringDashOut;
+            var resultString = StringDashOut;
             var carrierPowers = this.Data.SafeGet<IAmplitudeParameterArray>("SemCarrierPowers");
             // A carrier counts as measured if its own MeasureOn flag is set or MeasAllRefCarriers
             // is true.
@@ -78,7 +78,7 @@ namespace Xsa.Presentation.Sem
         /// <returns>Result string.</returns>
         protected override string GetCarrierPsd(int carrierIndex)
         {
-            var resultString = this.StringDashOut;
+            var resultString = StringDashOut;
             var carrierPsds = this.Data.SafeGet<IAmplitudeParameterArray>("SemCarrierPSDs");
             var typeParm = this.Data.SafeGet<IEnumParameter>("MeasType");
             var measureStatus = LteAdvEntireCarrierInfo.LteAdvCarrierInfoList[carrierIndex].MeasureOn ||
@@ -110,7 +110,7 @@ namespace Xsa.Presentation.Sem
                 refType == PowerRefTypeStateFactory.PowerRefType.Absolute ||
                 refType == PowerRefTypeStateFactory.PowerRefType.Left)
             {
-                return this.StringDashOut;
+                return StringDashOut;
             }
 
             var totalpwrResult = this.Data.SafeGet<IAmplitudeParameter>("CarrierTotalPower");
@@ -135,7 +135,7 @@ namespace Xsa.Presentation.Sem
                 refType == PowerRefTypeStateFactory.PowerRefType.Absolute ||
                 refType == PowerRefTypeStateFactory.PowerRefType.Left)
             {
-                return this.StringDashOut;
+                return StringDashOut;
             }
 
             // Total PSD exists only for the PSD measurement type; otherwise the cell is dashed
@@ -146,7 +146,7 @@ namespace Xsa.Presentation.Sem
                 return string.Format("{0}/{1}", totalPsd.FormattedValue, "Hz");
             }
 
-            return this.StringDashOut;
+            return StringDashOut;
         }
     }
 }

@@ -116,6 +116,16 @@ namespace Xsa.Presentation.Sem
         public string OffsetSide { get; set; }
 
         /// <summary>
+        /// Gets or sets the offset detector key name.
+        /// </summary>
+        public string OffsetDetector { get; set; }
+
+        /// <summary>
+        /// Gets or sets the offset detector state key name.
+        /// </summary>
+        public string OffsetDetectorState { get; set; }
+
+        /// <summary>
         /// Primary SEM key name set.
         /// </summary>
         public static readonly SemKeyNames NamesForBts = new SemKeyNames()
@@ -170,7 +180,9 @@ namespace Xsa.Presentation.Sem
             OffsetSweepTime = "OffsetSweepTimeMS",
             OffsetSweepTypeAuto = "OffsetSweepTypeAutoMS",
             OffsetSweepType = "OffsetSweepTypeMS",
-            OffsetSide = "OffsetSideMS"
+            OffsetSide = "OffsetSideMS",
+            OffsetDetector = "OffsetDetector",
+            OffsetDetectorState = "OffsetDetectorState"
         };
 
         /// <summary>

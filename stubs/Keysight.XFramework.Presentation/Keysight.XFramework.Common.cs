@@ -40,12 +40,6 @@ namespace Keysight.XFramework.Common
     }
     public partial class BooleanParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        public BooleanParamValue(object ruStateList, object mmrRfInputAutoRange) { }
-        public BooleanParamValue(object data, object strDemodPuschArrayActive, object strDemodPuschArrayActiveAuto, object @default) { }
-        public BooleanParamValue(object data, object cancellation, object uiDisplay2) { }
-        public BooleanParamValue(object digitalBusOut) { }
-        public BooleanParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, object strDemodPuschArrayAutoSync, object strDemodPuschArrayAutoSyncAuto, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object p4, object none) { }
-        public BooleanParamValue(object data, string p1, object indexParam, object keyMap, object onOffLabel) { }
         public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public virtual void NotifyChange() { }
         public virtual void SafeSwapParam(dynamic p0) { }
@@ -317,12 +311,6 @@ namespace Keysight.XFramework.Common
     }
     public partial class EnumParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.IParamValueEx
     {
-        public EnumParamValue(object data, object enableNonStdMeasurements, object index, object keyMap) { }
-        public EnumParamValue(object ruSizeList, object markers, object key) { }
-        public EnumParamValue(object data, object numberMappingSelectedTrace) { }
-        public EnumParamValue(object dsparam) { }
-        public EnumParamValue(object data, object strDemodPuschArrayFreqHopping, object strDemodPuschArrayFreqHoppingAuto, object enumLabels, object key) { }
-        public EnumParamValue(object data, object demodSymbolShape, global::Agilent.SA.InstInterfaces.IUiDataProvider<int> p2, global::System.Type p3, global::System.Collections.Generic.Dictionary<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider> symbolShapes, global::System.Collections.Generic.Dictionary<string, string> obwSubs) { }
         public virtual event global::System.EventHandler<dynamic> Changed;
         public virtual dynamic Clone() => default;
         public static dynamic GenerateList(dynamic analogModeSet) => default;
@@ -617,12 +605,6 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        public NumericParamValue(object data, object id, object index) { }
-        public NumericParamValue(object commonLimit, object index) { }
-        public NumericParamValue(object data, object traceNumber, object traceMarkerLabel, object createMin) { }
-        public NumericParamValue(object data, string key, object indexParam, object keyMap, bool isEditable) { }
-        public NumericParamValue(object extGainPreampDbData) { }
-        public NumericParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, string p1, string p2, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object p4, bool p5) { }
         public virtual void NotifyChange() { }
         public virtual void RefreshMetadata() { }
         public virtual void SafeSwapParam<TM0>(dynamic data, dynamic freqDeltaYRefValue) { }

@@ -4685,8 +4685,6 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual global::Keysight.XFramework.Presentation.ParamValue Clone() => default;
         public virtual global::System.Type Type { get; set; }
-        public ParamValue(global::Agilent.SA.InstInterfaces.IDataDictionary data, string key, object p2) { }
-        public ParamValue(object another) { }
         public virtual void MarkIsVisible(bool isCarrier) { }
         public virtual void NotifyChange() { }
         public virtual dynamic RefreshMetadata() => default;
@@ -5898,9 +5896,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class StringParamValue : global::Keysight.XFramework.Presentation.ParamValue
     {
-        public StringParamValue(object data, object measResultHeaderTitle, object keyMap) { }
-        public StringParamValue(object data, object measENRSerialNumer) { }
-        public StringParamValue(object p0) { }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
         public virtual dynamic Parameter { get; set; }

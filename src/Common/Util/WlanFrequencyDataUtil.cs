@@ -24,19 +24,19 @@ namespace Xsa.Presentation.Common.Util
 
             ((IDictionary<string, object>)info.MiscItems).Add(
                     "CenterFrequency",
-                    new ValueModifier<Xsa.Presentation.Common.ParamValue>(
+                    new ValueModifier<Keysight.XFramework.Presentation.ParamValue>(
                         x => { x.IsVisible = !Agilent.SA.Measurements.WlanEvm.Utilities.IsTwo80(radioStandard); },
                         radioStandard));
 
             ((IDictionary<string, object>)info.MiscItems).Add(
                     "CarrierFreqSegment1",
-                    new ValueModifier<Xsa.Presentation.Common.ParamValue>(
+                    new ValueModifier<Keysight.XFramework.Presentation.ParamValue>(
                         x => { x.IsVisible = Agilent.SA.Measurements.WlanEvm.Utilities.IsTwo80(radioStandard); },
                         radioStandard));
 
             ((IDictionary<string, object>)info.MiscItems).Add(
                     "CarrierFreqSegment2",
-                    new ValueModifier<Xsa.Presentation.Common.ParamValue>(
+                    new ValueModifier<Keysight.XFramework.Presentation.ParamValue>(
                         x => { x.IsVisible = Agilent.SA.Measurements.WlanEvm.Utilities.IsTwo80(radioStandard); },
                         radioStandard));
         }

@@ -10,7 +10,7 @@ namespace Xsa.Presentation.Common.ViewData
     /// <summary>
     /// GSM measurement-time setup: a time slot number and an on/off state for it.
     /// </summary>
-    public class GsmMeasSetupMeasTimeViewData : Xsa.Presentation.ViewData
+    public class GsmMeasSetupMeasTimeViewData : Keysight.XFramework.ViewData
     {
         #region Constructors
 

@@ -10,7 +10,7 @@ namespace Xsa.Presentation.Common.ViewData
     /// GSM measurement-setup values: frequency hopping, IF gain and its auto mode, and noise
     /// corrections.
     /// </summary>
-    public class GsmMeasSetupSettingsViewData : Xsa.Presentation.ViewData
+    public class GsmMeasSetupSettingsViewData : Keysight.XFramework.ViewData
     {
         internal const string GraphOnCarrierConfigVisibleState = "GraphOnCarrierConfigVisibleState";
 

@@ -6,6 +6,8 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Agilent.SA.Serialize;
+using Agilent.SA.Vsa;
+using Keysight.XFramework.Common;
 
 using Xsa.Presentation.SaveRecall;
 
@@ -89,6 +91,13 @@ namespace Xsa.Presentation.Rtsa.SaveRecall
     {
         private RtsaTraceViewDataMgr _rtsaLogic;
 
+        public RtsaSaveTraceViewDataManager(IViewDataEx viewData, IDataDictionary data, Action<string, IViewValue> addValue,
+            string traceValueName, Func<string> traceLabelFunc, bool useSelectedTrace, bool includePvtTraces)
+            : base(viewData, data, addValue, traceValueName, traceLabelFunc)
+        {
+            _rtsaLogic = new RtsaTraceViewDataMgr(useSelectedTrace, includePvtTraces, DefaultNumberOfEntries, FindDictionary);
+        }
+
         protected override string GetSelectedValueLabel(int i)
         {
             return _rtsaLogic.GetSelectedValueLabel(i);
@@ -118,6 +127,13 @@ namespace Xsa.Presentation.Rtsa.SaveRecall
     public class RtsaRecallTraceViewDataManager : RecallTraceViewDataManager
     {
         private RtsaTraceViewDataMgr _rtsaLogic;
+
+        public RtsaRecallTraceViewDataManager(IViewDataEx viewData, IDataDictionary data, Action<string, IViewValue> addValue,
+            string traceValueName, Func<string> traceLabelFunc, bool useSelectedTrace, bool includePvtTraces)
+            : base(viewData, data, addValue, traceValueName, traceLabelFunc)
+        {
+            _rtsaLogic = new RtsaTraceViewDataMgr(useSelectedTrace, includePvtTraces, DefaultNumberOfEntries, FindDictionary);
+        }
 
         protected override string GetSelectedValueLabel(int i)
         {

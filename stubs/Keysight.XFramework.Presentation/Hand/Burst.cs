@@ -37,12 +37,11 @@ namespace Keysight.XFramework.Presentation
     {
     }
 
-    /// <summary>A result layout of four results beside a fifth (plain stand-in: the settings are only carried).</summary>
-    public partial class QuadVertHorzResultViewModel
+    /// <summary>A result layout of four results beside a fifth (plain stand-in: the sizes are only carried).</summary>
+    public partial class QuadVertHorzResultViewModel : ResultSetViewModelEx
     {
-        public QuadVertHorzResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) { }
-        public virtual void SetName(string name) { }
-        public virtual void SetResults(List<ResultViewModelEx> results) { }
+        public QuadVertHorzResultViewModel(object viewData, object parent, object viewLocator, object serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void SetSize(double p0, double p1) { }
     }
 

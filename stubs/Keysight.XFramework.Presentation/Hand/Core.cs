@@ -679,3 +679,51 @@ namespace Keysight.XFramework
         public virtual void Detach() => Values.Detach();
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    using Agilent.SA.InstInterfaces;
+
+    /// <summary>A value shown for one of the measurement's parameters, found in its data by key.</summary>
+    public partial class ParamValue
+    {
+        public ParamValue(IDataDictionary data, string key, object keyMap = null) : base(key) => Data = data;
+        public ParamValue(object another) : this((another as ParamValue)?.Data, (another as ParamValue)?.Key) { }
+        public virtual IDataDictionary Data { get; }
+    }
+
+    public partial class StringParamValue
+    {
+        public StringParamValue(object data, object key = null, object keyMap = null) : base(data as IDataDictionary, key as string, keyMap) { }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using Agilent.SA.InstInterfaces;
+
+    public partial class NumericParamValue
+    {
+        public NumericParamValue(object data, object key = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null,
+            bool isEditable = true, bool hasDependents = false, bool isNullable = false, bool usesHex = false, bool createMin = false,
+            bool suppressRangeUnits = false, bool scpiAccuracy = false, bool hideName = false, bool allowLocalValue = false,
+            bool forceOnSwap = false, bool retrieveBaseMetadata = false, int displayDecimals = -1, string label = null, bool mortalData = false)
+            : base(data as IDataDictionary, key as string, p2) { }
+    }
+
+    public partial class EnumParamValue
+    {
+        public EnumParamValue(object data = null, object key = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null,
+            object valueMap = null, object valueList = null, object labelOverrides = null, object dataDictionary = null, string keyName = null,
+            object values = null, object others = null, object radioDeviceIndex = null, System.Type type = null, object enumEntries = null,
+            string sharedValueName = null, string labelKey = null)
+            : base((data ?? dataDictionary) as IDataDictionary, (key as string) ?? keyName, p2) { }
+    }
+
+    public partial class BooleanParamValue
+    {
+        public BooleanParamValue(object data, object key = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null,
+            object source = null, string paramName = null, string alias = null, object parameterMap = null)
+            : base(data as IDataDictionary, (key as string) ?? paramName, p2) { }
+    }
+}
