@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
@@ -10,8 +11,10 @@ using Agilent.SA;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
+using Agilent.SA.Vsa;
 
 using Keysight.SA.Data;
+using Keysight.XFramework.Common;
 using Keysight.XFramework.Model.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
@@ -52,6 +55,46 @@ namespace Xsa.Presentation
         /// </summary>
         public ICollectionView CustomItems2 {
             get { return _viewModel.CustomItems2; }
+        }
+
+        public RadioStandardPresetsDialogViewModelWrapper(IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+            if (GetType() == typeof(RadioStandardPresetsDialogViewModelWrapper))
+            {
+                Initialize();
+            }
+        }
+
+        /// <summary>
+        /// Builds the preset lists without the standards listed under UnsupportedStandards in the
+        /// view data, adds the parameter values the lists follow and the OK and Cancel buttons.
+        /// </summary>
+        protected void Initialize()
+        {
+            base.Initialize();
+            object unsupportedStandards;
+            ViewData.ValuesInfo.MiscItems.TryGetValue(RadioStandardPresetDialogKeys.UnsupportedStandards, out unsupportedStandards);
+            _viewModel = new RadioStandardPresetsDialogViewModel(unsupportedStandards as IEnumerable<RadioStandard> ?? Enumerable.Empty<RadioStandard>())
+            {
+                ApplyRadioStandardAction = SetRadioStandardParameter,
+                ApplyRadioDeviceAction = SetRadioDeviceParameter,
+                ApplyIS97D98DBandClassAction = SetIs97d98dBandClassParameter,
+                ApplyBluetoothPacketTypeAction = SetBluetoothPacketTypeParameter,
+            };
+            _viewModel.Initialize();
+            _viewModel.SelectedCategoryChanged += OnStandardItemsChanged;
+            _viewModel.SelectedStandardChanged += OnCustomItemsChanged;
+
+            AddEnumValue(Names.RadioStandard, OnRadioStandardChanged);
+            AddEnumValue("Radio Device", OnRadioDeviceChanged);
+            AddEnumValue(Names.Is97d98dBandClass, OnIs97d98dBandClassChanged);
+            AddEnumValue(Names.BluetoothPacketType, OnBluetoothPacketTypeChanged);
+            AddEnumValue(Names.EnableNonStdMeasurements, OnNonStdMeasurementsEnabledChanged);
+
+            AddValue(new ActionValue(RadioStandardPresetDialogKeys.Ok, null) { LabelFunc = SoftpanelResources.Methods.OK, Action = OnOkButtonPressed });
+            AddValue(new ActionValue(RadioStandardPresetDialogKeys.Cancel, null) { LabelFunc = SoftpanelResources.Methods.Cancel, Action = Close });
+            Name.GetFunction = SoftpanelResources.Methods.RadioStandardPresets;
         }
 
         #region Methods

@@ -75,6 +75,24 @@ namespace Xsa.Presentation {
 		}
 
 		/// <summary>
+		/// Makes the inner view model with the delegate, adds the Radio Standard value the lists
+		/// follow and the OK and Cancel buttons.
+		/// </summary>
+		protected void Initialize() {
+			base.Initialize();
+			_viewModel = _createChildVm();
+			_viewModel.ApplyRadioStandardAction = SetRadioStandardValue;
+			_viewModel.Initialize();
+			_viewModel.SelectedCategoryChanged += StandardItems_CollectionChanged;
+			_viewModel.SelectedStandardChanged += CustomItems_CollectionChanged;
+
+			AddEnumValue(Agilent.SA.Names.RadioStandard, RadioStandard_ValueChanged);
+
+			AddValue(new ActionValue(VmaRadioStdPresetDialogKeys.Ok, null) { LabelFunc = SoftpanelResources.Methods.OK, Action = OnOkButtonPressed });
+			AddValue(new ActionValue(VmaRadioStdPresetDialogKeys.Cancel, null) { LabelFunc = SoftpanelResources.Methods.Cancel, Action = Close });
+		}
+
+		/// <summary>
 		/// Enumpパラメータの値を追加する。
 		/// 基底クラスの実装を修正するのが難しいため、子クラスで実装。
 		/// </summary>

@@ -48,7 +48,7 @@ namespace Xsa.Presentation.Chp
             TabList["Settings"] = typeof(Xsa.Presentation.Chp.ChpSettingsPanelViewModel);
 
             // Replace meas standard view model
-            TabList["Meas Standard"] = typeof(Xsa.Presentation.Chp.ZigBeeMeasStandardPanelViewModel);
+            TabList["Meas Standard"] = typeof(Xsa.Presentation.ZigBeeMeasStandardPanelViewModel);
 
             // The index counts from the list as it stands after the removal and the replacements
             // above.

@@ -525,7 +525,7 @@ namespace Xsa.Presentation.SpuriousEmission
         /// </summary>
         protected override RecallViewModel CreateRecallViewModel(string childName)
         {
-            return new Presentation.Utils.Lte.LteRecallViewModel(
+            return new Presentation.LteRecallViewModel(
                 this.ViewData,
                 this,
                 this.ViewLocator.CreateChild(childName),

@@ -9,6 +9,8 @@ namespace Keysight.XFramework.Common
     }
     public partial class ActionValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public ActionValue(object summaryTable, object commands) { }
         public ActionValue(object resetExceededLimit) { }
         public ActionValue(string p0, object p1, object measureAtCf, global::System.Action onMeasureAtCf) { }
@@ -40,6 +42,10 @@ namespace Keysight.XFramework.Common
     }
     public partial class BooleanParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue
     {
+        string global::Keysight.XFramework.Common.IEnumViewValue.ValueAsString { get => null; set { } }
+        global::System.Collections.Generic.IList<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public virtual void NotifyChange() { }
         public virtual void SafeSwapParam(dynamic p0) { }
@@ -311,6 +317,10 @@ namespace Keysight.XFramework.Common
     }
     public partial class EnumParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.IParamValueEx
     {
+        string global::Keysight.XFramework.Common.IEnumViewValue.ValueAsString { get => null; set { } }
+        global::System.Collections.Generic.IList<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual event global::System.EventHandler<dynamic> Changed;
         public virtual dynamic Clone() => default;
         public static dynamic GenerateList(dynamic analogModeSet) => default;
@@ -450,6 +460,8 @@ namespace Keysight.XFramework.Common
     }
     public partial class LocalValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public LocalValue(string symbolBoundaryBsCascadingInfoValue) { }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Action<dynamic> OnChange { get; set; }
@@ -605,6 +617,8 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual void NotifyChange() { }
         public virtual void RefreshMetadata() { }
         public virtual void SafeSwapParam<TM0>(dynamic data, dynamic freqDeltaYRefValue) { }

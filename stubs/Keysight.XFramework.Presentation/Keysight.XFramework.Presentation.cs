@@ -814,6 +814,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ComputedValue<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         protected virtual void OnChanged() { }
         public ComputedValue(object data, object averageTypeAnnotationKey, object map, object measOffset) { }
         public ComputedValue(object data, object durationAnnotationKey, object keyMap, object limit, object referenceLevel, object scalePerDivision) { }
@@ -3309,6 +3311,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalLabel : global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.ILabel
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public LocalLabel(object basicConfig) { }
         public virtual void RefreshMetadata() { }
         public virtual dynamic IsVisible { get; set; }
@@ -4683,6 +4687,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ParamValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual global::Keysight.XFramework.Presentation.ParamValue Clone() => default;
         public virtual global::System.Type Type { get; set; }
         public virtual void MarkIsVisible(bool isCarrier) { }
@@ -5244,6 +5250,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ResultValueEx : global::Keysight.XFramework.Presentation.ResultValue, global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public ResultValueEx(object extGainAnnotationKey) { }
         public virtual void RefreshMetadata() { }
         public virtual global::Keysight.XFramework.Presentation.BoolConverter Converter { get; set; }
@@ -6690,6 +6698,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TransformedValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public TransformedValue(string name) { }
         public virtual void AddDependents(global::Keysight.XFramework.Common.IViewValue userIndex) { }
         public virtual void FireChanged() { }

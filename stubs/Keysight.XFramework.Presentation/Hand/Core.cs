@@ -727,3 +727,28 @@ namespace Keysight.XFramework.Common
             : base(data as IDataDictionary, (key as string) ?? paramName, p2) { }
     }
 }
+
+namespace Keysight.XFramework.Common
+{
+    using System.Collections.Generic;
+
+    public partial interface IViewValue
+    {
+        string Name { get; }
+        bool IsReadOnly { get; }
+    }
+
+    public partial interface IEnumViewValue
+    {
+        IList<EnumMemberInfo> Values { get; }
+        string ValueAsString { get; set; }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial interface IViewValueLifecycleNotifications
+    {
+        void RefreshMetadata();
+    }
+}

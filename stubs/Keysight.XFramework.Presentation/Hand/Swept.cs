@@ -1,17 +1,17 @@
 // Hand-written plain stand-ins (part Swept): members the project's calls need that the generated stand-ins lack.
 namespace Xsa
 {
-    /// <summary>Names of the RLBC and RTSA parameters and dialogs (plain stand-in: each name is only carried).</summary>
+    /// <summary>Names of the RLBC and RTSA parameters and dialogs (plain stand-in: each name is its own key).</summary>
     public partial class Names
     {
-        public static string DensityResultState { get; set; }
-        public static string LeagcyAttOffsetEnabled { get; set; }
-        public static string LegacyAdvisories { get; set; }
-        public static string LegacyEmuMode { get; set; }
-        public static string LoggingDialog { get; set; }
-        public static string PreferencesDialog { get; set; }
-        public static string RLCSystemOpt { get; set; }
-        public static string RLCUserOpt { get; set; }
+        public static string DensityResultState { get; set; } = nameof(DensityResultState);
+        public static string LeagcyAttOffsetEnabled { get; set; } = nameof(LeagcyAttOffsetEnabled);
+        public static string LegacyAdvisories { get; set; } = nameof(LegacyAdvisories);
+        public static string LegacyEmuMode { get; set; } = nameof(LegacyEmuMode);
+        public static string LoggingDialog { get; set; } = nameof(LoggingDialog);
+        public static string PreferencesDialog { get; set; } = nameof(PreferencesDialog);
+        public static string RLCSystemOpt { get; set; } = nameof(RLCSystemOpt);
+        public static string RLCUserOpt { get; set; } = nameof(RLCUserOpt);
     }
 }
 

@@ -1,0 +1,31 @@
+using System.Globalization;
+using Keysight.XFramework.Common;
+using Keysight.XFramework.Presentation;
+using Agilent.SA.Vsa;
+
+namespace Xsa.Presentation.Emi.IfMonitorSpectrum
+{
+    /// <summary>
+    /// Result layout with three horizontal bands, the middle one split into two results side by
+    /// side. Results fill the panes in order: the top band, the two middle panes from left to
+    /// right, then the bottom band.
+    /// </summary>
+    public class TriHorzDualVertResultViewModel : ResultSetViewModelEx
+    {
+        public TriHorzDualVertResultViewModel(IViewDataEx viewData, IViewModel parent, Locator viewLocator, ServiceContext serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+        }
+
+        /// <summary>
+        /// The bands take topHeight, middleHeight and bottomHeight of the height; the two middle
+        /// panes take leftWidth and rightWidth of the band's width.
+        /// </summary>
+        public void SetSize(double topHeight, double middleHeight, double bottomHeight, double leftWidth, double rightWidth)
+        {
+            SetLayoutFromText(string.Format(CultureInfo.InvariantCulture,
+                "[V [L {0}] [H {1} [L {3}] [L {4}]] [L {2}]]",
+                topHeight, middleHeight, bottomHeight, leftWidth, rightWidth));
+        }
+    }
+}
