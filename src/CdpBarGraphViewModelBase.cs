@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using Xsa.Presentation.Cdp;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation

@@ -1,3 +1,4 @@
+using Xsa.Measurement.Core;
 using Keysight.XFramework.Presentation;
 using GestureLib = Keysight.XFramework.Presentation.Gestures;
 using Keysight.XFramework.Common;

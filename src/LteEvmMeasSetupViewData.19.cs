@@ -17,7 +17,7 @@ namespace Xsa.Presentation
         public Keysight.XFramework.Common.IEnumViewValue GetManualIncludeValue(int i)
         {
             // Element i of the manual include array, shown according to _modDlManualVisible.
-            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.EnumParamValue(this.fle._activeCcProvider, "DemodLTE_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
+            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new EnumParamValue(this.fle._activeCcProvider, "DemodLTE_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
             {
                 Modifier = this.fle._modDlManualVisible
             });
@@ -27,7 +27,7 @@ namespace Xsa.Presentation
         {
             // Element i of the auto-decode include array, shown according to
             // _modDlNonPowerBasedVisible.
-            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.EnumParamValue(this.fle._activeCcProvider, "DemodLTE_Auto_Decode_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
+            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new EnumParamValue(this.fle._activeCcProvider, "DemodLTE_Auto_Decode_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
             {
                 Modifier = this.fle._modDlNonPowerBasedVisible
             });
@@ -201,10 +201,10 @@ namespace Xsa.Presentation
 
     private sealed class DownlinkPrecodingScope {
         public LteEvmMeasSetupViewData owner;
-        public global::Xsa.Presentation.EnumParamValue autoPrecoding;
-        public global::Xsa.Presentation.EnumParamValue precoding;
-        public global::Xsa.Presentation.NumericParamValue autoNumLayers;
-        public global::Xsa.Presentation.NumericParamValue numLayers;
+        public EnumParamValue autoPrecoding;
+        public EnumParamValue precoding;
+        public NumericParamValue autoNumLayers;
+        public NumericParamValue numLayers;
 
         public void UpdateAutoModulation(LocalValueEx<global::Agilent.SA.Measurements.Lte.LteModFmt> pv)
         {
@@ -284,7 +284,7 @@ namespace Xsa.Presentation
     }
 
     private sealed class DownlinkAllocationScope {
-        public global::Xsa.Presentation.NumericParamValue dlAllocCount;
+        public NumericParamValue dlAllocCount;
         public LteEvmMeasSetupViewData owner;
         public global::Agilent.SA.Measurements.LteAdvEvm.ILteAdvUserMappingGetter mappingGetter;
         public global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> pdschAllocProvider;
@@ -378,80 +378,80 @@ namespace Xsa.Presentation
             {
                 // Manual rows bind to element i of the per-user array and are modified by
                 // _modUlHasUser.
-                return (Keysight.XFramework.Common.INumericViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.NumericParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_CellID_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), true)
+                return (Keysight.XFramework.Common.INumericViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new NumericParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_CellID_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), true)
                 {
                     Modifier = this.owner._modUlHasUser
                 });
             }
             // In auto detect mode the row index is ignored and every row binds to the single U1
             // auto parameter. The same holds for RNTI, frame number and both hop flags below.
-            return new global::Xsa.Presentation.NumericParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_CellID", ((System.Collections.Generic.IDictionary<string, string>)(null)), true);
+            return new NumericParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_CellID", ((System.Collections.Generic.IDictionary<string, string>)(null)), true);
         }
 
         public Keysight.XFramework.Common.INumericViewValue GetRnti(int i)
         {
             if (!(bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value)
             {
-                return (Keysight.XFramework.Common.INumericViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.NumericParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_RNTI_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), true)
+                return (Keysight.XFramework.Common.INumericViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new NumericParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_RNTI_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), true)
                 {
                     Modifier = this.owner._modUlHasUser
                 });
             }
-            return new global::Xsa.Presentation.NumericParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_RNTI", ((System.Collections.Generic.IDictionary<string, string>)(null)), true);
+            return new NumericParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_RNTI", ((System.Collections.Generic.IDictionary<string, string>)(null)), true);
         }
 
         public Keysight.XFramework.Common.INumericViewValue GetSysFrameNo(int i)
         {
             if (!(bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value)
             {
-                return (Keysight.XFramework.Common.INumericViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.NumericParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_SysFrameNo_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), true)
+                return (Keysight.XFramework.Common.INumericViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new NumericParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_SysFrameNo_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), true)
                 {
                     Modifier = this.owner._modUlHasUser
                 });
             }
-            return new global::Xsa.Presentation.NumericParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_SysFrameNo", ((System.Collections.Generic.IDictionary<string, string>)(null)), true);
+            return new NumericParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_SysFrameNo", ((System.Collections.Generic.IDictionary<string, string>)(null)), true);
         }
 
         public Keysight.XFramework.Common.IEnumViewValue GetGroupHop(int i)
         {
             if (!(bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value)
             {
-                return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_GroupHop_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), global::Xsa.Presentation.BoolLabelType.OnOff)
+                return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_GroupHop_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), BoolLabelType.OnOff)
                 {
                     Modifier = this.owner._modUlHasUser
                 });
             }
-            return new global::Xsa.Presentation.BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_GroupHop", ((System.Collections.Generic.IDictionary<string, string>)(null)), global::Xsa.Presentation.BoolLabelType.OnOff);
+            return new BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_GroupHop", ((System.Collections.Generic.IDictionary<string, string>)(null)), BoolLabelType.OnOff);
         }
 
         public Keysight.XFramework.Common.IEnumViewValue GetSeqHop(int i)
         {
             if (!(bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value)
             {
-                return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new global::Xsa.Presentation.BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_SeqHop_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), global::Xsa.Presentation.BoolLabelType.OnOff)
+                return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_UL_U_SeqHop_Array", i, ((System.Collections.Generic.IDictionary<string, string>)(null)), BoolLabelType.OnOff)
                 {
                     Modifier = this.owner._modUlHasUser
                 });
             }
-            return new global::Xsa.Presentation.BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_SeqHop", ((System.Collections.Generic.IDictionary<string, string>)(null)), global::Xsa.Presentation.BoolLabelType.OnOff);
+            return new BooleanParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_UL_U1_SeqHop", ((System.Collections.Generic.IDictionary<string, string>)(null)), BoolLabelType.OnOff);
         }
     }
 
     private sealed partial class fv {
-        public global::Xsa.Presentation.BooleanParamValue puschActive;
+        public BooleanParamValue puschActive;
         public LteEvmMeasSetupViewData owner;
-        public global::Xsa.Presentation.BooleanParamValue puschAutoSync;
+        public BooleanParamValue puschAutoSync;
         public TransformedEnumParamValue<global::Agilent.SA.Measurements.Lte.LtePuschFreqHopType> puschFreqHopType;
         public TransformedEnumParamValue<global::Agilent.SA.Measurements.Lte.LtePuschFreqHopMode> puschFreqHopMode;
         public global::Agilent.SA.Measurements.Lte.LtePuschFreqHopMode prevHopMode;
-        public global::Xsa.Presentation.EnumParamValue puschFreqHopping;
-        public global::Xsa.Presentation.BooleanParamValue puschUseChParams;
-        public global::Xsa.Presentation.BooleanParamValue puschUseCSFromDCI;
-        public global::Xsa.Presentation.NumericParamValue puschSlotCount;
+        public EnumParamValue puschFreqHopping;
+        public BooleanParamValue puschUseChParams;
+        public BooleanParamValue puschUseCSFromDCI;
+        public NumericParamValue puschSlotCount;
         public global::Agilent.SA.Measurements.LteAdvEvm.ILteAdvUserMappingGetter mappingGetter;
         public global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> puschAllocProvider;
-        public global::Xsa.Presentation.NumericParamValue ulPuschSlotSlotStart;
-        public global::Xsa.Presentation.NumericParamValue ulPuschCountIndexArray;
+        public NumericParamValue ulPuschSlotSlotStart;
+        public NumericParamValue ulPuschCountIndexArray;
 
         public void UpdatePuschValue(ParamValue pv)
         {

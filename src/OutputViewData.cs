@@ -1,3 +1,4 @@
+using Xsa.Measurement.Core;
 using System;
 using System.Collections;
 using System.Collections.Generic;

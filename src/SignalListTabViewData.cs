@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework;
 namespace Xsa.Presentation
 {

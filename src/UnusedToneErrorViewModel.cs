@@ -7,7 +7,6 @@ using Xsa.Presentation.WlanEvm;
 using Keysight.Ccl.Api.UI;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation {

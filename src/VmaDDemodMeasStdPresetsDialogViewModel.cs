@@ -113,6 +113,75 @@ namespace Xsa.Presentation {
 		}
 
 		/// <summary>
+		/// Wi-SUNの標準規格アイテムを生成する。
+		/// </summary>
+		/// <returns>Wi-SUNの標準規格アイテム</returns>
+		private StandardItem<VmaStandard> CreateWisunStandard() {
+			var options = CreateCollectionView(new VmaRadioStdPresetItem[] {
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNFSK), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNFSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNFSKFEC), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNFSKFEC),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNOQPSK), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNOQPSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNOQPSKFEC), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNOQPSKFEC),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNOFDM), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNOFDM),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNOFDMFEC), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNOFDMFEC),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_Wi_SUNQAM), ApplyRadioStandardAction, VmaStandard.Vmad_Wi_SUNQAM),
+			});
+			return CreateStandardItem(() => "Wi-SUN",
+				() => "Wi-SUN",
+				options,
+				null,
+				new[] { VmaStandard.Vmad_Wi_SUNFSK, VmaStandard.Vmad_Wi_SUNFSKFEC, VmaStandard.Vmad_Wi_SUNOQPSK, VmaStandard.Vmad_Wi_SUNOQPSKFEC,
+					VmaStandard.Vmad_Wi_SUNOFDM, VmaStandard.Vmad_Wi_SUNOFDMFEC, VmaStandard.Vmad_Wi_SUNQAM });
+		}
+
+		/// <summary>
+		/// DVBの標準規格アイテムを生成する。
+		/// </summary>
+		/// <returns>DVBの標準規格アイテム</returns>
+		private StandardItem<VmaStandard> CreateDvbStandard() {
+			var options = CreateCollectionView(new VmaRadioStdPresetItem[] {
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB16APSK), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB16APSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB16NAPSK), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB16NAPSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB16APSKL), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB16APSKL),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB16NAPSKL), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB16NAPSKL),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB16APSKS2X), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB16APSKS2X),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB16NAPSKS2X), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB16NAPSKS2X),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB32APSK), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB32APSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB32NAPSK), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB32NAPSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB32APSKL), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB32APSKL),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB32NAPSKL), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB32NAPSKL),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDDVB32APSKS2X), ApplyRadioStandardAction, VmaStandard.Vmad_DDDVB32APSKS2X),
+			});
+			return CreateStandardItem(() => "DVB",
+				() => "DVB",
+				options,
+				null,
+				new[] { VmaStandard.Vmad_DDDVB16APSK, VmaStandard.Vmad_DDDVB16NAPSK, VmaStandard.Vmad_DDDVB16APSKL, VmaStandard.Vmad_DDDVB16NAPSKL,
+					VmaStandard.Vmad_DDDVB16APSKS2X, VmaStandard.Vmad_DDDVB16NAPSKS2X, VmaStandard.Vmad_DDDVB32APSK, VmaStandard.Vmad_DDDVB32NAPSK,
+					VmaStandard.Vmad_DDDVB32APSKL, VmaStandard.Vmad_DDDVB32NAPSKL, VmaStandard.Vmad_DDDVB32APSKS2X });
+		}
+
+		/// <summary>
+		/// APCO-25の標準規格アイテムを生成する。
+		/// </summary>
+		/// <returns>APCO-25の標準規格アイテム</returns>
+		private StandardItem<VmaStandard> CreateApcoStandard() {
+			var options = CreateCollectionView(new VmaRadioStdPresetItem[] {
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDAPCO25), ApplyRadioStandardAction, VmaStandard.Vmad_DDAPCO25),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDAPCO25EVM), ApplyRadioStandardAction, VmaStandard.Vmad_DDAPCO25EVM),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDAPCO25HCPM), ApplyRadioStandardAction, VmaStandard.Vmad_DDAPCO25HCPM),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDAPCO25HDQPSK), ApplyRadioStandardAction, VmaStandard.Vmad_DDAPCO25HDQPSK),
+				CreateItem(() => EnumUtils.GetGuiName(VmaStandard.Vmad_DDAPCO25HDQPSKEVM), ApplyRadioStandardAction, VmaStandard.Vmad_DDAPCO25HDQPSKEVM),
+			});
+			return CreateStandardItem(() => "APCO-25",
+				() => "APCO-25",
+				options,
+				null,
+				new[] { VmaStandard.Vmad_DDAPCO25, VmaStandard.Vmad_DDAPCO25EVM, VmaStandard.Vmad_DDAPCO25HCPM,
+					VmaStandard.Vmad_DDAPCO25HDQPSK, VmaStandard.Vmad_DDAPCO25HDQPSKEVM });
+		}
+
+		/// <summary>
 		/// 無線のカテゴリを生成する
 		/// </summary>
 		/// <returns>無線のカテゴリアイテム</returns>

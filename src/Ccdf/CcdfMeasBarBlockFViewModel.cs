@@ -1,7 +1,6 @@
 using Agilent.SA.Measurements.Ccdf;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.AnalogDemod;
 

@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.ListPowerStep;
 namespace Xsa.Presentation.Ccdf

@@ -3,7 +3,6 @@ using Agilent.SA.Measurements.Ccdf;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.SA.Data;
 using Keysight.XFramework;
 

@@ -8,7 +8,6 @@ using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Ccdf
 {

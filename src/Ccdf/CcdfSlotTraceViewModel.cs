@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.Utils;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Ccdf

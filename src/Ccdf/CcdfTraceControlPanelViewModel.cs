@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Ccdf
 {

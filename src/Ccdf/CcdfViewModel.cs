@@ -12,7 +12,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Ccdf
 {

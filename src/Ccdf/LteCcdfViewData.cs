@@ -6,7 +6,6 @@ using Xsa.Presentation.Utils;
 using Xsa.Presentation.Utils.Lte;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Ccdf
 {

@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.Utils;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Ccdf
 {

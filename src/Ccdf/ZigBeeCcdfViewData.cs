@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Ccdf {
     using System;
     using Agilent.SA.InstInterfaces;

@@ -4,7 +4,6 @@ using Agilent.SA.Measurements.CodeDomainWcdma;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp

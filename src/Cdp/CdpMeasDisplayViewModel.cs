@@ -5,7 +5,6 @@ using Agilent.SA.Measurements.CodeDomainWcdma;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Cdp
 {

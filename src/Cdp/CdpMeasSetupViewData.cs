@@ -6,7 +6,6 @@ using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Cdp {

@@ -11,7 +11,6 @@ using Agilent.SA.Utils;
 using Agilent.SA.GpsaEngine;
 using GpsaUtilLib = global::Agilent.SA.GpsaEngine.Util;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp

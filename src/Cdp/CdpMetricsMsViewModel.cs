@@ -7,7 +7,6 @@ using Keysight.SA.Data;
 
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp

@@ -7,7 +7,6 @@ using Agilent.SA.Types;
 using Agilent.SA.MAC;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Utils;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp

@@ -13,7 +13,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp

@@ -1,3 +1,4 @@
+using Xsa.Measurement.CodeDomainWcdma;
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
@@ -11,7 +12,6 @@ using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.CodeDomainWcdma;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Cdp
 {

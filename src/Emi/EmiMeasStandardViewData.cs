@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Xsa.Presentation.Common;
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework;
 using Keysight.XFramework.Presentation;
 

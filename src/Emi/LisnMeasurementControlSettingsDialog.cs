@@ -5,7 +5,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Presentation.InterPlugin;
 using static Keysight.XFramework.Presentation.InterPlugin.WpfInterPluginExtensions;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi
 {

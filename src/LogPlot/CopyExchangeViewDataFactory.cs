@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
@@ -7,8 +8,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot

@@ -1,9 +1,8 @@
+using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot

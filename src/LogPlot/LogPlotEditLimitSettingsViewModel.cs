@@ -1,11 +1,10 @@
+using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
@@ -7,8 +8,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using System;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Measurements.MonitorSpectrum;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Presentation;
 

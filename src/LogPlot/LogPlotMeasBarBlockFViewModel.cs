@@ -1,9 +1,8 @@
+using Agilent.SA.Measurements.LogPlot;
 using System;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.AnalogDemod;
 

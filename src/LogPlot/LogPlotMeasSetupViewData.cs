@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using System;
 using System.Collections.Generic;
 using System.Linq;

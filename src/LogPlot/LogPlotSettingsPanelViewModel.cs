@@ -1,11 +1,10 @@
+using Agilent.SA.Measurements.LogPlot;
 using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot

@@ -1,10 +1,10 @@
+using Agilent.SA.Measurements.LogPlot;
 using System;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot

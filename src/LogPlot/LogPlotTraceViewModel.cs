@@ -1,8 +1,7 @@
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.LogPlot
 {
+    using Agilent.SA.Measurements.LogPlot;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using System;
 using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
@@ -6,8 +7,6 @@ using Xsa.Presentation.Utils;
 using System.Collections.Generic;
 
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Types;
 
 

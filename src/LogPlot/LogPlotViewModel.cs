@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.LogPlot;
 using System;
 using System.Collections.Generic;
 using Keysight.XFramework.Common;
@@ -9,8 +10,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.MonitorSpectrum;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.LogPlot
 {

@@ -11,7 +11,6 @@ using Agilent.SA.Measurements.MonitorSpectrum;
 using Agilent.SA.Utils;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum

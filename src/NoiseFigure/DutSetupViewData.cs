@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.SpotFrequency;
 namespace Xsa.Presentation.NoiseFigure
 {
     #region Using Directives

@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -6,7 +6,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

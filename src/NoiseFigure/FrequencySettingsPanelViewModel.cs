@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure

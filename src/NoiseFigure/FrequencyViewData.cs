@@ -6,7 +6,6 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

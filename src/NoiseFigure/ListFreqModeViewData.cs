@@ -11,7 +11,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

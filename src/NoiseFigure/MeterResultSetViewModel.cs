@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure

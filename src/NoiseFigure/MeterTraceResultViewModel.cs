@@ -10,7 +10,6 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Keysight.Ccl.Api.UI;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure

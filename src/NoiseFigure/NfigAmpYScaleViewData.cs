@@ -5,7 +5,6 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.NoiseFigure

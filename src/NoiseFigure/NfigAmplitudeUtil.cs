@@ -5,7 +5,6 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

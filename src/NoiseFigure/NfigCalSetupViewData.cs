@@ -3,7 +3,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

@@ -6,7 +6,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using MethodsResources = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -3,7 +3,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

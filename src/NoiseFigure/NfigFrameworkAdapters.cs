@@ -6,7 +6,6 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

@@ -6,7 +6,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using LossCompType = Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.LossCompType;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

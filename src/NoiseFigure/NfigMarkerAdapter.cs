@@ -3,7 +3,6 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Presentation;
 

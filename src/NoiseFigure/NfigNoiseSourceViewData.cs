@@ -5,7 +5,6 @@ using Agilent.SA.Instrument;
 using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using Keysight.SA.Presentation;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

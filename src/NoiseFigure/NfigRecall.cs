@@ -13,7 +13,6 @@ using Agilent.SA.Serialize;
 using Keysight.SA.Hooks;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 

@@ -4,7 +4,6 @@ using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.NoiseFigure

@@ -18,7 +18,6 @@ using Agilent.SA.Instrument.Shared;       // Marker stuff
 using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.MarkerDepInfos;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.NoiseFigure
 {

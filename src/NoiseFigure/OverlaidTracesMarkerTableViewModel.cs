@@ -6,7 +6,6 @@ using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 

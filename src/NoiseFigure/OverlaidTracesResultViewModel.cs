@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;

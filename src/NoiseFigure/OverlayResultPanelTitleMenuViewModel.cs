@@ -4,7 +4,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.SpotFrequency;
 
 
 

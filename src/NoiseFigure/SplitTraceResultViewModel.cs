@@ -12,7 +12,6 @@ using Keysight.XFramework.Presentation;
 using System.Linq;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Graph.DrawEngine.Wpf;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.WcdmaRho;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Dsp;
 using Agilent.SA.InstInterfaces;

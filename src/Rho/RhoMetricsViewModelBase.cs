@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.WcdmaRho;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DemodMeasUtil;
 using Agilent.SA.Measurements.WcdmaEnums;

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.WcdmaRho;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
@@ -9,8 +10,6 @@ using System.Windows.Controls;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Model.Common;
 using Keysight.Ccl.Api.UI;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Rho

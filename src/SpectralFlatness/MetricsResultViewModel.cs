@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using Keysight.XFramework.Presentation;
 using System;
 using Agilent.SA.MAC;
@@ -6,8 +7,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.InstInterfaces;
 
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Common;
 

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
@@ -5,8 +6,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Collections.Generic;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.SpectralFlatness
 {

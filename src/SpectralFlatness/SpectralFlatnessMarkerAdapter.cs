@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;

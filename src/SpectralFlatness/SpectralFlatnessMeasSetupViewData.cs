@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument;
 using Agilent.SA.Measurements;
@@ -7,8 +8,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.SpectralFlatness

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument;
 using Keysight.SA.Data;
@@ -6,8 +7,6 @@ using Keysight.XFramework.Presentation;
 using System.Windows;
 using Agilent.SA.Types;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpectralFlatness

@@ -1,11 +1,10 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using System;
 using System.Collections.Generic;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Types;
 using Xsa.Presentation.Utils;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 using Keysight.XFramework.Common;
 

@@ -1,3 +1,4 @@
+using Agilent.SA.Measurements.SpectralFlatness;
 using System;
 
 using Agilent.SA.Application.ResourceCatalog;
@@ -12,8 +13,6 @@ using Keysight.XFramework.Presentation;
 
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpectralFlatness
@@ -148,10 +147,10 @@ namespace Xsa.Presentation.SpectralFlatness
             ContextMenuViewModel.RegisterMarkerModeItem(() => MarkerType.DeltaPair.GetGuiName(), markerModeValue, MarkerType.DeltaPair);
 
             // Marker Peak Search submenu
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.PeakSearch, () => ExecuteMarkerAction(MarkerAdapter.PeakSearchAction));
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.NextPeakRight, () => ExecuteMarkerAction(MarkerAdapter.NextPeakRightAction));
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.NextPeakLeft, () => ExecuteMarkerAction(MarkerAdapter.NextPeakLeftAction));
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.MinimumPeak, () => ExecuteMarkerAction(MarkerAdapter.MinSearchAction));
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.PeakSearch, () => ExecuteMarkerAction("PeakSearchAction"));
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.NextPeakRight, () => ExecuteMarkerAction("NextPeakRightAction"));
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.NextPeakLeft, () => ExecuteMarkerAction("NextPeakLeftAction"));
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(SoftpanelResources.Methods.MinimumPeak, () => ExecuteMarkerAction("MinSearchAction"));
             // Items must all be registered before CreateItems builds the menu.
             ContextMenuViewModel.CreateItems();
         }

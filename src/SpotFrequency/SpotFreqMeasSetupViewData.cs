@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.SpotFrequency {
     using Agilent.SA.Measurements.SpotFrequency;
     using Agilent.SA.Application.ResourceCatalog;

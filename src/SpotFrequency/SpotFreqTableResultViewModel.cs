@@ -8,7 +8,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Application.ResourceCatalog;
 using Hooks = Keysight.SA.Hooks;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpotFrequency

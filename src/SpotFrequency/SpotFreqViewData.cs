@@ -10,7 +10,6 @@ using Keysight.XFramework.Presentation;
 using Keysight.Ccl.Api.UI;
 using Agilent.SA.Types;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.SpotFrequency
 {

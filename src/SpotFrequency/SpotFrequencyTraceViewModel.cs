@@ -10,7 +10,6 @@ using Keysight.Ccl.Api.UI;
 using Keysight.XFramework.Common;
 using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpotFrequency

@@ -10,7 +10,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using Xsa.Presentation.SaveRecall;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.SpotFrequency
 {

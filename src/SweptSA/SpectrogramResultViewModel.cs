@@ -1,3 +1,4 @@
+using Xsa.Presentation.DrawEngineBase;
 using System;
 
 using Keysight.XFramework.Presentation;

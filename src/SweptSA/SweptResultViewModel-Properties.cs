@@ -1,3 +1,4 @@
+using Xsa.Presentation.DrawEngineBase;
 using System;
 using System.Windows;
 using Agilent.SA.Application.ResourceCatalog;

@@ -1,3 +1,4 @@
+using Xsa.Presentation.DrawEngineBase;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.GPSA;

@@ -10,7 +10,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Utils
 {

@@ -1,3 +1,4 @@
+using Xsa.Measurement.Core;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Instrument;

@@ -9,7 +9,6 @@ using Agilent.SA.Application.ResourceCatalog;
 
 
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework.Common;
 
 namespace Xsa.Presentation.Utils

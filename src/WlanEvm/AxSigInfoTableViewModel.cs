@@ -8,7 +8,6 @@ using SADataModel = Keysight.SA.Data;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.WlanEvm;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

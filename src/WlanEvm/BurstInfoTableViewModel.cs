@@ -6,7 +6,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Utils;
 using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Application.ResourceCatalog;
 using Xsa.Presentation.DDemod;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Controls;
 

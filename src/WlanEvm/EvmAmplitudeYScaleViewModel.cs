@@ -1,5 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.WlanEvm
 {

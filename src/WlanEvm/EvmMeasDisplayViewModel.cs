@@ -1,5 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 namespace Xsa.Presentation.WlanEvm
 {
     using System;

@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Utils;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

@@ -12,7 +12,6 @@ using Keysight.Ccl.Api.UI;
 using Agilent.SA.Application.ResourceCatalog;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Agilent.SA.Instrument.Shared;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

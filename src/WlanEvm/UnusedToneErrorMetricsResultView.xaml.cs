@@ -15,7 +15,6 @@ using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Keysight.Ccl.Api.UI;
 
 using System.Runtime.CompilerServices;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
 using System.Collections.Generic;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Presentation;
 

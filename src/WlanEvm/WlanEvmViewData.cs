@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using System.Collections.Generic;
 using Xsa.Presentation.Common.Util;
 using Xsa.Presentation.Utils;
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework;
 
 namespace Xsa.Presentation.WlanEvm

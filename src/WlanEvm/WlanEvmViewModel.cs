@@ -12,7 +12,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.WlanEvm;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.WlanEvm
 {

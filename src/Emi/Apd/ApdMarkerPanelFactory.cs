@@ -10,8 +10,6 @@ using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
-using Agilent.SA.Measurements.FrequencyScan;
-using Agilent.SA.Measurements.NoiseFigure;
 
 
 namespace Xsa.Presentation.Emi.Apd

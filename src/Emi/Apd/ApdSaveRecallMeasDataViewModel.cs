@@ -6,8 +6,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.Apd;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.Apd

@@ -8,8 +8,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Utils;
 using APDMethod = Agilent.SA.Measurements.APDMethod;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -10,8 +10,6 @@ using Xsa.Presentation.Graph;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.Apd;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
 
 namespace Xsa.Presentation.Emi.Apd
 {

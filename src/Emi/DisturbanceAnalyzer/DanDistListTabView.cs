@@ -10,7 +10,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Keysight.XFramework;
 

@@ -4,7 +4,6 @@ using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer

@@ -3,7 +3,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.AnalogDemod;
 

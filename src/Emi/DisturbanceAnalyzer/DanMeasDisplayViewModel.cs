@@ -9,7 +9,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {

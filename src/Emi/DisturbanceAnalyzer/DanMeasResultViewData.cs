@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework;
 
 #pragma warning disable 1591      // Missing XML comment for publicly visible type or member

@@ -4,7 +4,6 @@ using Agilent.SA.Measurements.DisturbanceAnalyzer;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.InstInterfaces;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Keysight.XFramework;
 

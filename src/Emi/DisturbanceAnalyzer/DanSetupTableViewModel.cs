@@ -5,7 +5,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System.Text;
 using Xsa.Presentation.Utils;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer

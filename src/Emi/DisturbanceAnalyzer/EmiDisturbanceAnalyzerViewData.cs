@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 {
     using Agilent.SA.Application.ResourceCatalog;

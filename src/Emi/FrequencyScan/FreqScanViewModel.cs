@@ -15,7 +15,6 @@ using Keysight.XFramework.Presentation.InterPlugin;
 using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.Utils;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

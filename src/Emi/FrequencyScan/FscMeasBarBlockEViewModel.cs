@@ -3,7 +3,6 @@ using Xsa.Presentation;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Measurements.FrequencyScan;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.Acp;
 

@@ -10,7 +10,6 @@ using Keysight.XFramework.Presentation;
 using Xsa.Presentation;
 using Xsa.Presentation.Utils;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

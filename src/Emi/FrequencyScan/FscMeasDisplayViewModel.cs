@@ -8,7 +8,6 @@ using Keysight.SA.Data;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -3,7 +3,6 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.FrequencyScan;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
-using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.XFramework;
 
 

@@ -10,7 +10,6 @@ using Agilent.SA.InstInterfaces;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.FrequencyScan;
 using Agilent.SA.Types;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.FrequencyScan
 {

@@ -13,7 +13,6 @@ using Agilent.SA.Serialize;
 using Agilent.SA.SystemInternal;
 using Agilent.SA.Types;
 using Xsa.Presentation.SaveRecall;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Xsa.Presentation.Emi.DisturbanceAnalyzer;
 

@@ -6,7 +6,6 @@ using Agilent.SA.Measurements.FrequencyScan;
 using Keysight.SA.Data;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan

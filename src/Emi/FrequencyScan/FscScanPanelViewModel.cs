@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using PresentCommon = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
 using Xsa.Presentation;
 using Resx = Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 using Keysight.XFramework;
 

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application;
-using Agilent.SA.Measurements.NoiseFigure;
 
 
 namespace Xsa.Presentation.Emi.FrequencyScan

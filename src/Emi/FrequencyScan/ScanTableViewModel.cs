@@ -5,7 +5,6 @@ using System;
 using Agilent.SA.Measurements.FrequencyScan;
 using Xsa.Presentation;
 using SOFTPANEL_RESOURCE = Agilent.SA.Application.ResourceCatalog.SoftpanelResources;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan

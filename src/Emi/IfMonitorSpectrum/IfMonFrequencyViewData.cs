@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.IFMonitorSpectrum;
 using System.Windows;
-using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {
     /// <summary>

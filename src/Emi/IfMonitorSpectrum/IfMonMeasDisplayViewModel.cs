@@ -6,7 +6,6 @@ using Agilent.SA.Measurements;
 using Xsa.Presentation.Measurement;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

@@ -1,4 +1,3 @@
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

@@ -13,7 +13,6 @@ using Xsa.Presentation.SaveRecall;
 using Xsa.Presentation.Utils;
 using Agilent.SA.GPSA;
 using Agilent.SA.Measurements;
-using Agilent.SA.Measurements.NoiseFigure;
 
 namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {

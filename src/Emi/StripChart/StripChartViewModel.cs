@@ -14,7 +14,6 @@ using Xsa.Presentation.Measurement;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Controls;
-using Agilent.SA.Measurements.NoiseFigure;
 namespace Xsa.Presentation.Emi.StripChart
 {
     public class StripChartViewModel : MeasurementViewModelBaseEx

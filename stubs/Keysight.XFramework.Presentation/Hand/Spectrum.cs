@@ -21,6 +21,36 @@ namespace Keysight.XFramework.Presentation
         IEnumParameterArray InnerOffsetFreqDefineArray { get; }
     }
 
+    /// <summary>The display hardkey panel's view data (plain stand-in: the channel power screen reads a key name from it).</summary>
+    public partial interface IDisplayHardkeyPanelViewDataEx
+    {
+        IViewModel MeasDisplayVM { get; }
+    }
+
+    /// <summary>The channel power measurement's result trace (plain stand-in: its trace holder).</summary>
+    public partial interface IChpResultTrace
+    {
+        IDeltaTraceHolder ResultTraceHolder { get; }
+    }
+
+    /// <summary>The monitor spectrum measurement's result traces (plain stand-in: one trace holder per trace).</summary>
+    public partial interface IMonitorSpectrumResultTrace
+    {
+        IDeltaTraceHolder[] ResultTraceHolders { get; }
+    }
+
+    /// <summary>A trace holder (plain stand-in: the count of valid trace points).</summary>
+    public partial interface IDeltaTraceHolder
+    {
+        int ValidNumberOfPoints { get; }
+    }
+
+    /// <summary>The spurious emission measurement's result records (plain stand-in: the list of records).</summary>
+    public partial interface IResultRecords
+    {
+        System.Collections.IList ResultRecords { get; }
+    }
+
     /// <summary>A measurement's data dictionary (plain stand-in: the SEM view data read a parameter name from it).</summary>
     public partial interface IMeasDataDictionary
     {
