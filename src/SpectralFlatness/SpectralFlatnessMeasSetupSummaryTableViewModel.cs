@@ -1,8 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Measurements.NoiseFigure;
-using Agilent.SA.Measurements.SpotFrequency;
+using Agilent.SA.Measurements.SpectralFlatness;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpectralFlatness

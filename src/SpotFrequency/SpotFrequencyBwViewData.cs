@@ -1,5 +1,4 @@
 using Agilent.SA.Application.ResourceCatalog;
-using Agilent.SA.Measurements.NoiseFigure;
 using Agilent.SA.Measurements.SpotFrequency;
 using Keysight.XFramework;
 namespace Xsa.Presentation.SpotFrequency {

@@ -652,7 +652,9 @@ namespace Agilent.SA.Measurements.SpectralFlatness
     public partial class NameStrings
     {
         public static global::Keysight.XFramework.Common.ResourceString FilterType { get; } = "FilterType";
+        public static global::Keysight.XFramework.Common.ResourceString GuardInterval { get; } = "GuardInterval";
         public static global::Keysight.XFramework.Common.ResourceString IFGainAuto { get; } = "IFGainAuto";
+        public static global::Keysight.XFramework.Common.ResourceString InfoBW { get; } = "InfoBW";
         public static global::Keysight.XFramework.Common.ResourceString InfoBw { get; } = "InfoBw";
         public static global::Keysight.XFramework.Common.ResourceString LimitLineName { get; } = "LimitLineName";
         public static global::Keysight.XFramework.Common.ResourceString LoDither { get; } = "LoDither";
@@ -676,8 +678,13 @@ namespace Agilent.SA.Measurements.SpectralFlatness
         public static global::Keysight.XFramework.Common.ResourceString MinValueInLowerA { get; } = "MinValueInLowerA";
         public static global::Keysight.XFramework.Common.ResourceString MinValueInLowerB { get; } = "MinValueInLowerB";
         public static global::Keysight.XFramework.Common.ResourceString MirrorSpectrum { get; } = "MirrorSpectrum";
+        public static global::Keysight.XFramework.Common.ResourceString ModFormat { get; } = "ModFormat";
         public static global::Keysight.XFramework.Common.ResourceString OFDMRaidoInfo { get; } = "OFDMRaidoInfo";
+        public static global::Keysight.XFramework.Common.ResourceString OtherGuardInterval { get; } = "OtherGuardInterval";
+        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOpt { get; } = "PhaseNoiseOpt";
+        public static global::Keysight.XFramework.Common.ResourceString RbwFilterType { get; } = "RbwFilterType";
         public static global::Keysight.XFramework.Common.ResourceString SpectralFlatnessResult { get; } = "SpectralFlatnessResult";
+        public static global::Keysight.XFramework.Common.ResourceString SubCarrierSpacing { get; } = "SubCarrierSpacing";
         public static global::Keysight.XFramework.Common.ResourceString SycnSequence { get; } = "SycnSequence";
         public static global::Keysight.XFramework.Common.ResourceString TimeAdj { get; } = "TimeAdj";
         public static global::Keysight.XFramework.Common.ResourceString TimeSearchLength { get; } = "TimeSearchLength";
@@ -718,6 +725,7 @@ namespace Agilent.SA.Measurements.SpotFrequency
         public static global::Keysight.XFramework.Common.ResourceString Vbw { get; } = "Vbw";
         public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatio { get; } = "VbwRbwRatio";
         public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatioAuto { get; } = "VbwRbwRatioAuto";
+        public static global::Keysight.XFramework.Common.ResourceString VbwRbwRatioMode { get; } = "VbwRbwRatioMode";
     }
 }
 namespace Agilent.SA.Measurements.StripChart

@@ -1,0 +1,148 @@
+namespace Xsa.Presentation.Host
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Reflection;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    using Agilent.SA.InstInterfaces;
+    using Keysight.XFramework.Common;
+    using Keysight.XFramework.Presentation;
+
+    /// <summary>
+    /// The start: `host &lt;name&gt;` does the host's part for one measurement. It makes the host's objects and the
+    /// stand-in measurement, creates the named measurement's view model through its own constructor, and shows
+    /// the view of each view model (its [View(typeof(...))]) in one window, a tab per view.
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>The constructor the host calls: (measurement, parent, locator, services).</summary>
+        private static readonly Type[] MeasurementConstructor =
+            { typeof(IMeasurementEx), typeof(IViewModel), typeof(Locator), typeof(ServiceContext) };
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            var measurements = FindMeasurements();
+            if (args.Length == 0 || !measurements.TryGetValue(args[0], out var type))
+            {
+                foreach (var known in measurements.Keys.OrderBy(k => k, StringComparer.OrdinalIgnoreCase))
+                {
+                    Console.WriteLine(known);
+                }
+                return 2;
+            }
+
+            var name = NameOf(type);
+            var app = new Application { ShutdownMode = ShutdownMode.OnMainWindowClose };
+            var window = new Window { Title = name, Width = 1280, Height = 800 };
+            var serviceContext = new ServiceContext();
+            var locator = new Locator(null, name);
+            var measurement = new StandInMeasurement(name);
+            var viewModel = ConstructorOf(type).Invoke(new object[] { measurement, null, locator, serviceContext });
+
+            var tabs = new TabControl();
+            var models = new List<object>();
+            Collect(viewModel, models);
+            foreach (var model in models)
+            {
+                var viewType = ViewOf(model.GetType());
+                if (viewType == null)
+                {
+                    continue;
+                }
+                var view = Activator.CreateInstance(viewType, true);
+                viewType.GetProperty("DataContext")?.SetValue(view, model);
+                if (view is Window dialog)
+                {
+                    dialog.Show();
+                    continue;
+                }
+                tabs.Items.Add(new TabItem { Header = model.GetType().Name, Content = view });
+            }
+            window.Content = tabs;
+            return app.Run(window);
+        }
+
+        /// <summary>
+        /// The table of measurements: each non-abstract class of the project that derives from
+        /// MeasurementViewModelBaseEx and has the host's constructor, by its name less "ViewModel".
+        /// </summary>
+        private static Dictionary<string, Type> FindMeasurements()
+        {
+            Type[] types;
+            try
+            {
+                types = typeof(MeasurementViewModelBaseEx).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                types = e.Types.Where(t => t != null).ToArray();
+            }
+            return types
+                .Where(t => !t.IsAbstract && !t.ContainsGenericParameters && t.IsSubclassOf(typeof(MeasurementViewModelBaseEx)))
+                .Where(t => ConstructorOf(t) != null)
+                .GroupBy(NameOf, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
+        }
+
+        private static ConstructorInfo ConstructorOf(Type type) =>
+            type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, MeasurementConstructor, null);
+
+        private static string NameOf(Type type) =>
+            type.Name.EndsWith("ViewModel", StringComparison.Ordinal) ? type.Name.Substring(0, type.Name.Length - "ViewModel".Length) : type.Name;
+
+        /// <summary>
+        /// Adds a view model and, once each, what it holds: its ChildViewModels, a measurement's ResultViews and a
+        /// result set's Results.
+        /// </summary>
+        private static void Collect(object model, List<object> found)
+        {
+            if (model == null || found.Any(m => ReferenceEquals(m, model)))
+            {
+                return;
+            }
+            found.Add(model);
+            var children = new List<object>();
+            if (model is IViewModel node && node.ChildViewModels != null)
+            {
+                children.AddRange(node.ChildViewModels);
+            }
+            if (model is MeasurementViewModelBaseEx measurement && measurement.ResultViews != null)
+            {
+                children.AddRange(measurement.ResultViews);
+            }
+            if (model is ResultSetViewModel resultSet && resultSet.Results is IEnumerable results)
+            {
+                children.AddRange(results.Cast<object>());
+            }
+            foreach (var child in children)
+            {
+                Collect(child, found);
+            }
+        }
+
+        /// <summary>
+        /// The view type a view model names in [View(typeof(X))] (on itself or, failing that, a base class); the
+        /// type is read from the attribute's constructor argument, the attribute matched by its type name.
+        /// </summary>
+        private static Type ViewOf(Type modelType)
+        {
+            for (var type = modelType; type != null; type = type.BaseType)
+            {
+                var view = CustomAttributeData.GetCustomAttributes(type)
+                    .Where(a => a.AttributeType.Name == "ViewAttribute" && a.ConstructorArguments.Count == 1)
+                    .Select(a => a.ConstructorArguments[0].Value as Type)
+                    .FirstOrDefault(t => t != null);
+                if (view != null)
+                {
+                    return view;
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.Emi
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for MetersTabView.xaml
+    /// </summary>
+    public partial class MetersTabView : View
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.NoiseFigure
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for XMessageBoxView.xaml
+    /// </summary>
+    public partial class XMessageBoxView : View
+    {
+    }
+}
