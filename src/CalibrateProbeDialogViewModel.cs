@@ -1,3 +1,4 @@
+using Agilent.SA.Instrument.Shared.Utils;
 using System;
 using System.Windows.Media.Imaging;
 using Agilent.SA.Application;

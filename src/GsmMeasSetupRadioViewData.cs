@@ -26,7 +26,7 @@ namespace Xsa.Presentation
             // twice.
             if (addRadioDevice)
             {
-                MeasSetupUtils.AddRadioDeviceEnumParamValue(Data, this, info, () => SoftpanelResources.Methods.RadioDevice());
+                MeasSetupUtils.AddRadioDeviceEnumParamValue(Data, this, info, () => SoftpanelResources.Methods.RadioDevice(), null);
             }
 
             // List order sets the order in which the band choices are offered.

@@ -1,6 +1,7 @@
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation
 {
+    using Agilent.SA.Instrument.Shared.Utils;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -200,11 +200,11 @@ namespace Xsa.Presentation
 			}));
 		}
 
-		private ValueModifier<ParamValue> CreateUlSlotModifier(BooleanParamValue chActive, string coupledKey, NumericParamValue slotCount, BooleanParamValue extraFlag = null, bool extraFlagNormal = true, bool isLte = true)
+		private ValueModifier<ParamValue> CreateUlSlotModifier(BooleanParamValue chActive, string coupledKey, NumericParamValue slotCount, BooleanParamValue extraFlag = null, bool extraFlagNormal = true, bool power = true)
 		{
 			BooleanParamValue coupled = ViewDataExtension.SafeGetValue<BooleanParamValue>(base.Values, coupledKey);
-			// isLte false switches the validity check to the NB-IoT user index provider.
-			IValidUiDataProvider<int> autoUserIndexProvider = (!isLte) ? _ulNBIoTAutoUserIndexProvider : _ulAutoUserIndexProvider;
+			// power false switches the validity check to the NB-IoT user index provider.
+			IValidUiDataProvider<int> autoUserIndexProvider = (!power) ? _ulNBIoTAutoUserIndexProvider : _ulAutoUserIndexProvider;
 			if (extraFlag == null)
 			{
 				return AddUplinkVisible(new ValueModifier<ParamValue>(delegate(ParamValue pv)

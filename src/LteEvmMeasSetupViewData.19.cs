@@ -14,6 +14,10 @@ namespace Xsa.Presentation
     public abstract partial class LteEvmMeasSetupViewData : LteViewDataBase
     {
     private sealed partial class fj {
+        public LteEvmMeasSetupViewData fle;
+        public Func<string> flf;
+        public ComputedValue<int> detectModeDemodTableRowCount;
+
         public Keysight.XFramework.Common.IEnumViewValue GetManualIncludeValue(int i)
         {
             // Element i of the manual include array, shown according to _modDlManualVisible.

@@ -358,7 +358,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 1, set0AllocIdx: (MpdcchRbAssignment)set0RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set0RbNum.Value);
+          return GetMpdcchRbState(1, (MpdcchRbAssignment)set0RbAllocIdx.Value, (MpdcchPrbNum)set0RbNum.Value);
         },
       };
       AddValue(mpdcchSet0Rb0State);
@@ -367,7 +367,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 2, set0AllocIdx: (MpdcchRbAssignment)set0RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set0RbNum.Value);
+          return GetMpdcchRbState(2, (MpdcchRbAssignment)set0RbAllocIdx.Value, (MpdcchPrbNum)set0RbNum.Value);
         },
       };
       AddValue(mpdcchSet0Rb1State);
@@ -376,7 +376,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 3, set0AllocIdx: (MpdcchRbAssignment)set0RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set0RbNum.Value);
+          return GetMpdcchRbState(3, (MpdcchRbAssignment)set0RbAllocIdx.Value, (MpdcchPrbNum)set0RbNum.Value);
         },
       };
       AddValue(mpdcchSet0Rb2State);
@@ -385,7 +385,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 4, set0AllocIdx: (MpdcchRbAssignment)set0RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set0RbNum.Value);
+          return GetMpdcchRbState(4, (MpdcchRbAssignment)set0RbAllocIdx.Value, (MpdcchPrbNum)set0RbNum.Value);
         },
       };
       AddValue(mpdcchSet0Rb3State);
@@ -394,7 +394,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 5, set0AllocIdx: (MpdcchRbAssignment)set0RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set0RbNum.Value);
+          return GetMpdcchRbState(5, (MpdcchRbAssignment)set0RbAllocIdx.Value, (MpdcchPrbNum)set0RbNum.Value);
         },
       };
       AddValue(mpdcchSet0Rb4State);
@@ -403,7 +403,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 6, set0AllocIdx: (MpdcchRbAssignment)set0RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set0RbNum.Value);
+          return GetMpdcchRbState(6, (MpdcchRbAssignment)set0RbAllocIdx.Value, (MpdcchPrbNum)set0RbNum.Value);
         },
       };
       AddValue(mpdcchSet0Rb5State);
@@ -414,7 +414,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 1, set0AllocIdx: (MpdcchRbAssignment)set1RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set1RbNum.Value);
+          return GetMpdcchRbState(1, (MpdcchRbAssignment)set1RbAllocIdx.Value, (MpdcchPrbNum)set1RbNum.Value);
         },
       };
       AddValue(mpdcchSet1Rb0State);
@@ -423,7 +423,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 2, set0AllocIdx: (MpdcchRbAssignment)set1RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set1RbNum.Value);
+          return GetMpdcchRbState(2, (MpdcchRbAssignment)set1RbAllocIdx.Value, (MpdcchPrbNum)set1RbNum.Value);
         },
       };
       AddValue(mpdcchSet1Rb1State);
@@ -432,7 +432,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 3, set0AllocIdx: (MpdcchRbAssignment)set1RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set1RbNum.Value);
+          return GetMpdcchRbState(3, (MpdcchRbAssignment)set1RbAllocIdx.Value, (MpdcchPrbNum)set1RbNum.Value);
         },
       };
       AddValue(mpdcchSet1Rb2State);
@@ -441,7 +441,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 4, set0AllocIdx: (MpdcchRbAssignment)set1RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set1RbNum.Value);
+          return GetMpdcchRbState(4, (MpdcchRbAssignment)set1RbAllocIdx.Value, (MpdcchPrbNum)set1RbNum.Value);
         },
       };
       AddValue(mpdcchSet1Rb3State);
@@ -450,7 +450,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 5, set0AllocIdx: (MpdcchRbAssignment)set1RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set1RbNum.Value);
+          return GetMpdcchRbState(5, (MpdcchRbAssignment)set1RbAllocIdx.Value, (MpdcchPrbNum)set1RbNum.Value);
         },
       };
       AddValue(mpdcchSet1Rb4State);
@@ -459,7 +459,7 @@ namespace Xsa.Presentation
       {
         GetFunction = () =>
         {
-          return GetMpdcchRbState(resAloc: 6, set0AllocIdx: (MpdcchRbAssignment)set1RbAllocIdx.Value, set0RbNum: (MpdcchPrbNum)set1RbNum.Value);
+          return GetMpdcchRbState(6, (MpdcchRbAssignment)set1RbAllocIdx.Value, (MpdcchPrbNum)set1RbNum.Value);
         },
       };
       AddValue(mpdcchSet1Rb5State);

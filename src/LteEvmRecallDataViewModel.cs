@@ -8,6 +8,7 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using XPresWpf = Keysight.XFramework.Presentation;
 using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;

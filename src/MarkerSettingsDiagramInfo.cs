@@ -14,6 +14,7 @@ using Keysight.XFramework.Common;
 using MarkerMode = Agilent.SA.Types.MarkerMode;
 using MarkerModeGpsa = Agilent.SA.GPSA.MarkerMode;
 using MarkerModeVSA = Agilent.SA.Measurements.VSA.MarkerMode;
+using MarkerType = Agilent.SA.Measurements.MarkerDepInfos.MarkerType;
 using eMarkerMode = Agilent.SA.Measurements.ComplexSpectrum.eMarkerMode;
 using eMarkerModeWaveform = Agilent.SA.Measurements.Waveform.eMarkerMode;
 

@@ -1,3 +1,4 @@
+using Agilent.SA.Instrument.Shared.Utils;
 using System;
 using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;

@@ -1,3 +1,4 @@
+using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Measurements.MarkerDepInfos;
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.DDemod;

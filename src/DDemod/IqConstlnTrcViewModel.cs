@@ -2,6 +2,7 @@ using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.DDemod
 {
+    using Agilent.SA.Instrument.Shared.Utils;
     using System;
     using System.Collections.Generic;
     using System.Windows.Media;

@@ -8,7 +8,7 @@ using Agilent.SA.Measurements;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
-using IDataObject = System.Windows.IDataObject;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 namespace Xsa.Presentation.Emi
 {

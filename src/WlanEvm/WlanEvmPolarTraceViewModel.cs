@@ -1,3 +1,4 @@
+using Agilent.SA.Instrument.Shared.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -166,18 +166,8 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public static dynamic Solid { get; set; }
         public GridDrawType() { }
     }
-    public partial interface IBarGraph
-    {
-    }
     public partial interface IDataScan
     {
-    }
-    public partial interface IDrawEngineTraceHandler
-    {
-    }
-    public partial interface IRenderCallback
-    {
-        void SetDataContext(object value);
     }
     public partial interface IScanCollection
     {

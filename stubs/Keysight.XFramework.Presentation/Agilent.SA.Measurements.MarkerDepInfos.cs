@@ -3,16 +3,6 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.MarkerDepInfos
 {
-    public enum BandFunctionMode
-    {
-        Band = 0,
-        Density = 1,
-        NdBandwidth = 2,
-        Noise = 3,
-        Off = 4,
-        Power = 5,
-        Rms = 6,
-    }
     public enum MarkerType
     {
         Band = 0,
@@ -64,5 +54,15 @@ namespace Agilent.SA.Measurements.MarkerDepInfos
         Tracking = 46,
         Tvoff = 47,
         ZoomIn = 48,
+    }
+    public enum BandFunctionMode
+    {
+        Band = 0,
+        Density = 1,
+        NdBandwidth = 2,
+        Noise = 3,
+        Off = 4,
+        Power = 5,
+        Rms = 6,
     }
 }

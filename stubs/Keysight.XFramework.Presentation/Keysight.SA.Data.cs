@@ -753,13 +753,6 @@ namespace Keysight.SA.Data
         Radians = 6,
         Seconds = 7,
     }
-    public partial class MarkerTypeEnum
-    {
-        public static dynamic Delta { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic Off { get; set; }
-        public MarkerTypeEnum() { }
-    }
     public enum MeasMethod
     {
         AboveThresholdLevel = 0,

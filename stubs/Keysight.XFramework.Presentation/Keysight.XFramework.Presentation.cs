@@ -457,14 +457,6 @@ namespace Keysight.XFramework.Presentation
         public virtual bool AllCalsFinished { get; set; }
         public BbiqCalEventArgs() { }
     }
-    public partial class BbiqCalUtils
-    {
-        public static dynamic BitmapToBitmapImage(dynamic bbiq_Probe_Adapter_Keysight_Dynamic_Q) => default;
-        public static bool IsActiveProbe(dynamic i) => default;
-        public static bool IsDifferentialProbe(dynamic i) => default;
-        public static bool IsSpecialProbeModel(dynamic i) => default;
-        public BbiqCalUtils() { }
-    }
     public enum BbiqGainRange
     {
         Bbiq0dB = 0,
@@ -1877,9 +1869,9 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class GpsaSpectCtl : global::Keysight.XFramework.Presentation.DisplayBase
     {
-        public GpsaSpectCtl(global::Keysight.XFramework.Presentation.GTCDrawEngineWpf p0) { }
+        public GpsaSpectCtl(object engine) { }
         public virtual void Dispose() { }
-        public virtual void SetEngineControl(global::Keysight.XFramework.Presentation.GTCDrawEngineWpf p0) { }
+        public virtual void SetEngineControl(object engine) { }
         public virtual dynamic Coordinate { get; set; }
         public GpsaSpectCtl() { }
     }
@@ -2301,9 +2293,6 @@ namespace Keysight.XFramework.Presentation
     {
         public IdnModel() { }
     }
-    public partial interface IDNResponseModeEnum
-    {
-    }
     public partial interface IEscOpenShortCalHandler
     {
         void ClearIntermTraces();
@@ -2320,14 +2309,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IExtLO
     {
         dynamic ParameterGroup { get; }
-    }
-    public partial interface IFFilterShape
-    {
-    }
-    public enum IfGainState
-    {
-        Auto = 0,
-        Manual = 1,
     }
     public partial interface IFMonitorSpectrum
     {
@@ -2483,10 +2464,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IMcAcpCarrierInfoCollection
     {
         dynamic CurrentCarrierInfo { get; }
-    }
-    public partial interface IMeasConfig
-    {
-        bool SupportAmpcor { get; }
     }
     public partial interface IMeasDataDictionary
     {
@@ -2752,9 +2729,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Plus90Deg { get; set; }
         public static dynamic ZeroDeg { get; set; }
         public IqAxisRotationType() { }
-    }
-    public partial interface IQGateSettingsPanelView
-    {
     }
     public partial interface IQpskEvmMarkerHandler
     {
@@ -3780,10 +3754,6 @@ namespace Keysight.XFramework.Presentation
     public partial class MeasAdvancedPanelView
     {
         public MeasAdvancedPanelView() { }
-    }
-    public partial class MeasBarBlockGNarrowView
-    {
-        public MeasBarBlockGNarrowView() { }
     }
     public partial class MeasBarMode
     {

@@ -15,7 +15,7 @@ namespace Xsa.Presentation.Emi.Apd
         private MarkerDataHandler Handler;
 
         public ApdMarkerAdapter(IViewDataEx viewData)
-            : base(viewData, supportsMultipleMarkers: true)
+            : base(viewData, true)
         {
             // The viewData must come from an ApdMeasurement; its marker handler decides how X
             // values are formatted.

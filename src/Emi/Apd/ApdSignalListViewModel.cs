@@ -9,7 +9,7 @@ using Agilent.SA.Measurements;
 using System.Windows;
 using System.Windows.Media;
 using Agilent.SA.Vsa;
-using IDataObject = System.Windows.IDataObject;
+using IDataObject = Keysight.SA.Data.IDataObject;
 
 namespace Xsa.Presentation.Emi.Apd
 {

@@ -752,3 +752,72 @@ namespace Keysight.XFramework.Presentation
         void RefreshMetadata();
     }
 }
+
+namespace Agilent.SA.Measurements.VSA
+{
+    public enum MarkerType
+    {
+        Off = 0,
+        Normal = 1,
+        Delta = 2,
+        Fixed = 3,
+    }
+}
+
+namespace Xsa.Measurement.Core
+{
+    /// <summary>What the measurement supports.</summary>
+    public partial interface IMeasConfig
+    {
+        bool SupportAmpcor { get; }
+    }
+}
+
+namespace Agilent.SA.Measurements.WlanEvm
+{
+    public enum IfGainState
+    {
+        Auto = 0,
+        Manual = 1,
+        Low = 2,
+        High = 3,
+        Other = 4,
+    }
+}
+
+namespace Agilent.SA.Instrument.Shared.Utils
+{
+    /// <summary>Baseband I/Q probe facts (plain stand-in: with no probe attached, none is active, differential or special).</summary>
+    public static class BbiqCalUtils
+    {
+        public static object BitmapToBitmapImage(object bitmap) => bitmap;
+        public static bool IsActiveProbe(object probe) => false;
+        public static bool IsDifferentialProbe(object probe) => false;
+        public static bool IsSpecialProbeModel(object probe) => false;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public enum IFFilterShape
+    {
+        Gaussian = 0,
+        RootCosine = 1,
+    }
+
+    public enum IDNResponseModeEnum
+    {
+        Default = 0,
+        UserData = 1,
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    public enum MarkerTypeEnum
+    {
+        Off = 0,
+        Normal = 1,
+        Delta = 2,
+    }
+}
