@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Host
     using Keysight.XFramework.Presentation;
 
     /// <summary>
-    /// The start: `host &lt;name&gt;` does the host's part for one measurement. It makes the host's objects and the
+    /// The start: <c>host name</c> does the host's part for one measurement. It makes the host's objects and the
     /// stand-in measurement, creates the named measurement's view model through its own constructor, and shows
     /// the view of each view model (its [View(typeof(...))]) in one window, a tab per view.
     /// </summary>
@@ -23,6 +23,7 @@ namespace Xsa.Presentation.Host
         private static readonly Type[] MeasurementConstructor =
             { typeof(IMeasurementEx), typeof(IViewModel), typeof(Locator), typeof(ServiceContext) };
 
+        /// <summary>Shows the named measurement; with no name or one it does not know, prints the known names and gives 2.</summary>
         [STAThread]
         public static int Main(string[] args)
         {
@@ -35,7 +36,15 @@ namespace Xsa.Presentation.Host
                 }
                 return 2;
             }
+            return Show(type);
+        }
 
+        /// <summary>
+        /// Makes the host's objects and the stand-in measurement, creates the measurement's view model and runs
+        /// a window with a tab for the view of each view model it holds (kept apart from Main, which needs no WPF).
+        /// </summary>
+        private static int Show(Type type)
+        {
             var name = NameOf(type);
             var app = new Application { ShutdownMode = ShutdownMode.OnMainWindowClose };
             var window = new Window { Title = name, Width = 1280, Height = 800 };

@@ -13,6 +13,7 @@ namespace Xsa.Presentation.CustomOfdm
     using Keysight.XFramework.Model.Common;
     using Keysight.XFramework.Presentation;
     using System.Diagnostics;
+    using Xsa.Presentation.SaveRecall;
 
     [ViewAttribute(typeof(CustomOfdmSaveRecallDemodInfoView))]
     public class CustomOfdmRecallDemodInfoViewModel : SaveRecallBaseViewModel

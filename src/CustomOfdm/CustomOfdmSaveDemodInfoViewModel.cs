@@ -11,6 +11,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
+using Xsa.Presentation.SaveRecall;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -301,7 +301,7 @@ namespace Xsa.Presentation.DDemod
         private T AddGraphResult<T>(T result) where T : DDemodTraceResultViewModelBase
         {
             AddChild(result, true);
-            _graphResults[result.ResultIndex] = result;
+            _graphResults.Add(result.ResultIndex, result);
             return result;
         }
 

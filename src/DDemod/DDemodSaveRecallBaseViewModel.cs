@@ -10,6 +10,7 @@ using Agilent.SA.Types;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
+using Xsa.Presentation.SaveRecall;
 
 namespace Xsa.Presentation.DDemod
 {

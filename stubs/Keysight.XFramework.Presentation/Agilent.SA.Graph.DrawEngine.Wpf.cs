@@ -204,10 +204,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public static dynamic Double { get; set; }
         public NumberType() { }
     }
-    public partial class PenBrushFontFactory
-    {
-        public PenBrushFontFactory() { }
-    }
     public partial class Perimeter
     {
         public Perimeter(int p0, object gridTopPerimeterPercentage, int p2, int p3, object pct) { }

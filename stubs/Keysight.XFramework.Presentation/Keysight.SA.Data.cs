@@ -312,9 +312,6 @@ namespace Keysight.SA.Data
     }
     public partial class EnumLabelProvider : global::Agilent.SA.Application.ResourceCatalog.LabelProvider
     {
-        public EnumLabelProvider(object normal, object maxMixerLevelRuleNormalLong) { }
-        public EnumLabelProvider(object immediate) { }
-        public EnumLabelProvider() { }
     }
     public partial class EnumParameter : global::Keysight.SA.Data.IEnumParameter
     {

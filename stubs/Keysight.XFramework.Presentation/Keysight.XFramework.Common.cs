@@ -818,22 +818,12 @@ namespace Keysight.XFramework.Common
     }
     public partial class XCascadingListNode
     {
-        public XCascadingListNode(object band, global::System.Func<string> func, object @params) { }
-        public XCascadingListNode(object autoDetect, object autoDetect1) { }
-        public XCascadingListNode(object @default, global::System.Func<dynamic> p1) { }
-        public XCascadingListNode(object noBand, object rootString, object cnodeParams) { }
-        public XCascadingListNode(object labelFunction) { }
-        public XCascadingListNode(object data, global::System.Action labelFunction) { }
-        public virtual void Add(global::Keysight.XFramework.Common.XCascadingListNode testModelNode) { }
         public virtual dynamic AddEnumNodes(dynamic demodEVMMeas, dynamic demodMERMeas, dynamic demodPilotMERMeas, dynamic demodErrorVectorSpec, dynamic demodChannelFreqResp) => default;
         public virtual dynamic AddEnumNodes(dynamic demodLTETestModelErrSummary, dynamic demodPssTiming, dynamic demodSssTiming, dynamic demodTxTiming, dynamic demodChanEstTapsFd, dynamic demodNeighbor, dynamic demodSrsTimeCharact, dynamic demodLtePscConstDiagram, dynamic demodLteSscConstDiagram, dynamic demodLtePdschConstDiagram, dynamic demodECTMeas) => default;
         public virtual dynamic AddEnumNodes(dynamic reportTableL1Id, dynamic reportTableUeC, dynamic reportTableNcell, dynamic reportFtlTable, dynamic reportPucchID, dynamic reportPucchIDSummarized) => default;
         public virtual dynamic AddEnumNodes(global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodCrsTiming, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodTxTiming, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmDefineSubcarrierBW, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmEqual, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmPow, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsEvmSubcarrier, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsResult, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsTimeCharact, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodSrsPower, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoConstDiag, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoChanEst, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoChanPower, global::Agilent.SA.Measurements.LteAdvEvmUplinkResult demodFemtoAckNackConst) => default;
-        public virtual int Count { get; set; }
         public virtual bool IsSelected { get; set; }
         public virtual bool IsVisibleFallback { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
-        public XCascadingListNode() { }
     }
     public partial class XCascadingListNodeParams
     {

@@ -2710,10 +2710,6 @@ namespace Keysight.XFramework.Presentation
         void SetProgressMax(int max);
         void UpdateText();
     }
-    public partial interface IPulseResultViewModel
-    {
-        int ResultIndex { get; }
-    }
     public partial interface IPulseScanCollectionProvider
     {
         dynamic GetSpectrumScans();
@@ -3716,11 +3712,6 @@ namespace Keysight.XFramework.Presentation
     {
         public MaxHoldTimeType() { }
     }
-    public partial class MaximumBandPower
-    {
-        public static dynamic RowIndex { get; set; }
-        public MaximumBandPower() { }
-    }
     public partial class MaxMixerLevelRule
     {
         public static dynamic Compression { get; set; }
@@ -4689,48 +4680,6 @@ namespace Keysight.XFramework.Presentation
         global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
         global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
-    public partial class PconTraceResultViewModelBase
-    {
-        protected virtual void Activated(object view) { }
-        protected virtual void AddTraces() { }
-        protected virtual void AddValues(global::Keysight.XFramework.Common.ValuesInfo info) { }
-        protected virtual void InitializeDataObjects(global::Keysight.XFramework.Common.ValuesInfo info) { }
-        protected virtual void UpdateResults() { }
-        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
-        public PconTraceResultViewModelBase(global::Agilent.SA.Vsa.IViewDataEx viewData, object p1, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddValue(dynamic booleanParamValue) { }
-        public virtual dynamic GetWindowTitle(global::System.Func<string> p0) => default;
-        public virtual void Initialize(dynamic p0) { }
-        public virtual void NotifyOfPropertyChange(global::System.Func<dynamic> p0) { }
-        public virtual dynamic _chipConverter { get; set; }
-        public virtual dynamic _chipUnits { get; set; }
-        public virtual dynamic _freqUnits { get; set; }
-        public virtual dynamic Data { get; set; }
-        public virtual dynamic DetectedPreambleSignature { get; set; }
-        public virtual dynamic MarkerAdapter { get; set; }
-        public virtual global::Keysight.SA.Data.MeasMethod MeasMethod { get; set; }
-        public virtual dynamic MeasTime { get; set; }
-        public virtual global::Keysight.XFramework.Common.MeasType MeasType { get; set; }
-        public virtual dynamic PreambleSignature { get; set; }
-        public virtual dynamic PreambleSignatureAuto { get; set; }
-        public virtual dynamic ReferenceLevel { get; set; }
-        public virtual string ResultName { get; set; }
-        public virtual int ResultNumber { get; set; }
-        public virtual dynamic RrcFilterAlpha { get; set; }
-        public virtual dynamic RrcFilterAuto { get; set; }
-        public virtual dynamic RrcFilterState { get; set; }
-        public virtual dynamic ScalePerDivision { get; set; }
-        public virtual dynamic ShowResultMenu { get; set; }
-        public virtual dynamic Traces { get; set; }
-        public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
-        public virtual dynamic Values { get; set; }
-        public virtual dynamic XRefPos { get; set; }
-        public static dynamic XRefPosMapKey { get; set; }
-        public virtual dynamic XRefValue { get; set; }
-        public virtual dynamic XScalePerDiv { get; set; }
-        public PconTraceResultViewModelBase() { }
-    }
     public partial class PeakCriteriaType
     {
         public static dynamic Absolute { get; set; }
@@ -4763,11 +4712,6 @@ namespace Keysight.XFramework.Presentation
         public static global::System.Collections.Generic.List<dynamic> GetNonAntennaCompatibleUnitList() => default;
         public static global::System.Collections.Generic.List<dynamic> GetNonAntennaPerMHzList() => default;
         public PerMHzUtilities() { }
-    }
-    public partial class PferMarkerAdapter
-    {
-        public PferMarkerAdapter(dynamic viewData) { }
-        public PferMarkerAdapter() { }
     }
     public partial class PferMarkerDataHandler
     {
@@ -5317,7 +5261,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic StationId { get; set; }
         public virtual dynamic StopFrequencyAnnotationName { get; set; }
         public virtual dynamic SubCarrierRange { get; set; }
-        public virtual dynamic Trace { get; set; }
         public virtual dynamic TxBeamforming { get; set; }
         public virtual dynamic UnusedToneError { get; set; }
         public virtual string UnusedToneErrorMetrics { get; set; }

@@ -7,6 +7,7 @@ namespace Keysight.XFramework.Presentation
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Linq;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Vsa;
     using Keysight.XFramework.Common;
@@ -26,7 +27,6 @@ namespace Keysight.XFramework.Presentation
         public virtual IMeasurementEx Measurement { get; set; }
         public virtual IViewModel Parent { get; set; }
         public new virtual MeasurementViewData ViewData { get => base.ViewData as MeasurementViewData; set => base.ViewData = value; }
-        public virtual List<IViewModel> ChildViewModels { get; } = new List<IViewModel>();
         /// <summary>The result layouts the measurement adds, in order.</summary>
         public virtual List<IViewModel> ResultViews { get; } = new List<IViewModel>();
         public virtual bool AllResultActive { get; set; }
@@ -57,19 +57,6 @@ namespace Keysight.XFramework.Presentation
         protected virtual bool PromptAmpcorGroupBreakMsg() => false;
         protected virtual void ResetUserView(ResultSetViewModelEx rsvm) { }
 
-        public virtual IViewModel AddChild(IViewModel child) => AddChild(child, false);
-
-        public virtual IViewModel AddChild(IViewModel child, bool allowDuplicates)
-        {
-            if (child != null && (allowDuplicates || !ChildViewModels.Contains(child)))
-            {
-                ChildViewModels.Add(child);
-            }
-            return child;
-        }
-
-        public virtual IViewModel AddChild(IViewModel child, bool addToListView, bool addToResultView) => AddChild(child, false);
-
         public virtual void AddResultView(IViewModel resultView)
         {
             if (resultView != null && !ResultViews.Contains(resultView))
@@ -88,5 +75,11 @@ namespace Keysight.XFramework.Presentation
         public virtual void ResultsChange() { }
         public virtual void SetActiveResultView(string name, bool activate) { }
         public virtual void IsFrequencyInputChanged(bool isFrequencyInput) { }
+        /// <summary>The names of the result layouts the measurement added.</summary>
+        public virtual List<string> GetViewNames() => ResultViews.OfType<ResultSetViewModel>().Select(view => view.ResultSetName).ToList();
+        /// <summary>The layouts the user saved (none are kept by this stand-in).</summary>
+        public virtual List<string> GetUserViewNames() => new List<string>();
+        protected object _activeViewNameParam;
+        protected dynamic _viewAdapter;
     }
 }

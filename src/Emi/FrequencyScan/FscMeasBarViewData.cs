@@ -141,7 +141,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
                     LabelFunc = SoftpanelResources.Methods.RemeasureType,
                     IsVisible = false
                 };
-                EnumRemeasType.Modifier = new ValueModifier<Xsa.Presentation.ParamValue>(UpdateRemeasureTypeVisibility, _scanSeq);
+                EnumRemeasType.Modifier = new ValueModifier<ParamValue>(UpdateRemeasureTypeVisibility, _scanSeq);
 
                 AddValue(EnumRemeasType);
                 var scanSeqAnnot = new ComputedValue<string>(Data, ScanSeqAnnotationKey, GetScanSequence, new object[] { _scanSeq, _remeasType })

@@ -60,7 +60,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
             this.AddChild(scanTable, true, false);
 
             // Watches the four stopped flags; any change reruns the check below.
-            this.AddValue(new Xsa.Presentation.DependencyValue(this.Data, "CloseDialog", NameStrings.IsScanStopped, NameStrings.IsSearchStopped, NameStrings.IsFMStopped, NameStrings.IsRemeasStopped)
+            this.AddValue(new DependencyValue(this.Data, "CloseDialog", NameStrings.IsScanStopped, NameStrings.IsSearchStopped, NameStrings.IsFMStopped, NameStrings.IsRemeasStopped)
                 {
                     ChangedAction = delegate
                     {

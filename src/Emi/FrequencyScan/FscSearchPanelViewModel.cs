@@ -17,7 +17,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
     /// </summary>
     public class FscSearchPanelViewData : ViewData
     {
-        public FscSearchPanelViewData(IMeasurementEx meas, Xsa.Presentation.ValuesInfo info, ServiceContext serviceContext) : 
+        public FscSearchPanelViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext) : 
             base(meas, info, serviceContext)
         {
             // peak search thresholds

@@ -1,6 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.FrequencyScan;
+using IFMonitorSpectrum = Agilent.SA.Measurements.IFMonitorSpectrum;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;

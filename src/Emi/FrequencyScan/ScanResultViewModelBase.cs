@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using System;
+using CoordinateType = Xsa.Presentation.Graph.DrawEngineAdapter.CoordinateType;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Emi.FrequencyScan

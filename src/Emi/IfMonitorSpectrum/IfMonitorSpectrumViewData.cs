@@ -189,7 +189,7 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
         protected override void AddInputOutputViewData(bool readOnlyState = true)
         {
             // External mixing and airlink inputs are allowed here, but probes are not.
-            InputOutput = CreateInputOutputViewData(readOnlyState, info: new ValuesInfo(), isExtMixSupported: true, isProbeSupported: false, isAirlinkSupported: true);
+            InputOutput = CreateInputOutputViewData(readOnlyState, new ValuesInfo(), true, false, true);
         }
 
         protected override void AddSweepViewData()

@@ -292,10 +292,10 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
             IfMonMarkerPanelFactory factory = new IfMonMarkerPanelFactory(this);
             List<object> traceOptions = new List<object>() { MarkerTraceEnum.TracePrimary, MarkerTraceEnum.TraceSecondary, MarkerTraceEnum.TraceTertiary, MarkerTraceEnum.TraceQuaternary, MarkerTraceEnum.TraceQuinary, MarkerTraceEnum.TraceSenary };
             MarkerPanelFactoryBase[] runGroups = new MarkerPanelFactoryBase[] {
-                        factory.CreateMarkerSettings(options : null, valuesInfo : null),
+                        factory.CreateMarkerSettings(null, null),
                         factory.CreateMarkerPeakSearch(),
                         factory.CreateMarkerPeakSearchConfigFactory(),
-                        factory.CreateMarkerProperties(traceOptions : traceOptions, valuesInfo : null),
+                        factory.CreateMarkerProperties(traceOptions, null),
                         factory.CreateMarkerToPanelFactory()
                     };
 

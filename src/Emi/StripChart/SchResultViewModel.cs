@@ -74,7 +74,7 @@ namespace Xsa.Presentation.Emi.StripChart
             _currentSegment = Data.SafeGet<IIntParameterArray>(NameStrings.CurrentSegment);
             _traces = Data.SafeGet<SAListParameterArray<float>>(NameStrings.DataTrace);
 
-            _xAxisAnnot = new XAxisTimeAnnotation(keyPoints: 3);
+            _xAxisAnnot = new XAxisTimeAnnotation(3);
 
             _timeReference = Data.SafeGet<ITimeParameter>(NameStrings.XRefLevel);
             _xScalePerDivision = Data.SafeGet<ITimeParameter>(NameStrings.XScalePerDiv);

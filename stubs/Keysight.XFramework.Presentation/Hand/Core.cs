@@ -65,6 +65,7 @@ namespace Keysight.XFramework.Common
         public virtual string LeafTokenName { get; set; }
         public virtual LocatorTokenFlags Flags { get; }
         public virtual Locator CreateChild(string name, LocatorTokenFlags flags = LocatorTokenFlags.None) => new Locator(this, name, flags);
+        public virtual Locator CreateChild(string name, int flags) => CreateChild(name, (LocatorTokenFlags)flags);
         public virtual Locator Ancestor(int generations) => generations <= 0 || Parent == null ? this : Parent.Ancestor(generations - 1);
         public override string ToString() => Parent == null ? LeafTokenName ?? string.Empty : Parent + "/" + LeafTokenName;
     }
@@ -152,17 +153,26 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Dispatcher { get; set; }
         public new virtual dynamic View { get; set; }
 
-        public virtual void AddChild(IViewModel child) => AddChild(child, false);
-
-        public virtual void AddChild(IViewModel child, bool option)
+        /// <summary>Adds a child view model once (or again, when duplicates are allowed); the other options only steer the host's views.</summary>
+        public virtual void AddChild(IViewModel child, bool option1 = false, bool option2 = false, bool allowDuplicates = false,
+            bool isTab = false, bool addToDisplayTree = true, bool updateParent = true, bool ownsParentsRemember = false,
+            bool isIncludedInSoftkeys = true, bool addToVisualTree = true, bool defaultLeaf = false, bool isVisible = true,
+            bool dispose = true, bool showTabStrip = false, bool addToListView = true, bool addToResultView = true,
+            bool addBare = false, bool isReadOnly = false)
         {
-            if (child != null && !ChildViewModels.Contains(child))
+            if (child != null && (allowDuplicates || !ChildViewModels.Contains(child)))
             {
                 ChildViewModels.Add(child);
             }
         }
 
-        public virtual void AddChild(IViewModel child, bool option1, bool option2) => AddChild(child, option1);
+        /// <summary>Makes a child of type T with this view model's view data, locator and services, and adds it.</summary>
+        public virtual T AddChild<T>(string locatorName, bool option = false) where T : class
+        {
+            var child = (T)Activator.CreateInstance(typeof(T), ViewData, this, ViewLocator?.CreateChild(locatorName), ServiceContext);
+            AddChild(child as IViewModel);
+            return child;
+        }
 
         public virtual void AddValue(object value) => Values.Add(value);
 
@@ -819,5 +829,71 @@ namespace Keysight.SA.Data
         Off = 0,
         Normal = 1,
         Delta = 2,
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+
+    /// <summary>A node of a cascading selection list: a value, its label and its child nodes.</summary>
+    public partial class XCascadingListNode : IEnumerable<XCascadingListNode>
+    {
+        private readonly List<XCascadingListNode> _children = new List<XCascadingListNode>();
+
+        public XCascadingListNode(object data = null, Func<string> labelFunction = null, object @params = null)
+        {
+            Data = data;
+            LabelFunction = labelFunction;
+            Params = @params;
+        }
+
+        public virtual object Data { get; }
+        public virtual Func<string> LabelFunction { get; }
+        public virtual object Params { get; }
+        public virtual int Count => _children.Count;
+        public virtual IReadOnlyList<XCascadingListNode> Children => _children;
+        public virtual void Add(XCascadingListNode child) => _children.Add(child);
+        public IEnumerator<XCascadingListNode> GetEnumerator() => _children.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public partial class ValueModifier<T>
+    {
+        public ValueModifier() { }
+        public ValueModifier(Func<T, object> modify, params object[] triggers) : this(value => { modify(value); }, triggers) { }
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    using System;
+
+    public partial class EnumLabelProvider
+    {
+        public EnumLabelProvider() { }
+        public EnumLabelProvider(object value, object label = null, Func<string> labelFunc = null)
+        {
+            Value = value;
+            LabelFunc = labelFunc;
+        }
+        public virtual object Value { get; }
+        public virtual Func<string> LabelFunc { get; }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class MaximumBandPower
+    {
+        public enum RowIndex
+        {
+            MaximumBandPower = 0,
+            MaximumBandPowerMinus1M = 1,
+            MaximumBandPowerPlus1M = 2,
+            NumberOfChannelWithException = 3,
+        }
     }
 }

@@ -56,6 +56,9 @@ namespace Keysight.XFramework.Presentation
     {
         /// <summary>Whether the measurement has new trace data to show.</summary>
         bool GetStatusForUpdate();
+
+        /// <summary>Whether user-defined filters are available, which the demod-info save and recall need.</summary>
+        bool IsUserDefinedFilterAvailable { get; }
     }
 
     public partial interface IVmaLimitsHandler

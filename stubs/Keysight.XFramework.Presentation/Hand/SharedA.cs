@@ -47,3 +47,23 @@ namespace Keysight.XFramework.Presentation
         void RecallPresetMaskFile(string directory, string fileName);
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+
+    public partial class ParamValue
+    {
+        /// <summary>The value of an enumerated parameter, read as its enumeration.</summary>
+        public static explicit operator Enum(ParamValue value) => value?.Value as Enum;
+    }
+}
+
+namespace Agilent.SA.Measurements.LteAdvEvm
+{
+    public partial interface ILteaMeasurementDisplay
+    {
+        /// <summary>True while the measurement this display belongs to is the current one.</summary>
+        bool IsCurrentMeas { get; }
+    }
+}
