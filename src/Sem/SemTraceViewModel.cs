@@ -319,7 +319,7 @@ namespace Xsa.Presentation.Sem
 
             // Create the context menu
             ContextMenuViewModel.RegisterMarkerPropertiesItem();
-            ContextMenuViewModel.RegisterTracePropertiesItem(null);
+            ContextMenuViewModel.RegisterTracePropertiesItem();
             ContextMenuViewModel.RegisterYAxisPropertiesItem();
             ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName(MarkerType.SPECTRUM, null), markerMode, MarkerType.SPECTRUM);
             ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName(MarkerType.FUNCTION, null), markerMode, MarkerType.FUNCTION);

@@ -138,7 +138,7 @@ namespace Xsa.Presentation.SpectralFlatness
             AddValue(markerModeValue);
 
             ContextMenuViewModel.RegisterMarkerPropertiesItem();
-            ContextMenuViewModel.RegisterTracePropertiesItem(null);
+            ContextMenuViewModel.RegisterTracePropertiesItem();
             ContextMenuViewModel.RegisterYAxisPropertiesItem();
 
             // Marker Mode submenu

@@ -5,9 +5,9 @@ namespace Agilent.SA.Measurements.DemodMeasUtil
 {
     public partial class WcdmaCommonUtil
     {
-        public static void AllocateArray(ref dynamic x, int num) { }
+        public static void AllocateArray<T>(ref T[] x, int num) { x = new T[num]; }
         public static short CalcBarValue(int mAX_CODE_LEVEL_UPLINK, int p1) => default;
-        public static void CopyToArray(dynamic d0, ref dynamic traceArray) { }
+        public static void CopyToArray<T>(object source, ref T[] traceArray) { traceArray = global::Keysight.XFramework.Common.ArrayCopy.ToArray(source, traceArray); }
         public static void CopyToArrayNoAllocate(dynamic value, float[] p1) { }
         public static dynamic CreateCodeInfo(double[] p0, int p1) => default;
         public static dynamic CreateIqPartInfo(double p0) => default;

@@ -1199,26 +1199,6 @@ namespace Keysight.SA.Data
         public static dynamic RtsaRBWShape { get; set; }
         public SoftpanelParameters() { }
     }
-    public partial class SpannedArray<T0> : global::System.Collections.Generic.IList<float>
-    {
-        void global::System.Collections.Generic.ICollection<float>.Add(float item) { }
-        void global::System.Collections.Generic.ICollection<float>.Clear() { }
-        bool global::System.Collections.Generic.ICollection<float>.Contains(float item) { return default; }
-        void global::System.Collections.Generic.ICollection<float>.CopyTo(float[] array, int arrayIndex) { }
-        int global::System.Collections.Generic.ICollection<float>.Count { get => default; }
-        bool global::System.Collections.Generic.ICollection<float>.IsReadOnly { get => default; }
-        bool global::System.Collections.Generic.ICollection<float>.Remove(float item) { return default; }
-        global::System.Collections.Generic.IEnumerator<float> global::System.Collections.Generic.IEnumerable<float>.GetEnumerator() { return default; }
-        int global::System.Collections.Generic.IList<float>.IndexOf(float item) { return default; }
-        void global::System.Collections.Generic.IList<float>.Insert(int index, float item) { }
-        void global::System.Collections.Generic.IList<float>.RemoveAt(int index) { }
-        float global::System.Collections.Generic.IList<float>.this[int index] { get => default; set { } }
-        global::System.Collections.IEnumerator global::System.Collections.IEnumerable.GetEnumerator() { return default; }
-        public SpannedArray(object length) { }
-        public virtual dynamic this[int num2] { get => default; set { } }
-        public virtual dynamic Length { get; set; }
-        public SpannedArray() { }
-    }
     public partial class SpectrumType
     {
         public SpectrumType() { }

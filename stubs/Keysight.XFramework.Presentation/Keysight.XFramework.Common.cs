@@ -515,7 +515,7 @@ namespace Keysight.XFramework.Common
     }
     public partial class MeasurementViewData : global::Keysight.XFramework.ViewData
     {
-        protected virtual global::Agilent.SA.Vsa.IViewDataEx CreateMeasSetupViewData(global::Keysight.XFramework.Common.ValuesInfo info) => default;
+        protected virtual global::Keysight.XFramework.ViewData CreateMeasSetupViewData(global::Keysight.XFramework.Common.ValuesInfo info) => default;
         protected virtual global::Keysight.XFramework.Common.ValuesInfo CreateSweepInfo() => default;
         public MeasurementViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, object info, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, info, serviceContext) { }
         public virtual void AddBooleanValue(dynamic maxPersistence, dynamic p1, dynamic infinite, dynamic finite) { }

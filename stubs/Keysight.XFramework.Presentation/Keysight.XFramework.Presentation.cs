@@ -4870,17 +4870,11 @@ namespace Keysight.XFramework.Presentation
         public static dynamic PropertyNameOf(global::System.Func<dynamic> p0) => default;
         public Property() { }
     }
-    public partial class ProxyResultViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
+    public partial class ProxyResultViewModel : global::Keysight.XFramework.Presentation.ResultViewModelEx
     {
-        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
-        public ProxyResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void UpdateViewModel() { }
-        public virtual dynamic Navigable { get; set; }
-        public virtual string ResultName { get; set; }
-        public virtual int ResultNumber { get; set; }
         public virtual global::System.Func<dynamic> SelectFunc { get; set; }
         public virtual dynamic ViewModelValue { get; set; }
-        public ProxyResultViewModel() { }
     }
     public partial class PucchDemodConfig1ASegment
     {
@@ -6871,8 +6865,7 @@ namespace Keysight.XFramework.Presentation
         public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic p2) { }
         public static dynamic GetAutoValue(dynamic data, string p1) => default;
         public static dynamic GetLabelFunc(string centerFrequencyAnnotationKey, dynamic valuesInfo) => default;
-        public static TM0 GetModifier<TM0>(dynamic p0, ref dynamic p1) => default;
-        public static dynamic GetModifier(dynamic p0, ref dynamic p1) => default;
+        public static T GetModifier<T>(object owner, ref T field) => field;
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic includeList) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9) { }
@@ -6888,8 +6881,7 @@ namespace Keysight.XFramework.Presentation
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
         public static dynamic IsKeyVisible(string p0, dynamic info) => default;
         public static dynamic KeyMap(dynamic valuesInfo) => default;
-        public static TM0 SetModifier<TM0>(dynamic p0, ref dynamic p1, dynamic value) => default;
-        public static dynamic SetModifier(dynamic p0, ref dynamic p1, dynamic value) => default;
+        public static T SetModifier<T>(object owner, ref T field, T value) => field = value;
         public static dynamic Properties { get; set; }
         public ValueUtils() { }
     }
@@ -7166,7 +7158,7 @@ namespace Keysight.XFramework.Presentation
     public partial class WLANMeasUtilities
     {
         public static bool CheckWLANLicense(dynamic wlan80211abgjp) => default;
-        public static void CopyToArray(dynamic value, ref dynamic p1) { }
+        public static void CopyToArray<T>(object value, ref T[] target) { target = global::Keysight.XFramework.Common.ArrayCopy.ToArray(value, target); }
         public WLANMeasUtilities() { }
     }
     public partial class WLANNameStrings

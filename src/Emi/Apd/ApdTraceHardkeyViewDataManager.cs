@@ -2,7 +2,6 @@ using Agilent.SA.Measurements.Apd;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using System;
-using Agilent.SA.Measurements;
 
 namespace Xsa.Presentation.Emi.Apd
 {

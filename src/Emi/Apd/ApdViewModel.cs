@@ -9,7 +9,6 @@ using Agilent.SA.Graph;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.SaveRecall;
 using Agilent.SA.Measurements.Apd;
-using Agilent.SA.Measurements;
 
 namespace Xsa.Presentation.Emi.Apd
 {

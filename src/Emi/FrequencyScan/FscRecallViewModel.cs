@@ -36,7 +36,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
         #region Protected methods
         protected override SaveRecallBaseViewModel CreateLimitViewModel(string childName)
         {
-            return new EmiRecallLimitViewModel(Model as IViewDataEx, this, ViewLocator.CreateChild(childName, LocatorTokenFlags.None), ServiceContext);
+            return new EmiRecallLimitViewModel(Model as IViewDataEx, this, ViewLocator.CreateChild(childName, LocatorTokenFlags.None), ServiceContext, 6);
         }
 
         protected override RecallAmpCorViewModel CreateCorrectionViewModel(string childName)

@@ -47,7 +47,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
 
         protected override SaveRecallBaseViewModel CreateLimitViewModel(string childName)
         {
-            return new EmiSaveLimitViewModel(Model as IViewDataEx, this, ViewLocator.CreateChild(childName, LocatorTokenFlags.None), ServiceContext);
+            return new EmiSaveLimitViewModel(Model as IViewDataEx, this, ViewLocator.CreateChild(childName, LocatorTokenFlags.None), ServiceContext, 6);
         }
 
         protected override Xsa.Presentation.SaveRecall.SaveAmpCorViewModel CreateCorrectionViewModel(string childName)

@@ -651,8 +651,9 @@ namespace Keysight.XFramework
         public virtual IViewDataEx Sweep { get; set; }
         public virtual IViewDataEx Trigger { get; set; }
         public virtual IViewDataEx MeasBar { get; set; }
-        public virtual IViewDataEx MeasSetup { get; set; }
+        public virtual ViewData MeasSetup { get; set; }
         public virtual IViewDataEx Trace { get; set; }
+        IViewDataEx IViewDataEx.MeasSetup { get => MeasSetup; set => MeasSetup = (ViewData)value; }
 
         public virtual dynamic this[string key]
         {
@@ -895,5 +896,73 @@ namespace Keysight.XFramework.Presentation
             MaximumBandPowerPlus1M = 2,
             NumberOfChannelWithException = 3,
         }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections;
+    using System.Linq;
+
+    /// <summary>Copies an engine result (any sequence of numbers) into a typed array.</summary>
+    public static class ArrayCopy
+    {
+        public static T[] ToArray<T>(object source, T[] fallback)
+        {
+            if (source is T[] same) return (T[])same.Clone();
+            if (source is IEnumerable items) return items.Cast<object>().Select(item => (T)Convert.ChangeType(item, typeof(T))).ToArray();
+            return fallback;
+        }
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+
+    /// <summary>A fixed-length buffer of engine trace points.</summary>
+    public partial class SpannedArray<T> : IList<T>
+    {
+        private readonly T[] _items;
+        public SpannedArray() : this(0) { }
+        public SpannedArray(int length) => _items = new T[length];
+        public virtual int Length => _items.Length;
+        public virtual T this[int index] { get => _items[index]; set => _items[index] = value; }
+        public int Count => _items.Length;
+        public bool IsReadOnly => false;
+        public int IndexOf(T item) => Array.IndexOf(_items, item);
+        public bool Contains(T item) => IndexOf(item) >= 0;
+        public void CopyTo(T[] array, int arrayIndex) => _items.CopyTo(array, arrayIndex);
+        public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)_items).GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        void ICollection<T>.Add(T item) => throw new NotSupportedException();
+        void ICollection<T>.Clear() => Array.Clear(_items, 0, _items.Length);
+        bool ICollection<T>.Remove(T item) => throw new NotSupportedException();
+        void IList<T>.Insert(int index, T item) => throw new NotSupportedException();
+        void IList<T>.RemoveAt(int index) => throw new NotSupportedException();
+    }
+}
+
+namespace Agilent.SA.Measurements.DemodMeasUtil
+{
+    using Keysight.SA.Data;
+
+    public partial class WcdmaCommonUtil
+    {
+        public static void AllocateArray<T>(ref SpannedArray<T> x, int num) => x = new SpannedArray<T>(num);
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A result slot that shows another result view model, chosen when the slot is selected.</summary>
+    public partial class ProxyResultViewModel
+    {
+        public ProxyResultViewModel() { }
+        public ProxyResultViewModel(object viewData, object parent, object viewLocator, object serviceContext)
+            : base(viewData as Agilent.SA.Vsa.IViewDataEx, parent, viewLocator as Keysight.XFramework.Common.Locator, serviceContext) { }
     }
 }

@@ -57,3 +57,12 @@ namespace Keysight.XFramework.Presentation
         IIntParameter RadioDeviceIndex { get; }
     }
 }
+
+namespace Agilent.SA.InstInterfaces
+{
+    /// <summary>The display's sync root (plain stand-in: the lock object the spurious emission table reads its records under).</summary>
+    public partial interface IDisplaySyncRoot
+    {
+        object DisplaySyncRoot { get; }
+    }
+}
