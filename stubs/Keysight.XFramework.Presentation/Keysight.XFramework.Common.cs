@@ -518,13 +518,13 @@ namespace Keysight.XFramework.Common
         protected virtual global::Keysight.XFramework.ViewData CreateMeasSetupViewData(global::Keysight.XFramework.Common.ValuesInfo info) => default;
         protected virtual global::Keysight.XFramework.Common.ValuesInfo CreateSweepInfo() => default;
         public MeasurementViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, object info, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, info, serviceContext) { }
-        public virtual void AddBooleanValue(dynamic maxPersistence, dynamic p1, dynamic infinite, dynamic finite) { }
-        public virtual void AddBooleanValue(string p0) { }
-        public virtual void AddEnumValue(dynamic rtsaColorPalette, global::System.Type p1, dynamic colorPalettes1Line) { }
-        public virtual void AddImmediateActionValue(dynamic powergramAutoAdjustHuePosition, dynamic autoAdjustHuePosition) { }
-        public virtual void AddNumericValue(dynamic powergramHue, dynamic noUnits, dynamic referenceHue) { }
-        public virtual void AddNumericValue(dynamic powergramRefHuePosition, dynamic noUnits, dynamic referenceHuePosn, dynamic converter) { }
-        public virtual void AddOnOffValue(string p0, dynamic rangeTable) { }
+        public virtual void AddBooleanValue(dynamic maxPersistence, dynamic p1, dynamic infinite, dynamic finite) { AddPlainValue("Boolean", maxPersistence); }
+        public virtual void AddBooleanValue(string p0) { AddPlainValue("Boolean", p0); }
+        public virtual void AddEnumValue(dynamic rtsaColorPalette, global::System.Type p1, dynamic colorPalettes1Line) { AddPlainValue("Enum", rtsaColorPalette); }
+        public virtual void AddImmediateActionValue(dynamic powergramAutoAdjustHuePosition, dynamic autoAdjustHuePosition) { AddPlainValue("ImmediateAction", powergramAutoAdjustHuePosition); }
+        public virtual void AddNumericValue(dynamic powergramHue, dynamic noUnits, dynamic referenceHue) { AddPlainValue("Numeric", powergramHue); }
+        public virtual void AddNumericValue(dynamic powergramRefHuePosition, dynamic noUnits, dynamic referenceHuePosn, dynamic converter) { AddPlainValue("Numeric", powergramRefHuePosition); }
+        public virtual void AddOnOffValue(string p0, dynamic rangeTable) { AddPlainValue("OnOff", p0); }
         public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { }
         public virtual void AddValue(string resultViewValueKey, global::Keysight.XFramework.Common.EnumParamValue p1) { }
         public virtual void AddValue(dynamic p0) { }
@@ -689,64 +689,51 @@ namespace Keysight.XFramework.Common
         public static dynamic Symbols { get; set; }
         public TraceTimeUnit() { }
     }
-    public partial class Units
-    {
-        public static global::Keysight.XFramework.Common.Units ParseWithoutSemantics(dynamic voltTermination) => default;
-        public static string NoUnits { get; set; }
-        public Units(string p0, string p1, string p2, string p3, string p4) { }
-        public Units(object chipsUnit) { }
-        public virtual dynamic this[int p0] { get => default; set { } }
-        public static implicit operator global::Keysight.XFramework.Common.Units(string value) => default;
-        public static implicit operator string(global::Keysight.XFramework.Common.Units value) => default;
-        public static global::Keysight.XFramework.Common.Units dBm { get; set; }
-        public static dynamic Hz { get; set; }
-        public Units() { }
-    }
     public partial class UnitTerminations
     {
-        public static string DbmOnlyUnits { get; set; }
-        public static string DbUnits { get; set; }
-        public static string FrequencyUnits { get; set; }
-        public static string TimeUnits { get; set; }
-        public static dynamic AmplitudeTerminations { get; set; }
-        public static dynamic AmplitudeUnits { get; set; }
-        public static dynamic AntennaAmpUnitTable { get; set; }
-        public static dynamic BitsTerminations { get; set; }
-        public static dynamic BitsUnits { get; set; }
-        public static dynamic DbAmTerminations { get; set; }
-        public static global::Keysight.XFramework.Common.Units DbAmUnits { get; set; }
-        public static dynamic DbcPerHzTerminations { get; set; }
-        public static global::Keysight.XFramework.Common.Units DbcPerHzUnits { get; set; }
-        public static dynamic DbcUnits { get; set; }
-        public static dynamic DbDegreeTerminations { get; set; }
-        public static global::Keysight.XFramework.Common.Units DbDegreeUnits { get; set; }
-        public static dynamic DbHzTerminations { get; set; }
-        public static global::Keysight.XFramework.Common.Units DbHzUnits { get; set; }
-        public static dynamic DbmOnlyTermination { get; set; }
-        public static dynamic DbmTermination { get; set; }
-        public static dynamic DbmUnits { get; set; }
-        public static dynamic DbRadianTerminations { get; set; }
-        public static global::Keysight.XFramework.Common.Units DbRadianUnits { get; set; }
-        public static dynamic DbTermination { get; set; }
-        public static dynamic DegreeTerminations { get; set; }
-        public static dynamic DegreeUnits { get; set; }
-        public static dynamic FrequencyTerminations { get; set; }
-        public static dynamic ImpedanceUnits { get; set; }
-        public static dynamic MilliAmpereTermination { get; set; }
-        public static dynamic PercentTerminations { get; set; }
-        public static dynamic PercentUnits { get; set; }
-        public static dynamic PpmUnits { get; set; }
-        public static dynamic RadianTerminations { get; set; }
-        public static dynamic RadianUnits { get; set; }
-        public static global::Keysight.XFramework.Common.Units SamplesUnits { get; set; }
-        public static dynamic SubcarriersUnits { get; set; }
-        public static dynamic SymbolRateTerms { get; set; }
-        public static dynamic SymbolsTerminations { get; set; }
-        public static dynamic SymbolsUnits { get; set; }
-        public static global::Keysight.XFramework.Common.Units TemperatureUnits { get; set; }
-        public static dynamic TimeTerminations { get; set; }
-        public static dynamic VoltTermination { get; set; }
-        public static dynamic VoltUnits { get; set; }
+        public static global::Keysight.XFramework.Common.Units DbmOnlyUnits { get; } = new global::Keysight.XFramework.Common.Units("DbmOnlyUnits");
+        public static global::Keysight.XFramework.Common.Units DbUnits { get; } = new global::Keysight.XFramework.Common.Units("DbUnits");
+        public static global::Keysight.XFramework.Common.Units FrequencyUnits { get; } = new global::Keysight.XFramework.Common.Units("FrequencyUnits");
+        public static global::Keysight.XFramework.Common.Units TimeUnits { get; } = new global::Keysight.XFramework.Common.Units("TimeUnits");
+        public static string AmplitudeTerminations { get; } = "AmplitudeTerminations";
+        public static global::Keysight.XFramework.Common.Units AmplitudeUnits { get; } = new global::Keysight.XFramework.Common.Units("AmplitudeUnits");
+        public static global::Keysight.XFramework.Common.Units AntennaAmpUnitTable { get; } = new global::Keysight.XFramework.Common.Units("AntennaAmpUnitTable");
+        public static string BitsTerminations { get; } = "BitsTerminations";
+        public static global::Keysight.XFramework.Common.Units BitsUnits { get; } = new global::Keysight.XFramework.Common.Units("BitsUnits");
+        public static string DbAmTerminations { get; } = "DbAmTerminations";
+        public static global::Keysight.XFramework.Common.Units DbAmUnits { get; } = new global::Keysight.XFramework.Common.Units("DbAmUnits");
+        public static string DbcPerHzTerminations { get; } = "DbcPerHzTerminations";
+        public static global::Keysight.XFramework.Common.Units DbcPerHzUnits { get; } = new global::Keysight.XFramework.Common.Units("DbcPerHzUnits");
+        public static global::Keysight.XFramework.Common.Units DbcUnits { get; } = new global::Keysight.XFramework.Common.Units("DbcUnits");
+        public static string DbDegreeTerminations { get; } = "DbDegreeTerminations";
+        public static global::Keysight.XFramework.Common.Units DbDegreeUnits { get; } = new global::Keysight.XFramework.Common.Units("DbDegreeUnits");
+        public static string DbHzTerminations { get; } = "DbHzTerminations";
+        public static global::Keysight.XFramework.Common.Units DbHzUnits { get; } = new global::Keysight.XFramework.Common.Units("DbHzUnits");
+        public static string DbmOnlyTermination { get; } = "DbmOnlyTermination";
+        public static string DbmTermination { get; } = "DbmTermination";
+        public static global::Keysight.XFramework.Common.Units DbmUnits { get; } = new global::Keysight.XFramework.Common.Units("DbmUnits");
+        public static string DbRadianTerminations { get; } = "DbRadianTerminations";
+        public static global::Keysight.XFramework.Common.Units DbRadianUnits { get; } = new global::Keysight.XFramework.Common.Units("DbRadianUnits");
+        public static string DbTermination { get; } = "DbTermination";
+        public static string DegreeTerminations { get; } = "DegreeTerminations";
+        public static global::Keysight.XFramework.Common.Units DegreeUnits { get; } = new global::Keysight.XFramework.Common.Units("DegreeUnits");
+        public static string FrequencyTerminations { get; } = "FrequencyTerminations";
+        public static global::Keysight.XFramework.Common.Units ImpedanceUnits { get; } = new global::Keysight.XFramework.Common.Units("ImpedanceUnits");
+        public static string MilliAmpereTermination { get; } = "MilliAmpereTermination";
+        public static string PercentTerminations { get; } = "PercentTerminations";
+        public static global::Keysight.XFramework.Common.Units PercentUnits { get; } = new global::Keysight.XFramework.Common.Units("PercentUnits");
+        public static global::Keysight.XFramework.Common.Units PpmUnits { get; } = new global::Keysight.XFramework.Common.Units("PpmUnits");
+        public static string RadianTerminations { get; } = "RadianTerminations";
+        public static global::Keysight.XFramework.Common.Units RadianUnits { get; } = new global::Keysight.XFramework.Common.Units("RadianUnits");
+        public static global::Keysight.XFramework.Common.Units SamplesUnits { get; } = new global::Keysight.XFramework.Common.Units("SamplesUnits");
+        public static global::Keysight.XFramework.Common.Units SubcarriersUnits { get; } = new global::Keysight.XFramework.Common.Units("SubcarriersUnits");
+        public static string SymbolRateTerms { get; } = "SymbolRateTerms";
+        public static string SymbolsTerminations { get; } = "SymbolsTerminations";
+        public static global::Keysight.XFramework.Common.Units SymbolsUnits { get; } = new global::Keysight.XFramework.Common.Units("SymbolsUnits");
+        public static global::Keysight.XFramework.Common.Units TemperatureUnits { get; } = new global::Keysight.XFramework.Common.Units("TemperatureUnits");
+        public static string TimeTerminations { get; } = "TimeTerminations";
+        public static string VoltTermination { get; } = "VoltTermination";
+        public static global::Keysight.XFramework.Common.Units VoltUnits { get; } = new global::Keysight.XFramework.Common.Units("VoltUnits");
         public UnitTerminations() { }
     }
     public partial class Utility

@@ -17,36 +17,29 @@ namespace Keysight.XFramework
         protected virtual void AddSelectedTraceValue(global::Keysight.XFramework.Common.ValuesInfo info) { }
         public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
         public virtual global::Keysight.XFramework.Common.Values ViewDataCollection { get; set; }
-        public virtual void AddAutoManualValue(dynamic sweepTimeAnnotAuto) { }
-        public virtual void AddAutoManualValue(dynamic resultLengthInAuto, global::System.Func<string> internalPreampAuto) { }
-        public virtual void AddBooleanValue(string p0) { }
-        public virtual void AddBooleanValue(string p0, global::System.Func<dynamic> p1, global::System.Func<dynamic> p2) { }
-        public virtual void AddBooleanValue(string p0, dynamic evmResultIQOffset, global::System.Func<dynamic> on, global::System.Func<dynamic> off) { }
-        public virtual void AddBooleanValue(string p0, dynamic reverseSweepCapable) { }
-        public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter emcStandard, string p1, global::System.Type p2, dynamic cisprA, dynamic cISPRA, dynamic cISPRASupp, global::System.Action onRangePresetClick, bool p7) { }
-        public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter lmhChannel, string p1, global::System.Type p2, dynamic hIGH, global::System.Func<dynamic> bTChannelLow) { }
-        public virtual void AddEnumValue(dynamic idnModel, global::System.Type p1, global::System.Func<string> differential) { }
-        public virtual void AddEnumValue(string p0, global::System.Type p1, global::System.Func<dynamic> p2, dynamic p3) { }
-        public virtual void AddEnumValue(dynamic scanSequence, global::System.Type p1, global::System.Func<string> parameterSet, global::System.Func<string> labelFuncNotes, dynamic info) { }
-        public virtual void AddEnumValue(dynamic p0, global::System.Type p1, global::System.Action p2) { }
-        public virtual void AddEnumValue(string p0, global::System.Type p1) { }
-        public virtual void AddEnumValue(dynamic p0, dynamic p1, dynamic sweptIfGainLabelFunc) { }
-        public virtual void AddImmediateActionValue(string p0, dynamic freqToSignal, global::System.Func<string> replaceInBracket, dynamic valuesInfo) { }
-        public virtual void AddImmediateActionValue(string p0, global::System.Func<dynamic> measPreset) { }
+        public virtual void AddAutoManualValue(dynamic sweepTimeAnnotAuto) { AddPlainValue("AutoManual", sweepTimeAnnotAuto); }
+        public virtual void AddAutoManualValue(dynamic resultLengthInAuto, global::System.Func<string> internalPreampAuto) { AddPlainValue("AutoManual", resultLengthInAuto); }
+        public virtual void AddBooleanValue(string p0) { AddPlainValue("Boolean", p0); }
+        public virtual void AddBooleanValue(string p0, global::System.Func<dynamic> p1, global::System.Func<dynamic> p2) { AddPlainValue("Boolean", p0); }
+        public virtual void AddBooleanValue(string p0, dynamic evmResultIQOffset, global::System.Func<dynamic> on, global::System.Func<dynamic> off) { AddPlainValue("Boolean", p0); }
+        public virtual void AddBooleanValue(string p0, dynamic reverseSweepCapable) { AddPlainValue("Boolean", p0); }
+        public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter emcStandard, string p1, global::System.Type p2, dynamic cisprA, dynamic cISPRA, dynamic cISPRASupp, global::System.Action onRangePresetClick, bool p7) { AddPlainValue("EnumAction", emcStandard); }
+        public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter lmhChannel, string p1, global::System.Type p2, dynamic hIGH, global::System.Func<dynamic> bTChannelLow) { AddPlainValue("EnumAction", lmhChannel); }
+        public virtual void AddEnumValue(dynamic idnModel, global::System.Type p1, global::System.Func<string> differential) { AddPlainValue("Enum", idnModel); }
+        public virtual void AddEnumValue(string p0, global::System.Type p1, global::System.Func<dynamic> p2, dynamic p3) { AddPlainValue("Enum", p0); }
+        public virtual void AddEnumValue(dynamic scanSequence, global::System.Type p1, global::System.Func<string> parameterSet, global::System.Func<string> labelFuncNotes, dynamic info) { AddPlainValue("Enum", scanSequence); }
+        public virtual void AddEnumValue(dynamic p0, global::System.Type p1, global::System.Action p2) { AddPlainValue("Enum", p0); }
+        public virtual void AddEnumValue(string p0, global::System.Type p1) { AddPlainValue("Enum", p0); }
+        public virtual void AddEnumValue(dynamic p0, dynamic p1, dynamic sweptIfGainLabelFunc) { AddPlainValue("Enum", p0); }
+        public virtual void AddImmediateActionValue(string p0, dynamic freqToSignal, global::System.Func<string> replaceInBracket, dynamic valuesInfo) { AddPlainValue("ImmediateAction", p0); }
+        public virtual void AddImmediateActionValue(string p0, global::System.Func<dynamic> measPreset) { AddPlainValue("ImmediateAction", p0); }
         public virtual void AddManualMode() { }
-        public virtual void AddNumericValue(dynamic spur, dynamic noUnits, global::System.Action harmonics) { }
-        public virtual void AddNumericValue(string p0, dynamic noUnits, global::System.Action percentOfObwPower, global::System.Func<string> noteFunc, dynamic info, dynamic chipsConverter) { }
-        public virtual void AddNumericValue(dynamic chipRate, dynamic timeUnits, global::System.Func<dynamic> p2) { }
-        public virtual void AddNumericValue(dynamic rbwSpotOffsetRatio, dynamic noUnits, global::System.Func<dynamic> averageHoldNumberPipe, dynamic valueConverter) { }
-        public virtual void AddNumericValue(string p0, dynamic hz) { }
-        public virtual void AddNumericValue(dynamic rbwSpotOffsetRatio, dynamic i, dynamic dBm, dynamic reference) { }
-        public virtual void AddNumericValue(string p0, dynamic noUnits, global::System.Func<string> rrcFilterAlpha, dynamic p3, dynamic p4, dynamic chipsConverter) { }
-        public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { }
-        public virtual void AddOnOffValue(string p0, dynamic rFOutputPresetOff, dynamic info) { }
-        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { }
-        public virtual void AddOnOffValue(string p0) { }
-        public virtual void AddOnOffValue(dynamic p0, global::System.Action p1) { }
-        public virtual void AddOnOffValue(dynamic eqFilterState, dynamic equalizerTitle) { }
+        public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { AddPlainValue("OnOff", autoRangeAttenProtection); }
+        public virtual void AddOnOffValue(string p0, dynamic rFOutputPresetOff, dynamic info) { AddPlainValue("OnOff", p0); }
+        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { AddPlainValue("OnOff", ch3); }
+        public virtual void AddOnOffValue(string p0) { AddPlainValue("OnOff", p0); }
+        public virtual void AddOnOffValue(dynamic p0, global::System.Action p1) { AddPlainValue("OnOff", p0); }
+        public virtual void AddOnOffValue(dynamic eqFilterState, dynamic equalizerTitle) { AddPlainValue("OnOff", eqFilterState); }
         public virtual void AddSelectedPowerMeter() { }
         public virtual void AddSignalPathConfigValues() { }
         public virtual void AddUndoRedoActionValue(string p0, global::System.Func<string> f1, dynamic p2, dynamic valuesInfo) { }

@@ -663,6 +663,8 @@ namespace Keysight.XFramework
 
         protected virtual void Initialize() { }
 
+        protected ServiceContext _serviceContext { get => ServiceContext; set => ServiceContext = value; }
+
         /// <summary>Runs Initialize the first time and gives back this view data.</summary>
         public virtual dynamic GetInitialized()
         {
@@ -964,5 +966,103 @@ namespace Keysight.XFramework.Presentation
         public ProxyResultViewModel() { }
         public ProxyResultViewModel(object viewData, object parent, object viewLocator, object serviceContext)
             : base(viewData as Agilent.SA.Vsa.IViewDataEx, parent, viewLocator as Keysight.XFramework.Common.Locator, serviceContext) { }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>One unit a value can be entered or shown in.</summary>
+    public sealed class UnitInfo
+    {
+        public UnitInfo(string unitString) { UnitString = unitString; }
+        public string UnitString { get; }
+        public override string ToString() => UnitString;
+    }
+
+    /// <summary>The units a value offers, parsed from a comma-separated list of unit strings.</summary>
+    public partial class Units : IEnumerable<UnitInfo>
+    {
+        private readonly List<UnitInfo> _units = new List<UnitInfo>();
+
+        public Units() { }
+
+        public Units(string units, params string[] more)
+        {
+            foreach (var unit in new[] { units }.Concat(more ?? new string[0]).Where(u => u != null).SelectMany(u => u.Split(',')))
+            {
+                _units.Add(new UnitInfo(unit.Trim()));
+            }
+        }
+
+        public static Units NoUnits => new Units();
+        public static Units Hz => new Units("Hz");
+        public static Units dBm => new Units("dBm");
+
+        public static Units ParseWithoutSemantics(string terminations) => new Units(terminations);
+
+        public virtual int Count => _units.Count;
+        public virtual UnitInfo this[int index] { get => _units[index]; set => _units[index] = value; }
+
+        public static implicit operator Units(string units) => new Units(units);
+        public static implicit operator string(Units units) => units == null ? null : string.Join(",", units._units.Select(u => u.UnitString));
+        public override string ToString() => this;
+
+        public IEnumerator<UnitInfo> GetEnumerator() => _units.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}
+
+namespace Keysight.XFramework
+{
+    using System;
+    using Agilent.SA.InstInterfaces;
+    using Keysight.XFramework.Common;
+    using Keysight.XFramework.Presentation;
+
+    public partial class ViewData
+    {
+        /// <summary>
+        /// Adds a plain value of the given kind for a key (or a parameter) unless the build settings exclude the key:
+        /// what the host's Add*Value methods add, without the host's formatting and coupling.
+        /// </summary>
+        protected virtual void AddPlainValue(string kind, object key)
+        {
+            var name = key as string ?? (key as ValueMetadataBase)?.Key ?? key?.ToString();
+            if (name == null || ValuesInfo.ExcludeKeys.Contains(name)) return;
+            ParamValue value;
+            switch (kind)
+            {
+                case "Numeric": value = new NumericParamValue(Data, name); break;
+                case "Enum":
+                case "EnumAction": value = new EnumParamValue(Data, name); break;
+                case "Boolean":
+                case "OnOff":
+                case "AutoManual": value = new BooleanParamValue(Data, name); break;
+                default: value = new ParamValue(Data, name); break;
+            }
+            if (ValuesInfo.VisibleState.TryGetValue(name, out var visible)) value.IsVisible = visible;
+            Values.Add(name, value);
+        }
+
+        public virtual void AddNumericValue(object key, Units units = null, Func<string> labelFunc = null, Func<string> noteFunc = null, object p4 = null, object converter = null, object valueConverter = null)
+        {
+            AddPlainValue("Numeric", key);
+            if (Values[key as string ?? string.Empty] is NumericParamValue value)
+            {
+                value.Units = units;
+                value.LabelFunc = labelFunc;
+                value.LabelNoteFunc = noteFunc;
+            }
+        }
+
+        public virtual void AddNumericValue(object key, Func<string> labelFunc) => AddNumericValue(key, null, labelFunc);
+
+        public virtual void AddNumericValue(object parameter, int index, Units units, Func<string> labelFunc = null, object p4 = null, object p5 = null) =>
+            AddPlainValue("Numeric", parameter);
     }
 }
