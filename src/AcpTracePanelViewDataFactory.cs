@@ -61,7 +61,7 @@ namespace Xsa.Presentation
                     LabelFunc = ResourceCatalog.SoftpanelResources.Methods.ViewBlankTitle,
                     Modifier = new ValueModifier<TraceModeParamValue>(pv =>
                         pv.IsReadOnly = IsTraceButtonReadOnly((AclrEnum.MeasurementMethod)measMethod.Value, traceNumber), measMethod),
-                    DisabledMessageFunc = ResourceCatalog.SoftpanelResources.Methods.ParamCannotBeChangedInFastOrRbwMode
+                    DisabledMessageFunc = ResourceCatalog.SoftpanelResources.Methods.ParamCannotBeChangedInFastOrRbwMode()
                 };
                 return traceModeParamValue;
             }

@@ -563,7 +563,7 @@ namespace Xsa.Presentation
             
             ((LocalDataTable)this.Values[tableName]).AddColumn(new TableListFreqParameterColumn("CompXAxisColumn", this.Data, _corrGroupCompX[rangeNum-1])
             { 
-                LabelFunction = () => SoftpanelResources.Methods.Freq() 
+                LabelFunction = () => SoftpanelResources.Methods.Freq 
             });
 
             var dbMRange = Units.ParseWithoutSemantics(UnitTerminations.DbTermination);

@@ -835,7 +835,7 @@ namespace Xsa.Presentation
 
             var xaxisColumn = new TableListFreqParameterColumn("XAxisColumn", Data, _ampCorXArray[correctionNum - 1])
             {
-                LabelFunction = () => SoftpanelResources.Methods.Freq()
+                LabelFunction = () => SoftpanelResources.Methods.Freq
             };
             ((LocalDataTable)Values[tableName]).AddColumn(xaxisColumn);
 

@@ -29,7 +29,7 @@ namespace Xsa.Presentation
             {
                 // The KeyMap name "RfSyncDelay" differs in case from the parameter key
                 // "RFSyncDelay"; both are needed as written.
-                AddNumericValue("RFSyncDelay", UnitTerminations.TimeUnits, () => SoftpanelResources.Methods.RfSyncDelay);
+                AddNumericValue("RFSyncDelay", UnitTerminations.TimeUnits, () => SoftpanelResources.Methods.RfSyncDelay());
             }
             if (!ValuesInfoExcludes("BurstAlign"))
             {

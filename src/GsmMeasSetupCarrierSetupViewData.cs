@@ -45,7 +45,7 @@ namespace Xsa.Presentation
                 AddValue(enumParamValue);
 
                 boolVal = new BooleanParamValue(Data, "BtsClassAuto");
-                boolVal.TrueLabelFunc = () => SoftpanelResources.Methods.Auto();
+                boolVal.TrueLabelFunc = () => SoftpanelResources.Methods.Auto;
                 boolVal.FalseLabelFunc = () => SoftpanelResources.Methods.Man();
                 AddValue(boolVal);
             }
@@ -130,7 +130,7 @@ namespace Xsa.Presentation
                 AddValue(enumParamValue);
 
                 boolVal = new BooleanParamValue(Data, "CarrierBandpassFilterAuto");
-                boolVal.TrueLabelFunc = () => SoftpanelResources.Methods.Auto();
+                boolVal.TrueLabelFunc = () => SoftpanelResources.Methods.Auto;
                 boolVal.FalseLabelFunc = () => SoftpanelResources.Methods.Man();
                 AddValue(boolVal);
             }

@@ -57,7 +57,7 @@ namespace Xsa.Presentation
             AddNumericValue(
                 "GateLength",
                 UnitTerminations.TimeUnits,
-                () => SoftpanelResources.Methods.GateLength);   //"Length"
+                () => SoftpanelResources.Methods.GateLength());   //"Length"
             // The Fixed/Variable gate type appears only when variable gated acquisition is
             // enabled; GateLengthState true means Fixed.
             if (isVariableGatedAcquisitionEnabled)

@@ -882,7 +882,7 @@ namespace Xsa.Presentation
         {
             localDataTable.AddColumn(new TableListFreqParameterColumn("XAxisColumn", data, xListParam)
             {
-                LabelFunction = () => SoftpanelResources.Methods.Freq()
+                LabelFunction = () => SoftpanelResources.Methods.Freq
             });
         }
 

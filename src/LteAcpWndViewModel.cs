@@ -112,7 +112,7 @@ namespace Xsa.Presentation
 
             dt.AddColumn(new TableOnOffViewParameterArrayColumn("OffsetLimitsOn", Data)
             {
-                LabelFunction = () => SoftpanelResources.Methods.Limit,
+                LabelFunction = () => SoftpanelResources.Methods.Limit(),
                 ParameterKeyName = NameStringAcp.AcpLimitsOnArray[index0]
             });
             // The relative limit is in dB with two decimals.

@@ -622,7 +622,7 @@ namespace Xsa.Presentation
                 // A label from ValuesInfo is used when one exists; otherwise the default swept IF
                 // gain label is used.
                 var sweptIfGainLabelFunc = (this.ValuesInfo != null && this.ValuesInfo.LabelFuncs.ContainsKey("Swept IF Gain")) ? this.ValuesInfo.LabelFuncs["Swept IF Gain"] :
-                    new Func<string>(() => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.SweptIfGain());
+                    new Func<string>(() => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.SweptIfGain);
                 this.AddEnumValue("Swept IF Gain", typeof(LowHigh), sweptIfGainLabelFunc);
                 this.AddValue(new BooleanParamValue(this._sweptIfGainAuto, BoolLabelType.Expanded));
             }
@@ -633,7 +633,7 @@ namespace Xsa.Presentation
             if (this._fftIfGain != null && this._fftIfGainAuto != null)
             {
                 EnumParamValue fftIfGain = new EnumParamValue(this._fftIfGain, new List<object> { FftIfGainUI.Auto, FftIfGainUI.High, FftIfGainUI.Low });
-                fftIfGain.LabelFunc = () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.FftIFGain();
+                fftIfGain.LabelFunc = () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.FftIFGain;
                 this.AddValue(fftIfGain);
                 this.AddValue(new BooleanParamValue(this._fftIfGainAuto, BoolLabelType.Expanded));
             }

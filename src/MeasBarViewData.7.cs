@@ -201,7 +201,7 @@ namespace Xsa.Presentation
 				if (keyDict.ContainsKey("RadioStd"))
 				{
 					radioPv = new EnumParamValue(Data, "RadioStd", null, ValuesInfo.KeyMap);
-					radioPv.LabelFunc = () => SoftpanelResources.Methods.RadioStd();
+					radioPv.LabelFunc = () => SoftpanelResources.Methods.RadioStd;
 					ParamValue rStdPv = (EnumParamValue)radioPv;
 
 					AddValue(rStdPv);
@@ -298,7 +298,7 @@ namespace Xsa.Presentation
 				AddNumericValue(kp[PulseSampleRateAnnotationKey], UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.SampleRate());
 				if (kp.ContainsKey("DigitalIfBw"))
 				{
-					AddNumericValue(kp["DigitalIfBw"], UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.DigitalIFBw());
+					AddNumericValue(kp["DigitalIfBw"], UnitTerminations.FrequencyUnits, () => SoftpanelResources.Methods.DigitalIFBw);
 				}
 			}
 		}

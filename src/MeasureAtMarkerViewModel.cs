@@ -222,7 +222,7 @@ namespace Xsa.Presentation
 
         private string GetMamDetectorDwellTime(int numDet)
         {
-            string dwellTime = SoftpanelResources.Methods.DwellTime() + " ";
+            string dwellTime = SoftpanelResources.Methods.DwellTime + " ";
 
             ITimeParameterArray mamDetDwell = Data.SafeGet<ITimeParameterArray>("MAMDetDwell");
             IAmplitudeParameterArray mamDetectorValueArray = Data.SafeGet<IAmplitudeParameterArray>("MAMDetValue");

@@ -107,7 +107,7 @@ namespace Xsa.Presentation
 
             param = new NumericParamValue(
                 Data.SafeGet<IParameter>("WindowLength"));
-            param.LabelFunc = () => SoftpanelResources.Methods.WindowLengthSingleLine();
+            param.LabelFunc = () => SoftpanelResources.Methods.WindowLengthSingleLine;
             param.Units = UnitTerminations.TimeUnits;
             AddValue(param);
 

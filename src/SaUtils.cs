@@ -58,7 +58,7 @@ namespace Xsa.Presentation
                         new LabelProvider
                         {
                             LabelFunc = () => SoftpanelResources.Methods.High,
-                            LabelNoteFunc = () => SoftpanelResources.Methods.BestLogAccy,
+                            LabelNoteFunc = () => SoftpanelResources.Methods.BestLogAccy(),
                         }
                     },
                     {
@@ -73,8 +73,8 @@ namespace Xsa.Presentation
                         OnOffHighAuto.Off,
                         new LabelProvider
                         {
-                            LabelFunc = () => SoftpanelResources.Methods.Off,
-                            LabelNoteFunc = () => SoftpanelResources.Methods.BestNoise,
+                            LabelFunc = () => SoftpanelResources.Methods.Off(),
+                            LabelNoteFunc = () => SoftpanelResources.Methods.BestNoise(),
                         }
                     },
                })
@@ -207,8 +207,8 @@ namespace Xsa.Presentation
                 boolValue = new BooleanParamValue(dataItemBool)
                 {
                     LabelFunc = () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.ACPEnhancedDynamicRange,
-                    TrueLabelFunc = () => SoftpanelResources.Methods.On,
-                    FalseLabelFunc = () => SoftpanelResources.Methods.Off,
+                    TrueLabelFunc = () => SoftpanelResources.Methods.On(),
+                    FalseLabelFunc = () => SoftpanelResources.Methods.Off(),
                 };
             }
 

@@ -19,7 +19,7 @@ namespace Xsa.Presentation
             this.Measurement = meas;
             this.Data = this.Measurement.DataDictionary;
 
-            this.AddOnOffValue(Data.SafeGet<IParameterArray>("LimitDisplay"), index, SoftpanelResources.Methods.Limit);
+            this.AddOnOffValue(Data.SafeGet<IParameterArray>("LimitDisplay"), index, SoftpanelResources.Methods.Limit());
 
             var selectedLimit = Data.SafeGet<IIntParameter>("SelectedLimit");
             // The margin follows the selected limit: SelectedLimit is one-based, so a value of 1

@@ -330,7 +330,7 @@ namespace Xsa.Presentation
                 this.TraceSettingTable.AddColumn(new TableEnumViewParameterColumn(TraceSettingsTableColumnKeys.Detector, this.Data)
                 {
                     EnumType = typeof(Detector),
-                    LabelFunction = SoftpanelResources.Methods.Detector,
+                    LabelFunction = SoftpanelResources.Methods.Detector(),
                     ParameterKeyName = this.ViewData.ValuesInfo.KeyMap[key],
                     EnumLabels = enumLabels,
                     EnumEntries = enumEntries,

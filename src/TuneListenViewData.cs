@@ -46,17 +46,17 @@ namespace Xsa.Presentation
                 // AMChannelBW
                 if (Data.Contains("AMChannelBW")
                     && !ValuesInfo.ExcludeKeys.Contains("AMChannelBW")) AddNumericValue("AMChannelBW",
-                        Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations), () => SoftpanelResources.Methods.AMChannelBW());
+                        Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations), () => SoftpanelResources.Methods.AMChannelBW);
 
                 // FMChannelBW
                 if (Data.Contains("FMChannelBW")
                     && !ValuesInfo.ExcludeKeys.Contains("FMChannelBW")) AddNumericValue("FMChannelBW",
-                        Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations), () => SoftpanelResources.Methods.FMChannelBW());
+                        Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations), () => SoftpanelResources.Methods.FMChannelBW);
 
                 // PMChannelBW
                 if (Data.Contains("PMChannelBW")
                     && !ValuesInfo.ExcludeKeys.Contains("PMChannelBW")) AddNumericValue("PMChannelBW",
-                        Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations), () => SoftpanelResources.Methods.PMChannelBW());
+                        Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations), () => SoftpanelResources.Methods.PMChannelBW);
 
                 // Deemphasis
                 AddEnumValue("Deemphasis", typeof (Deemphasis), () => SoftpanelResources.Methods.FMDemodDeemphasis1());

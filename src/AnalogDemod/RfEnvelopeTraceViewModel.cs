@@ -129,7 +129,7 @@ namespace Xsa.Presentation.AnalogDemod
 
             info.KeyMap.Add("XRightRow1Value", "XStopTime4");
             info.KeyMap.Add("XRightRow2_1Value", "DemodTime");
-            info.LabelFuncs.Add("XRightRow2_1Value", () => SoftpanelResources.Methods.MeasTime());
+            info.LabelFuncs.Add("XRightRow2_1Value", () => SoftpanelResources.Methods.MeasTime);
 
             info.KeyMap.Add("XRightRow2_2Value", "PostDemodActualNumberOfSamples");
             info.KeyMap.Add("XRightPopup2", "DemodTime");

@@ -123,7 +123,7 @@ namespace Xsa.Presentation.Cdp {
             AddNumericValue(
                 NameStrings.ChipRate,
                 Keysight.XFramework.Common.Units.Hz,
-                () => SoftpanelResources.Methods.ChipRate);
+                () => SoftpanelResources.Methods.ChipRate());
         }
 
         private void AddRrcFilter() {
@@ -135,7 +135,7 @@ namespace Xsa.Presentation.Cdp {
             AddNumericValue(
                 "Filter Alpha",
                 Keysight.XFramework.Common.Units.NoUnits,
-                () => SoftpanelResources.Methods.RrcFilterAlpha);
+                () => SoftpanelResources.Methods.RrcFilterAlpha());
         }
 
         private void AddSpectrum() {

@@ -68,7 +68,7 @@ namespace Xsa.Presentation.ComplexSpectrum
             
             // The parameter key really contains a space and a hyphen and must match exactly.
             ret.KeyMap.Add("XLeftRow2Value", "SPEC_Pre-FFT BW");
-            ret.LabelFuncs.Add("XLeftRow2Value", () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.DigitalIFBw());
+            ret.LabelFuncs.Add("XLeftRow2Value", () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.DigitalIFBw);
 
             ret.KeyMap.Add("XLeftPopup1", "SPEC_XRefLevelIQ");
             ret.KeyMap.Add("XLeftPopup2", "SPEC_Pre-FFT BW");

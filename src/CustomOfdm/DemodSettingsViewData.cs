@@ -651,7 +651,7 @@ namespace Xsa.Presentation.CustomOfdm
             mappingBuffer.AddColumn(
                 new ViewValueWrapperColumn("UserColumn")
                 {
-                    LabelFunction = SoftpanelResources.Methods.User,
+                    LabelFunction = SoftpanelResources.Methods.User(),
                     CellGetter = new SimpleCellGetter<IViewValue>
                     {
                         ViewValueGetFunc = i => userMappingViewData[i].User

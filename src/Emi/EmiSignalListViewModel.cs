@@ -35,7 +35,7 @@ namespace Xsa.Presentation.Emi
 
             
             SignalListTable.AddColumn(new TableResultColumn("Trace") { LabelFunction = () => SoftpanelResources.Methods.Trc(), GetFunction = i => GetTrace(i), StyleFunc = i => GetTraceColor(i, View) });
-            SignalListTable.AddColumn(new TableResultColumn("Freq") { LabelFunction = () => SoftpanelResources.Methods.Freq(), GetFunction = i => GetFreq(i) });
+            SignalListTable.AddColumn(new TableResultColumn("Freq") { LabelFunction = () => SoftpanelResources.Methods.Freq, GetFunction = i => GetFreq(i) });
 
             var det1AmptdList = Data.SafeGet<SAListParameter<double>>("Signal List Det1 Amptd");
             var det2AmptdList = Data.SafeGet<SAListParameter<double>>("Signal List Det2 Amptd");

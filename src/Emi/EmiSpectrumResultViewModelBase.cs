@@ -145,18 +145,18 @@ namespace Xsa.Presentation.Emi
             ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName(MarkerType.Delta), markerModeParamValue, MarkerType.Delta);
             ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName(MarkerType.DeltaPair), markerModeParamValue, MarkerType.DeltaPair);
 
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.PeakSearch, () => { ExecuteMarkerAction("PeakSearchAction"); });
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.NextPeak, () => { ExecuteMarkerAction("NextPeakAction"); });
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.NextPeakRight, () => { ExecuteMarkerAction("NextPeakRightAction"); });
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.NextPeakLeft, () => { ExecuteMarkerAction("NextPeakLeftAction"); });
-            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.MinimumPeak, () => { ExecuteMarkerAction("MinSearchAction"); });
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.PeakSearch(), () => { ExecuteMarkerAction("PeakSearchAction"); });
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.NextPeak(), () => { ExecuteMarkerAction("NextPeakAction"); });
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.NextPeakRight(), () => { ExecuteMarkerAction("NextPeakRightAction"); });
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.NextPeakLeft(), () => { ExecuteMarkerAction("NextPeakLeftAction"); });
+            ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.MinimumPeak(), () => { ExecuteMarkerAction("MinSearchAction"); });
         }
 
         protected void InitTraceContextMenuItems()
         {
             var selectedTraceParameter = Data.SafeGet<IIntParameter>("SelectedTrace");
 
-            ContextMenuViewModel.RegisterTracePeakSearchItem(() => SoftpanelResources.Methods.PeakSearch, () =>
+            ContextMenuViewModel.RegisterTracePeakSearchItem(() => SoftpanelResources.Methods.PeakSearch(), () =>
             {
                 // Marker numbers are 1-based. The selected marker is retargeted to the selected
                 // trace before the search runs.

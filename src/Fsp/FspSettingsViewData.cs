@@ -128,7 +128,7 @@ namespace Xsa.Presentation.Fsp
 
       Dictionary<object, LabelProvider> fftLimitWidthIfoMap = new Dictionary<object, LabelProvider>
       {
-          { MAXFFTWidth.Auto, new LabelProvider(() => SoftpanelResources.Methods.Auto()) },
+          { MAXFFTWidth.Auto, new LabelProvider(() => SoftpanelResources.Methods.Auto) },
           { MAXFFTWidth.I4kHz, new LabelProvider(() =>  "<4.01 " + SoftpanelResources.Methods.kHz()) },
           { MAXFFTWidth.I29kHz,  new LabelProvider(() =>  "<28.81 " + SoftpanelResources.Methods.kHz()) },
           { MAXFFTWidth.I168kHz, new LabelProvider(() =>  "<167.4 " + SoftpanelResources.Methods.kHz()) },

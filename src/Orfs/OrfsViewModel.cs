@@ -393,7 +393,7 @@ namespace Xsa.Presentation.Orfs
 			// SetupMarkerXLabelAndConverter.
 			factory.RegisterMarkerXKey(
 				"MarkerXValue",
-				() => SoftpanelResources.Methods.MarkerTime(),
+				() => SoftpanelResources.Methods.MarkerTime,
 				Keysight.XFramework.Common.Units.ParseWithoutSemantics(UnitTerminations.TimeTerminations));
 
 			factory.RegisterPeakSearchKey("PeakSearchAction");
@@ -410,7 +410,7 @@ namespace Xsa.Presentation.Orfs
 
 			factory.RegisterMarkerXKey(
 				"MarkerXValue",
-				() => SoftpanelResources.Methods.MarkerTime(),
+				() => SoftpanelResources.Methods.MarkerTime,
 				Keysight.XFramework.Common.Units.ParseWithoutSemantics(UnitTerminations.TimeTerminations));
 
 			// All four ORFS traces are listed here. Which ones are enabled is decided per method

@@ -311,7 +311,7 @@ namespace Xsa.Presentation.Pulse
 
             this.AddNumericValue("SampleRate",
                                  UnitTerminations.FrequencyUnits,
-                                 () => SoftpanelResources.Methods.SampleRate);
+                                 () => SoftpanelResources.Methods.SampleRate());
 
             AddNumericValue("DemodPulseDetectionMaxCount", "pulses", () => SoftpanelResources.Methods.MaximumPulseCount);
             this.AddOnOffValue("DemodPulseDetectionMaxCountEnable");
@@ -680,11 +680,11 @@ namespace Xsa.Presentation.Pulse
 
             this.AddNumericValue("ScoringStartPulseNumber",
                                  Units.NoUnits,
-                                 () => SoftpanelResources.Methods.StartPulseNumber);
+                                 () => SoftpanelResources.Methods.StartPulseNumber());
 
             this.AddNumericValue("ScoringStopPulseNumber",
                                  Units.NoUnits,
-                                 () => SoftpanelResources.Methods.StopPulseNumber);
+                                 () => SoftpanelResources.Methods.StopPulseNumber());
 
             this.AddImmediateActionValue("ScoringCopyFromMeas", () => SoftpanelResources.Methods.CopyNow);
 
@@ -712,13 +712,13 @@ namespace Xsa.Presentation.Pulse
             // Width.
             this.AddNumericValue("ScoringWidthBaseError",
                                  UnitTerminations.TimeUnits,
-                                 () => SoftpanelResources.Methods.Width);
+                                 () => SoftpanelResources.Methods.Width());
             this.AddOnOffValue("ScoringWidthEnable");
 
             // Pri.
             this.AddNumericValue("ScoringPriBaseError",
                                  UnitTerminations.TimeUnits,
-                                 () => SoftpanelResources.Methods.Pri);
+                                 () => SoftpanelResources.Methods.Pri());
             this.AddOnOffValue("ScoringPriEnable");
 
             // Frequency Mean.

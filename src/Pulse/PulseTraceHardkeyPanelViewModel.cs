@@ -59,7 +59,7 @@ namespace Xsa.Presentation.Pulse
             // kinds depend on each result's data type.
             AddValue(new DependencyValue(Data, "ResultDependency", false, Data["WindowResultSelection"]) { ChangedAction = () => UpdateTraceToggles(NavigationService.SelectedResult) });
 
-            Name.GetFunction = () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.Settings();
+            Name.GetFunction = () => Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.Settings;
         }
 
         protected override void OnSelectedResultChanged(SelectionChangeInfo e)

@@ -36,7 +36,7 @@ namespace Xsa.Presentation.Pvt
 
 			// Measurement time is entered in slots and shown with the slots unit only.
 			AddNumericValue("PvT_CaptureNumFrames", new Units(SoftpanelResources.SlotsUnit),
-				() => SoftpanelResources.Methods.MeasTime(),
+				() => SoftpanelResources.Methods.MeasTime,
 				null,
 				null,
 				new SingleUnitConverter(SoftpanelResources.SlotsUnit, null)

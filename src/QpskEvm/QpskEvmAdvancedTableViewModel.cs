@@ -22,8 +22,8 @@ namespace Xsa.Presentation.QpskEvm
             ValueUtils.AddValuesByName(this, viewData);
             // The Demod and Compensation labels are heading text only and have no bound
             // parameters.
-            this.AddValue(new LocalLabel("DemodLabel") { LabelFunc = () => SoftpanelResources.Methods.Demod() });
-            this.AddValue(new LocalLabel("CompensationLabel") { LabelFunc = () => SoftpanelResources.Methods.Compensation() });
+            this.AddValue(new LocalLabel("DemodLabel") { LabelFunc = () => SoftpanelResources.Methods.Demod });
+            this.AddValue(new LocalLabel("CompensationLabel") { LabelFunc = () => SoftpanelResources.Methods.Compensation });
             this.Name.GetFunction = () => SoftpanelResources.Methods.AdvancedSetup();
         }
         #endregion

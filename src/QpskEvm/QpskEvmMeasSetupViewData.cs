@@ -21,7 +21,7 @@ namespace Xsa.Presentation.QpskEvm
             this.Merge(new MeasSetupAdvancedViewData(measurement, info, serviceContext));
 
             // Measurement interval is counted in chips and shown in chip units.
-            this.AddValue(new NumericParamValue(this.Data.SafeGet<IParameter>("MeasInterval")) { LabelFunc = () => SoftpanelResources.Methods.MeasInterval(), Units = new Units(SoftpanelResources.ChipsUnit), Converter = new SingleUnitConverter(SoftpanelResources.ChipsUnit) });
+            this.AddValue(new NumericParamValue(this.Data.SafeGet<IParameter>("MeasInterval")) { LabelFunc = () => SoftpanelResources.Methods.MeasInterval, Units = new Units(SoftpanelResources.ChipsUnit), Converter = new SingleUnitConverter(SoftpanelResources.ChipsUnit) });
             // The EVM limit is a percent.
             this.AddValue(new NumericParamValue(this.Data.SafeGet<IParameter>("RmsEvmLimit")) { LabelFunc = () => SoftpanelResources.Methods.RMSEVM(), Units = new Units("%"), Converter = new SingleUnitConverter("%") });
             this.AddValue(new NumericParamValue(this.Data.SafeGet<IParameter>("FreqErrorLimit")) { LabelFunc = () => SoftpanelResources.Methods.FrequencyError(), Units = UnitTerminations.FrequencyUnits });
@@ -31,11 +31,11 @@ namespace Xsa.Presentation.QpskEvm
             this.AddValue(new NumericParamValue(this.Data.SafeGet<IParameter>("ChipRate")) { LabelFunc = () => SoftpanelResources.Methods.ChipRate(), Units = UnitTerminations.FrequencyUnits });
             // This parameter's name contains a space, "RRC Filter", and must be looked up as
             // written.
-            this.AddValue(new BooleanParamValue(this.Data.SafeGet<IBooleanParameter>("RRC Filter")) { InitLabelType = BoolLabelType.OffOn, LabelFunc = () => SoftpanelResources.Methods.RrcFilter() });
-            this.AddValue(new EnumParamValue(this.Data.SafeGet<IEnumParameter>("SpectralInversion")) { LabelFunc = () => SoftpanelResources.Methods.Spectrum() });
+            this.AddValue(new BooleanParamValue(this.Data.SafeGet<IBooleanParameter>("RRC Filter")) { InitLabelType = BoolLabelType.OffOn, LabelFunc = () => SoftpanelResources.Methods.RrcFilter });
+            this.AddValue(new EnumParamValue(this.Data.SafeGet<IEnumParameter>("SpectralInversion")) { LabelFunc = () => SoftpanelResources.Methods.Spectrum });
             // Alpha has no units set, so it shows as a bare number.
             this.AddValue(new NumericParamValue(this.Data.SafeGet<IParameter>("Alpha")) { LabelFunc = () => SoftpanelResources.Methods.RrcFilterAlpha() });
-            this.AddValue(new EnumParamValue(this.Data.SafeGet<IEnumParameter>("QpskEvmResultIqOffsetFp")) { LabelFunc = () => SoftpanelResources.Methods.EvmResultIQOffset() });
+            this.AddValue(new EnumParamValue(this.Data.SafeGet<IEnumParameter>("QpskEvmResultIqOffsetFp")) { LabelFunc = () => SoftpanelResources.Methods.EvmResultIQOffset });
         }
 
         #endregion

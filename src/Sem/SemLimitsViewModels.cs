@@ -161,7 +161,7 @@ namespace Xsa.Presentation.Sem
             table
                 .AddBand(new TableBand(RelLimit)
                 {
-                    LabelFunction = () => SoftpanelResources.Methods.RelLimit(),
+                    LabelFunction = () => SoftpanelResources.Methods.RelLimit,
                 })
                 .AddBand(new TableBand(RelLimitStartSub)
                 {

@@ -109,7 +109,7 @@ namespace Xsa.Presentation.Sem
             })
             .AddColumn(new TableOnOffViewParameterArrayColumn(SemOffsetTableColumnKeys.ResBWCoupling, Data)
             {
-                LabelFunction = () => SoftpanelResources.Methods.Auto(),
+                LabelFunction = () => SoftpanelResources.Methods.Auto,
                 ParameterKeyName = keys.OffsetResolutionBWAuto,
             })
             .AddColumn(new TableNumericViewParameterArrayColumn(SemOffsetTableColumnKeys.ResBWValue, Data)
@@ -133,7 +133,7 @@ namespace Xsa.Presentation.Sem
             })
             .AddColumn(new TableOnOffViewParameterArrayColumn(SemOffsetTableColumnKeys.VideoBWAuto, Data)
             {
-                LabelFunction = () => SoftpanelResources.Methods.Auto(),
+                LabelFunction = () => SoftpanelResources.Methods.Auto,
                 ParameterKeyName = keys.OffsetVideoBWAuto,
             })
             .AddColumn(new TableNumericViewParameterArrayColumn(SemOffsetTableColumnKeys.VideoBWValue, Data)
@@ -151,7 +151,7 @@ namespace Xsa.Presentation.Sem
             })
             .AddColumn(new TableOnOffViewParameterArrayColumn(SemOffsetTableColumnKeys.VBWRBWAuto, Data)
             {
-                LabelFunction = () => SoftpanelResources.Methods.Auto(),
+                LabelFunction = () => SoftpanelResources.Methods.Auto,
                 ParameterKeyName = keys.OffsetVbwRbwRatioAuto,
             })
             .AddColumn(new TableNumericViewParameterArrayColumn(SemOffsetTableColumnKeys.VBWRBWValue, Data)

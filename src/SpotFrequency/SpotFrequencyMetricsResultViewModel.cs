@@ -165,7 +165,7 @@ namespace Xsa.Presentation.SpotFrequency
                          });
             SpotOffsetResult.AddColumn(new TableResultColumn("RowHeader")
                                            {
-                                               GetFunction = i => SoftpanelResources.Methods.SpotOffset()
+                                               GetFunction = i => SoftpanelResources.Methods.SpotOffset
                                            });
 
             SpotOffsetResult.AddColumn(new TableResultColumn("ResultColumn")

@@ -53,36 +53,36 @@ namespace Xsa.Presentation.SpuriousEmission
             });
             ResultMetrics.AddColumn(new TableResultColumn("Range")
             {
-                LabelFunction = () => SoftpanelResources.Methods.Range,
+                LabelFunction = () => SoftpanelResources.Methods.Range(),
                 GetFunction = i => _resultRecords[i].RangeNumber
             });
 
             ResultMetrics.AddColumn(new TableResultColumn("StartFreq")
             {
-                LabelFunction = () => SoftpanelResources.Methods.StartFreq,
+                LabelFunction = () => SoftpanelResources.Methods.StartFreq(),
                 GetFunction = GetStartFrequencyValue
             });
 
             ResultMetrics.AddColumn(new TableResultColumn("StopFreq")
             {
-                LabelFunction = () => SoftpanelResources.Methods.StopFreq,
+                LabelFunction = () => SoftpanelResources.Methods.StopFreq(),
                 GetFunction = GetStopFrequencyValue
             });
             ResultMetrics.AddColumn(new TableResultColumn("RBW")
             {
-                LabelFunction = () => SoftpanelResources.Methods.RBW,
+                LabelFunction = () => SoftpanelResources.Methods.RBW(),
                 GetFunction = GetRbwValue
             });
 
             ResultMetrics.AddColumn(new TableResultColumn("Frequency")
             {
-                LabelFunction = () => SoftpanelResources.Methods.Frequency,
+                LabelFunction = () => SoftpanelResources.Methods.Frequency(),
                 GetFunction = i => UpdateResultUtils.GetFrequencyText(Data, _resultRecords[i].Frequency, 10)
             });
 
             ResultMetrics.AddColumn(new TableResultColumn("Amplitude")
             {
-                LabelFunction = () => SoftpanelResources.Methods.Amplitude,
+                LabelFunction = () => SoftpanelResources.Methods.Amplitude(),
                 GetFunction = i => UpdateResultUtils.GetAmplitudeText(Data, _resultRecords[i].Amplitude)
             });
 

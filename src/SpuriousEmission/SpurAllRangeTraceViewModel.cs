@@ -68,13 +68,13 @@ namespace Xsa.Presentation.SpuriousEmission
             // either change refreshes the text. Example: 9 kHz start with a 1 MHz offset shows
             // 1.009 MHz.
             var value = new ComputedValue<string>(Data, "XStart", true, _minStartFrequency, FrequencyOffset);
-            value.LabelFunc = () => SoftpanelResources.Methods.Start;
+            value.LabelFunc = () => SoftpanelResources.Methods.Start();
             value.GetFunction = () => frequencyValueConverter.ConvertToString(_minStartFrequency.Value + GetFrequencyOffset());
             AddValue(value);
 
             _maxStopFrequency = Data.SafeGet<IFrequencyParameter>(SpuriousEmissionNameStrings.MaxStopFrequency);
             value = new ComputedValue<string>(Data, "XStop", true, _maxStopFrequency, FrequencyOffset);
-            value.LabelFunc = () => SoftpanelResources.Methods.Stop;
+            value.LabelFunc = () => SoftpanelResources.Methods.Stop();
             value.GetFunction = () => frequencyValueConverter.ConvertToString(_maxStopFrequency.Value + GetFrequencyOffset());
             AddValue(value);
 

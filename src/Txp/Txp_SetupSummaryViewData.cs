@@ -31,7 +31,7 @@ namespace Xsa.Presentation.Txp
 			AddAverageHold();
 			AddAverageState();
 			var par = TxPowerMeasSetupViewData.CreateAverageTypeParamValue(Data, ValuesInfo);
-            par.LabelFunc = () => SoftpanelResources.Methods.AverageType();
+            par.LabelFunc = () => SoftpanelResources.Methods.AverageType;
 			AddValue(par);
 		}
 

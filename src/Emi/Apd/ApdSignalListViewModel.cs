@@ -73,7 +73,7 @@ namespace Xsa.Presentation.Emi.Apd
 
             SignalListTable.AddColumn(new TableResultColumn("Freq")
             {
-                LabelFunction = () => SoftpanelResources.Methods.Freq(),
+                LabelFunction = () => SoftpanelResources.Methods.Freq,
                 GetFunction = i => GetFreq(i)
             });
 
