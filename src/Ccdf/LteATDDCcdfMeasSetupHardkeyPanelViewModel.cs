@@ -1,6 +1,7 @@
 using Agilent.SA.Vsa;
 namespace Xsa.Presentation.Ccdf {
     using System.Collections.Specialized;
+    using Xsa.Presentation.LTEA;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
 

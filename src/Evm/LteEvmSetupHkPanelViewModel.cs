@@ -8,6 +8,7 @@ namespace Xsa.Presentation.Evm
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
+    using Xsa.Presentation.LTEA;
 
     /// <summary>
     /// Implementation of the LTE ADV EVM Hardkey panel View Model

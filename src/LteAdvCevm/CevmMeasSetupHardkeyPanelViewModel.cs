@@ -4,6 +4,7 @@ namespace Xsa.Presentation.LteAdvCevm
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
+    using Xsa.Presentation.LTEA;
 
     internal class CevmMeasSetupHardkeyPanelViewModel : MeasSetupHardkeyPanelViewModel
     {

@@ -1,6 +1,7 @@
 using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
+using Xsa.Presentation.LTEA;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.MonitorSpectrum

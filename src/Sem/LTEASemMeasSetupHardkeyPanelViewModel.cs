@@ -2,6 +2,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using MeasCore;
+using Xsa.Presentation.LTEA;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Sem

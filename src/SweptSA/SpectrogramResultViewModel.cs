@@ -10,13 +10,13 @@ using Keysight.SA.Data;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Vsa;
 using Agilent.SA.GPSA;
+using Xsa.Presentation.BaseColor;
 using Agilent.SA.Measurements;
 using Agilent.SA.Graph;
 using Agilent.SA.Utils;
 using System.Windows;
 using DataObject = Keysight.SA.Data.DataObject;
 using MarkerMode = Agilent.SA.Types.MarkerMode;
-using System.Windows.Media;
 
 namespace Xsa.Presentation.SweptSA
 {

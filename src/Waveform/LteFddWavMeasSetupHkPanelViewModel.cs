@@ -6,6 +6,7 @@ using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
 using Keysight.XFramework.Presentation.InterPlugin;
 using Agilent.SA.Vsa;
+using Xsa.Presentation.LTEA;
 
 namespace Xsa.Presentation.Waveform
 {

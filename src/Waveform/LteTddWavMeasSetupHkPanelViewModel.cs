@@ -5,6 +5,7 @@ using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Instrument.Shared;
 using Agilent.SA.Vsa;
+using Xsa.Presentation.LTEA;
 
 namespace Xsa.Presentation.Waveform
 {

@@ -59,18 +59,6 @@ namespace Agilent.SA.InstInterfaces
     public partial interface ITwoDimIndex
     {
     }
-    public partial interface IUiDataProvider<T0>
-    {
-        void Attach(global::System.EventHandler p0, dynamic p1);
-        void Detach(global::System.EventHandler activeCcProviderDataChanged);
-        dynamic CurrentCc { get; }
-        global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; }
-    }
-    public partial interface IValidUiDataProvider<T0>
-    {
-        dynamic Data { get; }
-        bool IsValid { get; }
-    }
     public partial class MeasData
     {
         public MeasData() { }

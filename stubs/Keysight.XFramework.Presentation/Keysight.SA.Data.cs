@@ -38,32 +38,6 @@ namespace Keysight.SA.Data
         public static dynamic TxAntennaActionKey { get; set; }
         public AdvEVMSetupDialogData() { }
     }
-    public partial class AmplitudeParameter : global::Keysight.SA.Data.IAmplitudeParameter
-    {
-        public virtual dynamic Accuracy { get; set; }
-        public virtual string FormatString { get; set; }
-        public virtual string FormattedValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual double MaxValue { get; set; }
-        public virtual double MinValue { get; set; }
-        public virtual dynamic SaveRecallType { get; set; }
-        public virtual dynamic Value { get; set; }
-        public AmplitudeParameter() { }
-        dynamic global::Keysight.SA.Data.IAmplitudeParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IAmplitudeParameter.Key { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IAmplitudeParameter.InternalUnit { get => default; set { } }
-        string global::Keysight.SA.Data.IAmplitudeParameter.FormatString { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IAmplitudeParameter.FormattedValue { get => default; }
-        dynamic global::Keysight.SA.Data.IAmplitudeParameter.AmplitudeUnit { get => default; }
-        dynamic global::Keysight.SA.Data.IAmplitudeParameter.GetValue(dynamic value) { return default; }
-        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
-    }
     public enum AntennaAmplitudeUnit
     {
         A = 0,
@@ -152,36 +126,6 @@ namespace Keysight.SA.Data
         public static dynamic BtMeasMethodParameterTag { get; set; }
         public BluetoothReserveConstants() { }
     }
-    public partial class BooleanParameter : global::Keysight.SA.Data.IBooleanParameter
-    {
-        public virtual bool Value { get; set; }
-        public BooleanParameter() { }
-        dynamic global::Keysight.SA.Data.IBooleanParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IBooleanParameter.Key { get => default; set { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IBooleanParameter.AfterValueChanged { add { } remove { } }
-        bool global::Keysight.SA.Data.IBooleanParameter.DefaultValue { get => default; set { } }
-        bool global::Keysight.SA.Data.IBooleanParameter.Enabled { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
-        string global::Keysight.SA.Data.IParameter.Key { get => default; }
-        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
-        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
-    }
-    public partial class BooleanParameterArray : global::Keysight.SA.Data.IBooleanParameterArray
-    {
-        public virtual int Size { get; set; }
-        public virtual dynamic Value { get; set; }
-        public BooleanParameterArray() { }
-        dynamic global::Keysight.SA.Data.IBooleanParameterArray.this[int j] { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IBooleanParameterArray.Size { get => default; }
-        dynamic global::Keysight.SA.Data.IBooleanParameterArray.Value { get => default; }
-        dynamic global::Keysight.SA.Data.IParameterArray.this[int p0] { get => default; set { } }
-        global::System.Collections.Generic.IEnumerator<dynamic> global::Keysight.SA.Data.IParameterArray.GetEnumerator() { yield break; }
-        string global::Keysight.SA.Data.IParameterArray.Key { get => default; }
-        int global::Keysight.SA.Data.IParameterArray.Size { get => default; }
-    }
     public partial class CellViewValue
     {
         public CellViewValue() { }
@@ -192,10 +136,6 @@ namespace Keysight.SA.Data
         public static dynamic ConvertIndexNumberToColumnName(int index) => default;
         public static dynamic ConvertYScaleValue(dynamic thresholdLineAmplitude, global::Agilent.SA.Types.ScaleType yScaleType, dynamic impedance) => default;
         public ConversionUtils() { }
-    }
-    public partial class DataObject
-    {
-        public DataObject() { }
     }
     public partial class DataObjectSaveRecallType
     {
@@ -274,32 +214,6 @@ namespace Keysight.SA.Data
         public virtual dynamic Length { get; set; }
         public DoubleArray() { }
     }
-    public partial class DoubleParameter : global::Keysight.SA.Data.IDoubleParameter, global::Keysight.SA.Data.INumericParameter
-    {
-        public virtual double DefaultValue { get; set; }
-        public virtual string FormatString { get; set; }
-        public virtual string FormattedValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual bool NanAllowed { get; set; }
-        public virtual int SaveRecallType { get; set; }
-        public virtual dynamic Value { get; set; }
-        public DoubleParameter() { }
-        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
-        string global::Keysight.SA.Data.INumericParameter.FormattedValueSuffix { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
-        string global::Keysight.SA.Data.IParameter.Key { get => default; }
-        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
-        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
-    }
     public partial class EmtcTypesUtil
     {
         public static dynamic ParamNamesLite { get; set; }
@@ -312,27 +226,6 @@ namespace Keysight.SA.Data
     }
     public partial class EnumLabelProvider : global::Agilent.SA.Application.ResourceCatalog.LabelProvider
     {
-    }
-    public partial class EnumParameter : global::Keysight.SA.Data.IEnumParameter
-    {
-        public EnumParameter(global::System.Type p0, bool p1, object p2) { }
-        public EnumParameter(object p0, bool p1) { }
-        public EnumParameter(global::System.Type p0) { }
-        public virtual dynamic GetEnumMemberInfo(dynamic i25MHz) => default;
-        public virtual dynamic DefaultValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual dynamic Value { get; set; }
-        public EnumParameter() { }
-        dynamic global::Keysight.SA.Data.IEnumParameter.Value { get => default; set { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IEnumParameter.ValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IEnumParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IEnumParameter.Members { get => default; }
-        string global::Keysight.SA.Data.IEnumParameter.Key { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IEnumParameter.PreviousValue { get => default; }
-        dynamic global::Keysight.SA.Data.IEnumParameter.FormattedValue { get => default; }
-        dynamic global::Keysight.SA.Data.IEnumParameter.GetEnumMemberInfo(dynamic source) { return default; }
-        bool global::Keysight.SA.Data.IEnumParameter.Enabled { get => default; }
-        bool global::Keysight.SA.Data.IEnumParameter.Is11ax() { return default; }
     }
     public enum FftIfGainUI
     {
@@ -347,43 +240,6 @@ namespace Keysight.SA.Data
     {
         public static global::Keysight.SA.Data.FpowRbwMode Sweep { get; set; }
         public FpowRbwMode() { }
-    }
-    public partial class FrequencyParameter : global::Keysight.SA.Data.IFrequencyParameter, global::Keysight.SA.Data.INumericParameter
-    {
-        public virtual global::Keysight.XFramework.Presentation.ComplexAccuracy Accuracy { get; set; }
-        public virtual bool DefaultEnableState { get; set; }
-        public virtual bool Enabled { get; set; }
-        public virtual string FormatString { get; set; }
-        public virtual string FormattedValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual int SaveRecallType { get; set; }
-        public virtual double Value { get; set; }
-        public FrequencyParameter() { }
-        dynamic global::Keysight.SA.Data.IFrequencyParameter.FormatString { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IFrequencyParameter.Value { get => default; set { } }
-        global::Keysight.Ccl.Api.UI.Precision global::Keysight.SA.Data.IFrequencyParameter.Precision { get => default; set { } }
-        string global::Keysight.SA.Data.IFrequencyParameter.FormattedValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IFrequencyParameter.Accuracy { get => default; set { } }
-        double global::Keysight.SA.Data.IFrequencyParameter.MinValue { get => default; }
-        dynamic global::Keysight.SA.Data.IFrequencyParameter.FormatValue(string formatter) { return default; }
-        string global::Keysight.SA.Data.IFrequencyParameter.Key { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IFrequencyParameter.MaxValue { get => default; }
-        bool global::Keysight.SA.Data.IFrequencyParameter.Enabled { get => default; set { } }
-        string global::Keysight.SA.Data.INumericParameter.FormattedValueSuffix { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
-        string global::Keysight.SA.Data.IParameter.Key { get => default; }
-        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
-        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
     }
     public partial class FrequencyUnit
     {
@@ -421,107 +277,12 @@ namespace Keysight.SA.Data
         dynamic OffsetResults { get; }
         dynamic ReferenceResults { get; }
     }
-    public partial interface IAmplitudeParameter : global::Keysight.SA.Data.IDoubleParameter
-    {
-        dynamic GetValue(dynamic value);
-        dynamic AmplitudeUnit { get; }
-        string FormatString { get; set; }
-        dynamic FormattedValue { get; }
-        dynamic InternalUnit { get; set; }
-        string Key { get; set; }
-        dynamic Value { get; set; }
-    }
-    public partial interface IAmplitudeParameterArray
-    {
-        dynamic this[int traceIndex] { get; set; }
-    }
-    public partial interface IAmplitudeUnitParameter
-    {
-        dynamic GetEnumMemberInfo(global::Keysight.SA.Data.AntennaAmplitudeUnit enumValue);
-        dynamic Value { get; }
-    }
-    public partial interface IBooleanParameter : global::Keysight.SA.Data.IParameter
-    {
-        event global::System.EventHandler AfterValueChanged;
-        bool DefaultValue { get; set; }
-        bool Enabled { get; set; }
-        string Key { get; set; }
-        dynamic Value { get; set; }
-    }
-    public partial interface IBooleanParameterArray : global::Keysight.SA.Data.IParameterArray
-    {
-        dynamic this[int j] { get; set; }
-        dynamic Size { get; }
-        dynamic Value { get; }
-    }
     public partial interface ICommonMarkerDataHandler
     {
         dynamic GetMarkerAbsYPosition(int index);
     }
-    public partial interface IDataObject
-    {
-        dynamic Value { get; }
-    }
-    public partial interface IDoubleParameter
-    {
-        double Value { get; set; }
-        event global::System.EventHandler AfterValueChanged;
-        dynamic FormatValue(string p0);
-        double DefaultValue { get; set; }
-        dynamic FormatString { get; }
-        string FormattedValue { get; set; }
-        string Key { get; set; }
-    }
-    public partial interface IDoubleParameterArray
-    {
-        dynamic this[int activeMkrIndex] { get; set; }
-    }
-    public partial interface IEnumParameter
-    {
-        event global::System.EventHandler ValueChanged;
-        dynamic GetEnumMemberInfo(dynamic source);
-        bool Is11ax();
-        dynamic DefaultValue { get; set; }
-        bool Enabled { get; }
-        dynamic FormattedValue { get; }
-        string Key { get; set; }
-        dynamic Members { get; }
-        dynamic PreviousValue { get; }
-        dynamic Value { get; set; }
-    }
-    public partial interface IEnumParameter<T0> : global::Keysight.SA.Data.IEnumParameter
-    {
-        dynamic Value { get; set; }
-    }
-    public partial interface IEnumParameterArray
-    {
-        dynamic this[int j] { get; set; }
-        int FindIndex(object sender);
-        dynamic Size { get; }
-    }
-    public partial interface IEnumParameterArray<T0>
-    {
-    }
     public partial interface IEnumValue
     {
-    }
-    public partial interface IFrequencyParameter : global::Keysight.SA.Data.IDoubleParameter
-    {
-        dynamic FormatValue(string formatter);
-        dynamic Accuracy { get; set; }
-        bool Enabled { get; set; }
-        dynamic FormatString { get; set; }
-        string FormattedValue { get; set; }
-        string Key { get; set; }
-        dynamic MaxValue { get; }
-        double MinValue { get; }
-        global::Keysight.Ccl.Api.UI.Precision Precision { get; set; }
-        dynamic Value { get; set; }
-    }
-    public partial interface IFrequencyParameterArray
-    {
-        dynamic this[int i] { get; set; }
-        int Size { get; }
     }
     public partial interface IGpsaEngineSource
     {
@@ -531,108 +292,15 @@ namespace Keysight.SA.Data
     {
         void UpdateMarkerTable();
     }
-    public partial interface IImpedanceParameter
-    {
-        string FormattedValue { get; }
-        dynamic Value { get; }
-    }
-    public partial interface IIntParameter : global::Keysight.SA.Data.IParameter
-    {
-        event global::System.EventHandler AfterValueChanged;
-        dynamic DefaultValue { get; set; }
-        bool Enabled { get; set; }
-        string FormattedValue { get; }
-        string FormattedValueSuffix { get; set; }
-        string Key { get; set; }
-        int MaxValue { get; }
-        int MinValue { get; }
-        dynamic PreviousValue { get; }
-        dynamic Value { get; set; }
-    }
-    public partial interface IIntParameterArray
-    {
-        dynamic this[int index] { get; set; }
-        int Size { get; }
-    }
-    public partial interface IListParameter
-    {
-        event global::System.EventHandler AfterValueChanged;
-        dynamic DefaultValue { get; }
-        dynamic ElementType { get; }
-        dynamic Key { get; }
-        dynamic Value { get; }
-    }
-    public partial interface IListParameterArray
-    {
-        dynamic this[int i] { get; set; }
-        int Size { get; }
-        dynamic Value { get; }
-    }
-    public partial interface IMarkerYParameterArray
-    {
-        dynamic this[int index] { get; set; }
-    }
     public partial class ImmediateAction
     {
         public virtual dynamic CallbackDelegate { get; set; }
         public virtual bool Enabled { get; set; }
         public ImmediateAction() { }
     }
-    public partial interface INumericParameter : global::Keysight.SA.Data.IParameter
-    {
-        string FormattedValueSuffix { get; set; }
-    }
-    public partial interface IParameter
-    {
-        event global::System.EventHandler AfterValueChanged;
-        event global::System.EventHandler ValueChanged;
-        dynamic DisplayName { get; }
-        bool Enabled { get; set; }
-        string FormattedValue { get; }
-        string Key { get; }
-        dynamic Value { get; }
-    }
-    public partial interface IParameter<T0>
-    {
-        dynamic Value { get; }
-    }
-    public partial interface IParameterArray
-    {
-        global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator();
-        dynamic this[int p0] { get; set; }
-        string Key { get; }
-        int Size { get; }
-    }
-    public partial interface IRelativeAmplitudeParameter
-    {
-        bool Enabled { get; }
-        dynamic FormattedValue { get; }
-        dynamic Value { get; set; }
-    }
     public partial interface ISpectrum
     {
         bool IsFreqDomain { get; }
-    }
-    public partial interface ISupportedInputParameter
-    {
-        bool SupportsBBIQ { get; }
-    }
-    public partial interface ITimeFreqParameter
-    {
-        dynamic FormatString { get; set; }
-        string FormattedValue { get; }
-        global::Keysight.Ccl.Api.UI.Precision FrequencyPrecision { get; set; }
-        dynamic InternalUnit { get; set; }
-        dynamic Value { get; set; }
-    }
-    public partial interface ITimeParameter : global::Keysight.SA.Data.IDoubleParameter
-    {
-        dynamic FormattedValue { get; }
-        dynamic Value { get; set; }
-    }
-    public partial interface ITimeParameterArray
-    {
-        dynamic this[int i] { get; set; }
     }
     public partial interface ITouchableHorzLineHandler
     {
@@ -647,12 +315,6 @@ namespace Keysight.SA.Data
         void TransactChange(global::System.Func<string> transactionNameFunc, global::System.Action p1);
         void TransactChange(dynamic p0, global::System.Action traceTypeCallback);
         void TransactChange(dynamic itemName, global::System.Func<dynamic> labelFunc, global::System.Action changeAction);
-    }
-    public partial class ListParameter
-    {
-        public virtual int MaxLength { get; set; }
-        public virtual dynamic Value { get; set; }
-        public ListParameter() { }
     }
     public partial class LocalBoolValueEx
     {
@@ -1082,24 +744,6 @@ namespace Keysight.SA.Data
         MILStd_30MHz = 10,
         MILStd_More1GHz = 11,
     }
-    public partial class RelativeAmplitudeParameter : global::Keysight.SA.Data.IDoubleParameter
-    {
-        public virtual dynamic DefaultValue { get; set; }
-        public virtual string FormatString { get; set; }
-        public virtual string FormattedValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual int MaxValue { get; set; }
-        public virtual int MinValue { get; set; }
-        public virtual double Value { get; set; }
-        public RelativeAmplitudeParameter() { }
-        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
-    }
     public partial class RtsaBWType
     {
         public static dynamic Five { get; set; }
@@ -1117,23 +761,6 @@ namespace Keysight.SA.Data
     public partial class RtsaFilterType
     {
         public RtsaFilterType() { }
-    }
-    public partial class SAListParameter<T0> : global::Keysight.SA.Data.IListParameter
-    {
-        public virtual dynamic Value { get; set; }
-        public SAListParameter() { }
-        dynamic global::Keysight.SA.Data.IListParameter.Value { get => default; }
-        dynamic global::Keysight.SA.Data.IListParameter.ElementType { get => default; }
-        dynamic global::Keysight.SA.Data.IListParameter.Key { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IListParameter.AfterValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IListParameter.DefaultValue { get => default; }
-    }
-    public partial class SAListParameterArray<T0>
-    {
-        public virtual dynamic this[int traceIndex] { get => default; set { } }
-        public virtual string Key { get; set; }
-        public virtual int Size { get; set; }
-        public SAListParameterArray() { }
     }
     public partial class SAListValue : global::Keysight.XFramework.Presentation.HookSAListValue
     {
@@ -1210,10 +837,6 @@ namespace Keysight.SA.Data
         None = 2,
         Square = 3,
         Triangle = 4,
-    }
-    public partial class SupportedInputParameter
-    {
-        public SupportedInputParameter() { }
     }
     public partial class SymbolShape
     {

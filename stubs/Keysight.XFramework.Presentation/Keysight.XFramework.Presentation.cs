@@ -229,16 +229,6 @@ namespace Keysight.XFramework.Presentation
     {
         public AmplitudeDomain() { }
     }
-    public partial class AmplitudeParameterArray
-    {
-        public AmplitudeParameterArray() { }
-    }
-    public partial class AmplitudeParameterBase
-    {
-        public virtual dynamic AmplitudeUnit { get; set; }
-        public virtual dynamic Impedance { get; set; }
-        public AmplitudeParameterBase() { }
-    }
     public partial class AmplitudeParamFactory
     {
         public static global::System.Collections.Generic.List<dynamic> RatioTable { get; set; }
@@ -258,15 +248,6 @@ namespace Keysight.XFramework.Presentation
         public virtual string FormattedValue { get; set; }
         public virtual dynamic Value { get; set; }
         public AmplitudeUnitConverter() { }
-    }
-    public partial class AmplitudeUnitParameter : global::Keysight.SA.Data.IAmplitudeUnitParameter
-    {
-        public AmplitudeUnitParameter(object p0) { }
-        public virtual dynamic DefaultValue { get; set; }
-        public virtual dynamic Value { get; set; }
-        public AmplitudeUnitParameter() { }
-        dynamic global::Keysight.SA.Data.IAmplitudeUnitParameter.GetEnumMemberInfo(global::Keysight.SA.Data.AntennaAmplitudeUnit enumValue) { return default; }
-        dynamic global::Keysight.SA.Data.IAmplitudeUnitParameter.Value { get => default; }
     }
     public partial class AnalogOutMode
     {
@@ -911,11 +892,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Cc0 { get; set; }
         public CustomOfdmComponentCarrier() { }
     }
-    public partial class DataDictionary
-    {
-        public DataDictionary(string p0) { }
-        public DataDictionary() { }
-    }
     public enum DataDisplay
     {
         Both = 0,
@@ -928,10 +904,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic R2 { get; set; }
         public static dynamic R3 { get; set; }
         public DataRateType() { }
-    }
-    public partial class DateParameter
-    {
-        public DateParameter() { }
     }
     public partial class DDemodResultUtils
     {
@@ -1477,36 +1449,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Result4 { get; set; }
         public EnumMarkerTraceType() { }
     }
-    public partial class EnumMemberInfoHashtable
-    {
-        public virtual dynamic this[dynamic x] { get => default; set { } }
-        public virtual global::System.Collections.Generic.List<dynamic> Keys { get; set; }
-        public EnumMemberInfoHashtable() { }
-    }
-    public partial class EnumParameter<T0> : global::Keysight.SA.Data.IEnumParameter
-    {
-        public EnumParameter(bool saveable, object displayNameDelegate) { }
-        public EnumParameter(bool p0) { }
-        public virtual dynamic DefaultValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual dynamic Members { get; set; }
-        public virtual dynamic Value { get; set; }
-        public EnumParameter() { }
-        dynamic global::Keysight.SA.Data.IEnumParameter.Value { get => default; set { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IEnumParameter.ValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IEnumParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IEnumParameter.Members { get => default; }
-        string global::Keysight.SA.Data.IEnumParameter.Key { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IEnumParameter.PreviousValue { get => default; }
-        dynamic global::Keysight.SA.Data.IEnumParameter.FormattedValue { get => default; }
-        dynamic global::Keysight.SA.Data.IEnumParameter.GetEnumMemberInfo(dynamic source) { return default; }
-        bool global::Keysight.SA.Data.IEnumParameter.Enabled { get => default; }
-        bool global::Keysight.SA.Data.IEnumParameter.Is11ax() { return default; }
-    }
-    public partial class EnumParameterArray
-    {
-        public EnumParameterArray() { }
-    }
     public partial class enumYAxisUnitPM
     {
         public static dynamic enumRadian { get; set; }
@@ -1515,20 +1457,6 @@ namespace Keysight.XFramework.Presentation
     public partial class eThresholdType
     {
         public eThresholdType() { }
-    }
-    public partial class ExpRepeatParameter
-    {
-        public ExpRepeatParameter() { }
-        public partial class ExpRepeat
-        {
-            public static dynamic Exponential { get; set; }
-            public static dynamic Repeat { get; set; }
-            public ExpRepeat() { }
-        }
-    }
-    public partial class ExtendedFrequencyParameterArray
-    {
-        public ExtendedFrequencyParameterArray() { }
     }
     public partial class ExternalDigitizerControl
     {
@@ -1765,11 +1693,6 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.FrequencyContext Local { get; set; }
         public static global::Keysight.XFramework.Presentation.FrequencyContext RF { get; set; }
         public FrequencyContext() { }
-    }
-    public partial class FrequencyParameterArray
-    {
-        public virtual dynamic this[int bar] { get => default; set { } }
-        public FrequencyParameterArray() { }
     }
     public partial class FrequencyRange
     {
@@ -2303,9 +2226,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IEvmWindow
     {
     }
-    public partial interface IExpRepeatParameter
-    {
-    }
     public partial interface IExtLO
     {
         dynamic ParameterGroup { get; }
@@ -2452,15 +2372,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IMarkersGestureCallback
     {
     }
-    public partial interface IMarkerYParameter
-    {
-        dynamic AmplitudeUnit { get; }
-        string FormatString { get; set; }
-        dynamic FormattedValue { get; }
-        dynamic Impedance { get; }
-        bool NoUnitTranslation { get; set; }
-        dynamic Value { get; set; }
-    }
     public partial interface IMcAcpCarrierInfoCollection
     {
         dynamic CurrentCarrierInfo { get; }
@@ -2482,14 +2393,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial interface IMonitorSpectrumResultTrace
     {
-    }
-    public partial class ImpedanceParameter : global::Keysight.SA.Data.IImpedanceParameter
-    {
-        public virtual double DefaultValue { get; set; }
-        public virtual double Value { get; set; }
-        public ImpedanceParameter() { }
-        dynamic global::Keysight.SA.Data.IImpedanceParameter.Value { get => default; }
-        string global::Keysight.SA.Data.IImpedanceParameter.FormattedValue { get => default; }
     }
     public partial interface IMsrFormatParameterSetSerializer
     {
@@ -2610,10 +2513,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Units { get; set; }
         public InputMarkerX() { }
     }
-    public partial class Int64Parameter
-    {
-        public Int64Parameter() { }
-    }
     public partial class InterferenceOffsetSide
     {
         public static dynamic Negative { get; set; }
@@ -2638,46 +2537,10 @@ namespace Keysight.XFramework.Presentation
         public static dynamic MeasBar { get; set; }
         public InterPluginConstants() { }
     }
-    public partial class IntParameter : global::Keysight.SA.Data.IIntParameter, global::Keysight.SA.Data.INumericParameter
-    {
-        public virtual int DefaultValue { get; set; }
-        public virtual string Key { get; set; }
-        public virtual int MaxValue { get; set; }
-        public virtual int MinValue { get; set; }
-        public virtual dynamic Value { get; set; }
-        public IntParameter() { }
-        dynamic global::Keysight.SA.Data.IIntParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IIntParameter.FormattedValueSuffix { get => default; set { } }
-        string global::Keysight.SA.Data.IIntParameter.Key { get => default; set { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IIntParameter.AfterValueChanged { add { } remove { } }
-        string global::Keysight.SA.Data.IIntParameter.FormattedValue { get => default; }
-        int global::Keysight.SA.Data.IIntParameter.MaxValue { get => default; }
-        bool global::Keysight.SA.Data.IIntParameter.Enabled { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IIntParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IIntParameter.PreviousValue { get => default; }
-        int global::Keysight.SA.Data.IIntParameter.MinValue { get => default; }
-        string global::Keysight.SA.Data.INumericParameter.FormattedValueSuffix { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IParameter.Value { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.ValueChanged { add { } remove { } }
-        event global::System.EventHandler global::Keysight.SA.Data.IParameter.AfterValueChanged { add { } remove { } }
-        dynamic global::Keysight.SA.Data.IParameter.DisplayName { get => default; }
-        string global::Keysight.SA.Data.IParameter.Key { get => default; }
-        string global::Keysight.SA.Data.IParameter.FormattedValue { get => default; }
-        bool global::Keysight.SA.Data.IParameter.Enabled { get => default; set { } }
-    }
     public partial class IntSrcCommonFunctions
     {
         public static bool CheckAwgnSupported() => default;
         public IntSrcCommonFunctions() { }
-    }
-    public partial interface INumericParameterArray
-    {
-        global::Keysight.SA.Data.IParameter this[int p0] { get; set; }
-    }
-    public partial interface IOnOffParameter
-    {
-        dynamic DefaultValue { get; }
-        dynamic Value { get; }
     }
     public partial interface IOptimizePresel
     {
@@ -2729,13 +2592,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IQpskEvmMarkerHandler
     {
         double GetMarkerPosition(int index, bool p1);
-    }
-    public partial interface IQuantityParameter
-    {
-    }
-    public partial interface IRelativeAmplitudeParameterArray
-    {
-        dynamic this[int detectorNum] { get; set; }
     }
     public partial interface IResultRecords
     {
@@ -2794,24 +2650,6 @@ namespace Keysight.XFramework.Presentation
         void RecallState(string p0);
         void SaveState(string p0, dynamic instrument);
     }
-    public partial interface IStringParameter
-    {
-        dynamic Value { get; set; }
-    }
-    public partial interface IStringParameterArray
-    {
-        dynamic this[int j] { get; set; }
-    }
-    public partial interface ISwitchableParameter
-    {
-        int ActiveParameterIndex { get; set; }
-        string FormattedValue { get; }
-        dynamic Value { get; }
-    }
-    public partial interface ISwitchableParameterArray
-    {
-        dynamic this[int index] { get; set; }
-    }
     public partial interface ISynchronizedSADisplay
     {
     }
@@ -2831,17 +2669,6 @@ namespace Keysight.XFramework.Presentation
     {
         dynamic this[string valueColumnName] { get; set; }
         dynamic Values { get; }
-    }
-    public partial interface ITemperatureParameter
-    {
-        string FormattedValue { get; }
-    }
-    public partial interface ITimeFreqParameterArray
-    {
-        dynamic this[int index] { get; set; }
-    }
-    public partial interface ITimeOfDayParameter
-    {
     }
     public partial interface ITouchableBarHandler
     {
@@ -3141,14 +2968,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
         public virtual dynamic Units { get; set; }
         public ListElementNumericParamValue() { }
-    }
-    public partial class ListParameterArray : global::Keysight.SA.Data.IListParameterArray
-    {
-        public virtual int Size { get; set; }
-        public ListParameterArray() { }
-        int global::Keysight.SA.Data.IListParameterArray.Size { get => default; }
-        dynamic global::Keysight.SA.Data.IListParameterArray.this[int i] { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IListParameterArray.Value { get => default; }
     }
     public partial class ListParamNotifier : global::System.Collections.Specialized.INotifyCollectionChanged
     {
@@ -3679,20 +3498,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic RfEnvelope { get; set; }
         public static dynamic Rise { get; set; }
         public MarkerTraceType_GsmEdge() { }
-    }
-    public partial class MarkerYParameter : global::Keysight.XFramework.Presentation.IMarkerYParameter
-    {
-        public virtual global::Keysight.SA.Data.IAmplitudeUnitParameter AmplitudeUnit { get; set; }
-        public virtual string FormatString { get; set; }
-        public virtual global::Keysight.SA.Data.IImpedanceParameter Impedance { get; set; }
-        public virtual bool NanAllowed { get; set; }
-        public MarkerYParameter() { }
-        string global::Keysight.XFramework.Presentation.IMarkerYParameter.FormatString { get => default; set { } }
-        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.Value { get => default; set { } }
-        bool global::Keysight.XFramework.Presentation.IMarkerYParameter.NoUnitTranslation { get => default; set { } }
-        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.FormattedValue { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.Impedance { get => default; }
-        dynamic global::Keysight.XFramework.Presentation.IMarkerYParameter.AmplitudeUnit { get => default; }
     }
     public enum MAXFFTWidth
     {
@@ -4284,11 +4089,6 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString SampleInterval { get; set; } = "SampleInterval";
         public NameStringTimeFreq() { }
     }
-    public partial class NativeSingleListParameter
-    {
-        public virtual dynamic Value { get; set; }
-        public NativeSingleListParameter() { }
-    }
     public partial class Navigable
     {
         public static bool Value { get; set; }
@@ -4589,15 +4389,6 @@ namespace Keysight.XFramework.Presentation
         public static bool IsModulationMeasType(global::Keysight.XFramework.Common.MeasType measType) => default;
         public static bool IsSwitchingMeasType(global::Keysight.XFramework.Common.MeasType measType) => default;
         public OrfsUtil() { }
-    }
-    public partial class Parameter<T0>
-    {
-        public virtual dynamic FormattedValue { get; set; }
-        public Parameter() { }
-    }
-    public partial class ParameterArray
-    {
-        public ParameterArray() { }
     }
     public partial class ParameterChangeExtension
     {
@@ -5638,11 +5429,6 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.SignalPathError UsbPreampRequired { get; set; }
         public SignalPathError() { }
     }
-    public partial class SimpleUiIndexProvider
-    {
-        public SimpleUiIndexProvider(int p0) { }
-        public SimpleUiIndexProvider() { }
-    }
     public partial class SingleVertDualHorzResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
         public SingleVertDualHorzResultViewModel(object viewData, object parent, object viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
@@ -5803,11 +5589,6 @@ namespace Keysight.XFramework.Presentation
         StoredGramRtPvTime = 7,
         StoredGramRtTrace = 8,
         StoredGramTrace = 9,
-    }
-    public partial class StringParameter
-    {
-        public virtual string Value { get; set; }
-        public StringParameter() { }
     }
     public partial class StringParamValue : global::Keysight.XFramework.Presentation.ParamValue
     {
@@ -6339,15 +6120,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic MsTypeAlt2 { get; set; }
         public TestModelWcdmaMsType() { }
     }
-    public partial class TimeFreqParameter : global::Keysight.SA.Data.ITimeFreqParameter
-    {
-        public TimeFreqParameter() { }
-        dynamic global::Keysight.SA.Data.ITimeFreqParameter.Value { get => default; set { } }
-        dynamic global::Keysight.SA.Data.ITimeFreqParameter.FormatString { get => default; set { } }
-        global::Keysight.Ccl.Api.UI.Precision global::Keysight.SA.Data.ITimeFreqParameter.FrequencyPrecision { get => default; set { } }
-        string global::Keysight.SA.Data.ITimeFreqParameter.FormattedValue { get => default; }
-        dynamic global::Keysight.SA.Data.ITimeFreqParameter.InternalUnit { get => default; set { } }
-    }
     public partial class TimeOffsetUnit
     {
         public static global::Keysight.XFramework.Presentation.TimeOffsetUnit Chip { get; set; }
@@ -6358,21 +6130,6 @@ namespace Keysight.XFramework.Presentation
     {
         public static dynamic Time { get; set; }
         public TimeOffsetUnitType() { }
-    }
-    public partial class TimeParameter : global::Keysight.SA.Data.ITimeParameter
-    {
-        public virtual string FormatString { get; set; }
-        public virtual bool NanAllowed { get; set; }
-        public TimeParameter() { }
-        dynamic global::Keysight.SA.Data.ITimeParameter.FormattedValue { get => default; }
-        dynamic global::Keysight.SA.Data.ITimeParameter.Value { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.Value { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.FormattedValue { get => default; set { } }
-        string global::Keysight.SA.Data.IDoubleParameter.Key { get => default; set { } }
-        double global::Keysight.SA.Data.IDoubleParameter.DefaultValue { get => default; set { } }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatValue(string p0) { return default; }
-        dynamic global::Keysight.SA.Data.IDoubleParameter.FormatString { get => default; }
-        event global::System.EventHandler global::Keysight.SA.Data.IDoubleParameter.AfterValueChanged { add { } remove { } }
     }
     public partial class TimePrecision
     {

@@ -1,7 +1,8 @@
-using Agilent.SA.GPSA;
 using System.Collections.Generic;
 using Agilent.SA.Application.ResourceCatalog;
+using Agilent.SA.GPSA;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Measurements.Apd;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Utils;
 
@@ -42,8 +43,6 @@ namespace Xsa.Presentation.Emi.Apd
             info.KeyMap.Add("MetersToSignal", "MetersToSignal");
             info.KeyMap.Add("MetersToList", "MetersToList");
             info.ExcludeKeys.Add("Frequency Offset");
-            // The span is hidden, since this view plots probability against amplitude.
-            info.VisibleState.Add("Span", false);
             info.LabelFuncs.Add("CenterFrequency", SoftpanelResources.Methods.Frequency);
 
             Frequency = new ApdFrequencyViewData(Measurement, info, ServiceContext);
@@ -61,8 +60,11 @@ namespace Xsa.Presentation.Emi.Apd
         {
             var info = new ValuesInfo();
             info.KeyMap.Add("ReferenceLevel", "ReferenceLevel");
-            info.KeyMap.Add("ScalePerDivision", "YScalePerDiv");
+            // The amplitude runs along the X axis of the APD graph, so the scale is the X scale the
+            // trace result also maps.
+            info.KeyMap.Add("ScalePerDivision", NameStrings.XScalePerDiv);
             info.KeyMap.Add("YAxisUnit", "Y Axis Unit");
+            info.KeyMap.Add("PerMHzState", "PerMHzState");
             List<object> ampUnit = AmplitudePanelUtils.ConstructAntennaAmplitudeUnitEntriesWithPerMHz();
             info.EnumTypeLists.Add("YAxisUnit", ampUnit);
 

@@ -188,7 +188,8 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 
         protected override void AddInputOutputViewData(bool readOnlyState = true)
         {
-            // External mixing and airlink inputs are allowed here, but probes are not.
+            // The same flags as the other EMI measurements: signal ID shown, its mode hidden, RF
+            // preselector shown.
             InputOutput = CreateInputOutputViewData(readOnlyState, new ValuesInfo(), true, false, true);
         }
 

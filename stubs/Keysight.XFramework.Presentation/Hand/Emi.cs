@@ -23,18 +23,3 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
         public static global::Keysight.XFramework.Common.ResourceString DisturbanceAnalyzerCont { get; } = "DisturbanceAnalyzerCont";
     }
 }
-
-namespace Keysight.SA.Data
-{
-    public partial interface IFrequencyParameter
-    {
-        /// <summary>The value the parameter held before its last change.</summary>
-        double PreviousValue { get; }
-    }
-
-    public partial class FrequencyParameter
-    {
-        /// <summary>The value the parameter held before its last change (plain stand-in: stores).</summary>
-        public virtual double PreviousValue { get; set; }
-    }
-}
