@@ -257,7 +257,7 @@ namespace Keysight.SA.Data
     {
         public GestureUndoRedoInfo(string p0, global::System.Func<dynamic> p1) { }
         public virtual dynamic ItemName { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public GestureUndoRedoInfo() { }
     }
     public partial class HertzPpm
@@ -908,7 +908,7 @@ namespace Keysight.SA.Data
     {
         public TransformedEnumParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, string p1, object strDemodPuschArrayFreqHoppingAuto, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object keyMap) { }
         public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
         public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
         public virtual dynamic Value { get; set; }

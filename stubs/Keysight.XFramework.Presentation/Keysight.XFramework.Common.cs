@@ -359,7 +359,7 @@ namespace Keysight.XFramework.Common
         public EnumParamValue(global::Keysight.SA.Data.IEnumParameter p0, global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider>> p1, string p2) { }
         public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public virtual bool IsVisible { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Action OnChange { get; set; }
         public virtual dynamic Parameter { get; set; }
         public EnumParamValue() { }
@@ -443,7 +443,7 @@ namespace Keysight.XFramework.Common
         public virtual int Default { get; set; }
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Action<int> OnChange { get; set; }
         public virtual global::Keysight.XFramework.Presentation.DoubleRange Range { get; set; }
         public virtual int Value { get; set; }
@@ -479,7 +479,7 @@ namespace Keysight.XFramework.Common
         public LocalValueEx(string p0) { }
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
         public virtual string Value { get; set; }
         public LocalValueEx() { }

@@ -803,7 +803,7 @@ namespace Keysight.XFramework.Presentation
         public ComputedValue(global::System.Func<dynamic> p0, global::Keysight.XFramework.Common.BooleanParamValue p1, global::Keysight.XFramework.Common.NumericParamValue p2) { }
         public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public virtual void RefreshMetadata() { }
-        public virtual global::System.Func<string> GetFunction { get; set; }
+        public virtual global::System.Func<T0> GetFunction { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ComputedValue<string>> Modifier { get; set; }
@@ -821,7 +821,7 @@ namespace Keysight.XFramework.Presentation
     {
         public ConfigurationValue(object data) { }
         public virtual dynamic IsReadOnly { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public ConfigurationValue() { }
     }
     public partial class Connection_4c3e993358574c3e9155f85d7b676f31
@@ -2293,7 +2293,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial interface ILabel
     {
-        global::System.Func<dynamic> LabelFunc { get; set; }
+        global::System.Func<string> LabelFunc { get; set; }
         string Value { get; set; }
     }
     public partial interface ILicenseHandler
@@ -2964,7 +2964,7 @@ namespace Keysight.XFramework.Presentation
     {
         public ListElementNumericParamValue(object leftFrequencyAnnotationName, object startFreqListParam, int p2, global::Keysight.SA.Data.INumericParameter p3) { }
         public virtual dynamic Converter { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
         public virtual dynamic Units { get; set; }
         public ListElementNumericParamValue() { }
@@ -2994,7 +2994,7 @@ namespace Keysight.XFramework.Presentation
         public LocalActionValue(string p0) { }
         public virtual global::System.Action Action { get; set; }
         public virtual bool IsReadOnly { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public LocalActionValue() { }
     }
     public partial class LocalBoolCommand
@@ -3069,7 +3069,7 @@ namespace Keysight.XFramework.Presentation
     public partial class LocalDoubleValueEx
     {
         public LocalDoubleValueEx(string p0) { }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<double>> Modifier { get; set; }
         public virtual dynamic Value { get; set; }
         public LocalDoubleValueEx() { }
@@ -3080,7 +3080,7 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Converter { get; set; }
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Action<global::Agilent.SA.Measurements.DDemod.TraceDataType> OnChange { get; set; }
         public virtual dynamic Value { get; set; }
         public virtual dynamic Values { get; set; }
@@ -3092,7 +3092,7 @@ namespace Keysight.XFramework.Presentation
         public LocalEnumValueEx(string p0) { }
         public virtual dynamic Converter { get; set; }
         public virtual bool IsVisible { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual dynamic Modifier { get; set; }
         public virtual global::System.Action<string> OnChange { get; set; }
         public virtual dynamic Value { get; set; }
@@ -3112,7 +3112,7 @@ namespace Keysight.XFramework.Presentation
         string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
         global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
         global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
-        global::System.Func<dynamic> global::Keysight.XFramework.Presentation.ILabel.LabelFunc { get => default; set { } }
+        global::System.Func<string> global::Keysight.XFramework.Presentation.ILabel.LabelFunc { get => default; set { } }
         string global::Keysight.XFramework.Presentation.ILabel.Value { get => default; set { } }
     }
     public partial class LocalNumericValue
@@ -3124,7 +3124,7 @@ namespace Keysight.XFramework.Presentation
         public LocalStringValue(object key) { }
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Func<object> StyleFunc { get; set; }
         public virtual dynamic Value { get; set; }
         public virtual dynamic Visibility { get; set; }
@@ -3133,7 +3133,7 @@ namespace Keysight.XFramework.Presentation
     public partial class LocalStringValueEx
     {
         public LocalStringValueEx(string p0) { }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
         public virtual dynamic Value { get; set; }
         public virtual dynamic Visibility { get; set; }
@@ -4954,7 +4954,6 @@ namespace Keysight.XFramework.Presentation
         public ResultValueEx(object extGainAnnotationKey) { }
         public virtual void RefreshMetadata() { }
         public virtual global::Keysight.XFramework.Presentation.BoolConverter Converter { get; set; }
-        public virtual global::System.Func<string> GetFunction { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ResultValueEx> Modifier { get; set; }
@@ -6369,7 +6368,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void FireChanged() { }
         public virtual dynamic Converter { get; set; }
         public virtual global::System.Func<global::Keysight.SA.Data.IListParameter> GetFunction { get; set; }
-        public virtual dynamic LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Action<global::Keysight.XFramework.Presentation.ViewModelValue> SetFunction { get; set; }
         public virtual dynamic Value { get; set; }
         public TransformedValue() { }
