@@ -5,7 +5,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Ccdf

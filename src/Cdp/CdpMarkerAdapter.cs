@@ -11,7 +11,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Cdp

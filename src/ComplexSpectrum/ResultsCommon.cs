@@ -4,7 +4,6 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements.ComplexSpectrum;
 using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.ComplexSpectrum

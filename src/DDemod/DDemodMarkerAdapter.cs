@@ -11,7 +11,6 @@ using Keysight.XFramework.Model.Common;
 using Keysight.SA.Data;
 using Agilent.SA.Measurements.DDemod;
 using Agilent.SA.Measurements.ADemod;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Common;
 

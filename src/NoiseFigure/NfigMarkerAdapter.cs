@@ -100,7 +100,7 @@ namespace Xsa.Presentation.NoiseFigure
 
             // A delta marker shows no unit when its reference marker's trace uses different units,
             // since the difference has no single unit.
-            if (GetMode(index) == MarkerMode.Delta)
+            if (GetMode(index) == Graph.MarkerMode.Delta)
             {
                 // The reference number is 1-based, but the handler takes a 0-based marker index.
                 var referenceTo = GetReferenceTo(index) - 1;

@@ -7,6 +7,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
+using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure
@@ -68,7 +69,7 @@ namespace Xsa.Presentation.NoiseFigure
         {
             var markerDataHandler = (MarkerDataHandlerBase)Measurement.GetInterface<ICommonMarkerDataHandler>();
             var isTrace1Marker = markerDataHandler.GetMarkerTrace(index) == 1;
-            var isDeltaMarker = _markerAdapter.GetState(index) && _markerAdapter.GetMode(index) == MarkerMode.Delta;
+            var isDeltaMarker = _markerAdapter.GetState(index) && _markerAdapter.GetMode(index) == Graph.MarkerMode.Delta;
             // With compatibility on, the delta flag appears only in the column of the marker's own
             // trace. With it off, a delta marker is flagged in both columns.
             var enableDeltaSymbol = isDeltaMarker && (isTrace1Marker || _markerCompatibility.Value == OnOffValue.Off);
@@ -83,7 +84,7 @@ namespace Xsa.Presentation.NoiseFigure
         {
             var markerDataHandler = (MarkerDataHandlerBase)Measurement.GetInterface<ICommonMarkerDataHandler>();
             var isTrace1Marker = markerDataHandler.GetMarkerTrace(index) == 1;
-            var isDeltaMarker = _markerAdapter.GetState(index) && _markerAdapter.GetMode(index) == MarkerMode.Delta;
+            var isDeltaMarker = _markerAdapter.GetState(index) && _markerAdapter.GetMode(index) == Graph.MarkerMode.Delta;
             // Mirrors GetDeltaString: here the marker must be on a trace other than 1.
             var enableDeltaSymbol = isDeltaMarker && (!isTrace1Marker || _markerCompatibility.Value == OnOffValue.Off);
 

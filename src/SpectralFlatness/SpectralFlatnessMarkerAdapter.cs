@@ -7,7 +7,6 @@ using Keysight.XFramework.Presentation;
 using System;
 using System.Collections.Generic;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.SpectralFlatness

@@ -1,6 +1,5 @@
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.TxBandSpur

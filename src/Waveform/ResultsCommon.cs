@@ -4,7 +4,6 @@ using Agilent.SA.Utils;
 using Xsa.Presentation.Graph;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.Waveform

@@ -3,7 +3,6 @@ using Agilent.SA.Measurements.WlanEvm;
 using Keysight.XFramework.Common;
 using System;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.WlanEvm

@@ -552,26 +552,6 @@ namespace Keysight.XFramework.Common
     {
         public MemberValue() { }
     }
-    public partial class Methods
-    {
-        public static global::Keysight.XFramework.Common.ResourceString AverageHoldNumberPipe { get; set; } = "AverageHoldNumberPipe";
-        public static global::Keysight.XFramework.Common.ResourceString AverageHoldTraceNote { get; set; } = "AverageHoldTraceNote";
-        public static string AverageModeLong() => "AverageModeLong";
-        public static global::Keysight.XFramework.Common.ResourceString Averaging { get; set; } = "Averaging";
-        public static global::Keysight.XFramework.Common.ResourceString CommonFixed { get; set; } = "CommonFixed";
-        public static global::Keysight.XFramework.Common.ResourceString CommonRelative { get; set; } = "CommonRelative";
-        public static global::Keysight.XFramework.Common.ResourceString Exponential { get; set; } = "Exponential";
-        public static global::Keysight.XFramework.Common.ResourceString FreqConversion { get; set; } = "FreqConversion";
-        public static string Limit() => "Limit";
-        public static global::Keysight.XFramework.Common.ResourceString Linear { get; set; } = "Linear";
-        public static global::Keysight.XFramework.Common.ResourceString Logarthmic { get; set; } = "Logarthmic";
-        public static global::Keysight.XFramework.Common.ResourceString Margin { get; set; } = "Margin";
-        public static global::Keysight.XFramework.Common.ResourceString PhaseNoiseOpt { get; set; } = "PhaseNoiseOpt";
-        public static global::Keysight.XFramework.Common.ResourceString Repeat { get; set; } = "Repeat";
-        public static global::System.Func<string> SweepTime { get; set; } = () => "SweepTime";
-        public static global::Keysight.XFramework.Common.ResourceString Type { get; set; } = "Type";
-        public Methods() { }
-    }
     public partial class NameStringApp
     {
         public static global::Keysight.XFramework.Common.ResourceString DispInTrace { get; set; } = "DispInTrace";

@@ -15,16 +15,6 @@ namespace Keysight.XFramework.Controls.Infrastructure
         public virtual dynamic GetScaled(double sysGlobalScaling) => default;
         public Dimension() { }
     }
-    public partial class Grid
-    {
-        public static readonly global::System.Windows.DependencyProperty ColumnProperty = global::System.Windows.DependencyProperty.RegisterAttached("Column", typeof(object), typeof(Grid));
-        public static object GetColumn(global::System.Windows.DependencyObject element) => (object)element.GetValue(ColumnProperty);
-        public static void SetColumn(global::System.Windows.DependencyObject element, object value) => element.SetValue(ColumnProperty, value);
-        public static readonly global::System.Windows.DependencyProperty RowProperty = global::System.Windows.DependencyProperty.RegisterAttached("Row", typeof(object), typeof(Grid));
-        public static object GetRow(global::System.Windows.DependencyObject element) => (object)element.GetValue(RowProperty);
-        public static void SetRow(global::System.Windows.DependencyObject element, object value) => element.SetValue(RowProperty, value);
-        public Grid() { }
-    }
     public partial class UIHelper
     {
         public static int BoundedInterlockedDerement(ref int p0, int p1) => default;

@@ -39,16 +39,6 @@ namespace Keysight.XFramework.Controls
         public static void SetDock(global::System.Windows.DependencyObject element, object value) => element.SetValue(DockProperty, value);
         public DockPanel() { }
     }
-    public partial class Grid
-    {
-        public static readonly global::System.Windows.DependencyProperty ColumnProperty = global::System.Windows.DependencyProperty.RegisterAttached("Column", typeof(object), typeof(Grid));
-        public static object GetColumn(global::System.Windows.DependencyObject element) => (object)element.GetValue(ColumnProperty);
-        public static void SetColumn(global::System.Windows.DependencyObject element, object value) => element.SetValue(ColumnProperty, value);
-        public static readonly global::System.Windows.DependencyProperty RowProperty = global::System.Windows.DependencyProperty.RegisterAttached("Row", typeof(object), typeof(Grid));
-        public static object GetRow(global::System.Windows.DependencyObject element) => (object)element.GetValue(RowProperty);
-        public static void SetRow(global::System.Windows.DependencyObject element, object value) => element.SetValue(RowProperty, value);
-        public Grid() { }
-    }
     public partial class InputOutputBlock : global::System.Windows.Controls.Control
     {
         public InputOutputBlock() { }

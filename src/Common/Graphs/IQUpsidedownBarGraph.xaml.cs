@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Collections.ObjectModel;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
 using Keysight.XFramework.Presentation;
 
 namespace Xsa.Presentation.Common.Graphs

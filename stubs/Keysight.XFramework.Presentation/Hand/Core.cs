@@ -1066,3 +1066,18 @@ namespace Keysight.XFramework
             AddPlainValue("Numeric", parameter);
     }
 }
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    using Keysight.XFramework.Common;
+
+    public partial class SoftpanelResources
+    {
+        public partial class Methods
+        {
+            public static ResourceString Repeat { get; set; } = "Repeat";
+            public static ResourceString FreqConversion { get; set; } = "FreqConversion";
+            public static ResourceString Exponential { get; set; } = "Exponential";
+        }
+    }
+}

@@ -25,7 +25,7 @@ namespace Keysight.SA.Data
         string Key { get; }
         string DisplayName { get; }
         bool Enabled { get; set; }
-        string FormattedValue { get; }
+        string FormattedValue { get; set; }
         event EventHandler ValueChanged;
         event EventHandler AfterValueChanged;
     }
@@ -98,6 +98,7 @@ namespace Keysight.SA.Data
     {
         new string Key { get; set; }
         bool DefaultValue { get; set; }
+        bool PreviousValue { get; }
         string DisabledErrorMessage { get; set; }
         event EventHandler DataTouched;
     }
@@ -214,11 +215,13 @@ namespace Keysight.SA.Data
 
     /// <summary>
     /// The plain parameter: it stores its value (starting at the type's default) and, when the value is set,
-    /// raises DataTouched, then ValueChanged and AfterValueChanged if the value changed.
+    /// raises DataTouched, then ValueChanged and AfterValueChanged if the value changed. Its formatted value is
+    /// the value as text, or the text it was last given (until the value is set again).
     /// </summary>
     public partial class DataParameter<T> : DataObject, IParameter<T>
     {
         private T _value;
+        private string _formattedValue;
 
         public virtual T Value
         {
@@ -228,6 +231,7 @@ namespace Keysight.SA.Data
                 var changed = !EqualityComparer<T>.Default.Equals(_value, value);
                 PreviousValue = _value;
                 _value = value;
+                _formattedValue = null;
                 DataTouched?.Invoke(this, EventArgs.Empty);
                 if (changed)
                 {
@@ -243,11 +247,14 @@ namespace Keysight.SA.Data
         public virtual bool Enabled { get; set; } = true;
         public virtual string DisabledErrorMessage { get; set; }
         public virtual string FormattedValueSuffix { get; set; }
-        public virtual string FormattedValue => Convert.ToString(Value, CultureInfo.InvariantCulture) + FormattedValueSuffix;
+        public virtual string FormattedValue { get => _formattedValue ?? FormatText(); set => _formattedValue = value; }
         public virtual int SaveRecallType { get; set; }
         public event EventHandler ValueChanged;
         public event EventHandler AfterValueChanged;
         public event EventHandler DataTouched;
+
+        /// <summary>The value as text, with the suffix.</summary>
+        protected virtual string FormatText() => Convert.ToString(Value, CultureInfo.InvariantCulture) + FormattedValueSuffix;
 
         /// <summary>Sets the value back to the default value.</summary>
         public virtual void Preset() => Value = DefaultValue;
@@ -275,7 +282,7 @@ namespace Keysight.SA.Data
         public virtual string FormatString { get; set; }
         public virtual object Accuracy { get; set; }
         public virtual Keysight.Ccl.Api.UI.Precision Precision { get; set; }
-        public override string FormattedValue => FormatString != null ? FormatValue(FormatString) : base.FormattedValue;
+        protected override string FormatText() => FormatString != null ? FormatValue(FormatString) : base.FormatText();
 
         /// <summary>The value formatted with a composite format ("{0:A4}Hz" gives 4 significant digits).</summary>
         public virtual string FormatValue(string formatter)
@@ -436,7 +443,7 @@ namespace Keysight.XFramework.Presentation
         /// <summary>Adds a member with this value, enabled or not.</summary>
         public virtual void AddMember(object value, bool enabled)
         {
-            base[value] = new EnumMemberInfo { EnumValue = value, Value = value, DisplayName = value.ToString(), Enabled = enabled, IsEnabled = enabled, IsVisible = true };
+            base[value] = new EnumMemberInfo { EnumValue = value, Value = value, DisplayName = value.ToString(), SCPIString = value.ToString(), Enabled = enabled, IsEnabled = enabled, IsVisible = true };
         }
 
         /// <summary>The members, in the order of their values.</summary>
@@ -556,7 +563,8 @@ namespace Keysight.XFramework.Presentation
 
     public partial interface IMarkerYParameter : IAmplitudeParameter
     {
-        IImpedanceParameter Impedance { get; }
+        new IAmplitudeUnitParameter AmplitudeUnit { get; set; }
+        IImpedanceParameter Impedance { get; set; }
         bool NoUnitTranslation { get; set; }
     }
 
@@ -769,6 +777,48 @@ namespace Keysight.XFramework.Presentation
     }
 }
 
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    using System.Collections.Generic;
+    using Agilent.SA.InstInterfaces;
+    using Keysight.SA.Data;
+    using Keysight.XFramework.Common;
+
+    /// <summary>
+    /// The parameters of a data dictionary under the names a key map gives the view keys (a key the map lacks
+    /// names its parameter itself).
+    /// </summary>
+    public partial class MappedParameter
+    {
+        private readonly IDataDictionary _data;
+        private readonly IDictionary<string, string> _keyMap;
+        private readonly ValuesInfo _info;
+
+        public MappedParameter(IDataDictionary data, ValuesInfo info) : this(data, info?.KeyMap) => _info = info;
+
+        public MappedParameter(IDataDictionary data, IDictionary<string, string> keyMap)
+        {
+            _data = data;
+            _keyMap = keyMap;
+        }
+
+        /// <summary>Whether the key map has the key.</summary>
+        public virtual bool ItemExists(string key) => key != null && _keyMap != null && _keyMap.ContainsKey(key);
+
+        /// <summary>Whether the key map has the key and the values info a list of enum members for it.</summary>
+        public virtual bool ItemExistsEnumTypeList(string key) => ItemExists(key) && _info != null && _info.EnumTypeLists.ContainsKey(key);
+
+        /// <summary>Whether the key map has the key and the values info a dictionary of enum members for it.</summary>
+        public virtual bool ItemExistsEnumTypeDictionary(string key) => ItemExists(key) && _info != null && _info.EnumTypeDictionary.ContainsKey(key);
+
+        public virtual IParameter GetParameter(string key) => _data.SafeGet<IParameter>(Name(key));
+
+        public virtual IParameterArray GetParameterArray(string key) => _data.SafeGet<IParameterArray>(Name(key));
+
+        private string Name(string key) => ItemExists(key) ? _keyMap[key] : key;
+    }
+}
+
 namespace Agilent.SA.InstInterfaces
 {
     using System;
@@ -798,6 +848,15 @@ namespace Agilent.SA.InstInterfaces
     {
         int Primary { get; }
         int Secondary { get; }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    public partial class EnumMemberInfo
+    {
+        /// <summary>The member's SCPI name (plain stand-in: its own name).</summary>
+        public virtual string SCPIString { get; set; }
     }
 }
 
