@@ -270,7 +270,7 @@ namespace Xsa.Presentation
 
                 var type = Data.SafeGet<IEnumParameterArray>(MarkerAdapter.Keys.Mode)[currentMarker].Value;
                 string retVal;
-                if (type == MarkerType.On)
+                if ((MarkerType)type == MarkerType.On)
                 {
                     retVal = DemodMeasUtil.WcdmaCommonUtil.GetChannelConfigString(symbolRate, codeNumber, iqPhase, IsBase());
                 }

@@ -4,8 +4,6 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Xsa.Presentation.Graph;
-using Agilent.SA.Types;
-using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation

@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.Graph;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.AnalogDemod

@@ -12,6 +12,7 @@ namespace Xsa.Presentation.AnalogDemod
     using System;
     using System.Collections.Generic;
     using Xsa.Presentation.Graph;
+    using MarkerMode = Agilent.SA.Types.MarkerMode;
 
     [View(typeof(DemodWaveformTraceView))]
     public class DemodWaveformTraceViewModel : GeneralTraceResultViewModel

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xsa.Presentation.Graph;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 using Xsa.Presentation.Graphs.RenderCallbacks;
 using Agilent.SA.Vsa;
 

@@ -17,6 +17,7 @@ using Agilent.SA.Utils;
 using Keysight.Ccl.Api.UI;
 
 using Xsa.Presentation.Graph;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 using Agilent.SA.Vsa;
 #endregion
 

@@ -11,6 +11,7 @@ using Agilent.SA.Graph.DrawEngine.Wpf;
 using Agilent.SA.Measurements;
 using Agilent.SA.Types;
 using Xsa.Presentation.Graph;
+using MarkerMode = Agilent.SA.Types.MarkerMode;
 using System.Windows;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;

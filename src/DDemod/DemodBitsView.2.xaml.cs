@@ -312,7 +312,7 @@ namespace Xsa.Presentation.DDemod
 
                     var markerNumber = selectedMarker.Value - 1;
                     pv.SafeSwapParam(markerYArray[markerNumber]);
-                    pv.IsVisible = (MarkerAdapter.GetMode(markerNumber) == MarkerMode.Fixed);
+                    pv.IsVisible = (MarkerAdapter.GetMode(markerNumber) == Graph.MarkerMode.Fixed);
                     pv.NotifyChange();
                 }, selectedMarker, markerModeArray, displayEnable);
                 AddValue(markerYParamValue);

@@ -6,7 +6,7 @@ using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Agilent.SA.Vsa;
 using Keysight.SA.Data;
-using MarkerMode = Agilent.SA.Types.MarkerMode;
+using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 
 namespace Xsa.Presentation.Evm
 {

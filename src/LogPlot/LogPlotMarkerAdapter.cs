@@ -8,6 +8,7 @@ using Keysight.Ccl.Api.UI;
 using Keysight.SA.Data;
 using System;
 using Xsa.Presentation.Graph;
+using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Presentation;
 

@@ -7,7 +7,6 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Measurements.NoiseFigure;
 using Keysight.SA.Data;
 using Agilent.SA.Types;
-using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.NoiseFigure

@@ -391,7 +391,7 @@ namespace Xsa.Presentation.NoiseFigure
         {
             bool retVal = true;
             if (this._applyCal.Value == OnOffValue.On &&
-                 this._calType.Value != (int)CalType.CalScaleNF)
+                 (int)this._calType.Value != (int)CalType.CalScaleNF)
             {
                 retVal = false;
             }

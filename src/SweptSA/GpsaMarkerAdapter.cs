@@ -18,7 +18,7 @@ using Keysight.Ccl.Api;
 using Keysight.SA;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using MarkerMode = Agilent.SA.Types.MarkerMode;
+using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -16,7 +16,7 @@ using Agilent.SA.Vsa;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
-using MarkerMode = Agilent.SA.Types.MarkerMode;
+using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 
 namespace Xsa.Presentation.SweptSA
 {

@@ -781,9 +781,9 @@ namespace Xsa.Presentation.SweptSA
             {
                 // The marker lines are hidden when the marker is off, or when the window is
                 // shorter than _minimumWindowHeight (400).
-                if ( MarkerAdapter.GetMode( SelectedMarkerIndex ) == MarkerMode.Off ||
+                if ( MarkerAdapter.GetMode( SelectedMarkerIndex ) == Graph.MarkerMode.Off ||
                     _spectrogramView.ActualHeight < _minimumWindowHeight &&
-                    MarkerAdapter.GetMode( SelectedMarkerIndex ) != MarkerMode.Off )
+                    MarkerAdapter.GetMode( SelectedMarkerIndex ) != Graph.MarkerMode.Off )
                 {
                     MarkerX.Visibility = VisibilityType.Hidden;
                     MarkerY.Visibility = VisibilityType.Hidden;

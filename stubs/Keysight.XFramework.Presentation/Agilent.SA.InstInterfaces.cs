@@ -5,8 +5,8 @@ namespace Agilent.SA.InstInterfaces
 {
     public partial class ApplicationResourceHelper
     {
-        public static dynamic GetMessage(dynamic sTR_D_e_l_t_a__Source_Not_Equal_Zero) => default;
-        public static dynamic GetResourceManager(dynamic diskAccessBlocked) => default;
+        public static string GetMessage(string key) => key;
+        public static object GetResourceManager(object key) => null;
         public ApplicationResourceHelper() { }
     }
     public partial class EnumViewValueWrapperColumn

@@ -10,14 +10,6 @@ namespace Keysight.Ccl.Api.UI
         public static dynamic Fixed(int p0) => default;
         public AccuracyFactory() { }
     }
-    public partial class ListValue
-    {
-        public ListValue(object array) { }
-        public virtual dynamic this[int i] { get => default; set { } }
-        public virtual void CopyTo(int[] ruSizeArray, int p1) { }
-        public virtual int Length { get; set; }
-        public ListValue() { }
-    }
     public partial class Precision
     {
         public Precision(int p0) { }

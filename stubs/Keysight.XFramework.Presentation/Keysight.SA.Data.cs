@@ -919,9 +919,9 @@ namespace Keysight.SA.Data
         public TransformedParamValue(object sel, object selectedRowNum) { }
         public TransformedParamValue(object data, string p1, string p2) { }
         public TransformedParamValue(object data, object selectedGateSource, object gateSource, object p3) { }
-        public virtual global::System.Func<global::Keysight.SA.Data.IParameter, dynamic> GetFunction { get; set; }
+        public virtual global::System.Func<global::Keysight.SA.Data.IParameter, T0> GetFunction { get; set; }
         public virtual global::System.Action LabelFunc { get; set; }
-        public virtual global::System.Action<global::Keysight.SA.Data.IParameter, global::Keysight.XFramework.Presentation.IViewModel> SetFunction { get; set; }
+        public virtual global::System.Action<global::Keysight.SA.Data.IParameter, T0> SetFunction { get; set; }
         public virtual dynamic Value { get; set; }
         public TransformedParamValue() { }
     }

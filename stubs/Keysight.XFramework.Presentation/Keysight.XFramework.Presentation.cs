@@ -101,7 +101,6 @@ namespace Keysight.XFramework.Presentation
     public partial class ADemodResultUtils
     {
         public static dynamic AdjustTimeUnit(double x) => default;
-        public static void GetAfSpectrumTraceToDisplay(global::Agilent.SA.Types.DemodType p0, dynamic data, ref dynamic afSpectrumY) { }
         public static dynamic GetBasicInfoTableHeader() => default;
         public static dynamic GetBasicInfoTableRowCount() => default;
         public static dynamic GetBasicInfoTableRowHeader(int i) => default;

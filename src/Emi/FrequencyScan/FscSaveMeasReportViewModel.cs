@@ -200,7 +200,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
         private void SaveImage(string fullFileName)
         {
             string imagesDirName;
-            if (_measResultOutputFormat.Value == (int)MeasResultOutputFormat.Html)
+            if ((int)_measResultOutputFormat.Value == (int)MeasResultOutputFormat.Html)
             {
                 // LastIndexOf returns -1 when the name lacks the current default extension, and
                 // Substring then throws; callers rely on the name ending in the extension.
@@ -338,7 +338,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
                 
 
                 // The image is saved for every screen mode except Screen.
-                if (_measResultScreenMode.Value != (int)MeasResultScreenMode.Screen)
+                if ((int)_measResultScreenMode.Value != (int)MeasResultScreenMode.Screen)
                 {
                     SaveImage(fullFileName);
                 }
@@ -362,7 +362,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
         {
             get
             {
-                if (_measResultOutputFormat.Value == (int)MeasResultOutputFormat.Html)
+                if ((int)_measResultOutputFormat.Value == (int)MeasResultOutputFormat.Html)
                 {
                     return ".html";
                 }

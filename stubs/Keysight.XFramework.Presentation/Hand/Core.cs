@@ -233,6 +233,8 @@ namespace Keysight.XFramework.Common
         public static implicit operator Func<string>(ResourceString entry) => () => entry?._key;
         public static implicit operator Func<object>(ResourceString entry) => () => entry?._key;
         public override string ToString() => _key;
+        /// <summary>An entry of a catalogue array: the key of the element.</summary>
+        public string this[int index] => _key + index;
     }
 }
 
@@ -401,7 +403,7 @@ namespace Keysight.XFramework.Common
 
 namespace Keysight.XFramework.Presentation
 {
-    public delegate void XYTableActionDelegate();
+    public delegate void XYTableActionDelegate(LocalDataTable.TableCollectionChangedNotifier notifier, System.Collections.Generic.List<double> xValues, System.Collections.Generic.List<double> yValues, int selected, double currentXValue, double currentYValue, Keysight.XFramework.Common.LocalValue<LocalDataTable> table, int selectedColumnIndex);
     public delegate void TouchPositionRoutedEventHandler(object sender, TouchPositionRoutedEventArgs e);
     public delegate void FrontPanelKeyPressEventHandler(object sender, System.Windows.RoutedEventArgs e);
 }
@@ -854,7 +856,7 @@ namespace Keysight.XFramework.Common
         }
 
         public virtual object Data { get; }
-        public virtual Func<string> LabelFunction { get; }
+        public virtual Func<string> LabelFunction { get; set; }
         public virtual object Params { get; }
         public virtual int Count => _children.Count;
         public virtual IReadOnlyList<XCascadingListNode> Children => _children;
@@ -1003,7 +1005,7 @@ namespace Keysight.XFramework.Common
         public static Units Hz => new Units("Hz");
         public static Units dBm => new Units("dBm");
 
-        public static Units ParseWithoutSemantics(string terminations) => new Units(terminations);
+        public static Units ParseWithoutSemantics(params string[] terminations) => new Units(string.Join(",", terminations));
 
         public virtual int Count => _units.Count;
         public virtual UnitInfo this[int index] { get => _units[index]; set => _units[index] = value; }
@@ -1079,5 +1081,70 @@ namespace Agilent.SA.Application.ResourceCatalog
             public static ResourceString FreqConversion { get; set; } = "FreqConversion";
             public static ResourceString Exponential { get; set; } = "Exponential";
         }
+    }
+}
+
+namespace Agilent.SA.Application
+{
+    /// <summary>The host's message texts by key (a stand-in catalogue: each message is its own key).</summary>
+    public static class ApplicationResourceHelper
+    {
+        public static string GetMessage(string key) => key;
+        public static object GetResourceManager(object key) => null;
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    public partial class LocalLabelEx
+    {
+        public virtual void RefreshMetadata() { }
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    public partial class LocalDataTableEx
+    {
+        public virtual bool IsReadOnly { get; set; }
+        public virtual void Reset() { }
+        public virtual void RefreshMetadata() { }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.Generic;
+    using Keysight.XFramework.Common;
+
+    public partial class ParamValue
+    {
+        /// <summary>The choices of an enumerated parameter.</summary>
+        public virtual IList<EnumMemberInfo> Values { get; } = new List<EnumMemberInfo>();
+    }
+
+    public partial class ViewValueWrapperColumnBase
+    {
+        public virtual bool IsVisible { get; set; } = true;
+    }
+}
+
+namespace Agilent.SA.InstInterfaces
+{
+    public partial interface IDisplaySyncRoot
+    {
+        System.DateTime TimeStamp { get; }
+    }
+}
+
+namespace Agilent.SA.InstInterfaces
+{
+    using System.Xml.Linq;
+
+    public static class XElementExtensions
+    {
+        /// <summary>The value of the named attribute, or the default when the element lacks it.</summary>
+        public static string GetAttributeValueOrDefault(this XElement element, string name, string defaultValue = null) =>
+            element?.Attribute(name)?.Value ?? defaultValue;
     }
 }

@@ -343,6 +343,11 @@ namespace Keysight.SA.Data
     {
     }
 
+    /// <summary>An action object of the engine's data dictionary (so a missing one is made like a parameter).</summary>
+    public partial class ImmediateAction : DataObject
+    {
+    }
+
     /// <summary>The inputs the instrument supports (plain stand-in: baseband IQ is not available).</summary>
     public partial class SupportedInputParameter : DataParameter<object>, ISupportedInputParameter
     {
@@ -689,6 +694,12 @@ namespace Keysight.XFramework.Presentation
         public ListParameterArray() : base(() => new ListParameter()) { }
     }
 
+    public partial class ADemodResultUtils
+    {
+        /// <summary>Converts the AF spectrum trace to the display unit (plain stand-in: the trace is left as it is).</summary>
+        public static void GetAfSpectrumTraceToDisplay(Agilent.SA.Types.DemodType demodType, Agilent.SA.InstInterfaces.IDataDictionary data, ref SAListParameter<float> afSpectrumY) { }
+    }
+
     /// <summary>A provider of one fixed index.</summary>
     public partial class SimpleUiIndexProvider : Agilent.SA.InstInterfaces.IUiDataProvider<int>
     {
@@ -704,7 +715,7 @@ namespace Keysight.XFramework.Presentation
     /// the asked kind under that key (a parameter interface or class of the family); for any other type it gives
     /// the type's default.
     /// </summary>
-    public partial class DataDictionary : Agilent.SA.InstInterfaces.IDataDictionary
+    public partial class DataDictionary : Agilent.SA.Data.IDataDictionary
     {
         private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
 
@@ -857,6 +868,32 @@ namespace Keysight.XFramework.Common
     {
         /// <summary>The member's SCPI name (plain stand-in: its own name).</summary>
         public virtual string SCPIString { get; set; }
+    }
+}
+
+namespace Keysight.Ccl.Api.UI
+{
+    using System;
+    using System.Collections;
+
+    /// <summary>The engine's list value: an array of values (plain stand-in: it keeps the array it is given).</summary>
+    public partial class ListValue : IEnumerable
+    {
+        private readonly Array _array;
+
+        public ListValue() : this(null) { }
+        public ListValue(object array) => _array = array as Array ?? new object[0];
+
+        public virtual dynamic this[int i] { get => _array.GetValue(i); set => _array.SetValue((object)value, i); }
+        public virtual int Length => _array.Length;
+
+        /// <summary>Copies the values into the array from its index on.</summary>
+        public virtual void CopyTo(int[] array, int index) => Array.Copy(_array, 0, array, index, _array.Length);
+
+        /// <summary>The array of the values.</summary>
+        public virtual Array ToArray() => _array;
+
+        public IEnumerator GetEnumerator() => _array.GetEnumerator();
     }
 }
 
