@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;

@@ -1,4 +1,5 @@
 using System;
+using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Application.ResourceCatalog.files.Common;
 using Agilent.SA.InstInterfaces;

@@ -1,6 +1,7 @@
 using Agilent.SA.Measurements;
 namespace Xsa.Presentation.Harmonics
 {
+    using Xsa.Presentation.LTEA;
     using System;
     using System.Collections.Generic;
 

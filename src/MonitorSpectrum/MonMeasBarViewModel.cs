@@ -1,3 +1,4 @@
+using Xsa.Presentation.LTEA;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.BluetoothTxAnalysis;

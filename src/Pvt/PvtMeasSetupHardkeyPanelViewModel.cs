@@ -1,3 +1,4 @@
+using Xsa.Presentation.LTEA;
 using System.Collections.Specialized;
 
 using Keysight.XFramework.Common;

@@ -3,12 +3,6 @@
 #pragma warning disable
 namespace Agilent.SA.InstInterfaces
 {
-    public partial class ApplicationResourceHelper
-    {
-        public static string GetMessage(string key) => key;
-        public static object GetResourceManager(object key) => null;
-        public ApplicationResourceHelper() { }
-    }
     public partial class EnumViewValueWrapperColumn
     {
         public EnumViewValueWrapperColumn(string p0, global::System.Func<dynamic, dynamic> p1) { }
