@@ -149,6 +149,14 @@ namespace Xsa.Presentation
         private LocalBoolValue _isLimitVisible;
 
         /// <summary>
+        /// Initializes a new instance of the LimitViewData class.
+        /// </summary>
+        public LimitViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+        }
+
+        /// <summary>
         /// Gets the current x axis unit.
         /// </summary>
         /// <returns>The current x axis unit.</returns>

@@ -105,6 +105,14 @@ namespace Xsa.Presentation
 
         #endregion
 
+        /// <summary>
+        /// Initializes a new instance of the TraceLimitViewData class.
+        /// </summary>
+        public TraceLimitViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
+            : base(meas, info, serviceContext)
+        {
+        }
+
 
         /// <summary>
         /// Called when [selected limit changed].

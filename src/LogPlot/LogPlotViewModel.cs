@@ -351,7 +351,7 @@ namespace Xsa.Presentation.LogPlot
         private void AddDisplayHardkeyPanel()
         {
             ValuesInfo valuesInfo = new ValuesInfo();
-            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(valuesInfo, withTraceAnnotateControl: true, withOffsetPointControl: true);
+            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(valuesInfo, true, true);
             AddChild(new DisplayHardkeyPanelViewModel(this.ViewData.Display, valuesInfo, this, this.ViewLocator.CreateChild("Display", LocatorTokenFlags.None), base.ServiceContext));
         }
 

@@ -160,9 +160,9 @@ namespace Xsa.Presentation.MonitorSpectrum
                 ViewLocator.CreateChild("BlockDiagram"),
                 ServiceContext,
                 true,
-                gpsaHasAnalogTracking: true,
-                gpsaHasDigitalTracking: true,
-                isSblSynthesizerPresent: true);
+                true,
+                true,
+                true);
             AddChild(blockDiagramViewModel);
         }
 
@@ -341,8 +341,7 @@ namespace Xsa.Presentation.MonitorSpectrum
             hvm.CreateTraceControlViewData(numTraces, resetLabelFuncs);
 
             var detectorLabels = TraceDetectorUtils.GetDetectorEnumLabels("DetectorArray", info, false);
-            // isTraceDomain is false because this measurement works in the frequency domain.
-            hvm.CreateDetectorViewData(numTraces, detectorLabels, isTraceDomain: false);
+            hvm.CreateDetectorViewData(numTraces, detectorLabels, false);
 
             //create panel view models
             var traceDetectorHardkeyPanelViewModel = new TraceDetHardkeyPanelViewModel(hvm, this, ViewLocator.CreateChild("Trace"), ServiceContext);
@@ -396,7 +395,7 @@ namespace Xsa.Presentation.MonitorSpectrum
             // entries and view models.
             AddDisplaySpecificValuesInfo(info);
 
-            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(info, supportTraceYScaleCoupling: true, supportIndependantMarkers:true);
+            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(info, true, true);
             AddChild(new DisplayHardkeyPanelViewModel(ViewData.Display, info, this,
                 ViewLocator.CreateChild("Display"), ServiceContext));
         }

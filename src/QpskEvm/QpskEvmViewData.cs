@@ -45,7 +45,7 @@ namespace Xsa.Presentation.QpskEvm
             var info = new ValuesInfo();
             // The default amplitude key map is filled first; the Y scale lines below then add the
             // EVM-trace parameters, so amplitude Y scaling acts on the EVM graph.
-            AmplitudePanelUtils.AddDefaultKeyMap(info, Measurement.DataDictionary, using8560EClass: true);
+            AmplitudePanelUtils.AddDefaultKeyMap(info, Measurement.DataDictionary, true);
             info.KeyMap.Add("ReferenceLevel", "YScaleRefEvm");
             info.KeyMap.Add("ScalePerDivision", "YScaleDivEvm");
             info.KeyMap.Add("YRefPosition", "YScaleRefPosEvm");

@@ -180,7 +180,7 @@ namespace Xsa.Presentation.QpskEvm
             AddChild(new BwHardkeyPanelViewModel(ViewData.BandWidth, this, ViewLocator.CreateChild("Bandwidth"), ServiceContext));
 
             var displayInfo = new ValuesInfo();
-            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(displayInfo, includeBasebandIq: false, using8560S: true);
+            DisplayHardkeyPanelViewModel.AddDefaultKeyMap(displayInfo, false, true);
             // The measurement-specific display view model is registered before the display panel
             // is created from displayInfo.
             displayInfo.ViewModels.Add("MeasDisplayVM", new QpskEvmMeasDisplayViewModel(ViewData.Display, this));

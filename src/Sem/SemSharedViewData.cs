@@ -110,7 +110,7 @@ namespace Xsa.Presentation.Sem
             SetRefValueUnitermination(valuesInfo);
             // The defaults are added after the explicit mappings above, so those mappings are
             // already in place before the defaults run.
-            Utils.AmplitudePanelUtils.AddDefaultKeyMap(valuesInfo, this.Measurement.DataDictionary, isSemYScaleAutoSupported: true);
+            Utils.AmplitudePanelUtils.AddDefaultKeyMap(valuesInfo, this.Measurement.DataDictionary, true);
 
             var antennaUnitEntries = Utils.AmplitudePanelUtils.ConstructAntennaAmplitudeUnitEntries();
             ((IDictionary<string, List<object>>)valuesInfo.EnumTypeLists).Add("YAxisUnit", antennaUnitEntries);

@@ -196,7 +196,7 @@ namespace Xsa.Presentation.Sem
 
         protected void AddBlockDiagram()
         {
-            var vm = new SweptBlockDiagramSelector(ViewData, this, ViewLocator.CreateChild("BlockDiagram"), ServiceContext, useExternalGain: true, useIfRefOffset: true, useRefLevelOffset: true, useYscaleOffset: true);
+            var vm = new SweptBlockDiagramSelector(ViewData, this, ViewLocator.CreateChild("BlockDiagram"), ServiceContext, true, true, true, true);
             AddChild(vm);
         }
 

@@ -107,7 +107,7 @@ namespace Xsa.Presentation.SweptSA
 
 
             localInfo.LabelFuncs.Add("SignalTrackState", new Func<string>(SoftpanelResources.Methods.SignalTrack));
-            InputExtViewData.AddSigIdVisibleState(localInfo, showInDetailedMode: true);
+            InputExtViewData.AddSigIdVisibleState(localInfo, sigIdModeVisible: true);
 
             // A delegate is passed rather than a bool so visibility is worked out each time it is
             // read.

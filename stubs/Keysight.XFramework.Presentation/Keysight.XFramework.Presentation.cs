@@ -451,7 +451,6 @@ namespace Keysight.XFramework.Presentation
     public partial class BBIQGainRangeDBmParameter
     {
         public static dynamic BbiqGainRangeToDBm(global::Keysight.XFramework.Presentation.BbiqGainRange rangeValue) => default;
-        public static dynamic BbiqReferenceZ { get; set; }
         public BBIQGainRangeDBmParameter() { }
     }
     public partial class BbiqIProbeCalibrator : global::Keysight.XFramework.Presentation.BbiqProbeCalibrator

@@ -694,6 +694,12 @@ namespace Keysight.XFramework.Presentation
         public ListParameterArray() : base(() => new ListParameter()) { }
     }
 
+    public partial class BBIQGainRangeDBmParameter
+    {
+        /// <summary>The reference impedance of the baseband IQ gain ranges (plain stand-in: a plain impedance parameter).</summary>
+        public static IImpedanceParameter BbiqReferenceZ { get; set; } = new ImpedanceParameter();
+    }
+
     public partial class ADemodResultUtils
     {
         /// <summary>Converts the AF spectrum trace to the display unit (plain stand-in: the trace is left as it is).</summary>
