@@ -83,7 +83,7 @@ namespace Xsa.Presentation.DDemod
                             if (result as IDDemodResultViewModel != null)
                                 disabledSelections.Add((result as IDDemodResultViewModel).ResultIndex);
                         });
-                        myViewModel.Show(this.View.FindChild<ResultPanelTitle>(), enableDropShadow: true, hasEditModeEnabled: selectedResultSet.EditModeEnabled.Value, parameterSet: this._params, disabledSelections: disabledSelections, onWinTrcChanged: (paras) =>
+                        myViewModel.Show(this.View.FindChild<ResultPanelTitle>(), true, selectedResultSet.EditModeEnabled.Value, this._params, disabledSelections, (paras) =>
                         {
                             ResultViewModel selectedResult = this.GetService<INavigationService>().SelectedResult as ResultViewModel;
                             // The ordinal is 1-based here, which is why the window arrays are
@@ -112,7 +112,7 @@ namespace Xsa.Presentation.DDemod
                             {
                                 winTraceFormat[traceIndex - 1].Value = paras.SelectedFormat;
                             }
-                        }, updateEditMode: (editMode) =>
+                        }, (editMode) =>
                         {
                             selectedResultSet.EditModeEnabled.Value = editMode;
                         });

@@ -953,8 +953,8 @@ namespace Xsa.Presentation.Pulse
                     // The count is in pairs, not floats.
                     var dataCount = xyInterleavedData.Length / 2;
                         Traces[0].Update(
-                            data: xyInterleavedData,
-                            numValues: dataCount,
+                            xyInterleavedData,
+                            dataCount,
                             totalNumPoints: dataCount);
                     NotifyOfPropertyChange(() => Traces);
                     break;
@@ -998,10 +998,10 @@ namespace Xsa.Presentation.Pulse
             // The first point sits at center - span/2 and the last at center + span/2. A 1 GHz
             // centre, a 10 MHz span and 1001 points give a start of 995 MHz and a 10 kHz step.
             Traces[0].Update(
-                data: trace,
-                start: center - span / 2,
-                increment: span / (trace.Length - 1),
-                length: trace.Length);
+                trace,
+                center - span / 2,
+                span / (trace.Length - 1),
+                trace.Length);
             NotifyOfPropertyChange(() => Traces);
         }
 
@@ -1013,10 +1013,10 @@ namespace Xsa.Presentation.Pulse
             }
             var sampleInterval = Data.SafeGet<IDoubleParameter>("ActualSampleInterval").Value;
             Traces[0].Update(
-                data: trace,
-                start: 0,
-                increment: sampleInterval,
-                length: trace.Length);
+                trace,
+                0,
+                sampleInterval,
+                trace.Length);
             NotifyOfPropertyChange(() => Traces);
         }
 
@@ -1030,10 +1030,10 @@ namespace Xsa.Presentation.Pulse
             // This spectrum runs from 0 to span/2. A 10 MHz span with 501 points gives a 10 kHz
             // step, ending at 5 MHz.
             Traces[0].Update(
-                data: trace,
-                start: 0,
-                increment: span / 2 / (trace.Length - 1),
-                length: trace.Length);
+                trace,
+                0,
+                span / 2 / (trace.Length - 1),
+                trace.Length);
             NotifyOfPropertyChange(() => Traces);
         }
 
@@ -1046,10 +1046,10 @@ namespace Xsa.Presentation.Pulse
             var range = Data.SafeGet<IDoubleParameter>("PdfRange").Value;
             // The PDF x axis runs from 0 to PdfRange over the trace points.
             Traces[0].Update(
-                data: trace,
-                start: 0,
-                increment: range / (trace.Length - 1),
-                length: trace.Length);
+                trace,
+                0,
+                range / (trace.Length - 1),
+                trace.Length);
             NotifyOfPropertyChange(() => Traces);
         }
 
@@ -1075,10 +1075,10 @@ namespace Xsa.Presentation.Pulse
             if (trace.Length > 0)
             {
                 Traces[0].Update(
-                    data: trace,
-                    start: start,
-                    increment: increment,
-                    length: trace.Length);
+                    trace,
+                    start,
+                    increment,
+                    trace.Length);
                 NotifyOfPropertyChange(() => Traces);
             }
         }
@@ -1141,13 +1141,13 @@ namespace Xsa.Presentation.Pulse
 
                 // Entries 2 and 3 of SpectrumTraces feed the reference and error traces.
                 var res1Trace = spectrumTraces[2].Value;
-                Traces[1].Update(data: res1Trace, start: 0, increment: df / (res1Trace.Length - 1),
-                                 length: res1Trace.Length);
+                Traces[1].Update(res1Trace, 0, df / (res1Trace.Length - 1),
+                                 res1Trace.Length);
                 Traces[1].DisplayRegions = null;
 
                 var res2Trace = spectrumTraces[3].Value;
-                Traces[2].Update(data: res2Trace, start: 0, increment: df / (res2Trace.Length - 1),
-                                 length: res2Trace.Length);
+                Traces[2].Update(res2Trace, 0, df / (res2Trace.Length - 1),
+                                 res2Trace.Length);
                 Traces[2].DisplayRegions = null;
             }
             else
@@ -1186,11 +1186,11 @@ namespace Xsa.Presentation.Pulse
 
                 // The enum value is used directly as the index into TimeTraces.
                 var res1Trace = timeTraces[(int)res1TraceData.Value].Value;
-                Traces[1].Update(data: res1Trace, start: 0, increment: sampleInterval, length: res1Trace.Length);
+                Traces[1].Update(res1Trace, 0, sampleInterval, res1Trace.Length);
                 Traces[1].DisplayRegions = displayRegionIndexes;
                 
                 var res2Trace = timeTraces[(int)res2TraceData.Value].Value;
-                Traces[2].Update(data: res2Trace, start: 0, increment: sampleInterval, length: res2Trace.Length);
+                Traces[2].Update(res2Trace, 0, sampleInterval, res2Trace.Length);
                 Traces[2].DisplayRegions = displayRegionIndexes;
             }
         }

@@ -29,7 +29,7 @@ namespace Xsa.Presentation.SweptSA
         protected VerticalPositionSlider _leftSlider;
         protected ISynchronizedSADisplay _synchDisplay;
         protected int _numOfResultTraces;
-        protected GTCDrawEngineWpf _gtcEngine;
+        protected DrawEngineBase.GTCDrawEngineWpf _gtcEngine;
 
         protected double _xMapInputPosition = 0;
 
