@@ -5,6 +5,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Presentation;
 using Keysight.XFramework.Common;
 using Agilent.SA.Vsa;
+using MeasMethod = Agilent.SA.Measurements.TxPower.MeasMethod;
 
 namespace Xsa.Presentation.Txp
 {

@@ -10,6 +10,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Agilent.SA.Vsa;
+using MeasMethod = Agilent.SA.Measurements.TxPower.MeasMethod;
 
 namespace Xsa.Presentation.Txp
 {

@@ -9,7 +9,14 @@ namespace Keysight.XFramework.Common
     }
     public partial class ActionValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public ActionValue(object summaryTable, object commands) { }
         public ActionValue(object resetExceededLimit) { }
@@ -42,9 +49,15 @@ namespace Keysight.XFramework.Common
     }
     public partial class BooleanParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        string global::Keysight.XFramework.Common.IEnumViewValue.ValueAsString { get => null; set { } }
-        global::System.Collections.Generic.IList<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        global::System.Collections.Generic.IEnumerable<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => ((object)this as global::Keysight.XFramework.Presentation.ParamValue)?.Values ?? new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public virtual void NotifyChange() { }
@@ -317,9 +330,15 @@ namespace Keysight.XFramework.Common
     }
     public partial class EnumParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.IParamValueEx
     {
-        string global::Keysight.XFramework.Common.IEnumViewValue.ValueAsString { get => null; set { } }
-        global::System.Collections.Generic.IList<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        global::System.Collections.Generic.IEnumerable<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => ((object)this as global::Keysight.XFramework.Presentation.ParamValue)?.Values ?? new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual event global::System.EventHandler<dynamic> Changed;
         public virtual dynamic Clone() => default;
@@ -460,7 +479,14 @@ namespace Keysight.XFramework.Common
     }
     public partial class LocalValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public LocalValue(string symbolBoundaryBsCascadingInfoValue) { }
         public virtual global::System.Func<string> LabelFunc { get; set; }
@@ -597,7 +623,14 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual void NotifyChange() { }
         public virtual void RefreshMetadata() { }

@@ -785,7 +785,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ComputedValue<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         protected virtual void OnChanged() { }
         public ComputedValue(object data, object averageTypeAnnotationKey, object map, object measOffset) { }
@@ -3098,7 +3105,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalLabel : global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.ILabel
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public LocalLabel(object basicConfig) { }
         public virtual void RefreshMetadata() { }
@@ -4437,7 +4451,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ParamValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual global::Keysight.XFramework.Presentation.ParamValue Clone() => default;
         public virtual global::System.Type Type { get; set; }
@@ -4947,7 +4968,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ResultValueEx : global::Keysight.XFramework.Presentation.ResultValue, global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public ResultValueEx(object extGainAnnotationKey) { }
         public virtual void RefreshMetadata() { }
@@ -6087,26 +6115,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TestModelWcdmaBsType
     {
-        public static dynamic Custom { get; set; }
-        public static dynamic Default { get; set; }
-        public static dynamic Testmodel1_16 { get; set; }
-        public static dynamic Testmodel1_32 { get; set; }
-        public static dynamic Testmodel1_4 { get; set; }
-        public static dynamic Testmodel1_64 { get; set; }
-        public static dynamic Testmodel1_8 { get; set; }
-        public static dynamic Testmodel2_16 { get; set; }
-        public static dynamic Testmodel3_16 { get; set; }
-        public static dynamic Testmodel3_32 { get; set; }
-        public static dynamic Testmodel3_4 { get; set; }
-        public static dynamic Testmodel3_8 { get; set; }
-        public static dynamic Testmodel4_Pcpich { get; set; }
-        public static dynamic Testmodel4_Pcpich_Tm4 { get; set; }
-        public static dynamic Testmodel5_HS_PDSCH2_Dpch6 { get; set; }
-        public static dynamic Testmodel5_HS_PDSCH4_Dpch14 { get; set; }
-        public static dynamic Testmodel5_HS_PDSCH4_Dpch4 { get; set; }
-        public static dynamic Testmodel5_HS_PDSCH8_Dpch30 { get; set; }
-        public static dynamic Testmodel6_HS_PDSCH4_Dpch0 { get; set; }
-        public static dynamic Testmodel6_HS_PDSCH8_Dpch22 { get; set; }
         public TestModelWcdmaBsType() { }
     }
     public partial class TestModelWcdmaMsType
@@ -6359,7 +6367,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TransformedValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => false;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
+        object global::Keysight.XFramework.Common.IViewValue.Style => null;
+        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
+        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
+        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
+        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
+        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
+        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public TransformedValue(string name) { }
         public virtual void AddDependents(global::Keysight.XFramework.Common.IViewValue userIndex) { }

@@ -751,12 +751,18 @@ namespace Keysight.XFramework.Common
     {
         string Name { get; }
         bool IsReadOnly { get; }
+        bool IsVisible { get; }
+        string Label { get; }
+        string LabelNote { get; }
+        string DisabledMessage { get; }
+        string ToolTip { get; }
+        object Style { get; }
+        event System.ComponentModel.PropertyChangedEventHandler MetadataChanged;
     }
 
-    public partial interface IEnumViewValue
+    public partial interface IEnumViewValue : IViewValue
     {
-        IList<EnumMemberInfo> Values { get; }
-        string ValueAsString { get; set; }
+        IEnumerable<EnumMemberInfo> Values { get; }
     }
 }
 
@@ -1146,5 +1152,24 @@ namespace Agilent.SA.InstInterfaces
         /// <summary>The value of the named attribute, or the default when the element lacks it.</summary>
         public static string GetAttributeValueOrDefault(this XElement element, string name, string defaultValue = null) =>
             element?.Attribute(name)?.Value ?? defaultValue;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+    using System.ComponentModel;
+
+    /// <summary>What every view value shows beside its value: name, label, note, state and style.</summary>
+    public partial class ValueMetadataBase
+    {
+        public virtual string Name => Key;
+        public virtual string Label => LabelFunc?.Invoke() ?? Key;
+        public virtual string LabelNote => null;
+        public virtual string DisabledMessage => (DisabledMessageFunc as Delegate)?.DynamicInvoke() as string;
+        public virtual string ToolTip => null;
+        public virtual object Style => null;
+        public event PropertyChangedEventHandler MetadataChanged;
+        public virtual void RefreshMetadata() => MetadataChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Label)));
     }
 }

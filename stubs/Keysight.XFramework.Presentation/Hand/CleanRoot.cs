@@ -1,0 +1,47 @@
+// Hand-written plain stand-ins (part CleanRoot): members the project's calls need that the generated stand-ins lack.
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The W-CDMA base-station test models (plain stand-in: each member is its own value).</summary>
+    public partial class TestModelWcdmaBsType
+    {
+        public static TestModelWcdmaBsType Custom { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Default { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel1_16 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel1_32 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel1_4 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel1_64 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel1_8 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel2_16 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel3_16 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel3_32 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel3_4 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel3_8 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel4_Pcpich { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel4_Pcpich_Tm4 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel5_HS_PDSCH2_Dpch6 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel5_HS_PDSCH4_Dpch14 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel5_HS_PDSCH4_Dpch4 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel5_HS_PDSCH8_Dpch30 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel6_HS_PDSCH4_Dpch0 { get; set; } = new TestModelWcdmaBsType();
+        public static TestModelWcdmaBsType Testmodel6_HS_PDSCH8_Dpch22 { get; set; } = new TestModelWcdmaBsType();
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    public partial class SoftpanelResources
+    {
+        public static global::Keysight.XFramework.Common.ResourceString DpchSccpch16 { get; set; } = "DpchSccpch16";
+        public static global::Keysight.XFramework.Common.ResourceString DpchSccpch32 { get; set; } = "DpchSccpch32";
+        public static global::Keysight.XFramework.Common.ResourceString DpchSccpch64 { get; set; } = "DpchSccpch64";
+        public static global::Keysight.XFramework.Common.ResourceString DpchSccpch4 { get; set; } = "DpchSccpch4";
+        public static global::Keysight.XFramework.Common.ResourceString DpchSccpch8 { get; set; } = "DpchSccpch8";
+        public static global::Keysight.XFramework.Common.ResourceString Sccpch { get; set; } = "Sccpch";
+        public static global::Keysight.XFramework.Common.ResourceString PCpich { get; set; } = "PCpich";
+        public static global::Keysight.XFramework.Common.ResourceString TM4Include { get; set; } = "TM4Include";
+        public static global::Keysight.XFramework.Common.ResourceString HsPdsch2Dpch6 { get; set; } = "HsPdsch2Dpch6";
+        public static global::Keysight.XFramework.Common.ResourceString HsPdsch4Dpch14 { get; set; } = "HsPdsch4Dpch14";
+        public static global::Keysight.XFramework.Common.ResourceString HsPdsch8Dpch30 { get; set; } = "HsPdsch8Dpch30";
+        public static global::Keysight.XFramework.Common.ResourceString HsPdsch4Dpch4 { get; set; } = "HsPdsch4Dpch4";
+    }
+}
