@@ -51,7 +51,6 @@ namespace Agilent.SA.GPSA
     }
     public partial class SpectrogramResultData
     {
-        public virtual event global::System.EventHandler PaletteChanged;
         public SpectrogramResultData(object measurement, global::Keysight.XFramework.Presentation.GpsaSpectCtl p1, global::Keysight.XFramework.Presentation.ISynchronizedSADisplay p2, global::Keysight.XFramework.Presentation.StoredGramType p3) { }
         public virtual event global::System.EventHandler HeightChanged;
         public virtual void Activate() { }

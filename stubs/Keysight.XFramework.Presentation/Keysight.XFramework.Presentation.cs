@@ -5000,7 +5000,7 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig ResultSelectionComboBoxConfig { get; set; }
         public ResultViewModel() { }
     }
-    public partial class ResultViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
+    public partial class ResultViewModelEx
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
         protected virtual void Activated(object view) { }

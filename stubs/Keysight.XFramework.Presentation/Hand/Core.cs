@@ -1173,3 +1173,30 @@ namespace Keysight.XFramework.Presentation
         public virtual void RefreshMetadata() => MetadataChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Label)));
     }
 }
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The handlers of an engine notification whose argument is one of the project's own types, which a stand-in cannot
+    /// name: `+=` and `-=` take any method, and Raise calls them with the engine's argument.
+    /// </summary>
+    public sealed class HandlerList
+    {
+        private readonly List<Delegate> _handlers = new List<Delegate>();
+        public static HandlerList operator +(HandlerList list, Delegate handler) { list = list ?? new HandlerList(); list._handlers.Add(handler); return list; }
+        public static HandlerList operator -(HandlerList list, Delegate handler) { list?._handlers.Remove(handler); return list; }
+        public void Raise(params object[] args) { foreach (var handler in _handlers.ToArray()) handler.DynamicInvoke(args); }
+    }
+}
+
+namespace Agilent.SA.GPSA
+{
+    public partial class SpectrogramResultData
+    {
+        /// <summary>Raised with the new palette when the user changes it.</summary>
+        public virtual Keysight.XFramework.Common.HandlerList PaletteChanged { get; set; } = new Keysight.XFramework.Common.HandlerList();
+    }
+}
