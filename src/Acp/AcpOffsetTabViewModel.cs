@@ -67,7 +67,7 @@ namespace Xsa.Presentation.Acp
                 ChangedAction = () => this.GetCurrentDataTable().RefreshMetadata()
             });
             this.AddAdvancedConfig();
-            this.Name.GetFunction = new global::System.Func<string>(SoftpanelResources.Methods.Offset);
+            this.Name.GetFunction = SoftpanelResources.Methods.Offset;
         }
 
         /// <summary>

@@ -101,7 +101,7 @@ namespace Xsa.Presentation.AnalogDemod
             info.KeyMap.Add("DemodWfmSweepTime", "Sweep Time");
             info.KeyMap.Add("SweepTime", "DemodTime");
             info.KeyMap.Add("SweepTimeAuto", "DemodTimeAuto");
-            info.LabelFuncs.Add("SweepTime", new Func<string>(SoftpanelResources.Methods.MeasTime));
+            info.LabelFuncs.Add("SweepTime", SoftpanelResources.Methods.MeasTime);
 
             info.KeyMap.Add("SweepMeasure", "Continuous Mode");
             // A null target drops the Restart and Pause controls from the panel.

@@ -84,7 +84,7 @@ namespace Xsa.Presentation.BluetoothAcp
 			// Delta markers are labelled as a time difference, others as an absolute time.
 			pv.LabelFunc = (Xsa.Presentation.Graph.MarkerInfo.IsDelta(MarkerAdapter.GetMode(selectedMarker)))
 							? new Func<string>(SoftpanelResources.Methods.MarkerDeltaTime)
-							: new Func<string>(SoftpanelResources.Methods.MarkerTime);
+							: SoftpanelResources.Methods.MarkerTime;
 		}
 
 		/// <summary>

@@ -96,7 +96,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
                                     : SoftpanelResources.Methods.MarkerTime;
         }
 
-        protected void Initialize(Xsa.Presentation.ValuesInfo info)
+        protected void Initialize(ValuesInfo info)
         {
             base.Initialize(info);
             ((NumericParamValue)Values["ScalePerDivision"]).Units = Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);

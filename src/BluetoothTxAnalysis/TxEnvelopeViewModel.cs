@@ -75,7 +75,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
                     // absolute time.
                     pv.LabelFunc = MarkerInfo.IsDelta(MarkerAdapter.GetMode(markerNumber)) ?
                                 new Func<string>(SoftpanelResources.Methods.MarkerDeltaTime) :
-                                new Func<string>(SoftpanelResources.Methods.MarkerTime);
+                                SoftpanelResources.Methods.MarkerTime;
                 }, Data[MarkerAdapter.Keys.SelectedMarker],
                 Data[MarkerAdapter.Keys.Mode],
                 Data["DisplayEnable"],

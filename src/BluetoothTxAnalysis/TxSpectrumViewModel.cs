@@ -96,9 +96,9 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       this.AddValue((IViewValue) markerModeValue);
       this.ContextMenuViewModel.RegisterMarkerPropertiesItem();
       this.ContextMenuViewModel.RegisterYAxisPropertiesItem();
-      this.ContextMenuViewModel.RegisterMarkerModeItem((Func<string>) (() => MarkerDepInfos.MarkerType.Ref.GetGuiName((string) null)), (IParamValueEx) markerModeValue, (object) MarkerDepInfos.MarkerType.Ref);
-      this.ContextMenuViewModel.RegisterMarkerModeItem((Func<string>) (() => MarkerDepInfos.MarkerType.Delta.GetGuiName((string) null)), (IParamValueEx) markerModeValue, (object) MarkerDepInfos.MarkerType.Delta);
-      this.ContextMenuViewModel.RegisterMarkerModeItem((Func<string>) (() => MarkerDepInfos.MarkerType.Function.GetGuiName((string) null)), (IParamValueEx) markerModeValue, (object) MarkerDepInfos.MarkerType.Function);
+      this.ContextMenuViewModel.RegisterMarkerModeItem((Func<string>) (() => MarkerDepInfos.MarkerType.Ref.GetGuiName((string) null)), markerModeValue, (object) MarkerDepInfos.MarkerType.Ref);
+      this.ContextMenuViewModel.RegisterMarkerModeItem((Func<string>) (() => MarkerDepInfos.MarkerType.Delta.GetGuiName((string) null)), markerModeValue, (object) MarkerDepInfos.MarkerType.Delta);
+      this.ContextMenuViewModel.RegisterMarkerModeItem((Func<string>) (() => MarkerDepInfos.MarkerType.Function.GetGuiName((string) null)), markerModeValue, (object) MarkerDepInfos.MarkerType.Function);
       this.ContextMenuViewModel.RegisterMarkerPeakSearchItem(new Func<string>(SoftpanelResources.Methods.PeakSearch), (Action) (() => this.ExecuteMarkerAction("PeakSearchAction")));
       this.ContextMenuViewModel.RegisterMarkerPeakSearchItem(new Func<string>(SoftpanelResources.Methods.NextPeakRight), (Action) (() => this.ExecuteMarkerAction("NextPeakRightAction")));
       this.ContextMenuViewModel.RegisterMarkerPeakSearchItem(new Func<string>(SoftpanelResources.Methods.NextPeakLeft), (Action) (() => this.ExecuteMarkerAction("NextPeakLeftAction")));

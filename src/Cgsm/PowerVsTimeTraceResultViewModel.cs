@@ -74,7 +74,7 @@ namespace Xsa.Presentation.Cgsm
         {
             var info = new ValuesInfo ();
 
-            info.KeyMap.Add (key: "InputZ", alias: "Impedance");
+            info.KeyMap.Add ("InputZ", "Impedance");
             info.MiscItems.Add ("TraceAnnotDefault",
                 true);
             return info;

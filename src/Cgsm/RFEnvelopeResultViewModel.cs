@@ -71,7 +71,7 @@ namespace Xsa.Presentation.Cgsm
         {
             var info = new ValuesInfo ();
 
-            info.KeyMap.Add (key: "InputZ", alias: "Impedance");
+            info.KeyMap.Add ("InputZ", "Impedance");
 
             return info;
         }

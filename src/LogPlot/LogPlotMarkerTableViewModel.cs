@@ -7,7 +7,6 @@ using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;
 using Xsa.Presentation.Graph;
 using Xsa.Presentation.SweptSA;
-using Agilent.SA.Measurements.MonitorSpectrum;
 using Agilent.SA.Vsa;
 
 namespace Xsa.Presentation.LogPlot

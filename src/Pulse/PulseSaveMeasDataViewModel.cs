@@ -42,12 +42,12 @@ namespace Xsa.Presentation.Pulse
 
             // The third argument tells apart entries that share a container type, for example IQ
             // trace waveform data uses 0 to 3 and -1 is used for entries that are not indexed.
-            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.FLD,
+            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.FLD,
                                                                           DataContainerType.FLDPulseMeasData,
                                                                           0,
                                                                           SoftpanelResources.Methods.MeasResults));
 
-            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.TraceData,
+            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.TraceData,
                                                                           DataContainerType.FLDIQTraceWaveform,
                                                                           0,
                                                                           () => EnumUtils.GetGuiName(ResultData.TraceData)));
@@ -57,7 +57,7 @@ namespace Xsa.Presentation.Pulse
             {
                 // Offered only after full-range analysis; isLongPulseTableAvailable gates it and
                 // the message tells the user why it is unavailable.
-                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.FLDPulseTableData,
+                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.FLDPulseTableData,
                                                                               DataContainerType.FLDIQTraceWaveform,
                                                                               3, // There can be two usage. One for RecordWithMarkers and another for SavingMeasData
                                                                               SoftpanelResources.Methods.PulseTableFullRecording,
@@ -65,24 +65,24 @@ namespace Xsa.Presentation.Pulse
                                                                               MessageResource.NeedToRunFullRangeAnalysisBeforeSavingMeasurementData));
             }
 
-            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.PulseAmpData,
+            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.PulseAmpData,
                                                                           DataContainerType.FLDIQTraceWaveform,
                                                                           1,
                                                                           () => EnumUtils.GetGuiName(ResultData.PulseAmpData)));
 
-            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.PulsePhaseData,
+            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.PulsePhaseData,
                                                                           DataContainerType.FLDIQTraceWaveform,
                                                                           2,
                                                                           () => EnumUtils.GetGuiName(ResultData.PulsePhaseData))); // "Freq or Phase Versus Time"
 
-            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.DescriptionWordOnlyInformation,
+            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.DescriptionWordOnlyInformation,
                                                                           DataContainerType.FLDDescriptionWordOnlyInformationData,
                                                                           0,
                                                                           SoftpanelResources.Methods.PulseDescriptorWord));
 
             if (PulseViewModel.SupportsRecordAndPlayback)
             {
-                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.DescriptionWordOnlyInformation_full,
+                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.DescriptionWordOnlyInformation_full,
                                                                               DataContainerType.FLDDescriptionWordOnlyInformationData,
                                                                               1,
                                                                               SoftpanelResources.Methods.PulseDescriptorWordFullRecording,
@@ -90,20 +90,20 @@ namespace Xsa.Presentation.Pulse
                                                                               MessageResource.NeedToRunFullRangeAnalysisBeforeSavingMeasurementData));
 
                 // Recording RecordingViewModel.FileTypeData
-                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.Recording,
+                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.Recording,
                                                                               DataContainerType.FileTypeData,
                                                                               -1,
                                                                               SoftpanelResources.Methods.Recording));
 
                 // RecordingViewModel.FileTypeBinaryType
-                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.Playback,
+                AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.Playback,
                                                                               DataContainerType.FileTypeBinaryType,
                                                                               -1,
                                                                               SoftpanelResources.Methods.Playback)); 
             }
 
             // Reference IQ data saving
-            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry(MeasurementDataType.ReferenceIQData,
+            AddDataTypeEntry(PulseSaveRecallUtilities.CreateDataTypeEntry((int)MeasurementDataType.ReferenceIQData,
                                                                           DataContainerType.FLDReferenceIQData,
                                                                           -1,
                                                                           SoftpanelResources.Methods.ReferenceIQ));

@@ -17,6 +17,7 @@ namespace Xsa.Presentation.Pulse
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using Xsa.Presentation.Common;
+    using ResourceCatalog = Agilent.SA.Application.ResourceCatalog;
 
     [View(typeof(PulseTableView))]
     internal sealed class PulseTableViewModel : ResultViewModelEx, IPulseResultViewModel

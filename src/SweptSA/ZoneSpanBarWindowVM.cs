@@ -52,7 +52,7 @@ namespace Xsa.Presentation.SweptSA
             }
         }
 
-        protected override void Initialize(Keysight.XFramework.Presentation.ValuesInfo info)
+        protected override void Initialize(ValuesInfo info)
         {
             base.Initialize(info);
 

@@ -370,11 +370,9 @@ namespace Agilent.SA.Application.ResourceCatalog
         public virtual void Refresh() { }
         public virtual void RemoveAt(int value, int p1) { }
         public virtual global::Keysight.XFramework.Presentation.CellPosition CurrentCell { get; set; }
-        public virtual global::System.EventHandler<dynamic> DeleteAction { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual global::Keysight.XFramework.Presentation.TableCollectionChangedNotifier ModelCollectionChangedNotifier { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Agilent.SA.Application.ResourceCatalog.LocalDataTableEx> Modifier { get; set; }
-        public virtual global::System.EventHandler<dynamic> NewRowCommitAction { get; set; }
         public virtual global::System.Action<dynamic, dynamic, dynamic> NewRowInitializationAction { get; set; }
         public virtual global::System.Func<int> RowCountFunction { get; set; }
         public virtual global::System.Action UpdateResultSource { get; set; }
@@ -427,7 +425,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString AcqTimeUnavailableWithSweep { get; set; } = "AcqTimeUnavailableWithSweep";
         public static global::Keysight.XFramework.Common.ResourceString AcquisitionPoint { get; set; } = "AcquisitionPoint";
         public static global::Keysight.XFramework.Common.ResourceString AcquisitionTime { get; set; } = "AcquisitionTime";
-        public static global::Keysight.XFramework.Common.ResourceString Actions { get; set; } = "Actions";
         public static global::Keysight.XFramework.Common.ResourceString ActiveCC { get; set; } = "ActiveCC";
         public static global::Keysight.XFramework.Common.ResourceString ActiveCCs { get; set; } = "ActiveCCs";
         public static global::Keysight.XFramework.Common.ResourceString ActiveChannels { get; set; } = "ActiveChannels";
@@ -1122,7 +1119,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString ResBw6 { get; set; } = "ResBw6";
         public static string Reserved { get; set; } = "Reserved";
         public static string ResidualFMAnnot { get; set; } = "ResidualFMAnnot";
-        public static global::Keysight.XFramework.Common.ResourceString Resources { get; set; } = "Resources";
         public static global::Keysight.XFramework.Common.ResourceString RestoreDefaults1 { get; set; } = "RestoreDefaults1";
         public static global::Keysight.XFramework.Common.ResourceString Result { get; set; } = "Result";
         public static global::Keysight.XFramework.Common.ResourceString ResultFormatUERSWeights { get; set; } = "ResultFormatUERSWeights";

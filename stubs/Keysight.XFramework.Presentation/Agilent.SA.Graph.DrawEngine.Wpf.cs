@@ -184,14 +184,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         dynamic XDelta { get; }
         dynamic XFirst { get; }
     }
-    public partial class MapType
-    {
-        public static dynamic Color { get; set; }
-        public static dynamic OnlySpectrogram { get; set; }
-        public static dynamic Scalar { get; set; }
-        public static global::Agilent.SA.Graph.DrawEngine.Wpf.MapType SpectrogramterSpectrum { get; set; }
-        public MapType() { }
-    }
     public partial class MkrShapeType
     {
         public static dynamic None { get; set; }
@@ -229,7 +221,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual int EmitterId { get; set; }
         public virtual bool IsNumberVisible { get; set; }
         public virtual int Number { get; set; }
-        public virtual dynamic Part { get; set; }
         public virtual double StartTime { get; set; }
         public virtual double StopTime { get; set; }
         public PulseHighlightInfo() { }

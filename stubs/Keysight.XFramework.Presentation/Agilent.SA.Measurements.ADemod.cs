@@ -30,7 +30,6 @@ namespace Agilent.SA.Measurements.ADemod
     {
         public static global::Agilent.SA.Measurements.ADemod.DemodWfmUnitPM Deg { get; set; }
         public static global::Agilent.SA.Measurements.ADemod.DemodWfmUnitPM Degree { get; set; }
-        public static dynamic rad { get; set; }
         public static dynamic Radian { get; set; }
         public DemodWfmUnitPM() { }
     }

@@ -7,7 +7,6 @@ namespace Agilent.SA.Measurements.Apd
     {
         public virtual global::Keysight.XFramework.Presentation.MarkerDataHandler MarkerDataHandler { get; set; }
         public static dynamic SIGNALLIST_SIZE { get; set; }
-        public static dynamic SignalListContainerType { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
         public static dynamic TRACE_NUM { get; set; }
         public ApdMeasurement() { }

@@ -3,17 +3,4 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
-    public partial class DemodModSchemeType
-    {
-        public static global::Agilent.SA.Measurements.CodeDomainWcdma.DemodModSchemeType _4PAMD { get; set; }
-        public static global::Agilent.SA.Measurements.CodeDomainWcdma.DemodModSchemeType _4PAMU { get; set; }
-        public static dynamic Auto { get; set; }
-        public static global::Agilent.SA.Measurements.CodeDomainWcdma.DemodModSchemeType HSPKI4PAMQ4PAM { get; set; }
-        public static global::Agilent.SA.Measurements.CodeDomainWcdma.DemodModSchemeType HSPKI4PAMQBPSK { get; set; }
-        public static global::Agilent.SA.Measurements.CodeDomainWcdma.DemodModSchemeType HSPKIBPSKQ4PAM { get; set; }
-        public static dynamic Qam16 { get; set; }
-        public static dynamic Qam64 { get; set; }
-        public static dynamic Qpsk { get; set; }
-        public DemodModSchemeType() { }
-    }
 }

@@ -16,8 +16,6 @@ namespace Agilent.SA.Measurements.DemodMeasUtil
         public static int GetChipsPerSymbolByCodeLevel(dynamic value) => default;
         public static dynamic GetCodeLevel(int p0) => default;
         public static int GetCodeNumber(int codeIndex, int symbolRate, int bASE_SYMBOL_RATE_WCDMA_DOWNLINK) => default;
-        public static dynamic GetHexDigit(int value, bool p1) => default;
-        public static dynamic GetHexMultiDigits(int value, bool p1) => default;
         public static dynamic GetMaxMagnitude(float[] iTrace, float[] qTrace) => default;
         public static dynamic GetNumberOfSymbolPerSlot(int chipRate) => default;
         public static void NormalizeVector(float p0, float[] iTrace, float[] qTrace) { }

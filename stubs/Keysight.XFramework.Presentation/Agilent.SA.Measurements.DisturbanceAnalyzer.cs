@@ -10,10 +10,8 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
         public virtual bool UseValidInputCoupling() => default;
         public virtual dynamic DanClickAnalysis { get; set; }
         public virtual dynamic DistListDataHandler { get; set; }
-        public static dynamic DisturbanceListDataContainerType { get; set; }
         public static int MARKER_NUM { get; set; }
         public virtual dynamic MarkerDataHandler { get; set; }
-        public static dynamic MeasResultDataContainerType { get; set; }
         public static int TRACE_NUM { get; set; }
         public DanMeasurement() { }
     }

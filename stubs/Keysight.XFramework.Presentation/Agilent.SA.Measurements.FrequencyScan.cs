@@ -13,12 +13,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
         public virtual dynamic LimitHandler { get; set; }
         public virtual dynamic MAMarker { get; set; }
         public static dynamic MeasBarPanel { get; set; }
-        public static dynamic MeasResultHtmlDataContainerType { get; set; }
-        public static dynamic MeasResultPdfDataContainerType { get; set; }
         public virtual dynamic ParentApplication { get; set; }
         public virtual dynamic ResultTraceHolder { get; set; }
-        public static dynamic ScanTableDataContainerType { get; set; }
-        public static dynamic SignalListDataContainerType { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
         public virtual dynamic SyncRoot { get; set; }
         public static int TRACE_NUM { get; set; }

@@ -12,8 +12,6 @@ namespace Agilent.SA.Measurements.Pulse
         public static double ConvertToTraceTime(global::Agilent.SA.InstInterfaces.IDataDictionary dictionary, double p1, global::Keysight.XFramework.Presentation.TraceData traceData, bool p3) => default;
         public static double ConvertToUITime(dynamic dictionary, double value, dynamic traceData) => default;
         public static dynamic GetAcquisitionTimeOffset(dynamic dictionary, dynamic longPowerVersusTime) => default;
-        public static dynamic GetPrimaryTrace(global::Agilent.SA.Measurements.Pulse.ResultData resultData) => default;
-        public static dynamic GetScatterIndex(dynamic resultData) => default;
         public static dynamic GetTableMetric(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
         public static dynamic GetTrace(dynamic traceData, dynamic data) => default;
         public static dynamic GetTraceIndex(global::Keysight.XFramework.Presentation.TraceData p0, global::Agilent.SA.Measurements.Pulse.ResultData p1) => default;

@@ -373,10 +373,8 @@ namespace Agilent.SA.Measurements
         public static dynamic ToFourDigitsString(double value, bool p1) => default;
         public static dynamic ToFourDigitsString(double value) => default;
         public static dynamic ToFourDigitsStringWithNanHandling(double value, bool p1) => default;
-        public static string ToFrequencyDigitsString(dynamic integBW, int p1, bool p2) => default;
         public static string ToFrequencyDigitsString(dynamic fmFilterBandwidth) => default;
         public static dynamic ToFrequencyFourDigitsString(dynamic rFBW, bool p1) => default;
-        public NumericStringFormatter() { }
     }
     public partial class SAMManager
     {

@@ -157,6 +157,8 @@ namespace Agilent.SA.Types
         Stereo = 23,
         Undefined = 24,
         Wfm = 25,
+        Uninitialized = 26,
+        Unknown = 27,
     }
     public enum Detector
     {
@@ -255,14 +257,6 @@ namespace Agilent.SA.Types
         public static global::Agilent.SA.Types.EnumFreqTime Frequency { get; set; }
         public static global::Agilent.SA.Types.EnumFreqTime Time { get; set; }
         public EnumFreqTime() { }
-    }
-    public partial class EnumLogLin
-    {
-        public static dynamic LIN { get; set; }
-        public static dynamic Log { get; set; }
-        public static dynamic LOG { get; set; }
-        public static global::Agilent.SA.Types.EnumLogLin Logarithmic { get; set; }
-        public EnumLogLin() { }
     }
     public partial class EnumYRefPosition
     {
@@ -703,22 +697,6 @@ namespace Agilent.SA.Types
         RFBurst = 16,
         Unbalanced3 = 17,
     }
-    public partial class RadioDevice
-    {
-        public static dynamic Base { get; set; }
-        public static dynamic BaseStation { get; set; }
-        public static dynamic Bs { get; set; }
-        public static dynamic Bts { get; set; }
-        public static dynamic BTS { get; set; }
-        public static global::Agilent.SA.Types.RadioDevice Downlink { get; set; }
-        public static dynamic ExternalRF { get; set; }
-        public static dynamic InternalSource { get; set; }
-        public static dynamic Mobile { get; set; }
-        public static dynamic MS { get; set; }
-        public static dynamic Primary { get; set; }
-        public static dynamic Uplink { get; set; }
-        public RadioDevice() { }
-    }
     public enum RadioStandard
     {
         APCO25 = 0,
@@ -917,7 +895,6 @@ namespace Agilent.SA.Types
     }
     public partial class ScaleType
     {
-        public static dynamic Lin { get; set; }
         public static dynamic Linear { get; set; }
         public static dynamic LinScale { get; set; }
         public const global::Agilent.SA.Types.ScaleType Log = null;

@@ -920,7 +920,6 @@ namespace Keysight.SA.Data
         public TransformedParamValue(object data, string p1, string p2) { }
         public TransformedParamValue(object data, object selectedGateSource, object gateSource, object p3) { }
         public virtual global::System.Func<global::Keysight.SA.Data.IParameter, T0> GetFunction { get; set; }
-        public virtual global::System.Action LabelFunc { get; set; }
         public virtual global::System.Action<global::Keysight.SA.Data.IParameter, T0> SetFunction { get; set; }
         public virtual dynamic Value { get; set; }
         public TransformedParamValue() { }

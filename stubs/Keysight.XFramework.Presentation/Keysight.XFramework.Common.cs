@@ -319,9 +319,7 @@ namespace Keysight.XFramework.Common
         public virtual event global::System.EventHandler EnabledChanged;
         public virtual dynamic DisabledErrorMessage { get; set; }
         public virtual dynamic DisabledErrorMsg { get; set; }
-        public virtual dynamic DisplayName { get; set; }
         public virtual dynamic Enabled { get; set; }
-        public virtual dynamic EnumValue { get; set; }
         public virtual bool IsEnabled { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual int Order { get; set; }
@@ -341,7 +339,6 @@ namespace Keysight.XFramework.Common
         bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
         public virtual event global::System.EventHandler<dynamic> Changed;
-        public virtual dynamic Clone() => default;
         public static dynamic GenerateList(dynamic analogModeSet) => default;
         public virtual dynamic GetMemberInfo(dynamic maxHold) => default;
         public virtual void NotifyChange() { }
@@ -377,10 +374,6 @@ namespace Keysight.XFramework.Common
         public EnumParamValue(object data, object measResultAmpCorrMode) { }
         public EnumParamValue(global::Keysight.SA.Data.IEnumParameter p0, global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider>> p1, string p2) { }
         public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Action OnChange { get; set; }
-        public virtual dynamic Parameter { get; set; }
         public EnumParamValue() { }
     }
     public partial class FrequencyConverter : global::Keysight.XFramework.Common.ValueConverter
@@ -457,7 +450,6 @@ namespace Keysight.XFramework.Common
     public partial class LocalIntValue
     {
         public LocalIntValue(string selectedIndexKey) { }
-        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public virtual global::System.Func<int, int, int> CalcStepFunc { get; set; }
         public virtual int Default { get; set; }
         public virtual bool IsReadOnly { get; set; }
@@ -618,7 +610,6 @@ namespace Keysight.XFramework.Common
         public static dynamic Format { get; set; }
         public virtual dynamic Precision { get; set; }
         public static dynamic Scaling { get; set; }
-        public virtual dynamic Units { get; set; }
         public NumericConverter() { }
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
@@ -827,7 +818,6 @@ namespace Keysight.XFramework.Common
     }
     public partial class XCascadingListNodeParams
     {
-        public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders, object packetTypeEnum) { }
         public XCascadingListNodeParams(global::System.Collections.Generic.List<global::System.Func<string>> p0, global::Keysight.XFramework.Common.EnumParamValue radioStd) { }
         public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders) { }
         public XCascadingListNodeParams() { }

@@ -184,7 +184,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic dBHz { get; set; }
         public static dynamic DbHz { get; set; }
         public static dynamic Hz { get; set; }
-        public static dynamic LinearPPhd { get; set; }
         public static global::Keysight.XFramework.Presentation.AfSpectrumUnitFM LogPPhd { get; set; }
         public static dynamic Tsl { get; set; }
         public static dynamic Watt { get; set; }
@@ -668,7 +667,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class CdpWcdmaDisplayParameterStateFactory
     {
-        public static dynamic GetWindowKeyAndIndexMapping() => default;
         public CdpWcdmaDisplayParameterStateFactory() { }
     }
     public partial class CellPosition
@@ -891,11 +889,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Index4 { get; set; }
         public static dynamic Msk { get; set; }
         public CpmIndex() { }
-    }
-    public partial class CustomOfdmComponentCarrier
-    {
-        public static dynamic Cc0 { get; set; }
-        public CustomOfdmComponentCarrier() { }
     }
     public enum DataDisplay
     {
@@ -1415,7 +1408,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Action<global::Keysight.XFramework.Presentation.ITableRow, int> NewRowCommitAction { get; set; }
         public virtual global::System.Action<global::Keysight.XFramework.Presentation.IViewTable, global::Keysight.XFramework.Presentation.ITableRow, int> NewRowInitializationAction { get; set; }
         public virtual global::System.Func<dynamic> RowCountFunction { get; set; }
-        public virtual dynamic SelectedRowIndexValue { get; set; }
         public EditableLocalDataTable() { }
     }
     public partial class EmiDisplayUtils
@@ -1456,7 +1448,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class enumYAxisUnitPM
     {
-        public static dynamic enumRadian { get; set; }
         public enumYAxisUnitPM() { }
     }
     public partial class eThresholdType
@@ -2387,7 +2378,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IMeasurementInfo
     {
         dynamic ActiveViewInfo { get; set; }
-        dynamic ViewInfos { get; }
     }
     public partial class ImmediateScpiCommand
     {
@@ -3031,11 +3021,9 @@ namespace Keysight.XFramework.Presentation
         public virtual void RemoveAt(int value) { }
         public virtual dynamic Columns { get; set; }
         public virtual dynamic CurrentCell { get; set; }
-        public virtual global::System.EventHandler<dynamic> DeleteAction { get; set; }
         public virtual dynamic ModelCollectionChangedNotifier { get; set; }
         public virtual bool ModelVirtualization { get; set; }
         public virtual string Name { get; set; }
-        public virtual global::System.EventHandler<dynamic> NewRowCommitAction { get; set; }
         public virtual bool NewRowExists { get; set; }
         public virtual global::System.Action<global::Keysight.XFramework.Presentation.IViewTable, global::Keysight.XFramework.Presentation.ITableRow, int> NewRowInitializationAction { get; set; }
         public virtual dynamic RowCache { get; set; }
@@ -3043,7 +3031,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Func<int> RowCountFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> RowIsVisibleFunc { get; set; }
         public virtual int SelectedRowIndex { get; set; }
-        public virtual dynamic SelectedRowIndexValue { get; set; }
         public virtual dynamic SourceSyncRoot { get; set; }
         public virtual global::System.Action UpdateResultSource { get; set; }
         public virtual bool UseResetWhenRowSizeIsChanged { get; set; }
@@ -3086,20 +3073,17 @@ namespace Keysight.XFramework.Presentation
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Action<global::Agilent.SA.Measurements.DDemod.TraceDataType> OnChange { get; set; }
         public virtual dynamic Value { get; set; }
         public virtual dynamic Values { get; set; }
         public LocalEnumValue() { }
     }
     public partial class LocalEnumValueEx<T0>
     {
-        public virtual global::Keysight.XFramework.Presentation.NavigationService Values { get; set; }
         public LocalEnumValueEx(string p0) { }
         public virtual dynamic Converter { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual dynamic Modifier { get; set; }
-        public virtual global::System.Action<string> OnChange { get; set; }
         public virtual dynamic Value { get; set; }
         public LocalEnumValueEx() { }
     }
@@ -3145,10 +3129,6 @@ namespace Keysight.XFramework.Presentation
     public partial class LocalStringValueEx
     {
         public LocalStringValueEx(string p0) { }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
-        public virtual dynamic Value { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public LocalStringValueEx() { }
     }
     public partial class LogicalOperatorParamValue
@@ -3541,11 +3521,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Absolute { get; set; }
         public static dynamic Offset { get; set; }
         public McCarrierFreqType() { }
-    }
-    public partial class MccMeasComponentCarrier
-    {
-        public static dynamic PCC { get; set; }
-        public MccMeasComponentCarrier() { }
     }
     public enum McPowerResultsSelection
     {
@@ -4005,8 +3980,6 @@ namespace Keysight.XFramework.Presentation
         public static double SubBlockCenterFreq(int p0) => default;
         public static double SubBlockGap(int p0) => default;
         public static dynamic ChannelBWPerFormat { get; set; }
-        public static dynamic MsrCarrierInfoList { get; set; }
-        public static dynamic NumberOfCarriers { get; set; }
         public static double RFBW { get; set; }
         public static double RFBWCenterFrequency { get; set; }
         public MsrEntireCarrierInfo() { }
@@ -4702,8 +4675,6 @@ namespace Keysight.XFramework.Presentation
     public partial class PulseHighlightInfoGenerator
     {
         public PulseHighlightInfoGenerator(object data) { }
-        public virtual global::System.Collections.Generic.List<dynamic> GenerateHighlightInfos(global::Agilent.SA.Measurements.Pulse.ResultData p0, int startPulseNumber, int maxValue, dynamic topPart, bool isNumberVisible) => default;
-        public virtual global::System.Collections.Generic.List<dynamic> GenerateHighlightInfos(global::Agilent.SA.Measurements.Pulse.ResultData p0, int p1, int maxValue, global::Agilent.SA.Application.ResourceCatalog.SelectedPulsesPart value, bool p4, bool p5) => default;
         public PulseHighlightInfoGenerator() { }
     }
     public partial class PulseKeys
@@ -4927,7 +4898,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetResultByIndex(dynamic iqTrace, string p1) { }
         public virtual dynamic IsDirty { get; set; }
         public virtual global::Keysight.XFramework.Presentation.IViewInfo ViewInfo { get; set; }
-        public virtual void SetResults(global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> results) { Results = new global::System.Collections.Generic.List<dynamic>(results); }
         public ResultSetViewModelEx() { }
     }
     public partial class ResultsGenerator
@@ -4984,8 +4954,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ResultValueEx> Modifier { get; set; }
         public virtual global::System.Action OnChange { get; set; }
-        public virtual global::System.Func<global::System.Windows.Media.SolidColorBrush> StyleFunc { get; set; }
-        public virtual bool Value { get; set; }
         public ResultValueEx() { }
         object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
@@ -5062,7 +5030,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Navigable { get; set; }
         public virtual dynamic Nsts { get; set; }
         public virtual dynamic RelPower { get; set; }
-        public virtual dynamic ResourceCatalog { get; set; }
         public virtual string ResultName { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual dynamic ResultSelectionComboBoxConfig { get; set; }
@@ -5085,21 +5052,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Narrow { get; set; }
         public static dynamic Sa { get; set; }
         public RFCalibrator() { }
-    }
-    public partial class RfCorrectionPort
-    {
-        public static dynamic Preampified { get; set; }
-        public static dynamic Rf { get; set; }
-        public static dynamic RfioFd { get; set; }
-        public static dynamic RfioHd { get; set; }
-        public RfCorrectionPort() { }
-    }
-    public partial class RfCorrectionRFIODevice
-    {
-        public static dynamic FD { get; set; }
-        public static dynamic HD { get; set; }
-        public static dynamic None { get; set; }
-        public RfCorrectionRFIODevice() { }
     }
     public partial class RFInput
     {
@@ -5165,7 +5117,6 @@ namespace Keysight.XFramework.Presentation
     public partial class RhoCommon
     {
         public static string CreateCdeCodeInfo(int index, bool flag, global::Keysight.SA.Data.IEnumParameter radioDevice, global::Keysight.SA.Data.SAListParameter<double> slotPeakCdeCodeLevel, global::Keysight.SA.Data.SAListParameter<double> slotPeakCdeCodeIndex, global::Keysight.SA.Data.SAListParameter<double> slotPeakCdeIqPart) => default;
-        public static dynamic GetTotalNumSlots(dynamic data) => default;
         public static bool IsPrachPreambleEVM(dynamic data) => default;
         public RhoCommon() { }
     }
@@ -5272,7 +5223,6 @@ namespace Keysight.XFramework.Presentation
     public partial class Screen
     {
         public static dynamic PrimaryScreen { get; set; }
-        public virtual dynamic ServiceContext { get; set; }
         public virtual dynamic View { get; set; }
         public Screen() { }
     }
@@ -5507,7 +5457,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Collections.Generic.List<dynamic> Columns { get; set; }
         public virtual global::System.Func<int> RowCountFunction { get; set; }
         public virtual int SelectedRowIndex { get; set; }
-        public virtual dynamic SelectedRowIndexValue { get; set; }
         public virtual dynamic SortDescriptions { get; set; }
         public virtual global::System.Action UpdateResultSource { get; set; }
         public SortableLocalDataTable() { }
@@ -5684,9 +5633,7 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.EventHandler<dynamic> AttachAction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
         public virtual global::System.EventHandler<dynamic> DetachAction { get; set; }
-        public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
         public virtual global::System.Func<dynamic> LabelFunction { get; set; }
-        public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
         public TableBooleanColumn() { }
     }
     public partial class TableBooleanViewParameterArrayColumn
@@ -6803,15 +6750,10 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.VisibilityType Collapsed { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType Disabled { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType Enabled { get; set; }
-        public static dynamic Gone { get; set; }
-        public static dynamic Hidden { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType Normal { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType NotSupported { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType Off { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType On { get; set; }
-        public static dynamic Read { get; set; }
-        public static dynamic ReadOnly { get; set; }
-        public static dynamic Unset { get; set; }
         public static global::Keysight.XFramework.Presentation.VisibilityType Visible { get; set; }
         public VisibilityType() { }
     }
@@ -7156,7 +7098,6 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual global::System.Func<int, double> GetYAnnotFunc { get; set; }
         public virtual global::Agilent.SA.Graph.UnitConversion UnitConversion { get; set; }
-        public virtual global::System.EventHandler<dynamic> UpdateResultAction { get; set; }
         public YSideAnnotGenerator() { }
     }
     public partial class YUnitType

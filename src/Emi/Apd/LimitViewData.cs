@@ -89,7 +89,7 @@ namespace Xsa.Presentation.Emi.Apd
 
             AddValue(new EnumParamValue<Agilent.SA.Measurements.Apd.TraceType>(Data, "Limit Trace Limit1")
             {
-                LabelFunc = SoftpanelResources.Methods.TestTrace()
+                LabelFunc = SoftpanelResources.Methods.TestTrace
             });
 
             AddLimitTable();

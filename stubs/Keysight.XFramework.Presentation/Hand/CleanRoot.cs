@@ -2,6 +2,26 @@
 namespace Keysight.XFramework.Presentation
 {
     /// <summary>The W-CDMA base-station test models (plain stand-in: each member is its own value).</summary>
+    public partial class VisibilityType
+    {
+        public static VisibilityType Gone { get; set; } = new VisibilityType();
+        public static VisibilityType Hidden { get; set; } = new VisibilityType();
+        public static VisibilityType Read { get; set; } = new VisibilityType();
+        public static VisibilityType ReadOnly { get; set; } = new VisibilityType();
+        public static VisibilityType Unset { get; set; } = new VisibilityType();
+    }
+
+    /// <summary>A local text value shown in a panel or table (plain stand-in: it keeps its text and visibility).</summary>
+    public partial class LocalStringValueEx : global::Keysight.XFramework.Common.LocalValueEx<string>, global::Keysight.XFramework.Common.IViewValue
+    {
+        public virtual VisibilityType Visibility { get; set; }
+        object global::Keysight.XFramework.Common.IViewValue.Value { get => Value; set => Value = value as string; }
+        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => Value; set => Value = value; }
+        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type => typeof(string);
+        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter => null;
+        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
+    }
+
     public partial class TestModelWcdmaBsType
     {
         public static TestModelWcdmaBsType Custom { get; set; } = new TestModelWcdmaBsType();
@@ -43,5 +63,24 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString HsPdsch4Dpch14 { get; set; } = "HsPdsch4Dpch14";
         public static global::Keysight.XFramework.Common.ResourceString HsPdsch8Dpch30 { get; set; } = "HsPdsch8Dpch30";
         public static global::Keysight.XFramework.Common.ResourceString HsPdsch4Dpch4 { get; set; } = "HsPdsch4Dpch4";
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    /// <summary>An enumerated parameter's value typed by its enum.</summary>
+    public partial class EnumParamValue<T0> : EnumParamValue
+    {
+    }
+
+    public partial class XCascadingListNodeParams
+    {
+        public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders, object viewValue) { }
+    }
+
+    public partial class EnumMemberInfo
+    {
+        public virtual string DisplayName { get; set; }
+        public virtual object EnumValue { get; set; }
     }
 }

@@ -1,0 +1,309 @@
+// Hand-written plain stand-ins (part CleanB): members the project's calls need that the generated stand-ins lack.
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+    using System.Collections.Generic;
+
+    public partial class LocalDataTable
+    {
+        /// <summary>Deletes rows: the first row index and the number of rows.</summary>
+        public virtual Action<int, int> DeleteAction { get; set; }
+
+        /// <summary>Commits a new row at the given index.</summary>
+        public virtual Action<ITableRow, int> NewRowCommitAction { get; set; }
+    }
+
+    public partial class CdpWcdmaDisplayParameterStateFactory
+    {
+        /// <summary>The result number of each window, by window key (plain stand-in: an empty map).</summary>
+        public static Dictionary<string, int> GetWindowKeyAndIndexMapping() => new Dictionary<string, int>();
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    using System;
+    using Keysight.XFramework.Presentation;
+
+    public partial class LocalDataTableEx
+    {
+        /// <summary>Deletes rows: the first row index and the number of rows.</summary>
+        public virtual Action<int, int> DeleteAction { get; set; }
+
+        /// <summary>Commits a new row at the given index.</summary>
+        public virtual Action<ITableRow, int> NewRowCommitAction { get; set; }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System.ComponentModel;
+
+    public partial class LocalIntValue
+    {
+        public virtual event PropertyChangedEventHandler Changed;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+    using System.Windows;
+    using Keysight.SA.Data;
+
+    public partial interface IDialogService
+    {
+        /// <summary>Shows the content at the given element.</summary>
+        void Show(object content, FrameworkElement placementTarget);
+
+        /// <summary>Shows the content at the given element; the action runs when it closes.</summary>
+        void Show(object content, FrameworkElement placementTarget, Action closed, bool p3);
+    }
+
+    public partial class ComputedValue<T0>
+    {
+        /// <summary>A value computed from the given parameters (plain stand-in: the parameters are only taken).</summary>
+        public ComputedValue(object data, string key, bool readOnly, params IParameter[] parameters) { }
+    }
+
+    public partial class DependencyValue
+    {
+        /// <summary>A value whose action runs when one of the given parameters changes (plain stand-in: they are only taken).</summary>
+        public DependencyValue(object data, string key, bool active, params IParameter[] dependencies) { }
+    }
+
+    public partial class enumYAxisUnitPM
+    {
+        public static enumYAxisUnitPM enumRadian { get; set; } = new enumYAxisUnitPM();
+    }
+
+    public partial class AfSpectrumUnitFM
+    {
+        public static AfSpectrumUnitFM LinearPPhd { get; set; } = new AfSpectrumUnitFM();
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    public partial class ScaleType
+    {
+        public static ScaleType Lin { get; set; } = new ScaleType();
+    }
+}
+
+namespace Agilent.SA.Measurements.ADemod
+{
+    public partial class DemodWfmUnitPM
+    {
+        public static DemodWfmUnitPM rad { get; set; } = new DemodWfmUnitPM();
+    }
+}
+
+namespace Agilent.SA.Measurements.CodeDomainWcdma
+{
+    /// <summary>The W-CDMA demod modulation schemes (plain stand-in: the members the project names).</summary>
+    public enum DemodModSchemeType
+    {
+        _4PAMD = 0,
+        _4PAMU = 1,
+        Auto = 2,
+        HSPKI4PAMQ4PAM = 3,
+        HSPKI4PAMQBPSK = 4,
+        HSPKIBPSKQ4PAM = 5,
+        Qam16 = 6,
+        Qam64 = 7,
+        Qpsk = 8,
+    }
+}
+
+namespace Agilent.SA.Measurements
+{
+    public static partial class NumericStringFormatter
+    {
+        public static string ToFrequencyDigitsString(this double integBW, int p1, bool p2) => default;
+    }
+}
+
+namespace Agilent.SA.Measurements.DemodMeasUtil
+{
+    using System.Collections.Generic;
+
+    public partial class WcdmaCommonUtil
+    {
+        /// <summary>The hexadecimal digits of the value.</summary>
+        public static List<char> GetHexDigit(int value, bool capital) => new List<char>(value.ToString(capital ? "X" : "x"));
+
+        /// <summary>The hexadecimal digits of the value.</summary>
+        public static List<char> GetHexMultiDigits(int value, bool capital) => new List<char>(value.ToString(capital ? "X" : "x"));
+    }
+}
+
+namespace Agilent.SA.Dsp
+{
+    using System.Linq;
+
+    public partial class MathUtilities
+    {
+        /// <summary>The largest of the values.</summary>
+        public static double Max(double[] values) => values.Max();
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Keysight.XFramework.Common;
+
+    public partial class MsrEntireCarrierInfo
+    {
+        public static List<dynamic> MsrCarrierInfoList { get; set; } = new List<dynamic>();
+        public static int NumberOfCarriers { get; set; }
+    }
+
+    public partial class ResultValueEx
+    {
+        /// <summary>The value GetFunction gave.</summary>
+        public virtual object Value { get; set; }
+
+        public virtual Func<object> StyleFunc { get; set; }
+    }
+
+    public partial class RhoCommon
+    {
+        public static int GetTotalNumSlots(Agilent.SA.InstInterfaces.IDataDictionary data) => default;
+    }
+
+    public partial class LocalEnumValue<T0>
+    {
+        public virtual Action<T0> OnChange { get; set; }
+    }
+
+    public partial class LocalEnumValueEx<T0>
+    {
+        public virtual Action<T0> OnChange { get; set; }
+
+        /// <summary>The choices of the value.</summary>
+        public virtual LocalEnumMembers<T0> Values { get; set; } = new LocalEnumMembers<T0>();
+    }
+
+    /// <summary>The choices of a local enumerated value: one member info per value, found by its value.</summary>
+    public partial class LocalEnumMembers<T0> : List<EnumMemberInfo>
+    {
+        public virtual EnumMemberInfo this[T0 value] => this.FirstOrDefault(member => Equals(member.Value, value));
+
+        public virtual void AddRange(IEnumerable<T0> values)
+        {
+            foreach (var value in values)
+            {
+                Add(new EnumMemberInfo { Value = value });
+            }
+        }
+
+        /// <summary>Replaces the choices with the given values.</summary>
+        public virtual void UpdateRange(IEnumerable<T0> values)
+        {
+            Clear();
+            AddRange(values);
+        }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+
+    public static class XCascadingListNodeExtensions
+    {
+        /// <summary>A node of its own for the given member.</summary>
+        public static XCascadingListNode GenOneCascadingListNode(this Enum value) => new XCascadingListNode(value);
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The custom OFDM component carriers (plain stand-in: the members the project names).</summary>
+    public enum CustomOfdmComponentCarrier
+    {
+        Cc0 = 0,
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The multi-carrier measurement's component carriers (plain stand-in: the members the project names).</summary>
+    public enum MccMeasComponentCarrier
+    {
+        PCC = 0,
+    }
+
+    /// <summary>The RF input/output devices a correction applies to (plain stand-in: the members the project names).</summary>
+    public enum RfCorrectionRFIODevice
+    {
+        FD = 0,
+        HD = 1,
+        None = 2,
+    }
+
+    /// <summary>The ports a correction applies to (plain stand-in: the members the project names).</summary>
+    public enum RfCorrectionPort
+    {
+        Preampified = 0,
+        Rf = 1,
+        RfioFd = 2,
+        RfioHd = 3,
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>Logarithmic or linear scale (plain stand-in: the members the project names).</summary>
+    public enum EnumLogLin
+    {
+        LIN = 0,
+        Log = 1,
+        LOG = 2,
+        Logarithmic = 3,
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>The radio device of a measurement: base station or mobile, and its sources (plain stand-in: the members the project names).</summary>
+    public enum RadioDevice
+    {
+        Base = 0,
+        BaseStation = 1,
+        Bs = 2,
+        Bts = 3,
+        BTS = 4,
+        Downlink = 5,
+        ExternalRF = 6,
+        InternalSource = 7,
+        Mobile = 8,
+        MS = 9,
+        Primary = 10,
+        Uplink = 11,
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    using Keysight.XFramework.Common;
+
+    public partial class SoftpanelResources
+    {
+        /// <summary>The catalogue's resource names (a stand-in catalogue: each entry is its own key).</summary>
+        public partial class Resources
+        {
+            public static ResourceString MetricsResult { get; set; } = "MetricsResult";
+        }
+
+        /// <summary>The catalogue's action names (a stand-in catalogue: each entry is its own key).</summary>
+        public partial class Actions
+        {
+            public static ResourceString SummaryTable { get; set; } = "SummaryTable";
+        }
+    }
+}
