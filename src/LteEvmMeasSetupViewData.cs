@@ -73,6 +73,70 @@ namespace Xsa.Presentation
         protected ValueModifier<ParamValue> _modDlNBIoTAutoDetect;
         #endregion
 
+        #region PUSCH, PUCCH, SRS, PRACH and NB-IoT values
+
+        protected ILteAdvUserMappingGetter mappingGetter;
+        protected IValidUiDataProvider<ITwoDimIndex> puschAllocProvider;
+        protected IValidUiDataProvider<ITwoDimIndex> pucchAllocProvider;
+        protected IValidUiDataProvider<ITwoDimIndex> puschNBIoTAllocProvider;
+        protected BooleanParamValue puschActive;
+        protected BooleanParamValue puschUseChParams;
+        protected BooleanParamValue puschUseCSFromDCI;
+        protected NumericParamValue puschDciCyclicShift;
+        protected NumericParamValue puschCyclicShift;
+        protected NumericParamValue puschSlotCount;
+        protected EnumParamValue puschSlotSelector;
+        protected NumericParamValue ulPuschCountIndexArray;
+        protected NumericParamValue ulPuschSlotSlotStart;
+        protected BooleanParamValue puschNBIoTActive;
+        protected NumericParamValue puschNBIoTSlotCount;
+        protected EnumParamValue puschNBIoTSlotSelector;
+        protected NumericParamValue puschNBIoTSlotStart;
+        protected EnumParamValue ulRUTonesType;
+        protected EnumParamValue npuschFormat;
+        protected BooleanParamValue puschGroupHoppingEnabled;
+        protected BooleanParamValue puschAutoSyncSlot;
+        protected NumericParamValue puschNBIoTSubCarrierIndex_1;
+        protected NumericParamValue puschNBIoTSubCarrierIndex_2;
+        protected NumericParamValue puschNBIoTSubCarrierIndex_3;
+        protected NumericParamValue puschNBIoTSubCarrierStartIndex;
+        protected NumericParamValue puschNBIoTSubCarrierStartIndex_2;
+        protected NumericParamValue puschNBIoTSubCarrierCount;
+        protected NumericParamValue puschNBIoTGroupHoppingSubCarrierStart;
+        protected NumericParamValue puschNBIoTGroupHoppingSeq;
+        protected NumericParamValue puschNBIoTGrpHopSeqShiftPattern;
+        protected EnumParamValue ulNBIoTUserSelector;
+        protected BooleanParamValue ulNBIoTAutoPuschActive;
+        protected EnumParamValue ulNBIoTAutoPuschDmrsInclude;
+        protected List<EnumParamValue> ulNBIoTUserRuTonesArray = new List<EnumParamValue>();
+        protected List<BooleanParamValue> ulNBIoTUserPuschActiveArray = new List<BooleanParamValue>();
+        protected List<EnumParamValue> puschUserIncludeArray = new List<EnumParamValue>();
+        protected List<EnumParamValue> ulNBIoTUserPuschDmrsIncludeArray = new List<EnumParamValue>();
+        protected EnumParamValue dlNBIoTUserSelector;
+        protected BooleanParamValue dlNBIoTAutoPuschActive;
+        protected List<EnumParamValue> dlNBIoTUserRuTonesArray = new List<EnumParamValue>();
+        protected List<BooleanParamValue> dlNBIoTUserPuschActiveArray = new List<BooleanParamValue>();
+        protected List<EnumParamValue> dlNBIoTPuschUserIncludeArray = new List<EnumParamValue>();
+        protected List<EnumParamValue> dlNBIoTUserPuschDmrsIncludeArray = new List<EnumParamValue>();
+        protected EnumParamValue numNrsPorts;
+        protected int optionalNumCount;
+        protected BooleanParamValue nPrachActive;
+        protected EnumParamValue nprachInclude;
+        protected BooleanParamValue pucchActive;
+        protected NumericParamValue pucchRnti;
+        protected BooleanParamValue pucchAutoSync;
+        protected NumericParamValue pucchSlotStart;
+        protected BooleanParamValue pucchUseChParams;
+        protected NumericParamValue pucchOLSN;
+        protected NumericParamValue pucchSlotCount;
+        protected EnumParamValue pucchSlotSelector;
+        protected NumericParamValue ulPucchCountIndexArray;
+        protected NumericParamValue ulPucchSlotSlotStart;
+        protected BooleanParamValue ulSrsActive;
+        protected BooleanParamValue ulSrsAutoSync;
+        protected BooleanParamValue ulPrachActive;
+        #endregion
+
         #region Construction
 
         /// <summary>
@@ -101,6 +165,10 @@ namespace Xsa.Presentation
             _selectedCC = Data.SafeGet<IEnumParameter>("LteAdvEvmSelectedComponentCarrier");
             _activeCcProvider = Measurement.GetInterface<ILteAdvUserDataProviders>().ActiveCcProvider;
             _activeCcIndexProvider = Measurement.GetInterface<ILteAdvUserDataProviders>().ActiveCcIndexProvider;
+            mappingGetter = Measurement.GetInterface<ILteAdvUserMappingGetter>();
+            puschAllocProvider = Measurement.GetInterface<ILteAdvUserDataProviders>().PuschAllocProvider;
+            pucchAllocProvider = Measurement.GetInterface<ILteAdvUserDataProviders>().PucchAllocProvider;
+            puschNBIoTAllocProvider = Measurement.GetInterface<ILteAdvUserDataProviders>().PuschNBIoTAllocProvider;
             AddCommonViewData();
             AddMeasTimeViewData();
             AddSyncFormatViewData();

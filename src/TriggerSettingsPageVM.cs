@@ -388,7 +388,7 @@ namespace Xsa.Presentation
             var dicEnum = _triggerSource.Members.GetEnumerator();
             while (dicEnum.MoveNext())
             {
-                var enumMemInfo = dicEnum.Value as Keysight.SA.Data.EnumMemberInfo;
+                var enumMemInfo = dicEnum.Value as Keysight.XFramework.Common.EnumMemberInfo;
                 enumMemInfo.EnabledChanged += OnSourceEnabledChagned;
             }
         }
@@ -407,7 +407,7 @@ namespace Xsa.Presentation
             var dicEnum = _triggerSource.Members.GetEnumerator();
             while (dicEnum.MoveNext())
             {
-                var enumMemInfo = dicEnum.Value as Keysight.SA.Data.EnumMemberInfo;
+                var enumMemInfo = dicEnum.Value as Keysight.XFramework.Common.EnumMemberInfo;
                 enumMemInfo.EnabledChanged -= OnSourceEnabledChagned;
             }
         }

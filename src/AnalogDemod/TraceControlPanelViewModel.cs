@@ -34,22 +34,22 @@ namespace Xsa.Presentation.AnalogDemod
             // measurement data exposes.
             this.AddValue("DemodTraceEnabled", new BooleanParamValue(this.Data.SafeGet<IBooleanParameter>("DemodTraceVisible"))
             {
-                InitLabelType = Keysight.XFramework.Presentation.BoolLabelType.TrueFalse,
+                InitLabelType = Keysight.XFramework.Common.BoolLabelType.TrueFalse,
                 TrueLabelFunc = SoftpanelResources.Methods.Demod,
             });
             this.AddValue("DemodAvgTraceEnabled", new BooleanParamValue(this.Data.SafeGet<IBooleanParameter>("DemodAvgTraceVisible"))
             {
-                InitLabelType = Keysight.XFramework.Presentation.BoolLabelType.TrueFalse,
+                InitLabelType = Keysight.XFramework.Common.BoolLabelType.TrueFalse,
                 TrueLabelFunc = SoftpanelResources.Methods.DemodAvg,
             });
             this.AddValue("DemodMaxTraceEnabled", new BooleanParamValue(this.Data.SafeGet<IBooleanParameter>("DemodMaxTraceVisible"))
             {
-                InitLabelType = Keysight.XFramework.Presentation.BoolLabelType.TrueFalse,
+                InitLabelType = Keysight.XFramework.Common.BoolLabelType.TrueFalse,
                 TrueLabelFunc = SoftpanelResources.Methods.DemodMax,
             });
             this.AddValue("DemodMinTraceEnabled", new BooleanParamValue(this.Data.SafeGet<IBooleanParameter>("DemodMinTraceVisible"))
             {
-                InitLabelType = Keysight.XFramework.Presentation.BoolLabelType.TrueFalse,
+                InitLabelType = Keysight.XFramework.Common.BoolLabelType.TrueFalse,
                 TrueLabelFunc = SoftpanelResources.Methods.DemodMin,
             });
 
@@ -102,7 +102,7 @@ namespace Xsa.Presentation.AnalogDemod
             {
                 var refTraceVisibleParam = new BooleanParamValue(Data, "RefTraceVisible")
                 {
-                    InitLabelType = Keysight.XFramework.Presentation.BoolLabelType.TrueFalse,
+                    InitLabelType = Keysight.XFramework.Common.BoolLabelType.TrueFalse,
                     LabelFunc = SoftpanelResources.Methods.ShowReference,
                 };
                 this.AddValue(refTraceVisibleParam);

@@ -20,6 +20,7 @@ using Xsa.Presentation.Graph;
 
 using Agilent.SA.Vsa;
 using Keysight.XFramework.Controls;
+using UIHelper = Keysight.XFramework.Controls.Infrastructure.UIHelper;
 
 namespace Xsa.Presentation.Evm
 {

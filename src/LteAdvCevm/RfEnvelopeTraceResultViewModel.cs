@@ -78,7 +78,7 @@ namespace Xsa.Presentation.LteAdvCevm
             }
             if (keyMap.ContainsKey("XLeftRow2Value"))
             {
-                var caption = SoftpanelResources.Methods.DigitalIFBw;
+                Func<string> caption = SoftpanelResources.Methods.DigitalIFBw;
                 // A caller-supplied label takes precedence over the default digital IF bandwidth
                 // caption.
                 if (info.LabelFuncs.ContainsKey("XLeftRow2Value"))

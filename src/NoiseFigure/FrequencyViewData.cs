@@ -78,14 +78,14 @@ namespace Xsa.Presentation.NoiseFigure
             dutFreqParam.Units = UnitTerminations.FrequencyUnits;
             // The modifier reads the context and mode parameters captured above each time it runs,
             // so visibility follows their current values.
-            dutFreqParam.Modifier = (pv) =>
+            dutFreqParam.Modifier = new ValueModifier<ParamValue>((pv) =>
             {
                 var freqContext = (FrequencyContext)freqContextParam.Value;
                 var freqMode = (NoiseFigureEnums.FreqMode)freqModeParam.Value;
                 // Visible only when the context is RF and the mode is FixedFreq, whatever the DUT
                 // type.
                 pv.IsVisible = (freqContext == FrequencyContext.RF && freqMode == NoiseFigureEnums.FreqMode.FixedFreq);
-            };
+            });
             AddValue(dutFreqParam);
         }
 
@@ -153,14 +153,14 @@ namespace Xsa.Presentation.NoiseFigure
             NumericParamValue freqParam = new NumericParamValue(Data, key);
             freqParam.LabelFunc = labelFunc;
             freqParam.Units = UnitTerminations.FrequencyUnits;
-            freqParam.Modifier = (pv) =>
+            freqParam.Modifier = new ValueModifier<ParamValue>((pv) =>
                 {
                     var freqContext = (FrequencyContext) freqContextParam.Value;
                     var freqMode = (NoiseFigureEnums.FreqMode) freqModeParam.Value;
                     // Sweep mode only. In FixedFreq mode every span, center, start and stop value
                     // is hidden.
                     pv.IsVisible = (freqContext == expectedContext && freqMode == NoiseFigureEnums.FreqMode.Sweep);
-                };
+                });
             AddValue(freqParam);
         }
 
@@ -176,7 +176,7 @@ namespace Xsa.Presentation.NoiseFigure
             NumericParamValue freqParam = new NumericParamValue(Data, key);
             freqParam.LabelFunc = labelFunc;
             freqParam.Units = UnitTerminations.FrequencyUnits;
-            freqParam.Modifier = (pv) =>
+            freqParam.Modifier = new ValueModifier<ParamValue>((pv) =>
                 {
                     var freqContext = (FrequencyContext)freqContextParam.Value;
                     var freqMode = (NoiseFigureEnums.FreqMode)freqModeParam.Value;
@@ -184,7 +184,7 @@ namespace Xsa.Presentation.NoiseFigure
                     // For example, with context Local, FixedFreq mode and an UpConvert DUT, only
                     // "LOFixedFreqUpConv" of the LO keys is shown.
                     pv.IsVisible = (freqContext == expectedContext && freqMode == NoiseFigureEnums.FreqMode.FixedFreq && dut == expectedDut);
-                };
+                });
             AddValue(freqParam);
         }
     }

@@ -488,12 +488,12 @@ namespace Xsa.Presentation.NoiseFigure
                     // limit trace number that trace 0 uses.
                     if (limitType == LimitUpperLower.Upper)
                     {
-                        Traces[0].LimitType = Graph.LimitType.Upper;
+                        Traces[0].LimitType = LimitType.Upper;
                         Traces[0].LimitTraceNumberUpper = extremaTraceIndex;
                     }
                     else
                     {
-                        Traces[0].LimitType = Graph.LimitType.Lower;
+                        Traces[0].LimitType = LimitType.Lower;
                         Traces[0].LimitTraceNumberLower = extremaTraceIndex;
                     }
                 }

@@ -9,6 +9,7 @@ using Agilent.SA.Measurements;
 using Agilent.SA.Application.ResourceCatalog;
 using static Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods;
 using Agilent.SA.Vsa;
+using MeasMode = Keysight.XFramework.Presentation.MeasMode;
 
 namespace Xsa.Presentation.Obw
 {

@@ -11,6 +11,7 @@ using Xsa.Presentation.Graph;
 using Size = System.Windows.Size;
 using Rect = System.Windows.Rect;
 using Point = System.Drawing.Point;
+using PenBrushFontFactory = Xsa.Presentation.Graph.PenBrushFontFactory;
 
 namespace Xsa.Presentation.Pulse {
     internal class PulseHighlightRenderCallback : DependencyObject, IRenderCallback {

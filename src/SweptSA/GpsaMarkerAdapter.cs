@@ -7,6 +7,7 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Measurements;
 using Agilent.SA.Utils;
 using Microsoft.CSharp.RuntimeBinder;
+using Keysight.Ccl.Api.UnitConversions;
 using Keysight.SA.Data;
 using Xsa.Presentation.Graph;
 using SATypes = Agilent.SA.Types;

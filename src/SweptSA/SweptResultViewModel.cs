@@ -8,6 +8,7 @@ using Agilent.SA.Measurements.SweptSA;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.Ccl.Api.UI;
+using Keysight.Ccl.Api.UnitConversions;
 using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;

@@ -64,7 +64,7 @@ namespace Xsa.Presentation.SweptSA
             base.SelectionChanged(oldSelection, newSelection);
         }
 
-        protected override void Activated(dynamic view)
+        protected override void Activated(object view)
         {
             base.Activated(view);
 
@@ -92,7 +92,7 @@ namespace Xsa.Presentation.SweptSA
             }
         }
 
-        protected override void Deactivated(dynamic view)
+        protected override void Deactivated(object view)
         {
             base.Deactivated(view);
         }

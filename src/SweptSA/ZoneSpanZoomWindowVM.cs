@@ -144,7 +144,7 @@ namespace Xsa.Presentation.SweptSA
             base.Activate(info);
         }
 
-        protected override void Activated(dynamic view)
+        protected override void Activated(object view)
         {
             // A manual attach done by the parent is undone here so that base.Activated attaches
             // the values again on its usual path and they are not attached twice.
@@ -157,7 +157,7 @@ namespace Xsa.Presentation.SweptSA
             base.Activated(view);
         }
 
-        protected override void Deactivated(dynamic view)
+        protected override void Deactivated(object view)
         {
             base.Deactivated(view);
 

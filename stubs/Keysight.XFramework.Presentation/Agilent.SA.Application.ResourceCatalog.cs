@@ -370,7 +370,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public virtual void Refresh() { }
         public virtual void RemoveAt(int value, int p1) { }
         public virtual global::Keysight.XFramework.Presentation.CellPosition CurrentCell { get; set; }
-        public virtual bool IsVisible { get; set; }
         public virtual global::Keysight.XFramework.Presentation.TableCollectionChangedNotifier ModelCollectionChangedNotifier { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Agilent.SA.Application.ResourceCatalog.LocalDataTableEx> Modifier { get; set; }
         public virtual global::System.Action<dynamic, dynamic, dynamic> NewRowInitializationAction { get; set; }
@@ -4025,7 +4024,6 @@ namespace Agilent.SA.Application.ResourceCatalog
             public static global::System.Func<string> SelectMarkBit1 { get; set; } = () => "SelectMarkBit1";
             public static global::System.Func<string> SelectMarkBit2 { get; set; } = () => "SelectMarkBit2";
             public static global::Keysight.XFramework.Common.ResourceString SelectMarkerTitle { get; set; } = "SelectMarkerTitle";
-            public static global::System.Action SelectMeter { get; set; }
             public static global::System.Func<string> SelectPeriodicTriggerSyncSrc { get; set; } = () => "SelectPeriodicTriggerSyncSrc";
             public static global::System.Func<string> SelectPoints { get; set; } = () => "SelectPoints";
             public static global::System.Func<string> SelectPxiTriggerLineTitle { get; set; } = () => "SelectPxiTriggerLineTitle";
@@ -4607,13 +4605,5 @@ namespace Agilent.SA.Application.ResourceCatalog
             public static global::System.Func<string> ZWaveProfile3 { get; set; } = () => "ZWaveProfile3";
             public Methods() { }
         }
-    }
-    public partial class TransientType
-    {
-        public static dynamic Extreme { get; set; }
-        public static dynamic Nominal { get; set; }
-        public static global::Agilent.SA.Application.ResourceCatalog.TransientType TransientOFF { get; set; }
-        public static dynamic TransientON { get; set; }
-        public TransientType() { }
     }
 }

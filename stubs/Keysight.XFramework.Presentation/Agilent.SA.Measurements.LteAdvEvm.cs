@@ -12,10 +12,6 @@ namespace Agilent.SA.Measurements.LteAdvEvm
         global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> DlNBIoTAutoUserIndexProvider { get; }
         global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> DlNBIoTUserIndexProvider { get; }
         global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> DlUserIndexProvider { get; }
-        dynamic PdschAllocProvider { get; }
-        dynamic PdschNBIoTAllocProvider { get; }
-        dynamic PucchAllocProvider { get; }
-        dynamic PuschAllocProvider { get; }
         global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> PuschNBIoTAllocProvider { get; }
         global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> UlAutoUserIndexProvider { get; }
         global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> UlNBIoTAutoUserIndexProvider { get; }

@@ -35,13 +35,6 @@ namespace Agilent.SA.Measurements.NoiseFigure
             public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ENRTables MEAS { get; set; }
             public ENRTables() { }
         }
-        public enum FreqMode
-        {
-            Fixed = 0,
-            List = 1,
-            Sweep = 2,
-            UserMode = 3,
-        }
         public partial class ImportExportDataType
         {
             public static dynamic ENR { get; set; }

@@ -49,7 +49,6 @@ namespace Agilent.SA.Measurements.SpuriousEmission
         public static global::Keysight.XFramework.Common.ResourceString ResultTrace1Array { get; set; } = "ResultTrace1Array";
         public static global::Keysight.XFramework.Common.ResourceString ResultTrace2Array { get; set; } = "ResultTrace2Array";
         public static global::Keysight.XFramework.Common.ResourceString RnageVideoBwArray { get; set; } = "RnageVideoBwArray";
-        public static global::Keysight.XFramework.Common.ResourceString SelectedRangeNumber { get; set; } = "SelectedRangeNumber";
         public static global::Keysight.XFramework.Common.ResourceString Spur { get; set; } = "Spur";
         public static global::Keysight.XFramework.Common.ResourceString SweepTypeActualArray { get; set; } = "SweepTypeActualArray";
         public static global::Keysight.XFramework.Common.ResourceString SweepTypeAuto { get; set; } = "SweepTypeAuto";

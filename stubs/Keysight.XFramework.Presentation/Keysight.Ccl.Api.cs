@@ -18,9 +18,4 @@ namespace Keysight.Ccl.Api
         ParameterError = 6,
         SettingsConflict = 7,
     }
-    public partial class UnitConversions
-    {
-        public static dynamic ConvertAmplitudeAndPower { get; set; }
-        public UnitConversions() { }
-    }
 }

@@ -907,11 +907,8 @@ namespace Keysight.SA.Data
     public partial class TransformedEnumParamValue<T0> : global::Keysight.SA.Data.TransformedParamValue<T0>
     {
         public TransformedEnumParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, string p1, object strDemodPuschArrayFreqHoppingAuto, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object keyMap) { }
-        public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
-        public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
-        public virtual dynamic Value { get; set; }
         public TransformedEnumParamValue() { }
     }
     public partial class TransformedParamValue<T0>

@@ -498,8 +498,6 @@ namespace Keysight.XFramework.Common
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<string>> Modifier { get; set; }
-        public virtual string Value { get; set; }
         public LocalValueEx() { }
     }
     public partial class MarkerSettingsDiagramImage
@@ -601,7 +599,6 @@ namespace Keysight.XFramework.Common
     public partial class NumericConverter : global::Keysight.XFramework.Common.ValueConverter
     {
         public NumericConverter(object symbolsUnits) { }
-        public NumericConverter(object noUnits, int p1) { }
         public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
         public virtual string ConvertToString(double value, dynamic currentCultureIgnoreCase) => default;
         public virtual string ConvertToString(object value, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
@@ -701,7 +698,6 @@ namespace Keysight.XFramework.Common
         public static global::Keysight.XFramework.Common.Units TimeUnits { get; } = new global::Keysight.XFramework.Common.Units("TimeUnits");
         public static string AmplitudeTerminations { get; } = "AmplitudeTerminations";
         public static global::Keysight.XFramework.Common.Units AmplitudeUnits { get; } = new global::Keysight.XFramework.Common.Units("AmplitudeUnits");
-        public static global::Keysight.XFramework.Common.Units AntennaAmpUnitTable { get; } = new global::Keysight.XFramework.Common.Units("AntennaAmpUnitTable");
         public static string BitsTerminations { get; } = "BitsTerminations";
         public static global::Keysight.XFramework.Common.Units BitsUnits { get; } = new global::Keysight.XFramework.Common.Units("BitsUnits");
         public static string DbAmTerminations { get; } = "DbAmTerminations";

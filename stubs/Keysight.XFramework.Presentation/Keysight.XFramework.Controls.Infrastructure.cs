@@ -19,11 +19,7 @@ namespace Keysight.XFramework.Controls.Infrastructure
     {
         public static int BoundedInterlockedDerement(ref int p0, int p1) => default;
         public static TM0 FindAncestor<TM0>(global::System.Windows.DependencyObject dependencyObject) => default;
-        public static TM0 FindChild<TM0>(dynamic view) => default;
-        public static TM0 FindChild<TM0>(dynamic view, bool includeMe) => default;
         public static TM0 FindVisualParent<TM0>(dynamic p0) => default;
-        public virtual void PopulateRbAllocData(dynamic p0, dynamic currentCcIndex, dynamic data, dynamic mapping) { }
-        public UIHelper() { }
     }
     public partial class XTextBlock : global::System.Windows.Controls.Control
     {

@@ -275,7 +275,6 @@ namespace Keysight.XFramework.Presentation
     public partial class AnnotationUtilities
     {
         public AnnotationUtilities(object data, int p1) { }
-        public virtual dynamic GetPointsTimeAnnotation(dynamic measTime, global::Keysight.XFramework.Common.MeasType measType, global::Keysight.SA.Data.MeasMethod measMethod, dynamic preambleSignature, dynamic preambleSignatureAuto, dynamic detectedPreambleSignature) => default;
         public virtual dynamic GetRrcFilterAnnotation(dynamic rrcFilterState, dynamic rrcFilterAuto, dynamic rrcFilterAlpha) => default;
         public AnnotationUtilities() { }
     }
@@ -732,7 +731,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.ActiveChild ActiveChild { get; set; }
         public virtual dynamic SelectedCollectionItem { get; set; }
         public virtual dynamic SelectedUpperTab { get; set; }
-        public virtual dynamic UpperTabs { get; set; }
         public CollectionHardkeyPanelViewModelEx() { }
     }
     public partial class ColumnData<T0>
@@ -1039,15 +1037,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Peak { get; set; }
         public static dynamic Sample { get; set; }
         public Detector2Selection() { }
-    }
-    public partial class DetectorMode
-    {
-        public static dynamic AverageRms { get; set; }
-        public static dynamic NegPeak { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic Peak { get; set; }
-        public static dynamic Sample { get; set; }
-        public DetectorMode() { }
     }
     public partial class DeviceType
     {
@@ -1356,9 +1345,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void InsertSibling(dynamic bottom) { }
         public virtual void ResizeChildren(global::System.Windows.GridLength p0, global::System.Windows.GridLength p1, global::System.Windows.GridLength p2) { }
         public virtual void SetLayoutFromText(string p0) { }
-        public virtual void SetName(string viewName) { }
         public virtual dynamic SetResultByIndex(global::Keysight.XFramework.Presentation.ResultViewModel p0, string p1) => default;
-        public virtual void SetSize(dynamic p0, dynamic p1) { }
         public virtual void SetSize(double overlaidResultWidth) { }
         public DualHorizontalResultViewModel() { }
     }
@@ -1372,8 +1359,6 @@ namespace Keysight.XFramework.Presentation
     public partial class DualVerticalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
         public DualVerticalResultViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, p1, p2, serviceContext) { }
-        public virtual void SetName(string p0) { }
-        public virtual void SetSize(dynamic p0, dynamic p1) { }
         public DualVerticalResultViewModel() { }
     }
     public partial class Duplexing
@@ -1381,24 +1366,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic HalfDuplexFDD { get; set; }
         public static dynamic TDD { get; set; }
         public Duplexing() { }
-    }
-    public enum DUTTypes
-    {
-        Amplifier = 0,
-        BlockDownconversion = 1,
-        DownConv = 2,
-        Downconvert = 3,
-        DownConvert = 4,
-        FreqConvMixer = 5,
-        Mixer = 6,
-        MultiStage = 7,
-        MultiStage_Unbpf = 8,
-        MultistageConv = 9,
-        None = 10,
-        UpConv = 11,
-        Upconvert = 12,
-        UpConvert = 13,
-        WidebandReceiver = 14,
     }
     public partial class EditableLocalDataTable
     {
@@ -2871,15 +2838,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetLicenseHandler() => default;
         public LicenseHandlerHelper() { }
     }
-    public partial class Limit
-    {
-        public virtual dynamic MarginY { get; set; }
-        public virtual dynamic PassFail { get; set; }
-        public virtual bool RelToRL { get; set; }
-        public virtual dynamic TraceNum { get; set; }
-        public virtual bool Upper { get; set; }
-        public Limit() { }
-    }
     public partial class LimitMaskType
     {
         public LimitMaskType() { }
@@ -3577,11 +3535,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Tseq { get; set; }
         public MeasMethodEnum() { }
     }
-    public partial class MeasMode
-    {
-        public static global::Keysight.XFramework.Presentation.MeasMode BwxDb { get; set; }
-        public MeasMode() { }
-    }
     public partial class MeasResultAmpCorrMode
     {
         public MeasResultAmpCorrMode() { }
@@ -3790,16 +3743,6 @@ namespace Keysight.XFramework.Presentation
         public MmrAmptd() { }
         public partial class Key
         {
-            public static dynamic DisplayMode { get; set; }
-            public static dynamic InternalPreamp { get; set; }
-            public static dynamic InternalPreampBand { get; set; }
-            public static dynamic MeasurementMode { get; set; }
-            public static dynamic MicrowavePathControl { get; set; }
-            public static dynamic RatioTunedRfLevelLin { get; set; }
-            public static dynamic RatioTunedRfLevelLog { get; set; }
-            public static dynamic RelativeReference { get; set; }
-            public static dynamic RelativeTunedRfLevel { get; set; }
-            public static dynamic TunedRFLevel { get; set; }
             public Key() { }
         }
     }
@@ -3820,7 +3763,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ModelViewModelBase
     {
-        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
         public ModelViewModelBase() { }
     }
     public partial class ModeOfOperationsType
@@ -4237,10 +4179,6 @@ namespace Keysight.XFramework.Presentation
     {
         public static string GetTraceAnnotationLabel(dynamic data) => default;
         public ObwTraceUpdateUtil() { }
-    }
-    public partial class OfdmRadioFormatInfo
-    {
-        public OfdmRadioFormatInfo() { }
     }
     public partial class OfdmVhtSigAInfo
     {
@@ -4717,7 +4655,6 @@ namespace Keysight.XFramework.Presentation
     {
         public QuadResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
-        public virtual void SetName(string p0) { }
         public virtual void SetSize(double p0, double p1, double p2, double p3, double p4, double p5) { }
         public QuadResultViewModel() { }
     }
@@ -4878,7 +4815,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetLayoutFromText(string p0) { }
         public virtual void SetResultByIndex(dynamic p0, string empty) { }
         public virtual dynamic AnnotationEnabled { get; set; }
-        public virtual dynamic EditModeEnabled { get; set; }
         public virtual dynamic IsDirty { get; set; }
         public virtual dynamic IsUserDefined { get; set; }
         public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; } = new global::System.Collections.Generic.List<dynamic>();
@@ -4894,7 +4830,6 @@ namespace Keysight.XFramework.Presentation
         public virtual int GetOrdinalFromContent(global::Keysight.XFramework.Presentation.ResultViewModel rvm) => default;
         public virtual void Initialize() { }
         public virtual void SetLayoutFromText(string p0) { }
-        public virtual void SetName(string p0) { }
         public virtual void SetResultByIndex(dynamic iqTrace, string p1) { }
         public virtual dynamic IsDirty { get; set; }
         public virtual global::Keysight.XFramework.Presentation.IViewInfo ViewInfo { get; set; }
@@ -5223,7 +5158,6 @@ namespace Keysight.XFramework.Presentation
     public partial class Screen
     {
         public static dynamic PrimaryScreen { get; set; }
-        public virtual dynamic View { get; set; }
         public Screen() { }
     }
     public partial class ScreenCaptureManager
@@ -5297,7 +5231,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void InitializeComponent() { }
         public SettingsPanelPresentationBase() { }
     }
-    public partial class SettingsPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
+    public partial class SettingsPanelViewModelEx
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
         protected virtual void Activated(object view) { }
@@ -6379,9 +6313,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void Initialize() { }
         public virtual void InsertSibling(dynamic bottom) { }
         public virtual void ResizeChildren(global::System.Windows.GridLength p0, global::System.Windows.GridLength p1, global::System.Windows.GridLength p2, global::System.Windows.GridLength p3) { }
-        public virtual void SetName(string p0) { }
         public virtual dynamic SetResultByIndex(global::Keysight.XFramework.Presentation.ResultViewModel p0, string p1) => default;
-        public virtual void SetSize(double p0, double p1, double p2) { }
         public virtual void SetSize(double splitResultWidth, double splitResultWidth1) { }
         public TriHorizontalResultViewModel() { }
     }

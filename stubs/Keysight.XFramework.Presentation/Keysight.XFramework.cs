@@ -81,12 +81,6 @@ namespace Keysight.XFramework
         public virtual dynamic AveragingTab { get; set; }
         public virtual dynamic ConnectionExpertUtil { get; set; }
         public virtual dynamic DigitalDemodPresetTo { get; set; }
-        public virtual dynamic dlNBIoTAutoPuschActive { get; set; }
-        public virtual dynamic dlNBIoTPuschUserIncludeArray { get; set; }
-        public virtual dynamic dlNBIoTUserPuschActiveArray { get; set; }
-        public virtual dynamic dlNBIoTUserPuschDmrsIncludeArray { get; set; }
-        public virtual dynamic dlNBIoTUserRuTonesArray { get; set; }
-        public virtual dynamic dlNBIoTUserSelector { get; set; }
         public virtual dynamic eThresholdType { get; set; }
         public virtual dynamic ExtDeviceIndex { get; set; }
         public virtual dynamic ExtDeviceVisaAddressList { get; set; }
@@ -95,72 +89,18 @@ namespace Keysight.XFramework
         public virtual dynamic GlobalSettingsTab { get; set; }
         public virtual dynamic LimitTestState { get; set; }
         public virtual dynamic LimitUiFunctionality { get; set; }
-        public virtual dynamic mappingGetter { get; set; }
         public virtual dynamic MeasSettingsTab { get; set; }
         public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
-        public virtual dynamic nPrachActive { get; set; }
-        public virtual dynamic nprachInclude { get; set; }
-        public virtual dynamic npuschFormat { get; set; }
         public virtual dynamic NrsPower { get; set; }
-        public virtual dynamic numNrsPorts { get; set; }
         public virtual dynamic OnOptimizeEvm { get; set; }
-        public virtual dynamic optionalNumCount { get; set; }
         public virtual dynamic Parameters { get; set; }
         public virtual dynamic PresetType { get; set; }
-        public virtual dynamic pucchActive { get; set; }
-        public virtual dynamic pucchAllocProvider { get; set; }
-        public virtual dynamic pucchAutoSync { get; set; }
-        public virtual dynamic pucchOLSN { get; set; }
         public virtual dynamic PucchOLSN { get; set; }
-        public virtual dynamic pucchRnti { get; set; }
-        public virtual dynamic pucchSlotCount { get; set; }
-        public virtual dynamic pucchSlotSelector { get; set; }
-        public virtual dynamic pucchSlotStart { get; set; }
-        public virtual dynamic pucchUseChParams { get; set; }
-        public virtual dynamic puschActive { get; set; }
-        public virtual dynamic puschAllocProvider { get; set; }
-        public virtual dynamic puschAutoSyncSlot { get; set; }
-        public virtual dynamic puschCyclicShift { get; set; }
-        public virtual dynamic puschDciCyclicShift { get; set; }
-        public virtual dynamic puschGroupHoppingEnabled { get; set; }
-        public virtual dynamic puschNBIoTActive { get; set; }
-        public virtual dynamic puschNBIoTAllocProvider { get; set; }
-        public virtual dynamic puschNBIoTGroupHoppingSeq { get; set; }
-        public virtual dynamic puschNBIoTGroupHoppingSubCarrierStart { get; set; }
-        public virtual dynamic puschNBIoTGrpHopSeqShiftPattern { get; set; }
-        public virtual dynamic puschNBIoTSlotCount { get; set; }
-        public virtual dynamic puschNBIoTSlotSelector { get; set; }
-        public virtual dynamic puschNBIoTSlotStart { get; set; }
-        public virtual dynamic puschNBIoTSubCarrierCount { get; set; }
-        public virtual dynamic puschNBIoTSubCarrierIndex_1 { get; set; }
-        public virtual dynamic puschNBIoTSubCarrierIndex_2 { get; set; }
-        public virtual dynamic puschNBIoTSubCarrierIndex_3 { get; set; }
-        public virtual dynamic puschNBIoTSubCarrierStartIndex { get; set; }
-        public virtual dynamic puschNBIoTSubCarrierStartIndex_2 { get; set; }
-        public virtual dynamic puschSlotCount { get; set; }
-        public virtual dynamic puschSlotSelector { get; set; }
-        public virtual dynamic puschUseChParams { get; set; }
-        public virtual dynamic puschUseCSFromDCI { get; set; }
-        public virtual dynamic puschUserIncludeArray { get; set; }
         public virtual global::Agilent.SA.Types.RadioStandard RadioStandard { get; set; }
         public virtual dynamic RowCount_SubFrameOnly { get; set; }
         public virtual dynamic ScaleLimitXAxis { get; set; }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic TouchSettingTab { get; set; }
-        public virtual dynamic ulNBIoTAutoPuschActive { get; set; }
-        public virtual dynamic ulNBIoTAutoPuschDmrsInclude { get; set; }
-        public virtual dynamic ulNBIoTUserPuschActiveArray { get; set; }
-        public virtual dynamic ulNBIoTUserPuschDmrsIncludeArray { get; set; }
-        public virtual dynamic ulNBIoTUserRuTonesArray { get; set; }
-        public virtual dynamic ulNBIoTUserSelector { get; set; }
-        public virtual dynamic ulPrachActive { get; set; }
-        public virtual dynamic ulPucchCountIndexArray { get; set; }
-        public virtual dynamic ulPucchSlotSlotStart { get; set; }
-        public virtual dynamic ulPuschCountIndexArray { get; set; }
-        public virtual dynamic ulPuschSlotSlotStart { get; set; }
-        public virtual dynamic ulRUTonesType { get; set; }
-        public virtual dynamic ulSrsActive { get; set; }
-        public virtual dynamic ulSrsAutoSync { get; set; }
         public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
         public virtual dynamic UserProfile { get; set; }
         public virtual global::Keysight.XFramework.Common.ValuesInfo ValuesInfo { get; set; }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Agilent.SA.Measurements.Apd;
 using Keysight.XFramework.Presentation;
-using Agilent.SA.Graph.DrawEngine.Wpf;
 
 
 namespace Xsa.Presentation.Emi.Apd

@@ -317,7 +317,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
         {
             get
             {
-                var markerModes = new List<object>(new[]
+                var markerModes = new List<object>(new object[]
                                                        {
                                                            MarkerType.Position,
                                                            MarkerType.Reference,

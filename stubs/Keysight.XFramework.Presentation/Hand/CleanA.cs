@@ -61,12 +61,20 @@ namespace Keysight.XFramework.Presentation
     public partial class Screen
     {
         public virtual ServiceContext ServiceContext { get; set; }
+
+        /// <summary>The view the host shows for this view model, once it is attached.</summary>
+        public virtual System.Windows.FrameworkElement View { get; set; }
     }
 
     public partial class LocalDataTable
     {
         /// <summary>The value that holds the selected row index.</summary>
         public virtual IViewValue SelectedRowIndexValue { get; set; }
+
+        public virtual bool IsVisible { get; set; }
+
+        /// <summary>Drops the cached rows (plain stand-in: no rows are cached).</summary>
+        public virtual void Reset() { }
     }
 
     public partial class EditableLocalDataTable
@@ -102,6 +110,31 @@ namespace Keysight.XFramework.Presentation
     {
         /// <summary>A value computed from the given parameters (plain stand-in: the dependencies are only taken).</summary>
         public ComputedValue(object data, string key, bool requiresSingleUpdate, object[] dependentParameters) { }
+    }
+
+    /// <summary>
+    /// The host's sweep panel base: the project holds a settings panel (FscSweepPanelViewModel)
+    /// as a SweepPanelViewModelEx, so SettingsPanelViewModelEx derives from it.
+    /// </summary>
+    public partial class SweepPanelViewModelEx
+    {
+        public SweepPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+        }
+    }
+
+    public partial class SettingsPanelViewModelEx : SweepPanelViewModelEx
+    {
+    }
+
+    public partial class DependencyValue
+    {
+        /// <summary>
+        /// A value whose action runs when its dependencies change, named as the project names them
+        /// (plain stand-in: the dependencies and flags are only taken).
+        /// </summary>
+        public DependencyValue(object data, string key, bool isForced = false, bool createOnce = false, object deps = null, object dependentValues = null) { }
     }
 
     public partial class PulseHighlightInfoGenerator
@@ -151,6 +184,7 @@ namespace Agilent.SA.Application.ResourceCatalog
         public partial class Methods
         {
             public static ResourceString Page { get; set; } = "Page";
+            public static System.Func<string> SelectMeter { get; set; } = () => "SelectMeter";
         }
     }
 }
@@ -254,5 +288,165 @@ namespace Keysight.SA.Data
     public partial class TransformedParamValue<T0>
     {
         public virtual System.Func<string> LabelFunc { get; set; }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    public partial class LocalValueEx<T0>
+    {
+        /// <summary>Recomputes the value when its dependencies change.</summary>
+        public virtual ValueModifier<LocalValueEx<T0>> Modifier { get; set; }
+
+        public virtual T0 Value { get; set; }
+    }
+}
+
+namespace Agilent.SA.Vsa
+{
+    using Keysight.XFramework.Common;
+
+    /// <summary>The view data's value lookup that hands back the view value itself, as the project calls it.</summary>
+    public static class ViewDataValueLookupExtensions
+    {
+        /// <summary>Looks up the view value of the key; false when the view data holds none.</summary>
+        public static bool TrySafeGetValue(this IViewDataEx viewData, string key, out IViewValue value) => viewData.TrySafeGetValue<IViewValue>(key, out value);
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using Keysight.SA.Data;
+
+    public partial class UnitTerminations
+    {
+        /// <summary>The units of each antenna amplitude unit (plain stand-in: each holds the unit's own name).</summary>
+        public static IReadOnlyDictionary<AntennaAmplitudeUnit, Units> AntennaAmpUnitTable { get; } =
+            Enum.GetValues(typeof(AntennaAmplitudeUnit)).Cast<AntennaAmplitudeUnit>().ToDictionary(unit => unit, unit => new Units(unit.ToString()));
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    /// <summary>The host's extended local table: the project holds it as a LocalDataTable, so it derives from one.</summary>
+    public partial class LocalDataTableEx : Keysight.XFramework.Presentation.LocalDataTable
+    {
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>The noise figure measurement's device-under-test kinds (plain stand-in: the members the project names).</summary>
+    public enum DUTTypes
+    {
+        Amplifier = 0,
+        BlockDownconversion = 1,
+        DownConv = 2,
+        Downconvert = 3,
+        DownConvert = 4,
+        FreqConvMixer = 5,
+        Mixer = 6,
+        MultiStage = 7,
+        MultiStage_Unbpf = 8,
+        MultistageConv = 9,
+        None = 10,
+        UpConv = 11,
+        Upconvert = 12,
+        UpConvert = 13,
+        WidebandReceiver = 14,
+    }
+}
+
+namespace Agilent.SA.Measurements.NoiseFigure
+{
+    public partial class NoiseFigureEnums
+    {
+        /// <summary>The noise figure frequency modes (plain stand-in: the members the project names).</summary>
+        public enum FreqMode
+        {
+            Fixed = 0,
+            List = 1,
+            Sweep = 2,
+            UserMode = 3,
+            FixedFreq = 4,
+        }
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    /// <summary>ConversionUtils' index-to-column-name conversion in its extension form, as the project also calls it.</summary>
+    public static class ConversionUtilsExtensions
+    {
+        public static string ConvertIndexNumberToColumnName(this int index) => ConversionUtils.ConvertIndexNumberToColumnName(index);
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    /// <summary>The power control measurement's transient period kinds (plain stand-in: the members the project names).</summary>
+    public enum TransientType
+    {
+        Nominal = 0,
+        Extreme = 1,
+        TransientON = 2,
+        TransientOFF = 3,
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.ObjectModel;
+    using Keysight.SA.Data;
+
+    public partial class CollectionHardkeyPanelViewModelEx
+    {
+        /// <summary>The panels of the upper tab row, in order.</summary>
+        public virtual ObservableCollection<IViewModel> UpperTabs { get; set; } = new ObservableCollection<IViewModel>();
+    }
+
+    public partial class AnnotationUtilities
+    {
+        /// <summary>The points and time annotation text (plain stand-in: no annotation text is formed).</summary>
+        public virtual string GetPointsTimeAnnotation(IParameter measTime, IEnumParameter measType, IEnumParameter measMethod, IParameter preambleSignature, IParameter preambleSignatureAuto, IParameter detectedPreambleSignature) => default;
+    }
+}
+
+namespace Keysight.Ccl.Api.UnitConversions
+{
+    using System;
+
+    /// <summary>The amplitude and power unit conversions, as the project names them.</summary>
+    public static class UnitConversions
+    {
+        /// <summary>dBm and volts RMS at an input impedance in ohms.</summary>
+        public static class ConvertAmplitudeAndPower
+        {
+            /// <summary>The RMS voltage of a power in dBm at the impedance: sqrt(10^((dBm - 30) / 10) * Z).</summary>
+            public static double DbmToVrms(double dbm, double impedance) => Math.Sqrt(Math.Pow(10.0, (dbm - 30.0) / 10.0) * impedance);
+
+            /// <summary>The power in dBm of an RMS voltage at the impedance: 10 log10(V^2 / Z) + 30.</summary>
+            public static double VrmsToDbm(double vrms, double impedance) => 10.0 * Math.Log10(vrms * vrms / impedance) + 30.0;
+        }
+    }
+
+    /// <summary>The same conversions in their extension form.</summary>
+    public static class AmplitudeAndPowerExtensions
+    {
+        public static double DbmToVrms(this double dbm, double impedance) => UnitConversions.ConvertAmplitudeAndPower.DbmToVrms(dbm, impedance);
+        public static double VrmsToDbm(this double vrms, double impedance) => UnitConversions.ConvertAmplitudeAndPower.VrmsToDbm(vrms, impedance);
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    /// <summary>The info map's lookup with a fallback, as the project calls it.</summary>
+    public static class InfoMapExtensions
+    {
+        /// <summary>The value of the key, or the default when the map holds none.</summary>
+        public static TValue GetValueWithDefault<TValue>(this InfoMap<TValue> map, string key, TValue defaultValue) => map.TryGetValue(key, out var value) ? value : defaultValue;
     }
 }

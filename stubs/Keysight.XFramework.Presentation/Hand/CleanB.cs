@@ -170,6 +170,12 @@ namespace Keysight.XFramework.Presentation
         public virtual Func<object> StyleFunc { get; set; }
     }
 
+    public partial class ResultSetViewModel
+    {
+        /// <summary>Whether the layout's result slots can be edited.</summary>
+        public virtual LocalBoolValue EditModeEnabled { get; set; } = new LocalBoolValue();
+    }
+
     public partial class RhoCommon
     {
         public static int GetTotalNumSlots(Agilent.SA.InstInterfaces.IDataDictionary data) => default;
@@ -305,5 +311,198 @@ namespace Agilent.SA.Application.ResourceCatalog
         {
             public static ResourceString SummaryTable { get; set; } = "SummaryTable";
         }
+    }
+}
+
+namespace Keysight.XFramework.Controls.Infrastructure
+{
+    using System.Windows;
+
+    public static partial class UIHelper
+    {
+        /// <summary>The first element of type T below the given one (plain stand-in: no visual tree is searched).</summary>
+        public static TM0 FindChild<TM0>(this DependencyObject view) => default;
+
+        /// <summary>The first element of type T below (or at, when includeMe) the given one (plain stand-in: no visual tree is searched).</summary>
+        public static TM0 FindChild<TM0>(this DependencyObject view, bool includeMe) => default;
+    }
+}
+
+namespace Agilent.SA.Measurements.SweptSA
+{
+    /// <summary>A limit line of the swept measurement (plain stand-in: the members the project names).</summary>
+    public partial class Limit
+    {
+        public virtual dynamic MarginY { get; set; }
+        public virtual dynamic PassFail { get; set; }
+        public virtual bool RelToRL { get; set; }
+        public virtual dynamic TraceNum { get; set; }
+        public virtual bool Upper { get; set; }
+        public Limit() { }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using Keysight.XFramework.Common;
+
+    /// <summary>The occupied bandwidth measurement's modes (plain stand-in: the members the project names).</summary>
+    public enum MeasMode
+    {
+        BwxDb = 0,
+        XdBBandwidth = 1,
+    }
+
+    /// <summary>The host's view models derive from ModelViewModelBase.</summary>
+    public partial class Screen : ModelViewModelBase
+    {
+    }
+
+    public partial class ModelViewModelBase
+    {
+        /// <summary>The view model's place in the view tree (the one ViewModelBase keeps).</summary>
+        public virtual Locator ViewLocator
+        {
+            get => (this as ViewModelBase)?.ViewLocator;
+            set { if (this is ViewModelBase viewModel) viewModel.ViewLocator = value; }
+        }
+    }
+
+    public partial class MeasurementViewModelBase
+    {
+        /// <summary>The result layouts of the measurement (plain stand-in: the result set children it holds).</summary>
+        public virtual IEnumerable<ResultSetViewModel> ResultSets => ChildViewModels.OfType<ResultSetViewModel>();
+    }
+}
+
+namespace Agilent.SA.InstInterfaces
+{
+    /// <summary>
+    /// IMeasurementEx.AbortAndRestart: as an interface member it would have to be written by every implementer
+    /// (the host's stand-in measurement too), so it stands here as an extension.
+    /// </summary>
+    public static class MeasurementExExtensions
+    {
+        /// <summary>Aborts the measurement and starts it again (plain stand-in: no engine runs, so nothing is restarted).</summary>
+        public static void AbortAndRestart(this IMeasurementEx measurement) { }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.Generic;
+
+    /// <summary>The detector modes (plain stand-in: the members the project names).</summary>
+    public enum DetectorMode
+    {
+        AverageRms = 0,
+        NegPeak = 1,
+        Normal = 2,
+        Peak = 3,
+        Sample = 4,
+    }
+
+    /// <summary>The OFDM radio formats, read from the engine's integer code (plain stand-in: the project names no member).</summary>
+    public enum OfdmRadioFormatInfo
+    {
+    }
+
+    public partial class MmrAmptd
+    {
+        /// <summary>Names of the amplitude parameters (plain stand-in: each name is its own key).</summary>
+        public partial class Key
+        {
+            public static string DisplayMode { get; set; } = "DisplayMode";
+            public static string InternalPreamp { get; set; } = "InternalPreamp";
+            public static string InternalPreampBand { get; set; } = "InternalPreampBand";
+            public static string MeasurementMode { get; set; } = "MeasurementMode";
+            public static string MicrowavePathControl { get; set; } = "MicrowavePathControl";
+            public static string RatioTunedRfLevelLin { get; set; } = "RatioTunedRfLevelLin";
+            public static string RatioTunedRfLevelLog { get; set; } = "RatioTunedRfLevelLog";
+            public static string RelativeReference { get; set; } = "RelativeReference";
+            public static string RelativeTunedRfLevel { get; set; } = "RelativeTunedRfLevel";
+            public static string TunedRFLevel { get; set; } = "TunedRFLevel";
+        }
+    }
+
+    public partial class ResultSetViewModelEx
+    {
+        /// <summary>Names the layout; returns it, so the layout's settings can be chained.</summary>
+        public virtual ResultSetViewModelEx SetName(string name)
+        {
+            ResultSetName = name;
+            return this;
+        }
+    }
+
+    public partial class DualVerticalResultViewModel
+    {
+        public new DualVerticalResultViewModel SetName(string name) { base.SetName(name); return this; }
+
+        /// <summary>Sets the share of each of the two rows (plain stand-in: the sizes are only carried).</summary>
+        public virtual DualVerticalResultViewModel SetSize(double p0, double p1) => this;
+
+        public new DualVerticalResultViewModel SetResults(IEnumerable<ResultViewModelEx> results) { base.SetResults(results); return this; }
+    }
+
+    public partial class DualHorizontalResultViewModel
+    {
+        public new DualHorizontalResultViewModel SetName(string name) { base.SetName(name); return this; }
+
+        /// <summary>Sets the share of each of the two columns (plain stand-in: the sizes are only carried).</summary>
+        public virtual DualHorizontalResultViewModel SetSize(double p0, double p1) => this;
+
+        public new DualHorizontalResultViewModel SetResults(IEnumerable<ResultViewModelEx> results) { base.SetResults(results); return this; }
+    }
+
+    public partial class QuadResultViewModel
+    {
+        public new QuadResultViewModel SetName(string name) { base.SetName(name); return this; }
+
+        public new QuadResultViewModel SetResults(IEnumerable<ResultViewModelEx> results) { base.SetResults(results); return this; }
+    }
+
+    public partial class TriHorizontalResultViewModel
+    {
+        public new TriHorizontalResultViewModel SetName(string name) { base.SetName(name); return this; }
+
+        /// <summary>Sets the share of each of the three columns (plain stand-in: the sizes are only carried).</summary>
+        public virtual TriHorizontalResultViewModel SetSize(double p0, double p1, double p2) => this;
+
+        public new TriHorizontalResultViewModel SetResults(IEnumerable<ResultViewModelEx> results) { base.SetResults(results); return this; }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using Agilent.SA.InstInterfaces;
+
+    public partial class NumericConverter
+    {
+        public NumericConverter(object units, int precision) { }
+    }
+
+    public partial class NumericParamValue
+    {
+        public NumericParamValue(IDataDictionary data, string key, bool displayDecimals) : base(data, key) { }
+    }
+}
+
+namespace Agilent.SA.Vsa
+{
+    public partial interface IViewDataEx
+    {
+        /// <summary>Gets a copy of the value under the key, when there is one of type T.</summary>
+        bool TrySafeGetCopy<T>(string key, out T value);
+    }
+}
+
+namespace Agilent.SA.Measurements.SpuriousEmission
+{
+    public partial class SpuriousEmissionNameStrings
+    {
+        public static string SelectedRangeNumber { get; set; } = "SelectedRangeNumber";
     }
 }

@@ -78,9 +78,57 @@ namespace Keysight.XFramework.Common
         public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders, object viewValue) { }
     }
 
+    public partial class BooleanParamValue
+    {
+        /// <summary>A boolean parameter named in a source (the data is the source when it is a data dictionary).</summary>
+        public BooleanParamValue(object source, string paramName) : base(source as global::Agilent.SA.InstInterfaces.IDataDictionary, paramName) { }
+    }
+
     public partial class EnumMemberInfo
     {
         public virtual string DisplayName { get; set; }
         public virtual object EnumValue { get; set; }
+    }
+}
+
+namespace Agilent.SA.Measurements.LteAdvEvm
+{
+    public partial interface ILteAdvUserDataProviders
+    {
+        global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> PdschAllocProvider { get; }
+        global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> PdschNBIoTAllocProvider { get; }
+        global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> PucchAllocProvider { get; }
+        global::Agilent.SA.InstInterfaces.IValidUiDataProvider<global::Agilent.SA.InstInterfaces.ITwoDimIndex> PuschAllocProvider { get; }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class ParamValue
+    {
+        /// <summary>The value of an enumerated parameter, read as its enumeration (stand-ins whose enumeration is a class).</summary>
+        public static explicit operator LteEqTraining(ParamValue value) => value?.Value as LteEqTraining;
+        public static explicit operator LteCevmUlSyncType(ParamValue value) => value?.Value as LteCevmUlSyncType;
+        public static explicit operator LteSymbolTimeAdj(ParamValue value) => value?.Value as LteSymbolTimeAdj;
+        public static explicit operator LteEvmWindowLength(ParamValue value) => value?.Value as LteEvmWindowLength;
+        public static explicit operator LteEvmMinimization(ParamValue value) => value?.Value as LteEvmMinimization;
+        public static explicit operator global::Agilent.SA.Types.LteLinkType(ParamValue value) => value?.Value as global::Agilent.SA.Types.LteLinkType;
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    /// <summary>Reading and writing a view value as a plain value.</summary>
+    public static class ViewValueAccessExtensions
+    {
+        /// <summary>The value read as an integer.</summary>
+        public static int GetInt(this IViewValue value) => global::System.Convert.ToInt32(value.Value);
+
+        /// <summary>Sets the value; true when it was set.</summary>
+        public static bool TrySetValue(this IViewValue value, object newValue)
+        {
+            value.Value = newValue;
+            return true;
+        }
     }
 }

@@ -1200,3 +1200,17 @@ namespace Agilent.SA.GPSA
         public virtual Keysight.XFramework.Common.HandlerList PaletteChanged { get; set; } = new Keysight.XFramework.Common.HandlerList();
     }
 }
+
+namespace Agilent.SA.Graph.DrawEngine.Wpf
+{
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+
+    /// <summary>The draw engine's pens and brushes (plain: a new GDI+ pen or brush for each request).</summary>
+    public static class PenBrushFontFactory
+    {
+        public static Pen GetPen(Color color, float width, DashStyle dashStyle) => new Pen(color, width) { DashStyle = dashStyle };
+        public static SolidBrush GetSolidBrush(Color color) => new SolidBrush(color);
+    }
+}
+
