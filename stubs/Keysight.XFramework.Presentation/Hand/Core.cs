@@ -151,7 +151,7 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic NavigationService { get; set; }
         public virtual dynamic DialogService { get; set; }
         public virtual dynamic Dispatcher { get; set; }
-        public new virtual dynamic View { get; set; }
+        public new virtual System.Windows.FrameworkElement View { get; set; }
 
         /// <summary>Adds a child view model once (or again, when duplicates are allowed); the other options only steer the host's views.</summary>
         public virtual void AddChild(IViewModel child, bool option1 = false, bool option2 = false, bool allowDuplicates = false,
