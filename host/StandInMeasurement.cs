@@ -19,25 +19,26 @@ namespace Xsa.Presentation.Host
 
         public IDataDictionary DataDictionary { get; }
 
-        public dynamic MeasurementInfo { get; }
+        public Keysight.XFramework.Presentation.IMeasurementInfo MeasurementInfo { get; }
 
         public T GetInterface<T>() => this is T self ? self : default(T);
     }
 
     /// <summary>The measurement's name and views (plain stand-in: an active view without a label, no view list).</summary>
-    public class StandInMeasurementInfo
+    public class StandInMeasurementInfo : Keysight.XFramework.Presentation.IMeasurementInfo
     {
         public string Name { get; set; }
-        public object ActiveViewInfo { get; set; } = new StandInViewInfo();
-        public List<object> ViewInfos { get; } = new List<object>();
+        public Keysight.XFramework.Presentation.IViewInfo ActiveViewInfo { get; set; } = new StandInViewInfo();
+        public List<Keysight.XFramework.Presentation.IViewInfo> ViewInfos { get; } = new List<Keysight.XFramework.Presentation.IViewInfo>();
     }
 
     /// <summary>One view of a measurement (plain stand-in: no name, no label, not user-made).</summary>
-    public class StandInViewInfo
+    public class StandInViewInfo : Keysight.XFramework.Presentation.IViewInfo
     {
         public string Name { get; set; }
         public string Label { get; set; }
         public bool IsSelectable { get; set; } = true;
         public bool IsUserGen { get; set; }
+        public bool IsClonedForEdit { get; set; }
     }
 }

@@ -106,7 +106,7 @@ namespace Xsa.Presentation.TxBandSpur
                 LeftFrequencyAnnotationName, startFreqListParam, (int)ViewSelect, CreateShadowParameter(Agilent.SA.Measurements.TxSpur.TxBandKey.SpurStartFreqList))
             {
                 Modifier = CreateViewSelectIndexModifier(),
-                LabelFunc = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.Start(),
+                LabelFunc = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.Start,
                 Converter = new Keysight.XFramework.Common.FrequencyConverter()
             };
             AddValue(i);
@@ -116,7 +116,7 @@ namespace Xsa.Presentation.TxBandSpur
                 RightFrequencyAnnotationName, stopFreqListParam, (int)ViewSelect, CreateShadowParameter(Agilent.SA.Measurements.TxSpur.TxBandKey.SpurStopFreqList))
             {
                 Modifier = CreateViewSelectIndexModifier(),
-                LabelFunc = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.Stop(),
+                LabelFunc = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.Stop,
                 Converter = new Keysight.XFramework.Common.FrequencyConverter()
             };
             AddValue(i);

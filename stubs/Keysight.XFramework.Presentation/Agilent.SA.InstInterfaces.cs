@@ -36,7 +36,7 @@ namespace Agilent.SA.InstInterfaces
     {
         TM0 GetInterface<TM0>();
         global::Agilent.SA.InstInterfaces.IDataDictionary DataDictionary { get; }
-        dynamic MeasurementInfo { get; }
+        global::Keysight.XFramework.Presentation.IMeasurementInfo MeasurementInfo { get; }
     }
     public partial interface IMessageService
     {

@@ -44,21 +44,6 @@ namespace Agilent.SA.Measurements.TxSpur
     }
     public partial class TxBandKey
     {
-        public static dynamic LimitValue { get; set; }
-        public static dynamic LimitValueType { get; set; }
-        public static dynamic MeasType { get; set; }
-        public static dynamic RbwAnnotation { get; set; }
-        public static dynamic SpurRbwList { get; set; }
-        public static dynamic SpurStartFreqList { get; set; }
-        public static dynamic SpurStopFreqList { get; set; }
-        public static dynamic SpurSweepTimeList { get; set; }
-        public static dynamic SpurVbwList { get; set; }
-        public static dynamic SweepTimeAnnotation { get; set; }
-        public static dynamic TxBandCustomFreq { get; set; }
-        public static dynamic TxBandCustomize { get; set; }
-        public static dynamic TxBandCustomLowerFreq { get; set; }
-        public static dynamic TxBandCustomUpperFreq { get; set; }
-        public static dynamic VbwAnnotation { get; set; }
         public TxBandKey() { }
     }
     public partial class ViewSelect

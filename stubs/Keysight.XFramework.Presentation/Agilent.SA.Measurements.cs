@@ -134,7 +134,6 @@ namespace Agilent.SA.Measurements
     }
     public partial class GPSAMeasurement
     {
-        public virtual dynamic Engine { get; set; }
         public virtual dynamic RLBCOperHT { get; set; }
         public GPSAMeasurement() { }
     }

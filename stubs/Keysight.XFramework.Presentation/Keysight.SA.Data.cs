@@ -286,7 +286,6 @@ namespace Keysight.SA.Data
     }
     public partial interface IGpsaEngineSource
     {
-        dynamic Engine { get; }
     }
     public partial interface IGpsaMarkerHandler
     {
@@ -334,32 +333,6 @@ namespace Keysight.SA.Data
         public LteProxy() { }
         public partial class Params
         {
-            public static dynamic DemodEMTCAnalysis { get; set; }
-            public static dynamic DemodEmtcAutoDetectMode { get; set; }
-            public static dynamic DemodEmtcCeModeDownlink { get; set; }
-            public static dynamic DemodEmtcCeModeUplink { get; set; }
-            public static dynamic DemodEmtcConsecutiveSubframeNum { get; set; }
-            public static dynamic DemodEmtcPdschAbsSubFrameNum { get; set; }
-            public static dynamic DemodEmtcPuschAbsSubFrameNum { get; set; }
-            public static dynamic DemodLTEAntDetThresh { get; set; }
-            public static dynamic DemodLTEAntennaPort { get; set; }
-            public static dynamic DemodLTECarrierAllocated { get; set; }
-            public static dynamic DemodLTECellId { get; set; }
-            public static dynamic DemodLTECellIdMode { get; set; }
-            public static dynamic DemodLTEMIMODecoding { get; set; }
-            public static dynamic DemodLTENumTxAntenna { get; set; }
-            public static dynamic DemodLTEPDSCHCellSpecificRatio { get; set; }
-            public static dynamic DemodLTEPilotPRS { get; set; }
-            public static dynamic DemodLTEPuschDftSwap { get; set; }
-            public static dynamic DemodLTEServingCellIdx { get; set; }
-            public static dynamic DemodLTESyncSigAntennaPort { get; set; }
-            public static dynamic DemodLTEULHalfSubcarShift { get; set; }
-            public static dynamic DLSyncType { get; set; }
-            public static dynamic InactiveAntPathInclude { get; set; }
-            public static dynamic LTEAntennaAutoLocal { get; set; }
-            public static dynamic MpdcchStartSymbolNumber { get; set; }
-            public static dynamic PbchRepetitionActive { get; set; }
-            public static dynamic ULSyncType { get; set; }
             public Params() { }
         }
     }

@@ -8,7 +8,6 @@ namespace Keysight.SA
         public virtual event global::System.EventHandler ResultsChanged;
         public virtual dynamic Markers { get; set; }
         public virtual dynamic NdBPoints { get; set; }
-        public virtual dynamic UserTraceHandler { get; set; }
         public virtual dynamic UserTraces { get; set; }
         public GpsaEngine() { }
         public partial class DataChangeEventArgs

@@ -2344,7 +2344,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial interface IMeasurementInfo
     {
-        dynamic ActiveViewInfo { get; set; }
+        global::Keysight.XFramework.Presentation.IViewInfo ActiveViewInfo { get; set; }
+        string Name { get; }
     }
     public partial class ImmediateScpiCommand
     {
@@ -2674,11 +2675,11 @@ namespace Keysight.XFramework.Presentation
     }
     public partial interface IViewInfo
     {
-        bool IsClonedForEdit { get; }
+        bool IsClonedForEdit { get; set; }
         bool IsSelectable { get; }
         bool IsUserGen { get; }
         string Label { get; }
-        dynamic Name { get; }
+        string Name { get; }
     }
     public partial interface IViewModelEx
     {
@@ -2728,7 +2729,6 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString Context { get; set; } = "Context";
         public static global::Keysight.XFramework.Common.ResourceString DetectorAnnotation { get; set; } = "DetectorAnnotation";
         public static global::Keysight.XFramework.Common.ResourceString DUT { get; set; } = "DUT";
-        public static global::Keysight.XFramework.Common.ResourceString LTE { get; set; } = "LTE";
         public static global::Keysight.XFramework.Common.ResourceString MasksFileActionSetting { get; set; } = "MasksFileActionSetting";
         public static global::Keysight.XFramework.Common.ResourceString MeasData { get; set; } = "MeasData";
         public static global::Keysight.XFramework.Common.ResourceString POIAnnotation { get; set; } = "POIAnnotation";
@@ -6261,9 +6261,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddDependents(global::Keysight.XFramework.Common.IViewValue userIndex) { }
         public virtual void FireChanged() { }
         public virtual dynamic Converter { get; set; }
-        public virtual global::System.Func<global::Keysight.SA.Data.IListParameter> GetFunction { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Action<global::Keysight.XFramework.Presentation.ViewModelValue> SetFunction { get; set; }
         public virtual dynamic Value { get; set; }
         public TransformedValue() { }
         object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
@@ -6463,7 +6461,6 @@ namespace Keysight.XFramework.Presentation
     public partial class UserTrace
     {
         public virtual bool Display { get; set; }
-        public virtual dynamic Output { get; set; }
         public virtual bool Update { get; set; }
         public UserTrace() { }
     }
@@ -6603,7 +6600,6 @@ namespace Keysight.XFramework.Presentation
         public virtual bool IsVisible { get; set; }
         public virtual dynamic Name { get; set; }
         public virtual global::System.Action<dynamic> OnChange { get; set; }
-        public virtual dynamic Value { get; set; }
         public ViewModelValue() { }
     }
     public partial class ViewNames

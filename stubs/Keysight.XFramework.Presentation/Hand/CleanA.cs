@@ -194,7 +194,7 @@ namespace Keysight.XFramework.Presentation
     public partial interface IMeasurementInfo
     {
         /// <summary>The result layouts the measurement offers, by index.</summary>
-        System.Collections.Generic.IList<IViewInfo> ViewInfos { get; }
+        System.Collections.Generic.List<IViewInfo> ViewInfos { get; }
     }
 
     public partial class ViewInfo
@@ -448,5 +448,104 @@ namespace Keysight.XFramework.Common
     {
         /// <summary>The value of the key, or the default when the map holds none.</summary>
         public static TValue GetValueWithDefault<TValue>(this InfoMap<TValue> map, string key, TValue defaultValue) => map.TryGetValue(key, out var value) ? value : defaultValue;
+    }
+}
+
+namespace Keysight.SA
+{
+    using System;
+    using Keysight.XFramework.Presentation;
+
+    /// <summary>The swept engine of a GPSA measurement: its sweep, limits and user traces.</summary>
+    public partial class GpsaEngine
+    {
+        public virtual GpsaSweep Sweep { get; set; } = new GpsaSweep();
+        public virtual dynamic LimitHandler { get; set; }
+        public virtual GpsaUserTraceHandler UserTraceHandler { get; set; } = new GpsaUserTraceHandler();
+    }
+
+    /// <summary>The engine's sweep: it reports streaming mark bits and holds the amplitude corrections.</summary>
+    public partial class GpsaSweep
+    {
+        /// <summary>Raised with the mark bit when the streaming sweep hits one.</summary>
+        public virtual event EventHandler<int> StreamingMarkBit;
+        public virtual dynamic AmpcorHandler { get; set; }
+    }
+
+    /// <summary>The engine's user traces (plain stand-in: no traces until the engine makes them).</summary>
+    public partial class GpsaUserTraceHandler
+    {
+        public virtual UserTrace[] UserTraces { get; set; } = new UserTrace[0];
+        public virtual int NumOfUserTraces => UserTraces.Length;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class UserTrace
+    {
+        public virtual UserTraceOutput Output { get; set; } = new UserTraceOutput();
+    }
+
+    /// <summary>The output buffer of a user trace: its points, how many are valid, and its window slot.</summary>
+    public partial class UserTraceOutput
+    {
+        public virtual int NumPoints { get; set; }
+        public virtual int NumValidPoints { get; set; }
+        public virtual double[] X { get; set; } = new double[0];
+        public virtual double XStart { get; set; }
+        public virtual double XStop { get; set; }
+        public virtual int SlotNumber { get; set; }
+
+        /// <summary>The Y buffer of a window slot (plain stand-in: an empty buffer of the trace's length).</summary>
+        public virtual Keysight.SA.Data.DoubleArray FindYArrayFromZIndex(int zIndex) => new Keysight.SA.Data.DoubleArray(NumPoints);
+    }
+}
+
+namespace Agilent.SA.Measurements
+{
+    public partial class GPSAMeasurement
+    {
+        public virtual Keysight.SA.GpsaEngine Engine { get; set; }
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    public partial interface IGpsaEngineSource
+    {
+        Keysight.SA.GpsaEngine Engine { get; }
+    }
+}
+
+namespace Agilent.SA.Measurements.TxSpur
+{
+    /// <summary>The Tx band spur measurement's parameter names (plain stand-in: each name holds its own key).</summary>
+    public partial class TxBandKey
+    {
+        public static string LimitValue { get; } = "LimitValue";
+        public static string LimitValueType { get; } = "LimitValueType";
+        public static string MeasType { get; } = "MeasType";
+        public static string RbwAnnotation { get; } = "RbwAnnotation";
+        public static string SpurRbwList { get; } = "SpurRbwList";
+        public static string SpurStartFreqList { get; } = "SpurStartFreqList";
+        public static string SpurStopFreqList { get; } = "SpurStopFreqList";
+        public static string SpurSweepTimeList { get; } = "SpurSweepTimeList";
+        public static string SpurVbwList { get; } = "SpurVbwList";
+        public static string SweepTimeAnnotation { get; } = "SweepTimeAnnotation";
+        public static string TxBandCustomFreq { get; } = "TxBandCustomFreq";
+        public static string TxBandCustomize { get; } = "TxBandCustomize";
+        public static string TxBandCustomLowerFreq { get; } = "TxBandCustomLowerFreq";
+        public static string TxBandCustomUpperFreq { get; } = "TxBandCustomUpperFreq";
+        public static string VbwAnnotation { get; } = "VbwAnnotation";
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial interface ILtePvtInfo
+    {
+        /// <summary>Whether the LTE power-versus-time measurement runs as LTE-Advanced.</summary>
+        bool IsAdv { get; }
     }
 }

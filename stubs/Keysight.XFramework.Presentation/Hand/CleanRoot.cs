@@ -22,6 +22,31 @@ namespace Keysight.XFramework.Presentation
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
     }
 
+    /// <summary>A view value computed from others: read through GetFunction, written through SetFunction.</summary>
+    public partial class TransformedValue<T0>
+    {
+        public virtual global::System.Func<T0> GetFunction { get; set; }
+        public virtual global::System.Action<T0> SetFunction { get; set; }
+    }
+
+    public partial class Keys
+    {
+        /// <summary>The LTE property names (plain stand-in: each name is its own key).</summary>
+        public partial class LTE
+        {
+            public partial class MeasurementMethodPropertyNames
+            {
+                public static string MeasMethod { get; set; } = "MeasMethod";
+            }
+        }
+    }
+
+    /// <summary>A view value whose value is a child view model.</summary>
+    public partial class ViewModelValue
+    {
+        public virtual IViewModel Value { get; set; }
+    }
+
     public partial class TestModelWcdmaBsType
     {
         public static TestModelWcdmaBsType Custom { get; set; } = new TestModelWcdmaBsType();
@@ -129,6 +154,114 @@ namespace Keysight.XFramework.Common
         {
             value.Value = newValue;
             return true;
+        }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System.Collections.Generic;
+    using System.ComponentModel;
+
+    /// <summary>A local integer value shown as a number (plain stand-in: steps change the value by whole units).</summary>
+    public partial class LocalIntValue : INumericViewValue, IViewValue
+    {
+        string IViewValue.Name => null;
+        bool IViewValue.IsReadOnly => IsReadOnly;
+        bool IViewValue.IsVisible => IsVisible;
+        string IViewValue.Label => LabelFunc?.Invoke();
+        string IViewValue.LabelNote => null;
+        string IViewValue.DisabledMessage => null;
+        string IViewValue.ToolTip => null;
+        object IViewValue.Style => null;
+        event PropertyChangedEventHandler IViewValue.MetadataChanged { add { } remove { } }
+        event PropertyChangedEventHandler IViewValue.Changed { add { } remove { } }
+        ValueConverter IViewValue.Converter => null;
+        global::System.Type IViewValue.Type => typeof(int);
+        object IViewValue.Value { get => Value; set => Value = global::System.Convert.ToInt32(value); }
+        object INumericViewValue.Value { get => Value; set => Value = global::System.Convert.ToInt32(value); }
+        string IViewValue.ValueAsString { get => Value.ToString(); set => Value = int.Parse(value); }
+
+        void INumericViewValue.GetValueAsString(out string valueAsString, out string unitAsString)
+        {
+            valueAsString = Value.ToString();
+            unitAsString = string.Empty;
+        }
+
+        void INumericViewValue.Step(int steps) => Value += steps;
+        void INumericViewValue.StepUp() => Value += 1;
+        void INumericViewValue.StepDown() => Value -= 1;
+        void INumericViewValue.StepLeft() { }
+        void INumericViewValue.StepRight() { }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using Keysight.XFramework.Common;
+
+    /// <summary>A local on/off value shown as a two-choice list (plain stand-in: the choices are false and true).</summary>
+    public partial class LocalBoolValue : IEnumViewValue
+    {
+        string IViewValue.Name => null;
+        bool IViewValue.IsReadOnly => IsReadOnly;
+        bool IViewValue.IsVisible => IsVisible;
+        string IViewValue.Label => null;
+        string IViewValue.LabelNote => null;
+        string IViewValue.DisabledMessage => null;
+        string IViewValue.ToolTip => null;
+        object IViewValue.Style => null;
+        event PropertyChangedEventHandler IViewValue.MetadataChanged { add { } remove { } }
+        event PropertyChangedEventHandler IViewValue.Changed { add { } remove { } }
+        ValueConverter IViewValue.Converter => null;
+        global::System.Type IViewValue.Type => typeof(bool);
+        object IViewValue.Value { get => Value; set => Value = (bool)value; }
+        object IEnumViewValue.Value { get => Value; set => Value = (bool)value; }
+        string IViewValue.ValueAsString { get => Value.ToString(); set => Value = bool.Parse(value); }
+
+        IEnumerable<EnumMemberInfo> IEnumViewValue.Values => new[]
+        {
+            new EnumMemberInfo { EnumValue = false, Value = false, DisplayName = false.ToString(), IsEnabled = true, IsVisible = true },
+            new EnumMemberInfo { EnumValue = true, Value = true, DisplayName = true.ToString(), IsEnabled = true, IsVisible = true },
+        };
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    public partial class LteProxy
+    {
+        /// <summary>The LTE parameter names (plain stand-in: each name is its own key).</summary>
+        public partial class Params
+        {
+            public static string DemodEMTCAnalysis { get; set; } = "DemodEMTCAnalysis";
+            public static string DemodEmtcAutoDetectMode { get; set; } = "DemodEmtcAutoDetectMode";
+            public static string DemodEmtcCeModeDownlink { get; set; } = "DemodEmtcCeModeDownlink";
+            public static string DemodEmtcCeModeUplink { get; set; } = "DemodEmtcCeModeUplink";
+            public static string DemodEmtcConsecutiveSubframeNum { get; set; } = "DemodEmtcConsecutiveSubframeNum";
+            public static string DemodEmtcPdschAbsSubFrameNum { get; set; } = "DemodEmtcPdschAbsSubFrameNum";
+            public static string DemodEmtcPuschAbsSubFrameNum { get; set; } = "DemodEmtcPuschAbsSubFrameNum";
+            public static string DemodLTEAntDetThresh { get; set; } = "DemodLTEAntDetThresh";
+            public static string DemodLTEAntennaPort { get; set; } = "DemodLTEAntennaPort";
+            public static string DemodLTECarrierAllocated { get; set; } = "DemodLTECarrierAllocated";
+            public static string DemodLTECellId { get; set; } = "DemodLTECellId";
+            public static string DemodLTECellIdMode { get; set; } = "DemodLTECellIdMode";
+            public static string DemodLTEMIMODecoding { get; set; } = "DemodLTEMIMODecoding";
+            public static string DemodLTENumTxAntenna { get; set; } = "DemodLTENumTxAntenna";
+            public static string DemodLTEPDSCHCellSpecificRatio { get; set; } = "DemodLTEPDSCHCellSpecificRatio";
+            public static string DemodLTEPilotPRS { get; set; } = "DemodLTEPilotPRS";
+            public static string DemodLTEPuschDftSwap { get; set; } = "DemodLTEPuschDftSwap";
+            public static string DemodLTEServingCellIdx { get; set; } = "DemodLTEServingCellIdx";
+            public static string DemodLTESyncSigAntennaPort { get; set; } = "DemodLTESyncSigAntennaPort";
+            public static string DemodLTEULHalfSubcarShift { get; set; } = "DemodLTEULHalfSubcarShift";
+            public static string DLSyncType { get; set; } = "DLSyncType";
+            public static string InactiveAntPathInclude { get; set; } = "InactiveAntPathInclude";
+            public static string LTEAntennaAutoLocal { get; set; } = "LTEAntennaAutoLocal";
+            public static string MpdcchStartSymbolNumber { get; set; } = "MpdcchStartSymbolNumber";
+            public static string PbchRepetitionActive { get; set; } = "PbchRepetitionActive";
+            public static string ULSyncType { get; set; } = "ULSyncType";
         }
     }
 }

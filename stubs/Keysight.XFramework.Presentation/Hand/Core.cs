@@ -138,7 +138,6 @@ namespace Keysight.XFramework.Presentation
         public virtual NameValue Name { get; set; } = new NameValue();
         public virtual IViewModel Parent { get; set; }
         public virtual Locator ViewLocator { get; set; }
-        public new virtual ServiceContext ServiceContext { get; set; }
         public virtual IViewDataEx ViewData { get; set; }
         public virtual IDataDictionary Data { get; set; }
         public virtual IMeasurementEx Measurement { get; set; }
@@ -151,7 +150,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic NavigationService { get; set; }
         public virtual dynamic DialogService { get; set; }
         public virtual dynamic Dispatcher { get; set; }
-        public new virtual System.Windows.FrameworkElement View { get; set; }
 
         /// <summary>Adds a child view model once (or again, when duplicates are allowed); the other options only steer the host's views.</summary>
         public virtual void AddChild(IViewModel child, bool option1 = false, bool option2 = false, bool allowDuplicates = false,
