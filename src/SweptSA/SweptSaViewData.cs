@@ -219,7 +219,7 @@ namespace Xsa.Presentation.SweptSA
 
             // The virtual factory lets a derived view data supply its own measurement setup panel
             // while reusing the key mappings built here.
-            MeasSetup = CreateMeasSetupViewData(info);
+            MeasSetup = (ViewData)CreateMeasSetupViewData(info);
         }
 
         /// <summary>

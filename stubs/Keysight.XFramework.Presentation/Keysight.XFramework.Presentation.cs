@@ -1044,6 +1044,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DiagramViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
+        bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         protected virtual global::System.Type ViewType { get; set; }
         public DiagramViewModelBase(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
@@ -1060,7 +1061,7 @@ namespace Keysight.XFramework.Presentation
         void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
         void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
         global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     [global::System.Flags]
@@ -1200,6 +1201,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DialogViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
+        bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
         public virtual global::Keysight.XFramework.Presentation.IDialogService DialogService { get; set; }
         public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
@@ -1216,7 +1218,7 @@ namespace Keysight.XFramework.Presentation
         void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
         void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
         global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
     }
     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
@@ -2966,10 +2968,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalDataTable
     {
-        public LocalDataTable(string tableName) { }
         public virtual dynamic this[int i, string waveform] { get => default; set { } }
         public virtual dynamic AddBand(global::Keysight.XFramework.Presentation.TableBand worstFreq) => default;
-        public virtual void AddColumn(dynamic manufactureColumn) { }
         public virtual void CancelNewRow() { }
         public virtual void FocusCurrentCell() { }
         public virtual void InsertNewRowAt(int p0) { }
@@ -2977,7 +2977,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic RefreshMetadata() => default;
         public virtual void RemoveAt(int p0, int p1) { }
         public virtual void RemoveAt(int value) { }
-        public virtual dynamic Columns { get; set; }
         public virtual dynamic CurrentCell { get; set; }
         public virtual dynamic ModelCollectionChangedNotifier { get; set; }
         public virtual bool ModelVirtualization { get; set; }
@@ -2993,7 +2992,6 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Action UpdateResultSource { get; set; }
         public virtual bool UseResetWhenRowSizeIsChanged { get; set; }
         public virtual dynamic Visibility { get; set; }
-        public LocalDataTable() { }
         public partial class TableCollectionChangedNotifier : global::Keysight.XFramework.Presentation.TableCollectionChangedNotifier
         {
             public virtual void Reset() { }
@@ -4815,8 +4813,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetLayoutFromText(string p0) { }
         public virtual void SetResultByIndex(dynamic p0, string empty) { }
         public virtual dynamic AnnotationEnabled { get; set; }
-        public virtual dynamic IsDirty { get; set; }
-        public virtual dynamic IsUserDefined { get; set; }
         public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; } = new global::System.Collections.Generic.List<dynamic>();
         public virtual string ResultSetName { get; set; }
         public ResultSetViewModel() { }
@@ -4831,7 +4827,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void Initialize() { }
         public virtual void SetLayoutFromText(string p0) { }
         public virtual void SetResultByIndex(dynamic iqTrace, string p1) { }
-        public virtual dynamic IsDirty { get; set; }
         public virtual global::Keysight.XFramework.Presentation.IViewInfo ViewInfo { get; set; }
         public ResultSetViewModelEx() { }
     }
@@ -5263,11 +5258,6 @@ namespace Keysight.XFramework.Presentation
         public static global::System.Func<dynamic> GetFunction { get; set; }
         public static string Value { get; set; }
         public ShortName() { }
-    }
-    public partial class ShowResultSelection
-    {
-        public static bool Value { get; set; }
-        public ShowResultSelection() { }
     }
     public partial class ShowSelectionBorder
     {
@@ -5949,7 +5939,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TableResultColumn : global::Keysight.XFramework.Presentation.TableColumnBase
     {
-        public TableResultColumn(object index) { }
         public virtual bool CanUserSort { get; set; }
         public virtual global::System.Func<int, dynamic> CellVisibilityFunction { get; set; }
         public virtual dynamic Comparer { get; set; }
@@ -5958,7 +5947,6 @@ namespace Keysight.XFramework.Presentation
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual global::System.Func<int, object> StyleFunc { get; set; }
-        public TableResultColumn() { }
     }
     public partial class TableResultHolder
     {
@@ -6937,6 +6925,7 @@ namespace Keysight.XFramework.Presentation
                     }
                     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
                     {
+                        bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
                         public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
                         public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
                         public virtual void AddChild(global::Keysight.XFramework.Presentation.DialogTablePageViewModel firstPage) { }
@@ -6952,7 +6941,7 @@ namespace Keysight.XFramework.Presentation
                         void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
                         global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
                         void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-                        dynamic global::Keysight.XFramework.Presentation.IViewModel.Description { get => default; }
+                        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
                         global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
                     }
                 }

@@ -80,6 +80,8 @@ namespace Keysight.XFramework.Presentation
         /// <summary>The layouts the user saved (none are kept by this stand-in).</summary>
         public virtual List<string> GetUserViewNames() => new List<string>();
         protected object _activeViewNameParam;
+        /// <summary>Whether the result selection list is shown.</summary>
+        public virtual LocalBoolValue ShowResultSelection { get; } = new LocalBoolValue();
         protected dynamic _viewAdapter;
     }
 }

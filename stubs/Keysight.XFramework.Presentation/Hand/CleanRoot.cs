@@ -47,6 +47,15 @@ namespace Keysight.XFramework.Presentation
         public virtual IViewModel Value { get; set; }
     }
 
+    public partial class ResultSetViewModel
+    {
+        /// <summary>Whether the layout was changed since it was last saved or reset.</summary>
+        public virtual LocalBoolValue IsDirty { get; set; } = new LocalBoolValue();
+
+        /// <summary>Whether the layout is one the user saved.</summary>
+        public virtual LocalBoolValue IsUserDefined { get; set; } = new LocalBoolValue();
+    }
+
     public partial class TestModelWcdmaBsType
     {
         public static TestModelWcdmaBsType Custom { get; set; } = new TestModelWcdmaBsType();

@@ -112,7 +112,8 @@ namespace Keysight.XFramework.Presentation
         IViewModel Parent { get; }
         Locator ViewLocator { get; }
         List<IViewModel> ChildViewModels { get; }
-        object Description { get; }
+        ViewModelDescription Description { get; }
+        bool IsNavigable { get; }
         void ReParent(IViewModel parent, Locator locator);
         void Dispose();
     }
@@ -146,7 +147,8 @@ namespace Keysight.XFramework.Presentation
         public virtual List<IViewModel> ChildViewModels { get; set; } = new List<IViewModel>();
         public virtual DialogKind Kind { get; set; }
         public virtual bool IsActive { get; set; }
-        public virtual object Description { get; set; }
+        public virtual ViewModelDescription Description => new ViewModelDescription(ViewLocator?.LeafTokenName);
+        public virtual bool IsNavigable { get; set; } = true;
         public virtual dynamic NavigationService { get; set; }
         public virtual dynamic DialogService { get; set; }
         public virtual dynamic Dispatcher { get; set; }
@@ -983,10 +985,12 @@ namespace Keysight.XFramework.Common
     using System.Linq;
 
     /// <summary>One unit a value can be entered or shown in.</summary>
-    public sealed class UnitInfo
+    public class UnitInfo
     {
         public UnitInfo(string unitString) { UnitString = unitString; }
         public string UnitString { get; }
+        /// <summary>The factor from this unit to the base unit (1 for every unit that a plain list names).</summary>
+        public double Multiplier { get; } = 1.0;
         public override string ToString() => UnitString;
     }
 
@@ -1212,3 +1216,60 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
     }
 }
 
+
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>The columns of a table, in order, found by name.</summary>
+    public class TableColumnCollection : IEnumerable<object>
+    {
+        private readonly List<object> _columns = new List<object>();
+        public int Count => _columns.Count;
+        public void Add(object column) => _columns.Add(column);
+        public TableColumnBase this[string name] => _columns.OfType<TableColumnBase>().FirstOrDefault(column => column.Name == name);
+        public object this[int index] => _columns[index];
+        public IEnumerator<object> GetEnumerator() => _columns.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public partial class TableColumnBase
+    {
+        public virtual Func<string> LabelFunction { get; set; }
+    }
+
+    public partial class TableResultColumn
+    {
+        public TableResultColumn(object name) => Name = name as string;
+    }
+
+    public partial class LocalDataTable
+    {
+        public LocalDataTable() { }
+        public LocalDataTable(string tableName) => Name = tableName;
+        public virtual TableColumnCollection Columns { get; } = new TableColumnCollection();
+        public virtual void AddColumn(object column) => Columns.Add(column);
+    }
+
+    /// <summary>How the host describes a view model: the name it was placed under.</summary>
+    public class ViewModelDescription
+    {
+        public ViewModelDescription(string name) => Name = name;
+        public string Name { get; }
+    }
+}
+
+namespace Agilent.SA.Measurements.FrequencyScan
+{
+    public partial class NameStrings
+    {
+        public static class DisplayLine
+        {
+            public static string DisplayLineValue { get; } = "DisplayLineValue";
+            public static string DisplayLineState { get; } = "DisplayLineState";
+        }
+    }
+}

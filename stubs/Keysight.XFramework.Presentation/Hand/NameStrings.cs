@@ -245,7 +245,6 @@ namespace Agilent.SA.Measurements.FrequencyScan
         public static string CopyTrace { get; } = "CopyTrace";
         public static string DetecteorBarOn { get; } = "DetecteorBarOn";
         public static string DetecteorBarVisible { get; } = "DetecteorBarVisible";
-        public static string DisplayLine { get; } = "DisplayLine";
         public static string ExchangeTrace { get; } = "ExchangeTrace";
         public static string FinalHighPassFilterMode { get; } = "FinalHighPassFilterMode";
         public static string FinalMeasAutoPreamp { get; } = "FinalMeasAutoPreamp";
