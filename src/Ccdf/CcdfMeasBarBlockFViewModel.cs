@@ -48,8 +48,8 @@ namespace Xsa.Presentation.Ccdf
         /// </summary>
         private void AddCount()
         {
-            base.AddValue(this.MeasBarViewData.Values["CountsAnnotation"]);
-            base.AddValue(this.MeasBarViewData.Values[NameStrings.TargetCounts]);
+            base.AddValue((object)this.MeasBarViewData.Values["CountsAnnotation"]);
+            base.AddValue((object)this.MeasBarViewData.Values[NameStrings.TargetCounts]);
         }
     }
 }

@@ -1108,7 +1108,7 @@ namespace Xsa.Presentation.Pulse
 
             // NaN IDs map to -1 and are excluded. A valid ID n reads enable flag n - 1, so IDs
             // above the flag array's length would throw.
-            return _detectedEmitterIDs.Value.Cast<float>()
+            return ((System.Collections.IEnumerable)_detectedEmitterIDs.Value).Cast<float>()
                 .Select(value => float.IsNaN(value) ? -1 : (int) value)
                 .Count(id => id > 0 && _emitterDisplayEnabledFlags[id - 1]);
         }

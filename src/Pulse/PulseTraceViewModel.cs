@@ -1408,7 +1408,7 @@ namespace Xsa.Presentation.Pulse
                 // Sample numbers become times as sample × dt + offset. Samples [0, 1000] with dt
                 // 10 ns and an offset of 2 µs give [2 µs, 12 µs] before the first entry is
                 // overwritten.
-                SegmentStart = originalTimes.Cast<int>().Select(sample => (float)(sample * sampleInterval + offset)).ToArray();
+                SegmentStart = ((System.Collections.IEnumerable)originalTimes).Cast<int>().Select(sample => (float)(sample * sampleInterval + offset)).ToArray();
 
                 // SegmentStart には正しく 0 の情報を格納する
                 if (SegmentStart.Length != 0)

@@ -1094,7 +1094,7 @@ namespace Xsa.Presentation.SweptSA
 				// annotation is visible.
 				FrequencyOffset.Modifier = new ValueModifier<ParamValue>(
 					paramValue => paramValue.IsVisible = (double)paramValue.Value != 0 && isFreqAnnotVisibleParameter.Value,
-					FrequencyOffset.Parameter, isFreqAnnotVisibleParameter);
+					(object)FrequencyOffset.Parameter, isFreqAnnotVisibleParameter);
 			}
 
             var repaintStates = new List<string>();

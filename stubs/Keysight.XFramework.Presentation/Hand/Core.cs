@@ -522,7 +522,7 @@ namespace Keysight.XFramework.Common
     using Keysight.XFramework.Presentation;
 
     /// <summary>The values a view data or view model shows, by key, in the order they were added.</summary>
-    public partial class Values : ViewValueCollection, IEnumerable<object>
+    public partial class Values : ViewValueCollection, IEnumerable<IViewValue>
     {
         private readonly List<KeyValuePair<string, object>> _items = new List<KeyValuePair<string, object>>();
 
@@ -534,17 +534,17 @@ namespace Keysight.XFramework.Common
         public virtual dynamic this[string key]
         {
             get => _items.FirstOrDefault(item => item.Key == key).Value;
-            set
-            {
-                Remove(key);
-                _items.Add(new KeyValuePair<string, object>(key, value));
-            }
+            set => Add(key, (object)value);
         }
 
         /// <summary>Adds a value under its own key (a parameter value's key, else its position).</summary>
-        public virtual void Add(object value) => this[KeyOf(value) ?? "#" + _items.Count] = value;
+        public virtual void Add(object value) => Add(KeyOf(value) ?? "#" + _items.Count, value);
 
-        public virtual void Add(string key, object value) => this[key] = value;
+        public virtual void Add(string key, object value)
+        {
+            Remove(key);
+            _items.Add(new KeyValuePair<string, object>(key, value));
+        }
 
         public virtual void AddRange(IEnumerable<object> values)
         {
@@ -559,7 +559,7 @@ namespace Keysight.XFramework.Common
         public virtual void Remove(string key) => _items.RemoveAll(item => item.Key == key);
         public virtual void Clear() => _items.Clear();
         public virtual void ForEach(Action<dynamic> action) => _items.ToList().ForEach(item => action(item.Value));
-        public virtual T SafeGetValue<T>(string key) => this[key] is T value ? value : default(T);
+        public virtual T SafeGetValue<T>(string key) => _items.FirstOrDefault(item => item.Key == key).Value is T value ? value : default(T);
         public virtual T SafeGetCopy<T>(string key) => SafeGetValue<T>(key);
 
         public virtual bool TrySafeGetValue<T>(string key, out T value)
@@ -571,7 +571,7 @@ namespace Keysight.XFramework.Common
         public virtual void Attach() { }
         public virtual void Detach() { }
 
-        public IEnumerator<object> GetEnumerator() => _items.Select(item => item.Value).GetEnumerator();
+        public IEnumerator<IViewValue> GetEnumerator() => _items.Select(item => item.Value).OfType<IViewValue>().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
         private static string KeyOf(object value) => (value as ValueMetadataBase)?.Key;
