@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using Keysight.XFramework.Common;
 using Keysight.XFramework.Presentation;

@@ -49,9 +49,6 @@ namespace Agilent.SA.Types
     }
     public partial class BluetoothPacketType
     {
-        public static dynamic DH1 { get; set; }
-        public static dynamic DH3 { get; set; }
-        public static dynamic DH5 { get; set; }
         public BluetoothPacketType() { }
     }
     public partial class ChannelFilterType
@@ -299,8 +296,6 @@ namespace Agilent.SA.Types
     }
     public partial class Is97d98dBandClass
     {
-        public static dynamic Class_0 { get; set; }
-        public static dynamic Class_1 { get; set; }
         public Is97d98dBandClass() { }
     }
     public partial interface IYSideAnnotGenerator
@@ -364,102 +359,6 @@ namespace Agilent.SA.Types
     }
     public partial class ListSequencerRadioBand
     {
-        public static dynamic CdmaCdma2000Mhz1700 { get; set; }
-        public static dynamic CdmaCdma2000Mhz1800 { get; set; }
-        public static dynamic CdmaCdma2000Mhz1900 { get; set; }
-        public static dynamic CdmaCdma2000Mhz1900_2nd { get; set; }
-        public static dynamic CdmaCdma2000Mhz2100 { get; set; }
-        public static dynamic CdmaCdma2000Mhz2300 { get; set; }
-        public static dynamic CdmaCdma2000Mhz2500 { get; set; }
-        public static dynamic CdmaCdma2000Mhz2700 { get; set; }
-        public static dynamic CdmaCdma2000Mhz3300 { get; set; }
-        public static dynamic CdmaCdma2000Mhz3700 { get; set; }
-        public static dynamic CdmaCdma2000Mhz400 { get; set; }
-        public static dynamic CdmaCdma2000Mhz4200 { get; set; }
-        public static dynamic CdmaCdma2000Mhz4300 { get; set; }
-        public static dynamic CdmaCdma2000Mhz4800 { get; set; }
-        public static dynamic CdmaCdma2000Mhz800 { get; set; }
-        public static dynamic CdmaCdma2000Mhz850 { get; set; }
-        public static dynamic GsmEdgeGsm1800 { get; set; }
-        public static dynamic GsmEdgeGsm1800E { get; set; }
-        public static dynamic GsmEdgeGsm1900 { get; set; }
-        public static dynamic GsmEdgeGsm450 { get; set; }
-        public static dynamic GsmEdgeGsm480 { get; set; }
-        public static dynamic GsmEdgeGsm750 { get; set; }
-        public static dynamic GsmEdgeGsm850 { get; set; }
-        public static dynamic GsmEdgeGsm850E { get; set; }
-        public static dynamic GsmEdgeGsm900 { get; set; }
-        public static dynamic GsmEdgeGsm900E { get; set; }
-        public static dynamic LteFddBand1 { get; set; }
-        public static dynamic LteFddBand10 { get; set; }
-        public static dynamic LteFddBand11 { get; set; }
-        public static dynamic LteFddBand12 { get; set; }
-        public static dynamic LteFddBand13 { get; set; }
-        public static dynamic LteFddBand14 { get; set; }
-        public static dynamic LteFddBand15 { get; set; }
-        public static dynamic LteFddBand16 { get; set; }
-        public static dynamic LteFddBand17 { get; set; }
-        public static dynamic LteFddBand18 { get; set; }
-        public static dynamic LteFddBand19 { get; set; }
-        public static dynamic LteFddBand2 { get; set; }
-        public static dynamic LteFddBand20 { get; set; }
-        public static dynamic LteFddBand21 { get; set; }
-        public static dynamic LteFddBand22 { get; set; }
-        public static dynamic LteFddBand23 { get; set; }
-        public static dynamic LteFddBand24 { get; set; }
-        public static dynamic LteFddBand25 { get; set; }
-        public static dynamic LteFddBand26 { get; set; }
-        public static dynamic LteFddBand27 { get; set; }
-        public static dynamic LteFddBand28 { get; set; }
-        public static dynamic LteFddBand29 { get; set; }
-        public static dynamic LteFddBand3 { get; set; }
-        public static dynamic LteFddBand30 { get; set; }
-        public static dynamic LteFddBand31 { get; set; }
-        public static dynamic LteFddBand32 { get; set; }
-        public static dynamic LteFddBand33 { get; set; }
-        public static dynamic LteFddBand34 { get; set; }
-        public static dynamic LteFddBand4 { get; set; }
-        public static dynamic LteFddBand5 { get; set; }
-        public static dynamic LteFddBand6 { get; set; }
-        public static dynamic LteFddBand7 { get; set; }
-        public static dynamic LteFddBand8 { get; set; }
-        public static dynamic LteFddBand9 { get; set; }
-        public static dynamic LteTddBand33 { get; set; }
-        public static dynamic LteTddBand34 { get; set; }
-        public static dynamic LteTddBand35 { get; set; }
-        public static dynamic LteTddBand36 { get; set; }
-        public static dynamic LteTddBand37 { get; set; }
-        public static dynamic LteTddBand38 { get; set; }
-        public static dynamic LteTddBand39 { get; set; }
-        public static dynamic LteTddBand40 { get; set; }
-        public static dynamic LteTddBand41 { get; set; }
-        public static dynamic LteTddBand42 { get; set; }
-        public static dynamic LteTddBand43 { get; set; }
-        public static dynamic LteTddBand44 { get; set; }
-        public static dynamic LteTddBand45 { get; set; }
-        public static dynamic LteTddBand46 { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic TdScdmaA { get; set; }
-        public static dynamic TdScdmaB { get; set; }
-        public static dynamic TdScdmaC { get; set; }
-        public static dynamic TdScdmaD { get; set; }
-        public static dynamic TdScdmaE { get; set; }
-        public static dynamic TdScdmaF { get; set; }
-        public static dynamic WcdmaHspaBand1 { get; set; }
-        public static dynamic WcdmaHspaBand10 { get; set; }
-        public static dynamic WcdmaHspaBand11 { get; set; }
-        public static dynamic WcdmaHspaBand12 { get; set; }
-        public static dynamic WcdmaHspaBand13 { get; set; }
-        public static dynamic WcdmaHspaBand14 { get; set; }
-        public static dynamic WcdmaHspaBand19 { get; set; }
-        public static dynamic WcdmaHspaBand2 { get; set; }
-        public static dynamic WcdmaHspaBand3 { get; set; }
-        public static dynamic WcdmaHspaBand4 { get; set; }
-        public static dynamic WcdmaHspaBand5 { get; set; }
-        public static dynamic WcdmaHspaBand6 { get; set; }
-        public static dynamic WcdmaHspaBand7 { get; set; }
-        public static dynamic WcdmaHspaBand8 { get; set; }
-        public static dynamic WcdmaHspaBand9 { get; set; }
         public ListSequencerRadioBand() { }
     }
     public partial class ListSequencerRadioStandard

@@ -6824,7 +6824,7 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual void Dispose() { }
         public virtual void Close() { }
-        public virtual void Show(dynamic view, global::Keysight.XFramework.Presentation.DialogService dialogService, global::System.Action mamAction) { }
+        public virtual void Show(object view, global::Keysight.XFramework.Presentation.IDialogService dialogService, global::System.Action action) => action?.Invoke();
         public XBusyIndicator() { }
     }
     public partial class XFamilyMarket

@@ -16,7 +16,7 @@ namespace Keysight.XFramework
         protected virtual void AddMeasStandard(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, global::Keysight.XFramework.Common.ValuesInfo info, global::Keysight.XFramework.Common.ServiceContext context) { }
         protected virtual void AddSelectedTraceValue(global::Keysight.XFramework.Common.ValuesInfo info) { }
         public virtual global::Agilent.SA.InstInterfaces.IDataDictionary Data { get; set; }
-        public virtual global::Keysight.XFramework.Common.Values ViewDataCollection { get; set; }
+        public virtual global::System.Collections.Generic.List<global::Agilent.SA.Vsa.IViewDataEx> ViewDataCollection { get; set; } = new global::System.Collections.Generic.List<global::Agilent.SA.Vsa.IViewDataEx>();
         public virtual void AddAutoManualValue(dynamic sweepTimeAnnotAuto) { AddPlainValue("AutoManual", sweepTimeAnnotAuto); }
         public virtual void AddAutoManualValue(dynamic resultLengthInAuto, global::System.Func<string> internalPreampAuto) { AddPlainValue("AutoManual", resultLengthInAuto); }
         public virtual void AddBooleanValue(string p0) { AddPlainValue("Boolean", p0); }

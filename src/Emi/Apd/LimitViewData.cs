@@ -306,7 +306,7 @@ namespace Xsa.Presentation.Emi.Apd
         {
             var newValue = (double)newRow[_column1Name].Value;
 
-            var xValues = _limitX.Value.OfType<double>().ToList();
+            var xValues = ((System.Collections.IEnumerable)_limitX.Value).OfType<double>().ToList();
             var yValues = ((System.Collections.IEnumerable)_limitY.Value).OfType<double>().ToList();
             // Deny input if there is same data in adding data.
             bool isInputDenied = xValues.Any(t => newValue == t);

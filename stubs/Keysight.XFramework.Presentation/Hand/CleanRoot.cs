@@ -56,6 +56,13 @@ namespace Keysight.XFramework.Presentation
         public virtual LocalBoolValue IsUserDefined { get; set; } = new LocalBoolValue();
     }
 
+    public partial class ComputedValue<T0>
+    {
+        /// <summary>A value computed from the given parameters (plain stand-in: the dependencies are only taken).</summary>
+        public ComputedValue(object data, string key, bool hasDependents = false, global::Keysight.SA.Data.IParameter dependents = null,
+            bool isManipulatable = false, object[] paramKeys = null) { }
+    }
+
     public partial class TestModelWcdmaBsType
     {
         public static TestModelWcdmaBsType Custom { get; set; } = new TestModelWcdmaBsType();
@@ -272,5 +279,130 @@ namespace Keysight.SA.Data
             public static string PbchRepetitionActive { get; set; } = "PbchRepetitionActive";
             public static string ULSyncType { get; set; } = "ULSyncType";
         }
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>Plain stand-in of an engine enumeration: each member is its own value.</summary>
+    public partial class ListSequencerRadioBand
+    {
+        public static ListSequencerRadioBand CdmaCdma2000Mhz1700 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz1800 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz1900 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz1900_2nd { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz2100 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz2300 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz2500 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz2700 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz3300 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz3700 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz400 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz4200 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz4300 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz4800 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz800 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand CdmaCdma2000Mhz850 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm1800 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm1800E { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm1900 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm450 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm480 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm750 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm850 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm850E { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm900 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand GsmEdgeGsm900E { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand1 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand10 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand11 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand12 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand13 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand14 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand15 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand16 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand17 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand18 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand19 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand2 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand20 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand21 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand22 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand23 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand24 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand25 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand26 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand27 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand28 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand29 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand3 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand30 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand31 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand32 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand33 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand34 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand4 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand5 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand6 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand7 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand8 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteFddBand9 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand33 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand34 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand35 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand36 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand37 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand38 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand39 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand40 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand41 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand42 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand43 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand44 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand45 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand LteTddBand46 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand None { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand TdScdmaA { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand TdScdmaB { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand TdScdmaC { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand TdScdmaD { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand TdScdmaE { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand TdScdmaF { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand1 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand10 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand11 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand12 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand13 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand14 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand19 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand2 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand3 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand4 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand5 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand6 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand7 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand8 { get; set; } = new ListSequencerRadioBand();
+        public static ListSequencerRadioBand WcdmaHspaBand9 { get; set; } = new ListSequencerRadioBand();
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>Plain stand-in of an engine enumeration: each member is its own value.</summary>
+    public partial class Is97d98dBandClass
+    {
+        public static Is97d98dBandClass Class_0 { get; set; } = new Is97d98dBandClass();
+        public static Is97d98dBandClass Class_1 { get; set; } = new Is97d98dBandClass();
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>Plain stand-in of an engine enumeration: each member is its own value.</summary>
+    public partial class BluetoothPacketType
+    {
+        public static BluetoothPacketType DH1 { get; set; } = new BluetoothPacketType();
+        public static BluetoothPacketType DH3 { get; set; } = new BluetoothPacketType();
+        public static BluetoothPacketType DH5 { get; set; } = new BluetoothPacketType();
     }
 }

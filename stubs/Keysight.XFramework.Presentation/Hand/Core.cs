@@ -150,7 +150,7 @@ namespace Keysight.XFramework.Presentation
         public virtual ViewModelDescription Description => new ViewModelDescription(ViewLocator?.LeafTokenName);
         public virtual bool IsNavigable { get; set; } = true;
         public virtual dynamic NavigationService { get; set; }
-        public virtual dynamic DialogService { get; set; }
+        public virtual IDialogService DialogService { get; set; }
         public virtual dynamic Dispatcher { get; set; }
 
         /// <summary>Adds a child view model once (or again, when duplicates are allowed); the other options only steer the host's views.</summary>
@@ -597,7 +597,7 @@ namespace Agilent.SA.Vsa
     /// <summary>The data behind a panel or a screen: the measurement's data, the values built from it, and the parts.</summary>
     public partial interface IViewDataEx : IViewData
     {
-        dynamic this[string key] { get; set; }
+        IViewValue this[string key] { get; set; }
         IDataDictionary Data { get; }
         IMeasurementEx Measurement { get; }
         ValuesInfo ValuesInfo { get; }
@@ -657,9 +657,9 @@ namespace Keysight.XFramework
         public virtual IViewDataEx Trace { get; set; }
         IViewDataEx IViewDataEx.MeasSetup { get => MeasSetup; set => MeasSetup = (ViewData)value; }
 
-        public virtual dynamic this[string key]
+        public virtual IViewValue this[string key]
         {
-            get => Values[key];
+            get => Values[key] as IViewValue;
             set => Values[key] = value;
         }
 
@@ -1271,5 +1271,25 @@ namespace Agilent.SA.Measurements.FrequencyScan
             public static string DisplayLineValue { get; } = "DisplayLineValue";
             public static string DisplayLineState { get; } = "DisplayLineState";
         }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    public static class ViewValueExtensions
+    {
+        /// <summary>The view value as the kind the caller knows it is (null when it is another kind).</summary>
+        public static T As<T>(this IViewValue value) where T : class => value as T;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial interface IDialogService
+    {
+        void Show(object content);
+        void Show(object content, object placement, object p2, bool p3, object p4);
+        void ShowDialog(XMessageBox message);
+        void SuppressAllOverlays(bool suppress);
     }
 }
