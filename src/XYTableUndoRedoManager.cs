@@ -124,7 +124,7 @@ namespace Xsa.Presentation
         /// <param name="currentYValue">Target Y value</param>
         /// <param name="table">Table</param>
         /// <param name="selectedColumnIndex">Selected Column Index</param>
-        public void DoAction(XYTableActionDelegate SortStoreSetFocusAndNotify, TableCollectionChangedNotifier notifier, List<double> xValues, List<double> yValues,
+        public void DoAction(XYTableActionDelegate SortStoreSetFocusAndNotify, LocalDataTable.TableCollectionChangedNotifier notifier, List<double> xValues, List<double> yValues,
             int selectedTarget, double currentXValue, double currentYValue, LocalValue<LocalDataTable> table, int selectedColumnIndex)
         {
             IUndoRedoManager undoRedoService = InstrumentServiceProvider.GetService<IUndoRedoManager>();

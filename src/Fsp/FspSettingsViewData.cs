@@ -54,7 +54,7 @@ namespace Xsa.Presentation.Fsp
           // listed after the delegate are the ones whose changes rerun this rule.
           p.IsReadOnly = ((IDNResponseModeEnum)((ParamValue)base.Values["Current IDN Mode"]).Value) != IDNResponseModeEnum.UserData;
           p.IsVisible = (((FSPRLCType)((ParamValue)base.Values["Current RSRLC Mode"]).Value) == FSPRLCType.FSE);
-        }, base.Values["Current IDN Mode"], base.Values["Current RSRLC Mode"])
+        }, (object)base.Values["Current IDN Mode"], (object)base.Values["Current RSRLC Mode"])
       });
       this.AddValue(new StringParamValue(base.Data.SafeGet<StringParameter>("RSRLC FSP String"), null)
         {
@@ -63,7 +63,7 @@ namespace Xsa.Presentation.Fsp
           {
             p.IsReadOnly = ((IDNResponseModeEnum)((ParamValue)base.Values["Current IDN Mode"]).Value) != IDNResponseModeEnum.UserData;
             p.IsVisible = (((FSPRLCType)((ParamValue)base.Values["Current RSRLC Mode"]).Value) == FSPRLCType.FSP);
-          }, base.Values["Current IDN Mode"], base.Values["Current RSRLC Mode"])
+          }, (object)base.Values["Current IDN Mode"], (object)base.Values["Current RSRLC Mode"])
         }
       );
       this.AddValue(new StringParamValue(base.Data.SafeGet<StringParameter>("RSRLC FSU String"), null)
@@ -73,7 +73,7 @@ namespace Xsa.Presentation.Fsp
           {
             p.IsReadOnly = ((IDNResponseModeEnum)((ParamValue)base.Values["Current IDN Mode"]).Value) != IDNResponseModeEnum.UserData;
             p.IsVisible = (((FSPRLCType)((ParamValue)base.Values["Current RSRLC Mode"]).Value) == FSPRLCType.FSU);
-          }, base.Values["Current IDN Mode"], base.Values["Current RSRLC Mode"])
+          }, (object)base.Values["Current IDN Mode"], (object)base.Values["Current RSRLC Mode"])
         }
       );
       this.AddValue(new StringParamValue(base.Data.SafeGet<StringParameter>("RSRLC ESU String"), null)
@@ -83,7 +83,7 @@ namespace Xsa.Presentation.Fsp
         {
           p.IsReadOnly = ((IDNResponseModeEnum)((ParamValue)base.Values["Current IDN Mode"]).Value) != IDNResponseModeEnum.UserData;
           p.IsVisible = (((FSPRLCType)((ParamValue)base.Values["Current RSRLC Mode"]).Value) == FSPRLCType.ESU);
-        }, base.Values["Current IDN Mode"], base.Values["Current RSRLC Mode"])
+        }, (object)base.Values["Current IDN Mode"], (object)base.Values["Current RSRLC Mode"])
       }
      );
       // No FSL entry is among the emulation-mode choices above, so this string shows only when the
@@ -95,7 +95,7 @@ namespace Xsa.Presentation.Fsp
         {
           p.IsReadOnly = ((IDNResponseModeEnum)((ParamValue)base.Values["Current IDN Mode"]).Value) != IDNResponseModeEnum.UserData;
           p.IsVisible = (((FSPRLCType)((ParamValue)base.Values["Current RSRLC Mode"]).Value) == FSPRLCType.FSL);
-        }, base.Values["Current IDN Mode"], base.Values["Current RSRLC Mode"])
+        }, (object)base.Values["Current IDN Mode"], (object)base.Values["Current RSRLC Mode"])
       }
     );
       AddEnumValue("BandTypeFftAuto", typeof(OnOff), SoftpanelResources.Methods.BandTypeFFT, null, null);

@@ -19,7 +19,7 @@ namespace Xsa.Presentation.NR5GEvm
 		{
             // ViewData has to exist before Initialize, since every view and key panel created
             // there is handed ViewData or one of its sections.
-            ViewData = (IViewDataEx)new NR5GEvmMeasViewData(Measurement, new ValuesInfo(), ServiceContext).GetInitialized();
+            ViewData = (MeasurementViewData)new NR5GEvmMeasViewData(Measurement, new ValuesInfo(), ServiceContext).GetInitialized();
 
             // The exact-type check runs Initialize only when this class itself is built; a
             // subclass is expected to call Initialize from its own constructor once its fields are

@@ -65,7 +65,7 @@ namespace Xsa.Presentation.NoiseFigure
 
         protected override SaveRecallBaseViewModel CreateLimitViewModel(string childName)
         {
-            return new NfigRecallLimitViewModel(Model as IViewDataEx, this, ViewLocator.CreateChild(childName), ServiceContext, DataContainerType.Limits);
+            return new NfigRecallLimitViewModel(Model as IViewDataEx, this, ViewLocator.CreateChild(childName), ServiceContext, 6);
         }
 
         IViewModel CreateEnrTableViewModel(string childName)

@@ -76,7 +76,7 @@ namespace Xsa.Presentation.NoiseFigure
         {
             // Limits are saved with the noise-figure limits data type, not the generic one, and
             // this matches HasLimits returning true.
-            return new NfigSaveLimitViewModel(this.Model as IViewDataEx, this, this.ViewLocator.CreateChild(childName), this.ServiceContext, DataContainerType.NoiseFigLimitsData);
+            return new NfigSaveLimitViewModel(this.Model as IViewDataEx, this, this.ViewLocator.CreateChild(childName), this.ServiceContext, 6);
         }
 
         /// <summary>Creates the measurement data view model.</summary>

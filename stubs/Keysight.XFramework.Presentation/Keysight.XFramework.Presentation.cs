@@ -1044,6 +1044,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DiagramViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
+        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         protected virtual global::System.Type ViewType { get; set; }
@@ -1201,6 +1202,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DialogViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
+        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
         public virtual global::Keysight.XFramework.Presentation.IDialogService DialogService { get; set; }
@@ -2827,13 +2829,6 @@ namespace Keysight.XFramework.Presentation
     public partial class LegacySwpTimeLimit
     {
         public LegacySwpTimeLimit() { }
-    }
-    public partial class LEPhyEnum
-    {
-        public static dynamic Le1M { get; set; }
-        public static dynamic Le2M { get; set; }
-        public static dynamic LeCoded { get; set; }
-        public LEPhyEnum() { }
     }
     public partial class LicenseHandlerHelper
     {
@@ -4662,10 +4657,6 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Uplink { get; set; }
         public RadioBandLinkEnum() { }
     }
-    public partial class RadioStd
-    {
-        public RadioStd() { }
-    }
     public partial class RangeObservableCollection<T0>
     {
         public RangeObservableCollection() { }
@@ -4813,7 +4804,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetLayoutFromText(string p0) { }
         public virtual void SetResultByIndex(dynamic p0, string empty) { }
         public virtual dynamic AnnotationEnabled { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> Results { get; set; } = new global::System.Collections.Generic.List<dynamic>();
+        public virtual global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> Results { get; set; } = new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx>();
         public virtual string ResultSetName { get; set; }
         public ResultSetViewModel() { }
         public ResultSetViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
@@ -6925,6 +6916,7 @@ namespace Keysight.XFramework.Presentation
                     }
                     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
                     {
+                        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
                         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
                         public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
                         public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }

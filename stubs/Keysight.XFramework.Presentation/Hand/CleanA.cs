@@ -151,7 +151,7 @@ namespace Keysight.XFramework.Presentation
     public partial class ResultSetViewModelEx
     {
         /// <summary>Sets the results shown in this layout, in order.</summary>
-        public virtual void SetResults(IEnumerable<ResultViewModelEx> results) { Results = new List<dynamic>(results); }
+        public virtual ResultSetViewModelEx SetResults(IEnumerable<ResultViewModelEx> results) { Results = new List<ResultViewModelEx>(results); return this; }
     }
 }
 

@@ -1,7 +1,7 @@
 // Hand-written plain stand-ins (part CleanRoot): members the project's calls need that the generated stand-ins lack.
 namespace Keysight.XFramework.Presentation
 {
-    /// <summary>The W-CDMA base-station test models (plain stand-in: each member is its own value).</summary>
+    /// <summary>How a value shows (plain stand-in: each member is its own value).</summary>
     public partial class VisibilityType
     {
         public static VisibilityType Gone { get; set; } = new VisibilityType();
@@ -63,6 +63,7 @@ namespace Keysight.XFramework.Presentation
             bool isManipulatable = false, object[] paramKeys = null) { }
     }
 
+    /// <summary>The W-CDMA base-station test models (plain stand-in: each member is its own value).</summary>
     public partial class TestModelWcdmaBsType
     {
         public static TestModelWcdmaBsType Custom { get; set; } = new TestModelWcdmaBsType();
@@ -112,6 +113,12 @@ namespace Keysight.XFramework.Common
     /// <summary>An enumerated parameter's value typed by its enum.</summary>
     public partial class EnumParamValue<T0> : EnumParamValue
     {
+    }
+
+    public partial class LocalLabelEx
+    {
+        /// <summary>The label's text style.</summary>
+        public virtual global::System.Func<object> StyleFunc { get; set; }
     }
 
     public partial class XCascadingListNodeParams
@@ -404,5 +411,18 @@ namespace Agilent.SA.Types
         public static BluetoothPacketType DH1 { get; set; } = new BluetoothPacketType();
         public static BluetoothPacketType DH3 { get; set; } = new BluetoothPacketType();
         public static BluetoothPacketType DH5 { get; set; } = new BluetoothPacketType();
+    }
+}
+
+namespace Agilent.SA.Measurements
+{
+    public partial class BtModeStateFactory
+    {
+        public partial class LEPhyEnum
+        {
+            public static LEPhyEnum Le1M { get; set; } = new LEPhyEnum();
+            public static LEPhyEnum Le2M { get; set; } = new LEPhyEnum();
+            public static LEPhyEnum LeCoded { get; set; } = new LEPhyEnum();
+        }
     }
 }

@@ -114,6 +114,7 @@ namespace Keysight.XFramework.Presentation
         List<IViewModel> ChildViewModels { get; }
         ViewModelDescription Description { get; }
         bool IsNavigable { get; }
+        NameValue Name { get; }
         void ReParent(IViewModel parent, Locator locator);
         void Dispose();
     }
@@ -1280,6 +1281,9 @@ namespace Keysight.XFramework.Common
     {
         /// <summary>The view value as the kind the caller knows it is (null when it is another kind).</summary>
         public static T As<T>(this IViewValue value) where T : class => value as T;
+
+        /// <summary>Asks a value that keeps metadata to read it again.</summary>
+        public static void RefreshMetadata(this IViewValue value) => (value as Keysight.XFramework.Presentation.IViewValueLifecycleNotifications)?.RefreshMetadata();
     }
 }
 
