@@ -114,11 +114,4 @@ namespace Agilent.SA
         public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
         public Names() { }
     }
-    public partial class Parameters
-    {
-        public static dynamic LimitType { get; set; }
-        public static dynamic TestState { get; set; }
-        public static dynamic YAxisFixedOrRelToRL { get; set; }
-        public Parameters() { }
-    }
 }

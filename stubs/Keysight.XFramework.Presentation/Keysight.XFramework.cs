@@ -72,7 +72,7 @@ namespace Keysight.XFramework
         public virtual void InitVariants(string p0, string p1, dynamic p2, dynamic p3, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p4, bool p5) { }
         public virtual void Merge(dynamic globalSetup, dynamic p1, dynamic sweepExcludedList1) { }
         public virtual void Merge(dynamic settings) { }
-        public virtual dynamic StreamingList(int i, dynamic limitType) => default;
+        public virtual string StreamingList(int index, object parameter) => parameter + index.ToString();
         public virtual dynamic UiUpdate() => default;
         public virtual bool ValuesInfoExcludes(string p0) => default;
         public virtual bool ValuesInfoKeymapContains(string p0) => default;
@@ -93,7 +93,6 @@ namespace Keysight.XFramework
         public virtual global::Agilent.SA.InstInterfaces.IMeasurementEx Measurement { get; set; }
         public virtual dynamic NrsPower { get; set; }
         public virtual dynamic OnOptimizeEvm { get; set; }
-        public virtual dynamic Parameters { get; set; }
         public virtual dynamic PresetType { get; set; }
         public virtual dynamic PucchOLSN { get; set; }
         public virtual global::Agilent.SA.Types.RadioStandard RadioStandard { get; set; }

@@ -82,6 +82,12 @@ namespace Keysight.XFramework.Presentation
         protected object _activeViewNameParam;
         /// <summary>Whether the result selection list is shown.</summary>
         public virtual LocalBoolValue ShowResultSelection { get; } = new LocalBoolValue();
-        protected dynamic _viewAdapter;
+        protected ViewAdapter _viewAdapter = new ViewAdapter();
+    }
+
+    /// <summary>The host's link between a measurement and its result windows (plain: the window selections it holds).</summary>
+    public class ViewAdapter
+    {
+        public List<dynamic> SelectedWindowCollection { get; } = new List<dynamic>();
     }
 }

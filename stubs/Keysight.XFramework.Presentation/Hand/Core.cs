@@ -213,7 +213,7 @@ namespace Agilent.SA.InstInterfaces
         void AllChangesCommitted();
         bool ExtTriggerPulseSetAvailable();
         bool ZeroSpanDelayCompAvailable();
-        void ModifyList(dynamic list, Action<dynamic> modify);
+        void ModifyList(object list, Action<dynamic> modify);
     }
 }
 
@@ -1295,5 +1295,16 @@ namespace Keysight.XFramework.Presentation
         void Show(object content, object placement, object p2, bool p3, object p4);
         void ShowDialog(XMessageBox message);
         void SuppressAllOverlays(bool suppress);
+    }
+}
+
+namespace Agilent.SA.Measurements.LogPlot
+{
+    /// <summary>The log plot limit parameters that are kept per limit line (each name is its own key).</summary>
+    public static class Parameters
+    {
+        public static string LimitType { get; } = "LimitType";
+        public static string TestState { get; } = "TestState";
+        public static string YAxisFixedOrRelToRL { get; } = "YAxisFixedOrRelToRL";
     }
 }

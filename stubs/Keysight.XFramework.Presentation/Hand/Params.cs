@@ -764,7 +764,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void AllChangesCommitted() { }
         public virtual bool ExtTriggerPulseSetAvailable() => false;
         public virtual bool ZeroSpanDelayCompAvailable() => false;
-        public virtual void ModifyList(dynamic list, Action<dynamic> modify) => modify(list);
+        public virtual void ModifyList(object list, Action<dynamic> modify) => modify(list is string key ? this[key] : list);
 
         /// <summary>
         /// A plain parameter of the family for this type: the class itself, or for an interface IX (IX&lt;T&gt;) the
