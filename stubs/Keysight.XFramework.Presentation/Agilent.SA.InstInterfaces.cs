@@ -96,7 +96,6 @@ namespace Agilent.SA.InstInterfaces
         public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic traceType) { }
         public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic type, dynamic p4) { }
         public virtual void AddNumericValue(dynamic p0, int index, dynamic dbUnits, dynamic margin, dynamic p4, dynamic p5) { }
-        public virtual void AddOnOffValue(dynamic p0, int index, dynamic limit, dynamic p3, dynamic p4) { }
         public virtual void AddOnOffValue(dynamic p0, int index, dynamic limit) { }
         public virtual void AddOnOffValue(dynamic p0, int index) { }
         public virtual void AddValue(dynamic viewblank) { }

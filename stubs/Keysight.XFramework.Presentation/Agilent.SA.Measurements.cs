@@ -86,9 +86,6 @@ namespace Agilent.SA.Measurements
         }
         public partial class LMHChannel
         {
-            public static dynamic HIGH { get; set; }
-            public static dynamic LOW { get; set; }
-            public static dynamic MID { get; set; }
             public LMHChannel() { }
         }
         public partial class RadioStd

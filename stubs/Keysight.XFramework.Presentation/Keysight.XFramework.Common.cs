@@ -18,11 +18,9 @@ namespace Keysight.XFramework.Common
         bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
         bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
         string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public ActionValue(object summaryTable, object commands) { }
         public ActionValue(object resetExceededLimit) { }
         public ActionValue(string p0, object p1, object measureAtCf, global::System.Action onMeasureAtCf) { }
         public ActionValue(object data, string p1, global::System.Action p2) { }
-        public virtual dynamic Clone() => default;
         public virtual void Invoke() { }
         public virtual void RefreshMetadata() { }
         public virtual global::System.Action Action { get; set; }
@@ -484,7 +482,6 @@ namespace Keysight.XFramework.Common
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual global::System.Action<dynamic> OnChange { get; set; }
         public virtual global::System.Func<dynamic> StyleFunc { get; set; }
-        public virtual dynamic Value { get; set; }
         public LocalValue() { }
         object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }

@@ -1053,7 +1053,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddValue(dynamic value) { }
         public virtual void AssociateBlockToViewModel(string hardkey, global::Keysight.XFramework.Presentation.IViewModel vm, bool p2) { }
         public virtual void Initialize() { }
-        public virtual dynamic Parent { get; set; }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic Values { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
@@ -2364,7 +2363,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IMsrFormatParameterSetSerializer
     {
         void SetConfiguration(dynamic p0, dynamic p1);
-        dynamic FileNameFilter { get; }
     }
     public partial interface INavigationService
     {
@@ -2972,7 +2970,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic RefreshMetadata() => default;
         public virtual void RemoveAt(int p0, int p1) { }
         public virtual void RemoveAt(int value) { }
-        public virtual dynamic CurrentCell { get; set; }
         public virtual dynamic ModelCollectionChangedNotifier { get; set; }
         public virtual bool ModelVirtualization { get; set; }
         public virtual string Name { get; set; }
@@ -3025,7 +3022,6 @@ namespace Keysight.XFramework.Presentation
         public virtual bool IsVisible { get; set; }
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public virtual dynamic Value { get; set; }
-        public virtual dynamic Values { get; set; }
         public LocalEnumValue() { }
     }
     public partial class LocalEnumValueEx<T0>
@@ -3462,9 +3458,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MaxMixerLevelRule
     {
-        public static dynamic Compression { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic TOI { get; set; }
         public MaxMixerLevelRule() { }
     }
     public partial class McCarrierFreqType

@@ -22,6 +22,28 @@ namespace Keysight.XFramework.Presentation
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
     }
 
+    public partial class DiagramViewModelBase
+    {
+        public virtual IViewModel Parent { get; set; }
+    }
+
+    public partial interface IMsrFormatParameterSetSerializer
+    {
+        string FileNameFilter { get; }
+    }
+
+    public partial class LocalDataTable
+    {
+        /// <summary>The cell that has the focus.</summary>
+        public virtual CellPosition CurrentCell { get; set; }
+    }
+
+    public partial class LocalEnumValue<T0>
+    {
+        /// <summary>The choices of the value.</summary>
+        public virtual LocalEnumMembers<T0> Values { get; set; } = new LocalEnumMembers<T0>();
+    }
+
     /// <summary>A view value computed from others: read through GetFunction, written through SetFunction.</summary>
     public partial class TransformedValue<T0>
     {
@@ -113,6 +135,19 @@ namespace Keysight.XFramework.Common
     /// <summary>An enumerated parameter's value typed by its enum.</summary>
     public partial class EnumParamValue<T0> : EnumParamValue
     {
+    }
+
+    public partial class ActionValue
+    {
+        public ActionValue(object valueName, object commands) { }
+
+        /// <summary>A copy of this action value.</summary>
+        public virtual ActionValue Clone() => (ActionValue)MemberwiseClone();
+    }
+
+    public partial class LocalValue<T0>
+    {
+        public virtual T0 Value { get; set; }
     }
 
     public partial class LocalLabelEx
@@ -418,11 +453,38 @@ namespace Agilent.SA.Measurements
 {
     public partial class BtModeStateFactory
     {
+        public partial class LMHChannel
+        {
+            public static LMHChannel HIGH { get; set; } = new LMHChannel();
+            public static LMHChannel LOW { get; set; } = new LMHChannel();
+            public static LMHChannel MID { get; set; } = new LMHChannel();
+        }
+
         public partial class LEPhyEnum
         {
             public static LEPhyEnum Le1M { get; set; } = new LEPhyEnum();
             public static LEPhyEnum Le2M { get; set; } = new LEPhyEnum();
             public static LEPhyEnum LeCoded { get; set; } = new LEPhyEnum();
         }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>Plain stand-in of an engine enumeration: each member is its own value.</summary>
+    public partial class MaxMixerLevelRule
+    {
+        public static MaxMixerLevelRule Compression { get; set; } = new MaxMixerLevelRule();
+        public static MaxMixerLevelRule Normal { get; set; } = new MaxMixerLevelRule();
+        public static MaxMixerLevelRule TOI { get; set; } = new MaxMixerLevelRule();
+    }
+}
+
+namespace Agilent.SA.InstInterfaces
+{
+    public partial class ViewDataSlice
+    {
+        /// <summary>Adds an on/off value for this slice's element of a parameter array, with its label.</summary>
+        public virtual void AddOnOffValue(dynamic p0, int index, global::System.Func<string> labelFunc, dynamic p3, dynamic p4) { }
     }
 }
