@@ -858,7 +858,7 @@ namespace Keysight.XFramework.Presentation
         public virtual double XPositionToValue(double xPosition) => default;
         public virtual double YPositionToValue(double yPosition) => default;
         public virtual global::System.Windows.Rect GridRectangle { get; set; }
-        public virtual dynamic GridValueRange { get; set; }
+        public virtual global::Keysight.XFramework.Common.ValueRange GridValueRange { get; set; }
         public static dynamic DisplayRectangleToValueRange(global::System.Windows.Int32Rect rectangleToTest) => default;
         public static dynamic DisplayRectangleToValueRange(global::System.Windows.Int32Rect rect, dynamic none) => default;
         public static dynamic GetTraceControlCoordinatePosition(dynamic mainPoint) => default;
