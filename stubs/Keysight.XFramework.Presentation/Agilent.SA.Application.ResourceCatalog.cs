@@ -52,7 +52,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString BbiqRange6dB { get; set; } = "BbiqRange6dB";
         public static global::Keysight.XFramework.Common.ResourceString CommonExclude { get; set; } = "CommonExclude";
         public static global::Keysight.XFramework.Common.ResourceString CommonStandard { get; set; } = "CommonStandard";
-        public static global::Keysight.XFramework.Common.ResourceString Culture { get; set; } = "Culture";
         public static global::Keysight.XFramework.Common.ResourceString Custom { get; set; } = "Custom";
         public static global::Keysight.XFramework.Common.ResourceString CustomFreqListLong { get; set; } = "CustomFreqListLong";
         public static string Deemphasis25us { get; set; } = "Deemphasis25us";
@@ -103,7 +102,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString PreampLowBand { get; set; } = "PreampLowBand";
         public static string RemeasureCurrent { get; set; } = "RemeasureCurrent";
         public static string RemeasureMarked { get; set; } = "RemeasureMarked";
-        public static global::Keysight.XFramework.Common.ResourceString ResourceManager { get; set; } = "ResourceManager";
         public static global::Keysight.XFramework.Common.ResourceString RfInput1 { get; set; } = "RfInput1";
         public static global::Keysight.XFramework.Common.ResourceString RFIO1 { get; set; } = "RFIO1";
         public static global::Keysight.XFramework.Common.ResourceString RFIO2 { get; set; } = "RFIO2";
@@ -649,7 +647,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static string dBUnit { get; set; } = "dBUnit";
         public static global::Keysight.XFramework.Common.ResourceString DbWithoutBrackets { get; set; } = "DbWithoutBrackets";
         public static string Dcm { get; set; } = "Dcm";
-        public static global::Keysight.XFramework.Common.ResourceString Decades { get; set; } = "Decades";
         public static global::Keysight.XFramework.Common.ResourceString Default { get; set; } = "Default";
         public static global::Keysight.XFramework.Common.ResourceString Degree { get; set; } = "Degree";
         public static string Delete { get; set; } = "Delete";
@@ -875,7 +872,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString MagnitudeError { get; set; } = "MagnitudeError";
         public static global::Keysight.XFramework.Common.ResourceString Man { get; set; } = "Man";
         public static global::Keysight.XFramework.Common.ResourceString Manual { get; set; } = "Manual";
-        public static global::Keysight.XFramework.Common.ResourceString Mark { get; set; } = "Mark";
         public static global::Keysight.XFramework.Common.ResourceString MarkDuplicatesTitle { get; set; } = "MarkDuplicatesTitle";
         public static string MarkedSignals { get; set; } = "MarkedSignals";
         public static string Marker { get; set; } = "Marker";
@@ -957,7 +953,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString MultiChannelEstimator { get; set; } = "MultiChannelEstimator";
         public static global::Keysight.XFramework.Common.ResourceString MuSigAFields { get; set; } = "MuSigAFields";
         public static string MuSu { get; set; } = "MuSu";
-        public static global::Keysight.XFramework.Common.ResourceString Names { get; set; } = "Names";
         public static global::Keysight.XFramework.Common.ResourceString NarrowerFilterStopBand { get; set; } = "NarrowerFilterStopBand";
         public static string NdpIndication { get; set; } = "NdpIndication";
         public static global::Keysight.XFramework.Common.ResourceString NextInstructions { get; set; } = "NextInstructions";
@@ -986,7 +981,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString NumberOfScans { get; set; } = "NumberOfScans";
         public static string NumericResults { get; set; } = "NumericResults";
         public static global::Keysight.XFramework.Common.ResourceString Occured { get; set; } = "Occured";
-        public static global::Keysight.XFramework.Common.ResourceString Octaves { get; set; } = "Octaves";
         public static global::Keysight.XFramework.Common.ResourceString OfdmDataBurstInfo { get; set; } = "OfdmDataBurstInfo";
         public static string OfdmEvmMetrics { get; set; } = "OfdmEvmMetrics";
         public static global::Keysight.XFramework.Common.ResourceString OfdmHtSigInfo { get; set; } = "OfdmHtSigInfo";
@@ -1379,7 +1373,6 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static string WaterfallPvt { get; set; } = "WaterfallPvt";
         public static string WaterfallRTPVT { get; set; } = "WaterfallRTPVT";
         public static string WaterfallRTTrace { get; set; } = "WaterfallRTTrace";
-        public static global::Keysight.XFramework.Common.ResourceString WBDigitalBus { get; set; } = "WBDigitalBus";
         public static global::Keysight.XFramework.Common.ResourceString Wcdma { get; set; } = "Wcdma";
         public static global::Keysight.XFramework.Common.ResourceString WeightDisplayMode { get; set; } = "WeightDisplayMode";
         public static global::Keysight.XFramework.Common.ResourceString Width { get; set; } = "Width";

@@ -61,7 +61,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual global::System.Windows.Media.SolidColorBrush Background { get; set; }
         public virtual dynamic BorderStyle { get; set; }
         public virtual dynamic CAnnotation { get; set; }
-        public virtual dynamic CData { get; set; }
         public virtual dynamic CDraw { get; set; }
         public virtual dynamic CGrid { get; set; }
         public virtual dynamic CMap { get; set; }

@@ -299,10 +299,6 @@ namespace Agilent.SA.Measurements
         TrackingResultsQPSK = 56,
         TrackingSummaryTable = 57,
     }
-    public partial class LteAdvExtendedCarrier
-    {
-        public LteAdvExtendedCarrier() { }
-    }
     public partial class MicrowavePathStateUtility
     {
         public static bool GetLnpPathEnabled(dynamic data) => default;

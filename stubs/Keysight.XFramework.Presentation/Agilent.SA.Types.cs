@@ -113,12 +113,6 @@ namespace Agilent.SA.Types
         public static global::Keysight.XFramework.Common.ResourceString RadioStandard { get; set; } = "RadioStandard";
         public DataNames() { }
     }
-    public partial class DataRegType
-    {
-        public static implicit operator global::Agilent.SA.Types.DataRegType(int value) => default;
-        public static implicit operator int(global::Agilent.SA.Types.DataRegType value) => default;
-        public DataRegType() { }
-    }
     public partial class DataSourceGeneralPurpose
     {
         public static dynamic LiveUncorrected { get; set; }
@@ -972,12 +966,6 @@ namespace Agilent.SA.Types
         Vmad_Wi_SUNOQPSK = 34,
         Vmad_Wi_SUNOQPSKFEC = 35,
         Vmad_Wi_SUNQAM = 36,
-    }
-    public partial class WindowIndexType
-    {
-        public static implicit operator global::Agilent.SA.Types.WindowIndexType(int value) => default;
-        public static implicit operator int(global::Agilent.SA.Types.WindowIndexType value) => default;
-        public WindowIndexType() { }
     }
     public partial class WlanHeLtfSize
     {

@@ -5627,7 +5627,6 @@ namespace Keysight.XFramework.Presentation
     {
         public TableListRelativeAmplitudeParameterColumn(string p0, object data, object yListParam) { }
         public virtual string FormatString { get; set; }
-        public virtual global::System.Action LabelFunction { get; set; }
         public TableListRelativeAmplitudeParameterColumn() { }
     }
     public partial class TableListStringParameterColumn

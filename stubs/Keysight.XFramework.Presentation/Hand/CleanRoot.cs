@@ -64,9 +64,8 @@ namespace Keysight.XFramework.Presentation
     }
 
     /// <summary>A view value whose value is a child view model.</summary>
-    public partial class ViewModelValue
+    public partial class ViewModelValue : global::Keysight.XFramework.Common.LocalValue<IViewModel>
     {
-        public virtual IViewModel Value { get; set; }
     }
 
     public partial class ResultSetViewModel
@@ -83,6 +82,17 @@ namespace Keysight.XFramework.Presentation
         /// <summary>A value computed from the given parameters (plain stand-in: the dependencies are only taken).</summary>
         public ComputedValue(object data, string key, bool hasDependents = false, global::Keysight.SA.Data.IParameter dependents = null,
             bool isManipulatable = false, object[] paramKeys = null) { }
+    }
+
+    public partial class TableListRelativeAmplitudeParameterColumn
+    {
+        public virtual global::System.Func<string> LabelFunction { get; set; }
+    }
+
+    public partial class ViewValueWrapperColumnBase
+    {
+        /// <summary>How the cell of each row shows.</summary>
+        public virtual global::System.Func<int, VisibilityType> CellVisibilityFunction { get; set; }
     }
 
     /// <summary>The W-CDMA base-station test models (plain stand-in: each member is its own value).</summary>
@@ -115,6 +125,17 @@ namespace Agilent.SA.Application.ResourceCatalog
 {
     public partial class SoftpanelResources
     {
+        public static string WBDigitalBus { get; set; } = "WBDigitalBus";
+        public static string Mark { get; set; } = "Mark";
+        public static string Octaves { get; set; } = "Octaves";
+        public static string Decades { get; set; } = "Decades";
+
+        /// <summary>The parameter names the soft panel uses (plain stand-in: each name is its own key).</summary>
+        public partial class Names
+        {
+            public static string Range { get; set; } = "Range";
+        }
+
         public static global::Keysight.XFramework.Common.ResourceString DpchSccpch16 { get; set; } = "DpchSccpch16";
         public static global::Keysight.XFramework.Common.ResourceString DpchSccpch32 { get; set; } = "DpchSccpch32";
         public static global::Keysight.XFramework.Common.ResourceString DpchSccpch64 { get; set; } = "DpchSccpch64";
@@ -486,5 +507,116 @@ namespace Agilent.SA.InstInterfaces
     {
         /// <summary>Adds an on/off value for this slice's element of a parameter array, with its label.</summary>
         public virtual void AddOnOffValue(dynamic p0, int index, global::System.Func<string> labelFunc, dynamic p3, dynamic p4) { }
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    public partial class EnumDisplayNames
+    {
+        /// <summary>The catalogue's resources (plain stand-in: each text is its own key).</summary>
+        public static global::System.Resources.ResourceManager ResourceManager { get; set; } = new KeyResourceManager();
+
+        public static global::System.Globalization.CultureInfo Culture { get; set; }
+    }
+
+    /// <summary>A resource manager whose every text is its own key (the stand-in catalogue's rule).</summary>
+    public class KeyResourceManager : global::System.Resources.ResourceManager
+    {
+        public override string GetString(string name) => name;
+        public override string GetString(string name, global::System.Globalization.CultureInfo culture) => name;
+    }
+}
+
+namespace Agilent.SA.Graph.DrawEngine.Wpf
+{
+    using System.Collections.Generic;
+
+    public partial class DrawEngineCtl
+    {
+        /// <summary>The trace data the engine draws.</summary>
+        public virtual DrawEngineData CData { get; set; } = new DrawEngineData();
+    }
+
+    /// <summary>
+    /// The draw engine's trace data: one entry per trace and the settings shared by all of them (plain stand-in:
+    /// it keeps what is set and draws nothing).
+    /// </summary>
+    public partial class DrawEngineData
+    {
+        private readonly List<DrawEngineTraceData> _traces = new List<DrawEngineTraceData>();
+
+        /// <summary>The number of traces; setting it adds or removes trace entries.</summary>
+        public virtual int Count
+        {
+            get => _traces.Count;
+            set
+            {
+                while (_traces.Count < value) _traces.Add(new DrawEngineTraceData());
+                if (_traces.Count > value) _traces.RemoveRange(value, _traces.Count - value);
+            }
+        }
+
+        public virtual DrawEngineTraceData this[int index] => _traces[index];
+        public virtual short[] Bars { get; set; }
+        public virtual short BarBase { get; set; }
+        public virtual int[] BarToColors { get; set; }
+        public virtual bool IsDrawOnDataSet { get; set; }
+        public virtual short PointsPerSymbol { get; set; }
+        public virtual short XPointsPerSymbol { get; set; }
+        public virtual float[] SymStates { get; set; }
+        public virtual double XFirst { get; set; }
+        public virtual double XDelta { get; set; }
+        public virtual void DataSet(object data, bool isComplex, bool p2, int count, int offset = 0) { }
+    }
+
+    /// <summary>One trace of the draw engine's data (plain stand-in: it keeps what is set).</summary>
+    public partial class DrawEngineTraceData
+    {
+        public virtual double[] DataAsSet { get; set; } = new double[0];
+        public virtual bool IsX { get; set; }
+        public virtual bool IsXScaled { get; set; }
+        public virtual bool IsComplex { get; set; }
+        public virtual double XFirst { get; set; }
+        public virtual double XDelta { get; set; }
+        public virtual int[] DispRegions { get; set; }
+        public virtual int AltLimitTraceLower { get; set; }
+        public virtual int AltLimitTraceUpper { get; set; }
+        public virtual int MgnTraceLower { get; set; }
+        public virtual int MgnTraceUpper { get; set; }
+        public virtual void Clear() => DataAsSet = new double[0];
+        public virtual void DataSet(object data, bool isComplex, bool p2, int count, int offset = 0) { }
+        public virtual void DataSet(object handle, int length, bool isComplex, bool p3, int count, int offset) { }
+        public virtual void DataXYSet(object xData, object yData, object zData, int count, int offset = 0) { }
+    }
+}
+
+namespace Keysight.XFramework
+{
+    public partial class ViewData
+    {
+        /// <summary>The dispatcher of the thread that made the view data.</summary>
+        public virtual global::System.Windows.Threading.Dispatcher Dispatcher { get; } = global::System.Windows.Threading.Dispatcher.CurrentDispatcher;
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>The engine's data registers (plain stand-in: an enumeration read and written by number).</summary>
+    public enum DataRegType
+    {
+    }
+
+    /// <summary>The engine's result windows (plain stand-in: an enumeration read and written by number).</summary>
+    public enum WindowIndexType
+    {
+    }
+}
+
+namespace Agilent.SA.Measurements
+{
+    /// <summary>The LTE-Advanced component carriers (plain stand-in: an enumeration read as a number).</summary>
+    public enum LteAdvExtendedCarrier
+    {
     }
 }
