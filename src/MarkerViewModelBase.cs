@@ -1,4 +1,3 @@
-using Xsa.Presentation.Audio;
 namespace Xsa.Presentation
 {
     using Keysight.XFramework.Common;

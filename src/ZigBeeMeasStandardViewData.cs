@@ -32,7 +32,7 @@ namespace Xsa.Presentation
         private void AddRadioStandard()
         {
             // A caller can exclude the radio standard key, and then no selector is added.
-            if (ValuesInfo.ExcludeKeys.Contains(RadioStandard))
+            if (ValuesInfo.ExcludeKeys.Contains(Agilent.SA.Names.RadioStandard))
             {
                 return;
             }
@@ -44,7 +44,7 @@ namespace Xsa.Presentation
                 {DigitalDemodRadioStandard.ZIGBEE, new LabelProvider {EnumToLabelFunc = EnumDisplayNames.Methods.ZigBeeStdNumber}},
                 {DigitalDemodRadioStandard.ZWAVE, new LabelProvider {EnumToLabelFunc = EnumDisplayNames.Methods.ZWave}},
             };
-            var val = new EnumParamValue(Data, RadioStandard, info);
+            var val = new EnumParamValue(Data, Agilent.SA.Names.RadioStandard, info);
             val.LabelFunc = SoftpanelResources.Methods.RadioStd;
             AddValue(val);
         }
@@ -53,14 +53,14 @@ namespace Xsa.Presentation
         {
             // The presets are skipped together with the selector when the radio standard key is
             // excluded, since their visibility depends on that parameter.
-            if (ValuesInfo.ExcludeKeys.Contains(RadioStandard))
+            if (ValuesInfo.ExcludeKeys.Contains(Agilent.SA.Names.RadioStandard))
             {
                 return;
             }
 
             // The buttons below read this parameter's current value both now and whenever it
             // changes, so they follow the selector without a rebuild.
-            var radio = Data.SafeGet<IEnumParameter>(RadioStandard);
+            var radio = Data.SafeGet<IEnumParameter>(Agilent.SA.Names.RadioStandard);
 
             // Zigbee profile 1
             var val = new ActionValue("DoPresetToStd1");

@@ -1898,7 +1898,6 @@ namespace Agilent.SA.Application.ResourceCatalog
             public static global::Keysight.XFramework.Common.ResourceString AverageHold { get; set; } = "AverageHold";
             public static global::System.Func<string> AverageHoldNumber { get; set; } = () => "AverageHoldNumber";
             public static global::System.Func<string> AverageHoldNumberPipe { get; set; } = () => "AverageHoldNumberPipe";
-            public static global::Keysight.XFramework.Common.ResourceString AverageHoldTraceNote { get; set; } = "AverageHoldTraceNote";
             public static global::System.Func<string> AverageLine { get; set; } = () => "AverageLine";
             public static global::System.Func<string> AverageLower { get; set; } = () => "AverageLower";
             public static string AverageNumber1() => "AverageNumber1";

@@ -3633,7 +3633,6 @@ namespace Keysight.XFramework.Presentation
     public partial class MeasurementViewModelBase : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void RemoveResultSet(global::Keysight.XFramework.Presentation.ResultSetViewModel p0) { }
-        public virtual global::System.Collections.Generic.List<dynamic> HardkeyPanels { get; set; }
         public MeasurementViewModelBase() { }
     }
     public partial class MeasureMethod
@@ -5618,7 +5617,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void Refresh() { }
         public virtual dynamic Converter { get; set; }
         public virtual string FormatString { get; set; }
-        public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual global::System.Func<dynamic> ParameterCreateAction { get; set; }
         public virtual dynamic Units { get; set; }
         public TableListNumericParameterColumn() { }
@@ -6481,7 +6479,6 @@ namespace Keysight.XFramework.Presentation
         public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic p2) { }
         public static dynamic GetAutoValue(dynamic data, string p1) => default;
         public static dynamic GetLabelFunc(string centerFrequencyAnnotationKey, dynamic valuesInfo) => default;
-        public static T GetModifier<T>(object owner, ref T field) => field;
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic includeList) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9) { }
@@ -6497,7 +6494,6 @@ namespace Keysight.XFramework.Presentation
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
         public static dynamic IsKeyVisible(string p0, dynamic info) => default;
         public static dynamic KeyMap(dynamic valuesInfo) => default;
-        public static T SetModifier<T>(object owner, ref T field, T value) => field = value;
         public static dynamic Properties { get; set; }
         public ValueUtils() { }
     }
@@ -6947,7 +6943,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class XYPair
     {
-        public XYPair(double p0, double p1) { }
         public virtual double X { get; set; }
         public virtual double Y { get; set; }
         public XYPair() { }

@@ -136,6 +136,11 @@ namespace Agilent.SA.Application.ResourceCatalog
             public static string Range { get; set; } = "Range";
         }
 
+        public partial class Methods
+        {
+            public static string AverageHoldTraceNote() => "AverageHoldTraceNote";
+        }
+
         public static global::Keysight.XFramework.Common.ResourceString DpchSccpch16 { get; set; } = "DpchSccpch16";
         public static global::Keysight.XFramework.Common.ResourceString DpchSccpch32 { get; set; } = "DpchSccpch32";
         public static global::Keysight.XFramework.Common.ResourceString DpchSccpch64 { get; set; } = "DpchSccpch64";
@@ -618,5 +623,94 @@ namespace Agilent.SA.Measurements
     /// <summary>The LTE-Advanced component carriers (plain stand-in: an enumeration read as a number).</summary>
     public enum LteAdvExtendedCarrier
     {
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The host's settings panel: a panel that shows the values of its view data (plain stand-in).</summary>
+    public partial class SettingsPanelViewModel : SettingsPanelViewModelEx
+    {
+        public SettingsPanelViewModel(object viewData, object parent, object viewLocator, object serviceContext)
+            : base(viewData, parent, viewLocator, serviceContext)
+        {
+        }
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    /// <summary>A parameter's value shown through a transformation (GetFunction reads it, SetFunction writes it).</summary>
+    public partial class TransformedParamValue<T0> : global::Keysight.XFramework.Presentation.ParamValue
+    {
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A point of an X/Y table.</summary>
+    public partial class XYPair
+    {
+        public XYPair(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        /// <summary>Orders points by X.</summary>
+        public partial class SortByX : global::System.Collections.Generic.IComparer<XYPair>
+        {
+            public int Compare(XYPair a, XYPair b) => a.X.CompareTo(b.X);
+        }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A table column that shows the elements of a numeric list parameter.</summary>
+    public partial class TableListNumericParameterColumn : TableColumnBase
+    {
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial interface INavigationService
+    {
+        /// <summary>Navigates to the view model.</summary>
+        void Select(IViewModel viewModel, object p1 = null);
+    }
+
+    public partial class MeasurementViewModelBase
+    {
+        /// <summary>The measurement's hardkey panels.</summary>
+        public virtual global::System.Collections.Generic.List<IViewModel> HardkeyPanels { get; set; } = new global::System.Collections.Generic.List<IViewModel>();
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The arguments of a touch gesture at a position.</summary>
+    public partial class TouchPositionRoutedEventArgs : global::System.Windows.RoutedEventArgs
+    {
+    }
+
+    /// <summary>The arguments of a touch gesture with its data.</summary>
+    public partial class TouchDataRoutedEventArgs : global::System.Windows.RoutedEventArgs
+    {
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using Keysight.XFramework.Common;
+
+    public partial class ValueUtils
+    {
+        /// <summary>The owner's modifier, made on first read.</summary>
+        public static ValueModifier<T> GetModifier<T>(T owner, ref ValueModifier<T> field) => field ?? (field = new ValueModifier<T>());
+
+        /// <summary>Sets the owner's modifier.</summary>
+        public static ValueModifier<T> SetModifier<T>(T owner, ref ValueModifier<T> field, ValueModifier<T> value) => field = value;
     }
 }
