@@ -21,6 +21,8 @@ namespace Xsa.Presentation.Host
 
         public Keysight.XFramework.Presentation.IMeasurementInfo MeasurementInfo { get; }
 
+        public Keysight.XFramework.Presentation.IMeasurementApplication ParentApplication => null;
+
         public T GetInterface<T>() => this is T self ? self : default(T);
     }
 

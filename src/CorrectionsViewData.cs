@@ -639,7 +639,7 @@ namespace Xsa.Presentation
                 { 
                     // The reload runs directly, and the undo transaction then commits the data
                     // changes and refreshes the UI asynchronously.
-                    Data["AmpcorGroupReload"].Invoke();
+                    ((ImmediateAction)Data["AmpcorGroupReload"]).Invoke();
 
                     var undoRedo = InstrumentServiceProvider.GetService<IUndoRedoManager>();
                     if (undoRedo != null)

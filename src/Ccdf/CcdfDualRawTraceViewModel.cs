@@ -44,10 +44,10 @@ namespace Xsa.Presentation.Ccdf
             this.Name.GetFunction = () => string.Format(SoftpanelResources.DualGraph0, "CCDF");
         }
 
-        public ViewModelValue NumericResult => this.Values["NumericResult"];
+        public ViewModelValue NumericResult => (ViewModelValue)this.Values["NumericResult"];
 
-        public ViewModelValue TraceResult => this.Values["TraceResult"];
+        public ViewModelValue TraceResult => (ViewModelValue)this.Values["TraceResult"];
 
-        public ViewModelValue SlotTraceResult => this.Values["SlotTraceResult"];
+        public ViewModelValue SlotTraceResult => (ViewModelValue)this.Values["SlotTraceResult"];
     }
 }

@@ -24,10 +24,10 @@ namespace Xsa.Presentation.NoiseFigure
         /// </summary>
         private TableEditorResultManager _tableEditorResultManager;
 
-        public ViewModelValue UpperResult { get { return Values["UpperResult"]; } }
-        public ViewModelValue LowerResult { get { return Values["LowerResult"]; } }
-        public ViewModelValue OneResult { get { return Values["OneResult"]; } }
-        public ViewModelValue SettingsDisplay { get { return Values["Settings"]; } }
+        public ViewModelValue UpperResult { get { return (ViewModelValue)Values["UpperResult"]; } }
+        public ViewModelValue LowerResult { get { return (ViewModelValue)Values["LowerResult"]; } }
+        public ViewModelValue OneResult { get { return (ViewModelValue)Values["OneResult"]; } }
+        public ViewModelValue SettingsDisplay { get { return (ViewModelValue)Values["Settings"]; } }
 
         public LocalBoolValue ShowOneResult
         {

@@ -33,7 +33,7 @@ namespace Xsa.Presentation.Pulse
             Initialize();
 
             // Force to shadow as 14289 says.
-            Values[SaveRecall.ValueNames.TraceSaveShadow].IsVisible = false;
+            ((ValueMetadataBase)Values[SaveRecall.ValueNames.TraceSaveShadow]).IsVisible = false;
         }
 
         protected override void InitializeDataTypeDefinition()

@@ -36,6 +36,7 @@ namespace Agilent.SA.InstInterfaces
     {
         TM0 GetInterface<TM0>();
         global::Agilent.SA.InstInterfaces.IDataDictionary DataDictionary { get; }
+        global::Keysight.XFramework.Presentation.IMeasurementApplication ParentApplication { get; }
         global::Keysight.XFramework.Presentation.IMeasurementInfo MeasurementInfo { get; }
     }
     public partial interface IMessageService

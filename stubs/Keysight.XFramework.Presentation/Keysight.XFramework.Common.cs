@@ -9,6 +9,7 @@ namespace Keysight.XFramework.Common
     }
     public partial class ActionValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -47,6 +48,7 @@ namespace Keysight.XFramework.Common
     }
     public partial class BooleanParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -326,6 +328,7 @@ namespace Keysight.XFramework.Common
     }
     public partial class EnumParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.IParamValueEx
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -469,6 +472,7 @@ namespace Keysight.XFramework.Common
     }
     public partial class LocalValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -608,6 +612,8 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Common.Units global::Keysight.XFramework.Common.INumericViewValue.Units => null;
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;

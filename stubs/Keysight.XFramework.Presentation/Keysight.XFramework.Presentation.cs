@@ -781,6 +781,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ComputedValue<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -1044,6 +1045,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DiagramViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
+        void global::Keysight.XFramework.Presentation.IViewModel.Activate() { }
         global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
@@ -1201,6 +1203,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DialogViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
+        void global::Keysight.XFramework.Presentation.IViewModel.Activate() { }
         global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
@@ -3036,6 +3039,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalLabel : global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.ILabel
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -4347,6 +4351,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ParamValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -4846,11 +4851,12 @@ namespace Keysight.XFramework.Presentation
     public partial class ResultValue
     {
         public virtual global::System.Func<dynamic> GetFunction { get; set; }
-        public virtual global::System.Action LabelFunc { get; set; }
+        public virtual global::System.Func<string> LabelFunc { get; set; }
         public ResultValue() { }
     }
     public partial class ResultValueEx : global::Keysight.XFramework.Presentation.ResultValue, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -6217,6 +6223,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TransformedValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
         object global::Keysight.XFramework.Common.IViewValue.Style => null;
         string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
@@ -6456,7 +6463,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic DisabledMessageFunc { get; set; }
         public virtual bool IsReadOnly { get; set; }
         public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
         public ValueMetadataBase() { }
     }
     public partial class ValuesAddresses
@@ -6904,6 +6910,7 @@ namespace Keysight.XFramework.Presentation
                     }
                     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
                     {
+                        void global::Keysight.XFramework.Presentation.IViewModel.Activate() { }
                         global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
                         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
                         public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }

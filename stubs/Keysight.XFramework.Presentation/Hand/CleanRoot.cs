@@ -14,6 +14,7 @@ namespace Keysight.XFramework.Presentation
     /// <summary>A local text value shown in a panel or table (plain stand-in: it keeps its text and visibility).</summary>
     public partial class LocalStringValueEx : global::Keysight.XFramework.Common.LocalValueEx<string>, global::Keysight.XFramework.Common.IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
         public virtual VisibilityType Visibility { get; set; }
         object global::Keysight.XFramework.Common.IViewValue.Value { get => Value; set => Value = value as string; }
         string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => Value; set => Value = value; }
@@ -250,6 +251,8 @@ namespace Keysight.XFramework.Common
     /// <summary>A local integer value shown as a number (plain stand-in: steps change the value by whole units).</summary>
     public partial class LocalIntValue : INumericViewValue, IViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType IViewValue.Visibility => null;
+        Units INumericViewValue.Units => null;
         string IViewValue.Name => null;
         bool IViewValue.IsReadOnly => IsReadOnly;
         bool IViewValue.IsVisible => IsVisible;
@@ -289,6 +292,7 @@ namespace Keysight.XFramework.Presentation
     /// <summary>A local on/off value shown as a two-choice list (plain stand-in: the choices are false and true).</summary>
     public partial class LocalBoolValue : IEnumViewValue
     {
+        global::Keysight.XFramework.Presentation.VisibilityType IViewValue.Visibility => null;
         string IViewValue.Name => null;
         bool IViewValue.IsReadOnly => IsReadOnly;
         bool IViewValue.IsVisible => IsVisible;

@@ -115,6 +115,7 @@ namespace Keysight.XFramework.Presentation
         ViewModelDescription Description { get; }
         bool IsNavigable { get; }
         NameValue Name { get; }
+        void Activate();
         void ReParent(IViewModel parent, Locator locator);
         void Dispose();
     }
@@ -190,6 +191,8 @@ namespace Keysight.XFramework.Presentation
             Parent = parent;
             ViewLocator = locator;
         }
+
+        public virtual void Activate() => IsActive = true;
 
         public virtual void Dispose() { }
     }
@@ -298,7 +301,7 @@ namespace Keysight.XFramework.Common
         public virtual InfoMap<bool> ReadOnlyState { get; private set; } = new InfoMap<bool>();
         public virtual InfoMap<bool> VisibleState { get; private set; } = new InfoMap<bool>();
         public virtual InfoMap<dynamic> Units { get; private set; } = new InfoMap<dynamic>();
-        public virtual InfoMap<dynamic> EnumTypeDictionary { get; private set; } = new InfoMap<dynamic>();
+        public virtual InfoMap<Dictionary<object, Agilent.SA.Application.ResourceCatalog.LabelProvider>> EnumTypeDictionary { get; private set; } = new InfoMap<Dictionary<object, Agilent.SA.Application.ResourceCatalog.LabelProvider>>();
         public virtual InfoMap<List<object>> EnumTypeLists { get; private set; } = new InfoMap<List<object>>();
         public virtual InfoMap<Type> EnumTypes { get; private set; } = new InfoMap<Type>();
         public virtual List<string> ExcludeKeys { get; private set; } = new List<string>();
@@ -315,7 +318,7 @@ namespace Keysight.XFramework.Common
             ReadOnlyState = new InfoMap<bool>(ReadOnlyState),
             VisibleState = new InfoMap<bool>(VisibleState),
             Units = new InfoMap<dynamic>(Units),
-            EnumTypeDictionary = new InfoMap<dynamic>(EnumTypeDictionary),
+            EnumTypeDictionary = new InfoMap<Dictionary<object, Agilent.SA.Application.ResourceCatalog.LabelProvider>>(EnumTypeDictionary),
             EnumTypeLists = new InfoMap<List<object>>(EnumTypeLists),
             EnumTypes = new InfoMap<Type>(EnumTypes),
             ExcludeKeys = new List<string>(ExcludeKeys),
@@ -530,12 +533,12 @@ namespace Keysight.XFramework.Common
         public Values() { }
 
         public virtual int Count => _items.Count;
-        public virtual IEnumerable<string> Keys => _items.Select(item => item.Key).ToList();
+        public virtual ICollection<string> Keys => _items.Select(item => item.Key).ToList();
 
-        public virtual dynamic this[string key]
+        public virtual IViewValue this[string key]
         {
-            get => _items.FirstOrDefault(item => item.Key == key).Value;
-            set => Add(key, (object)value);
+            get => _items.FirstOrDefault(item => item.Key == key).Value as IViewValue;
+            set => Add(key, value);
         }
 
         /// <summary>Adds a value under its own key (a parameter value's key, else its position).</summary>
@@ -812,7 +815,7 @@ namespace Agilent.SA.Instrument.Shared.Utils
     /// <summary>Baseband I/Q probe facts (plain stand-in: with no probe attached, none is active, differential or special).</summary>
     public static class BbiqCalUtils
     {
-        public static object BitmapToBitmapImage(object bitmap) => bitmap;
+        public static System.Windows.Media.Imaging.BitmapImage BitmapToBitmapImage(object bitmap) => bitmap as System.Windows.Media.Imaging.BitmapImage ?? new System.Windows.Media.Imaging.BitmapImage();
         public static bool IsActiveProbe(object probe) => false;
         public static bool IsDifferentialProbe(object probe) => false;
         public static bool IsSpecialProbeModel(object probe) => false;
@@ -1306,5 +1309,62 @@ namespace Agilent.SA.Measurements.LogPlot
         public static string LimitType { get; } = "LimitType";
         public static string TestState { get; } = "TestState";
         public static string YAxisFixedOrRelToRL { get; } = "YAxisFixedOrRelToRL";
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A view value that the host hands its UI services.</summary>
+    public partial interface IViewValueServices
+    {
+        IUiServiceProvider ServiceContext { get; set; }
+    }
+
+    public partial interface IViewValueLifecycleNotifications : IViewValueServices
+    {
+    }
+
+    public partial class ValueMetadataBase
+    {
+        public virtual VisibilityType Visibility { get; set; }
+        public virtual IUiServiceProvider ServiceContext { get; set; }
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using Keysight.XFramework.Presentation;
+
+    public partial interface IViewValue
+    {
+        VisibilityType Visibility { get; }
+    }
+
+    public partial interface INumericViewValue
+    {
+        Units Units { get; }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>Every view value is a result value: it has a label and a way to get its value.</summary>
+    public partial class ViewValueBase : ResultValue
+    {
+    }
+
+    /// <summary>The application a measurement runs in.</summary>
+    public partial interface IMeasurementApplication
+    {
+        void RestartMeas();
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    public partial class ImmediateAction
+    {
+        /// <summary>Runs the engine action: calls its callback, when one is set.</summary>
+        public virtual void Invoke() => ((System.Delegate)CallbackDelegate)?.DynamicInvoke();
     }
 }
