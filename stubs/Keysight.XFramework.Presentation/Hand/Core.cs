@@ -889,7 +889,13 @@ namespace Keysight.SA.Data
     public partial class EnumLabelProvider
     {
         public EnumLabelProvider() { }
-        public EnumLabelProvider(object value, object label = null, Func<string> labelFunc = null)
+        public EnumLabelProvider(object value, Func<Enum, string> enumLabelFunc)
+        {
+            Value = value;
+            EnumToLabelFunc = enumLabelFunc;
+        }
+
+        public EnumLabelProvider(object value, Func<string> labelFunc = null)
         {
             Value = value;
             LabelFunc = labelFunc;
@@ -1366,5 +1372,13 @@ namespace Keysight.SA.Data
     {
         /// <summary>Runs the engine action: calls its callback, when one is set.</summary>
         public virtual void Invoke() => ((System.Delegate)CallbackDelegate)?.DynamicInvoke();
+    }
+}
+
+namespace Agilent.SA.Application.ResourceCatalog
+{
+    public partial class LabelProvider
+    {
+        public LabelProvider(System.Func<string> labelFunc) => LabelFunc = labelFunc;
     }
 }
