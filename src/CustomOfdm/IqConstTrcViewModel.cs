@@ -18,7 +18,6 @@ using Keysight.Ccl.Api.UI;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
-using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation.CustomOfdm
 {

@@ -21,7 +21,6 @@ using Xsa.Presentation.Utils;
 using Xsa.Presentation.Common;
 using Agilent.SA.Measurements.ADemod;
 using Agilent.SA.Vsa;
-using Xsa.Presentation.DDemod;
 
 namespace Xsa.Presentation.NR5GEvm
 {
