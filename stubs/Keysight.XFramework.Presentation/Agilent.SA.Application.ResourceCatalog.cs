@@ -3,12 +3,11 @@
 #pragma warning disable
 namespace Agilent.SA.Application.ResourceCatalog
 {
-    public partial class AlternativeScrambleCodeType
+    public enum AlternativeScrambleCodeType
     {
-        public static dynamic Left { get; set; }
-        public static dynamic Right { get; set; }
-        public static dynamic Standard { get; set; }
-        public AlternativeScrambleCodeType() { }
+        Left = 0,
+        Right = 1,
+        Standard = 2,
     }
     public partial class DemodSyncTypeBs
     {
@@ -331,11 +330,10 @@ namespace Agilent.SA.Application.ResourceCatalog
             public Methods() { }
         }
     }
-    public partial class FrequencyToleranceRangeType
+    public enum FrequencyToleranceRangeType
     {
-        public static dynamic Normal { get; set; }
-        public static dynamic Wide { get; set; }
-        public FrequencyToleranceRangeType() { }
+        Normal = 0,
+        Wide = 1,
     }
     public partial interface INoiseFigureLimitHandler
     {

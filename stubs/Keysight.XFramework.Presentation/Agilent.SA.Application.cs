@@ -12,18 +12,17 @@ namespace Agilent.SA.Application
         public virtual dynamic CurrentPort { get; set; }
         public BbiqCableCalibrator() { }
     }
-    public partial class CalPort
+    public enum CalPort
     {
-        public static dynamic I { get; set; }
-        public static dynamic IBar { get; set; }
-        public static dynamic IBarPort { get; set; }
-        public static dynamic IPort { get; set; }
-        public static dynamic Isolation { get; set; }
-        public static dynamic Q { get; set; }
-        public static dynamic QBar { get; set; }
-        public static dynamic QBarPort { get; set; }
-        public static dynamic QPort { get; set; }
-        public CalPort() { }
+        I = 0,
+        IBar = 1,
+        IBarPort = 2,
+        IPort = 3,
+        Isolation = 4,
+        Q = 5,
+        QBar = 6,
+        QBarPort = 7,
+        QPort = 8,
     }
     public partial class Core
     {

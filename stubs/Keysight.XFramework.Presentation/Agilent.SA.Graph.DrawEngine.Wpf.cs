@@ -8,16 +8,14 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual bool IsLinesTopAuto { get; set; }
         public Annotation() { }
     }
-    public partial class BarDrawType
+    public enum BarDrawType
     {
-        public static dynamic Solid { get; set; }
-        public BarDrawType() { }
+        Solid = 0,
     }
-    public partial class BorderType
+    public enum BorderType
     {
-        public static dynamic Flat { get; set; }
-        public static dynamic ThinLine { get; set; }
-        public BorderType() { }
+        Flat = 0,
+        ThinLine = 1,
     }
     public partial class DisposableUserControlBase : global::System.Windows.FrameworkElement
     {
@@ -102,11 +100,10 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual dynamic SclYStyle { get; set; }
         public DrawEngineCtl() { }
     }
-    public partial class DrawLimitType
+    public enum DrawLimitType
     {
-        public static dynamic AltColor { get; set; }
-        public static dynamic Hide_invalid_data { get; set; }
-        public DrawLimitType() { }
+        AltColor = 0,
+        Hide_invalid_data = 1,
     }
     public partial class DrawTraceEventArgs
     {
@@ -157,13 +154,12 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public static global::Agilent.SA.Graph.DrawEngine.Wpf.GraphDrawType TrIMAGEAV { get; set; }
         public GraphDrawType() { }
     }
-    public partial class GridDrawType
+    public enum GridDrawType
     {
-        public static dynamic Fine { get; set; }
-        public static dynamic Line { get; set; }
-        public static dynamic Log { get; set; }
-        public static dynamic Solid { get; set; }
-        public GridDrawType() { }
+        Fine = 0,
+        Line = 1,
+        Log = 2,
+        Solid = 3,
     }
     public partial interface IDataScan
     {
@@ -183,36 +179,32 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         dynamic XDelta { get; }
         dynamic XFirst { get; }
     }
-    public partial class MkrShapeType
+    public enum MkrShapeType
     {
-        public static dynamic None { get; set; }
-        public MkrShapeType() { }
+        None = 0,
     }
-    public partial class NumberType
+    public enum NumberType
     {
-        public static dynamic Automatic { get; set; }
-        public static dynamic AutoRange { get; set; }
-        public static dynamic Double { get; set; }
-        public NumberType() { }
+        Automatic = 0,
+        AutoRange = 1,
+        Double = 2,
     }
     public partial class Perimeter
     {
         public Perimeter(int p0, object gridTopPerimeterPercentage, int p2, int p3, object pct) { }
         public Perimeter() { }
     }
-    public partial class PerimeterUnit
+    public enum PerimeterUnit
     {
-        public static dynamic Divs { get; set; }
-        public static dynamic Pct { get; set; }
-        public static dynamic Percent { get; set; }
-        public static dynamic Pixel { get; set; }
-        public PerimeterUnit() { }
+        Divs = 0,
+        Pct = 1,
+        Percent = 2,
+        Pixel = 3,
     }
-    public partial class PointDrawType
+    public enum PointDrawType
     {
-        public static dynamic Ruled { get; set; }
-        public static dynamic Small { get; set; }
-        public PointDrawType() { }
+        Ruled = 0,
+        Small = 1,
     }
     public partial class PulseHighlightInfo
     {
@@ -224,13 +216,12 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual double StopTime { get; set; }
         public PulseHighlightInfo() { }
     }
-    public partial class RefreshType
+    public enum RefreshType
     {
-        public static dynamic All { get; set; }
-        public static dynamic Background { get; set; }
-        public static dynamic Display { get; set; }
-        public static dynamic Redraw { get; set; }
-        public RefreshType() { }
+        All = 0,
+        Background = 1,
+        Display = 2,
+        Redraw = 3,
     }
     public partial class ScaleConvert
     {
@@ -270,28 +261,25 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
     {
         public VsaDrawEngineCtl() { }
     }
-    public partial class XAxisType
+    public enum XAxisType
     {
-        public static dynamic Boundaries { get; set; }
-        public static dynamic Center { get; set; }
-        public static dynamic Manual { get; set; }
-        public XAxisType() { }
+        Boundaries = 0,
+        Center = 1,
+        Manual = 2,
     }
-    public partial class XCoordType
+    public enum XCoordType
     {
-        public static dynamic Lin { get; set; }
-        public static dynamic Linear { get; set; }
-        public static dynamic Log { get; set; }
-        public XCoordType() { }
+        Lin = 0,
+        Linear = 1,
+        Log = 2,
     }
-    public partial class YAxisType
+    public enum YAxisType
     {
-        public static dynamic Boundaries { get; set; }
-        public static dynamic Center { get; set; }
-        public static dynamic LeftWithLabel { get; set; }
-        public static dynamic Manual { get; set; }
-        public static dynamic RightWithLabel { get; set; }
-        public YAxisType() { }
+        Boundaries = 0,
+        Center = 1,
+        LeftWithLabel = 2,
+        Manual = 3,
+        RightWithLabel = 4,
     }
     public partial class YCoordType
     {

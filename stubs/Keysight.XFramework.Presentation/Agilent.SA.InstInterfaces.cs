@@ -77,17 +77,15 @@ namespace Agilent.SA.InstInterfaces
         public virtual global::System.Func<dynamic, dynamic> ViewValueGetFunc { get; set; }
         public SimpleCellGetter() { }
     }
-    public partial class TxBandCustomFreqIndex
+    public enum TxBandCustomFreqIndex
     {
-        public static dynamic LowerFreq { get; set; }
-        public static dynamic UpperFreq { get; set; }
-        public TxBandCustomFreqIndex() { }
+        LowerFreq = 0,
+        UpperFreq = 1,
     }
-    public partial class TxBandType
+    public enum TxBandType
     {
-        public static dynamic Custom { get; set; }
-        public static dynamic Standard { get; set; }
-        public TxBandType() { }
+        Custom = 0,
+        Standard = 1,
     }
     public partial class ViewDataSlice : global::Keysight.XFramework.ViewData
     {

@@ -3,25 +3,23 @@
 #pragma warning disable
 namespace Agilent.SA.LogicalLicenseInterfaces
 {
-    public partial class BluetoothType
+    public enum BluetoothType
     {
-        public static dynamic Bluetooth5 { get; set; }
-        public static dynamic BluetoothBluetoothLE { get; set; }
-        public static dynamic BluetoothTxTestLegacy { get; set; }
-        public static dynamic BTEDR5 { get; set; }
-        public static dynamic LE { get; set; }
-        public BluetoothType() { }
+        Bluetooth5 = 0,
+        BluetoothBluetoothLE = 1,
+        BluetoothTxTestLegacy = 2,
+        BTEDR5 = 3,
+        LE = 4,
     }
-    public partial class GSMType
+    public enum GSMType
     {
-        public static dynamic Advanced { get; set; }
-        public static dynamic Bts { get; set; }
-        public static dynamic Carrier { get; set; }
-        public static dynamic Ccubed { get; set; }
-        public static dynamic EDGE { get; set; }
-        public static dynamic EDGEEVM { get; set; }
-        public static dynamic GsmPlusEdge { get; set; }
-        public static dynamic UpgradesEnabled { get; set; }
-        public GSMType() { }
+        Advanced = 0,
+        Bts = 1,
+        Carrier = 2,
+        Ccubed = 3,
+        EDGE = 4,
+        EDGEEVM = 5,
+        GsmPlusEdge = 6,
+        UpgradesEnabled = 7,
     }
 }

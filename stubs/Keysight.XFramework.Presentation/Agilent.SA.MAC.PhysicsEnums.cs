@@ -3,15 +3,14 @@
 #pragma warning disable
 namespace Agilent.SA.MAC.PhysicsEnums
 {
-    public partial class RBWType
+    public enum RBWType
     {
-        public static dynamic Flattop { get; set; }
-        public static dynamic FlatTop { get; set; }
-        public static dynamic FLATTOP { get; set; }
-        public static dynamic Gauss_1_MHz { get; set; }
-        public static dynamic Gauss_500_kHz { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic GAUSSIAN { get; set; }
-        public RBWType() { }
+        Flattop = 0,
+        FlatTop = 1,
+        FLATTOP = 2,
+        Gauss_1_MHz = 3,
+        Gauss_500_kHz = 4,
+        Gaussian = 5,
+        GAUSSIAN = 6,
     }
 }

@@ -3,9 +3,8 @@
 #pragma warning disable
 namespace Agilent.SA.MAC.SpuriousEmission
 {
-    public partial class DetectorSelection
+    public enum DetectorSelection
     {
-        public static dynamic Off { get; set; }
-        public DetectorSelection() { }
+        Off = 0,
     }
 }

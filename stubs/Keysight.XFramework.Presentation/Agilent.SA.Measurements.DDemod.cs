@@ -3,36 +3,34 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.DDemod
 {
-    public partial class MeasFilterType
+    public enum MeasFilterType
     {
-        public static dynamic Cosine { get; set; }
-        public static dynamic Edge { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic IS95BasebandPhaseComp { get; set; }
-        public static dynamic LowPass { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic Rect { get; set; }
-        public static dynamic UserDefined { get; set; }
-        public static dynamic UserDefinedFilter { get; set; }
-        public MeasFilterType() { }
+        Cosine = 0,
+        Edge = 1,
+        Gaussian = 2,
+        IS95BasebandPhaseComp = 3,
+        LowPass = 4,
+        None = 5,
+        Rect = 6,
+        UserDefined = 7,
+        UserDefinedFilter = 8,
     }
-    public partial class RefFilterType
+    public enum RefFilterType
     {
-        public static dynamic ApcoRCosine_Phase2 { get; set; }
-        public static dynamic Cosine { get; set; }
-        public static dynamic EDGE { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic Half_Sine { get; set; }
-        public static dynamic IS95 { get; set; }
-        public static dynamic RCos_3Symbols { get; set; }
-        public static dynamic RCos_4Symbols { get; set; }
-        public static dynamic Rect { get; set; }
-        public static dynamic RootCos { get; set; }
-        public static dynamic SOQPSK_TG { get; set; }
-        public static dynamic UserDefined { get; set; }
-        public static dynamic UserDefinedFilter { get; set; }
-        public static dynamic ZigBee2450Mhz { get; set; }
-        public RefFilterType() { }
+        ApcoRCosine_Phase2 = 0,
+        Cosine = 1,
+        EDGE = 2,
+        Gaussian = 3,
+        Half_Sine = 4,
+        IS95 = 5,
+        RCos_3Symbols = 6,
+        RCos_4Symbols = 7,
+        Rect = 8,
+        RootCos = 9,
+        SOQPSK_TG = 10,
+        UserDefined = 11,
+        UserDefinedFilter = 12,
+        ZigBee2450Mhz = 13,
     }
     public partial class ScaleImmediate
     {

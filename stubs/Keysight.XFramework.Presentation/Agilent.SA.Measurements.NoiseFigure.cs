@@ -35,19 +35,18 @@ namespace Agilent.SA.Measurements.NoiseFigure
             public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ENRTables MEAS { get; set; }
             public ENRTables() { }
         }
-        public partial class ImportExportDataType
+        public enum ImportExportDataType
         {
-            public static dynamic ENR { get; set; }
-            public static dynamic LossTable { get; set; }
-            public static dynamic NFactorDB { get; set; }
-            public static dynamic NfigUncertCalcResult { get; set; }
-            public static dynamic NoiseFigureCalLoss { get; set; }
-            public static dynamic NoiseFigureExternENRData { get; set; }
-            public static dynamic NoiseFigureExternENRDataCorrections { get; set; }
-            public static dynamic NoiseFigureMeasureLoss { get; set; }
-            public static dynamic NoiseFigureUserFreqList { get; set; }
-            public static dynamic Trace { get; set; }
-            public ImportExportDataType() { }
+            ENR = 0,
+            LossTable = 1,
+            NFactorDB = 2,
+            NfigUncertCalcResult = 3,
+            NoiseFigureCalLoss = 4,
+            NoiseFigureExternENRData = 5,
+            NoiseFigureExternENRDataCorrections = 6,
+            NoiseFigureMeasureLoss = 7,
+            NoiseFigureUserFreqList = 8,
+            Trace = 9,
         }
         public enum Layout
         {
@@ -73,14 +72,13 @@ namespace Agilent.SA.Measurements.NoiseFigure
             public static dynamic Upper { get; set; }
             public MarkerTraceEnum() { }
         }
-        public partial class NfigSignalPath
+        public enum NfigSignalPath
         {
-            public static dynamic Auto { get; set; }
-            public static dynamic IntPaOnly { get; set; }
-            public static dynamic PreampOut { get; set; }
-            public static dynamic UsbPaOnly { get; set; }
-            public static dynamic UserDefined { get; set; }
-            public NfigSignalPath() { }
+            Auto = 0,
+            IntPaOnly = 1,
+            PreampOut = 2,
+            UsbPaOnly = 3,
+            UserDefined = 4,
         }
         public enum NFManualMode
         {

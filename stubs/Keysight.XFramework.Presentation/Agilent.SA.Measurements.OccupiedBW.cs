@@ -3,10 +3,9 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.OccupiedBW
 {
-    public partial class BoundaryFrequencyType
+    public enum BoundaryFrequencyType
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Offset { get; set; }
-        public BoundaryFrequencyType() { }
+        Absolute = 0,
+        Offset = 1,
     }
 }

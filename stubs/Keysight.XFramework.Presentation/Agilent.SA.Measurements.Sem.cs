@@ -3,11 +3,10 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.Sem
 {
-    public partial class SemFilterType
+    public enum SemFilterType
     {
-        public static dynamic EMC { get; set; }
-        public static dynamic FlatTopRrc { get; set; }
-        public static dynamic Gauss { get; set; }
-        public SemFilterType() { }
+        EMC = 0,
+        FlatTopRrc = 1,
+        Gauss = 2,
     }
 }

@@ -63,8 +63,7 @@ namespace Agilent.SA.Serialize
     }
     public partial class LimitFileType
     {
-        public static dynamic DDemodLimitVect { get; set; }
-        public LimitFileType() { }
+        public const int DDemodLimitVect = 0;
     }
     public partial class MeasurementSerializerService
     {

@@ -51,20 +51,19 @@ namespace Agilent.SA.Types
     {
         public BluetoothPacketType() { }
     }
-    public partial class ChannelFilterType
+    public enum ChannelFilterType
     {
-        public static dynamic Cosine { get; set; }
-        public static dynamic Flattop { get; set; }
-        public static dynamic FlatTop { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic RaisedCosine { get; set; }
-        public static dynamic RectChannel { get; set; }
-        public static dynamic RootCos { get; set; }
-        public static dynamic RootNyquist { get; set; }
-        public static dynamic RootRaisedCosine { get; set; }
-        public static dynamic RootShortNyquist { get; set; }
-        public static dynamic ShortNyquist { get; set; }
-        public ChannelFilterType() { }
+        Cosine = 0,
+        Flattop = 1,
+        FlatTop = 2,
+        Gaussian = 3,
+        RaisedCosine = 4,
+        RectChannel = 5,
+        RootCos = 6,
+        RootNyquist = 7,
+        RootRaisedCosine = 8,
+        RootShortNyquist = 9,
+        ShortNyquist = 10,
     }
     public partial class Colors3d
     {
@@ -86,8 +85,7 @@ namespace Agilent.SA.Types
     }
     public partial class DataKeyConstants
     {
-        public static dynamic IfPathSelectable { get; set; }
-        public DataKeyConstants() { }
+        public static string IfPathSelectable { get; } = "IfPathSelectable";
     }
     public partial class DataNames
     {
@@ -113,12 +111,11 @@ namespace Agilent.SA.Types
         public static global::Keysight.XFramework.Common.ResourceString RadioStandard { get; set; } = "RadioStandard";
         public DataNames() { }
     }
-    public partial class DataSourceGeneralPurpose
+    public enum DataSourceGeneralPurpose
     {
-        public static dynamic LiveUncorrected { get; set; }
-        public static dynamic Recorded { get; set; }
-        public static dynamic Replay { get; set; }
-        public DataSourceGeneralPurpose() { }
+        LiveUncorrected = 0,
+        Recorded = 1,
+        Replay = 2,
     }
     public enum DemodType
     {
@@ -180,39 +177,37 @@ namespace Agilent.SA.Types
         Sample = 24,
         Voltage_Peak = 25,
     }
-    public partial class DetectorMAM
+    public enum DetectorMAM
     {
-        public static dynamic Average_RMS { get; set; }
-        public static dynamic Avg { get; set; }
-        public static dynamic BandpassPeak { get; set; }
-        public static dynamic Cispr { get; set; }
-        public static dynamic CISPRAverage { get; set; }
-        public static dynamic CISPRRMS { get; set; }
-        public static dynamic Emi_Avg { get; set; }
-        public static dynamic NegPeak { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic Off { get; set; }
-        public static dynamic Peak { get; set; }
-        public static dynamic QuasiPeak { get; set; }
-        public static dynamic Rms_Avg { get; set; }
-        public DetectorMAM() { }
+        Average_RMS = 0,
+        Avg = 1,
+        BandpassPeak = 2,
+        Cispr = 3,
+        CISPRAverage = 4,
+        CISPRRMS = 5,
+        Emi_Avg = 6,
+        NegPeak = 7,
+        None = 8,
+        Normal = 9,
+        Off = 10,
+        Peak = 11,
+        QuasiPeak = 12,
+        Rms_Avg = 13,
     }
-    public partial class DigitalDemodMeasConfig
+    public enum DigitalDemodMeasConfig
     {
-        public static dynamic ZIGBEE_17_1_V_6_1_0 { get; set; }
-        public static dynamic ZIGBEE_17_2_V_7_2_0 { get; set; }
-        public static dynamic ZIGBEE_17_3_V_7_2_0 { get; set; }
-        public static dynamic ZigbeePreset1 { get; set; }
-        public static dynamic ZigbeePreset2 { get; set; }
-        public static dynamic ZigbeePreset3 { get; set; }
-        public static dynamic ZWAVE_17_10_1 { get; set; }
-        public static dynamic ZWAVE_17_10_2 { get; set; }
-        public static dynamic ZWAVE_17_10_3 { get; set; }
-        public static dynamic ZWavePreset1 { get; set; }
-        public static dynamic ZWavePreset2 { get; set; }
-        public static dynamic ZWavePreset3 { get; set; }
-        public DigitalDemodMeasConfig() { }
+        ZIGBEE_17_1_V_6_1_0 = 0,
+        ZIGBEE_17_2_V_7_2_0 = 1,
+        ZIGBEE_17_3_V_7_2_0 = 2,
+        ZigbeePreset1 = 3,
+        ZigbeePreset2 = 4,
+        ZigbeePreset3 = 5,
+        ZWAVE_17_10_1 = 6,
+        ZWAVE_17_10_2 = 7,
+        ZWAVE_17_10_3 = 8,
+        ZWavePreset1 = 9,
+        ZWavePreset2 = 10,
+        ZWavePreset3 = 11,
     }
     public partial class DigitalDemodRadioStandard
     {
@@ -249,17 +244,15 @@ namespace Agilent.SA.Types
         public static global::Agilent.SA.Types.EnumFreqTime Time { get; set; }
         public EnumFreqTime() { }
     }
-    public partial class EnumYRefPosition
+    public enum EnumYRefPosition
     {
-        public static dynamic Bottom { get; set; }
-        public static dynamic Center { get; set; }
-        public static dynamic Top { get; set; }
-        public EnumYRefPosition() { }
+        Bottom = 0,
+        Center = 1,
+        Top = 2,
     }
-    public partial class FmtGraphicalControl
+    public enum FmtGraphicalControl
     {
-        public static dynamic DRAGGING { get; set; }
-        public FmtGraphicalControl() { }
+        DRAGGING = 0,
     }
     public partial class FmtTriggerMask
     {
@@ -276,12 +269,11 @@ namespace Agilent.SA.Types
         public static global::Agilent.SA.Types.HighPassFilter None { get; set; }
         public HighPassFilter() { }
     }
-    public partial class ImageShiftMixingLockEnum
+    public enum ImageShiftMixingLockEnum
     {
-        public static dynamic Alternate { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic NormalLock { get; set; }
-        public ImageShiftMixingLockEnum() { }
+        Alternate = 0,
+        Normal = 1,
+        NormalLock = 2,
     }
     public partial class IntRange
     {
@@ -332,15 +324,14 @@ namespace Agilent.SA.Types
         public static global::Keysight.XFramework.Common.ResourceString YRefPosition { get; set; } = "YRefPosition";
         public KnownViewItemKeys() { }
     }
-    public partial class LimitControlMode
+    public enum LimitControlMode
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Axis { get; set; }
-        public static dynamic Fixed { get; set; }
-        public static dynamic LimitFixed { get; set; }
-        public static dynamic LimitRRL { get; set; }
-        public static dynamic Relative { get; set; }
-        public LimitControlMode() { }
+        Absolute = 0,
+        Axis = 1,
+        Fixed = 2,
+        LimitFixed = 3,
+        LimitRRL = 4,
+        Relative = 5,
     }
     public partial class LimitUpperLower
     {
@@ -436,10 +427,9 @@ namespace Agilent.SA.Types
     {
         public LtePrachCyclicShiftSet() { }
     }
-    public partial class ManualAuto
+    public enum ManualAuto
     {
-        public static dynamic Auto { get; set; }
-        public ManualAuto() { }
+        Auto = 0,
     }
     public enum MarkerMode
     {
@@ -482,10 +472,9 @@ namespace Agilent.SA.Types
         public virtual global::Agilent.SA.Types.FmtTriggerMask TriggerMask { get; set; }
         public Mask() { }
     }
-    public partial class Mcs
+    public enum Mcs
     {
-        public static dynamic Mcs0 { get; set; }
-        public Mcs() { }
+        Mcs0 = 0,
     }
     public partial class MechAttenStep
     {
@@ -796,17 +785,15 @@ namespace Agilent.SA.Types
         public static dynamic Vrms { get; set; }
         public ScaleType() { }
     }
-    public partial class Slope
+    public enum Slope
     {
-        public static dynamic Negative { get; set; }
-        public static dynamic Positive { get; set; }
-        public Slope() { }
+        Negative = 0,
+        Positive = 1,
     }
-    public partial class StepTimeControl
+    public enum StepTimeControl
     {
-        public static dynamic STEP { get; set; }
-        public static dynamic TIMEBASE { get; set; }
-        public StepTimeControl() { }
+        STEP = 0,
+        TIMEBASE = 1,
     }
     public enum TraceViewBlank
     {
@@ -967,13 +954,12 @@ namespace Agilent.SA.Types
         Vmad_Wi_SUNOQPSKFEC = 35,
         Vmad_Wi_SUNQAM = 36,
     }
-    public partial class WlanHeLtfSize
+    public enum WlanHeLtfSize
     {
-        public static dynamic Other { get; set; }
-        public static dynamic X1 { get; set; }
-        public static dynamic X2 { get; set; }
-        public static dynamic X4 { get; set; }
-        public WlanHeLtfSize() { }
+        Other = 0,
+        X1 = 1,
+        X2 = 2,
+        X4 = 3,
     }
     public enum WLANRadioStandard
     {

@@ -30,13 +30,12 @@ namespace Keysight.SA.Data
         public virtual dynamic Metrics { get; set; }
         public ADemodResults() { }
     }
-    public partial class AdvEVMSetupDialogData
+    public enum AdvEVMSetupDialogData
     {
-        public static dynamic AdvancedDemodSetupActionKey { get; set; }
-        public static dynamic AdvancedSyncSetupActionKey { get; set; }
-        public static dynamic EMTCSetupActionKey { get; set; }
-        public static dynamic TxAntennaActionKey { get; set; }
-        public AdvEVMSetupDialogData() { }
+        AdvancedDemodSetupActionKey = 0,
+        AdvancedSyncSetupActionKey = 1,
+        EMTCSetupActionKey = 2,
+        TxAntennaActionKey = 3,
     }
     public enum AntennaAmplitudeUnit
     {
@@ -116,15 +115,13 @@ namespace Keysight.SA.Data
     }
     public partial class BluetoothArgs
     {
-        public static dynamic AcquistionTimeTag { get; set; }
-        public static dynamic SweepNumberTag { get; set; }
-        public static dynamic SweepTimeTag { get; set; }
-        public BluetoothArgs() { }
+        public static string AcquistionTimeTag { get; } = "AcquistionTimeTag";
+        public static string SweepNumberTag { get; } = "SweepNumberTag";
+        public static string SweepTimeTag { get; } = "SweepTimeTag";
     }
     public partial class BluetoothReserveConstants
     {
-        public static dynamic BtMeasMethodParameterTag { get; set; }
-        public BluetoothReserveConstants() { }
+        public static string BtMeasMethodParameterTag { get; } = "BtMeasMethodParameterTag";
     }
     public partial class CellViewValue
     {
@@ -139,8 +136,7 @@ namespace Keysight.SA.Data
     }
     public partial class DataObjectSaveRecallType
     {
-        public static dynamic None { get; set; }
-        public DataObjectSaveRecallType() { }
+        public const int None = 0;
     }
     public partial class DataSourceSoapp
     {
@@ -241,11 +237,10 @@ namespace Keysight.SA.Data
         public static global::Keysight.SA.Data.FpowRbwMode Sweep { get; set; }
         public FpowRbwMode() { }
     }
-    public partial class FrequencyUnit
+    public enum FrequencyUnit
     {
-        public static dynamic Carrier { get; set; }
-        public static dynamic Hz { get; set; }
-        public FrequencyUnit() { }
+        Carrier = 0,
+        Hz = 1,
     }
     public enum GateInfoType
     {
@@ -322,11 +317,10 @@ namespace Keysight.SA.Data
         public virtual bool Value { get; set; }
         public LocalBoolValueEx() { }
     }
-    public partial class LowHigh
+    public enum LowHigh
     {
-        public static dynamic High { get; set; }
-        public static dynamic Low { get; set; }
-        public LowHigh() { }
+        High = 0,
+        Low = 1,
     }
     public partial class LteProxy
     {
@@ -405,11 +399,10 @@ namespace Keysight.SA.Data
     {
         public MEqualizerModeType() { }
     }
-    public partial class ModAverage
+    public enum ModAverage
     {
-        public static dynamic AvgPower { get; set; }
-        public static dynamic LogAvgVideoDb { get; set; }
-        public ModAverage() { }
+        AvgPower = 0,
+        LogAvgVideoDb = 1,
     }
     public partial class MultiOffsetFreqencyList
     {
@@ -574,22 +567,19 @@ namespace Keysight.SA.Data
         public virtual dynamic GetTraceValues(int p0, int traceIndex) => default;
         public NoiseFigureMarkerDataHandler() { }
     }
-    public partial class NoiseSourceEnumType
+    public enum NoiseSourceEnumType
     {
-        public static dynamic NoiseSourceNormal { get; set; }
-        public static dynamic NoiseSourceSNS { get; set; }
-        public NoiseSourceEnumType() { }
+        NoiseSourceNormal = 0,
+        NoiseSourceSNS = 1,
     }
-    public partial class NonContiguousRegion
+    public enum NonContiguousRegion
     {
-        public static dynamic Inner { get; set; }
-        public static dynamic Outer { get; set; }
-        public NonContiguousRegion() { }
+        Inner = 0,
+        Outer = 1,
     }
     public partial class NrArgs
     {
-        public static dynamic SweepPointsTag { get; set; }
-        public NrArgs() { }
+        public static string SweepPointsTag { get; } = "SweepPointsTag";
     }
     public partial class OfdmModulationType
     {
@@ -606,12 +596,11 @@ namespace Keysight.SA.Data
         Pilot = 4,
         UnmodulatedCarr = 5,
     }
-    public partial class OnOffHighAuto
+    public enum OnOffHighAuto
     {
-        public static dynamic Auto { get; set; }
-        public static dynamic High { get; set; }
-        public static dynamic Off { get; set; }
-        public OnOffHighAuto() { }
+        Auto = 0,
+        High = 1,
+        Off = 2,
     }
     public partial class OnOffValue
     {
@@ -620,12 +609,11 @@ namespace Keysight.SA.Data
         public static dynamic ON { get; set; }
         public OnOffValue() { }
     }
-    public partial class PeakSearchCriteria
+    public enum PeakSearchCriteria
     {
-        public static dynamic Amplitude { get; set; }
-        public static dynamic Freq { get; set; }
-        public static dynamic Sorted { get; set; }
-        public PeakSearchCriteria() { }
+        Amplitude = 0,
+        Freq = 1,
+        Sorted = 2,
     }
     public enum PowerSpectralDensityUnit
     {
@@ -717,15 +705,14 @@ namespace Keysight.SA.Data
         MILStd_30MHz = 10,
         MILStd_More1GHz = 11,
     }
-    public partial class RtsaBWType
+    public enum RtsaBWType
     {
-        public static dynamic Five { get; set; }
-        public static dynamic Four { get; set; }
-        public static dynamic One { get; set; }
-        public static dynamic Six { get; set; }
-        public static dynamic Three { get; set; }
-        public static dynamic Two { get; set; }
-        public RtsaBWType() { }
+        Five = 0,
+        Four = 1,
+        One = 2,
+        Six = 3,
+        Three = 4,
+        Two = 5,
     }
     public partial class RtsaColorPalette
     {
@@ -754,16 +741,14 @@ namespace Keysight.SA.Data
     }
     public partial class SASimonConstants
     {
-        public static dynamic SweepPointsAutoTag { get; set; }
-        public SASimonConstants() { }
+        public static string SweepPointsAutoTag { get; } = "SweepPointsAutoTag";
     }
     public partial class SASimonParameters
     {
-        public static dynamic BTMODE_ACQ_TIME { get; set; }
-        public static dynamic SWEEP_NUM { get; set; }
-        public static dynamic SWEEP_POINTS { get; set; }
-        public static dynamic SWEEP_TIME { get; set; }
-        public SASimonParameters() { }
+        public static string BTMODE_ACQ_TIME { get; } = "BTMODE_ACQ_TIME";
+        public static string SWEEP_NUM { get; } = "SWEEP_NUM";
+        public static string SWEEP_POINTS { get; } = "SWEEP_POINTS";
+        public static string SWEEP_TIME { get; } = "SWEEP_TIME";
     }
     public partial class SaveRecallUndoRedoItem
     {
@@ -794,10 +779,9 @@ namespace Keysight.SA.Data
     }
     public partial class SoftpanelParameters
     {
-        public static dynamic FftPerSpan { get; set; }
-        public static dynamic RtsaRBWs { get; set; }
-        public static dynamic RtsaRBWShape { get; set; }
-        public SoftpanelParameters() { }
+        public static string FftPerSpan { get; } = "FftPerSpan";
+        public static string RtsaRBWs { get; } = "RtsaRBWs";
+        public static string RtsaRBWShape { get; } = "RtsaRBWShape";
     }
     public partial class SpectrumType
     {
@@ -811,18 +795,16 @@ namespace Keysight.SA.Data
         Square = 3,
         Triangle = 4,
     }
-    public partial class SymbolShape
+    public enum SymbolShape
     {
-        public static dynamic Bars { get; set; }
-        public static dynamic Dots { get; set; }
-        public static dynamic None { get; set; }
-        public SymbolShape() { }
+        Bars = 0,
+        Dots = 1,
+        None = 2,
     }
-    public partial class TableFormat
+    public enum TableFormat
     {
-        public static dynamic Binary { get; set; }
-        public static dynamic Hex { get; set; }
-        public TableFormat() { }
+        Binary = 0,
+        Hex = 1,
     }
     public partial class TableViewParameterArrayColumn
     {
@@ -833,27 +815,24 @@ namespace Keysight.SA.Data
         public virtual string ParameterKeyName { get; set; }
         public TableViewParameterArrayColumn() { }
     }
-    public partial class TestLimitExceptionType
+    public enum TestLimitExceptionType
     {
-        public static dynamic Adaptive { get; set; }
-        public static dynamic Custom { get; set; }
-        public static dynamic TalkNoListenCustom { get; set; }
-        public static dynamic TalkNoListenFixed { get; set; }
-        public TestLimitExceptionType() { }
+        Adaptive = 0,
+        Custom = 1,
+        TalkNoListenCustom = 2,
+        TalkNoListenFixed = 3,
     }
-    public partial class TimeFrequencyUnit
+    public enum TimeFrequencyUnit
     {
-        public static dynamic Frequency { get; set; }
-        public static dynamic Hz { get; set; }
-        public static dynamic s { get; set; }
-        public static dynamic Second { get; set; }
-        public TimeFrequencyUnit() { }
+        Frequency = 0,
+        Hz = 1,
+        s = 2,
+        Second = 3,
     }
-    public partial class TimeUnit
+    public enum TimeUnit
     {
-        public static dynamic Sec { get; set; }
-        public static dynamic Sym { get; set; }
-        public TimeUnit() { }
+        Sec = 0,
+        Sym = 1,
     }
     public partial class TraceNames
     {
@@ -894,38 +873,35 @@ namespace Keysight.SA.Data
         public virtual dynamic Value { get; set; }
         public TransformedParamValue() { }
     }
-    public partial class TransRefPowerType
+    public enum TransRefPowerType
     {
-        public static dynamic Average { get; set; }
-        public static dynamic MaxHold { get; set; }
-        public TransRefPowerType() { }
+        Average = 0,
+        MaxHold = 1,
     }
-    public partial class TrigOutMode
+    public enum TrigOutMode
     {
-        public static dynamic AcquisitionComplete { get; set; }
-        public static dynamic AcquisitionInProgress { get; set; }
-        public static dynamic Cal { get; set; }
-        public static dynamic GateIn { get; set; }
-        public static dynamic InputTrigger { get; set; }
-        public static dynamic LmpllLock { get; set; }
-        public static dynamic LogSweepMarker { get; set; }
-        public static dynamic Off { get; set; }
-        public static dynamic RangeComplete { get; set; }
-        public static dynamic ScanMarker { get; set; }
-        public static dynamic ScanPause { get; set; }
-        public static dynamic SrcEvenPulseOut { get; set; }
-        public static dynamic SrcIdle { get; set; }
-        public static dynamic SrcPulseOut { get; set; }
-        public static dynamic SrcWaiting { get; set; }
-        public static dynamic Sweeping { get; set; }
-        public static dynamic TriggerArmIn { get; set; }
-        public static dynamic TriggerIn { get; set; }
-        public TrigOutMode() { }
+        AcquisitionComplete = 0,
+        AcquisitionInProgress = 1,
+        Cal = 2,
+        GateIn = 3,
+        InputTrigger = 4,
+        LmpllLock = 5,
+        LogSweepMarker = 6,
+        Off = 7,
+        RangeComplete = 8,
+        ScanMarker = 9,
+        ScanPause = 10,
+        SrcEvenPulseOut = 11,
+        SrcIdle = 12,
+        SrcPulseOut = 13,
+        SrcWaiting = 14,
+        Sweeping = 15,
+        TriggerArmIn = 16,
+        TriggerIn = 17,
     }
-    public partial class WCDMAType
+    public enum WCDMAType
     {
-        public static dynamic Base { get; set; }
-        public WCDMAType() { }
+        Base = 0,
     }
     public enum XRefPosition
     {

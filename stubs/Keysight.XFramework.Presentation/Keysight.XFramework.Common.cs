@@ -88,141 +88,140 @@ namespace Keysight.XFramework.Common
         global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
         global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
-    public partial class BoolLabelType
+    public enum BoolLabelType
     {
-        public static dynamic Action { get; set; }
-        public static dynamic All { get; set; }
-        public static dynamic AreaStatus { get; set; }
-        public static dynamic AsIs { get; set; }
-        public static dynamic Auto { get; set; }
-        public static dynamic AUTO_MAN { get; set; }
-        public static dynamic AutoMan { get; set; }
-        public static dynamic AUTOMAN { get; set; }
-        public static dynamic AutoManual { get; set; }
-        public static dynamic AutoOff { get; set; }
-        public static dynamic AutoPeak { get; set; }
-        public static dynamic AutoRange { get; set; }
-        public static dynamic AutoSelection { get; set; }
-        public static dynamic AutoValue { get; set; }
-        public static dynamic Boolean { get; set; }
-        public static dynamic BoolLabel { get; set; }
-        public static dynamic ButtonBefore { get; set; }
-        public static dynamic ButtonState { get; set; }
-        public static dynamic Check { get; set; }
-        public static dynamic Checkbox { get; set; }
-        public static dynamic CheckBox { get; set; }
-        public static dynamic CheckBoxAfter { get; set; }
-        public static dynamic CheckboxAndLabel { get; set; }
-        public static dynamic CheckBoxBefore { get; set; }
-        public static dynamic CheckboxOnly { get; set; }
-        public static dynamic CheckBoxTrueFalse { get; set; }
-        public static dynamic CheckOrRadio { get; set; }
-        public static dynamic CmdAlways { get; set; }
-        public static dynamic Condition { get; set; }
-        public static dynamic ContinuousMode { get; set; }
-        public static dynamic Corrections { get; set; }
-        public static dynamic CurrentState { get; set; }
-        public static dynamic CurrValueUsingOnOff { get; set; }
-        public static dynamic Custom { get; set; }
-        public static dynamic Default { get; set; }
-        public static dynamic Disabled { get; set; }
-        public static dynamic Enable { get; set; }
-        public static dynamic Enabled { get; set; }
-        public static dynamic Enabled_0_1 { get; set; }
-        public static dynamic EnableDisable { get; set; }
-        public static dynamic EnableOrDisable { get; set; }
-        public static dynamic Expanded { get; set; }
-        public static dynamic Format { get; set; }
-        public static dynamic Full { get; set; }
-        public static dynamic Generic { get; set; }
-        public static dynamic Grid { get; set; }
-        public static dynamic Hidden { get; set; }
-        public static dynamic HorizontalWithBoolName { get; set; }
-        public static dynamic IsTrue { get; set; }
-        public static dynamic Label { get; set; }
-        public static dynamic LabelAndIsChecked { get; set; }
-        public static dynamic LabelOff { get; set; }
-        public static dynamic LabelOnly { get; set; }
-        public static dynamic LabelOnlyWithSymbol { get; set; }
-        public static dynamic LabelOnOff { get; set; }
-        public static dynamic LeftLabel { get; set; }
-        public static dynamic LiteralTrueFalse { get; set; }
-        public static dynamic Man { get; set; }
-        public static dynamic ManAuto { get; set; }
-        public static dynamic NeitherLabels { get; set; }
-        public static dynamic NewValue { get; set; }
-        public static dynamic NoLabel { get; set; }
-        public static dynamic NoLabelWithErrorSymbol { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic NonNull { get; set; }
-        public static dynamic NoOnOff { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic NotResolutionBandwidth { get; set; }
-        public static dynamic Off { get; set; }
-        public static dynamic Off_On { get; set; }
-        public static dynamic OFF_ON { get; set; }
-        public static dynamic OffAuto { get; set; }
-        public static dynamic OffOn { get; set; }
-        public static dynamic OFFON { get; set; }
-        public static dynamic OffOnText { get; set; }
-        public static dynamic On { get; set; }
-        public static dynamic ON_OFF { get; set; }
-        public static dynamic On0Off1 { get; set; }
-        public static dynamic OneZero { get; set; }
-        public static dynamic OnOff { get; set; }
-        public static dynamic ONOFF { get; set; }
-        public static dynamic OnOff_1_0 { get; set; }
-        public static dynamic OnOff_Pressed { get; set; }
-        public static dynamic OnOffAndYesNo { get; set; }
-        public static dynamic OnOffLabel { get; set; }
-        public static dynamic OnOffSimple { get; set; }
-        public static dynamic OnOffTermination { get; set; }
-        public static dynamic OnOffText { get; set; }
-        public static dynamic OnOffType { get; set; }
-        public static dynamic OnOffValue { get; set; }
-        public static dynamic OnOn { get; set; }
-        public static dynamic OnOrOff { get; set; }
-        public static dynamic OnState { get; set; }
-        public static dynamic OrigYesNo { get; set; }
-        public static dynamic ParamValue { get; set; }
-        public static dynamic Pass { get; set; }
-        public static dynamic PresentAbsent { get; set; }
-        public static dynamic RadioButton { get; set; }
-        public static dynamic RbwVbw { get; set; }
-        public static dynamic Replace { get; set; }
-        public static dynamic ReverseLabelProvider { get; set; }
-        public static dynamic Selected { get; set; }
-        public static dynamic Selection { get; set; }
-        public static dynamic SelectUnselect { get; set; }
-        public static dynamic Short { get; set; }
-        public static dynamic Shortened { get; set; }
-        public static dynamic ShortTru { get; set; }
-        public static dynamic State { get; set; }
-        public static dynamic Swap { get; set; }
-        public static dynamic SwitchState { get; set; }
-        public static dynamic Text { get; set; }
-        public static dynamic Toggle { get; set; }
-        public static dynamic ToggleButton { get; set; }
-        public static dynamic TopLabel { get; set; }
-        public static dynamic True_False { get; set; }
-        public static dynamic TrueFalse { get; set; }
-        public static dynamic TRUEFALSE { get; set; }
-        public static dynamic TurnOnOff { get; set; }
-        public static dynamic UiDisplay2 { get; set; }
-        public static dynamic Unlabeled { get; set; }
-        public static dynamic UseDependent { get; set; }
-        public static dynamic UseNameAndTrueFalse { get; set; }
-        public static dynamic UserDefined { get; set; }
-        public static dynamic UseTrueFalse { get; set; }
-        public static dynamic ValueRequiresState { get; set; }
-        public static dynamic Verbose { get; set; }
-        public static dynamic Visibility { get; set; }
-        public static dynamic Without { get; set; }
-        public static dynamic WithSwitcher { get; set; }
-        public static dynamic XControl { get; set; }
-        public static dynamic YesNo { get; set; }
-        public static dynamic YESNO { get; set; }
-        public BoolLabelType() { }
+        Action = 0,
+        All = 1,
+        AreaStatus = 2,
+        AsIs = 3,
+        Auto = 4,
+        AUTO_MAN = 5,
+        AutoMan = 6,
+        AUTOMAN = 7,
+        AutoManual = 8,
+        AutoOff = 9,
+        AutoPeak = 10,
+        AutoRange = 11,
+        AutoSelection = 12,
+        AutoValue = 13,
+        Boolean = 14,
+        BoolLabel = 15,
+        ButtonBefore = 16,
+        ButtonState = 17,
+        Check = 18,
+        Checkbox = 19,
+        CheckBox = 20,
+        CheckBoxAfter = 21,
+        CheckboxAndLabel = 22,
+        CheckBoxBefore = 23,
+        CheckboxOnly = 24,
+        CheckBoxTrueFalse = 25,
+        CheckOrRadio = 26,
+        CmdAlways = 27,
+        Condition = 28,
+        ContinuousMode = 29,
+        Corrections = 30,
+        CurrentState = 31,
+        CurrValueUsingOnOff = 32,
+        Custom = 33,
+        Default = 34,
+        Disabled = 35,
+        Enable = 36,
+        Enabled = 37,
+        Enabled_0_1 = 38,
+        EnableDisable = 39,
+        EnableOrDisable = 40,
+        Expanded = 41,
+        Format = 42,
+        Full = 43,
+        Generic = 44,
+        Grid = 45,
+        Hidden = 46,
+        HorizontalWithBoolName = 47,
+        IsTrue = 48,
+        Label = 49,
+        LabelAndIsChecked = 50,
+        LabelOff = 51,
+        LabelOnly = 52,
+        LabelOnlyWithSymbol = 53,
+        LabelOnOff = 54,
+        LeftLabel = 55,
+        LiteralTrueFalse = 56,
+        Man = 57,
+        ManAuto = 58,
+        NeitherLabels = 59,
+        NewValue = 60,
+        NoLabel = 61,
+        NoLabelWithErrorSymbol = 62,
+        None = 63,
+        NonNull = 64,
+        NoOnOff = 65,
+        Normal = 66,
+        NotResolutionBandwidth = 67,
+        Off = 68,
+        Off_On = 69,
+        OFF_ON = 70,
+        OffAuto = 71,
+        OffOn = 72,
+        OFFON = 73,
+        OffOnText = 74,
+        On = 75,
+        ON_OFF = 76,
+        On0Off1 = 77,
+        OneZero = 78,
+        OnOff = 79,
+        ONOFF = 80,
+        OnOff_1_0 = 81,
+        OnOff_Pressed = 82,
+        OnOffAndYesNo = 83,
+        OnOffLabel = 84,
+        OnOffSimple = 85,
+        OnOffTermination = 86,
+        OnOffText = 87,
+        OnOffType = 88,
+        OnOffValue = 89,
+        OnOn = 90,
+        OnOrOff = 91,
+        OnState = 92,
+        OrigYesNo = 93,
+        ParamValue = 94,
+        Pass = 95,
+        PresentAbsent = 96,
+        RadioButton = 97,
+        RbwVbw = 98,
+        Replace = 99,
+        ReverseLabelProvider = 100,
+        Selected = 101,
+        Selection = 102,
+        SelectUnselect = 103,
+        Short = 104,
+        Shortened = 105,
+        ShortTru = 106,
+        State = 107,
+        Swap = 108,
+        SwitchState = 109,
+        Text = 110,
+        Toggle = 111,
+        ToggleButton = 112,
+        TopLabel = 113,
+        True_False = 114,
+        TrueFalse = 115,
+        TRUEFALSE = 116,
+        TurnOnOff = 117,
+        UiDisplay2 = 118,
+        Unlabeled = 119,
+        UseDependent = 120,
+        UseNameAndTrueFalse = 121,
+        UserDefined = 122,
+        UseTrueFalse = 123,
+        ValueRequiresState = 124,
+        Verbose = 125,
+        Visibility = 126,
+        Without = 127,
+        WithSwitcher = 128,
+        XControl = 129,
+        YesNo = 130,
+        YESNO = 131,
     }
     public partial class CdpDemodBitsUtils
     {
@@ -383,11 +382,10 @@ namespace Keysight.XFramework.Common
         public virtual int Precision { get; set; }
         public FrequencyConverter() { }
     }
-    public partial class HostingEnviroment
+    public enum HostingEnviroment
     {
-        public static dynamic Default { get; set; }
-        public static dynamic PhysicalHost { get; set; }
-        public HostingEnviroment() { }
+        Default = 0,
+        PhysicalHost = 1,
     }
     public partial interface IDiagnosticsService
     {
@@ -518,17 +516,16 @@ namespace Keysight.XFramework.Common
     {
         MarkedSignals = 0,
     }
-    public partial class MeasType
+    public enum MeasType
     {
-        public static dynamic Danl { get; set; }
-        public static dynamic FullFrameMod { get; set; }
-        public static dynamic ModAndSwitching { get; set; }
-        public static dynamic Modulation { get; set; }
-        public static dynamic NarrowBand { get; set; }
-        public static dynamic PhaseNoise { get; set; }
-        public static dynamic Switching { get; set; }
-        public static dynamic Wideband { get; set; }
-        public MeasType() { }
+        Danl = 0,
+        FullFrameMod = 1,
+        ModAndSwitching = 2,
+        Modulation = 3,
+        NarrowBand = 4,
+        PhaseNoise = 5,
+        Switching = 6,
+        Wideband = 7,
     }
     public partial class MeasurementViewData : global::Keysight.XFramework.ViewData
     {
@@ -681,17 +678,15 @@ namespace Keysight.XFramework.Common
         public static dynamic GetPhaseNoiseOptValue(dynamic data) => default;
         public PhaseNoiseOptimizationUtils() { }
     }
-    public partial class RtsaMaskEnum
+    public enum RtsaMaskEnum
     {
-        public static dynamic FMT { get; set; }
-        public RtsaMaskEnum() { }
+        FMT = 0,
     }
-    public partial class TraceTimeUnit
+    public enum TraceTimeUnit
     {
-        public static dynamic Seconds { get; set; }
-        public static dynamic Symbol { get; set; }
-        public static dynamic Symbols { get; set; }
-        public TraceTimeUnit() { }
+        Seconds = 0,
+        Symbol = 1,
+        Symbols = 2,
     }
     public partial class UnitTerminations
     {
@@ -752,13 +747,12 @@ namespace Keysight.XFramework.Common
         public virtual dynamic ConvertToString(dynamic value, dynamic module) => default;
         public ValueConverter() { }
     }
-    public partial class ValueConverterFormatFlag
+    public enum ValueConverterFormatFlag
     {
-        public static dynamic DisableUnits { get; set; }
-        public static dynamic MeasurementUiValue { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic Value { get; set; }
-        public ValueConverterFormatFlag() { }
+        DisableUnits = 0,
+        MeasurementUiValue = 1,
+        None = 2,
+        Value = 3,
     }
     public partial class ValueRange
     {

@@ -3,10 +3,9 @@
 #pragma warning disable
 namespace Keysight.XFramework.Controls.Infrastructure
 {
-    public partial class BlockBase
+    public enum BlockBase
     {
-        public static dynamic ClickEvent { get; set; }
-        public BlockBase() { }
+        ClickEvent = 0,
     }
     public partial class Dimension
     {

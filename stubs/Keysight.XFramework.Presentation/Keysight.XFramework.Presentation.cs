@@ -8,12 +8,11 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.AbsRelEnum Abs { get; set; }
         public AbsRelEnum() { }
     }
-    public partial class ACDCPresetState
+    public enum ACDCPresetState
     {
-        public static dynamic Factory { get; set; }
-        public static dynamic Legacy { get; set; }
-        public static dynamic User { get; set; }
-        public ACDCPresetState() { }
+        Factory = 0,
+        Legacy = 1,
+        User = 2,
     }
     public partial class AcpNames
     {
@@ -63,8 +62,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ActionStr
     {
-        public static dynamic SaveRecallAction { get; set; }
-        public ActionStr() { }
+        public static string SaveRecallAction { get; } = "SaveRecallAction";
     }
     public partial class ActionUndoRedoItem
     {
@@ -144,40 +142,36 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetTopRightTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
         public ADemodResultUtils() { }
     }
-    public partial class ADemodViews
+    public enum ADemodViews
     {
-        public static dynamic AfSpectrum { get; set; }
-        public static dynamic AfSpectrumMarkerTable { get; set; }
-        public static dynamic DemodWaveform { get; set; }
-        public static dynamic DemodWaveformMarkerTable { get; set; }
-        public static dynamic DemodWfm { get; set; }
-        public static dynamic Quad { get; set; }
-        public static dynamic RfSpectrum { get; set; }
-        public static dynamic RfSpectrumMarkerTable { get; set; }
-        public static dynamic TransientAnalysis { get; set; }
-        public ADemodViews() { }
+        AfSpectrum = 0,
+        AfSpectrumMarkerTable = 1,
+        DemodWaveform = 2,
+        DemodWaveformMarkerTable = 3,
+        DemodWfm = 4,
+        Quad = 5,
+        RfSpectrum = 6,
+        RfSpectrumMarkerTable = 7,
+        TransientAnalysis = 8,
     }
-    public partial class ADemodViews_Stereo
+    public enum ADemodViews_Stereo
     {
-        public static dynamic Left { get; set; }
-        public static dynamic Mono { get; set; }
-        public static dynamic NumericResults { get; set; }
-        public static dynamic Quad { get; set; }
-        public static dynamic RDS { get; set; }
-        public static dynamic Right { get; set; }
-        public static dynamic Stereo { get; set; }
-        public ADemodViews_Stereo() { }
+        Left = 0,
+        Mono = 1,
+        NumericResults = 2,
+        Quad = 3,
+        RDS = 4,
+        Right = 5,
+        Stereo = 6,
     }
-    public partial class AdjustAttenType
+    public enum AdjustAttenType
     {
-        public static dynamic GainCompression { get; set; }
-        public static dynamic MinimumMixerLevel { get; set; }
-        public AdjustAttenType() { }
+        GainCompression = 0,
+        MinimumMixerLevel = 1,
     }
     public partial class AdvEvmDefaults
     {
-        public static dynamic DefaultDlNBIoTDecodedUserCount { get; set; }
-        public AdvEvmDefaults() { }
+        public const int DefaultDlNBIoTDecodedUserCount = 0;
     }
     public partial class AfSpectrumUnitFM
     {
@@ -316,11 +310,10 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic LicenseState { get; set; }
         public ArbFileInformation() { }
     }
-    public partial class ArbTriggerSource
+    public enum ArbTriggerSource
     {
-        public static dynamic ExternalTrig2 { get; set; }
-        public static dynamic ExternalTrig4 { get; set; }
-        public ArbTriggerSource() { }
+        ExternalTrig2 = 0,
+        ExternalTrig4 = 1,
     }
     public partial class ArbTriggerType
     {
@@ -341,11 +334,10 @@ namespace Keysight.XFramework.Presentation
         public static void DoAdjustAttenForMinClip(dynamic currentMeasurement) { }
         public AttenParamFactory() { }
     }
-    public partial class AttenStepSelect
+    public enum AttenStepSelect
     {
-        public static dynamic Standard1dbSteps { get; set; }
-        public static dynamic Standard5dbSteps { get; set; }
-        public AttenStepSelect() { }
+        Standard1dbSteps = 0,
+        Standard5dbSteps = 1,
     }
     public partial class AudioMeasurement
     {
@@ -380,12 +372,11 @@ namespace Keysight.XFramework.Presentation
         Range_3 = 3,
         Range_4 = 4,
     }
-    public partial class AutoAlignMode
+    public enum AutoAlignMode
     {
-        public static dynamic All { get; set; }
-        public static dynamic Auto { get; set; }
-        public static dynamic Off { get; set; }
-        public AutoAlignMode() { }
+        All = 0,
+        Auto = 1,
+        Off = 2,
     }
     public enum AutoAlignType
     {
@@ -397,12 +388,11 @@ namespace Keysight.XFramework.Presentation
         Off = 5,
         Partial = 6,
     }
-    public partial class AutoMan
+    public enum AutoMan
     {
-        public static dynamic Auto { get; set; }
-        public static dynamic Man { get; set; }
-        public static dynamic Manual { get; set; }
-        public AutoMan() { }
+        Auto = 0,
+        Man = 1,
+        Manual = 2,
     }
     public partial class AuxIFOutMode
     {
@@ -410,17 +400,15 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.AuxIFOutMode Second_IF { get; set; }
         public AuxIFOutMode() { }
     }
-    public partial class AverageTypePvTGsm
+    public enum AverageTypePvTGsm
     {
-        public static dynamic CaptureAverage { get; set; }
-        public static dynamic Off { get; set; }
-        public AverageTypePvTGsm() { }
+        CaptureAverage = 0,
+        Off = 1,
     }
-    public partial class AverageTypeTxp
+    public enum AverageTypeTxp
     {
-        public static dynamic Log { get; set; }
-        public static dynamic Power { get; set; }
-        public AverageTypeTxp() { }
+        Log = 0,
+        Power = 1,
     }
     public partial class BaseColor
     {
@@ -524,24 +512,22 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString IsLongPulseTableAvailable { get; set; } = "IsLongPulseTableAvailable";
         public BooleanKeys() { }
     }
-    public partial class BPFilter
+    public enum BPFilter
     {
-        public static dynamic bpfAWeighted { get; set; }
-        public static dynamic bpfCCIR1k { get; set; }
-        public static dynamic bpfCCIR2k { get; set; }
-        public static dynamic bpfCCIR64 { get; set; }
-        public static dynamic bpfCCIRM17 { get; set; }
-        public static dynamic bpfCCITT { get; set; }
-        public static dynamic bpfCWeighted { get; set; }
-        public static dynamic bpfOff { get; set; }
-        public BPFilter() { }
+        bpfAWeighted = 0,
+        bpfCCIR1k = 1,
+        bpfCCIR2k = 2,
+        bpfCCIR64 = 3,
+        bpfCCIRM17 = 4,
+        bpfCCITT = 5,
+        bpfCWeighted = 6,
+        bpfOff = 7,
     }
-    public partial class BPFilter_Stereo
+    public enum BPFilter_Stereo
     {
-        public static dynamic bpfAWeighted { get; set; }
-        public static dynamic bpfCCITT { get; set; }
-        public static dynamic bpfNone { get; set; }
-        public BPFilter_Stereo() { }
+        bpfAWeighted = 0,
+        bpfCCITT = 1,
+        bpfNone = 2,
     }
     public partial class BurstInfoType
     {
@@ -591,13 +577,12 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.CalType Int { get; set; }
         public CalType() { }
     }
-    public partial class CaptureIntervalEnum
+    public enum CaptureIntervalEnum
     {
-        public static dynamic FullSlot { get; set; }
-        public static dynamic PCG { get; set; }
-        public static dynamic Preamble { get; set; }
-        public static dynamic WithinSlot { get; set; }
-        public CaptureIntervalEnum() { }
+        FullSlot = 0,
+        PCG = 1,
+        Preamble = 2,
+        WithinSlot = 3,
     }
     public partial class CarrierAllocationType
     {
@@ -605,51 +590,47 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Subblock { get; set; }
         public CarrierAllocationType() { }
     }
-    public partial class CarrierConfigPreset
+    public enum CarrierConfigPreset
     {
-        public static dynamic Lte10Carrier { get; set; }
-        public static dynamic Lte5Carrier { get; set; }
-        public static dynamic MsrLte20Carr { get; set; }
-        public static dynamic MsrLte2Carr10MHz { get; set; }
-        public static dynamic MsrLte2Carr5NC { get; set; }
-        public static dynamic MsrLte4Carriers2NC { get; set; }
-        public static dynamic MsrLte5Carr2NC { get; set; }
-        public static dynamic MsrLteFdd5Carr5NC { get; set; }
-        public static dynamic MsrTC4Lte10Carr2NC { get; set; }
-        public static dynamic MsrTC4Lte10Carrier { get; set; }
-        public static dynamic MsrTC4Lte20Carr { get; set; }
-        public static dynamic MsrTC4Lte3Carr5NC { get; set; }
-        public static dynamic MsrTC4Lte5Carr2NC { get; set; }
-        public static dynamic MsrTC4Wcdma2Carr1NC { get; set; }
-        public static dynamic MsrTC4Wcdma4Carr2NC { get; set; }
-        public static dynamic MsrTC4Wcdma8carr { get; set; }
-        public static dynamic MsrWcdma16Carr { get; set; }
-        public static dynamic MsrWcdma4Carr2NC { get; set; }
-        public static dynamic NonContig5Carriers { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic Wcdma2Carrier1NC { get; set; }
-        public static dynamic Wcdma4Carrier { get; set; }
-        public static dynamic Wcdma8Carrier2NC { get; set; }
-        public CarrierConfigPreset() { }
+        Lte10Carrier = 0,
+        Lte5Carrier = 1,
+        MsrLte20Carr = 2,
+        MsrLte2Carr10MHz = 3,
+        MsrLte2Carr5NC = 4,
+        MsrLte4Carriers2NC = 5,
+        MsrLte5Carr2NC = 6,
+        MsrLteFdd5Carr5NC = 7,
+        MsrTC4Lte10Carr2NC = 8,
+        MsrTC4Lte10Carrier = 9,
+        MsrTC4Lte20Carr = 10,
+        MsrTC4Lte3Carr5NC = 11,
+        MsrTC4Lte5Carr2NC = 12,
+        MsrTC4Wcdma2Carr1NC = 13,
+        MsrTC4Wcdma4Carr2NC = 14,
+        MsrTC4Wcdma8carr = 15,
+        MsrWcdma16Carr = 16,
+        MsrWcdma4Carr2NC = 17,
+        NonContig5Carriers = 18,
+        None = 19,
+        Wcdma2Carrier1NC = 20,
+        Wcdma4Carrier = 21,
+        Wcdma8Carrier2NC = 22,
     }
-    public partial class CarrierFreqType
+    public enum CarrierFreqType
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Offset { get; set; }
-        public static dynamic RelativeFreq { get; set; }
-        public CarrierFreqType() { }
+        Absolute = 0,
+        Offset = 1,
+        RelativeFreq = 2,
     }
-    public partial class CarrierMethod
+    public enum CarrierMethod
     {
-        public static dynamic IntegrationBW { get; set; }
-        public static dynamic RrcWeighted { get; set; }
-        public CarrierMethod() { }
+        IntegrationBW = 0,
+        RrcWeighted = 1,
     }
-    public partial class CarrierPowerDisplay
+    public enum CarrierPowerDisplay
     {
-        public static dynamic DisplaydBm { get; set; }
-        public static dynamic DisplayWatts { get; set; }
-        public CarrierPowerDisplay() { }
+        DisplaydBm = 0,
+        DisplayWatts = 1,
     }
     public partial class CcdfMeasSetupParameterUtils
     {
@@ -686,11 +667,10 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ChpParam
     {
-        public static dynamic BarGraphOnOff { get; set; }
-        public static dynamic ResultTraceArray { get; set; }
-        public static dynamic WlanFirstChannelPower { get; set; }
-        public static dynamic WlanSecondChannelPower { get; set; }
-        public ChpParam() { }
+        public static string BarGraphOnOff { get; } = "BarGraphOnOff";
+        public static string ResultTraceArray { get; } = "ResultTraceArray";
+        public static string WlanFirstChannelPower { get; } = "WlanFirstChannelPower";
+        public static string WlanSecondChannelPower { get; } = "WlanSecondChannelPower";
     }
     public partial class ChpParamNames
     {
@@ -704,21 +684,19 @@ namespace Keysight.XFramework.Presentation
         public static void UpdateTraceUtil(global::System.Action updateSpectrumTraceData, global::System.Action updateLimitLine, dynamic data) { }
         public ChpTraceUpdateUtil() { }
     }
-    public partial class CisprPresets
+    public enum CisprPresets
     {
-        public static dynamic CisprA { get; set; }
-        public static dynamic CisprB { get; set; }
-        public static dynamic CisprC { get; set; }
-        public static dynamic CisprCD { get; set; }
-        public static dynamic CisprD { get; set; }
-        public static dynamic CisprE { get; set; }
-        public CisprPresets() { }
+        CisprA = 0,
+        CisprB = 1,
+        CisprC = 2,
+        CisprCD = 3,
+        CisprD = 4,
+        CisprE = 5,
     }
-    public partial class ClickRateLqType
+    public enum ClickRateLqType
     {
-        public static dynamic Manual { get; set; }
-        public static dynamic NationalStandard { get; set; }
-        public ClickRateLqType() { }
+        Manual = 0,
+        NationalStandard = 1,
     }
     public partial class CollectionHardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
@@ -842,10 +820,9 @@ namespace Keysight.XFramework.Presentation
     {
         public Connection_f177d466b39e457590e665081f5f2354() { }
     }
-    public partial class ConstlnNormalizeType
+    public enum ConstlnNormalizeType
     {
-        public static dynamic Ideal { get; set; }
-        public ConstlnNormalizeType() { }
+        Ideal = 0,
     }
     public partial class ContentData
     {
@@ -873,21 +850,19 @@ namespace Keysight.XFramework.Presentation
         LinearGraticuleLinearData = 0,
         LogGraticuleLinearData = 1,
     }
-    public partial class CoupleType
+    public enum CoupleType
     {
-        public static dynamic ResolutionBandwidth { get; set; }
-        public CoupleType() { }
+        ResolutionBandwidth = 0,
     }
-    public partial class CpmIndex
+    public enum CpmIndex
     {
-        public static dynamic HalfCpm { get; set; }
-        public static dynamic Index0 { get; set; }
-        public static dynamic Index1 { get; set; }
-        public static dynamic Index2 { get; set; }
-        public static dynamic Index3 { get; set; }
-        public static dynamic Index4 { get; set; }
-        public static dynamic Msk { get; set; }
-        public CpmIndex() { }
+        HalfCpm = 0,
+        Index0 = 1,
+        Index1 = 2,
+        Index2 = 3,
+        Index3 = 4,
+        Index4 = 5,
+        Msk = 6,
     }
     public enum DataDisplay
     {
@@ -895,12 +870,11 @@ namespace Keysight.XFramework.Presentation
         BothTables = 1,
         SecondTable = 2,
     }
-    public partial class DataRateType
+    public enum DataRateType
     {
-        public static dynamic R1 { get; set; }
-        public static dynamic R2 { get; set; }
-        public static dynamic R3 { get; set; }
-        public DataRateType() { }
+        R1 = 0,
+        R2 = 1,
+        R3 = 2,
     }
     public partial class DDemodResultUtils
     {
@@ -926,20 +900,18 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetTraceValue(dynamic p0, global::Keysight.XFramework.Presentation.LogPlotListValue p1) => default;
         public DecadeTableUtils() { }
     }
-    public partial class DecodeCountType
+    public enum DecodeCountType
     {
-        public static dynamic ErrorsPerBit { get; set; }
-        public static dynamic ErrorsPerPacket { get; set; }
-        public DecodeCountType() { }
+        ErrorsPerBit = 0,
+        ErrorsPerPacket = 1,
     }
-    public partial class Deemphasis
+    public enum Deemphasis
     {
-        public static dynamic deemphasis25us { get; set; }
-        public static dynamic deemphasis50us { get; set; }
-        public static dynamic deemphasis750us { get; set; }
-        public static dynamic deemphasis75us { get; set; }
-        public static dynamic deemphasisOff { get; set; }
-        public Deemphasis() { }
+        deemphasis25us = 0,
+        deemphasis50us = 1,
+        deemphasis750us = 2,
+        deemphasis75us = 3,
+        deemphasisOff = 4,
     }
     public partial class DelegateResultSelectionComboBoxConfig
     {
@@ -965,32 +937,30 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DemodLTEParamDefinitions
     {
-        public static dynamic CpLengthModeAutoLocal { get; set; }
-        public static dynamic DemodLTEChannelCondition { get; set; }
-        public static dynamic DemodLTECpLengthMode { get; set; }
-        public static dynamic DemodLTEExtendFreqLockRange { get; set; }
-        public static dynamic DemodLTEFreqULCenter { get; set; }
-        public static dynamic DemodLTEFreqULHigh { get; set; }
-        public static dynamic DemodLTEFreqULLow { get; set; }
-        public static dynamic DemodLTELinkType { get; set; }
-        public static dynamic DemodLTEMeasIntSlot { get; set; }
-        public static dynamic DemodLTEMeasIntSym { get; set; }
-        public static dynamic DemodLTEMeasOffsetSlot { get; set; }
-        public static dynamic DemodLTEMeasOffsetSym { get; set; }
-        public static dynamic DemodLTEOppDirectionPresent { get; set; }
-        public static dynamic DemodLTETimeScaleFactor { get; set; }
-        public static dynamic DemodLTEUseMulticarrierFilter { get; set; }
-        public static dynamic DemodNBIoT_NarrowerFilterStopBand { get; set; }
-        public static dynamic ModeDemodLTEMirrorSpectrumArray { get; set; }
-        public static dynamic PhNoiseOpt { get; set; }
-        public DemodLTEParamDefinitions() { }
+        public static string CpLengthModeAutoLocal { get; } = "CpLengthModeAutoLocal";
+        public static string DemodLTEChannelCondition { get; } = "DemodLTEChannelCondition";
+        public static string DemodLTECpLengthMode { get; } = "DemodLTECpLengthMode";
+        public static string DemodLTEExtendFreqLockRange { get; } = "DemodLTEExtendFreqLockRange";
+        public static string DemodLTEFreqULCenter { get; } = "DemodLTEFreqULCenter";
+        public static string DemodLTEFreqULHigh { get; } = "DemodLTEFreqULHigh";
+        public static string DemodLTEFreqULLow { get; } = "DemodLTEFreqULLow";
+        public static string DemodLTELinkType { get; } = "DemodLTELinkType";
+        public static string DemodLTEMeasIntSlot { get; } = "DemodLTEMeasIntSlot";
+        public static string DemodLTEMeasIntSym { get; } = "DemodLTEMeasIntSym";
+        public static string DemodLTEMeasOffsetSlot { get; } = "DemodLTEMeasOffsetSlot";
+        public static string DemodLTEMeasOffsetSym { get; } = "DemodLTEMeasOffsetSym";
+        public static string DemodLTEOppDirectionPresent { get; } = "DemodLTEOppDirectionPresent";
+        public static string DemodLTETimeScaleFactor { get; } = "DemodLTETimeScaleFactor";
+        public static string DemodLTEUseMulticarrierFilter { get; } = "DemodLTEUseMulticarrierFilter";
+        public static string DemodNBIoT_NarrowerFilterStopBand { get; } = "DemodNBIoT_NarrowerFilterStopBand";
+        public static string ModeDemodLTEMirrorSpectrumArray { get; } = "ModeDemodLTEMirrorSpectrumArray";
+        public static string PhNoiseOpt { get; } = "PhNoiseOpt";
     }
-    public partial class DemodLTEPostParamDefinitions
+    public enum DemodLTEPostParamDefinitions
     {
-        public static dynamic DemodLTEPowerBoostNormalize { get; set; }
-        public static dynamic DemodLTEReportEvmInDb { get; set; }
-        public static dynamic DemodLTEUseRelPowerLvls { get; set; }
-        public DemodLTEPostParamDefinitions() { }
+        DemodLTEPowerBoostNormalize = 0,
+        DemodLTEReportEvmInDb = 1,
+        DemodLTEUseRelPowerLvls = 2,
     }
     public partial class DependencyValue
     {
@@ -1020,14 +990,13 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.DetectionThresholdReference RelativeToFftAvgPower { get; set; }
         public DetectionThresholdReference() { }
     }
-    public partial class Detector1Selection
+    public enum Detector1Selection
     {
-        public static dynamic Average { get; set; }
-        public static dynamic NegativePeak { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic Peak { get; set; }
-        public static dynamic Sample { get; set; }
-        public Detector1Selection() { }
+        Average = 0,
+        NegativePeak = 1,
+        Normal = 2,
+        Peak = 3,
+        Sample = 4,
     }
     public partial class Detector2Selection
     {
@@ -1240,10 +1209,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic SafeBind(global::System.Collections.IDictionary p0, dynamic sresModScheme, global::System.Type p2) => default;
         public DicUtil() { }
     }
-    public partial class DirtyMarkerPosition
+    public enum DirtyMarkerPosition
     {
-        public static dynamic Trace { get; set; }
-        public DirtyMarkerPosition() { }
+        Trace = 0,
     }
     public partial class DisplayBase
     {
@@ -1274,13 +1242,12 @@ namespace Keysight.XFramework.Presentation
         ThreeWindows = 14,
         TwoWindows = 15,
     }
-    public partial class DisplayMode
+    public enum DisplayMode
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Log { get; set; }
-        public static dynamic Ratio { get; set; }
-        public static dynamic Relative { get; set; }
-        public DisplayMode() { }
+        Absolute = 0,
+        Log = 1,
+        Ratio = 2,
+        Relative = 3,
     }
     public partial class DisplayUtils
     {
@@ -1329,12 +1296,11 @@ namespace Keysight.XFramework.Presentation
         public DrawCustomMarkerEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngineOnDrawCustomMarker) { }
         public DrawCustomMarkerEventHandler() { }
     }
-    public partial class DrawEngineStatus
+    public enum DrawEngineStatus
     {
-        public static dynamic Connected { get; set; }
-        public static dynamic Created { get; set; }
-        public static dynamic NotCreated { get; set; }
-        public DrawEngineStatus() { }
+        Connected = 0,
+        Created = 1,
+        NotCreated = 2,
     }
     public partial class DualHorizontalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
@@ -1367,11 +1333,10 @@ namespace Keysight.XFramework.Presentation
         public DualVerticalResultViewModel(object viewData, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, p1, p2, serviceContext) { }
         public DualVerticalResultViewModel() { }
     }
-    public partial class Duplexing
+    public enum Duplexing
     {
-        public static dynamic HalfDuplexFDD { get; set; }
-        public static dynamic TDD { get; set; }
-        public Duplexing() { }
+        HalfDuplexFDD = 0,
+        TDD = 1,
     }
     public partial class EditableLocalDataTable
     {
@@ -1393,11 +1358,10 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetNextEnabledRange(dynamic value, dynamic rangeState) => default;
         public EmiFscUtilities() { }
     }
-    public partial class EmitterPulseDisplayModeType
+    public enum EmitterPulseDisplayModeType
     {
-        public static dynamic TargetEmitterOnly { get; set; }
-        public static dynamic TargetOnly { get; set; }
-        public EmitterPulseDisplayModeType() { }
+        TargetEmitterOnly = 0,
+        TargetOnly = 1,
     }
     public partial class EnumConverter
     {
@@ -1410,14 +1374,13 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Parameter { get; set; }
         public EnumGen() { }
     }
-    public partial class EnumMarkerTraceType
+    public enum EnumMarkerTraceType
     {
-        public static dynamic Off { get; set; }
-        public static dynamic Result1 { get; set; }
-        public static dynamic Result2 { get; set; }
-        public static dynamic Result3 { get; set; }
-        public static dynamic Result4 { get; set; }
-        public EnumMarkerTraceType() { }
+        Off = 0,
+        Result1 = 1,
+        Result2 = 2,
+        Result3 = 3,
+        Result4 = 4,
     }
     public partial class enumYAxisUnitPM
     {
@@ -1432,26 +1395,23 @@ namespace Keysight.XFramework.Presentation
         public virtual bool IsAnyEdcSupportedIFOutLicensed { get; set; }
         public ExternalDigitizerControl() { }
     }
-    public partial class ExternallSourceState
+    public enum ExternallSourceState
     {
-        public static dynamic Failed { get; set; }
-        public static dynamic Verified { get; set; }
-        public ExternallSourceState() { }
+        Failed = 0,
+        Verified = 1,
     }
-    public partial class ExternalSourceInterface
+    public enum ExternalSourceInterface
     {
-        public static dynamic Gpib { get; set; }
-        public static dynamic GpibAuxiliary { get; set; }
-        public static dynamic Lan { get; set; }
-        public static dynamic Usb { get; set; }
-        public ExternalSourceInterface() { }
+        Gpib = 0,
+        GpibAuxiliary = 1,
+        Lan = 2,
+        Usb = 3,
     }
-    public partial class ExternalSourceTrigger
+    public enum ExternalSourceTrigger
     {
-        public static dynamic Free { get; set; }
-        public static dynamic Point { get; set; }
-        public static dynamic Sweep { get; set; }
-        public ExternalSourceTrigger() { }
+        Free = 0,
+        Point = 1,
+        Sweep = 2,
     }
     public enum ExtLOMode
     {
@@ -1508,44 +1468,40 @@ namespace Keysight.XFramework.Presentation
     {
         public ExtRefLockBwType() { }
     }
-    public partial class FailCondition
+    public enum FailCondition
     {
-        public static dynamic AbsAndRel { get; set; }
-        public static dynamic Absolute { get; set; }
-        public static dynamic AbsOrRel { get; set; }
-        public static dynamic Relative { get; set; }
-        public FailCondition() { }
+        AbsAndRel = 0,
+        Absolute = 1,
+        AbsOrRel = 2,
+        Relative = 3,
     }
-    public partial class FailMask
+    public enum FailMask
     {
-        public static dynamic AbsAndRel { get; set; }
-        public static dynamic Absolute { get; set; }
-        public static dynamic AbsOrRel { get; set; }
-        public static dynamic Relative { get; set; }
-        public FailMask() { }
+        AbsAndRel = 0,
+        Absolute = 1,
+        AbsOrRel = 2,
+        Relative = 3,
     }
     public partial class FastCaptureCommon
     {
         public static bool IsSegmentedCaptureSupported(dynamic data) => default;
         public FastCaptureCommon() { }
     }
-    public partial class FddLteAdvType
+    public enum FddLteAdvType
     {
-        public static dynamic NbIot { get; set; }
-        public FddLteAdvType() { }
+        NbIot = 0,
     }
     public partial class FddLteAnalysisSlotSelection
     {
         public static implicit operator global::Keysight.XFramework.Presentation.FddLteAnalysisSlotSelection(int value) => default;
         public FddLteAnalysisSlotSelection() { }
     }
-    public partial class FftWindowType
+    public enum FftWindowType
     {
-        public static dynamic Flattop { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic Hanning { get; set; }
-        public static dynamic Uniform { get; set; }
-        public FftWindowType() { }
+        Flattop = 0,
+        Gaussian = 1,
+        Hanning = 2,
+        Uniform = 3,
     }
     public partial class FileBrowserConfiguration
     {
@@ -1586,16 +1542,14 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.FileBrowserConfiguration Configuration { get; set; }
         public FileBrowserViewModel() { }
     }
-    public partial class FileType
+    public enum FileType
     {
-        public static dynamic Instrument { get; set; }
-        public FileType() { }
+        Instrument = 0,
     }
-    public partial class FmtAmplitudeType
+    public enum FmtAmplitudeType
     {
-        public static dynamic Abs { get; set; }
-        public static dynamic Rel { get; set; }
-        public FmtAmplitudeType() { }
+        Abs = 0,
+        Rel = 1,
     }
     public partial class FmtMaskTrigCriteria
     {
@@ -1615,16 +1569,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class FrameworkStrings
     {
-        public static dynamic ReferenceLevel { get; set; }
-        public static dynamic ScalePerDivision { get; set; }
-        public static dynamic YRefPosition { get; set; }
-        public FrameworkStrings() { }
+        public static string ReferenceLevel { get; } = "ReferenceLevel";
+        public static string ScalePerDivision { get; } = "ScalePerDivision";
+        public static string YRefPosition { get; } = "YRefPosition";
     }
-    public partial class FreqAnnotationType
+    public enum FreqAnnotationType
     {
-        public static dynamic CenterResolutionBandwidth { get; set; }
-        public static dynamic StartStop { get; set; }
-        public FreqAnnotationType() { }
+        CenterResolutionBandwidth = 0,
+        StartStop = 1,
     }
     public partial class FreqErrorTolRange
     {
@@ -1663,10 +1615,9 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.FrequencyContext RF { get; set; }
         public FrequencyContext() { }
     }
-    public partial class FrequencyRange
+    public enum FrequencyRange
     {
-        public static dynamic Manual { get; set; }
-        public FrequencyRange() { }
+        Manual = 0,
     }
     public partial class FrequencyReportMode
     {
@@ -1713,10 +1664,9 @@ namespace Keysight.XFramework.Presentation
         FSP = 4,
         FSU = 5,
     }
-    public partial class FullRangeAnalysisMode
+    public enum FullRangeAnalysisMode
     {
-        public static dynamic None { get; set; }
-        public FullRangeAnalysisMode() { }
+        None = 0,
     }
     public partial class GateMethod
     {
@@ -1726,10 +1676,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic PulseMeasurement { get; set; }
         public GateMethod() { }
     }
-    public partial class GestureMode
+    public enum GestureMode
     {
-        public static dynamic Pinch { get; set; }
-        public GestureMode() { }
+        Pinch = 0,
     }
     public partial class Gestures
     {
@@ -1746,18 +1695,16 @@ namespace Keysight.XFramework.Presentation
             Low = 2,
         }
     }
-    public partial class GpsaEngineConstants
+    public enum GpsaEngineConstants
     {
-        public static dynamic SweptSAMeasurement { get; set; }
-        public GpsaEngineConstants() { }
+        SweptSAMeasurement = 0,
     }
-    public partial class GpsaFunctionality
+    public enum GpsaFunctionality
     {
-        public static dynamic Spectrogram { get; set; }
-        public static dynamic SpectrogramPvt { get; set; }
-        public static dynamic SpectrogramPvtRealtime { get; set; }
-        public static dynamic SpectrogramRealTime { get; set; }
-        public GpsaFunctionality() { }
+        Spectrogram = 0,
+        SpectrogramPvt = 1,
+        SpectrogramPvtRealtime = 2,
+        SpectrogramRealTime = 3,
     }
     public partial class GpsaSpectCtl : global::Keysight.XFramework.Presentation.DisplayBase
     {
@@ -1767,23 +1714,20 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Coordinate { get; set; }
         public GpsaSpectCtl() { }
     }
-    public partial class GpsaViewType
+    public enum GpsaViewType
     {
-        public static dynamic PEAK_SEARCH_VIEW { get; set; }
-        public static dynamic SPECTROGRAM_VIEW { get; set; }
-        public GpsaViewType() { }
+        PEAK_SEARCH_VIEW = 0,
+        SPECTROGRAM_VIEW = 1,
     }
-    public partial class GraphOrientationType
+    public enum GraphOrientationType
     {
-        public static dynamic Vertical { get; set; }
-        public GraphOrientationType() { }
+        Vertical = 0,
     }
-    public partial class GridPosition
+    public enum GridPosition
     {
-        public static dynamic Bottom { get; set; }
-        public static dynamic Middle { get; set; }
-        public static dynamic Top { get; set; }
-        public GridPosition() { }
+        Bottom = 0,
+        Middle = 1,
+        Top = 2,
     }
     public partial class GsmBtsClass
     {
@@ -1849,21 +1793,19 @@ namespace Keysight.XFramework.Presentation
         Normal = 6,
         Sync = 7,
     }
-    public partial class GsmCarrFreqAllocation
+    public enum GsmCarrFreqAllocation
     {
-        public static dynamic Contiguous { get; set; }
-        public static dynamic NonContiguous { get; set; }
-        public GsmCarrFreqAllocation() { }
+        Contiguous = 0,
+        NonContiguous = 1,
     }
     public partial class GsmCarrier
     {
         public GsmCarrier() { }
     }
-    public partial class GsmCarrierBandpassFilter
+    public enum GsmCarrierBandpassFilter
     {
-        public static dynamic NormalBand { get; set; }
-        public static dynamic WideBand { get; set; }
-        public GsmCarrierBandpassFilter() { }
+        NormalBand = 0,
+        WideBand = 1,
     }
     public partial class GsmFrequencyPanelUtilities
     {
@@ -1871,34 +1813,30 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic GetArfcnString(dynamic value) => default;
         public GsmFrequencyPanelUtilities() { }
     }
-    public partial class GsmHsrModSchemeType
+    public enum GsmHsrModSchemeType
     {
-        public static dynamic Eight_Psk { get; set; }
-        public static dynamic Msk { get; set; }
-        public static dynamic Sixteen_Qam { get; set; }
-        public GsmHsrModSchemeType() { }
+        Eight_Psk = 0,
+        Msk = 1,
+        Sixteen_Qam = 2,
     }
-    public partial class GsmHsrPulseShapeFilter
+    public enum GsmHsrPulseShapeFilter
     {
-        public static dynamic Eight_Psk { get; set; }
-        public static dynamic Narrow { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic One { get; set; }
-        public static dynamic Wide { get; set; }
-        public static dynamic Zero { get; set; }
-        public GsmHsrPulseShapeFilter() { }
+        Eight_Psk = 0,
+        Narrow = 1,
+        Normal = 2,
+        One = 3,
+        Wide = 4,
+        Zero = 5,
     }
-    public partial class GsmIncludeExclude
+    public enum GsmIncludeExclude
     {
-        public static dynamic Exclude { get; set; }
-        public static dynamic Include { get; set; }
-        public GsmIncludeExclude() { }
+        Exclude = 0,
+        Include = 1,
     }
-    public partial class GsmManualMethod
+    public enum GsmManualMethod
     {
-        public static dynamic DiscardNonMatchingSlots { get; set; }
-        public static dynamic ForceTypeOnAllSlots { get; set; }
-        public GsmManualMethod() { }
+        DiscardNonMatchingSlots = 0,
+        ForceTypeOnAllSlots = 1,
     }
     public partial class GsmMaskRefPowerType
     {
@@ -1906,46 +1844,42 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.GsmMaskRefPowerType Tail { get; set; }
         public GsmMaskRefPowerType() { }
     }
-    public partial class GsmModSchemeType
+    public enum GsmModSchemeType
     {
-        public static dynamic Aqpsk { get; set; }
-        public static dynamic Auto { get; set; }
-        public static dynamic Eight_Psk { get; set; }
-        public static dynamic Msk { get; set; }
-        public static dynamic Sixteen_Qam { get; set; }
-        public GsmModSchemeType() { }
+        Aqpsk = 0,
+        Auto = 1,
+        Eight_Psk = 2,
+        Msk = 3,
+        Sixteen_Qam = 4,
     }
-    public partial class GsmMultiCarrierBtsClass
+    public enum GsmMultiCarrierBtsClass
     {
-        public static dynamic MacroBts { get; set; }
-        public static dynamic MicroBts { get; set; }
-        public static dynamic PicoBts { get; set; }
-        public GsmMultiCarrierBtsClass() { }
+        MacroBts = 0,
+        MicroBts = 1,
+        PicoBts = 2,
     }
     public partial class GsmPvtCustomMaskType
     {
         public GsmPvtCustomMaskType() { }
     }
-    public partial class GsmRadioBand
+    public enum GsmRadioBand
     {
-        public static dynamic E_RGsm { get; set; }
-        public static dynamic Eisrgsm { get; set; }
-        public static dynamic Eisrgsm900 { get; set; }
-        public static dynamic GsmE { get; set; }
-        public static dynamic GsmR { get; set; }
-        public static dynamic PrimeTime { get; set; }
-        public static dynamic PrimeTimeL { get; set; }
-        public static dynamic PrimeTimeM { get; set; }
-        public static dynamic PrimeTimeV { get; set; }
-        public static dynamic Rgsm { get; set; }
-        public static dynamic StandardGsm { get; set; }
-        public GsmRadioBand() { }
+        E_RGsm = 0,
+        Eisrgsm = 1,
+        Eisrgsm900 = 2,
+        GsmE = 3,
+        GsmR = 4,
+        PrimeTime = 5,
+        PrimeTimeL = 6,
+        PrimeTimeM = 7,
+        PrimeTimeV = 8,
+        Rgsm = 9,
+        StandardGsm = 10,
     }
-    public partial class GsmTimeSlotLength
+    public enum GsmTimeSlotLength
     {
-        public static dynamic Even { get; set; }
-        public static dynamic NotEven { get; set; }
-        public GsmTimeSlotLength() { }
+        Even = 0,
+        NotEven = 1,
     }
     public partial class GTCDrawEngineAdapter
     {
@@ -1983,10 +1917,9 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; }
         public HardkeyPanelViewModelEx() { }
     }
-    public partial class HarmonicTableType
+    public enum HarmonicTableType
     {
-        public static dynamic User { get; set; }
-        public HarmonicTableType() { }
+        User = 0,
     }
     public partial class HESigAInfo_Mu
     {
@@ -2072,17 +2005,16 @@ namespace Keysight.XFramework.Presentation
         public HostResourceBinding(object p0) { }
         public HostResourceBinding() { }
     }
-    public partial class HPFilter
+    public enum HPFilter
     {
-        public static dynamic Hold { get; set; }
-        public static dynamic hpf20Hz { get; set; }
-        public static dynamic hpf300Hz { get; set; }
-        public static dynamic hpf400Hz { get; set; }
-        public static dynamic hpf50Hz { get; set; }
-        public static dynamic hpfManual { get; set; }
-        public static dynamic hpfOff { get; set; }
-        public static dynamic Manual { get; set; }
-        public HPFilter() { }
+        Hold = 0,
+        hpf20Hz = 1,
+        hpf300Hz = 2,
+        hpf400Hz = 3,
+        hpf50Hz = 4,
+        hpfManual = 5,
+        hpfOff = 6,
+        Manual = 7,
     }
     public partial class HppCclUtil
     {
@@ -2402,26 +2334,24 @@ namespace Keysight.XFramework.Presentation
         dynamic Results { get; }
         dynamic SweepParameters { get; }
     }
-    public partial class InitialValueRange
+    public enum InitialValueRange
     {
-        public static dynamic YMax { get; set; }
-        public static dynamic YMin { get; set; }
-        public InitialValueRange() { }
+        YMax = 0,
+        YMin = 1,
     }
-    public partial class InnerOffsetFreqDefineType
+    public enum InnerOffsetFreqDefineType
     {
-        public static dynamic CenterToCenter { get; set; }
-        public static dynamic CenterToEdge { get; set; }
-        public static dynamic CtrToCtr { get; set; }
-        public static dynamic CtrToEdge { get; set; }
-        public static dynamic EdgeToCenter { get; set; }
-        public static dynamic EdgeToCtr { get; set; }
-        public static dynamic EdgeToEdge { get; set; }
-        public static dynamic SubblockEdgeToEdge { get; set; }
-        public static dynamic SubBlockEdgeToEdge { get; set; }
-        public static dynamic SubblockEdgeTtoCenter { get; set; }
-        public static dynamic SubBlockEdgeTtoCenter { get; set; }
-        public InnerOffsetFreqDefineType() { }
+        CenterToCenter = 0,
+        CenterToEdge = 1,
+        CtrToCtr = 2,
+        CtrToEdge = 3,
+        EdgeToCenter = 4,
+        EdgeToCtr = 5,
+        EdgeToEdge = 6,
+        SubblockEdgeToEdge = 7,
+        SubBlockEdgeToEdge = 8,
+        SubblockEdgeTtoCenter = 9,
+        SubBlockEdgeTtoCenter = 10,
     }
     public partial interface INoiseFigureActions
     {
@@ -2481,19 +2411,17 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Units { get; set; }
         public InputMarkerX() { }
     }
-    public partial class InterferenceOffsetSide
+    public enum InterferenceOffsetSide
     {
-        public static dynamic Negative { get; set; }
-        public static dynamic Positive { get; set; }
-        public InterferenceOffsetSide() { }
+        Negative = 0,
+        Positive = 1,
     }
-    public partial class InterferenceRegionType
+    public enum InterferenceRegionType
     {
-        public static dynamic Inner { get; set; }
-        public static dynamic NcWideBW { get; set; }
-        public static dynamic Off { get; set; }
-        public static dynamic Outer { get; set; }
-        public InterferenceRegionType() { }
+        Inner = 0,
+        NcWideBW = 1,
+        Off = 2,
+        Outer = 3,
     }
     public partial class InternalSourceCtrlEvents
     {
@@ -2545,17 +2473,16 @@ namespace Keysight.XFramework.Presentation
     {
         dynamic GetSpectrumScans();
     }
-    public partial class IqAxisRotationType
+    public enum IqAxisRotationType
     {
-        public static dynamic Minus135Deg { get; set; }
-        public static dynamic Minus45Deg { get; set; }
-        public static dynamic Minus90Deg { get; set; }
-        public static dynamic Plus135Deg { get; set; }
-        public static dynamic Plus180Deg { get; set; }
-        public static dynamic Plus45Deg { get; set; }
-        public static dynamic Plus90Deg { get; set; }
-        public static dynamic ZeroDeg { get; set; }
-        public IqAxisRotationType() { }
+        Minus135Deg = 0,
+        Minus45Deg = 1,
+        Minus90Deg = 2,
+        Plus135Deg = 3,
+        Plus180Deg = 4,
+        Plus45Deg = 5,
+        Plus90Deg = 6,
+        ZeroDeg = 7,
     }
     public partial interface IQpskEvmMarkerHandler
     {
@@ -2718,16 +2645,14 @@ namespace Keysight.XFramework.Presentation
     public partial interface IZoomRectangleGestureCallback
     {
     }
-    public partial class KeyboardLayout
+    public enum KeyboardLayout
     {
-        public static dynamic BoxKeyboard { get; set; }
-        public static dynamic FourU { get; set; }
-        public KeyboardLayout() { }
+        BoxKeyboard = 0,
+        FourU = 1,
     }
-    public partial class KeyName
+    public enum KeyName
     {
-        public static dynamic RF_PRESELECTOR_AVAIL { get; set; }
-        public KeyName() { }
+        RF_PRESELECTOR_AVAIL = 0,
     }
     public partial class Keys
     {
@@ -2743,8 +2668,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class KeyStrings
     {
-        public static dynamic CenterFrequency { get; set; }
-        public KeyStrings() { }
+        public static string CenterFrequency { get; } = "CenterFrequency";
     }
     public partial class LabelStatus
     {
@@ -2840,30 +2764,28 @@ namespace Keysight.XFramework.Presentation
     {
         public LimitMaskType() { }
     }
-    public partial class LimitPassEnum
+    public enum LimitPassEnum
     {
-        public static dynamic Fail { get; set; }
-        public static dynamic FailMargin { get; set; }
-        public static dynamic LIMIT_FAIL { get; set; }
-        public static dynamic LIMIT_FAIL_MARGIN { get; set; }
-        public static dynamic LIMIT_PASS { get; set; }
-        public static dynamic LimitAndMarginPass { get; set; }
-        public static dynamic LimitFail { get; set; }
-        public static dynamic LimitPassEnumFail { get; set; }
-        public static dynamic LimitPassEnumFailMargin { get; set; }
-        public static dynamic LimitPassEnumPass { get; set; }
-        public static dynamic LimitPassMarginFail { get; set; }
-        public static dynamic Margin { get; set; }
-        public static dynamic Pass { get; set; }
-        public LimitPassEnum() { }
+        Fail = 0,
+        FailMargin = 1,
+        LIMIT_FAIL = 2,
+        LIMIT_FAIL_MARGIN = 3,
+        LIMIT_PASS = 4,
+        LimitAndMarginPass = 5,
+        LimitFail = 6,
+        LimitPassEnumFail = 7,
+        LimitPassEnumFailMargin = 8,
+        LimitPassEnumPass = 9,
+        LimitPassMarginFail = 10,
+        Margin = 11,
+        Pass = 12,
     }
-    public partial class LimitState
+    public enum LimitState
     {
-        public static dynamic Line { get; set; }
-        public static dynamic Manual { get; set; }
-        public static dynamic Standard { get; set; }
-        public static dynamic Table { get; set; }
-        public LimitState() { }
+        Line = 0,
+        Manual = 1,
+        Standard = 2,
+        Table = 3,
     }
     public partial class LimitType
     {
@@ -2874,12 +2796,11 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.LimitType Upper { get; set; }
         public LimitType() { }
     }
-    public partial class LimitXReference
+    public enum LimitXReference
     {
-        public static dynamic LimitXRefRelativeToFrequency { get; set; }
-        public static dynamic LimitXRefRelativeToSymbol { get; set; }
-        public static dynamic LimitXRefRelativeToSymbolClock { get; set; }
-        public LimitXReference() { }
+        LimitXRefRelativeToFrequency = 0,
+        LimitXRefRelativeToSymbol = 1,
+        LimitXRefRelativeToSymbolClock = 2,
     }
     public enum LimitXUnit
     {
@@ -3108,8 +3029,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LOModeUtilities
     {
-        public static dynamic PhaseNoiseOptimizationIsAvailable { get; set; }
-        public LOModeUtilities() { }
+        public static bool PhaseNoiseOptimizationIsAvailable => false;
     }
     public partial class LossCompMode
     {
@@ -3117,27 +3037,25 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.LossCompMode Off { get; set; }
         public LossCompMode() { }
     }
-    public partial class LowNoisePathLockEnum
+    public enum LowNoisePathLockEnum
     {
-        public static dynamic LOCK_OFF { get; set; }
-        public static dynamic LOCK_ON { get; set; }
-        public static dynamic NORM { get; set; }
-        public LowNoisePathLockEnum() { }
+        LOCK_OFF = 0,
+        LOCK_ON = 1,
+        NORM = 2,
     }
-    public partial class LPFilter
+    public enum LPFilter
     {
-        public static dynamic Hold { get; set; }
-        public static dynamic lpf100kHz { get; set; }
-        public static dynamic lpf15kHz { get; set; }
-        public static dynamic lpf300Hz { get; set; }
-        public static dynamic lpf300kHz { get; set; }
-        public static dynamic lpf30kHz { get; set; }
-        public static dynamic lpf3kHz { get; set; }
-        public static dynamic lpf80kHz { get; set; }
-        public static dynamic lpfManual2 { get; set; }
-        public static dynamic lpfOff { get; set; }
-        public static dynamic Manual { get; set; }
-        public LPFilter() { }
+        Hold = 0,
+        lpf100kHz = 1,
+        lpf15kHz = 2,
+        lpf300Hz = 3,
+        lpf300kHz = 4,
+        lpf30kHz = 5,
+        lpf3kHz = 6,
+        lpf80kHz = 7,
+        lpfManual2 = 8,
+        lpfOff = 9,
+        Manual = 10,
     }
     public partial class LPSUtil
     {
@@ -3169,15 +3087,13 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetTotalPowerHeader(int i) => default;
         public LteAdvUtils() { }
     }
-    public partial class LteAFormatType
+    public enum LteAFormatType
     {
-        public static dynamic F1 { get; set; }
-        public LteAFormatType() { }
+        F1 = 0,
     }
-    public partial class LteCellIdMode
+    public enum LteCellIdMode
     {
-        public static dynamic Auto { get; set; }
-        public LteCellIdMode() { }
+        Auto = 0,
     }
     public partial class LteCevmMeasurementMethod
     {
@@ -3188,10 +3104,9 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.LteCevmUlSyncType PilotTones { get; set; }
         public LteCevmUlSyncType() { }
     }
-    public partial class LteCurrentTxNbType
+    public enum LteCurrentTxNbType
     {
-        public static dynamic Transmit1 { get; set; }
-        public LteCurrentTxNbType() { }
+        Transmit1 = 0,
     }
     public partial class LteCyclicDelayDiversity
     {
@@ -3208,73 +3123,72 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LteEvmMeasurementType
     {
-        public static dynamic StrDemodPuschArrayActive { get; set; }
-        public static dynamic StrDemodPuschArrayActiveAuto { get; set; }
-        public static dynamic StrDemodPuschArrayAutoSync { get; set; }
-        public static dynamic StrDemodPuschArrayAutoSyncAuto { get; set; }
-        public static dynamic StrDemodPuschArrayBoost { get; set; }
-        public static dynamic StrDemodPuschArrayBoostAuto { get; set; }
-        public static dynamic StrDemodPuschArrayBoostCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayCount { get; set; }
-        public static dynamic StrDemodPuschArrayCSFieldFromDCI { get; set; }
-        public static dynamic StrDemodPuschArrayCSFieldFromDCIAuto { get; set; }
-        public static dynamic StrDemodPuschArrayDeltaSS { get; set; }
-        public static dynamic StrDemodPuschArrayDeltaSSAuto { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsAlpha { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsAlphaAuto { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsAlphaCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsGroup { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsGroupAuto { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsGroupCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsPower { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsPowerAuto { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsPowerCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsSeq { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsSeqAuto { get; set; }
-        public static dynamic StrDemodPuschArrayDmrsSeqCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayFreqHopNsb { get; set; }
-        public static dynamic StrDemodPuschArrayFreqHopNsbAuto { get; set; }
-        public static dynamic StrDemodPuschArrayFreqHopOffset { get; set; }
-        public static dynamic StrDemodPuschArrayFreqHopOffsetAuto { get; set; }
-        public static dynamic StrDemodPuschArrayFreqHopping { get; set; }
-        public static dynamic StrDemodPuschArrayFreqHoppingAuto { get; set; }
-        public static dynamic StrDemodPuschArrayIndex { get; set; }
-        public static dynamic StrDemodPuschArrayLayerIdx { get; set; }
-        public static dynamic StrDemodPuschArrayLayerIdxAuto { get; set; }
-        public static dynamic StrDemodPuschArrayMirroring { get; set; }
-        public static dynamic StrDemodPuschArrayMirroringCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayModType { get; set; }
-        public static dynamic StrDemodPuschArrayModTypeAuto { get; set; }
-        public static dynamic StrDemodPuschArrayModTypeCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayNDmrs1 { get; set; }
-        public static dynamic StrDemodPuschArrayNDmrs1Auto { get; set; }
-        public static dynamic StrDemodPuschArrayNDmrs2 { get; set; }
-        public static dynamic StrDemodPuschArrayNDmrs2Auto { get; set; }
-        public static dynamic StrDemodPuschArrayOCC { get; set; }
-        public static dynamic StrDemodPuschArrayOCCAuto { get; set; }
-        public static dynamic StrDemodPuschArrayRbEnd { get; set; }
-        public static dynamic StrDemodPuschArrayRbEndAuto { get; set; }
-        public static dynamic StrDemodPuschArrayRbEndCoupled { get; set; }
-        public static dynamic StrDemodPuschArrayRbStart { get; set; }
-        public static dynamic StrDemodPuschArrayRbStartAuto { get; set; }
-        public static dynamic StrDemodPuschArrayRbStartCoupled { get; set; }
-        public static dynamic StrDemodPuschArraySyncSlot { get; set; }
-        public static dynamic StrDemodPuschArraySyncSlotAuto { get; set; }
-        public static dynamic StrDemodPuschArrayUseChParams { get; set; }
-        public static dynamic StrDemodPuschArrayUseChParamsAuto { get; set; }
-        public static dynamic StrDemodPuschArrayUseCSFromDCI { get; set; }
-        public static dynamic StrDemodPuschArrayUseCSFromDCIAuto { get; set; }
-        public static dynamic StrDemodPuschSlotBoost { get; set; }
-        public static dynamic StrDemodPuschSlotDmrsAlpha { get; set; }
-        public static dynamic StrDemodPuschSlotDmrsGroup { get; set; }
-        public static dynamic StrDemodPuschSlotDmrsPower { get; set; }
-        public static dynamic StrDemodPuschSlotDmrsSeq { get; set; }
-        public static dynamic StrDemodPuschSlotMirroring { get; set; }
-        public static dynamic StrDemodPuschSlotModType { get; set; }
-        public static dynamic StrDemodPuschSlotRbEnd { get; set; }
-        public static dynamic StrDemodPuschSlotRbStart { get; set; }
-        public static dynamic StrDemodPuschSlotStart { get; set; }
-        public LteEvmMeasurementType() { }
+        public static string StrDemodPuschArrayActive { get; } = "StrDemodPuschArrayActive";
+        public static string StrDemodPuschArrayActiveAuto { get; } = "StrDemodPuschArrayActiveAuto";
+        public static string StrDemodPuschArrayAutoSync { get; } = "StrDemodPuschArrayAutoSync";
+        public static string StrDemodPuschArrayAutoSyncAuto { get; } = "StrDemodPuschArrayAutoSyncAuto";
+        public static string StrDemodPuschArrayBoost { get; } = "StrDemodPuschArrayBoost";
+        public static string StrDemodPuschArrayBoostAuto { get; } = "StrDemodPuschArrayBoostAuto";
+        public static string StrDemodPuschArrayBoostCoupled { get; } = "StrDemodPuschArrayBoostCoupled";
+        public static string StrDemodPuschArrayCount { get; } = "StrDemodPuschArrayCount";
+        public static string StrDemodPuschArrayCSFieldFromDCI { get; } = "StrDemodPuschArrayCSFieldFromDCI";
+        public static string StrDemodPuschArrayCSFieldFromDCIAuto { get; } = "StrDemodPuschArrayCSFieldFromDCIAuto";
+        public static string StrDemodPuschArrayDeltaSS { get; } = "StrDemodPuschArrayDeltaSS";
+        public static string StrDemodPuschArrayDeltaSSAuto { get; } = "StrDemodPuschArrayDeltaSSAuto";
+        public static string StrDemodPuschArrayDmrsAlpha { get; } = "StrDemodPuschArrayDmrsAlpha";
+        public static string StrDemodPuschArrayDmrsAlphaAuto { get; } = "StrDemodPuschArrayDmrsAlphaAuto";
+        public static string StrDemodPuschArrayDmrsAlphaCoupled { get; } = "StrDemodPuschArrayDmrsAlphaCoupled";
+        public static string StrDemodPuschArrayDmrsGroup { get; } = "StrDemodPuschArrayDmrsGroup";
+        public static string StrDemodPuschArrayDmrsGroupAuto { get; } = "StrDemodPuschArrayDmrsGroupAuto";
+        public static string StrDemodPuschArrayDmrsGroupCoupled { get; } = "StrDemodPuschArrayDmrsGroupCoupled";
+        public static string StrDemodPuschArrayDmrsPower { get; } = "StrDemodPuschArrayDmrsPower";
+        public static string StrDemodPuschArrayDmrsPowerAuto { get; } = "StrDemodPuschArrayDmrsPowerAuto";
+        public static string StrDemodPuschArrayDmrsPowerCoupled { get; } = "StrDemodPuschArrayDmrsPowerCoupled";
+        public static string StrDemodPuschArrayDmrsSeq { get; } = "StrDemodPuschArrayDmrsSeq";
+        public static string StrDemodPuschArrayDmrsSeqAuto { get; } = "StrDemodPuschArrayDmrsSeqAuto";
+        public static string StrDemodPuschArrayDmrsSeqCoupled { get; } = "StrDemodPuschArrayDmrsSeqCoupled";
+        public static string StrDemodPuschArrayFreqHopNsb { get; } = "StrDemodPuschArrayFreqHopNsb";
+        public static string StrDemodPuschArrayFreqHopNsbAuto { get; } = "StrDemodPuschArrayFreqHopNsbAuto";
+        public static string StrDemodPuschArrayFreqHopOffset { get; } = "StrDemodPuschArrayFreqHopOffset";
+        public static string StrDemodPuschArrayFreqHopOffsetAuto { get; } = "StrDemodPuschArrayFreqHopOffsetAuto";
+        public static string StrDemodPuschArrayFreqHopping { get; } = "StrDemodPuschArrayFreqHopping";
+        public static string StrDemodPuschArrayFreqHoppingAuto { get; } = "StrDemodPuschArrayFreqHoppingAuto";
+        public static string StrDemodPuschArrayIndex { get; } = "StrDemodPuschArrayIndex";
+        public static string StrDemodPuschArrayLayerIdx { get; } = "StrDemodPuschArrayLayerIdx";
+        public static string StrDemodPuschArrayLayerIdxAuto { get; } = "StrDemodPuschArrayLayerIdxAuto";
+        public static string StrDemodPuschArrayMirroring { get; } = "StrDemodPuschArrayMirroring";
+        public static string StrDemodPuschArrayMirroringCoupled { get; } = "StrDemodPuschArrayMirroringCoupled";
+        public static string StrDemodPuschArrayModType { get; } = "StrDemodPuschArrayModType";
+        public static string StrDemodPuschArrayModTypeAuto { get; } = "StrDemodPuschArrayModTypeAuto";
+        public static string StrDemodPuschArrayModTypeCoupled { get; } = "StrDemodPuschArrayModTypeCoupled";
+        public static string StrDemodPuschArrayNDmrs1 { get; } = "StrDemodPuschArrayNDmrs1";
+        public static string StrDemodPuschArrayNDmrs1Auto { get; } = "StrDemodPuschArrayNDmrs1Auto";
+        public static string StrDemodPuschArrayNDmrs2 { get; } = "StrDemodPuschArrayNDmrs2";
+        public static string StrDemodPuschArrayNDmrs2Auto { get; } = "StrDemodPuschArrayNDmrs2Auto";
+        public static string StrDemodPuschArrayOCC { get; } = "StrDemodPuschArrayOCC";
+        public static string StrDemodPuschArrayOCCAuto { get; } = "StrDemodPuschArrayOCCAuto";
+        public static string StrDemodPuschArrayRbEnd { get; } = "StrDemodPuschArrayRbEnd";
+        public static string StrDemodPuschArrayRbEndAuto { get; } = "StrDemodPuschArrayRbEndAuto";
+        public static string StrDemodPuschArrayRbEndCoupled { get; } = "StrDemodPuschArrayRbEndCoupled";
+        public static string StrDemodPuschArrayRbStart { get; } = "StrDemodPuschArrayRbStart";
+        public static string StrDemodPuschArrayRbStartAuto { get; } = "StrDemodPuschArrayRbStartAuto";
+        public static string StrDemodPuschArrayRbStartCoupled { get; } = "StrDemodPuschArrayRbStartCoupled";
+        public static string StrDemodPuschArraySyncSlot { get; } = "StrDemodPuschArraySyncSlot";
+        public static string StrDemodPuschArraySyncSlotAuto { get; } = "StrDemodPuschArraySyncSlotAuto";
+        public static string StrDemodPuschArrayUseChParams { get; } = "StrDemodPuschArrayUseChParams";
+        public static string StrDemodPuschArrayUseChParamsAuto { get; } = "StrDemodPuschArrayUseChParamsAuto";
+        public static string StrDemodPuschArrayUseCSFromDCI { get; } = "StrDemodPuschArrayUseCSFromDCI";
+        public static string StrDemodPuschArrayUseCSFromDCIAuto { get; } = "StrDemodPuschArrayUseCSFromDCIAuto";
+        public static string StrDemodPuschSlotBoost { get; } = "StrDemodPuschSlotBoost";
+        public static string StrDemodPuschSlotDmrsAlpha { get; } = "StrDemodPuschSlotDmrsAlpha";
+        public static string StrDemodPuschSlotDmrsGroup { get; } = "StrDemodPuschSlotDmrsGroup";
+        public static string StrDemodPuschSlotDmrsPower { get; } = "StrDemodPuschSlotDmrsPower";
+        public static string StrDemodPuschSlotDmrsSeq { get; } = "StrDemodPuschSlotDmrsSeq";
+        public static string StrDemodPuschSlotMirroring { get; } = "StrDemodPuschSlotMirroring";
+        public static string StrDemodPuschSlotModType { get; } = "StrDemodPuschSlotModType";
+        public static string StrDemodPuschSlotRbEnd { get; } = "StrDemodPuschSlotRbEnd";
+        public static string StrDemodPuschSlotRbStart { get; } = "StrDemodPuschSlotRbStart";
+        public static string StrDemodPuschSlotStart { get; } = "StrDemodPuschSlotStart";
     }
     public partial class LteEvmMinimization
     {
@@ -3286,25 +3200,22 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.LteEvmWindowLength AutoOptimize { get; set; }
         public LteEvmWindowLength() { }
     }
-    public partial class LteFddLocationType
+    public enum LteFddLocationType
     {
-        public static dynamic Lower { get; set; }
-        public static dynamic Upper { get; set; }
-        public LteFddLocationType() { }
+        Lower = 0,
+        Upper = 1,
     }
-    public partial class LteFrameIndexNum
+    public enum LteFrameIndexNum
     {
-        public static dynamic FrameIndex1 { get; set; }
-        public LteFrameIndexNum() { }
+        FrameIndex1 = 0,
     }
     public partial class LteOcc
     {
         public LteOcc() { }
     }
-    public partial class LteOsIndexType
+    public enum LteOsIndexType
     {
-        public static dynamic OS6 { get; set; }
-        public LteOsIndexType() { }
+        OS6 = 0,
     }
     public partial class LteParamNames
     {
@@ -3341,11 +3252,10 @@ namespace Keysight.XFramework.Presentation
         public static bool CheckMaMAvailable(bool p0) => default;
         public MAMarker() { }
     }
-    public partial class MarkerBandCalc
+    public enum MarkerBandCalc
     {
-        public static dynamic Mean { get; set; }
-        public static dynamic Rms { get; set; }
-        public MarkerBandCalc() { }
+        Mean = 0,
+        Rms = 1,
     }
     public partial class MarkerCommon
     {
@@ -3401,11 +3311,10 @@ namespace Keysight.XFramework.Presentation
         public virtual void UpdateMarkerXOnMarkerXDisplayValueChanged(dynamic data) { }
         public MarkerFunctionUtils() { }
     }
-    public partial class MarkerPolar
+    public enum MarkerPolar
     {
-        public static dynamic Polar { get; set; }
-        public static dynamic Rect { get; set; }
-        public MarkerPolar() { }
+        Polar = 0,
+        Rect = 1,
     }
     public partial class MarkerTraceEnum
     {
@@ -3427,20 +3336,18 @@ namespace Keysight.XFramework.Presentation
         public static dynamic TraceTwo { get; set; }
         public MarkerTraceEnum() { }
     }
-    public partial class MarkerTraces
+    public enum MarkerTraces
     {
-        public static dynamic Result { get; set; }
-        public static dynamic Spectrum { get; set; }
-        public MarkerTraces() { }
+        Result = 0,
+        Spectrum = 1,
     }
-    public partial class MarkerTraceType_GsmEdge
+    public enum MarkerTraceType_GsmEdge
     {
-        public static dynamic Fall { get; set; }
-        public static dynamic MaxHold { get; set; }
-        public static dynamic MinHold { get; set; }
-        public static dynamic RfEnvelope { get; set; }
-        public static dynamic Rise { get; set; }
-        public MarkerTraceType_GsmEdge() { }
+        Fall = 0,
+        MaxHold = 1,
+        MinHold = 2,
+        RfEnvelope = 3,
+        Rise = 4,
     }
     public enum MAXFFTWidth
     {
@@ -3464,11 +3371,10 @@ namespace Keysight.XFramework.Presentation
     {
         public MaxMixerLevelRule() { }
     }
-    public partial class McCarrierFreqType
+    public enum McCarrierFreqType
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Offset { get; set; }
-        public McCarrierFreqType() { }
+        Absolute = 0,
+        Offset = 1,
     }
     public enum McPowerResultsSelection
     {
@@ -3552,10 +3458,9 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.MeasResultsType Relative { get; set; }
         public MeasResultsType() { }
     }
-    public partial class MeasSetupHardkeyPanelViewDataEx
+    public enum MeasSetupHardkeyPanelViewDataEx
     {
-        public static dynamic UnsupportedStandards { get; set; }
-        public MeasSetupHardkeyPanelViewDataEx() { }
+        UnsupportedStandards = 0,
     }
     public partial class MeasTypeEnum
     {
@@ -3671,11 +3576,10 @@ namespace Keysight.XFramework.Presentation
         public const global::Keysight.XFramework.Presentation.MessageBoxIcon Warning = null;
         public MessageBoxIcon() { }
     }
-    public partial class MessageBoxStyle
+    public enum MessageBoxStyle
     {
-        public static dynamic Modal { get; set; }
-        public static dynamic YesNo { get; set; }
-        public MessageBoxStyle() { }
+        Modal = 0,
+        YesNo = 1,
     }
     public partial class MetadataBase
     {
@@ -3744,11 +3648,10 @@ namespace Keysight.XFramework.Presentation
     {
         public MmrPowerDisplayUnit() { }
     }
-    public partial class Mode
+    public enum Mode
     {
-        public static dynamic Bts { get; set; }
-        public static dynamic Ms { get; set; }
-        public Mode() { }
+        Bts = 0,
+        Ms = 1,
     }
     public partial class ModelViewModelBase
     {
@@ -3875,12 +3778,11 @@ namespace Keysight.XFramework.Presentation
         Vsb8 = 93,
         WCDMA = 94,
     }
-    public partial class ModulationModel
+    public enum ModulationModel
     {
-        public static dynamic NR5GEvmAvgEnable { get; set; }
-        public static dynamic NR5GEvmNumberOfAverages { get; set; }
-        public static dynamic NR5GEvmProgressPercentage { get; set; }
-        public ModulationModel() { }
+        NR5GEvmAvgEnable = 0,
+        NR5GEvmNumberOfAverages = 1,
+        NR5GEvmProgressPercentage = 2,
     }
     public partial class MonitorSpectrumLimit
     {
@@ -3922,14 +3824,13 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MsrKeyStrings
     {
-        public static dynamic Cdma2kParamSet { get; set; }
-        public static dynamic EvdoParamSet { get; set; }
-        public static dynamic GsmParamSet { get; set; }
-        public static dynamic LteFddParamSet { get; set; }
-        public static dynamic LteTddParamSet { get; set; }
-        public static dynamic TdscdmaParamSet { get; set; }
-        public static dynamic WcdmaParamSet { get; set; }
-        public MsrKeyStrings() { }
+        public static global::Keysight.XFramework.Common.ResourceString Cdma2kParamSet { get; } = "Cdma2kParamSet";
+        public static global::Keysight.XFramework.Common.ResourceString EvdoParamSet { get; } = "EvdoParamSet";
+        public static global::Keysight.XFramework.Common.ResourceString GsmParamSet { get; } = "GsmParamSet";
+        public static global::Keysight.XFramework.Common.ResourceString LteFddParamSet { get; } = "LteFddParamSet";
+        public static global::Keysight.XFramework.Common.ResourceString LteTddParamSet { get; } = "LteTddParamSet";
+        public static global::Keysight.XFramework.Common.ResourceString TdscdmaParamSet { get; } = "TdscdmaParamSet";
+        public static global::Keysight.XFramework.Common.ResourceString WcdmaParamSet { get; } = "WcdmaParamSet";
     }
     public partial class MsrLicenseUtil
     {
@@ -4029,14 +3930,13 @@ namespace Keysight.XFramework.Presentation
     {
         public NBIoTAbsoluteFramePattern() { }
     }
-    public partial class NBIoTAnalysisBound
+    public enum NBIoTAnalysisBound
     {
-        public static dynamic FrameAB { get; set; }
-        public static dynamic HalfframeAB { get; set; }
-        public static dynamic SlotAB { get; set; }
-        public static dynamic SubframeAB { get; set; }
-        public static dynamic TwoFramesAB { get; set; }
-        public NBIoTAnalysisBound() { }
+        FrameAB = 0,
+        HalfframeAB = 1,
+        SlotAB = 2,
+        SubframeAB = 3,
+        TwoFramesAB = 4,
     }
     public partial class NBIoTDLChannelType
     {
@@ -4075,11 +3975,10 @@ namespace Keysight.XFramework.Presentation
     {
         public NBIoTPuschRUCount() { }
     }
-    public partial class NBIoTSubCarrierSpacingMode
+    public enum NBIoTSubCarrierSpacingMode
     {
-        public static dynamic S15K { get; set; }
-        public static dynamic S3K75 { get; set; }
-        public NBIoTSubCarrierSpacingMode() { }
+        S15K = 0,
+        S3K75 = 1,
     }
     public partial class NBIoTTimeDomainSymbol
     {
@@ -4128,10 +4027,9 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Trace { get; set; }
         public NoiseFigureLimit() { }
     }
-    public partial class NoLabelViewDataList
+    public enum NoLabelViewDataList
     {
-        public static dynamic CopyExchStartNum { get; set; }
-        public NoLabelViewDataList() { }
+        CopyExchStartNum = 0,
     }
     public partial class NonDataObjectScpiCommand
     {
@@ -4144,21 +4042,18 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic RefParamArray { get; set; }
         public NonDataObjectScpiCommand() { }
     }
-    public partial class NormalEstimated
+    public enum NormalEstimated
     {
-        public static dynamic Estimated { get; set; }
-        public static dynamic Normal { get; set; }
-        public NormalEstimated() { }
+        Estimated = 0,
+        Normal = 1,
     }
-    public partial class NormalizationReference
+    public enum NormalizationReference
     {
-        public static dynamic MagnitudeError { get; set; }
-        public NormalizationReference() { }
+        MagnitudeError = 0,
     }
-    public partial class NprachDemodConfigSegment
+    public enum NprachDemodConfigSegment
     {
-        public static dynamic Include { get; set; }
-        public NprachDemodConfigSegment() { }
+        Include = 0,
     }
     public partial class NR5GBWType
     {
@@ -4196,25 +4091,23 @@ namespace Keysight.XFramework.Presentation
         public virtual string Tail { get; set; }
         public OfdmVhtSigBInfo() { }
     }
-    public partial class OffsetFreqDefineType
+    public enum OffsetFreqDefineType
     {
-        public static dynamic Center_To_Center { get; set; }
-        public static dynamic Center_To_Edge { get; set; }
-        public static dynamic CtrToCtr { get; set; }
-        public static dynamic CtrToEdge { get; set; }
-        public static dynamic Edge_To_Center { get; set; }
-        public static dynamic Edge_To_Edge { get; set; }
-        public static dynamic EdgeToCtr { get; set; }
-        public static dynamic EdgeToEdge { get; set; }
-        public static dynamic RFBWEdgeToCenter { get; set; }
-        public static dynamic RFBWEdgeToEdge { get; set; }
-        public OffsetFreqDefineType() { }
+        Center_To_Center = 0,
+        Center_To_Edge = 1,
+        CtrToCtr = 2,
+        CtrToEdge = 3,
+        Edge_To_Center = 4,
+        Edge_To_Edge = 5,
+        EdgeToCtr = 6,
+        EdgeToEdge = 7,
+        RFBWEdgeToCenter = 8,
+        RFBWEdgeToEdge = 9,
     }
-    public partial class OffsetMethod
+    public enum OffsetMethod
     {
-        public static dynamic Ibw { get; set; }
-        public static dynamic Rrc { get; set; }
-        public OffsetMethod() { }
+        Ibw = 0,
+        Rrc = 1,
     }
     public partial class OffsetPowerRefType
     {
@@ -4227,12 +4120,11 @@ namespace Keysight.XFramework.Presentation
     {
         public OffsetSide() { }
     }
-    public partial class OffsetSideSelection
+    public enum OffsetSideSelection
     {
-        public static dynamic Both { get; set; }
-        public static dynamic Negative { get; set; }
-        public static dynamic Positive { get; set; }
-        public OffsetSideSelection() { }
+        Both = 0,
+        Negative = 1,
+        Positive = 2,
     }
     public partial class OneDimensionalImmediateScpiCommand
     {
@@ -4342,12 +4234,11 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString EmcStandard { get; set; } = "EmcStandard";
         public ParamNames() { }
     }
-    public partial class ParamType
+    public enum ParamType
     {
-        public static dynamic ExternalAttenuation { get; set; }
-        public static dynamic MechanicalAtten { get; set; }
-        public static dynamic MmrRfInputAutoRange { get; set; }
-        public ParamType() { }
+        ExternalAttenuation = 0,
+        MechanicalAtten = 1,
+        MmrRfInputAutoRange = 2,
     }
     public partial class ParamValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
     {
@@ -4391,20 +4282,18 @@ namespace Keysight.XFramework.Presentation
         global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
         global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
-    public partial class PeakCriteriaType
+    public enum PeakCriteriaType
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Peak { get; set; }
-        public static dynamic Pit { get; set; }
-        public static dynamic Relative { get; set; }
-        public PeakCriteriaType() { }
+        Absolute = 0,
+        Peak = 1,
+        Pit = 2,
+        Relative = 3,
     }
-    public partial class PeakSearchType
+    public enum PeakSearchType
     {
-        public static dynamic HighPeak { get; set; }
-        public static dynamic LowPeak { get; set; }
-        public static dynamic NoiseLimit { get; set; }
-        public PeakSearchType() { }
+        HighPeak = 0,
+        LowPeak = 1,
+        NoiseLimit = 2,
     }
     public partial class PeakTableStateHelpers
     {
@@ -4448,12 +4337,11 @@ namespace Keysight.XFramework.Presentation
         BestWide = 3,
         FreqStepScaleUp = 4,
     }
-    public partial class PkSortType
+    public enum PkSortType
     {
-        public static dynamic PkSortByAscAmptd { get; set; }
-        public static dynamic PkSortByAscDeltaToLimit { get; set; }
-        public static dynamic PkSortByAscFreq { get; set; }
-        public PkSortType() { }
+        PkSortByAscAmptd = 0,
+        PkSortByAscDeltaToLimit = 1,
+        PkSortByAscFreq = 2,
     }
     public partial class Placement
     {
@@ -4471,25 +4359,21 @@ namespace Keysight.XFramework.Presentation
         public static dynamic TopLeft { get; set; }
         public Placement() { }
     }
-    public partial class PlatformDatabaseConstants
+    public enum PlatformDatabaseConstants
     {
-        public static dynamic KeyExternal3Trigger { get; set; }
-        public PlatformDatabaseConstants() { }
+        KeyExternal3Trigger = 0,
     }
     public partial class PluginAccessor
     {
-        public static dynamic PlatformDatabase { get; set; }
-        public PluginAccessor() { }
+        public static string PlatformDatabase { get; } = "PlatformDatabase";
     }
-    public partial class PolynomialCoefFitTimeUnit
+    public enum PolynomialCoefFitTimeUnit
     {
-        public static dynamic ReceptionTime { get; set; }
-        public PolynomialCoefFitTimeUnit() { }
+        ReceptionTime = 0,
     }
-    public partial class PowerMeterChannel
+    public enum PowerMeterChannel
     {
-        public static dynamic B { get; set; }
-        public PowerMeterChannel() { }
+        B = 0,
     }
     public partial class PowerRef
     {
@@ -4545,19 +4429,17 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.PRACHPreambleFormat Normal { get; set; }
         public PRACHPreambleFormat() { }
     }
-    public partial class PreAdjustAttenMethod
+    public enum PreAdjustAttenMethod
     {
-        public static dynamic Combined { get; set; }
-        public static dynamic Electrical { get; set; }
-        public static dynamic None { get; set; }
-        public PreAdjustAttenMethod() { }
+        Combined = 0,
+        Electrical = 1,
+        None = 2,
     }
-    public partial class PreampBand
+    public enum PreampBand
     {
-        public static dynamic Full { get; set; }
-        public static dynamic Low { get; set; }
-        public static dynamic PreampLowBand { get; set; }
-        public PreampBand() { }
+        Full = 0,
+        Low = 1,
+        PreampLowBand = 2,
     }
     public partial class PreampMode
     {
@@ -4587,18 +4469,16 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Func<dynamic> SelectFunc { get; set; }
         public virtual dynamic ViewModelValue { get; set; }
     }
-    public partial class PucchDemodConfig1ASegment
+    public enum PucchDemodConfig1ASegment
     {
-        public static dynamic AutoSync { get; set; }
-        public static dynamic SlotIndex { get; set; }
-        public PucchDemodConfig1ASegment() { }
+        AutoSync = 0,
+        SlotIndex = 1,
     }
-    public partial class PucchDemodConfigSegment
+    public enum PucchDemodConfigSegment
     {
-        public static dynamic Rnti { get; set; }
-        public static dynamic SlotCount { get; set; }
-        public static dynamic UseChParams { get; set; }
-        public PucchDemodConfigSegment() { }
+        Rnti = 0,
+        SlotCount = 1,
+        UseChParams = 2,
     }
     public partial class PulseHighlightInfoGenerator
     {
@@ -4626,14 +4506,13 @@ namespace Keysight.XFramework.Presentation
         Middle = 0,
         OnStart = 1,
     }
-    public partial class PuschDemodConfigSegment
+    public enum PuschDemodConfigSegment
     {
-        public static dynamic GroupHoppingSeq { get; set; }
-        public static dynamic GroupHoppingSubCarrierStart { get; set; }
-        public static dynamic Rnti { get; set; }
-        public static dynamic SlotCount { get; set; }
-        public static dynamic SubcarrierIndex { get; set; }
-        public PuschDemodConfigSegment() { }
+        GroupHoppingSeq = 0,
+        GroupHoppingSubCarrierStart = 1,
+        Rnti = 2,
+        SlotCount = 3,
+        SubcarrierIndex = 4,
     }
     public partial class PvtUtil
     {
@@ -4648,25 +4527,23 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetSize(double p0, double p1, double p2, double p3, double p4, double p5) { }
         public QuadResultViewModel() { }
     }
-    public partial class RadioBandLinkEnum
+    public enum RadioBandLinkEnum
     {
-        public static dynamic Downlink { get; set; }
-        public static dynamic Uplink { get; set; }
-        public RadioBandLinkEnum() { }
+        Downlink = 0,
+        Uplink = 1,
     }
     public partial class RangeObservableCollection<T0>
     {
         public RangeObservableCollection() { }
     }
-    public partial class RangeOptions
+    public enum RangeOptions
     {
-        public static dynamic Discrete { get; set; }
-        public static dynamic Fixed { get; set; }
-        public static dynamic Integer { get; set; }
-        public static dynamic IntegerValued { get; set; }
-        public static dynamic IsInteger { get; set; }
-        public static dynamic RoundingLimitUpper { get; set; }
-        public RangeOptions() { }
+        Discrete = 0,
+        Fixed = 1,
+        Integer = 2,
+        IntegerValued = 3,
+        IsInteger = 4,
+        RoundingLimitUpper = 5,
     }
     public partial class RangeParameterStateFactory
     {
@@ -4691,14 +4568,13 @@ namespace Keysight.XFramework.Presentation
         Gaussian = 3,
         Normal = 4,
     }
-    public partial class ReferenceOscillator
+    public enum ReferenceOscillator
     {
-        public static dynamic Ext { get; set; }
-        public static dynamic Int { get; set; }
-        public static dynamic Invalid { get; set; }
-        public static dynamic PulseCal { get; set; }
-        public static dynamic RF { get; set; }
-        public ReferenceOscillator() { }
+        Ext = 0,
+        Int = 1,
+        Invalid = 2,
+        PulseCal = 3,
+        RF = 4,
     }
     public partial class ReferenceOscillatorCoupling
     {
@@ -4735,20 +4611,18 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.RemeasureType RemeasureMarked { get; set; }
         public RemeasureType() { }
     }
-    public partial class ReportMode
+    public enum ReportMode
     {
-        public static dynamic AbsoluteLimitAndMarginCF { get; set; }
-        public static dynamic PassFailCount { get; set; }
-        public static dynamic PassFailCountTotal { get; set; }
-        public ReportMode() { }
+        AbsoluteLimitAndMarginCF = 0,
+        PassFailCount = 1,
+        PassFailCountTotal = 2,
     }
     public partial class Request
     {
-        public static dynamic DataType { get; set; }
-        public static dynamic ExportENRDataTypeKey { get; set; }
-        public static dynamic ExportLossDataTypeKey { get; set; }
-        public static dynamic SaveRecallActionKey { get; set; }
-        public Request() { }
+        public static string DataType { get; } = "DataType";
+        public static string ExportENRDataTypeKey { get; } = "ExportENRDataTypeKey";
+        public static string ExportLossDataTypeKey { get; } = "ExportLossDataTypeKey";
+        public static string SaveRecallActionKey { get; } = "SaveRecallActionKey";
     }
     public partial class Resource
     {
@@ -4823,11 +4697,10 @@ namespace Keysight.XFramework.Presentation
         public static void ConvertMagSqrToDbmTrace(float[] p0, dynamic refArrayInnerOffset, float[] p2, dynamic refArrayInnerOffset3, dynamic length, dynamic refVoltsSq, dynamic extGaindB) { }
         public ResultsGenerator() { }
     }
-    public partial class ResultsTableType
+    public enum ResultsTableType
     {
-        public static dynamic Bts { get; set; }
-        public static dynamic Ms { get; set; }
-        public ResultsTableType() { }
+        Bts = 0,
+        Ms = 1,
     }
     public partial class ResultTable : global::System.Windows.Controls.Control
     {
@@ -4965,12 +4838,11 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic User { get; set; }
         public ResultViewModelEx() { }
     }
-    public partial class RFCalibrator
+    public enum RFCalibrator
     {
-        public static dynamic Amptcl100 { get; set; }
-        public static dynamic Narrow { get; set; }
-        public static dynamic Sa { get; set; }
-        public RFCalibrator() { }
+        Amptcl100 = 0,
+        Narrow = 1,
+        Sa = 2,
     }
     public partial class RFInput
     {
@@ -5006,26 +4878,25 @@ namespace Keysight.XFramework.Presentation
         RFIOHD = 25,
         RFIOScopeWave = 26,
     }
-    public partial class RfOutputPort
+    public enum RfOutputPort
     {
-        public static dynamic GpsOutput { get; set; }
-        public static dynamic Head1RfPortA1 { get; set; }
-        public static dynamic Head1RfPortA2 { get; set; }
-        public static dynamic Head1RfPortA3 { get; set; }
-        public static dynamic Head2RfPortB1 { get; set; }
-        public static dynamic Head2RfPortB2 { get; set; }
-        public static dynamic Head2RfPortB3 { get; set; }
-        public static dynamic IFio1 { get; set; }
-        public static dynamic IFio2 { get; set; }
-        public static dynamic None { get; set; }
-        public static dynamic Rfio1 { get; set; }
-        public static dynamic Rfio2 { get; set; }
-        public static dynamic Rfio3 { get; set; }
-        public static dynamic Rfio4 { get; set; }
-        public static dynamic RfioFinalDysim { get; set; }
-        public static dynamic RfioHighDynamic { get; set; }
-        public static dynamic RfOutput { get; set; }
-        public RfOutputPort() { }
+        GpsOutput = 0,
+        Head1RfPortA1 = 1,
+        Head1RfPortA2 = 2,
+        Head1RfPortA3 = 3,
+        Head2RfPortB1 = 4,
+        Head2RfPortB2 = 5,
+        Head2RfPortB3 = 6,
+        IFio1 = 7,
+        IFio2 = 8,
+        None = 9,
+        Rfio1 = 10,
+        Rfio2 = 11,
+        Rfio3 = 12,
+        Rfio4 = 13,
+        RfioFinalDysim = 14,
+        RfioHighDynamic = 15,
+        RfOutput = 16,
     }
     public partial class RFSignalInput
     {
@@ -5055,21 +4926,20 @@ namespace Keysight.XFramework.Presentation
         public static bool IsSpectrumRelatedResultOn(dynamic dataDictionary) => default;
         public RtsaCommon() { }
     }
-    public partial class RtsaViewMenu
+    public enum RtsaViewMenu
     {
-        public static dynamic Density { get; set; }
-        public static dynamic Density_Spectrogram { get; set; }
-        public static dynamic MarkerTable { get; set; }
-        public static dynamic Multigram { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic PeakTable { get; set; }
-        public static dynamic PvT { get; set; }
-        public static dynamic PvT_Grams { get; set; }
-        public static dynamic PvT_Spectrogram { get; set; }
-        public static dynamic PvT_Spectrum { get; set; }
-        public static dynamic RBWFilter { get; set; }
-        public static dynamic Spectrogram { get; set; }
-        public RtsaViewMenu() { }
+        Density = 0,
+        Density_Spectrogram = 1,
+        MarkerTable = 2,
+        Multigram = 3,
+        Normal = 4,
+        PeakTable = 5,
+        PvT = 6,
+        PvT_Grams = 7,
+        PvT_Spectrogram = 8,
+        PvT_Spectrum = 9,
+        RBWFilter = 10,
+        Spectrogram = 11,
     }
     public partial class SAMParameterNameString
     {
@@ -5089,8 +4959,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SaveDataFileFormat
     {
-        public static dynamic DefaultAll { get; set; }
-        public SaveDataFileFormat() { }
+        public const int DefaultAll = 0;
     }
     public enum SaveRecallDemodInfoDataType
     {
@@ -5104,22 +4973,19 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SaveRecallType
     {
-        public static dynamic None { get; set; }
-        public static dynamic Value { get; set; }
-        public SaveRecallType() { }
+        public const int None = 0;
+        public const int Value = 1;
     }
-    public partial class ScaleTypeEnum
+    public enum ScaleTypeEnum
     {
-        public static dynamic Linear { get; set; }
-        public static dynamic Log { get; set; }
-        public static dynamic Logarithmic { get; set; }
-        public ScaleTypeEnum() { }
+        Linear = 0,
+        Log = 1,
+        Logarithmic = 2,
     }
-    public partial class ScanPauseResume
+    public enum ScanPauseResume
     {
-        public static dynamic AtRangeBreak { get; set; }
-        public static dynamic Immediate { get; set; }
-        public ScanPauseResume() { }
+        AtRangeBreak = 0,
+        Immediate = 1,
     }
     public enum ScanType
     {
@@ -5151,21 +5017,18 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.SkinColor CaptureSkin { get; set; }
         public ScreenCaptureManager() { }
     }
-    public partial class SearchCriteria
+    public enum SearchCriteria
     {
-        public static dynamic NFP_TRACE_EXTREMA_WT_LIMITS { get; set; }
-        public SearchCriteria() { }
+        NFP_TRACE_EXTREMA_WT_LIMITS = 0,
     }
-    public partial class SelectedCollectionItem
+    public enum SelectedCollectionItem
     {
-        public static dynamic LabelFunc { get; set; }
-        public SelectedCollectionItem() { }
+        LabelFunc = 0,
     }
-    public partial class SelectedFilterType
+    public enum SelectedFilterType
     {
-        public static dynamic DispUserFilter { get; set; }
-        public static dynamic MeasurementFilter { get; set; }
-        public SelectedFilterType() { }
+        DispUserFilter = 0,
+        MeasurementFilter = 1,
     }
     public partial class SelectionChangeInfo
     {
@@ -5190,11 +5053,10 @@ namespace Keysight.XFramework.Presentation
     {
         public SemSweepType() { }
     }
-    public partial class SemSweepTypeRule
+    public enum SemSweepTypeRule
     {
-        public static dynamic GainCompression { get; set; }
-        public static dynamic Sweeping { get; set; }
-        public SemSweepTypeRule() { }
+        GainCompression = 0,
+        Sweeping = 1,
     }
     public partial class SemUIUtils
     {
@@ -5266,11 +5128,10 @@ namespace Keysight.XFramework.Presentation
     {
         public SigIDMode() { }
     }
-    public partial class SignalDirection
+    public enum SignalDirection
     {
-        public static dynamic Bts { get; set; }
-        public static dynamic Ms { get; set; }
-        public SignalDirection() { }
+        Bts = 0,
+        Ms = 1,
     }
     public enum SignalInput
     {
@@ -5336,16 +5197,15 @@ namespace Keysight.XFramework.Presentation
         public virtual event global::System.EventHandler SkinsChanged;
         public SkinManager() { }
     }
-    public partial class SlotFormatEnum
+    public enum SlotFormatEnum
     {
-        public static dynamic Auto { get; set; }
-        public static dynamic slot1 { get; set; }
-        public static dynamic slot2 { get; set; }
-        public static dynamic slot3 { get; set; }
-        public static dynamic slot4 { get; set; }
-        public static dynamic slot5 { get; set; }
-        public static dynamic slot6 { get; set; }
-        public SlotFormatEnum() { }
+        Auto = 0,
+        slot1 = 1,
+        slot2 = 2,
+        slot3 = 3,
+        slot4 = 4,
+        slot5 = 5,
+        slot6 = 6,
     }
     public partial class SlotTimeStatus
     {
@@ -5374,24 +5234,22 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Action UpdateResultSource { get; set; }
         public SortableLocalDataTable() { }
     }
-    public partial class SortBy
+    public enum SortBy
     {
-        public static dynamic Detector1_Amptd { get; set; }
-        public static dynamic Detector1_Delta { get; set; }
-        public static dynamic Detector2_Amptd { get; set; }
-        public static dynamic Detector2_Delta { get; set; }
-        public static dynamic Detector3_Amptd { get; set; }
-        public static dynamic Detector3_Delta { get; set; }
-        public static dynamic Frequency { get; set; }
-        public static dynamic Time { get; set; }
-        public SortBy() { }
+        Detector1_Amptd = 0,
+        Detector1_Delta = 1,
+        Detector2_Amptd = 2,
+        Detector2_Delta = 3,
+        Detector3_Amptd = 4,
+        Detector3_Delta = 5,
+        Frequency = 6,
+        Time = 7,
     }
-    public partial class SortOrder
+    public enum SortOrder
     {
-        public static dynamic Ascending { get; set; }
-        public static dynamic Descending { get; set; }
-        public static dynamic NotAvailable { get; set; }
-        public SortOrder() { }
+        Ascending = 0,
+        Descending = 1,
+        NotAvailable = 2,
     }
     public partial class SortSignals
     {
@@ -5418,16 +5276,14 @@ namespace Keysight.XFramework.Presentation
     {
         public SpectrumOrderType() { }
     }
-    public partial class SpreadCodeType
+    public enum SpreadCodeType
     {
-        public static dynamic Bits16 { get; set; }
-        public static dynamic Bits32 { get; set; }
-        public SpreadCodeType() { }
+        Bits16 = 0,
+        Bits32 = 1,
     }
-    public partial class SrsDemodConfigSegment
+    public enum SrsDemodConfigSegment
     {
-        public static dynamic AutoSync { get; set; }
-        public SrsDemodConfigSegment() { }
+        AutoSync = 0,
     }
     public partial class StateHelpersBase
     {
@@ -5440,10 +5296,9 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Type { get; set; }
         public StatusInfo() { }
     }
-    public partial class StatusType
+    public enum StatusType
     {
-        public static dynamic Information { get; set; }
-        public StatusType() { }
+        Information = 0,
     }
     public partial class StdModeEnum
     {
@@ -5492,42 +5347,37 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SuffixGenreric
     {
-        public static dynamic CenterFrequency { get; set; }
-        public static dynamic RfSpectrum { get; set; }
-        public static dynamic StartFrequency { get; set; }
-        public SuffixGenreric() { }
+        public static string CenterFrequency { get; } = "CenterFrequency";
+        public static string RfSpectrum { get; } = "RfSpectrum";
+        public static string StartFrequency { get; } = "StartFrequency";
     }
     public partial class SuffixPD
     {
-        public static dynamic LimitTest { get; set; }
-        public static dynamic PassFailVisible { get; set; }
-        public SuffixPD() { }
+        public static string LimitTest { get; } = "LimitTest";
+        public static string PassFailVisible { get; } = "PassFailVisible";
     }
     public partial class SuffixSemiGeneric
     {
-        public static dynamic BandPower { get; set; }
-        public static dynamic BandPowerLimit { get; set; }
-        public static dynamic DeltaFreq { get; set; }
-        public static dynamic FftPoints { get; set; }
-        public static dynamic LimitTest { get; set; }
-        public static dynamic Pause { get; set; }
-        public SuffixSemiGeneric() { }
+        public static string BandPower { get; } = "BandPower";
+        public static string BandPowerLimit { get; } = "BandPowerLimit";
+        public static string DeltaFreq { get; } = "DeltaFreq";
+        public static string FftPoints { get; } = "FftPoints";
+        public static string LimitTest { get; } = "LimitTest";
+        public static string Pause { get; } = "Pause";
     }
     public partial class SweepPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public SweepPanelViewModelEx() { }
     }
-    public partial class SweepTypeUI
+    public enum SweepTypeUI
     {
-        public static dynamic Analog { get; set; }
-        public static dynamic FFT { get; set; }
-        public SweepTypeUI() { }
+        Analog = 0,
+        FFT = 1,
     }
-    public partial class SwpTypeAutoRule
+    public enum SwpTypeAutoRule
     {
-        public static dynamic DynamicRange { get; set; }
-        public static dynamic SweepSpeed { get; set; }
-        public SwpTypeAutoRule() { }
+        DynamicRange = 0,
+        SweepSpeed = 1,
     }
     public partial class SystemDownconvResolveRule : global::Keysight.XFramework.Presentation.IFreqResolveRule
     {
@@ -5973,13 +5823,12 @@ namespace Keysight.XFramework.Presentation
     {
         public TestModelWcdmaBsType() { }
     }
-    public partial class TestModelWcdmaMsType
+    public enum TestModelWcdmaMsType
     {
-        public static dynamic Custom { get; set; }
-        public static dynamic Default { get; set; }
-        public static dynamic MsTypeAlt1 { get; set; }
-        public static dynamic MsTypeAlt2 { get; set; }
-        public TestModelWcdmaMsType() { }
+        Custom = 0,
+        Default = 1,
+        MsTypeAlt1 = 2,
+        MsTypeAlt2 = 3,
     }
     public partial class TimeOffsetUnit
     {
@@ -5987,15 +5836,13 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.TimeOffsetUnit Microsecond { get; set; }
         public TimeOffsetUnit() { }
     }
-    public partial class TimeOffsetUnitType
+    public enum TimeOffsetUnitType
     {
-        public static dynamic Time { get; set; }
-        public TimeOffsetUnitType() { }
+        Time = 0,
     }
     public partial class TimePrecision
     {
-        public static dynamic DigitalitizedTime { get; set; }
-        public TimePrecision() { }
+        public const int DigitalitizedTime = 0;
     }
     public partial class TimeQualifiedCriteria
     {
@@ -6003,8 +5850,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TimeScaling
     {
-        public static dynamic Base6 { get; set; }
-        public TimeScaling() { }
+        public const int Base6 = 0;
     }
     public partial class TimeTraceData
     {
@@ -6017,12 +5863,11 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Value { get; set; }
         public TimeTraceData() { }
     }
-    public partial class TimingEstimationType
+    public enum TimingEstimationType
     {
-        public static dynamic Ccorder { get; set; }
-        public static dynamic Channel { get; set; }
-        public static dynamic Global { get; set; }
-        public TimingEstimationType() { }
+        Ccorder = 0,
+        Channel = 1,
+        Global = 2,
     }
     public partial class ToiResults
     {
@@ -6102,12 +5947,11 @@ namespace Keysight.XFramework.Presentation
     {
         public TouchRoutedEventArgs() { }
     }
-    public partial class TraceAvgType
+    public enum TraceAvgType
     {
-        public static dynamic ContinuousAvg { get; set; }
-        public static dynamic MaxHold { get; set; }
-        public static dynamic Off { get; set; }
-        public TraceAvgType() { }
+        ContinuousAvg = 0,
+        MaxHold = 1,
+        Off = 2,
     }
     public enum TraceData
     {
@@ -6203,8 +6047,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TraceResultConstants
     {
-        public static dynamic GraticuleParaName { get; set; }
-        public TraceResultConstants() { }
+        public static string GraticuleParaName { get; } = "GraticuleParaName";
     }
     public partial class TraceResultProperties
     {
@@ -6216,10 +6059,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic KeyTrc(dynamic dataName, int p1, string p2) => default;
         public TraceStateFactory() { }
     }
-    public partial class TraceTypes
+    public enum TraceTypes
     {
-        public static dynamic DemodBitData { get; set; }
-        public TraceTypes() { }
+        DemodBitData = 0,
     }
     public partial class TransformedValue<T0> : global::Keysight.XFramework.Common.IViewValue
     {
@@ -6264,17 +6106,15 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Content { get; set; }
         public TreeLayoutDescriptorNode() { }
     }
-    public partial class TreeLayoutSide
+    public enum TreeLayoutSide
     {
-        public static dynamic Bottom { get; set; }
-        public TreeLayoutSide() { }
+        Bottom = 0,
     }
-    public partial class TriggerHoldoffType
+    public enum TriggerHoldoffType
     {
-        public static dynamic Above { get; set; }
-        public static dynamic Below { get; set; }
-        public static dynamic Normal { get; set; }
-        public TriggerHoldoffType() { }
+        Above = 0,
+        Below = 1,
+        Normal = 2,
     }
     public partial class TriHorizontalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
@@ -6343,11 +6183,10 @@ namespace Keysight.XFramework.Presentation
         public static void CalcMarkerResults(dynamic data, out double markerOffset, out double markerAmpl, out double markerDeltaCarrier, bool p4) { markerOffset = default; markerAmpl = default; markerDeltaCarrier = default; }
         public TxBandSpurUtils() { }
     }
-    public partial class UEPhaseNoiseOptimization
+    public enum UEPhaseNoiseOptimization
     {
-        public static dynamic DFTTD { get; set; }
-        public static dynamic DFTv2 { get; set; }
-        public UEPhaseNoiseOptimization() { }
+        DFTTD = 0,
+        DFTv2 = 1,
     }
     public partial class UiAppKeys
     {
@@ -6392,13 +6231,12 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetLimitText(dynamic data, dynamic limitValue) => default;
         public UpdateResultUtils() { }
     }
-    public partial class UplinkDpchConfigType
+    public enum UplinkDpchConfigType
     {
-        public static dynamic Config1_NoEDpch { get; set; }
-        public static dynamic Config2_With_DPDCH { get; set; }
-        public static dynamic Config2_Without_DPDCH { get; set; }
-        public static dynamic Config3_NoDPDCH { get; set; }
-        public UplinkDpchConfigType() { }
+        Config1_NoEDpch = 0,
+        Config2_With_DPDCH = 1,
+        Config2_Without_DPDCH = 2,
+        Config3_NoDPDCH = 3,
     }
     public partial class UpperTabs
     {
@@ -6414,25 +6252,23 @@ namespace Keysight.XFramework.Presentation
     {
         public UserChannelIndex() { }
     }
-    public partial class UserChInfoSegment
+    public enum UserChInfoSegment
     {
-        public static dynamic CellId { get; set; }
-        public static dynamic HyperFrameNumber { get; set; }
-        public static dynamic Include { get; set; }
-        public static dynamic NBIoT_AbsoluteFrameNumber { get; set; }
-        public static dynamic NrsPower { get; set; }
-        public static dynamic Rnti { get; set; }
-        public static dynamic SystemFrameNumber { get; set; }
-        public static dynamic UserProfile { get; set; }
-        public UserChInfoSegment() { }
+        CellId = 0,
+        HyperFrameNumber = 1,
+        Include = 2,
+        NBIoT_AbsoluteFrameNumber = 3,
+        NrsPower = 4,
+        Rnti = 5,
+        SystemFrameNumber = 6,
+        UserProfile = 7,
     }
-    public partial class UserPortLine
+    public enum UserPortLine
     {
-        public static dynamic None { get; set; }
-        public static dynamic T1R4 { get; set; }
-        public static dynamic T2 { get; set; }
-        public static dynamic T3R2 { get; set; }
-        public UserPortLine() { }
+        None = 0,
+        T1R4 = 1,
+        T2 = 2,
+        T3R2 = 3,
     }
     public partial class UserTrace
     {
@@ -6467,10 +6303,9 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ValuesAddresses
     {
-        public static dynamic GateMethod { get; set; }
-        public static dynamic GateState { get; set; }
-        public static dynamic PhaseAnnotation { get; set; }
-        public ValuesAddresses() { }
+        public static string GateMethod { get; } = "GateMethod";
+        public static string GateState { get; } = "GateState";
+        public static string PhaseAnnotation { get; } = "PhaseAnnotation";
     }
     public partial class ValueUtilities
     {
@@ -6605,11 +6440,10 @@ namespace Keysight.XFramework.Presentation
         Absolute_dB = 1,
         Relative = 2,
     }
-    public partial class ViewType
+    public enum ViewType
     {
-        public static dynamic IQ { get; set; }
-        public static dynamic RfEnvelope { get; set; }
-        public ViewType() { }
+        IQ = 0,
+        RfEnvelope = 1,
     }
     public partial class ViewUtil
     {
@@ -6716,28 +6550,26 @@ namespace Keysight.XFramework.Presentation
         MobileHsDpcch = 11,
         PCcpch = 12,
     }
-    public partial class WcdmaRadioDevice
+    public enum WcdmaRadioDevice
     {
-        public static dynamic UEAntenna { get; set; }
-        public WcdmaRadioDevice() { }
+        UEAntenna = 0,
     }
     public partial class WhichLimit
     {
         public WhichLimit() { }
     }
-    public partial class WindowShape
+    public enum WindowShape
     {
-        public static dynamic Blackman { get; set; }
-        public static dynamic BlackmanHarris { get; set; }
-        public static dynamic FlatTop { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic Hamming { get; set; }
-        public static dynamic Hanning { get; set; }
-        public static dynamic Kb110db { get; set; }
-        public static dynamic Kb70db { get; set; }
-        public static dynamic Kb90db { get; set; }
-        public static dynamic Uniform { get; set; }
-        public WindowShape() { }
+        Blackman = 0,
+        BlackmanHarris = 1,
+        FlatTop = 2,
+        Gaussian = 3,
+        Hamming = 4,
+        Hanning = 5,
+        Kb110db = 6,
+        Kb70db = 7,
+        Kb90db = 8,
+        Uniform = 9,
     }
     public partial class WindowTitle
     {
@@ -6783,27 +6615,24 @@ namespace Keysight.XFramework.Presentation
         public static dynamic Key { get; set; }
         public WlanRsMeasurement() { }
     }
-    public partial class WlanRuArrangementIndex
+    public enum WlanRuArrangementIndex
     {
-        public static dynamic Index0 { get; set; }
-        public WlanRuArrangementIndex() { }
+        Index0 = 0,
     }
-    public partial class WLANType
+    public enum WLANType
     {
-        public static dynamic WLAN { get; set; }
-        public static dynamic Wlan80211abgjp { get; set; }
-        public static dynamic Wlan80211ac { get; set; }
-        public static dynamic Wlan80211af { get; set; }
-        public static dynamic Wlan80211ah { get; set; }
-        public static dynamic Wlan80211ax { get; set; }
-        public static dynamic Wlan80211n { get; set; }
-        public WLANType() { }
+        WLAN = 0,
+        Wlan80211abgjp = 1,
+        Wlan80211ac = 2,
+        Wlan80211af = 3,
+        Wlan80211ah = 4,
+        Wlan80211ax = 5,
+        Wlan80211n = 6,
     }
-    public partial class XAxisScale
+    public enum XAxisScale
     {
-        public static dynamic Lin { get; set; }
-        public static dynamic Log { get; set; }
-        public XAxisScale() { }
+        Lin = 0,
+        Log = 1,
     }
     public partial class XBusyIndicator : global::System.IDisposable
     {
@@ -6812,10 +6641,9 @@ namespace Keysight.XFramework.Presentation
         public virtual void Show(object view, global::Keysight.XFramework.Presentation.IDialogService dialogService, global::System.Action action) => action?.Invoke();
         public XBusyIndicator() { }
     }
-    public partial class XFamilyMarket
+    public enum XFamilyMarket
     {
-        public static dynamic InternalGenerator { get; set; }
-        public XFamilyMarket() { }
+        InternalGenerator = 0,
     }
     public partial class XGestureAbortControlManager
     {
@@ -6870,12 +6698,11 @@ namespace Keysight.XFramework.Presentation
         public virtual int WorkComplete { get; set; }
         public XMessageBox() { }
     }
-    public partial class XReferencePos
+    public enum XReferencePos
     {
-        public static dynamic Center { get; set; }
-        public static dynamic Left { get; set; }
-        public static dynamic Right { get; set; }
-        public XReferencePos() { }
+        Center = 0,
+        Left = 1,
+        Right = 2,
     }
     public enum XRefPositionIQ
     {
@@ -6968,11 +6795,10 @@ namespace Keysight.XFramework.Presentation
         LogYAxis = 5,
         None = 6,
     }
-    public partial class YesNoType
+    public enum YesNoType
     {
-        public static dynamic No { get; set; }
-        public static dynamic Yes { get; set; }
-        public YesNoType() { }
+        No = 0,
+        Yes = 1,
     }
     public partial class YReferencePos
     {
@@ -6992,10 +6818,9 @@ namespace Keysight.XFramework.Presentation
         Center = 1,
         Top = 2,
     }
-    public partial class YRefTarget
+    public enum YRefTarget
     {
-        public static dynamic Trace2 { get; set; }
-        public YRefTarget() { }
+        Trace2 = 0,
     }
     public partial class YSideAnnotGenerator
     {

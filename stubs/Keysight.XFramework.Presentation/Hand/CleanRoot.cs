@@ -605,7 +605,7 @@ namespace Keysight.XFramework
     public partial class ViewData
     {
         /// <summary>The dispatcher of the thread that made the view data.</summary>
-        public virtual global::System.Windows.Threading.Dispatcher Dispatcher { get; } = global::System.Windows.Threading.Dispatcher.CurrentDispatcher;
+        public virtual global::System.Windows.Threading.Dispatcher Dispatcher => global::System.Windows.Threading.Dispatcher.CurrentDispatcher;
     }
 }
 

@@ -1,0 +1,24 @@
+namespace Xsa.Presentation.Tests
+{
+    using System.Collections.Generic;
+    using Agilent.SA.InstInterfaces;
+    using Keysight.XFramework.Presentation;
+
+    /// <summary>The engine's measurement as a test hands it to the project's code: a name and the stand-ins' data dictionary.</summary>
+    internal sealed class StandInMeasurement : IMeasurementEx, IMeasurementInfo
+    {
+        public StandInMeasurement(string name = "Test")
+        {
+            Name = name;
+            DataDictionary = new DataDictionary(name);
+        }
+
+        public string Name { get; }
+        public IDataDictionary DataDictionary { get; }
+        public IMeasurementInfo MeasurementInfo => this;
+        public IMeasurementApplication ParentApplication => null;
+        public IViewInfo ActiveViewInfo { get; set; }
+        public List<IViewInfo> ViewInfos { get; } = new List<IViewInfo>();
+        public T GetInterface<T>() => this is T self ? self : default(T);
+    }
+}
