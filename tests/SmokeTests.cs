@@ -8,7 +8,10 @@ namespace Xsa.Presentation.Tests
         [Fact]
         public void Harmonics_view_data_builds()
         {
-            var vd = new Xsa.Presentation.Harmonics.HarmonicsViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var meas = new StandInMeasurement();
+            meas.DataDictionary["Periodic Timer Sync Source"] = new Keysight.SA.Data.EnumParameter();
+            meas.DataDictionary["AmpcorSelected"] = new Keysight.XFramework.Presentation.IntParameter { Value = 1 };
+            var vd = new Xsa.Presentation.Harmonics.HarmonicsViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             Assert.NotNull(vd);
         }
 

@@ -41,9 +41,9 @@ namespace Agilent.SA.Application
         public static void UpdateSourceListParameters(bool p0) { }
         public static void UpdateSourceVerifyState() { }
         public static global::System.Action DoSourcePreset { get; set; }
-        public static bool EscLicensed { get; set; }
-        public static bool SteppedTgLicensed { get; set; }
-        public static bool SweptTgLicensed { get; set; }
+        public static bool EscLicensed => false;
+        public static bool SteppedTgLicensed => false;
+        public static bool SweptTgLicensed => false;
         public static dynamic TgType { get; set; }
         public EscUtils() { }
     }

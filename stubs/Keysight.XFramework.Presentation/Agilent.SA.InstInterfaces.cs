@@ -48,7 +48,6 @@ namespace Agilent.SA.InstInterfaces
     }
     public partial class InstrumentServiceProvider
     {
-        public static TM0 GetService<TM0>() => default;
         public InstrumentServiceProvider() { }
     }
     public partial interface ITwoDimIndex

@@ -139,7 +139,7 @@ namespace Agilent.SA.Measurements
         public static dynamic ConvertEnumIntoDisplayableString(global::Keysight.XFramework.Presentation.GsmBurstMode p0) => default;
         public static double ConvertScpirInDbToAlphaInDegree(double scpirValue) => default;
         public static dynamic GetAbsCarrFrequency(int i, dynamic carrierFrequcney, dynamic carrierIntervalArray, dynamic refCarrier, dynamic carrFreqAlloc, dynamic allocBrkPtCarr, dynamic freqSeparation) => default;
-        public static dynamic IsLicensed(dynamic eDGE) => default;
+        public static bool IsLicensed(dynamic eDGE) => false;
         public GsmCommonUtilities() { }
     }
     public partial class HttMs

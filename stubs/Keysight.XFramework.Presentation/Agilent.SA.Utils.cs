@@ -46,14 +46,14 @@ namespace Agilent.SA.Utils
         public static bool ZeroSpanAvailable() => default;
         public static bool AmpCorrectionAvailable { get; set; }
         public static bool AnalogOutIsAvailable { get; set; }
-        public static bool AudioInputIsLicensed { get; set; }
+        public static bool AudioInputIsLicensed => false;
         public static bool AuxIFOutHwIsAvailable { get; set; }
-        public static bool BbiqIsLicensed { get; set; }
+        public static bool BbiqIsLicensed => false;
         public static bool CorrectionGroupIsAvailable { get; set; }
         public static bool DemodAudioIsAvailable { get; set; }
         public static bool ExternalRefLockBwIsAvailable { get; set; }
         public static bool ExtIFOutIsAvailable { get; set; }
-        public static bool ExtMixerIsLicensed { get; set; }
+        public static bool ExtMixerIsLicensed => false;
         public static bool IF2OutIsAvailable { get; set; }
         public static dynamic IFGainIsAvailable { get; set; }
         public static dynamic InputPortValue { get; set; }
@@ -62,19 +62,20 @@ namespace Agilent.SA.Utils
         public static dynamic IsLOCanSweep { get; set; }
         public static bool LinVideoIsAvailable { get; set; }
         public static bool LogVideoIsAvailable { get; set; }
-        public static bool MPAdapterIsLicensed { get; set; }
+        public static bool MPAdapterIsLicensed => false;
         public static bool RF2Selected { get; set; }
         public static dynamic RFCalibratorIsAvailable { get; set; }
         public static bool RFInputPowerRangingAvailable { get; set; }
         public IoUtils() { }
     }
+    /// <summary>Plain stand-in for the instrument's licence checks: with no licence server here, nothing is licensed.</summary>
     public partial class LicenseUtil
     {
-        public static dynamic GetLicenseInfo(string p0) => default;
-        public static dynamic IsFeatureLicensed(string p0) => default;
+        public static object GetLicenseInfo(string p0) => p0 == "ExternalDigitizerControl" ? new global::Keysight.XFramework.Presentation.ExternalDigitizerControl() : null;
+        public static bool IsFeatureLicensed(string p0) => false;
         public static dynamic InstrumentProductFamily { get; set; }
         public static bool InstrumentSupportsInternalSource { get; set; }
-        public static bool IsDiskAccessAllowed { get; set; }
+        public static bool IsDiskAccessAllowed => false;
         public LicenseUtil() { }
     }
     public enum MarkerWingType

@@ -1392,7 +1392,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ExternalDigitizerControl
     {
-        public virtual bool IsAnyEdcSupportedIFOutLicensed { get; set; }
+        public virtual bool IsAnyEdcSupportedIFOutLicensed => false;
         public ExternalDigitizerControl() { }
     }
     public enum ExternallSourceState
@@ -2757,7 +2757,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LicenseHandlerHelper
     {
-        public static dynamic GetLicenseHandler() => default;
         public LicenseHandlerHelper() { }
     }
     public partial class LimitMaskType
@@ -3402,8 +3401,10 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma6U { get; set; }
         public MeasBarMode() { }
     }
-    public partial class MeasConfig
+    public partial class MeasConfig : global::Xsa.Measurement.Core.IMeasConfig
     {
+        public virtual bool SupportAmpcor { get; set; }
+        public virtual bool Support_SW_Preselection { get; set; }
         public virtual bool SupportAuxWB { get; set; }
         public virtual bool SupportSteppedBuckets { get; set; }
         public MeasConfig() { }
@@ -3832,11 +3833,12 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString TdscdmaParamSet { get; } = "TdscdmaParamSet";
         public static global::Keysight.XFramework.Common.ResourceString WcdmaParamSet { get; } = "WcdmaParamSet";
     }
+    /// <summary>Plain stand-in for the MSR licence checks: nothing is licensed.</summary>
     public partial class MsrLicenseUtil
     {
-        public static bool IsGsmLicensed { get; set; }
-        public static bool IsLteFddLicensed { get; set; }
-        public static bool IsWcdmaLicensed { get; set; }
+        public static bool IsGsmLicensed => false;
+        public static bool IsLteFddLicensed => false;
+        public static bool IsWcdmaLicensed => false;
         public MsrLicenseUtil() { }
     }
     public enum MsrRadioFormatAndPSet

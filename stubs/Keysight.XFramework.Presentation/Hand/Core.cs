@@ -1382,3 +1382,68 @@ namespace Agilent.SA.Application.ResourceCatalog
         public LabelProvider(System.Func<string> labelFunc) => LabelFunc = labelFunc;
     }
 }
+
+namespace Agilent.SA.InstInterfaces
+{
+    using System;
+    using System.Diagnostics;
+    using System.Linq;
+
+    /// <summary>The engine's service locator (plain stand-in: it answers with the plain host services below).</summary>
+    public partial class InstrumentServiceProvider
+    {
+        private static readonly object[] Services = { new StandInHostServices() };
+
+        public static T GetService<T>() => Services.OfType<T>().FirstOrDefault();
+    }
+
+    /// <summary>
+    /// Plain stand-in for the services of the host program that loads this plug-in: it runs changes at once with no
+    /// undo history, writes messages to the trace, and names no instrument model.
+    /// </summary>
+    public class StandInHostServices : IMessageService, Keysight.XFramework.Presentation.ISystemApplication, Keysight.SA.Data.IUndoRedoManager
+    {
+        public string Model => string.Empty;
+
+        public event EventHandler UndoRedoListsChanged;
+
+        public void TransactChange(dynamic startName, Func<dynamic> labelFunc, Action changeAction, bool p3) => Run(changeAction);
+        public void TransactChange(Func<string> transactionNameFunc, Action p1) => Run(p1);
+        public void TransactChange(dynamic p0, Action traceTypeCallback) => Run(traceTypeCallback);
+        public void TransactChange(dynamic itemName, Func<dynamic> labelFunc, Action changeAction) => Run(changeAction);
+
+        private void Run(Action change)
+        {
+            change?.Invoke();
+            UndoRedoListsChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void PostAdvisoryMsg(string p0) => Trace.WriteLine(p0);
+        public void PostErrorMsg(dynamic data_out_of_range, dynamic errorMessage) => Trace.WriteLine((object)errorMessage);
+        public void PostErrorMsg(dynamic settingsConflict, dynamic p1, dynamic diskAccessBlocked, object[] p3) => Trace.WriteLine((object)p1);
+        public void PostWarningMsgGuiOnly(dynamic missingParameter, string p1) => Trace.WriteLine(p1);
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The host's licence server (plain stand-in: it always refuses).</summary>
+    public partial class LicenseHandlerHelper
+    {
+        public static StandInLicenseServer GetLicenseHandler() => new StandInLicenseServer();
+    }
+
+    /// <summary>
+    /// Plain stand-in for the licence server: every licence it is asked for reads as not licensed, and no
+    /// waveform multi-pack licence is installed.
+    /// </summary>
+    public class StandInLicenseServer : ILicenseHandler, ILogicalLicenseHandler
+    {
+        public ILogicalLicenseInfo GetLicenseInfo(string p0) => p0 == "WaveformMultiPackLicenses" ? null : new RefusedLicense();
+
+        private sealed class RefusedLicense : ILogicalLicenseInfo
+        {
+            public dynamic State => false;
+        }
+    }
+}

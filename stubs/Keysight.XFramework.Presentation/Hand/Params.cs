@@ -717,7 +717,8 @@ namespace Keysight.XFramework.Presentation
     }
 
     /// <summary>
-    /// The plain data dictionary: it stores objects by key. SafeGet of a missing key makes a plain parameter of
+    /// The plain data dictionary: it stores objects by key, and starts with the engine's platform database and a
+    /// measurement configuration that supports nothing optional. SafeGet of a missing key makes a plain parameter of
     /// the asked kind under that key (a parameter interface or class of the family); for any other type it gives
     /// the type's default.
     /// </summary>
@@ -725,7 +726,12 @@ namespace Keysight.XFramework.Presentation
     {
         private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
 
-        public DataDictionary(string name) => Name = name;
+        public DataDictionary(string name)
+        {
+            Name = name;
+            _items["PlatformDatabase"] = new Agilent.SA.InstInterfaces.PlatformDatabase();
+            _items["MeasConfig"] = new MeasConfig();
+        }
 
         public virtual string Name { get; }
         public virtual Agilent.SA.InstInterfaces.IDataDictionary Parent { get; set; }
@@ -839,6 +845,48 @@ namespace Agilent.SA.Application.ResourceCatalog
 namespace Agilent.SA.InstInterfaces
 {
     using System;
+
+    /// <summary>
+    /// Plain stand-in for the engine's platform database, the table of the instrument's hardware and licences read
+    /// by key. With no instrument here every option and licence reads as absent (false), sizes as 0, lists as empty.
+    /// Keys are compared as strings.
+    /// </summary>
+    public class PlatformDatabase : System.Collections.Hashtable
+    {
+        private static readonly string[] Flags =
+        {
+            "AlignmentDataAvailable", "ARef4800Avail", "AttenAvailable", "AuxWBDIFAvailable", "DigBusWidebandAvail",
+            "Electrical Atten", "EMCSupportAvail", "External2 Trigger Available", "External3 Trigger Available",
+            "External4 Trigger Available", "ExtMpaGpsRfioSwitchAvailable", "FreqRefSourcesAvail", "GateSourceVideoAvail",
+            "HighPowerRFIOAvailable", "IFInputOutput1Available", "IFInputOutput2Available", "IFInputOutputAvailable",
+            "IsIfioAsRfio", "LINE_TRIGGER_AVAILABLE", "PreselHwExists", "PxiBackplaneTriggerAvailable",
+            "RF Preselector Avail", "RFInput2_75ohm_Available", "RFInput2mmWaveAvailable", "RFInputACCoupling", "RFInputDCCoupling",
+            "RFInputHeadA1Available", "RFInputHeadA2Available", "RFInputHeadA3Available", "RFInputHeadB1Available",
+            "RFInputHeadB2Available", "RFInputHeadB3Available", "RFInputPowerRangingExists", "RFIOAvailable", "RFIOFDAvailable", "RFIOHDAvailable",
+            "RFOutputHeadA1Available", "RFOutputHeadA2Available", "RFOutputHeadA3Available", "RFOutputHeadB1Available",
+            "RFOutputHeadB2Available", "RFOutputHeadB3Available", "SignalSourceAvailable", "SingleAttenuator",
+            "SourceModulationAMAvailable", "SourceModulationFMAvailable", "SourceModulationPMAvailable",
+            "SteppedBucketsAvailable", "SteppedTgAvailable", "SupportPeakToMeanRatioSet", "SweptTgAvailable",
+            "WBDIFAvailable", "WideZerospanAvailable", "WLAN11ahLicense", "WLAN11nLicense", "ZeroSpanAvailable",
+        };
+
+        public PlatformDatabase()
+        {
+            foreach (var flag in Flags) base[flag] = false;
+            foreach (var size in new[] { "HyraxBand7StartFreq", "MechAttenStepSize", "PreampLowBandMaxFreq", "PreampMaxFreq" }) base[size] = 0.0;
+            base["FftWidths"] = new System.Collections.Generic.List<double>();
+            base["LOMapping"] = null;
+        }
+
+        public override object this[object key]
+        {
+            get => base[key?.ToString()];
+            set => base[key?.ToString()] = value;
+        }
+
+        public override bool Contains(object key) => base.Contains(key?.ToString());
+        public override bool ContainsKey(object key) => base.ContainsKey(key?.ToString());
+    }
 
     public partial interface IDataDictionary
     {
