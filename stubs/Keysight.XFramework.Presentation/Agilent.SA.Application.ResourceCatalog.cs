@@ -358,19 +358,6 @@ namespace Agilent.SA.Application.ResourceCatalog
     }
     public partial class LocalDataTableEx
     {
-        public LocalDataTableEx(string tableName) { }
-        public virtual void AddBand(global::Keysight.XFramework.Presentation.TableBand p0) { }
-        public virtual void AddColumn(dynamic column) { }
-        public virtual void FocusCurrentCell() { }
-        public virtual void InsertNewRowAt(int p0) { }
-        public virtual void Refresh() { }
-        public virtual void RemoveAt(int value, int p1) { }
-        public virtual global::Keysight.XFramework.Presentation.CellPosition CurrentCell { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.TableCollectionChangedNotifier ModelCollectionChangedNotifier { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Agilent.SA.Application.ResourceCatalog.LocalDataTableEx> Modifier { get; set; }
-        public virtual global::System.Action<dynamic, dynamic, dynamic> NewRowInitializationAction { get; set; }
-        public virtual global::System.Func<int> RowCountFunction { get; set; }
-        public virtual global::System.Action UpdateResultSource { get; set; }
         public LocalDataTableEx() { }
     }
     public partial class LocalizationInformationContract

@@ -5,14 +5,7 @@ namespace Agilent.SA.InstInterfaces
 {
     public partial class EnumViewValueWrapperColumn
     {
-        public EnumViewValueWrapperColumn(string p0, global::System.Func<dynamic, dynamic> p1) { }
-        public EnumViewValueWrapperColumn(string uiName, object values, object nameStr) { }
-        public EnumViewValueWrapperColumn(string p0) { }
-        public EnumViewValueWrapperColumn(string p0, object mbsfnConfig) { }
-        public EnumViewValueWrapperColumn(string p0, object values, string p2, string p3, string p4, string p5) { }
-        public EnumViewValueWrapperColumn(string p0, global::Keysight.XFramework.Common.Values values, string p2, string p3) { }
         public virtual global::Agilent.SA.InstInterfaces.SimpleCellGetter<global::Keysight.XFramework.Common.IEnumViewValue> CellGetter { get; set; }
-        public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
         public EnumViewValueWrapperColumn() { }
     }
@@ -59,20 +52,12 @@ namespace Agilent.SA.InstInterfaces
     }
     public partial class NumericViewValueWrapperColumn
     {
-        public NumericViewValueWrapperColumn(string p0) { }
-        public NumericViewValueWrapperColumn(string p0, global::Keysight.XFramework.Common.INumericViewValue pdcch) { }
-        public NumericViewValueWrapperColumn(string p0, object values, object strDemodPuschArrayRbStart) { }
-        public NumericViewValueWrapperColumn(string p0, object values, string p2, string p3, string p4, string p5, string p6) { }
-        public NumericViewValueWrapperColumn(string p0, object values, string p2, string p3, string p4) { }
-        public NumericViewValueWrapperColumn(string p0, object values, string p2, string p3, string p4, string p5, string p6, string p7) { }
         public virtual global::Agilent.SA.InstInterfaces.SimpleCellGetter<global::Keysight.XFramework.Common.INumericViewValue> CellGetter { get; set; }
-        public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
         public NumericViewValueWrapperColumn() { }
     }
     public partial class SimpleCellGetter<T0>
     {
-        public SimpleCellGetter(global::System.Func<dynamic, dynamic> p0) { }
         public virtual global::System.Func<dynamic, dynamic> ViewValueGetFunc { get; set; }
         public SimpleCellGetter() { }
     }
@@ -96,7 +81,6 @@ namespace Agilent.SA.InstInterfaces
         public virtual void AddNumericValue(dynamic p0, int index, dynamic dbUnits, dynamic margin, dynamic p4, dynamic p5) { }
         public virtual void AddOnOffValue(dynamic p0, int index, dynamic limit) { }
         public virtual void AddOnOffValue(dynamic p0, int index) { }
-        public virtual void AddValue(dynamic viewblank) { }
         public ViewDataSlice() { }
     }
 }

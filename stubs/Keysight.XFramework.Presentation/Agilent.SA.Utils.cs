@@ -28,9 +28,9 @@ namespace Agilent.SA.Utils
     }
     public partial class ExtMixUtil
     {
-        public static dynamic GetSelectedMixerSupplementalText(dynamic data, bool p1) => default;
-        public static global::Keysight.XFramework.Presentation.MixerSetup GetUIMixerSetup() => default;
-        public static dynamic GetUSBMixerConnectionText(dynamic data) => default;
+        public static dynamic GetSelectedMixerSupplementalText(dynamic data, bool p1) => string.Empty;
+        public static global::Keysight.XFramework.Presentation.MixerSetup GetUIMixerSetup() => new global::Keysight.XFramework.Presentation.MixerSetup();
+        public static dynamic GetUSBMixerConnectionText(dynamic data) => string.Empty;
         public static bool IsUsbMixer(dynamic data) => default;
         public ExtMixUtil() { }
     }

@@ -217,7 +217,6 @@ namespace Keysight.SA.Data
     }
     public partial class EnumCellViewValue : global::Keysight.SA.Data.CellViewValue
     {
-        public EnumCellViewValue(object p0, object p1) { }
         public EnumCellViewValue() { }
     }
     public partial class EnumLabelProvider : global::Agilent.SA.Application.ResourceCatalog.LabelProvider
@@ -312,9 +311,6 @@ namespace Keysight.SA.Data
     }
     public partial class LocalBoolValueEx
     {
-        public LocalBoolValueEx(string p0) { }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<bool>> Modifier { get; set; }
-        public virtual bool Value { get; set; }
         public LocalBoolValueEx() { }
     }
     public enum LowHigh
@@ -809,11 +805,8 @@ namespace Keysight.SA.Data
     public partial class TableViewParameterArrayColumn
     {
         protected virtual global::Keysight.SA.Data.CellViewValue CreateCellViewValue(int rowIndex) => default;
-        public TableViewParameterArrayColumn(string name, global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) { }
-        public virtual dynamic LabelFunction { get; set; }
-        public virtual string Name { get; set; }
-        public virtual string ParameterKeyName { get; set; }
         public TableViewParameterArrayColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public enum TestLimitExceptionType
     {
@@ -858,19 +851,12 @@ namespace Keysight.SA.Data
     }
     public partial class TransformedEnumParamValue<T0> : global::Keysight.SA.Data.TransformedParamValue<T0>
     {
-        public TransformedEnumParamValue(global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p0, string p1, object strDemodPuschArrayFreqHoppingAuto, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p3, object keyMap) { }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
         public TransformedEnumParamValue() { }
     }
     public partial class TransformedParamValue<T0>
     {
-        public TransformedParamValue(object sel, object selectedRowNum) { }
-        public TransformedParamValue(object data, string p1, string p2) { }
-        public TransformedParamValue(object data, object selectedGateSource, object gateSource, object p3) { }
         public virtual global::System.Func<global::Keysight.SA.Data.IParameter, T0> GetFunction { get; set; }
         public virtual global::System.Action<global::Keysight.SA.Data.IParameter, T0> SetFunction { get; set; }
-        public virtual dynamic Value { get; set; }
         public TransformedParamValue() { }
     }
     public enum TransRefPowerType

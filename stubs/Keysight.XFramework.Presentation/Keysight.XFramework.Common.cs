@@ -7,40 +7,11 @@ namespace Keysight.XFramework.Common
     {
         public AccessLevelType() { }
     }
-    public partial class ActionValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
+    public partial class ActionValue : global::Keysight.XFramework.Presentation.ViewValueBase, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public ActionValue(object resetExceededLimit) { }
-        public ActionValue(string p0, object p1, object measureAtCf, global::System.Action onMeasureAtCf) { }
-        public ActionValue(object data, string p1, global::System.Action p2) { }
-        public virtual void Invoke() { }
-        public virtual void RefreshMetadata() { }
         public virtual global::System.Action Action { get; set; }
-        public virtual global::System.Func<string> DisabledMessageFunc { get; set; }
         public virtual global::Keysight.SA.Data.ImmediateAction ImmediateAction { get; set; }
-        public virtual dynamic IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Func<dynamic> LabelNoteFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.ActionValue> Modifier { get; set; }
-        public virtual string Name { get; set; }
-        public virtual bool Undoable { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public ActionValue() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public partial class AppQuery
     {
@@ -48,45 +19,13 @@ namespace Keysight.XFramework.Common
     }
     public partial class BooleanParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        global::System.Collections.Generic.IEnumerable<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => ((object)this as global::Keysight.XFramework.Presentation.ParamValue)?.Values ?? new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
-        public virtual void NotifyChange() { }
-        public virtual void SafeSwapParam(dynamic p0) { }
-        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
         public virtual string Documentation { get; set; }
         public virtual global::System.Func<string> FalseLabelFunc { get; set; }
         public virtual dynamic InitLabelType { get; set; }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual dynamic LabelNoteFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
-        public virtual global::System.Action OnChange { get; set; }
-        public virtual dynamic Parameter { get; set; }
         public virtual string SCPI { get; set; }
-        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
         public virtual global::System.Func<string> TrueLabelFunc { get; set; }
         public virtual global::System.Action TrueLabelNoteFunc { get; set; }
-        public virtual bool Undoable { get; set; }
-        public virtual dynamic Value { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public BooleanParamValue() { }
-        object global::Keysight.XFramework.Common.IEnumViewValue.Value { get => default; set { } }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public enum BoolLabelType
     {
@@ -312,9 +251,10 @@ namespace Keysight.XFramework.Common
     }
     public partial class EnumMemberInfo
     {
-        public EnumMemberInfo(object trace1, bool p1, bool p2, string empty) { }
-        public EnumMemberInfo(global::Agilent.SA.Types.TraceViewBlank active, bool p1, bool p2) { }
-        public EnumMemberInfo(object lOG, bool perference) { }
+        public EnumMemberInfo(object trace1, bool p1, bool p2, string empty) : this(trace1, p1, p2) { DisplayName = empty ?? DisplayName; }
+        public EnumMemberInfo(global::Agilent.SA.Types.TraceViewBlank active, bool p1, bool p2) : this((object)active, p1, p2) { }
+        public EnumMemberInfo(object lOG, bool perference) : this(lOG, true, true) { }
+        private EnumMemberInfo(object value, bool enabled, bool visible) { Value = value; EnumValue = value; DisplayName = value?.ToString(); SCPIString = value?.ToString(); Enabled = enabled; IsEnabled = enabled; IsVisible = visible; }
         public virtual event global::System.EventHandler EnabledChanged;
         public virtual dynamic DisabledErrorMessage { get; set; }
         public virtual dynamic DisabledErrorMsg { get; set; }
@@ -327,53 +267,11 @@ namespace Keysight.XFramework.Common
     }
     public partial class EnumParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.IEnumViewValue, global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.IParamValueEx
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        global::System.Collections.Generic.IEnumerable<global::Keysight.XFramework.Common.EnumMemberInfo> global::Keysight.XFramework.Common.IEnumViewValue.Values => ((object)this as global::Keysight.XFramework.Presentation.ParamValue)?.Values ?? new global::System.Collections.Generic.List<global::Keysight.XFramework.Common.EnumMemberInfo>();
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public virtual event global::System.EventHandler<dynamic> Changed;
-        public static dynamic GenerateList(dynamic analogModeSet) => default;
-        public virtual dynamic GetMemberInfo(dynamic maxHold) => default;
-        public virtual void NotifyChange() { }
-        public virtual void NotifyParamChange() { }
-        public virtual void SafeSwapParam(global::Keysight.SA.Data.IEnumParameter p0) { }
-        public virtual void SafeSwapParam<TM0>(dynamic data, string modulationFormatName) { }
-        public virtual dynamic Converter { get; set; }
-        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
-        public virtual dynamic IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Func<string> LabelNoteFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
-        public virtual global::System.Action OnChange { get; set; }
-        public virtual dynamic Parameter { get; set; }
         public virtual bool RecordDependentChanges { get; set; }
-        public virtual bool Undoable { get; set; }
-        public virtual bool UseParamEnabled { get; set; }
-        public virtual dynamic Value { get; set; }
-        public virtual string ValueAsString { get; set; }
-        public virtual global::System.Collections.Generic.List<dynamic> Values { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.VisibilityType Visibility { get; set; }
         public EnumParamValue() { }
-        object global::Keysight.XFramework.Common.IEnumViewValue.Value { get => default; set { } }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public partial class EnumParamValue<T0>
     {
-        public EnumParamValue(object data, object measResultAmpCorrMode) { }
-        public EnumParamValue(global::Keysight.SA.Data.IEnumParameter p0, global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider>> p1, string p2) { }
-        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
         public EnumParamValue() { }
     }
     public partial class FrequencyConverter : global::Keysight.XFramework.Common.ValueConverter
@@ -448,55 +346,20 @@ namespace Keysight.XFramework.Common
     }
     public partial class LocalIntValue
     {
-        public LocalIntValue(string selectedIndexKey) { }
         public virtual global::System.Func<int, int, int> CalcStepFunc { get; set; }
-        public virtual int Default { get; set; }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Action<int> OnChange { get; set; }
         public virtual global::Keysight.XFramework.Presentation.DoubleRange Range { get; set; }
-        public virtual int Value { get; set; }
         public LocalIntValue() { }
     }
-    public partial class LocalLabelEx : global::Keysight.XFramework.Presentation.ValueMetadataBase
+    public partial class LocalLabelEx
     {
-        public LocalLabelEx(string limitsTab) { }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalLabelEx> Modifier { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.VisibilityType Visibility { get; set; }
         public LocalLabelEx() { }
     }
-    public partial class LocalValue<T0> : global::Keysight.XFramework.Common.IViewValue
+    public partial class LocalValue<T0>
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public LocalValue(string symbolBoundaryBsCascadingInfoValue) { }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Action<dynamic> OnChange { get; set; }
-        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
         public LocalValue() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
-    public partial class LocalValueEx<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase
+    public partial class LocalValueEx<T0>
     {
-        public LocalValueEx(string p0) { }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
         public LocalValueEx() { }
     }
     public partial class MarkerSettingsDiagramImage
@@ -540,8 +403,6 @@ namespace Keysight.XFramework.Common
         public virtual void AddNumericValue(dynamic powergramRefHuePosition, dynamic noUnits, dynamic referenceHuePosn, dynamic converter) { AddPlainValue("Numeric", powergramRefHuePosition); }
         public virtual void AddOnOffValue(string p0, dynamic rangeTable) { AddPlainValue("OnOff", p0); }
         public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { }
-        public virtual void AddValue(string resultViewValueKey, global::Keysight.XFramework.Common.EnumParamValue p1) { }
-        public virtual void AddValue(dynamic p0) { }
         public virtual void Merge(dynamic p0) { }
         public virtual void Merge(dynamic limitViewData, dynamic p1, dynamic p2) { }
         public static dynamic CurrentPosition { get; set; }
@@ -609,55 +470,10 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Common.Units global::Keysight.XFramework.Common.INumericViewValue.Units => null;
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public virtual void NotifyChange() { }
-        public virtual void RefreshMetadata() { }
-        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic freqDeltaYRefValue) { }
-        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic yScaleRefEvmSymb, dynamic p2) { }
-        public virtual void SafeSwapParam(dynamic refLevelParam) { }
-        public virtual dynamic SetLabelFunc(dynamic refValue) => default;
-        public virtual dynamic Converter { get; set; }
-        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
         public virtual dynamic FormatString { get; set; }
         public virtual bool IgnoreClippingMessage { get; set; }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual dynamic IsVisible { get; set; }
-        public virtual dynamic Label { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Func<string> LabelNoteFunc { get; set; }
-        public virtual global::System.Action OnChange { get; set; }
-        public virtual dynamic Parameter { get; set; }
         public virtual bool PromptUnits { get; set; }
-        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
-        public virtual bool Undoable { get; set; }
-        public virtual dynamic Units { get; set; }
-        public virtual bool UseParamEnabled { get; set; }
-        public virtual dynamic Value { get; set; }
-        public virtual string ValueAsString { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public NumericParamValue() { }
-        void global::Keysight.XFramework.Common.INumericViewValue.GetValueAsString(out string valueAsString, out string unitAsString) { valueAsString = default; unitAsString = default; }
-        object global::Keysight.XFramework.Common.INumericViewValue.Value { get => default; set { } }
-        void global::Keysight.XFramework.Common.INumericViewValue.Step(int steps) { }
-        void global::Keysight.XFramework.Common.INumericViewValue.StepDown() { }
-        void global::Keysight.XFramework.Common.INumericViewValue.StepLeft() { }
-        void global::Keysight.XFramework.Common.INumericViewValue.StepRight() { }
-        void global::Keysight.XFramework.Common.INumericViewValue.StepUp() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public partial class NumericParser
     {

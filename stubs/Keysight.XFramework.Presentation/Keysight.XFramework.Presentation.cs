@@ -541,10 +541,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class CachedResultValueEx : global::Keysight.XFramework.Presentation.ResultValueEx
     {
-        public CachedResultValueEx(string p0) { }
-        public virtual global::System.Func<object> GetFunction { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ResultValueEx> Modifier { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public CachedResultValueEx() { }
     }
     public partial class CalculateUtil
@@ -651,7 +647,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class CellPosition
     {
-        public CellPosition(int freqIndex, object col) { }
+        public CellPosition(int freqIndex, object col) { RowIndex = freqIndex; ColumnIndex = col is int column ? column : 0; }
         public virtual int ColumnIndex { get; set; }
         public virtual int RowIndex { get; set; }
         public CellPosition() { }
@@ -757,51 +753,12 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.ComponentCarrierSide Negative { get; set; }
         public ComponentCarrierSide() { }
     }
-    public partial class ComputedValue<T0> : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
+    public partial class ComputedValue<T0> : global::Keysight.XFramework.Presentation.ViewValueBase, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        protected virtual void OnChanged() { }
-        public ComputedValue(object data, object averageTypeAnnotationKey, object map, object measOffset) { }
-        public ComputedValue(object data, object durationAnnotationKey, object keyMap, object limit, object referenceLevel, object scalePerDivision) { }
-        public ComputedValue(object data, string rBW_VBW_ANNOTATION, object p2, object primaryScrambleCode, object scrambleCodeOffset) { }
-        public ComputedValue(object data, string inputAnnotationKey, object requiresSingleUpdate, object resultLength, object maxResultLength, object fromSignal, object resultLengthAuto, object emcStandard) { }
-        public ComputedValue(object data, string attenScanAnnotationKey, global::System.Func<string> getAttenuationScan, object[] p3) { }
-        public ComputedValue(object data, string annotationKey, bool p2, object downconvSideband, object sysDownconvSideband, object isCenterSpanModeParameter, object actSweepTime) { }
-        public ComputedValue(object data, string sourceAnnotationKey) { }
-        public ComputedValue(object data, string p1, bool p2, global::Keysight.SA.Data.IIntParameter p3, global::Keysight.SA.Data.IEnumParameter p4, global::Keysight.SA.Data.IEnumParameter p5, global::Keysight.SA.Data.IEnumParameter p6, global::Keysight.SA.Data.IEnumParameter p7, global::Keysight.SA.Data.IEnumParameter p8, global::Keysight.SA.Data.IEnumParameter p9) { }
-        public ComputedValue(object data, string preampAnnotationKey, object p2, object measTime, object measType, object measMethod, object p6, object p7, object detectedPreambleSignature) { }
-        public ComputedValue(object data, string p1, string labelKeys) { }
-        public ComputedValue(global::System.Func<dynamic> p0, global::Keysight.XFramework.Common.BooleanParamValue p1, global::Keysight.XFramework.Common.NumericParamValue p2) { }
-        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
-        public virtual void RefreshMetadata() { }
-        public virtual global::System.Func<T0> GetFunction { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ComputedValue<string>> Modifier { get; set; }
-        public virtual string Name { get; set; }
-        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
-        public virtual dynamic Value { get; set; }
         public ComputedValue() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public partial class ConfigurationValue
     {
-        public ConfigurationValue(object data) { }
-        public virtual dynamic IsReadOnly { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
         public ConfigurationValue() { }
     }
     public partial class Connection_4c3e993358574c3e9155f85d7b676f31
@@ -964,23 +921,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DependencyValue
     {
-        public DependencyValue(object dataDictionary, object selectedRowDependencyKey, object measType) { }
-        public DependencyValue(object data, object slotViewState, object isForced, object carrierAllocation) { }
-        public DependencyValue(object data, string p1, bool p2, object p3, object p4, object p5, object frequencyMode) { }
-        public DependencyValue(object data, string p1, object recordLength, object p3, object p4, object currentPosition, object windowLength, object p7, object p8) { }
-        public DependencyValue(object data, string p1, object p2, object p3, object p4, object p5, object p6, object p7, object p8, object p9) { }
-        public DependencyValue(object data, object activeViewNameDependency, global::System.Action onMeasResultChanged, object freqScanExportDataType) { }
-        public DependencyValue(object data, string p1, object limitX, object limitUpper, object radioDeviceParameter) { }
-        public DependencyValue(object dataDictionary, string mixerParameterSet, bool p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }
-        public DependencyValue(object data, string p1, object thresholdLineVisibleParamater, object spurTable, object p4, object resultDataParameter) { }
-        public DependencyValue(object data, string scanCounterDependency, global::System.Action onScanCounterChanged, global::Keysight.SA.Data.IIntParameter p3, global::Keysight.SA.Data.IBooleanParameter p4) { }
-        public DependencyValue(object data, object chipPowerComposite) { }
-        public DependencyValue(object data, string p1, global::Keysight.SA.Data.IParameter resultDataParameter, global::Keysight.SA.Data.IParameter p3, global::Keysight.SA.Data.IParameter p4, global::Keysight.SA.Data.IParameter p5, string p6, string p7, string p8, string p9, string p10) { }
-        public DependencyValue(object data, string p1, bool p2, object p3, object p4, object p5, object p6, object p7, object p8, object p9, object p10, object p11, object p12, object p13, object p14, object p15) { }
-        public DependencyValue(object data, string p1, bool p2, object p3, object p4, object p5, object p6, object p7, object p8, object p9, object p10, object p11, object p12, object p13, object p14, object p15, object p16, object p17) { }
-        public DependencyValue(object data, string p1, bool p2, global::Keysight.SA.Data.IEnumParameter p3, global::Keysight.SA.Data.IFrequencyParameter p4, global::Keysight.SA.Data.IFrequencyParameter p5, object iFFrequencyList, object measFreqList) { }
-        public virtual void Refresh() { }
-        public virtual void RefreshMetadata() { }
         public virtual global::System.Action ChangedAction { get; set; }
         public DependencyValue() { }
     }
@@ -1021,11 +961,11 @@ namespace Keysight.XFramework.Presentation
         protected virtual global::System.Type ViewType { get; set; }
         public DiagramViewModelBase(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(dynamic blockDiagramVM) { }
-        public virtual void AddValue(dynamic value) { }
+        public virtual void AddValue(dynamic value) { Values.Add((object)value); }
         public virtual void AssociateBlockToViewModel(string hardkey, global::Keysight.XFramework.Presentation.IViewModel vm, bool p2) { }
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic Values { get; set; }
+        public virtual dynamic Values { get; set; } = new global::Keysight.XFramework.Common.Values();
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public DiagramViewModelBase() { }
         global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
@@ -1179,12 +1119,12 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.IDialogService DialogService { get; set; }
         public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
         public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel configureWindowsDialog) { }
-        public virtual void AddValue(dynamic downlinkResultName) { }
+        public virtual void AddValue(dynamic downlinkResultName) { Values.Add((object)downlinkResultName); }
         public virtual void Close() { }
         public virtual TM0 GetService<TM0>() => default;
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-        public virtual dynamic Values { get; set; }
+        public virtual dynamic Values { get; set; } = new global::Keysight.XFramework.Common.Values();
         public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
         public DialogViewModelBase() { }
         global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
@@ -1340,12 +1280,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class EditableLocalDataTable
     {
-        public EditableLocalDataTable(string p0) { }
-        public virtual void AddColumn(dynamic p0) { }
-        public virtual global::System.Action<int, int> DeleteAction { get; set; }
-        public virtual global::System.Action<global::Keysight.XFramework.Presentation.ITableRow, int> NewRowCommitAction { get; set; }
-        public virtual global::System.Action<global::Keysight.XFramework.Presentation.IViewTable, global::Keysight.XFramework.Presentation.ITableRow, int> NewRowInitializationAction { get; set; }
-        public virtual global::System.Func<dynamic> RowCountFunction { get; set; }
         public EditableLocalDataTable() { }
     }
     public partial class EmiDisplayUtils
@@ -2825,19 +2759,12 @@ namespace Keysight.XFramework.Presentation
         ESH2Z5 = 2,
         None = 3,
     }
-    public partial class ListElementBooleanParamValue
+    public partial class ListElementBooleanParamValue : global::Keysight.XFramework.Common.BooleanParamValue
     {
-        public ListElementBooleanParamValue(string p0, global::Keysight.SA.Data.IListParameter list, int index, global::Keysight.SA.Data.IBooleanParameter p3) { }
-        public virtual global::System.Action TrueLabelFunc { get; set; }
         public ListElementBooleanParamValue() { }
     }
-    public partial class ListElementNumericParamValue
+    public partial class ListElementNumericParamValue : global::Keysight.XFramework.Common.NumericParamValue
     {
-        public ListElementNumericParamValue(object leftFrequencyAnnotationName, object startFreqListParam, int p2, global::Keysight.SA.Data.INumericParameter p3) { }
-        public virtual dynamic Converter { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
-        public virtual dynamic Units { get; set; }
         public ListElementNumericParamValue() { }
     }
     public partial class ListParamNotifier : global::System.Collections.Specialized.INotifyCollectionChanged
@@ -2846,12 +2773,8 @@ namespace Keysight.XFramework.Presentation
         public ListParamNotifier(global::Keysight.XFramework.Presentation.ListParamValue yListParam) { }
         public ListParamNotifier() { }
     }
-    public partial class ListParamValue
+    public partial class ListParamValue : global::Keysight.XFramework.Presentation.ParamValue
     {
-        public ListParamValue(object compositeY, object symbolListName) { }
-        public ListParamValue(global::Keysight.SA.Data.IListParameter limitY) { }
-        public virtual global::System.Action OnChange { get; set; }
-        public virtual dynamic Value { get; set; }
         public ListParamValue() { }
     }
     public partial class ListValueUtil
@@ -2862,10 +2785,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalActionValue
     {
-        public LocalActionValue(string p0) { }
-        public virtual global::System.Action Action { get; set; }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
         public LocalActionValue() { }
     }
     public partial class LocalBoolCommand
@@ -2874,39 +2793,26 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalBoolValue
     {
-        public LocalBoolValue(string detectedStatusImage) { }
-        public virtual event global::System.EventHandler<global::System.ComponentModel.PropertyChangedEventArgs> Changed;
-        public virtual bool Default { get; set; }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual bool Value { get; set; }
         public LocalBoolValue() { }
     }
     public partial class LocalDataTable
     {
-        public virtual dynamic this[int i, string waveform] { get => default; set { } }
         public virtual dynamic AddBand(global::Keysight.XFramework.Presentation.TableBand worstFreq) => default;
         public virtual void CancelNewRow() { }
         public virtual void FocusCurrentCell() { }
         public virtual void InsertNewRowAt(int p0) { }
         public virtual void Refresh() { }
-        public virtual dynamic RefreshMetadata() => default;
         public virtual void RemoveAt(int p0, int p1) { }
         public virtual void RemoveAt(int value) { }
         public virtual dynamic ModelCollectionChangedNotifier { get; set; }
         public virtual bool ModelVirtualization { get; set; }
-        public virtual string Name { get; set; }
         public virtual bool NewRowExists { get; set; }
         public virtual global::System.Action<global::Keysight.XFramework.Presentation.IViewTable, global::Keysight.XFramework.Presentation.ITableRow, int> NewRowInitializationAction { get; set; }
-        public virtual dynamic RowCache { get; set; }
-        public virtual int RowCount { get; set; }
         public virtual global::System.Func<int> RowCountFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> RowIsVisibleFunc { get; set; }
-        public virtual int SelectedRowIndex { get; set; }
         public virtual dynamic SourceSyncRoot { get; set; }
         public virtual global::System.Action UpdateResultSource { get; set; }
         public virtual bool UseResetWhenRowSizeIsChanged { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public partial class TableCollectionChangedNotifier : global::Keysight.XFramework.Presentation.TableCollectionChangedNotifier
         {
             public virtual void Reset() { }
@@ -2925,62 +2831,23 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalDoubleValue
     {
-        public LocalDoubleValue(string p0) { }
-        public virtual dynamic Value { get; set; }
         public LocalDoubleValue() { }
     }
     public partial class LocalDoubleValueEx
     {
-        public LocalDoubleValueEx(string p0) { }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Common.LocalValueEx<double>> Modifier { get; set; }
-        public virtual dynamic Value { get; set; }
         public LocalDoubleValueEx() { }
     }
     public partial class LocalEnumValue<T0>
     {
-        public LocalEnumValue(string selectedFormatValueKey) { }
-        public virtual dynamic Converter { get; set; }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual dynamic Value { get; set; }
         public LocalEnumValue() { }
     }
     public partial class LocalEnumValueEx<T0>
     {
-        public LocalEnumValueEx(string p0) { }
-        public virtual dynamic Converter { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual dynamic Modifier { get; set; }
-        public virtual dynamic Value { get; set; }
         public LocalEnumValueEx() { }
     }
-    public partial class LocalLabel : global::Keysight.XFramework.Common.IViewValue, global::Keysight.XFramework.Presentation.ILabel
+    public partial class LocalLabel
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public LocalLabel(object basicConfig) { }
-        public virtual void RefreshMetadata() { }
-        public virtual dynamic IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
         public LocalLabel() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
-        global::System.Func<string> global::Keysight.XFramework.Presentation.ILabel.LabelFunc { get => default; set { } }
-        string global::Keysight.XFramework.Presentation.ILabel.Value { get => default; set { } }
     }
     public partial class LocalNumericValue
     {
@@ -2988,18 +2855,10 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalStringValue
     {
-        public LocalStringValue(object key) { }
-        public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::System.Func<object> StyleFunc { get; set; }
-        public virtual dynamic Value { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public LocalStringValue() { }
     }
     public partial class LocalStringValueEx
     {
-        public LocalStringValueEx(string p0) { }
         public LocalStringValueEx() { }
     }
     public partial class LogicalOperatorParamValue
@@ -4242,47 +4101,9 @@ namespace Keysight.XFramework.Presentation
         MechanicalAtten = 1,
         MmrRfInputAutoRange = 2,
     }
-    public partial class ParamValue : global::Keysight.XFramework.Presentation.ValueMetadataBase, global::Keysight.XFramework.Common.IViewValue
+    public partial class ParamValue : global::Keysight.XFramework.Presentation.ViewValueBase, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public virtual global::Keysight.XFramework.Presentation.ParamValue Clone() => default;
-        public virtual global::System.Type Type { get; set; }
-        public virtual void MarkIsVisible(bool isCarrier) { }
-        public virtual void NotifyChange() { }
-        public virtual dynamic RefreshMetadata() => default;
-        public virtual void SafeSwapParam(dynamic param) { }
-        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic autoScalingDeltaFreq) { }
-        public virtual void SafeSwapParam<TM0>(dynamic data, dynamic yScaleRefPosEvmSymb, dynamic p2) { }
-        public virtual int ActiveIndex { get; set; }
-        public virtual dynamic Converter { get; set; }
-        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
-        public virtual dynamic IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
-        public virtual string Name { get; set; }
-        public virtual global::System.Action OnChange { get; set; }
-        public virtual dynamic Parameter { get; set; }
-        public virtual global::System.Func<dynamic> StyleFunc { get; set; }
-        public virtual dynamic Units { get; set; }
-        public virtual dynamic Value { get; set; }
-        public virtual dynamic ValueAsString { get; set; }
-        public virtual dynamic Visibility { get; set; }
         public ParamValue() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public enum PeakCriteriaType
     {
@@ -4729,31 +4550,10 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public ResultValue() { }
     }
-    public partial class ResultValueEx : global::Keysight.XFramework.Presentation.ResultValue, global::Keysight.XFramework.Common.IViewValue
+    public partial class ResultValueEx : global::Keysight.XFramework.Presentation.ViewValueBase, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public ResultValueEx(object extGainAnnotationKey) { }
-        public virtual void RefreshMetadata() { }
-        public virtual global::Keysight.XFramework.Presentation.BoolConverter Converter { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ResultValueEx> Modifier { get; set; }
         public virtual global::System.Action OnChange { get; set; }
         public ResultValueEx() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public partial class ResultViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
@@ -5226,14 +5026,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SortableLocalDataTable
     {
-        public SortableLocalDataTable(string p0) { }
-        public virtual void AddColumn(global::Keysight.XFramework.Presentation.TableResultColumn p0) { }
-        public virtual void Refresh() { }
-        public virtual global::System.Collections.Generic.List<dynamic> Columns { get; set; }
-        public virtual global::System.Func<int> RowCountFunction { get; set; }
-        public virtual int SelectedRowIndex { get; set; }
         public virtual dynamic SortDescriptions { get; set; }
-        public virtual global::System.Action UpdateResultSource { get; set; }
         public SortableLocalDataTable() { }
     }
     public enum SortBy
@@ -5336,10 +5129,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class StringParamValue : global::Keysight.XFramework.Presentation.ParamValue
     {
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ParamValue> Modifier { get; set; }
-        public virtual dynamic Parameter { get; set; }
-        public virtual dynamic Value { get; set; }
         public StringParamValue() { }
     }
     public partial class SubCarrier
@@ -5394,21 +5183,18 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TableBooleanColumn
     {
-        public TableBooleanColumn(string marker1) { }
         public virtual global::System.EventHandler<dynamic> AttachAction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
         public virtual global::System.EventHandler<dynamic> DetachAction { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
         public TableBooleanColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableBooleanViewParameterArrayColumn
     {
-        public TableBooleanViewParameterArrayColumn(string p0, object data) { }
         public virtual dynamic FalseLabelFunc { get; set; }
-        public virtual dynamic LabelFunction { get; set; }
-        public virtual string ParameterKeyName { get; set; }
         public virtual dynamic TrueLabelFunc { get; set; }
         public TableBooleanViewParameterArrayColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public partial class TableCollectionChangedNotifier
     {
@@ -5417,61 +5203,48 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TableColumnBase
     {
-        public virtual bool IsVisible { get; set; }
         public virtual string Name { get; set; }
         public TableColumnBase() { }
     }
     public partial class TableEnumViewParameterArrayColumn
     {
-        public TableEnumViewParameterArrayColumn(string innerPowerRefType, object data) { }
         public virtual global::System.Func<dynamic, dynamic> CellDisabledMessageFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
         public virtual global::System.Collections.Generic.IEnumerable<object> EnumEntries { get; set; }
         public virtual dynamic EnumLabels { get; set; }
         public virtual global::System.Type EnumType { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
-        public virtual string ParameterKeyName { get; set; }
         public virtual global::Keysight.XFramework.Common.XCascadingListNode TreeInfo { get; set; }
         public TableEnumViewParameterArrayColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableEnumViewParameterColumn
     {
-        public TableEnumViewParameterColumn(string detector, object data) { }
         public virtual global::System.Collections.Generic.IEnumerable<object> EnumEntries { get; set; }
         public virtual global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<object, global::Agilent.SA.Application.ResourceCatalog.LabelProvider>> EnumLabels { get; set; }
         public virtual global::System.Type EnumType { get; set; }
-        public virtual dynamic LabelFunction { get; set; }
-        public virtual dynamic ParameterKeyName { get; set; }
         public TableEnumViewParameterColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public partial class TableListAmplitudeParameterColumn
     {
-        public TableListAmplitudeParameterColumn(string p0, object data, object limitY) { }
         public virtual string FormatString { get; set; }
         public virtual bool IsAutoAmplitudeUnit { get; set; }
-        public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual dynamic Units { get; set; }
         public TableListAmplitudeParameterColumn() { }
     }
     public partial class TableListFreqParameterColumn
     {
-        public TableListFreqParameterColumn(string p0, object data, object yListParam) { }
         public virtual string FormatString { get; set; }
-        public virtual global::System.Func<string> LabelFunction { get; set; }
         public TableListFreqParameterColumn() { }
     }
     public partial class TableListIntParameterColumn
     {
-        public TableListIntParameterColumn(string p0, object data, global::Keysight.SA.Data.IListParameter symbolsParameter) { }
         public virtual global::Keysight.XFramework.Presentation.DoubleToFormattedHexConverter Converter { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
         public TableListIntParameterColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableListNumericParameterColumn
     {
-        public TableListNumericParameterColumn(string p0, object data, global::Keysight.SA.Data.IListParameter yListParam) { }
-        public TableListNumericParameterColumn(string valueColumnName, object data, global::Agilent.SA.InstInterfaces.IUiDataProvider<global::Agilent.SA.InstInterfaces.IDataDictionary> p2, string p3, global::System.Func<global::Keysight.SA.Data.INumericParameter> parameterCreateAction) { }
-        public TableListNumericParameterColumn(string p0, object data, object coefListParameter, global::System.Func<dynamic> p3) { }
         public virtual void Refresh() { }
         public virtual dynamic Converter { get; set; }
         public virtual string FormatString { get; set; }
@@ -5481,23 +5254,20 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TableListRelativeAmplitudeParameterColumn
     {
-        public TableListRelativeAmplitudeParameterColumn(string p0, object data, object yListParam) { }
         public virtual string FormatString { get; set; }
         public TableListRelativeAmplitudeParameterColumn() { }
     }
     public partial class TableListStringParameterColumn
     {
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
-        public TableListStringParameterColumn(string p0, object data, global::Keysight.SA.Data.SAListParameter<string> p2, global::System.Func<dynamic> p3) { }
         public virtual dynamic RefreshAllContents() => default;
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
         public TableListStringParameterColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableListTimeParameterColumn
     {
-        public TableListTimeParameterColumn(string p0, global::Agilent.SA.InstInterfaces.IDataDictionary data, global::Keysight.SA.Data.IListParameter xListParam) { }
-        public virtual global::System.Action LabelFunction { get; set; }
         public TableListTimeParameterColumn() { }
+        public new virtual global::System.Action LabelFunction { get; set; }
     }
     public enum TableMetric
     {
@@ -5723,58 +5493,49 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TableNumericColumn
     {
-        public TableNumericColumn(string repetitions) { }
         public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> GetFunction { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
         public virtual global::System.EventHandler<dynamic> SetFunction { get; set; }
         public TableNumericColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableNumericViewFreqParameterArrayColumn
     {
-        public TableNumericViewFreqParameterArrayColumn(string p0, object data) { }
-        public virtual global::System.Action LabelFunction { get; set; }
-        public virtual string ParameterKeyName { get; set; }
         public virtual dynamic Units { get; set; }
         public TableNumericViewFreqParameterArrayColumn() { }
+        public new virtual global::System.Action LabelFunction { get; set; }
     }
     public partial class TableNumericViewParameterArrayColumn
     {
-        public TableNumericViewParameterArrayColumn(string frequency, object data) { }
         public virtual global::System.Action<dynamic> CellDisabledMessageFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
         public virtual dynamic Converter { get; set; }
         public virtual string FormatString { get; set; }
         public virtual bool IsAutoAmplitudeUnit { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
-        public virtual dynamic ParameterKeyName { get; set; }
         public virtual dynamic Units { get; set; }
         public TableNumericViewParameterArrayColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableNumericViewParameterListColumn
     {
-        public TableNumericViewParameterListColumn(string p0, global::System.Collections.Generic.List<global::Keysight.SA.Data.IParameter> chanSpacingDeltaParameterList) { }
         public virtual global::System.Func<int, dynamic> CellVisibilityFunction { get; set; }
-        public virtual dynamic LabelFunction { get; set; }
         public virtual dynamic Units { get; set; }
         public TableNumericViewParameterListColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public partial class TableOnOffViewParameterArrayColumn
     {
-        public TableOnOffViewParameterArrayColumn(string enabled, object data) { }
         public virtual global::System.Action<dynamic> CellDisabledMessageFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> CellVisibilityFunction { get; set; }
-        public virtual global::System.Func<dynamic> LabelFunction { get; set; }
-        public virtual dynamic ParameterKeyName { get; set; }
         public TableOnOffViewParameterArrayColumn() { }
+        public new virtual global::System.Func<dynamic> LabelFunction { get; set; }
     }
     public partial class TableOnOffViewParameterListColumn
     {
-        public TableOnOffViewParameterListColumn(string p0, global::System.Collections.Generic.List<global::Keysight.SA.Data.IParameter> p1) { }
         public virtual global::System.Func<int, dynamic> CellVisibilityFunction { get; set; }
-        public virtual dynamic LabelFunction { get; set; }
         public virtual global::Keysight.XFramework.Common.ValueModifier<global::Keysight.XFramework.Presentation.ViewValueWrapperColumnBase> Modifier { get; set; }
         public TableOnOffViewParameterListColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public partial class TableResultColumn : global::Keysight.XFramework.Presentation.TableColumnBase
     {
@@ -5783,8 +5544,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Comparer { get; set; }
         public virtual global::System.Func<int, object> GetFunction { get; set; }
         public virtual global::System.Func<dynamic, dynamic> GetSortValueFunc { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual global::System.Func<string> LabelFunction { get; set; }
         public virtual global::System.Func<int, object> StyleFunc { get; set; }
     }
     public partial class TableResultHolder
@@ -6065,30 +5824,9 @@ namespace Keysight.XFramework.Presentation
     {
         DemodBitData = 0,
     }
-    public partial class TransformedValue<T0> : global::Keysight.XFramework.Common.IViewValue
+    public partial class TransformedValue<T0> : global::Keysight.XFramework.Presentation.ViewValueBase, global::Keysight.XFramework.Common.IViewValue
     {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.MetadataChanged { add { } remove { } }
-        object global::Keysight.XFramework.Common.IViewValue.Style => null;
-        string global::Keysight.XFramework.Common.IViewValue.ToolTip => null;
-        string global::Keysight.XFramework.Common.IViewValue.DisabledMessage => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.DisabledMessage;
-        string global::Keysight.XFramework.Common.IViewValue.LabelNote => null;
-        string global::Keysight.XFramework.Common.IViewValue.Label => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Label;
-        bool global::Keysight.XFramework.Common.IViewValue.IsVisible => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsVisible != false;
-        bool global::Keysight.XFramework.Common.IViewValue.IsReadOnly => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.IsReadOnly == true;
-        string global::Keysight.XFramework.Common.IViewValue.Name => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Key;
-        public TransformedValue(string name) { }
-        public virtual void AddDependents(global::Keysight.XFramework.Common.IViewValue userIndex) { }
-        public virtual void FireChanged() { }
-        public virtual dynamic Converter { get; set; }
-        public virtual global::System.Func<string> LabelFunc { get; set; }
-        public virtual dynamic Value { get; set; }
         public TransformedValue() { }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => default; set { } }
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => default; set { } }
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter { get => default; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type { get => default; }
     }
     public partial class TransmitAnalysisMeasurement
     {
@@ -6296,11 +6034,11 @@ namespace Keysight.XFramework.Presentation
     {
         public ValueMetadataBase(string mapKey) { Key = mapKey; }
         public virtual string Key { get; set; }
-        public virtual void ConditionalInvoke(global::System.Func<dynamic> p0) { }
-        public virtual void ConditionalInvoke(global::System.Action action) { }
+        public virtual void ConditionalInvoke(global::System.Func<dynamic> p0) => p0?.Invoke();
+        public virtual void ConditionalInvoke(global::System.Action action) => action?.Invoke();
         public virtual dynamic DisabledMessageFunc { get; set; }
         public virtual bool IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
+        public virtual bool IsVisible { get; set; } = true;
         public ValueMetadataBase() { }
     }
     public partial class ValuesAddresses
@@ -6403,13 +6141,6 @@ namespace Keysight.XFramework.Presentation
     public partial class ViewModelValue
     {
         public static dynamic operator *(global::Keysight.XFramework.Presentation.ViewModelValue a, int b) => default;
-        public ViewModelValue(object videoTrigger) { }
-        public virtual void FireChanged() { }
-        public virtual global::System.Func<dynamic> DisabledMessageFunc { get; set; }
-        public virtual dynamic IsReadOnly { get; set; }
-        public virtual bool IsVisible { get; set; }
-        public virtual dynamic Name { get; set; }
-        public virtual global::System.Action<dynamic> OnChange { get; set; }
         public ViewModelValue() { }
     }
     public partial class ViewNames
@@ -6459,24 +6190,20 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ViewValueCollection
     {
-        public virtual void Add(global::Keysight.XFramework.Common.ActionValue editLimitFormFunctionValue) { }
+        public virtual void Add(global::Keysight.XFramework.Common.ActionValue editLimitFormFunctionValue) { (this as global::Keysight.XFramework.Common.Values)?.Add((object)editLimitFormFunctionValue); }
         public ViewValueCollection() { }
     }
     public partial class ViewValueTableColumn
     {
-        public ViewValueTableColumn(string p0) { }
         public virtual global::System.Func<dynamic, dynamic> GetViewValueFunc { get; set; }
-        public virtual dynamic LabelFunction { get; set; }
         public ViewValueTableColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public partial class ViewValueWrapperColumn
     {
-        public ViewValueWrapperColumn(string p0, global::Keysight.XFramework.Common.Values values, string[] p2) { }
-        public ViewValueWrapperColumn(string p0, global::Keysight.XFramework.Common.Values values, string p2, string p3) { }
-        public ViewValueWrapperColumn(string p0) { }
         public virtual global::Agilent.SA.InstInterfaces.SimpleCellGetter<global::Keysight.XFramework.Common.IViewValue> CellGetter { get; set; }
-        public virtual dynamic LabelFunction { get; set; }
         public ViewValueWrapperColumn() { }
+        public new virtual dynamic LabelFunction { get; set; }
     }
     public partial class ViewValueWrapperColumnBase
     {

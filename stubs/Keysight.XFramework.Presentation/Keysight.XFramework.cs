@@ -43,8 +43,8 @@ namespace Keysight.XFramework
         public virtual void AddSelectedPowerMeter() { }
         public virtual void AddSignalPathConfigValues() { }
         public virtual void AddUndoRedoActionValue(string p0, global::System.Func<string> f1, dynamic p2, dynamic valuesInfo) { }
-        public virtual void AddValue(dynamic item) { }
-        public virtual void AddValue(dynamic id, dynamic value) { }
+        public virtual void AddValue(dynamic item) { Values.Add((object)item); }
+        public virtual void AddValue(dynamic id, dynamic value) { Values.Add(((object)id)?.ToString(), (object)value); }
         public virtual void ApplyOffsetToLimitTable() { }
         public virtual void ExtendBool(string p0, dynamic ulNBIoTUserPuschActiveArray, bool p2, bool p3, dynamic p4, global::Keysight.XFramework.Common.BooleanParamValue p5) { }
         public virtual void ExtendEnum<TM0>(string p0, dynamic ulNBIoTUserRuTonesArray, dynamic p2, global::Keysight.XFramework.Common.BooleanParamValue p3) { }
@@ -55,7 +55,7 @@ namespace Keysight.XFramework
         public virtual void ExtendIntArray<TM0>(string p0, string p1, dynamic optionalNumCount, global::System.Action<dynamic> p3) { }
         public virtual void ExtendIntFormatArray(string p0, string pucchFormat, string prefix, string p3) { }
         public virtual void ExtendNumeric(string p0, dynamic channelCount) { }
-        public virtual TM0 GetParameter<TM0>(string name) => default;
+        public virtual TM0 GetParameter<TM0>(string name) => Data != null ? Data.SafeGet<TM0>(name) : default;
         public virtual void InitAction(string p0, string p1, global::System.Action p2, global::System.Action<dynamic> p3) { }
         public virtual dynamic InitBoolean(string p0, dynamic p1, dynamic p2, bool active, bool p4, bool p5) => default;
         public virtual void InitBoolean(string p0, string p1, dynamic p2, bool active, bool p4, bool p5, global::System.Action<dynamic> p6) { }

@@ -66,37 +66,6 @@ namespace Keysight.XFramework.Presentation
         public virtual System.Windows.FrameworkElement View { get; set; }
     }
 
-    public partial class LocalDataTable
-    {
-        /// <summary>The value that holds the selected row index.</summary>
-        public virtual IViewValue SelectedRowIndexValue { get; set; }
-
-        public virtual bool IsVisible { get; set; }
-
-        /// <summary>Drops the cached rows (plain stand-in: no rows are cached).</summary>
-        public virtual void Reset() { }
-    }
-
-    public partial class EditableLocalDataTable
-    {
-        /// <summary>The value that holds the selected row index.</summary>
-        public virtual IViewValue SelectedRowIndexValue { get; set; }
-    }
-
-    public partial class SortableLocalDataTable
-    {
-        /// <summary>The value that holds the selected row index.</summary>
-        public virtual IViewValue SelectedRowIndexValue { get; set; }
-    }
-}
-
-namespace Keysight.XFramework.Common
-{
-    public partial class EnumParamValue
-    {
-        /// <summary>A copy of this value (plain stand-in: a member-wise copy).</summary>
-        public virtual EnumParamValue Clone() => (EnumParamValue)MemberwiseClone();
-    }
 }
 
 namespace Keysight.XFramework.Presentation
@@ -105,12 +74,6 @@ namespace Keysight.XFramework.Presentation
     using Agilent.SA.Application.ResourceCatalog;
     using Agilent.SA.Graph.DrawEngine.Wpf;
     using Agilent.SA.Measurements.Pulse;
-
-    public partial class ComputedValue<T0>
-    {
-        /// <summary>A value computed from the given parameters (plain stand-in: the dependencies are only taken).</summary>
-        public ComputedValue(object data, string key, bool requiresSingleUpdate, object[] dependentParameters) { }
-    }
 
     /// <summary>
     /// The host's sweep panel base: the project holds a settings panel (FscSweepPanelViewModel)
@@ -126,15 +89,6 @@ namespace Keysight.XFramework.Presentation
 
     public partial class SettingsPanelViewModelEx : SweepPanelViewModelEx
     {
-    }
-
-    public partial class DependencyValue
-    {
-        /// <summary>
-        /// A value whose action runs when its dependencies change, named as the project names them
-        /// (plain stand-in: the dependencies and flags are only taken).
-        /// </summary>
-        public DependencyValue(object data, string key, bool isForced = false, bool createOnce = false, object deps = null, object dependentValues = null) { }
     }
 
     public partial class PulseHighlightInfoGenerator
@@ -197,9 +151,13 @@ namespace Keysight.XFramework.Presentation
         System.Collections.Generic.List<IViewInfo> ViewInfos { get; }
     }
 
-    public partial class ViewInfo
+    /// <summary>A result layout of a measurement (plain stand-in: it keeps what it is given).</summary>
+    public partial class ViewInfo : IViewInfo
     {
         public virtual string Name { get; set; }
+        public virtual string Label { get; set; }
+        public virtual bool IsUserGen { get; set; }
+        public virtual bool IsClonedForEdit { get; set; }
     }
 }
 
@@ -219,20 +177,6 @@ namespace Agilent.SA.InstInterfaces
 namespace Keysight.XFramework.Presentation
 {
     using System;
-
-    /// <summary>The common base of the host's view values.</summary>
-    public partial class ValueMetadataBase : ViewValueBase
-    {
-    }
-
-    public partial class TableBooleanColumn
-    {
-        /// <summary>The cell value of a row.</summary>
-        public virtual Func<int, bool> GetFunction { get; set; }
-
-        /// <summary>Stores the cell value of a row.</summary>
-        public virtual Action<int, bool> SetFunction { get; set; }
-    }
 
     /// <summary>The host's Y-axis annotation generator: one label a division, written out by index.</summary>
     public partial class YSideAnnotGenerator : Agilent.SA.Types.IYSideAnnotGenerator
@@ -283,25 +227,6 @@ namespace Agilent.SA.Measurements.Apd
     }
 }
 
-namespace Keysight.SA.Data
-{
-    public partial class TransformedParamValue<T0>
-    {
-        public virtual System.Func<string> LabelFunc { get; set; }
-    }
-}
-
-namespace Keysight.XFramework.Common
-{
-    public partial class LocalValueEx<T0>
-    {
-        /// <summary>Recomputes the value when its dependencies change.</summary>
-        public virtual ValueModifier<LocalValueEx<T0>> Modifier { get; set; }
-
-        public virtual T0 Value { get; set; }
-    }
-}
-
 namespace Agilent.SA.Vsa
 {
     using Keysight.XFramework.Common;
@@ -326,14 +251,6 @@ namespace Keysight.XFramework.Common
         /// <summary>The units of each antenna amplitude unit (plain stand-in: each holds the unit's own name).</summary>
         public static IReadOnlyDictionary<AntennaAmplitudeUnit, Units> AntennaAmpUnitTable { get; } =
             Enum.GetValues(typeof(AntennaAmplitudeUnit)).Cast<AntennaAmplitudeUnit>().ToDictionary(unit => unit, unit => new Units(unit.ToString()));
-    }
-}
-
-namespace Agilent.SA.Application.ResourceCatalog
-{
-    /// <summary>The host's extended local table: the project holds it as a LocalDataTable, so it derives from one.</summary>
-    public partial class LocalDataTableEx : Keysight.XFramework.Presentation.LocalDataTable
-    {
     }
 }
 

@@ -4,44 +4,10 @@ namespace Keysight.XFramework.Presentation
     using System;
     using System.Collections.Generic;
 
-    public partial class LocalDataTable
-    {
-        /// <summary>Deletes rows: the first row index and the number of rows.</summary>
-        public virtual Action<int, int> DeleteAction { get; set; }
-
-        /// <summary>Commits a new row at the given index.</summary>
-        public virtual Action<ITableRow, int> NewRowCommitAction { get; set; }
-    }
-
     public partial class CdpWcdmaDisplayParameterStateFactory
     {
         /// <summary>The result number of each window, by window key (plain stand-in: an empty map).</summary>
         public static Dictionary<string, int> GetWindowKeyAndIndexMapping() => new Dictionary<string, int>();
-    }
-}
-
-namespace Agilent.SA.Application.ResourceCatalog
-{
-    using System;
-    using Keysight.XFramework.Presentation;
-
-    public partial class LocalDataTableEx
-    {
-        /// <summary>Deletes rows: the first row index and the number of rows.</summary>
-        public virtual Action<int, int> DeleteAction { get; set; }
-
-        /// <summary>Commits a new row at the given index.</summary>
-        public virtual Action<ITableRow, int> NewRowCommitAction { get; set; }
-    }
-}
-
-namespace Keysight.XFramework.Common
-{
-    using System.ComponentModel;
-
-    public partial class LocalIntValue
-    {
-        public virtual event PropertyChangedEventHandler Changed;
     }
 }
 
@@ -58,18 +24,6 @@ namespace Keysight.XFramework.Presentation
 
         /// <summary>Shows the content at the given element; the action runs when it closes.</summary>
         void Show(object content, FrameworkElement placementTarget, Action closed, bool p3);
-    }
-
-    public partial class ComputedValue<T0>
-    {
-        /// <summary>A value computed from the given parameters (plain stand-in: the parameters are only taken).</summary>
-        public ComputedValue(object data, string key, bool readOnly, params IParameter[] parameters) { }
-    }
-
-    public partial class DependencyValue
-    {
-        /// <summary>A value whose action runs when one of the given parameters changes (plain stand-in: they are only taken).</summary>
-        public DependencyValue(object data, string key, bool active, params IParameter[] dependencies) { }
     }
 
     public partial class enumYAxisUnitPM
@@ -162,14 +116,6 @@ namespace Keysight.XFramework.Presentation
         public static int NumberOfCarriers { get; set; }
     }
 
-    public partial class ResultValueEx
-    {
-        /// <summary>The value GetFunction gave.</summary>
-        public virtual object Value { get; set; }
-
-        public virtual Func<object> StyleFunc { get; set; }
-    }
-
     public partial class ResultSetViewModel
     {
         /// <summary>Whether the layout's result slots can be edited.</summary>
@@ -179,19 +125,6 @@ namespace Keysight.XFramework.Presentation
     public partial class RhoCommon
     {
         public static int GetTotalNumSlots(Agilent.SA.InstInterfaces.IDataDictionary data) => default;
-    }
-
-    public partial class LocalEnumValue<T0>
-    {
-        public virtual Action<T0> OnChange { get; set; }
-    }
-
-    public partial class LocalEnumValueEx<T0>
-    {
-        public virtual Action<T0> OnChange { get; set; }
-
-        /// <summary>The choices of the value.</summary>
-        public virtual LocalEnumMembers<T0> Values { get; set; } = new LocalEnumMembers<T0>();
     }
 
     /// <summary>The choices of a local enumerated value: one member info per value, found by its value.</summary>
@@ -482,11 +415,6 @@ namespace Keysight.XFramework.Common
     public partial class NumericConverter
     {
         public NumericConverter(object units, int precision) { }
-    }
-
-    public partial class NumericParamValue
-    {
-        public NumericParamValue(IDataDictionary data, string key, bool displayDecimals) : base(data, key) { }
     }
 }
 

@@ -11,18 +11,6 @@ namespace Keysight.XFramework.Presentation
         public static VisibilityType Unset { get; set; } = new VisibilityType();
     }
 
-    /// <summary>A local text value shown in a panel or table (plain stand-in: it keeps its text and visibility).</summary>
-    public partial class LocalStringValueEx : global::Keysight.XFramework.Common.LocalValueEx<string>, global::Keysight.XFramework.Common.IViewValue
-    {
-        global::Keysight.XFramework.Presentation.VisibilityType global::Keysight.XFramework.Common.IViewValue.Visibility => ((object)this as global::Keysight.XFramework.Presentation.ValueMetadataBase)?.Visibility;
-        public virtual VisibilityType Visibility { get; set; }
-        object global::Keysight.XFramework.Common.IViewValue.Value { get => Value; set => Value = value as string; }
-        string global::Keysight.XFramework.Common.IViewValue.ValueAsString { get => Value; set => Value = value; }
-        global::System.Type global::Keysight.XFramework.Common.IViewValue.Type => typeof(string);
-        global::Keysight.XFramework.Common.ValueConverter global::Keysight.XFramework.Common.IViewValue.Converter => null;
-        event global::System.ComponentModel.PropertyChangedEventHandler global::Keysight.XFramework.Common.IViewValue.Changed { add { } remove { } }
-    }
-
     public partial class DiagramViewModelBase
     {
         public virtual IViewModel Parent { get; set; }
@@ -31,25 +19,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IMsrFormatParameterSetSerializer
     {
         string FileNameFilter { get; }
-    }
-
-    public partial class LocalDataTable
-    {
-        /// <summary>The cell that has the focus.</summary>
-        public virtual CellPosition CurrentCell { get; set; }
-    }
-
-    public partial class LocalEnumValue<T0>
-    {
-        /// <summary>The choices of the value.</summary>
-        public virtual LocalEnumMembers<T0> Values { get; set; } = new LocalEnumMembers<T0>();
-    }
-
-    /// <summary>A view value computed from others: read through GetFunction, written through SetFunction.</summary>
-    public partial class TransformedValue<T0>
-    {
-        public virtual global::System.Func<T0> GetFunction { get; set; }
-        public virtual global::System.Action<T0> SetFunction { get; set; }
     }
 
     public partial class Keys
@@ -64,11 +33,6 @@ namespace Keysight.XFramework.Presentation
         }
     }
 
-    /// <summary>A view value whose value is a child view model.</summary>
-    public partial class ViewModelValue : global::Keysight.XFramework.Common.LocalValue<IViewModel>
-    {
-    }
-
     public partial class ResultSetViewModel
     {
         /// <summary>Whether the layout was changed since it was last saved or reset.</summary>
@@ -76,24 +40,6 @@ namespace Keysight.XFramework.Presentation
 
         /// <summary>Whether the layout is one the user saved.</summary>
         public virtual LocalBoolValue IsUserDefined { get; set; } = new LocalBoolValue();
-    }
-
-    public partial class ComputedValue<T0>
-    {
-        /// <summary>A value computed from the given parameters (plain stand-in: the dependencies are only taken).</summary>
-        public ComputedValue(object data, string key, bool hasDependents = false, global::Keysight.SA.Data.IParameter dependents = null,
-            bool isManipulatable = false, object[] paramKeys = null) { }
-    }
-
-    public partial class TableListRelativeAmplitudeParameterColumn
-    {
-        public virtual global::System.Func<string> LabelFunction { get; set; }
-    }
-
-    public partial class ViewValueWrapperColumnBase
-    {
-        /// <summary>How the cell of each row shows.</summary>
-        public virtual global::System.Func<int, VisibilityType> CellVisibilityFunction { get; set; }
     }
 
     /// <summary>The W-CDMA base-station test models (plain stand-in: each member is its own value).</summary>
@@ -159,39 +105,9 @@ namespace Agilent.SA.Application.ResourceCatalog
 
 namespace Keysight.XFramework.Common
 {
-    /// <summary>An enumerated parameter's value typed by its enum.</summary>
-    public partial class EnumParamValue<T0> : EnumParamValue
-    {
-    }
-
-    public partial class ActionValue
-    {
-        public ActionValue(object valueName, object commands) { }
-
-        /// <summary>A copy of this action value.</summary>
-        public virtual ActionValue Clone() => (ActionValue)MemberwiseClone();
-    }
-
-    public partial class LocalValue<T0>
-    {
-        public virtual T0 Value { get; set; }
-    }
-
-    public partial class LocalLabelEx
-    {
-        /// <summary>The label's text style.</summary>
-        public virtual global::System.Func<object> StyleFunc { get; set; }
-    }
-
     public partial class XCascadingListNodeParams
     {
         public XCascadingListNodeParams(global::System.Func<string>[] additionalHeaders, object viewValue) { }
-    }
-
-    public partial class BooleanParamValue
-    {
-        /// <summary>A boolean parameter named in a source (the data is the source when it is a data dictionary).</summary>
-        public BooleanParamValue(object source, string paramName) : base(source as global::Agilent.SA.InstInterfaces.IDataDictionary, paramName) { }
     }
 
     public partial class EnumMemberInfo
@@ -240,80 +156,6 @@ namespace Keysight.XFramework.Common
             value.Value = newValue;
             return true;
         }
-    }
-}
-
-namespace Keysight.XFramework.Common
-{
-    using System.Collections.Generic;
-    using System.ComponentModel;
-
-    /// <summary>A local integer value shown as a number (plain stand-in: steps change the value by whole units).</summary>
-    public partial class LocalIntValue : INumericViewValue, IViewValue
-    {
-        global::Keysight.XFramework.Presentation.VisibilityType IViewValue.Visibility => null;
-        Units INumericViewValue.Units => null;
-        string IViewValue.Name => null;
-        bool IViewValue.IsReadOnly => IsReadOnly;
-        bool IViewValue.IsVisible => IsVisible;
-        string IViewValue.Label => LabelFunc?.Invoke();
-        string IViewValue.LabelNote => null;
-        string IViewValue.DisabledMessage => null;
-        string IViewValue.ToolTip => null;
-        object IViewValue.Style => null;
-        event PropertyChangedEventHandler IViewValue.MetadataChanged { add { } remove { } }
-        event PropertyChangedEventHandler IViewValue.Changed { add { } remove { } }
-        ValueConverter IViewValue.Converter => null;
-        global::System.Type IViewValue.Type => typeof(int);
-        object IViewValue.Value { get => Value; set => Value = global::System.Convert.ToInt32(value); }
-        object INumericViewValue.Value { get => Value; set => Value = global::System.Convert.ToInt32(value); }
-        string IViewValue.ValueAsString { get => Value.ToString(); set => Value = int.Parse(value); }
-
-        void INumericViewValue.GetValueAsString(out string valueAsString, out string unitAsString)
-        {
-            valueAsString = Value.ToString();
-            unitAsString = string.Empty;
-        }
-
-        void INumericViewValue.Step(int steps) => Value += steps;
-        void INumericViewValue.StepUp() => Value += 1;
-        void INumericViewValue.StepDown() => Value -= 1;
-        void INumericViewValue.StepLeft() { }
-        void INumericViewValue.StepRight() { }
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using Keysight.XFramework.Common;
-
-    /// <summary>A local on/off value shown as a two-choice list (plain stand-in: the choices are false and true).</summary>
-    public partial class LocalBoolValue : IEnumViewValue
-    {
-        global::Keysight.XFramework.Presentation.VisibilityType IViewValue.Visibility => null;
-        string IViewValue.Name => null;
-        bool IViewValue.IsReadOnly => IsReadOnly;
-        bool IViewValue.IsVisible => IsVisible;
-        string IViewValue.Label => null;
-        string IViewValue.LabelNote => null;
-        string IViewValue.DisabledMessage => null;
-        string IViewValue.ToolTip => null;
-        object IViewValue.Style => null;
-        event PropertyChangedEventHandler IViewValue.MetadataChanged { add { } remove { } }
-        event PropertyChangedEventHandler IViewValue.Changed { add { } remove { } }
-        ValueConverter IViewValue.Converter => null;
-        global::System.Type IViewValue.Type => typeof(bool);
-        object IViewValue.Value { get => Value; set => Value = (bool)value; }
-        object IEnumViewValue.Value { get => Value; set => Value = (bool)value; }
-        string IViewValue.ValueAsString { get => Value.ToString(); set => Value = bool.Parse(value); }
-
-        IEnumerable<EnumMemberInfo> IEnumViewValue.Values => new[]
-        {
-            new EnumMemberInfo { EnumValue = false, Value = false, DisplayName = false.ToString(), IsEnabled = true, IsVisible = true },
-            new EnumMemberInfo { EnumValue = true, Value = true, DisplayName = true.ToString(), IsEnabled = true, IsVisible = true },
-        };
     }
 }
 
@@ -604,8 +446,19 @@ namespace Keysight.XFramework
 {
     public partial class ViewData
     {
-        /// <summary>The dispatcher of the thread that made the view data.</summary>
-        public virtual global::System.Windows.Threading.Dispatcher Dispatcher => global::System.Windows.Threading.Dispatcher.CurrentDispatcher;
+        /// <summary>The dispatcher of the thread that made the view data (plain stand-in: every thread has access; work runs at once).</summary>
+        public virtual StandInDispatcher Dispatcher { get; } = new StandInDispatcher();
+    }
+
+    /// <summary>
+    /// Plain stand-in for the UI thread's dispatcher that a view data hands its work to: with no UI thread here, every
+    /// caller has access and queued work runs at once. It names no WPF type, so a view data's work runs off Windows.
+    /// </summary>
+    public class StandInDispatcher
+    {
+        public bool CheckAccess() => true;
+        public void BeginInvoke(global::System.Action action) => action?.Invoke();
+        public void Invoke(global::System.Action action) => action?.Invoke();
     }
 }
 
@@ -639,14 +492,6 @@ namespace Keysight.XFramework.Presentation
             : base(viewData, parent, viewLocator, serviceContext)
         {
         }
-    }
-}
-
-namespace Keysight.SA.Data
-{
-    /// <summary>A parameter's value shown through a transformation (GetFunction reads it, SetFunction writes it).</summary>
-    public partial class TransformedParamValue<T0> : global::Keysight.XFramework.Presentation.ParamValue
-    {
     }
 }
 

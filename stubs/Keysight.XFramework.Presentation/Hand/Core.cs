@@ -541,8 +541,11 @@ namespace Keysight.XFramework.Common
             set => Add(key, value);
         }
 
-        /// <summary>Adds a value under its own key (a parameter value's key, else its position).</summary>
-        public virtual void Add(object value) => Add(KeyOf(value) ?? "#" + _items.Count, value);
+        /// <summary>Adds a value under its own key (a parameter value's key, else its position); null adds nothing.</summary>
+        public virtual void Add(object value)
+        {
+            if (value != null) Add(KeyOf(value) ?? "#" + _items.Count, value);
+        }
 
         public virtual void Add(string key, object value)
         {
@@ -696,54 +699,6 @@ namespace Keysight.XFramework
 
         public virtual void IncludeValuesByName(object target, string[] names) { }
         public virtual void Detach() => Values.Detach();
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    using Agilent.SA.InstInterfaces;
-
-    /// <summary>A value shown for one of the measurement's parameters, found in its data by key.</summary>
-    public partial class ParamValue
-    {
-        public ParamValue(IDataDictionary data, string key, object keyMap = null) : base(key) => Data = data;
-        public ParamValue(object another) : this((another as ParamValue)?.Data, (another as ParamValue)?.Key) { }
-        public virtual IDataDictionary Data { get; }
-    }
-
-    public partial class StringParamValue
-    {
-        public StringParamValue(object data, object key = null, object keyMap = null) : base(data as IDataDictionary, key as string, keyMap) { }
-    }
-}
-
-namespace Keysight.XFramework.Common
-{
-    using Agilent.SA.InstInterfaces;
-
-    public partial class NumericParamValue
-    {
-        public NumericParamValue(object data, object key = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null,
-            bool isEditable = true, bool hasDependents = false, bool isNullable = false, bool usesHex = false, bool createMin = false,
-            bool suppressRangeUnits = false, bool scpiAccuracy = false, bool hideName = false, bool allowLocalValue = false,
-            bool forceOnSwap = false, bool retrieveBaseMetadata = false, int displayDecimals = -1, string label = null, bool mortalData = false)
-            : base(data as IDataDictionary, key as string, p2) { }
-    }
-
-    public partial class EnumParamValue
-    {
-        public EnumParamValue(object data = null, object key = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null,
-            object valueMap = null, object valueList = null, object labelOverrides = null, object dataDictionary = null, string keyName = null,
-            object values = null, object others = null, object radioDeviceIndex = null, System.Type type = null, object enumEntries = null,
-            string sharedValueName = null, string labelKey = null)
-            : base((data ?? dataDictionary) as IDataDictionary, (key as string) ?? keyName, p2) { }
-    }
-
-    public partial class BooleanParamValue
-    {
-        public BooleanParamValue(object data, object key = null, object p2 = null, object p3 = null, object p4 = null, object p5 = null,
-            object source = null, string paramName = null, string alias = null, object parameterMap = null)
-            : base(data as IDataDictionary, (key as string) ?? paramName, p2) { }
     }
 }
 
@@ -1052,18 +1007,20 @@ namespace Keysight.XFramework
         /// </summary>
         protected virtual void AddPlainValue(string kind, object key)
         {
-            var name = key as string ?? (key as ValueMetadataBase)?.Key ?? key?.ToString();
+            var parameter = key as Keysight.SA.Data.IParameter;
+            var name = key as string ?? (key as ValueMetadataBase)?.Key ?? parameter?.Key ?? key?.ToString();
             if (name == null || ValuesInfo.ExcludeKeys.Contains(name)) return;
+            var source = (object)parameter ?? Data;
             ParamValue value;
             switch (kind)
             {
-                case "Numeric": value = new NumericParamValue(Data, name); break;
+                case "Numeric": value = new NumericParamValue(source, name, ValuesInfo.KeyMap); break;
                 case "Enum":
-                case "EnumAction": value = new EnumParamValue(Data, name); break;
+                case "EnumAction": value = new EnumParamValue(source, name, ValuesInfo.KeyMap); break;
                 case "Boolean":
                 case "OnOff":
-                case "AutoManual": value = new BooleanParamValue(Data, name); break;
-                default: value = new ParamValue(Data, name); break;
+                case "AutoManual": value = new BooleanParamValue(source, name, ValuesInfo.KeyMap); break;
+                default: value = new ParamValue(Data, name, ValuesInfo.KeyMap); break;
             }
             if (ValuesInfo.VisibleState.TryGetValue(name, out var visible)) value.IsVisible = visible;
             Values.Add(name, value);
@@ -1112,41 +1069,6 @@ namespace Agilent.SA.Application
     }
 }
 
-namespace Keysight.XFramework.Common
-{
-    public partial class LocalLabelEx
-    {
-        public virtual void RefreshMetadata() { }
-    }
-}
-
-namespace Agilent.SA.Application.ResourceCatalog
-{
-    public partial class LocalDataTableEx
-    {
-        public virtual bool IsReadOnly { get; set; }
-        public virtual void Reset() { }
-        public virtual void RefreshMetadata() { }
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    using System.Collections.Generic;
-    using Keysight.XFramework.Common;
-
-    public partial class ParamValue
-    {
-        /// <summary>The choices of an enumerated parameter.</summary>
-        public virtual IList<EnumMemberInfo> Values { get; } = new List<EnumMemberInfo>();
-    }
-
-    public partial class ViewValueWrapperColumnBase
-    {
-        public virtual bool IsVisible { get; set; } = true;
-    }
-}
-
 namespace Agilent.SA.InstInterfaces
 {
     public partial interface IDisplaySyncRoot
@@ -1164,25 +1086,6 @@ namespace Agilent.SA.InstInterfaces
         /// <summary>The value of the named attribute, or the default when the element lacks it.</summary>
         public static string GetAttributeValueOrDefault(this XElement element, string name, string defaultValue = null) =>
             element?.Attribute(name)?.Value ?? defaultValue;
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    using System;
-    using System.ComponentModel;
-
-    /// <summary>What every view value shows beside its value: name, label, note, state and style.</summary>
-    public partial class ValueMetadataBase
-    {
-        public virtual string Name => Key;
-        public virtual string Label => LabelFunc?.Invoke() ?? Key;
-        public virtual string LabelNote => null;
-        public virtual string DisabledMessage => (DisabledMessageFunc as Delegate)?.DynamicInvoke() as string;
-        public virtual string ToolTip => null;
-        public virtual object Style => null;
-        public event PropertyChangedEventHandler MetadataChanged;
-        public virtual void RefreshMetadata() => MetadataChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Label)));
     }
 }
 
@@ -1229,41 +1132,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
 
 namespace Keysight.XFramework.Presentation
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.Linq;
-
-    /// <summary>The columns of a table, in order, found by name.</summary>
-    public class TableColumnCollection : IEnumerable<object>
-    {
-        private readonly List<object> _columns = new List<object>();
-        public int Count => _columns.Count;
-        public void Add(object column) => _columns.Add(column);
-        public TableColumnBase this[string name] => _columns.OfType<TableColumnBase>().FirstOrDefault(column => column.Name == name);
-        public object this[int index] => _columns[index];
-        public IEnumerator<object> GetEnumerator() => _columns.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
-
-    public partial class TableColumnBase
-    {
-        public virtual Func<string> LabelFunction { get; set; }
-    }
-
-    public partial class TableResultColumn
-    {
-        public TableResultColumn(object name) => Name = name as string;
-    }
-
-    public partial class LocalDataTable
-    {
-        public LocalDataTable() { }
-        public LocalDataTable(string tableName) => Name = tableName;
-        public virtual TableColumnCollection Columns { get; } = new TableColumnCollection();
-        public virtual void AddColumn(object column) => Columns.Add(column);
-    }
-
     /// <summary>How the host describes a view model: the name it was placed under.</summary>
     public class ViewModelDescription
     {
@@ -1329,12 +1197,6 @@ namespace Keysight.XFramework.Presentation
     public partial interface IViewValueLifecycleNotifications : IViewValueServices
     {
     }
-
-    public partial class ValueMetadataBase
-    {
-        public virtual VisibilityType Visibility { get; set; }
-        public virtual IUiServiceProvider ServiceContext { get; set; }
-    }
 }
 
 namespace Keysight.XFramework.Common
@@ -1354,11 +1216,6 @@ namespace Keysight.XFramework.Common
 
 namespace Keysight.XFramework.Presentation
 {
-    /// <summary>Every view value is a result value: it has a label and a way to get its value.</summary>
-    public partial class ViewValueBase : ResultValue
-    {
-    }
-
     /// <summary>The application a measurement runs in.</summary>
     public partial interface IMeasurementApplication
     {

@@ -328,9 +328,12 @@ namespace Keysight.SA.Data
         public virtual bool Is11ax() => Convert.ToString(Value, CultureInfo.InvariantCulture).Contains("11ax");
     }
 
-    /// <summary>A plain list parameter: it stores the list value it is given.</summary>
+    /// <summary>A plain list parameter: it stores the list value it is given (an empty list until then).</summary>
     public partial class ListParameter : DataParameter<object>, IListParameter, IParameter<Keysight.Ccl.Api.UI.ListValue>
     {
+        public ListParameter() : this(new object[0]) { }
+        protected ListParameter(Array empty) => base.Value = new Keysight.Ccl.Api.UI.ListValue(empty);
+
         public new virtual dynamic Value { get => base.Value; set => base.Value = (object)value; }
         public virtual IParameter ElementType { get; set; }
         public virtual int MaxLength { get; set; }
@@ -341,6 +344,7 @@ namespace Keysight.SA.Data
     /// <summary>A plain list parameter of elements of type T.</summary>
     public partial class SAListParameter<T> : ListParameter
     {
+        public SAListParameter() : base(new T[0]) { }
     }
 
     /// <summary>An action object of the engine's data dictionary (so a missing one is made like a parameter).</summary>
@@ -736,10 +740,15 @@ namespace Keysight.XFramework.Presentation
         public virtual string Name { get; }
         public virtual Agilent.SA.InstInterfaces.IDataDictionary Parent { get; set; }
 
+        /// <summary>The object under the key; a data object stored without a key takes this one.</summary>
         public virtual object this[string key]
         {
             get => key != null && _items.TryGetValue(key, out var item) ? item : null;
-            set => _items[key] = value;
+            set
+            {
+                if (value is DataObject data && data.Key == null) data.Key = key;
+                _items[key] = value;
+            }
         }
 
         public virtual void Add(string key, object value) => _items.Add(key, value);
