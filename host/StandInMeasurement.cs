@@ -14,7 +14,9 @@ namespace Xsa.Presentation.Host
         public StandInMeasurement(string name)
         {
             DataDictionary = new Keysight.XFramework.Presentation.DataDictionary(name);
-            MeasurementInfo = new StandInMeasurementInfo { Name = name };
+            var info = new StandInMeasurementInfo { Name = name };
+            info.ViewInfos.Add(info.ActiveViewInfo);
+            MeasurementInfo = info;
         }
 
         public IDataDictionary DataDictionary { get; }
@@ -26,7 +28,7 @@ namespace Xsa.Presentation.Host
         public T GetInterface<T>() => this is T self ? self : default(T);
     }
 
-    /// <summary>The measurement's name and views (plain stand-in: an active view without a label, no view list).</summary>
+    /// <summary>The measurement's name and views (plain stand-in: one view, "Normal", which is active).</summary>
     public class StandInMeasurementInfo : Keysight.XFramework.Presentation.IMeasurementInfo
     {
         public string Name { get; set; }
@@ -34,11 +36,11 @@ namespace Xsa.Presentation.Host
         public List<Keysight.XFramework.Presentation.IViewInfo> ViewInfos { get; } = new List<Keysight.XFramework.Presentation.IViewInfo>();
     }
 
-    /// <summary>One view of a measurement (plain stand-in: no name, no label, not user-made).</summary>
+    /// <summary>One view of a measurement (plain stand-in: named "Normal", not user-made).</summary>
     public class StandInViewInfo : Keysight.XFramework.Presentation.IViewInfo
     {
-        public string Name { get; set; }
-        public string Label { get; set; }
+        public string Name { get; set; } = "Normal";
+        public string Label { get; set; } = "Normal";
         public bool IsSelectable { get; set; } = true;
         public bool IsUserGen { get; set; }
         public bool IsClonedForEdit { get; set; }

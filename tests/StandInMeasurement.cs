@@ -11,6 +11,8 @@ namespace Xsa.Presentation.Tests
         {
             Name = name;
             DataDictionary = new DataDictionary(name);
+            ActiveViewInfo = new ViewInfo { Name = "Normal", Label = "Normal", IsSelectable = true };
+            ViewInfos.Add(ActiveViewInfo);
         }
 
         public string Name { get; }

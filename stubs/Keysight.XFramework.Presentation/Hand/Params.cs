@@ -735,6 +735,13 @@ namespace Keysight.XFramework.Presentation
             Name = name;
             _items["PlatformDatabase"] = new Agilent.SA.InstInterfaces.PlatformDatabase();
             _items["MeasConfig"] = new MeasConfig();
+            // The engine's shared settings that the setup panels read as they stand: the periodic sync source and
+            // one amplitude correction (selected, on/off, description, comment).
+            this["Periodic Timer Sync Source"] = new Keysight.SA.Data.EnumParameter();
+            this["AmpcorSelected"] = new IntParameter { Value = 1 };
+            ((Keysight.SA.Data.IParameterArray)SafeGet<Keysight.SA.Data.IBooleanParameterArray>("AmpcorState")).Size = 1;
+            this["AmpcorDescription"] = new Keysight.SA.Data.ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new[] { "" }) };
+            this["AmpcorComment"] = new Keysight.SA.Data.ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new[] { "" }) };
         }
 
         public virtual string Name { get; }
