@@ -721,8 +721,8 @@ namespace Keysight.XFramework.Presentation
     }
 
     /// <summary>
-    /// The plain data dictionary: it stores objects by key, and starts with the engine's platform database and a
-    /// measurement configuration that supports nothing optional. SafeGet of a missing key makes a plain parameter of
+    /// The plain data dictionary: it stores objects by key, and starts with what the stand-in engine puts in every
+    /// measurement's dictionary (StandInEngine). SafeGet of a missing key makes a plain parameter of
     /// the asked kind under that key (a parameter interface or class of the family); for any other type it gives
     /// the type's default.
     /// </summary>
@@ -733,15 +733,7 @@ namespace Keysight.XFramework.Presentation
         public DataDictionary(string name)
         {
             Name = name;
-            _items["PlatformDatabase"] = new Agilent.SA.InstInterfaces.PlatformDatabase();
-            _items["MeasConfig"] = new MeasConfig();
-            // The engine's shared settings that the setup panels read as they stand: the periodic sync source and
-            // one amplitude correction (selected, on/off, description, comment).
-            this["Periodic Timer Sync Source"] = new Keysight.SA.Data.EnumParameter();
-            this["AmpcorSelected"] = new IntParameter { Value = 1 };
-            ((Keysight.SA.Data.IParameterArray)SafeGet<Keysight.SA.Data.IBooleanParameterArray>("AmpcorState")).Size = 1;
-            this["AmpcorDescription"] = new Keysight.SA.Data.ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new[] { "" }) };
-            this["AmpcorComment"] = new Keysight.SA.Data.ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new[] { "" }) };
+            StandInEngine.Seed(this);
         }
 
         public virtual string Name { get; }
