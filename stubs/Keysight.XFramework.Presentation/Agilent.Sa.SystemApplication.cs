@@ -5,9 +5,9 @@ namespace Agilent.Sa.SystemApplication
 {
     public partial class ShowContent
     {
-        public virtual global::Keysight.XFramework.Presentation.ContentData GetIProbeCalTimes() => default;
-        public virtual global::Keysight.XFramework.Presentation.ContentData GetIqCableCalTimes() => default;
-        public virtual global::Keysight.XFramework.Presentation.ContentData GetQProbeCalTimes() => default;
+        public virtual global::Keysight.XFramework.Presentation.ContentData GetIProbeCalTimes() => new global::Keysight.XFramework.Presentation.ContentData();
+        public virtual global::Keysight.XFramework.Presentation.ContentData GetIqCableCalTimes() => new global::Keysight.XFramework.Presentation.ContentData();
+        public virtual global::Keysight.XFramework.Presentation.ContentData GetQProbeCalTimes() => new global::Keysight.XFramework.Presentation.ContentData();
         public ShowContent() { }
     }
 }

@@ -402,7 +402,7 @@ namespace Keysight.XFramework.Common
         public virtual void AddNumericValue(dynamic powergramHue, dynamic noUnits, dynamic referenceHue) { AddPlainValue("Numeric", powergramHue); }
         public virtual void AddNumericValue(dynamic powergramRefHuePosition, dynamic noUnits, dynamic referenceHuePosn, dynamic converter) { AddPlainValue("Numeric", powergramRefHuePosition); }
         public virtual void AddOnOffValue(string p0, dynamic rangeTable) { AddPlainValue("OnOff", p0); }
-        public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { }
+        public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { ((global::Keysight.XFramework.Common.ValuesInfo)info).MiscItems.Add("TriggerSource", triggerSourceListWithVideo); }
         public virtual void Merge(dynamic p0) { }
         public virtual void Merge(dynamic limitViewData, dynamic p1, dynamic p2) { }
         public static dynamic CurrentPosition { get; set; }

@@ -1489,12 +1489,11 @@ namespace Keysight.XFramework.Presentation
     {
         public FmtMaskTrigCriteria() { }
     }
-    public partial class FmtMaskType
+    public enum FmtMaskType
     {
-        public static dynamic Lower { get; set; }
-        public static global::Keysight.XFramework.Presentation.FmtMaskType Upper { get; set; }
-        public static global::Keysight.XFramework.Presentation.FmtMaskType Zone { get; set; }
-        public FmtMaskType() { }
+        Lower = 0,
+        Upper = 1,
+        Zone = 2,
     }
     public partial class FpgaUtil
     {
@@ -2327,10 +2326,10 @@ namespace Keysight.XFramework.Presentation
     {
         dynamic VerifySignalPath();
     }
-    public partial class InputCoupling
+    public enum InputCoupling
     {
-        public static global::Keysight.XFramework.Presentation.InputCoupling DC { get; set; }
-        public InputCoupling() { }
+        AC = 0,
+        DC = 1,
     }
     public partial class InputImpedance
     {
@@ -4700,11 +4699,10 @@ namespace Keysight.XFramework.Presentation
         RfioHighDynamic = 15,
         RfOutput = 16,
     }
-    public partial class RFSignalInput
+    public enum RFSignalInput
     {
-        public static global::Keysight.XFramework.Presentation.RFSignalInput ExternalRF { get; set; }
-        public static global::Keysight.XFramework.Presentation.RFSignalInput RF { get; set; }
-        public RFSignalInput() { }
+        RF = 0,
+        ExternalRF = 1,
     }
     public partial class RhoCommon
     {
@@ -5050,12 +5048,11 @@ namespace Keysight.XFramework.Presentation
     {
         public SortSignals() { }
     }
-    public partial class SourceMode
+    public enum SourceMode
     {
-        public static global::Keysight.XFramework.Presentation.SourceMode Off { get; set; }
-        public static global::Keysight.XFramework.Presentation.SourceMode OFF { get; set; }
-        public static dynamic On { get; set; }
-        public SourceMode() { }
+        Off = 0,
+        OFF = 0,
+        On = 1,
     }
     public partial class SpecAnNames
     {
@@ -5556,7 +5553,7 @@ namespace Keysight.XFramework.Presentation
     {
         protected virtual void AddColumns(dynamic table) { }
         protected virtual void AddColumns(global::Keysight.XFramework.Presentation.LocalDataTable table) { }
-        public TableViewDataBase(global::Keysight.XFramework.Common.ServiceContext serviceContext, string p1) { }
+        public TableViewDataBase(global::Keysight.XFramework.Common.ServiceContext serviceContext, string p1) { ServiceContext = serviceContext; _data = new global::System.Collections.Generic.List<T0>(); var table = new global::Keysight.XFramework.Presentation.LocalDataTable(p1) { RowCountFunction = () => (int)_data.Count }; AddColumns(table); Values.Add(p1, table); }
         public virtual void FireDataChanged() { }
         public virtual dynamic _data { get; set; }
         public TableViewDataBase() { }
