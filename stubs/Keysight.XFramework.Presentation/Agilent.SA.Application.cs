@@ -44,7 +44,7 @@ namespace Agilent.SA.Application
         public static bool EscLicensed => false;
         public static bool SteppedTgLicensed => false;
         public static bool SweptTgLicensed => false;
-        public static dynamic TgType { get; set; }
+        public static dynamic TgType { get; set; } = "TgType";
         public EscUtils() { }
     }
     public partial interface IApplication

@@ -750,12 +750,11 @@ namespace Agilent.SA.Types
         Wlan9b = 166,
         Wlan9c = 167,
     }
-    public partial class RfBurstTriggerLevelType
+    public enum RfBurstTriggerLevelType
     {
-        public static dynamic Absolute { get; set; }
-        public static dynamic Relative { get; set; }
-        public static global::Agilent.SA.Types.RfBurstTriggerLevelType UsingAbsoluteTriggerLevel { get; set; }
-        public RfBurstTriggerLevelType() { }
+        Absolute = 0,
+        UsingAbsoluteTriggerLevel = 0,
+        Relative = 1,
     }
     [global::System.Flags]
     public enum SaveRecallKind

@@ -50,15 +50,14 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString TraceVisibleArray { get; set; } = "TraceVisibleArray";
         public AcprNameStrings() { }
     }
-    public partial class AcquisitionTech
+    public enum AcquisitionTech
     {
-        public static dynamic Fft { get; set; }
-        public static dynamic FFT { get; set; }
-        public static global::Keysight.XFramework.Presentation.AcquisitionTech FftSa { get; set; }
-        public static dynamic Swept { get; set; }
-        public static global::Keysight.XFramework.Presentation.AcquisitionTech SweptSa { get; set; }
-        public static global::Keysight.XFramework.Presentation.AcquisitionTech Vbw { get; set; }
-        public AcquisitionTech() { }
+        Swept = 0,
+        SweptSa = 0,
+        Fft = 1,
+        FFT = 1,
+        FftSa = 1,
+        Vbw = 2,
     }
     public partial class ActionStr
     {
@@ -3459,16 +3458,15 @@ namespace Keysight.XFramework.Presentation
         SixteenQam = 10,
         Unsupported = 11,
     }
-    public partial class MicrowavePathEnum
+    public enum MicrowavePathEnum
     {
-        public static dynamic Bypass { get; set; }
-        public static dynamic Full { get; set; }
-        public static global::Keysight.XFramework.Presentation.MicrowavePathEnum FullBypass { get; set; }
-        public static dynamic LNP { get; set; }
-        public static dynamic LowNoise { get; set; }
-        public static dynamic MicrowavePreselectBypass { get; set; }
-        public static dynamic Standard { get; set; }
-        public MicrowavePathEnum() { }
+        Standard = 0,
+        LowNoise = 1,
+        LNP = 1,
+        MicrowavePreselectBypass = 2,
+        Bypass = 2,
+        FullBypass = 3,
+        Full = 3,
     }
     public partial class MirrorSpectrum
     {

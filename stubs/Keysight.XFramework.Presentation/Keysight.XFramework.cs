@@ -25,13 +25,13 @@ namespace Keysight.XFramework
         public virtual void AddBooleanValue(string p0, dynamic reverseSweepCapable) { AddPlainValue("Boolean", p0); }
         public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter emcStandard, string p1, global::System.Type p2, dynamic cisprA, dynamic cISPRA, dynamic cISPRASupp, global::System.Action onRangePresetClick, bool p7) { AddPlainValue("EnumAction", emcStandard); }
         public virtual void AddEnumActionValue(global::Keysight.SA.Data.IEnumParameter lmhChannel, string p1, global::System.Type p2, dynamic hIGH, global::System.Func<dynamic> bTChannelLow) { AddPlainValue("EnumAction", lmhChannel); }
-        public virtual void AddEnumValue(dynamic idnModel, global::System.Type p1, global::System.Func<string> differential) { AddPlainValue("Enum", idnModel); }
+        public virtual void AddEnumValue(dynamic idnModel, global::System.Type p1, global::System.Func<string> differential) { AddPlainValue("Enum", idnModel); if (Values[(string)idnModel?.ToString()] is global::Keysight.XFramework.Presentation.ResultValue value) value.LabelFunc = differential; }
         public virtual void AddEnumValue(string p0, global::System.Type p1, global::System.Func<dynamic> p2, dynamic p3) { AddPlainValue("Enum", p0); }
         public virtual void AddEnumValue(dynamic scanSequence, global::System.Type p1, global::System.Func<string> parameterSet, global::System.Func<string> labelFuncNotes, dynamic info) { AddPlainValue("Enum", scanSequence); }
         public virtual void AddEnumValue(dynamic p0, global::System.Type p1, global::System.Action p2) { AddPlainValue("Enum", p0); }
         public virtual void AddEnumValue(string p0, global::System.Type p1) { AddPlainValue("Enum", p0); }
         public virtual void AddEnumValue(dynamic p0, dynamic p1, dynamic sweptIfGainLabelFunc) { AddPlainValue("Enum", p0); }
-        public virtual void AddImmediateActionValue(string p0, dynamic freqToSignal, global::System.Func<string> replaceInBracket, dynamic valuesInfo) { AddPlainValue("ImmediateAction", p0); }
+        public virtual void AddImmediateActionValue(string p0, dynamic freqToSignal, global::System.Func<string> replaceInBracket, dynamic valuesInfo) { AddPlainValue("ImmediateAction", p0); if (Values[p0] is global::Keysight.XFramework.Common.ActionValue value) { value.LabelFunc = freqToSignal; value.LabelNoteFunc = replaceInBracket; } }
         public virtual void AddImmediateActionValue(string p0, global::System.Func<dynamic> measPreset) { AddPlainValue("ImmediateAction", p0); }
         public virtual void AddManualMode() { }
         public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { AddPlainValue("OnOff", autoRangeAttenProtection); }

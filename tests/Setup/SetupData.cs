@@ -42,6 +42,9 @@ namespace Xsa.Presentation.Tests.Setup
             return info;
         }
 
+        /// <summary>The text of a label (a resource's label function).</summary>
+        public static string Text(Func<string> label) => label();
+
         /// <summary>The value shown under the key.</summary>
         public static object ValueOf(ViewData viewData, string key) => ((dynamic)Get(viewData, key)).Value;
 
