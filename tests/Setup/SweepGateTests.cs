@@ -92,6 +92,21 @@ namespace Xsa.Presentation.Tests.Setup
             Assert.False(zoom.IsVisible);
         }
 
+        [Fact]
+        public void X_scale_shows_ref_value_and_per_division_in_the_units_handed_over()
+        {
+            var meas = Meas(("X Ref", new TimeParameter { Value = 1e-3 }), ("X Per Div", new TimeParameter()));
+            var info = Info(((string)SweepKeys.XScaleRef, "X Ref"), ((string)SweepKeys.XScalePerDiv, "X Per Div"));
+            info.MiscItems.Add(SweepKeys.XScaleRef, UnitTerminations.TimeTerminations);
+            info.MiscItems.Add(SweepKeys.XScalePerDiv, UnitTerminations.TimeTerminations);
+
+            var sweep = Sweep(meas, info);
+
+            Assert.Equal(Text(SoftpanelResources.Methods.RefValue), Get(sweep, SweepKeys.XScaleRef).Label);
+            Assert.Equal(1e-3, (double)ValueOf(sweep, SweepKeys.XScaleRef));
+            Assert.Equal(Text(SoftpanelResources.Methods.ScalePerDiv), Get(sweep, SweepKeys.XScalePerDiv).Label);
+        }
+
         private static GateViewData Gate(StandInMeasurement meas, ValuesInfo info) =>
             new GateViewData(meas, info, new ServiceContext());
 
