@@ -72,6 +72,19 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
+        public void Preselector_center_and_adjust_come_only_with_preselector_hardware()
+        {
+            var meas = Meas();
+            Assert.False(new SignalPathViewData(meas, GpsaInfo(meas), new ServiceContext()).Values.ContainsKey("PreselectorCenter"));
+
+            Pdb(meas)["PreselHwExists"] = true;
+            var path = new SignalPathViewData(meas, GpsaInfo(meas), new ServiceContext());
+
+            Assert.Equal(Text(SoftpanelResources.Methods.PreselCenter), Get(path, "PreselectorCenter").Label);
+            Assert.True(path.Values.ContainsKey("PreselectorAdjust"));
+        }
+
+        [Fact]
         public void Ref_level_takes_the_measurement_label()
         {
             var meas = Meas(("Ref Level", new AmplitudeParameter()));

@@ -99,6 +99,33 @@ namespace Xsa.Presentation.Tests.Setup
             Assert.Equal("third", rbw.FormatString);
         }
 
+        /// <summary>The engine's measurement node above a data dictionary: a dictionary known by the measurement's name.</summary>
+        private sealed class MeasurementNode : DataDictionary, Agilent.SA.Serialize.ISaveRecallable
+        {
+            public MeasurementNode(string name) : base(name) { }
+            dynamic Agilent.SA.Serialize.ISaveRecallable.Name => Name;
+        }
+
+        [Fact]
+        public void Lte_meas_bar_keys_add_the_analysis_slot_only_for_tdd_or_when_asked()
+        {
+            var meas = Meas();
+            Data(meas).Parent = new MeasurementNode("LTEFDD Modulation Analysis");
+            var fdd = new ValuesInfo();
+            Xsa.Presentation.Utils.Lte.LteMeasSetupUtils.AddMeasBarSpecificKeyMaps(fdd, meas.DataDictionary);
+            Assert.True(fdd.KeyMap.ContainsKey("DemodLTELinkType"));
+            Assert.False(fdd.KeyMap.ContainsKey("AnalysisSlot"));
+
+            var asked = new ValuesInfo();
+            Xsa.Presentation.Utils.Lte.LteMeasSetupUtils.AddMeasBarSpecificKeyMaps(asked, meas.DataDictionary, ignoreInclude: true);
+            Assert.True(asked.KeyMap.ContainsKey("AnalysisSlot"));
+
+            Data(meas).Parent = new MeasurementNode("LTETDD Modulation Analysis");
+            var tdd = new ValuesInfo();
+            Xsa.Presentation.Utils.Lte.LteMeasSetupUtils.AddMeasBarSpecificKeyMaps(tdd, meas.DataDictionary);
+            Assert.True(tdd.KeyMap.ContainsKey("AnalysisSlot"));
+        }
+
         [Fact]
         public void Preamp_is_present_only_with_a_nonzero_maximum_frequency()
         {
