@@ -598,12 +598,11 @@ namespace Keysight.SA.Data
         High = 1,
         Off = 2,
     }
-    public partial class OnOffValue
+    public enum OnOffValue
     {
-        public static dynamic Off { get; set; }
-        public static dynamic On { get; set; }
-        public static dynamic ON { get; set; }
-        public OnOffValue() { }
+        Off = 0,
+        On = 1,
+        ON = 1,
     }
     public enum PeakSearchCriteria
     {

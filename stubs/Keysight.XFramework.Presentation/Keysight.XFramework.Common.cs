@@ -528,10 +528,10 @@ namespace Keysight.XFramework.Common
         public static global::Keysight.XFramework.Common.Units DbmUnits { get; } = new global::Keysight.XFramework.Common.Units("DbmUnits");
         public static string DbRadianTerminations { get; } = "DbRadianTerminations";
         public static global::Keysight.XFramework.Common.Units DbRadianUnits { get; } = new global::Keysight.XFramework.Common.Units("DbRadianUnits");
-        public static string DbTermination { get; } = "DbTermination";
+        public static string[] DbTermination { get; } = { "DbTermination" };
         public static string DegreeTerminations { get; } = "DegreeTerminations";
         public static global::Keysight.XFramework.Common.Units DegreeUnits { get; } = new global::Keysight.XFramework.Common.Units("DegreeUnits");
-        public static string FrequencyTerminations { get; } = "FrequencyTerminations";
+        public static string[] FrequencyTerminations { get; } = { "FrequencyTerminations" };
         public static global::Keysight.XFramework.Common.Units ImpedanceUnits { get; } = new global::Keysight.XFramework.Common.Units("ImpedanceUnits");
         public static string MilliAmpereTermination { get; } = "MilliAmpereTermination";
         public static string PercentTerminations { get; } = "PercentTerminations";

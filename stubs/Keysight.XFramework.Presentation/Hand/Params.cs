@@ -116,6 +116,7 @@ namespace Keysight.SA.Data
 
     public partial interface IEnumParameter<T> : IEnumParameter, IParameter<T>
     {
+        new T DefaultValue { get; set; }
     }
 
     public partial interface IAmplitudeUnitParameter : IEnumParameter<AntennaAmplitudeUnit>

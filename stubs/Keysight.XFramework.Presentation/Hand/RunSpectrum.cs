@@ -1,0 +1,13 @@
+// Hand-written plain stand-in (engine, part Spectrum): what the instrument engine puts in a measurement's data
+// dictionary before the spectrum measurements' view data read it as present.
+namespace Keysight.XFramework.Presentation
+{
+    public static partial class StandInEngine
+    {
+        private static readonly bool Spectrum = Add(data =>
+        {
+            // The gate source: an enum parameter over the trigger sources (its members are looked up by source).
+            data["GateSource"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.TriggerSource));
+        });
+    }
+}
