@@ -3331,12 +3331,11 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.MeasTypeEnum Threshold { get; set; }
         public MeasTypeEnum() { }
     }
-    public partial class MeasTypeSelection
+    public enum MeasTypeSelection
     {
-        public static dynamic Measured { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasTypeSelection MultiValueComplete { get; set; }
-        public static dynamic Specified { get; set; }
-        public MeasTypeSelection() { }
+        Specified = 0,
+        Measured = 1,
+        MultiValueComplete = 2,
     }
     public partial class MeasurementDataKeys
     {
