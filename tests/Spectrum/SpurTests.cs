@@ -14,6 +14,21 @@ namespace Xsa.Presentation.Tests.Spectrum
         private static Keysight.XFramework.ViewData Build(SpectrumMeasurement meas) =>
             new CommonSpurViewData(meas, new ValuesInfo(), SpectrumMeasurement.Context).GetInitialized();
 
+        /// <summary>The engine's spur records and the display lock a results table reads them under.</summary>
+        private sealed class Records : IResultRecords, Agilent.SA.InstInterfaces.IDisplaySyncRoot
+        {
+            public System.Collections.IList ResultRecords { get; } = System.Collections.ArrayList.Synchronized(new System.Collections.ArrayList());
+            public object DisplaySyncRoot { get; } = new object();
+            public System.DateTime TimeStamp { get; private set; }
+            public void UpdateTimeStamp() => TimeStamp = System.DateTime.Now;
+        }
+
+        private static SpurResultMetricsTableViewModel Table(SpectrumMeasurement meas, Records records)
+        {
+            meas.With<IResultRecords>(records).With<Agilent.SA.InstInterfaces.IDisplaySyncRoot>(records);
+            return new SpurResultMetricsTableViewModel(Build(meas), null, SpectrumMeasurement.Locator("Metrics"), SpectrumMeasurement.Context);
+        }
+
         private static SpurMeasSetupViewData Setup(SpectrumMeasurement meas) => (SpurMeasSetupViewData)Build(meas).MeasSetup;
 
         [Fact]
@@ -78,6 +93,39 @@ namespace Xsa.Presentation.Tests.Spectrum
 
             Assert.False(Setup(new SpectrumMeasurement("SPUR")).ValuesInfo.VisibleState["NoiseCorrectionsGui"]);
             Assert.True(Setup(withMeas).ValuesInfo.VisibleState["NoiseCorrectionsGui"]);
+        }
+    
+        [Fact]
+        public void Results_table_lists_the_records_taken_at_update_numbered_from_one_and_flags_failures()
+        {
+            var records = new Records();
+            records.ResultRecords.Add(new ResultRecord { RangeNumber = 2, TestResult = true });
+            records.ResultRecords.Add(new ResultRecord { RangeNumber = 5, TestResult = false });
+            var table = Table(new SpectrumMeasurement("SPUR"), records).ResultMetrics;
+
+            table.UpdateResultSource();
+            records.ResultRecords.Clear();
+
+            Assert.Equal(2, table.RowCount);
+            Assert.Equal(1, table[0, "Spur"]);
+            Assert.Equal(2, table[1, "Spur"]);
+            Assert.Equal(5, table[1, "Range"]);
+            Assert.Equal(string.Empty, table[0, "PassFail"]);
+            Assert.Equal("F", table[1, "PassFail"]);
+            Assert.Same(records.DisplaySyncRoot, table.SourceSyncRoot);
+        }
+
+        [Fact]
+        public void Selected_row_is_the_one_based_spur_setting()
+        {
+            var meas = new SpectrumMeasurement("SPUR");
+            var spur = meas.Data.SafeGet<IIntParameter>(SpuriousEmissionNameStrings.Spur);
+            spur.Value = 3;
+            var selected = Table(meas, new Records()).SelectedIndex;
+
+            Assert.Equal(2, (int)selected.Value);
+            selected.Value = 4;
+            Assert.Equal(5, spur.Value);
         }
     }
 }
