@@ -3329,12 +3329,11 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.MeasTypeEnum Threshold { get; set; }
         public MeasTypeEnum() { }
     }
-    public partial class MeasTypeSelection
+    public enum MeasTypeSelection
     {
-        public static dynamic Measured { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasTypeSelection MultiValueComplete { get; set; }
-        public static dynamic Specified { get; set; }
-        public MeasTypeSelection() { }
+        Specified = 0,
+        Measured = 1,
+        MultiValueComplete = 2,
     }
     public partial class MeasurementDataKeys
     {
@@ -4589,7 +4588,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Unselected() { }
         protected virtual void UpdateXRangeOverride(double xStart, double xStop) { }
         protected virtual global::System.Type ViewType { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; } = new global::Keysight.XFramework.Presentation.LocalLabel("WindowTitle");
         public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic Frequency() => default;
         public virtual dynamic GetOutputPower(int i) => default;
