@@ -150,7 +150,7 @@ namespace Keysight.SA.Data
         public static float[] GetConstlnNormalizedIqPoints(dynamic data, dynamic ideal) => default;
         public static string[] GetContlnStatesAnnotations(dynamic data) => default;
         public static dynamic GetNumberOfState(dynamic data) => default;
-        public static dynamic IsApskFormat(dynamic data) => default;
+        public static bool IsApskFormat(dynamic data) => default;
         public static bool IsAskFormat(dynamic data) => default;
         public static bool IsChannelFreqResponse(dynamic resultIndex) => default;
         public static bool IsCosineMeasFilter(global::Agilent.SA.Measurements.DDemod.MeasFilterType p0) => default;
@@ -160,7 +160,7 @@ namespace Keysight.SA.Data
         public static bool IsFskFormat(dynamic data) => default;
         public static bool IsGaussianMeasFilter(global::Agilent.SA.Measurements.DDemod.MeasFilterType p0) => default;
         public static bool IsGaussianRefFilter(global::Agilent.SA.Measurements.DDemod.RefFilterType p0) => default;
-        public static dynamic IsIqModulation(dynamic data) => default;
+        public static bool IsIqModulation(dynamic data) => default;
         public static bool IsOffsetQpskFormat(dynamic data) => default;
         public static bool IsOnlyBinaryInString(string binString) => default;
         public static bool IsOnlyHexInString(string hexString) => default;
@@ -185,22 +185,20 @@ namespace Keysight.SA.Data
         public static dynamic WcdmaCommonUtil { get; set; }
         public DemodMeasUtil() { }
     }
-    public partial class DetectorMetricState
+    public enum DetectorMetricState
     {
-        public static dynamic Normal { get; set; }
-        public static dynamic PeakPlus { get; set; }
-        public static dynamic PkToPk { get; set; }
-        public static global::Keysight.SA.Data.DetectorMetricState Rms { get; set; }
-        public static dynamic RmsOnly { get; set; }
-        public static dynamic RmsRatio { get; set; }
-        public DetectorMetricState() { }
+        Normal = 0,
+        PeakPlus = 1,
+        PkToPk = 2,
+        Rms = 3,
+        RmsOnly = 4,
+        RmsRatio = 5,
     }
-    public partial class DistortionDisplay
+    public enum DistortionDisplay
     {
-        public static global::Keysight.SA.Data.DistortionDisplay dB { get; set; }
-        public static dynamic DistortionDb { get; set; }
-        public static dynamic DistortionPercent { get; set; }
-        public DistortionDisplay() { }
+        dB = 0,
+        DistortionDb = 1,
+        DistortionPercent = 2,
     }
     public partial class DoubleArray
     {

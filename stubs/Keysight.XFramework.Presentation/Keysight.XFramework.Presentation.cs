@@ -1847,7 +1847,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void DoConstruction(global::Agilent.SA.Vsa.IViewDataEx viewData) { }
         public virtual void Initialize() { }
         public virtual dynamic SelectedUpperTab { get; set; }
-        public static string SettingsTab { get; set; }
+        public static string SettingsTab { get; set; } = "Settings";
         public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; }
         public HardkeyPanelViewModelEx() { }
     }
