@@ -252,14 +252,12 @@ namespace Keysight.SA.Data
         public virtual global::System.Func<string> LabelFunc { get; set; }
         public GestureUndoRedoInfo() { }
     }
-    public partial class HertzPpm
+    public enum HertzPpm
     {
-        public static implicit operator global::Keysight.SA.Data.HertzPpm(int value) => default;
-        public static global::Keysight.SA.Data.HertzPpm Hertz { get; set; }
-        public static dynamic ppm { get; set; }
-        public static global::Keysight.SA.Data.HertzPpm Ppm { get; set; }
-        public static dynamic PPM { get; set; }
-        public HertzPpm() { }
+        Hertz = 0,
+        Ppm = 1,
+        ppm = 1,
+        PPM = 1,
     }
     public partial interface IAcpResultsHolder
     {
