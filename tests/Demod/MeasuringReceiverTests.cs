@@ -184,5 +184,35 @@ namespace Xsa.Presentation.Tests.Demod
 
             Assert.Equal((string)SoftpanelResources.Man, Annotation(vd, "MmrRfInputAutoRangeAnnotation"));
         }
+
+        [Fact]
+        public void Freq_counter_result_groups_the_digits_and_shows_three_decimals_without_rounding()
+        {
+            var meas = new DemodMeasurement(name: "FreqCounter");
+            ViewData vd = new FreqCounterViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var result = new FreqCounterResultViewModel(vd, null, new Locator(null, "Result"), new ServiceContext());
+            var counter = (IDataObject)meas.DataDictionary.SafeGet<IFrequencyParameter>("FreqCounter");
+
+            counter.Value = 1234567.89;
+            Assert.Contains(": 1 234 567.890 Hz", result.Values["FreqCounterResult"].Label);
+
+            counter.Value = 123456.98765;
+            Assert.Contains(": 123 456.987 Hz", result.Values["FreqCounterResult"].Label);
+        }
+
+        [Fact]
+        public void Trfl_settings_table_names_the_bandwidth_row_by_measurement_and_shows_no_sensor_as_none()
+        {
+            var meas = new DemodMeasurement(name: "TunedRfLevel");
+            Seed(meas, "PowerSensorModelNumber", new StringParameter { Value = string.Empty });
+            var metrics = new TrflMetricsViewModel(Trfl(meas), null, new Locator(null, "Metrics"), new ServiceContext());
+
+            Assert.Equal("TrackRange", (string)metrics.SettingsTable[0, "RowHeader1"]);
+            Assert.Equal(5, metrics.SettingsTable.RowCount);
+            Assert.Equal((string)SoftpanelResources.NoneWithBrackets, ((ViewValueBase)metrics.Values["PowerSensorModelNumber"]).Value);
+
+            var trfl = new TrflMetricsViewModel(Trfl(new DemodMeasurement(name: "TRFL")), null, new Locator(null, "Metrics"), new ServiceContext());
+            Assert.Equal("IFBW", (string)trfl.SettingsTable[0, "RowHeader1"]);
+        }
     }
 }
