@@ -32,11 +32,10 @@ namespace Agilent.SA.Types
         LowGain = 7,
         Normal = 8,
     }
-    public partial class BandPassFilter
+    public enum BandPassFilter
     {
-        public static global::Agilent.SA.Types.BandPassFilter CCITT { get; set; }
-        public static global::Agilent.SA.Types.BandPassFilter None { get; set; }
-        public BandPassFilter() { }
+        None = 0,
+        CCITT = 1,
     }
     public partial class BbiqInputConfig
     {
@@ -260,13 +259,12 @@ namespace Agilent.SA.Types
         public static global::Agilent.SA.Types.FmtTriggerMask Outside { get; set; }
         public FmtTriggerMask() { }
     }
-    public partial class HighPassFilter
+    public enum HighPassFilter
     {
-        public static global::Agilent.SA.Types.HighPassFilter HPF_300Hz { get; set; }
-        public static global::Agilent.SA.Types.HighPassFilter HPF_400Hz { get; set; }
-        public static global::Agilent.SA.Types.HighPassFilter HPF_50Hz { get; set; }
-        public static global::Agilent.SA.Types.HighPassFilter None { get; set; }
-        public HighPassFilter() { }
+        None = 0,
+        HPF_300Hz = 1,
+        HPF_400Hz = 2,
+        HPF_50Hz = 3,
     }
     public enum ImageShiftMixingLockEnum
     {
@@ -356,14 +354,13 @@ namespace Agilent.SA.Types
         public static global::Agilent.SA.Types.ListSequencerRadioStandard None { get; set; }
         public ListSequencerRadioStandard() { }
     }
-    public partial class LowPassFilter
+    public enum LowPassFilter
     {
-        public static global::Agilent.SA.Types.LowPassFilter LPF_15kHz { get; set; }
-        public static global::Agilent.SA.Types.LowPassFilter LPF_30kHz { get; set; }
-        public static global::Agilent.SA.Types.LowPassFilter LPF_3kHz { get; set; }
-        public static global::Agilent.SA.Types.LowPassFilter LPF_80kHz { get; set; }
-        public static global::Agilent.SA.Types.LowPassFilter None { get; set; }
-        public LowPassFilter() { }
+        None = 0,
+        LPF_15kHz = 1,
+        LPF_30kHz = 2,
+        LPF_3kHz = 3,
+        LPF_80kHz = 4,
     }
     public enum LteBWType
     {
@@ -543,14 +540,13 @@ namespace Agilent.SA.Types
         public static dynamic ZeroDb { get; set; }
         public MechAttenStep() { }
     }
-    public partial class MmrDeEmphasis
+    public enum MmrDeEmphasis
     {
-        public static global::Agilent.SA.Types.MmrDeEmphasis Deemphasis25us { get; set; }
-        public static global::Agilent.SA.Types.MmrDeEmphasis Deemphasis50us { get; set; }
-        public static global::Agilent.SA.Types.MmrDeEmphasis Deemphasis750us { get; set; }
-        public static global::Agilent.SA.Types.MmrDeEmphasis Deemphasis75us { get; set; }
-        public static global::Agilent.SA.Types.MmrDeEmphasis Off { get; set; }
-        public MmrDeEmphasis() { }
+        Off = 0,
+        Deemphasis25us = 1,
+        Deemphasis50us = 2,
+        Deemphasis750us = 3,
+        Deemphasis75us = 4,
     }
     public partial class ObservableCollectionEx<T0>
     {

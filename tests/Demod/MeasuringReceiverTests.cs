@@ -214,5 +214,47 @@ namespace Xsa.Presentation.Tests.Demod
             var trfl = new TrflMetricsViewModel(Trfl(new DemodMeasurement(name: "TRFL")), null, new Locator(null, "Metrics"), new ServiceContext());
             Assert.Equal("IFBW", (string)trfl.SettingsTable[0, "RowHeader1"]);
         }
+
+        [Fact]
+        public void Rf_power_settings_table_lists_meter_then_sensor_and_shows_a_missing_model_as_none()
+        {
+            var meas = new DemodMeasurement(name: "RfPower");
+            Seed(meas, "PowerMeterModelNumber", new StringParameter { Value = string.Empty });
+            Seed(meas, "PowerSensorModelNumber", new StringParameter { Value = "S1" });
+            ViewData vd = new RfPowerViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
+
+            var metrics = new RfPowerMetricsViewModel(vd, null, new Locator(null, "Metrics"), new ServiceContext());
+
+            Assert.Equal(2, metrics.SettingsTable.RowCount);
+            Assert.Equal((string)SoftpanelResources.NoneWithBrackets, metrics.SettingsTable[0, "BasicCtrlInclude1"]);
+            Assert.Equal("S1", metrics.SettingsTable[1, "BasicCtrlInclude1"]);
+            Assert.Equal("CenterFreq", (string)metrics.RfAndCfTable[0, "RowHeader2"]);
+        }
+
+        [Fact]
+        public void Audio_settings_tables_show_the_detector_filters_ranging_and_range()
+        {
+            var meas = new DemodMeasurement(name: "AudioLevel");
+            Seed(meas, "LPFilter", new EnumParameter<LowPassFilter> { Value = LowPassFilter.LPF_3kHz });
+            Seed(meas, "HPFilter", new EnumParameter<HighPassFilter> { Value = HighPassFilter.None });
+            Seed(meas, "BPFilter", new EnumParameter<BandPassFilter> { Value = BandPassFilter.CCITT });
+            Seed(meas, "Deemphasis", new EnumParameter<MmrDeEmphasis> { Value = MmrDeEmphasis.Deemphasis75us });
+            Seed(meas, "AudioRange", new EnumParameter<AudioRange> { Value = AudioRange.Range_2 });
+            Seed(meas, "AudioInputRanging", new BooleanParameter { Value = true });
+            ViewData vd = new AudioViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
+
+            var metrics = new AudioMetricsViewModel(vd, null, new Locator(null, "Metrics"), new ServiceContext());
+
+            var left = metrics.SettingsTable;
+            Assert.Equal(5, left.RowCount);
+            Assert.Equal("RmsUpperCase", (string)left[0, "ResultColumn"]);
+            Assert.Equal(EnumDisplayNames.LPF3KHz, (string)left[1, "ResultColumn"]);
+            Assert.Equal((string)EnumDisplayNames.FilterCcitt, (string)left[3, "ResultColumn"]);
+            Assert.Equal((string)EnumDisplayNames.Deemphasis75us, (string)left[4, "ResultColumn"]);
+            var right = metrics.SettingsTableRight;
+            Assert.Equal("On", (string)right[0, "ResultColumn"]);
+            Assert.Equal("Range2", (string)right[1, "ResultColumn"]);
+            Assert.Equal("AudioRange2", (string)right[2, "ResultColumn"]);
+        }
     }
 }
