@@ -12,10 +12,9 @@ namespace Agilent.SA.Measurements.NoiseFigure
             CalInterpolation = 1,
             UncalALittle = 2,
         }
-        public partial class CommandSet
+        public enum CommandSet
         {
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.CommandSet SCPI { get; set; }
-            public CommandSet() { }
+            SCPI = 0,
         }
         public enum DataDisplay
         {
@@ -29,11 +28,10 @@ namespace Agilent.SA.Measurements.NoiseFigure
             Resolved = 1,
             UnSupported = 2,
         }
-        public partial class ENRTables
+        public enum ENRTables
         {
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ENRTables CAL { get; set; }
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ENRTables MEAS { get; set; }
-            public ENRTables() { }
+            CAL = 0,
+            MEAS = 1,
         }
         public enum ImportExportDataType
         {
@@ -58,19 +56,17 @@ namespace Agilent.SA.Measurements.NoiseFigure
             SplitTrace = 5,
             TabularEditor = 6,
         }
-        public partial class LossCompType
+        public enum LossCompType
         {
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.LossCompType DUTToNo { get; set; }
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.LossCompType NoToDUT { get; set; }
-            public LossCompType() { }
+            DUTToNo = 0,
+            NoToDUT = 1,
         }
-        public partial class MarkerTraceEnum
+        public enum MarkerTraceEnum
         {
-            public static dynamic Lower { get; set; }
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.MarkerTraceEnum Trace1 { get; set; }
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.MarkerTraceEnum Trace2 { get; set; }
-            public static dynamic Upper { get; set; }
-            public MarkerTraceEnum() { }
+            Lower = 0,
+            Trace1 = 1,
+            Trace2 = 2,
+            Upper = 3,
         }
         public enum NfigSignalPath
         {
@@ -86,23 +82,20 @@ namespace Agilent.SA.Measurements.NoiseFigure
             ColdMeasure = 1,
             HotMeasure = 2,
         }
-        public partial class NFNoiseSourceType
+        public enum NFNoiseSourceType
         {
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.NFNoiseSourceType Auto { get; set; }
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.NFNoiseSourceType NoiseSource { get; set; }
-            public NFNoiseSourceType() { }
+            Auto = 0,
+            NoiseSource = 1,
         }
-        public partial class NoiseSourceState
+        public enum NoiseSourceState
         {
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.NoiseSourceState Off { get; set; }
-            public NoiseSourceState() { }
+            Off = 0,
         }
-        public partial class ProfileCalibrationStatus
+        public enum ProfileCalibrationStatus
         {
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.ProfileCalibrationStatus Calibrating { get; set; }
-            public static dynamic InProgress { get; set; }
-            public static dynamic Pending { get; set; }
-            public ProfileCalibrationStatus() { }
+            Calibrating = 0,
+            InProgress = 1,
+            Pending = 2,
         }
         public enum RefPosition
         {
@@ -116,11 +109,10 @@ namespace Agilent.SA.Measurements.NoiseFigure
             IFUser = 0,
             LOUser = 1,
         }
-        public partial class TColdMode
+        public enum TColdMode
         {
-            public static dynamic Default { get; set; }
-            public static global::Agilent.SA.Measurements.NoiseFigure.NoiseFigureEnums.TColdMode User { get; set; }
-            public TColdMode() { }
+            Default = 0,
+            User = 1,
         }
         public partial class UncertaintyCalcExtPreamp
         {

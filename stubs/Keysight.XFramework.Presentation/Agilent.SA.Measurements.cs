@@ -16,13 +16,12 @@ namespace Agilent.SA.Measurements
             public Trigger() { }
         }
     }
-    public partial class APDMethod
+    public enum APDMethod
     {
-        public static global::Agilent.SA.Measurements.APDMethod AllSweeps { get; set; }
-        public static global::Agilent.SA.Measurements.APDMethod Probability { get; set; }
-        public static global::Agilent.SA.Measurements.APDMethod RelativeDistributionLevel { get; set; }
-        public static global::Agilent.SA.Measurements.APDMethod Time { get; set; }
-        public APDMethod() { }
+        AllSweeps = 0,
+        Probability = 1,
+        RelativeDistributionLevel = 2,
+        Time = 3,
     }
     public partial class AverageStateFactory
     {

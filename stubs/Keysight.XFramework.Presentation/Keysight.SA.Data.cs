@@ -540,8 +540,8 @@ namespace Keysight.SA.Data
         public static void ClearTable(dynamic data, global::Keysight.SA.Data.IListParameter selectedUserFreqList) { }
         public static void FillFreqListFromStartStop(dynamic data, double startFreq, double stopFreq, int points) { }
         public static dynamic GetCurrentFixedFrequency(dynamic data) => default;
-        public static dynamic GetCurrentIFFixedFreq(dynamic data) => default;
-        public static dynamic GetCurrentLOFixedFreq(dynamic data) => default;
+        public static dynamic GetCurrentIFFixedFreq(dynamic data) => ((global::Agilent.SA.InstInterfaces.IDataDictionary)data).SafeGet<global::Keysight.SA.Data.IFrequencyParameter>("IFFixedFreqDownConv");
+        public static dynamic GetCurrentLOFixedFreq(dynamic data) => ((global::Agilent.SA.InstInterfaces.IDataDictionary)data).SafeGet<global::Keysight.SA.Data.IFrequencyParameter>("LOFixedFreqDownConv");
         public static dynamic GetIFStartFrequency(dynamic data) => default;
         public static dynamic GetIFStopFrequency(dynamic data) => default;
         public static dynamic GetLOStartFrequency(dynamic data) => default;
@@ -552,7 +552,7 @@ namespace Keysight.SA.Data
         public static global::Keysight.SA.Data.IListParameter GetSelectedUserFreqList(dynamic data) => default;
         public static global::Keysight.SA.Data.IFrequencyParameter GetSweptModeStartFreq(dynamic data) => default;
         public static global::Keysight.SA.Data.IFrequencyParameter GetSweptModeStopFreq(dynamic data) => default;
-        public static dynamic GetSysDownconvSideband(dynamic data) => default;
+        public static dynamic GetSysDownconvSideband(dynamic data) => ((global::Agilent.SA.InstInterfaces.IDataDictionary)data).SafeGet<global::Keysight.SA.Data.IEnumParameter>("SystDownConvSideband");
         public static dynamic GetUnitsFromDataType(global::Keysight.SA.Data.NFTraceDataType resultType) => default;
         public static bool IsNfa(dynamic data) => default;
         public NoiseFigureFunctions() { }
@@ -600,9 +600,9 @@ namespace Keysight.SA.Data
     }
     public partial class OnOffValue
     {
-        public static dynamic Off { get; set; }
-        public static dynamic On { get; set; }
-        public static dynamic ON { get; set; }
+        public static dynamic Off { get; set; } = new OnOffValue();
+        public static dynamic On { get; set; } = new OnOffValue();
+        public static dynamic ON { get; set; } = On;
         public OnOffValue() { }
     }
     public enum PeakSearchCriteria

@@ -1258,7 +1258,7 @@ namespace Agilent.SA.InstInterfaces
     /// Plain stand-in for the services of the host program that loads this plug-in: it runs changes at once with no
     /// undo history, writes messages to the trace, and names no instrument model.
     /// </summary>
-    public class StandInHostServices : IMessageService, Keysight.XFramework.Presentation.ISystemApplication, Keysight.SA.Data.IUndoRedoManager
+    public partial class StandInHostServices : IMessageService, Keysight.XFramework.Presentation.ISystemApplication, Keysight.SA.Data.IUndoRedoManager
     {
         public string Model => string.Empty;
 

@@ -1,0 +1,40 @@
+// Hand-written plain stand-in (engine and host, part Emi): the entries the instrument engine puts in the EMI and
+// noise figure measurements' data dictionaries where the project's code reads them as present, and the host's
+// resource manager service, which answers each message with its own key.
+namespace Keysight.XFramework.Presentation
+{
+    using Keysight.Ccl.Api.UI;
+    using Keysight.SA.Data;
+
+    public static partial class StandInEngine
+    {
+        private static readonly bool Emi = Add(data =>
+        {
+            // The APD limit's description and comment: one line each.
+            data["LimitDescription"] = new ListParameter { Value = new ListValue(new[] { "" }) };
+            data["LimitComment"] = new ListParameter { Value = new ListValue(new[] { "" }) };
+            // The scan range shown (1-based) of the frequency scan's range table.
+            data["SelectedDisplayRange"] = new IntParameter { Value = 1 };
+            // The APD limit's method, an APDMethod enum (its first value).
+            data["APD Method Limit1"] = new EnumParameter(typeof(Agilent.SA.Measurements.APDMethod));
+            // The limit selected (1-based) of the noise figure limit table.
+            data["SelectedLimit"] = new IntParameter { Value = 1 };
+        });
+    }
+
+    /// <summary>A resource manager of the host: a message reads as its own key.</summary>
+    public class StandInResourceManager : ISAResourceManager
+    {
+        public dynamic GetMessage(string p0) => p0;
+    }
+}
+
+namespace Agilent.SA.InstInterfaces
+{
+    using Keysight.XFramework.Presentation;
+
+    public partial class StandInHostServices : ISAResourceManagerFactory
+    {
+        public ISAResourceManager GetResourceManager(string p0) => new StandInResourceManager();
+    }
+}

@@ -1,0 +1,53 @@
+namespace Xsa.Presentation.Tests.Emi
+{
+    using System.Collections.Generic;
+    using Agilent.SA.InstInterfaces;
+    using Keysight.XFramework.Presentation;
+
+    /// <summary>The engine's IF monitor spectrum measurement as a test hands it over (the view data casts to it).</summary>
+    internal sealed class IfMonMeasurement : Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement, IMeasurementEx, IMeasurementInfo
+    {
+        private readonly StandInMeasurement _m = new StandInMeasurement("IF Monitor Spectrum");
+        public string Name => _m.Name;
+        public IDataDictionary DataDictionary => _m.DataDictionary;
+        public IMeasurementInfo MeasurementInfo => this;
+        public IMeasurementApplication ParentApplication => null;
+        public IViewInfo ActiveViewInfo { get => _m.ActiveViewInfo; set => _m.ActiveViewInfo = value; }
+        public List<IViewInfo> ViewInfos => _m.ViewInfos;
+        public T GetInterface<T>() => this is T self ? self : default(T);
+    }
+
+    /// <summary>The engine's disturbance analyzer measurement as a test hands it over (its sweep view data casts to it).</summary>
+    internal sealed class DanTestMeasurement : Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement, IMeasurementEx, IMeasurementInfo
+    {
+        private readonly StandInMeasurement _m = new StandInMeasurement("Disturbance Analyzer");
+        public string Name => _m.Name;
+        public IDataDictionary DataDictionary => _m.DataDictionary;
+        public IMeasurementInfo MeasurementInfo => this;
+        public IMeasurementApplication ParentApplication => null;
+        public IViewInfo ActiveViewInfo { get => _m.ActiveViewInfo; set => _m.ActiveViewInfo = value; }
+        public List<IViewInfo> ViewInfos => _m.ViewInfos;
+        public T GetInterface<T>() => this is T self ? self : default(T);
+    }
+
+    /// <summary>The engine's strip chart measurement as a test hands it over, with its limit handler.</summary>
+    internal sealed class SchTestMeasurement : Agilent.SA.Measurements.StripChart.StripChartMeasurement, IMeasurementEx, IMeasurementInfo
+    {
+        private readonly StandInMeasurement _m = new StandInMeasurement("Strip Chart");
+        public string Name => _m.Name;
+        public IDataDictionary DataDictionary => _m.DataDictionary;
+        public IMeasurementInfo MeasurementInfo => this;
+        public IMeasurementApplication ParentApplication => null;
+        public IViewInfo ActiveViewInfo { get => _m.ActiveViewInfo; set => _m.ActiveViewInfo = value; }
+        public List<IViewInfo> ViewInfos => _m.ViewInfos;
+        public T GetInterface<T>() => this is T self ? self : default(T);
+    }
+
+    /// <summary>An engine limit handler that reports a fixed number of limit lines.</summary>
+    public sealed class LimitCount
+    {
+        private readonly int _count;
+        public LimitCount(int count) { _count = count; }
+        public int CLimit() => _count;
+    }
+}
