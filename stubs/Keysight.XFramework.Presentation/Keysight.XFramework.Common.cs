@@ -477,8 +477,8 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericParser
     {
-        public static double Parse(string value, global::Keysight.XFramework.Common.Units convertUnits, global::Keysight.XFramework.Common.ValueConverterCulture culture) => default;
-        public static void ParseUnits(string value, global::Keysight.XFramework.Common.ValueConverterCulture culture, out string unit) { unit = default; }
+        public static double Parse(string value, global::Keysight.XFramework.Common.Units convertUnits, global::Keysight.XFramework.Common.ValueConverterCulture culture) => double.Parse(global::System.Text.RegularExpressions.Regex.Match(value.Trim(), @"^[-+]?\d*\.?\d+").Value, global::System.Globalization.CultureInfo.InvariantCulture);
+        public static void ParseUnits(string value, global::Keysight.XFramework.Common.ValueConverterCulture culture, out string unit) { unit = global::System.Text.RegularExpressions.Regex.Replace(value.Trim(), @"^[-+]?\d*\.?\d+", "").Trim(); }
         public NumericParser() { }
     }
     [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]

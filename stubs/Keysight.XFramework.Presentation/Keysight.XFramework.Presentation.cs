@@ -2889,11 +2889,10 @@ namespace Keysight.XFramework.Presentation
     {
         public static bool PhaseNoiseOptimizationIsAvailable => false;
     }
-    public partial class LossCompMode
+    public enum LossCompMode
     {
-        public static global::Keysight.XFramework.Presentation.LossCompMode Fixed { get; set; }
-        public static global::Keysight.XFramework.Presentation.LossCompMode Off { get; set; }
-        public LossCompMode() { }
+        Off = 0,
+        Fixed = 1,
     }
     public enum LowNoisePathLockEnum
     {

@@ -43,11 +43,26 @@ namespace Xsa.Presentation.Tests.Emi
         public T GetInterface<T>() => this is T self ? self : default(T);
     }
 
-    /// <summary>An engine limit handler that reports a fixed number of limit lines.</summary>
+    /// <summary>The engine's frequency scan measurement as a test hands it over, with its limit handler.</summary>
+    internal sealed class FscTestMeasurement : Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement, IMeasurementEx, IMeasurementInfo
+    {
+        private readonly StandInMeasurement _m = new StandInMeasurement("Frequency Scan");
+        public string Name => _m.Name;
+        IDataDictionary IMeasurementEx.DataDictionary => _m.DataDictionary;
+        public IMeasurementInfo MeasurementInfo => this;
+        public IMeasurementApplication ParentApplication => null;
+        public IViewInfo ActiveViewInfo { get => _m.ActiveViewInfo; set => _m.ActiveViewInfo = value; }
+        public List<IViewInfo> ViewInfos => _m.ViewInfos;
+        public T GetInterface<T>() => this is T self ? self : default(T);
+    }
+
+    /// <summary>An engine limit handler that reports a fixed number of limit lines and counts its limit test runs.</summary>
     public sealed class LimitCount
     {
         private readonly int _count;
         public LimitCount(int count) { _count = count; }
+        public int Executed { get; private set; }
         public int CLimit() => _count;
+        public void Execute() => Executed++;
     }
 }

@@ -9,7 +9,8 @@ namespace Xsa.Presentation.Tests.Emi
     /// The engine's noise figure measurement as a test hands it over: the stand-in measurement that also offers the
     /// engine's uncertainty calculator (its parameters are plain engine parameters) and its calibration actions.
     /// </summary>
-    internal sealed class NfigTestMeasurement : IMeasurementEx, IMeasurementInfo, INFUncertCalculator, INoiseFigureActions
+    internal sealed class NfigTestMeasurement : IMeasurementEx, IMeasurementInfo, INFUncertCalculator, INoiseFigureActions,
+        Agilent.SA.Application.ResourceCatalog.INoiseFigureLimitHandler
     {
         private readonly StandInMeasurement _m = new StandInMeasurement("Noise Figure");
         public string Name => _m.Name;
@@ -28,6 +29,13 @@ namespace Xsa.Presentation.Tests.Emi
         public int Calibrations { get; private set; }
         public System.Action DoCalibrateNow => () => Calibrations++;
         public System.Action DoDeleteUserCal => () => { };
+
+        // The engine's limit handler: the number of limit lines defined.
+        public int LimitLines { get; set; }
+        public dynamic CLimit() => LimitLines;
+        public NoiseFigureLimit this[int limitIndex] { get => null; set { } }
+        public XYList BuildExtrema(int limitIndex) => null;
+        public void BuildLimitTraces(double startFreq, double stopFreq) { }
     }
 
     // The calculator's parts; public, as the project's code reads them through dynamic binding.

@@ -38,3 +38,31 @@ namespace Agilent.SA.InstInterfaces
         public ISAResourceManager GetResourceManager(string p0) => new StandInResourceManager();
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows;
+
+    /// <summary>The host's dialog service (plain stand-in): a dialog shown is opened and kept in the list of open dialogs.</summary>
+    public class StandInDialogService : IDialogService
+    {
+        public List<object> Open { get; } = new List<object>();
+        public dynamic CloseAllPopups => null;
+        public void Show(object content)
+        {
+            if (content is XMessageBox box) box.IsOpen = true;
+            Open.Add(content);
+        }
+        public void Show(XMessageBox messageBox) => Show((object)messageBox);
+        public void ShowDialog(XMessageBox message) => Show((object)message);
+        public void Show(object content, object placement, object p2, bool p3, object p4) => Show(content);
+        public void Show(object content, FrameworkElement placementTarget) => Show(content);
+        public void Show(object content, FrameworkElement placementTarget, Action closed, bool p3) => Show(content);
+        public dynamic Show(dynamic msgBox, dynamic p1, dynamic p2, bool p3, dynamic bottom, dynamic p5, bool p6) { Show((object)msgBox); return null; }
+        public void Show(dynamic p0, FrameworkElement resultTitleControl, Action p2) => Show((object)p0);
+        public void Show(XMessageBox msgbox, dynamic p1, dynamic p2, bool p3, dynamic topLeft, dynamic p5) => Show((object)msgbox);
+        public void SuppressAllOverlays(bool suppress) { }
+    }
+}
