@@ -44,8 +44,13 @@ namespace Xsa.Presentation.Tests.Emi
     }
 
     /// <summary>The engine's frequency scan measurement as a test hands it over, with its limit handler.</summary>
-    internal sealed class FscTestMeasurement : Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement, IMeasurementEx, IMeasurementInfo
+    internal sealed class FscTestMeasurement : Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement, IMeasurementEx, IMeasurementInfo,
+        Agilent.SA.Application.IMeasurement
     {
+        public bool IsCounterSurpassed { get; set; }
+        dynamic Agilent.SA.Application.IMeasurement.AverageCounter => null;
+        dynamic Agilent.SA.Application.IMeasurement.AverageState => null;
+        dynamic Agilent.SA.Application.IMeasurement.ParentApplication => null;
         private readonly StandInMeasurement _m = new StandInMeasurement("Frequency Scan");
         public string Name => _m.Name;
         IDataDictionary IMeasurementEx.DataDictionary => _m.DataDictionary;
