@@ -28,7 +28,7 @@ namespace Xsa.Presentation.Tests.Emi
             var vd = new Xsa.Presentation.Emi.Apd.ApdViewData(new StandInMeasurement("Apd"), new ValuesInfo(), new ServiceContext()).GetInitialized();
 
             Assert.Equal("FreqToList", vd.Frequency["MetersToList"].Label);
-            Assert.Equal("MetersToSignal", vd.Frequency["MetersToSignal"].Label);
+            Assert.Equal("FreqToSignal", vd.Frequency["MetersToSignal"].Label);
             Assert.IsType<ActionValue>(vd.Sweep["Start"]);
             Assert.IsType<ActionValue>(vd.Sweep["Pause"]);
             Assert.Equal("RbwFilterBW", vd.BandWidth["RbwFilterBw"].Label);
