@@ -23,7 +23,7 @@ namespace Agilent.SA.Measurements.Pulse
         public static dynamic IsTable(global::Agilent.SA.Measurements.Pulse.ResultData resultData) => default;
         public static bool IsTrendLine(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
         public static bool SupportsAutoGrouping() => default;
-        public static dynamic SupportsRecordAndPlayback(dynamic data) => default;
+        public static dynamic SupportsRecordAndPlayback(dynamic data) => false;
         public PulseMeasurement() { }
     }
 }

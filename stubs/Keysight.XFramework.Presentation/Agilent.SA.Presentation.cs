@@ -8,13 +8,12 @@ namespace Agilent.SA.Presentation
         public Measurement() { }
         public partial class MeasSetupViewData : global::Keysight.XFramework.ViewData
         {
-            public MeasSetupViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, global::Keysight.XFramework.Common.ValuesInfo info, global::Keysight.XFramework.Common.ServiceContext context) { }
+            public MeasSetupViewData(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, global::Keysight.XFramework.Common.ValuesInfo info, global::Keysight.XFramework.Common.ServiceContext context) : base(meas, info, context) { }
             public virtual void AddAutoManualValue(string p0) { }
             public virtual void AddNumericValue(string p0, dynamic noUnits, dynamic averageHoldNumberPipe) { }
             public virtual void AddOnOffValue(string p0, dynamic averaging) { }
             public virtual void Merge(dynamic p0) { }
             public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
-            public virtual global::Keysight.XFramework.Common.Values Values { get; set; }
             public MeasSetupViewData() { }
         }
     }

@@ -400,15 +400,14 @@ namespace Keysight.SA.Data
         AvgPower = 0,
         LogAvgVideoDb = 1,
     }
-    public partial class MultiOffsetFreqencyList
+    public enum MultiOffsetFreqencyList
     {
-        public static dynamic CustomList { get; set; }
-        public static global::Keysight.SA.Data.MultiOffsetFreqencyList Forget1 { get; set; }
-        public static dynamic LimitedCustomList { get; set; }
-        public static dynamic ShortList { get; set; }
-        public static dynamic StandardList { get; set; }
-        public static global::Keysight.SA.Data.MultiOffsetFreqencyList UserDefinedOffset { get; set; }
-        public MultiOffsetFreqencyList() { }
+        StandardList = 0,
+        ShortList = 1,
+        CustomList = 2,
+        LimitedCustomList = 3,
+        UserDefinedOffset = 4,
+        Forget1 = 5,
     }
     public partial class NameStringAcp
     {
@@ -598,12 +597,11 @@ namespace Keysight.SA.Data
         High = 1,
         Off = 2,
     }
-    public partial class OnOffValue
+    public enum OnOffValue
     {
-        public static dynamic Off { get; set; }
-        public static dynamic On { get; set; }
-        public static dynamic ON { get; set; }
-        public OnOffValue() { }
+        Off = 0,
+        On = 1,
+        ON = On,
     }
     public enum PeakSearchCriteria
     {

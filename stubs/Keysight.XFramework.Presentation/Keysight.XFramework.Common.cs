@@ -489,7 +489,7 @@ namespace Keysight.XFramework.Common
     public partial class PhaseNoiseOptimizationUtils
     {
         public PhaseNoiseOptimizationUtils(object data) { }
-        public virtual dynamic ConstructPhaseNoiseOptimizationEntries(dynamic data) => default;
+        public virtual dynamic ConstructPhaseNoiseOptimizationEntries(dynamic data) => global::System.Linq.Enumerable.ToDictionary((global::Keysight.XFramework.Presentation.PhNoiseOptSetting[])global::System.Enum.GetValues(typeof(global::Keysight.XFramework.Presentation.PhNoiseOptSetting)), setting => (object)(int)setting, setting => new global::Agilent.SA.Application.ResourceCatalog.LabelProvider(() => setting.ToString()));
         public static dynamic GetPhaseNoiseOptAutoValue(dynamic data) => default;
         public static dynamic GetPhaseNoiseOptValue(dynamic data) => default;
         public PhaseNoiseOptimizationUtils() { }
@@ -512,7 +512,7 @@ namespace Keysight.XFramework.Common
         public static global::Keysight.XFramework.Common.Units TimeUnits { get; } = new global::Keysight.XFramework.Common.Units("TimeUnits");
         public static string AmplitudeTerminations { get; } = "AmplitudeTerminations";
         public static global::Keysight.XFramework.Common.Units AmplitudeUnits { get; } = new global::Keysight.XFramework.Common.Units("AmplitudeUnits");
-        public static string BitsTerminations { get; } = "BitsTerminations";
+        public static string[] BitsTerminations { get; } = { "BitsTerminations" };
         public static global::Keysight.XFramework.Common.Units BitsUnits { get; } = new global::Keysight.XFramework.Common.Units("BitsUnits");
         public static string DbAmTerminations { get; } = "DbAmTerminations";
         public static global::Keysight.XFramework.Common.Units DbAmUnits { get; } = new global::Keysight.XFramework.Common.Units("DbAmUnits");
@@ -531,7 +531,7 @@ namespace Keysight.XFramework.Common
         public static string DbTermination { get; } = "DbTermination";
         public static string DegreeTerminations { get; } = "DegreeTerminations";
         public static global::Keysight.XFramework.Common.Units DegreeUnits { get; } = new global::Keysight.XFramework.Common.Units("DegreeUnits");
-        public static string FrequencyTerminations { get; } = "FrequencyTerminations";
+        public static string[] FrequencyTerminations { get; } = { "FrequencyTerminations" };
         public static global::Keysight.XFramework.Common.Units ImpedanceUnits { get; } = new global::Keysight.XFramework.Common.Units("ImpedanceUnits");
         public static string MilliAmpereTermination { get; } = "MilliAmpereTermination";
         public static string PercentTerminations { get; } = "PercentTerminations";
@@ -542,10 +542,10 @@ namespace Keysight.XFramework.Common
         public static global::Keysight.XFramework.Common.Units SamplesUnits { get; } = new global::Keysight.XFramework.Common.Units("SamplesUnits");
         public static global::Keysight.XFramework.Common.Units SubcarriersUnits { get; } = new global::Keysight.XFramework.Common.Units("SubcarriersUnits");
         public static string SymbolRateTerms { get; } = "SymbolRateTerms";
-        public static string SymbolsTerminations { get; } = "SymbolsTerminations";
+        public static string[] SymbolsTerminations { get; } = { "SymbolsTerminations" };
         public static global::Keysight.XFramework.Common.Units SymbolsUnits { get; } = new global::Keysight.XFramework.Common.Units("SymbolsUnits");
         public static global::Keysight.XFramework.Common.Units TemperatureUnits { get; } = new global::Keysight.XFramework.Common.Units("TemperatureUnits");
-        public static string TimeTerminations { get; } = "TimeTerminations";
+        public static string[] TimeTerminations { get; } = { "TimeTerminations" };
         public static string VoltTermination { get; } = "VoltTermination";
         public static global::Keysight.XFramework.Common.Units VoltUnits { get; } = new global::Keysight.XFramework.Common.Units("VoltUnits");
         public UnitTerminations() { }

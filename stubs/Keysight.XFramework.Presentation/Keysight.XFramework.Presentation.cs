@@ -1320,9 +1320,10 @@ namespace Keysight.XFramework.Presentation
     {
         public enumYAxisUnitPM() { }
     }
-    public partial class eThresholdType
+    public enum eThresholdType
     {
-        public eThresholdType() { }
+        Absolute = 0,
+        Relative = 1,
     }
     public partial class ExternalDigitizerControl
     {
@@ -4182,9 +4183,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic TopLeft { get; set; }
         public Placement() { }
     }
-    public enum PlatformDatabaseConstants
+    public static partial class PlatformDatabaseConstants
     {
-        KeyExternal3Trigger = 0,
+        public const string KeyExternal3Trigger = "External3 Trigger Available";
     }
     public partial class PluginAccessor
     {
@@ -6073,7 +6074,7 @@ namespace Keysight.XFramework.Presentation
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic acpVisible, dynamic acpRefOffset, dynamic acpRefBw, dynamic acpRefRrc, dynamic acpRefAlpha, dynamic acpOffsetRrc, dynamic activeTraceShadowAcpTabView) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic demodSymbolShape, dynamic demodStateShape, dynamic demodTblFormat, dynamic demodTimeUnit, dynamic demodFreqUnit, dynamic demodShow2DAvgLine, dynamic demodStateSize, dynamic xEyeLength, dynamic phsOffset, dynamic unwrapRef, dynamic aperture) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
-        public static dynamic IsKeyVisible(string p0, dynamic info) => default;
+        public static dynamic IsKeyVisible(string p0, dynamic info) => !(info is global::Keysight.XFramework.Common.ValuesInfo vi && vi.VisibleState.TryGetValue(p0, out bool visible)) || visible;
         public static dynamic KeyMap(dynamic valuesInfo) => default;
         public static dynamic Properties { get; set; }
         public ValueUtils() { }

@@ -81,7 +81,6 @@ namespace Keysight.XFramework
         public virtual dynamic AveragingTab { get; set; }
         public virtual dynamic ConnectionExpertUtil { get; set; }
         public virtual dynamic DigitalDemodPresetTo { get; set; }
-        public virtual dynamic eThresholdType { get; set; }
         public virtual dynamic ExtDeviceIndex { get; set; }
         public virtual dynamic ExtDeviceVisaAddressList { get; set; }
         public virtual dynamic files { get; set; }

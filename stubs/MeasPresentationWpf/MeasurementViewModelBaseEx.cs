@@ -19,6 +19,7 @@ namespace Keysight.XFramework.Presentation
         public MeasurementViewModelBaseEx(IMeasurementEx measurement, IViewModel parent, Locator locator, ServiceContext serviceContext)
         {
             Measurement = measurement;
+            Data = measurement?.DataDictionary;
             Parent = parent;
             ViewLocator = locator;
             ServiceContext = serviceContext;

@@ -1011,6 +1011,7 @@ namespace Keysight.XFramework
             var name = key as string ?? (key as ValueMetadataBase)?.Key ?? parameter?.Key ?? key?.ToString();
             if (name == null || ValuesInfo.ExcludeKeys.Contains(name)) return;
             var source = (object)parameter ?? Data;
+            if (kind == "ImmediateAction") { Values.Add(name, new ActionValue(name) { ImmediateAction = Data?.SafeGet<Keysight.SA.Data.ImmediateAction>(name) }); return; }
             ParamValue value;
             switch (kind)
             {

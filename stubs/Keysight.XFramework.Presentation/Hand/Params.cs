@@ -579,6 +579,7 @@ namespace Keysight.XFramework.Presentation
 
     public partial interface IOnOffParameter : IEnumParameter<OnOffValue>
     {
+        new OnOffValue DefaultValue { get; set; }
     }
 
     public partial interface IExpRepeatParameter : IEnumParameter<ExpRepeatParameter.ExpRepeat>
