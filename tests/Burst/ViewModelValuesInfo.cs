@@ -31,11 +31,6 @@ namespace Xsa.Presentation.Tests.Burst
             public EdgeEvm(IMeasurementEx m) : base(m, null, Locator("EdgeEvm"), new ServiceContext()) { }
         }
 
-        internal sealed class Orfs : Xsa.Presentation.Orfs.OrfsViewModel
-        {
-            public Orfs(IMeasurementEx m) : base(m, null, Locator("Orfs"), new ServiceContext()) { }
-        }
-
         internal sealed class Pfer : Xsa.Presentation.Pfer.PferViewModel
         {
             public Pfer(IMeasurementEx m) : base(m, null, Locator("Pfer"), new ServiceContext()) { }

@@ -440,8 +440,8 @@ namespace Agilent.SA.Measurements.TxSpur
     /// <summary>The Tx band spur measurement's parameter names (plain stand-in: each name holds its own key).</summary>
     public partial class TxBandKey
     {
-        public static string LimitValue { get; } = "LimitValue";
-        public static string LimitValueType { get; } = "LimitValueType";
+        public static string LimitValue { get; } = "SetupLimitValue";
+        public static string LimitValueType { get; } = "SetupLimitValueType";
         public static string MeasType { get; } = "MeasType";
         public static string RbwAnnotation { get; } = "RbwAnnotation";
         public static string SpurRbwList { get; } = "SpurRbwList";

@@ -18,6 +18,9 @@ namespace Keysight.XFramework.Presentation
             // Bluetooth Tx analysis: the initial carrier frequency tolerance limits, whose modifiers the setup replaces.
             data["ICFTUpper"] = new DoubleParameter();
             data["ICFTLower"] = new DoubleParameter();
+            // ORFS: its averaging count and state, which the meas bar reads by a plain indexer.
+            data["OrfsAverageNumber"] = new IntParameter();
+            data["OrfsAverageState"] = new BooleanParameter();
         });
     }
 }

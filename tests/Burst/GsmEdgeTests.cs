@@ -1,0 +1,168 @@
+namespace Xsa.Presentation.Tests.Burst
+{
+    using Agilent.SA.Measurements.TxSpur;
+    using Agilent.SA.Types;
+    using Keysight.SA.Data;
+    using Keysight.XFramework.Common;
+    using Keysight.XFramework.Presentation;
+    using Xunit;
+
+    /// <summary>The GSM/EDGE family (combined GSM, EDGE EVM, ORFS, PFER, Tx band spur): settings and their rules.</summary>
+    public class GsmEdgeTests
+    {
+        [Fact]
+        public void Combined_gsm_screen_shows_gsm_frequency_and_a_plain_sweep()
+        {
+            var vd = Screens.Cgsm();
+
+            Assert.Equal(new[] { "ARFCN", "BmtFrequency", "BmtFrequencyTop", "BmtFrequencyMiddle", "BmtFrequencyBottom" }, Screens.Keys(vd.Frequency));
+            Assert.Equal("BMTFrequency", Screens.Value<ValueMetadataBase>(vd.Frequency, "BmtFrequency").Label);
+            Assert.Equal(new[] { "SweepMeasure", "Restart" }, Screens.Keys(vd.Sweep));
+            Assert.Equal("Continuous Mode", Screens.Value<ParamValue>(vd.Sweep, "SweepMeasure").ParameterName);
+        }
+
+        [Fact]
+        public void Edge_evm_screen_shows_burst_sync_limits_tables_and_error_window_scale()
+        {
+            var vd = Screens.EdgeEvm();
+
+            Assert.Equal(new[] { "IB", "IE", "OB", "OE" }, Choices.Of(Screens.Value<ParamValue>(vd.MeasSetup, "BurstSync")));
+            Assert.Contains("PolarModAlign", Screens.Keys(vd.MeasSetup));
+            Assert.NotNull(Screens.Value<LocalDataTable>(vd.MeasSetup, "RmsEvmLimitTableUpper"));
+            Assert.NotNull(Screens.Value<LocalDataTable>(vd.MeasSetup, "EvmLimitTableRight"));
+            Assert.Equal("RMSEVM", Screens.Value<ValueMetadataBase>(vd.MeasSetup, "RowHeader1").Label);
+            Assert.Equal("XScaleRefMagErrorWindow", Screens.Value<ParamValue>(vd.Sweep, "XScaleRef").ParameterName);
+            Assert.Contains("BurstSync", Screens.Keys(vd.MeasBar));
+        }
+
+        [Fact]
+        public void Orfs_screen_shows_its_averaging_on_the_meas_bar()
+        {
+            var vd = Screens.Orfs();
+
+            Assert.Equal("Averaging", Screens.Value<ValueMetadataBase>(vd.MeasBar, "Average State").Label);
+            Assert.Equal("AverageHoldNumberPipe", Screens.Value<ValueMetadataBase>(vd.MeasBar, "Average Number").Label);
+            Assert.Contains("Phase Noise Opt", Screens.Keys(vd.MeasSetup));
+        }
+
+        [Fact]
+        public void Pfer_screen_shows_limits_and_burst_sync()
+        {
+            var vd = Screens.Pfer();
+
+            Assert.Equal(new[] { "TrainingSeq", "RfAmplitude" }, Choices.Of(Screens.Value<ParamValue>(vd.MeasSetup, "PferBurstSync")));
+            Assert.Equal("RMSPhaseError", Screens.Value<ParamValue>(vd.MeasSetup, "LimitRmsPhaseError").Label);
+            Assert.Equal("PeakPhaseError", Screens.Value<ParamValue>(vd.MeasSetup, "LimitPeakPhaseError").Label);
+            Assert.Equal("FrequencyError", Screens.Value<ParamValue>(vd.MeasSetup, "LimitFrequencyError").Label);
+            Assert.Equal("XScaleRef_Phase Error", Screens.Value<ParamValue>(vd.Sweep, "XScaleRef").ParameterName);
+            Assert.Contains("PferBurstSync", Screens.Keys(vd.MeasBar));
+        }
+
+        [Fact]
+        public void Tx_band_spur_screen_shows_average_band_limit_and_trace_type()
+        {
+            var vd = Screens.TxBandSpur();
+
+            var average = Screens.Value<EnumParamValue>(vd.MeasSetup, "SetupAverageType");
+            Assert.Equal(new[] { "PwrAvg", "MaxHold", "LogPwrAvg" }, Choices.Of(average));
+            Assert.False(average.GetMemberInfo(AverageType.MaxHold).IsVisible);
+            Assert.Equal(new[] { "Standard", "Custom" }, Choices.Of(Screens.Value<ParamValue>(vd.MeasSetup, "TxBandCustomize")));
+            Assert.Equal("TxBandLowerEdge", Screens.Value<ParamValue>(vd.MeasSetup, "TxBandCustomLowerFreq").Label);
+            Assert.Equal(new[] { "Dbm", "Db" }, Choices.Of(Screens.Value<ParamValue>(vd.MeasSetup, TxBandKey.LimitValueType)));
+            Assert.Equal(new[] { "ContinuousAvg", "Off", "MaxHold" }, Choices.Of(Screens.Value<ParamValue>(vd.Trace, "SetupTraceAvgType")));
+            Assert.Null(vd.Trigger);
+        }
+
+        [Fact]
+        public void Pfer_limits_read_the_ms_or_bts_limit_by_radio_device()
+        {
+            var m = new StandInMeasurement();
+            var setup = Screens.Pfer(m).MeasSetup;
+            var rms = Screens.Value<ParamValue>(setup, "LimitRmsPhaseError");
+            var peak = Screens.Value<ParamValue>(setup, "LimitPeakPhaseError");
+            var data = m.DataDictionary;
+
+            data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.MS;
+            rms.Modifier.Attach(rms);
+            peak.Modifier.Attach(peak);
+            Assert.Same(data.SafeGet<IDoubleParameter>("RMS Phase Error Limit for MS"), (object)rms.Parameter);
+            Assert.Same(data.SafeGet<IDoubleParameter>("Peak Phase Error Limit for MS"), (object)peak.Parameter);
+
+            data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.Bts;
+            rms.Modifier.Attach(rms);
+            Assert.Same(data.SafeGet<IDoubleParameter>("RMS Phase Error Limit for BTS"), (object)rms.Parameter);
+        }
+
+        [Fact]
+        public void Pfer_frequency_error_limit_follows_the_bts_type()
+        {
+            var m = new StandInMeasurement();
+            var limit = Screens.Value<ParamValue>(Screens.Pfer(m).MeasSetup, "LimitFrequencyError");
+            var data = m.DataDictionary;
+            data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.Bts;
+            var btsType = data.SafeGet<IEnumParameter>("BTSType");
+
+            btsType.Value = GsmBtsType.Micro2;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("Frequency Error Limit for mBTS"), (object)limit.Parameter);
+            btsType.Value = GsmBtsType.Pico;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("Frequency Error Limit for pBTS"), (object)limit.Parameter);
+            btsType.Value = GsmBtsType.Normal;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("Frequency Error Limit for BTS"), (object)limit.Parameter);
+
+            data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.MS;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("Frequency Error Limit for MS"), (object)limit.Parameter);
+        }
+
+        [Fact]
+        public void Tx_band_spur_restart_reads_max_hold_only_for_max_hold_averaging()
+        {
+            var m = new StandInMeasurement();
+            var restart = Screens.Value<ActionValue>(Screens.TxBandSpur(m).Trace, "Restart");
+            var averageType = m.DataDictionary.SafeGet<IEnumParameter>("SetupAverageType");
+
+            averageType.Value = AverageType.MaxHold;
+            restart.Modifier.Attach(restart);
+            Assert.Equal("RestartMaxHold", restart.Label);
+            averageType.Value = AverageType.PwrAvg;
+            restart.Modifier.Attach(restart);
+            Assert.Equal("RestartAveraging", restart.Label);
+        }
+
+        [Fact]
+        public void Tx_band_spur_limit_is_in_dbm_or_dbc_by_its_type()
+        {
+            var m = new StandInMeasurement();
+            var setup = Screens.TxBandSpur(m).MeasSetup;
+            var limit = Screens.Value<ParamValue>(setup, TxBandKey.LimitValue);
+            var limitType = m.DataDictionary.SafeGet<IEnumParameter>(TxBandKey.LimitValueType);
+
+            limitType.Value = LimitValueType.Db;
+            limit.Modifier.Attach(limit);
+            Assert.Same(UnitTerminations.DbcUnits, limit.Units);
+            limitType.Value = LimitValueType.Dbm;
+            limit.Modifier.Attach(limit);
+            Assert.Same(UnitTerminations.DbmOnlyUnits, limit.Units);
+        }
+
+        [Fact]
+        public void Orfs_average_annotation_shows_only_while_averaging()
+        {
+            var m = new StandInMeasurement();
+            var annotation = Screens.Value<ResultValueEx>(Screens.Orfs(m).MeasBar, Xsa.Presentation.MeasBarViewData.AveragePercentAnnotationKey);
+            var state = m.DataDictionary.SafeGet<IBooleanParameter>("OrfsAverageState");
+
+            state.Value = false;
+            annotation.Modifier.Attach(annotation);
+            Assert.False(annotation.IsVisible);
+            Assert.Equal(string.Empty, annotation.Value);
+            state.Value = true;
+            annotation.Modifier.Attach(annotation);
+            Assert.True(annotation.IsVisible);
+            Assert.Equal("PercentOf", annotation.Value);
+        }
+    }
+}
