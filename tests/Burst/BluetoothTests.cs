@@ -67,5 +67,27 @@ namespace Xsa.Presentation.Tests.Burst
             Assert.Equal("RelativeLimit", Screens.Value<ParamValue>(vd.MeasSetup, "LimitRel").ParameterName);
             Assert.Equal(new[] { "Rbw", "Vbw" }, Screens.Keys(vd.BandWidth));
         }
+    
+
+        [Fact]
+        public void Frequency_axis_annotations_carry_the_si_prefix_of_their_thousands()
+        {
+            var values = new[] { 2.5e3, 2.5e6, 2.5e9, 2.5e-3, 2.5e-6, 5.0 };
+            var texts = new string[values.Length];
+            var generator = new Xsa.Presentation.BluetoothTxAnalysis.FreqYSideAnnotGenerator
+            {
+                GetYAnnotFunc = i => values[i],
+                UpdateResultAction = (i, text) => texts[i] = text,
+            };
+
+            generator.UpdateAnnotations(1.0, values.Length);
+
+            Assert.EndsWith(" k", texts[0]);
+            Assert.EndsWith(" M", texts[1]);
+            Assert.EndsWith(" G", texts[2]);
+            Assert.EndsWith(" m", texts[3]);
+            Assert.EndsWith(" \u00b5", texts[4]);
+            Assert.DoesNotContain(" ", texts[5] ?? string.Empty);
+        }
     }
 }

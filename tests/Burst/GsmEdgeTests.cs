@@ -164,5 +164,111 @@ namespace Xsa.Presentation.Tests.Burst
             Assert.True(annotation.IsVisible);
             Assert.Equal("PercentOf", annotation.Value);
         }
+    
+
+        [Fact]
+        public void Orfs_shows_the_offset_list_single_offset_or_wideband_noise_by_method()
+        {
+            var m = new StandInMeasurement();
+            var setup = Screens.Orfs(m).MeasSetup;
+            var method = m.DataDictionary.SafeGet<IEnumParameter>("MeasMethod");
+            var list = Screens.Value<ParamValue>(setup, "MultiOffsetFreqList");
+            var single = Screens.Value<ParamValue>(setup, "SingleOffsetFreq");
+            var wideband = Screens.Value<ParamValue>(setup, "WidebandNoise");
+
+            foreach (var (chosen, shown) in new[] { (Keysight.SA.Data.MeasMethod.MultipleOffset, list), (Keysight.SA.Data.MeasMethod.SingleOffset, single), (Keysight.SA.Data.MeasMethod.Swept, wideband) })
+            {
+                method.Value = chosen;
+                foreach (var value in new[] { list, single, wideband })
+                {
+                    value.Modifier.Attach(value);
+                    Assert.Equal(value == shown, value.IsVisible);
+                }
+            }
+        }
+
+        [Fact]
+        public void Orfs_meas_types_that_need_offsets_are_disabled_by_swept_or_single_offset()
+        {
+            var m = new StandInMeasurement();
+            var type = Screens.Value<EnumParamValue>(Screens.Orfs(m).MeasSetup, "MeasType");
+            var method = m.DataDictionary.SafeGet<IEnumParameter>("MeasMethod");
+
+            method.Value = Keysight.SA.Data.MeasMethod.Swept;
+            type.Modifier.Attach(type);
+            Assert.False(type.GetMemberInfo(Keysight.XFramework.Common.MeasType.ModAndSwitching).IsEnabled);
+            Assert.False(type.GetMemberInfo(Keysight.XFramework.Common.MeasType.FullFrameMod).IsEnabled);
+            Assert.True(type.GetMemberInfo(Keysight.XFramework.Common.MeasType.Modulation).IsEnabled);
+
+            method.Value = Keysight.SA.Data.MeasMethod.SingleOffset;
+            type.Modifier.Attach(type);
+            Assert.True(type.GetMemberInfo(Keysight.XFramework.Common.MeasType.ModAndSwitching).IsEnabled);
+            Assert.False(type.GetMemberInfo(Keysight.XFramework.Common.MeasType.FullFrameMod).IsEnabled);
+
+            method.Value = Keysight.SA.Data.MeasMethod.MultipleOffset;
+            type.Modifier.Attach(type);
+            Assert.True(type.GetMemberInfo(Keysight.XFramework.Common.MeasType.FullFrameMod).IsEnabled);
+        }
+
+        [Fact]
+        public void Orfs_meas_methods_are_disabled_by_the_meas_type_that_cannot_use_them()
+        {
+            var m = new StandInMeasurement();
+            var method = Screens.Value<EnumParamValue>(Screens.Orfs(m).MeasSetup, "MeasMethod");
+            var type = m.DataDictionary.SafeGet<IEnumParameter>("MeasType");
+
+            type.Value = Keysight.XFramework.Common.MeasType.FullFrameMod;
+            method.Modifier.Attach(method);
+            Assert.True(method.GetMemberInfo(Keysight.SA.Data.MeasMethod.MultipleOffset).IsEnabled);
+            Assert.False(method.GetMemberInfo(Keysight.SA.Data.MeasMethod.SingleOffset).IsEnabled);
+            Assert.False(method.GetMemberInfo(Keysight.SA.Data.MeasMethod.Swept).IsEnabled);
+
+            type.Value = Keysight.XFramework.Common.MeasType.ModAndSwitching;
+            method.Modifier.Attach(method);
+            Assert.True(method.GetMemberInfo(Keysight.SA.Data.MeasMethod.SingleOffset).IsEnabled);
+            Assert.False(method.GetMemberInfo(Keysight.SA.Data.MeasMethod.Swept).IsEnabled);
+
+            type.Value = Keysight.XFramework.Common.MeasType.Modulation;
+            method.Modifier.Attach(method);
+            Assert.True(method.GetMemberInfo(Keysight.SA.Data.MeasMethod.Swept).IsEnabled);
+        }
+
+        [Fact]
+        public void Edge_evm_rms_limit_table_has_the_aqpsk_rows_only_for_a_bts()
+        {
+            var m = new StandInMeasurement();
+            var table = Screens.Value<LocalDataTable>(Screens.EdgeEvm(m).MeasSetup, "RmsEvmLimitTableUpper");
+            var device = m.DataDictionary.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
+
+            device.Value = RadioDevice.BTS;
+            Assert.Equal(5, table.RowCount);
+            Assert.Equal("NbAqpskHighScpir", (string)table[4, "RowHeader1"]);
+            device.Value = RadioDevice.MS;
+            Assert.Equal(3, table.RowCount);
+            Assert.Equal("Nb32Qam", (string)table[2, "RowHeader1"]);
+        }
+
+        [Fact]
+        public void Edge_evm_frequency_error_limit_follows_the_bts_class_and_falls_back_to_ms()
+        {
+            var m = new StandInMeasurement();
+            var limit = Screens.Value<ParamValue>(Screens.EdgeEvm(m).MeasSetup, "FrequencyErrorLimitNormal");
+            var data = m.DataDictionary;
+            data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.BTS;
+            var btsType = data.SafeGet<IEnumParameter>("BTSType");
+
+            btsType.Value = GsmBtsType.Metro;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("LimitFreqErrBtsMicroNormal"), (object)limit.Parameter);
+            btsType.Value = GsmBtsType.Pico;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("LimitFreqErrBtsPicoNormal"), (object)limit.Parameter);
+            btsType.Value = GsmBtsType.Normal;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("LimitFreqErrBtsNormal"), (object)limit.Parameter);
+            btsType.Value = GsmBtsType.Micro1;
+            limit.Modifier.Attach(limit);
+            Assert.Same(data.SafeGet<IDoubleParameter>("LimitFreqErrMsNormal"), (object)limit.Parameter);
+        }
     }
 }
