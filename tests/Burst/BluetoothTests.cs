@@ -89,5 +89,17 @@ namespace Xsa.Presentation.Tests.Burst
             Assert.EndsWith(" \u00b5", texts[4]);
             Assert.DoesNotContain(" ", texts[5] ?? string.Empty);
         }
+    
+
+        [Fact]
+        public void Ibem_without_the_bluetooth5_licence_shows_one_near_limit()
+        {
+            var setup = Screens.Ibem().MeasSetup;
+
+            Assert.Equal("LimitNear", Screens.Value<ParamValue>(setup, "LimitNear").Label);
+            Assert.DoesNotContain("NearLimitsLabel", Screens.Keys(setup));
+            Assert.DoesNotContain("LimitNear4M", Screens.Keys(setup));
+            Assert.DoesNotContain("LimitNear5M", Screens.Keys(setup));
+        }
     }
 }

@@ -22,5 +22,36 @@ namespace Xsa.Presentation.Tests.Burst
             Assert.Equal("XRefValue_RFEnv", Screens.Value<ParamValue>(vd.Sweep, "XScaleRef").ParameterName);
             Assert.Equal("Center Frequency UI", Screens.Value<ParamValue>(vd.MeasBar, "CenterFrequency").ParameterName);
         }
+    
+
+        [Fact]
+        public void Phase_markers_use_the_chip_phase_trace_only_while_it_is_shown()
+        {
+            var m = new StandInMeasurement();
+            var vd = (Agilent.SA.Vsa.IViewDataEx)Screens.PowerControl(m);
+            var phase = new Xsa.Presentation.PowerControl.PowerControlMarkerAdapter(vd, false);
+            var chipPhase = m.DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Chip Phase Trace State");
+
+            chipPhase.Value = false;
+            Assert.Equal(-1, phase.TraceNumberConverter(2));
+            Assert.Equal(3, phase.TraceNumberConverter(3));
+            Assert.Equal(4, phase.TraceNumberConverter(4));
+            Assert.Equal(-1, phase.TraceNumberConverter(0));
+            chipPhase.Value = true;
+            Assert.Equal(2, phase.TraceNumberConverter(2));
+        }
+
+        [Fact]
+        public void Envelope_markers_use_the_first_two_traces_and_show_normal_and_delta_modes()
+        {
+            var env = new Xsa.Presentation.PowerControl.PowerControlMarkerAdapter((Agilent.SA.Vsa.IViewDataEx)Screens.PowerControl(), true);
+
+            Assert.Equal(0, env.TraceNumberConverter(0));
+            Assert.Equal(1, env.TraceNumberConverter(1));
+            Assert.Equal(-1, env.TraceNumberConverter(2));
+            Assert.Equal(Xsa.Presentation.Graph.MarkerMode.Normal, env.ModeConverter((int)Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Normal));
+            Assert.Equal(Xsa.Presentation.Graph.MarkerMode.Delta, env.ModeConverter((int)Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Delta));
+            Assert.Equal(Xsa.Presentation.Graph.MarkerMode.Off, env.ModeConverter((int)Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Band));
+        }
     }
 }
