@@ -101,5 +101,17 @@ namespace Xsa.Presentation.Tests.Burst
             Assert.DoesNotContain("LimitNear4M", Screens.Keys(setup));
             Assert.DoesNotContain("LimitNear5M", Screens.Keys(setup));
         }
+    
+
+        [Fact]
+        public void Packet_types_without_the_legacy_tx_test_licence_offer_one_le_reference()
+        {
+            var vd = new Xsa.Presentation.BluetoothTxAnalysis.PacketTypeViewData(new StandInMeasurement(), new Keysight.XFramework.Common.ValuesInfo(), new Keysight.XFramework.Common.ServiceContext());
+            var root = (Keysight.XFramework.Common.XCascadingListNode)Screens.Value<ViewValueBase>(vd, Xsa.Presentation.BluetoothTxAnalysis.PacketTypeViewData.PackeTypeCascadingInfoValue).Value;
+            var le = System.Linq.Enumerable.Last(root.Children);
+
+            Assert.Equal("LE", le.LabelFunction());
+            Assert.Equal(new[] { "LERef" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(le.Children, c => c.LabelFunction())));
+        }
     }
 }
