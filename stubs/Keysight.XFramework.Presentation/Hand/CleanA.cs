@@ -437,7 +437,7 @@ namespace Keysight.SA.Data
 
 namespace Agilent.SA.Measurements.TxSpur
 {
-    /// <summary>The Tx band spur measurement's parameter names (plain stand-in: each name holds its own key).</summary>
+    /// <summary>The Tx band spur measurement's parameter names (plain stand-in: each holds its own key; the limit's keys are the Setup names its setup reads back).</summary>
     public partial class TxBandKey
     {
         public static string LimitValue { get; } = "SetupLimitValue";
