@@ -396,15 +396,14 @@ namespace Keysight.SA.Data
         AvgPower = 0,
         LogAvgVideoDb = 1,
     }
-    public partial class MultiOffsetFreqencyList
+    public enum MultiOffsetFreqencyList
     {
-        public static dynamic CustomList { get; set; }
-        public static global::Keysight.SA.Data.MultiOffsetFreqencyList Forget1 { get; set; }
-        public static dynamic LimitedCustomList { get; set; }
-        public static dynamic ShortList { get; set; }
-        public static dynamic StandardList { get; set; }
-        public static global::Keysight.SA.Data.MultiOffsetFreqencyList UserDefinedOffset { get; set; }
-        public MultiOffsetFreqencyList() { }
+        StandardList = 0,
+        ShortList = 1,
+        CustomList = 2,
+        LimitedCustomList = 3,
+        UserDefinedOffset = 4,
+        Forget1 = 5,
     }
     public partial class NameStringAcp
     {

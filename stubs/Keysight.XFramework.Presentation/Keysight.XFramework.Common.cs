@@ -488,7 +488,7 @@ namespace Keysight.XFramework.Common
     public partial class PhaseNoiseOptimizationUtils
     {
         public PhaseNoiseOptimizationUtils(object data) { }
-        public virtual dynamic ConstructPhaseNoiseOptimizationEntries(dynamic data) => default;
+        public virtual dynamic ConstructPhaseNoiseOptimizationEntries(dynamic data) => global::System.Linq.Enumerable.ToDictionary((global::Keysight.XFramework.Presentation.PhNoiseOptSetting[])global::System.Enum.GetValues(typeof(global::Keysight.XFramework.Presentation.PhNoiseOptSetting)), setting => (object)(int)setting, setting => new global::Agilent.SA.Application.ResourceCatalog.LabelProvider(() => setting.ToString()));
         public static dynamic GetPhaseNoiseOptAutoValue(dynamic data) => default;
         public static dynamic GetPhaseNoiseOptValue(dynamic data) => default;
         public PhaseNoiseOptimizationUtils() { }

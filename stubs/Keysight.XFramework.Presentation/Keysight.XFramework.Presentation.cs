@@ -1319,9 +1319,10 @@ namespace Keysight.XFramework.Presentation
     {
         public enumYAxisUnitPM() { }
     }
-    public partial class eThresholdType
+    public enum eThresholdType
     {
-        public eThresholdType() { }
+        Absolute = 0,
+        Relative = 1,
     }
     public partial class ExternalDigitizerControl
     {
@@ -4177,9 +4178,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic TopLeft { get; set; }
         public Placement() { }
     }
-    public enum PlatformDatabaseConstants
+    public static partial class PlatformDatabaseConstants
     {
-        KeyExternal3Trigger = 0,
+        public const string KeyExternal3Trigger = "External3 Trigger Available";
     }
     public partial class PluginAccessor
     {

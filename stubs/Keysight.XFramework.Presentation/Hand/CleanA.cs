@@ -437,11 +437,11 @@ namespace Keysight.SA.Data
 
 namespace Agilent.SA.Measurements.TxSpur
 {
-    /// <summary>The Tx band spur measurement's parameter names (plain stand-in: each name holds its own key).</summary>
+    /// <summary>The Tx band spur measurement's parameter names (plain stand-in: each holds its own key; the limit's keys are the Setup names its setup reads back).</summary>
     public partial class TxBandKey
     {
-        public static string LimitValue { get; } = "LimitValue";
-        public static string LimitValueType { get; } = "LimitValueType";
+        public static string LimitValue { get; } = "SetupLimitValue";
+        public static string LimitValueType { get; } = "SetupLimitValueType";
         public static string MeasType { get; } = "MeasType";
         public static string RbwAnnotation { get; } = "RbwAnnotation";
         public static string SpurRbwList { get; } = "SpurRbwList";
