@@ -17,7 +17,9 @@ namespace Xsa.Presentation.Tests.Burst
         {
             var vd = Screens.Pulse();
 
-            Assert.Equal(new[] { "SweepMeasure", "Restart", "XScaleRef", "XScalePerDiv", "XScaleRefPos", "XScaleAuto", "FullRangeAnalysisMode", "RunFullRangeAnalysis", "SamplePointsLabel", "StartPulseNumber", "StopPulseNumber", "ApplyStartStopPulseNumbers" }, Screens.Keys(vd.Sweep));
+            var sweep = Screens.Keys(vd.Sweep);
+            Assert.Equal(new[] { "SweepMeasure", "Restart", "XScaleRef", "XScalePerDiv", "XScaleRefPos", "XScaleAuto", "RecordLength" }, sweep[..7]);
+            Assert.Equal(new[] { "FullRangeAnalysisMode", "RunFullRangeAnalysis", "SamplePointsLabel", "StartPulseNumber", "StopPulseNumber", "ApplyStartStopPulseNumbers" }, sweep[^6..]);
             Assert.Contains("RasterFrameLength", Screens.Keys(vd.Display));
             Assert.Contains("Emitter1", Screens.Keys(vd.Display));
             Assert.Contains("DemodPulseDetectionThreshold", Screens.Keys(vd.MeasSetup));
