@@ -545,7 +545,7 @@ namespace Keysight.XFramework.Common
         public static string SymbolsTerminations { get; } = "SymbolsTerminations";
         public static global::Keysight.XFramework.Common.Units SymbolsUnits { get; } = new global::Keysight.XFramework.Common.Units("SymbolsUnits");
         public static global::Keysight.XFramework.Common.Units TemperatureUnits { get; } = new global::Keysight.XFramework.Common.Units("TemperatureUnits");
-        public static string TimeTerminations { get; } = "TimeTerminations";
+        public static string[] TimeTerminations { get; } = { "TimeTerminations" };
         public static string VoltTermination { get; } = "VoltTermination";
         public static global::Keysight.XFramework.Common.Units VoltUnits { get; } = new global::Keysight.XFramework.Common.Units("VoltUnits");
         public UnitTerminations() { }

@@ -70,8 +70,8 @@ namespace Keysight.XFramework
         public virtual void InitSummaryTable(string p0, global::System.Func<dynamic> p1, global::System.Action p2, global::System.Action<dynamic> p3, global::System.Func<dynamic, dynamic> p4) { }
         public virtual void InitUserTable(string p0, global::System.Func<dynamic> p1, global::System.Func<dynamic, dynamic> p2, global::System.Func<dynamic, dynamic> p3, global::System.Func<dynamic, dynamic> p4, global::System.Func<dynamic, dynamic> p5, global::System.Func<dynamic, dynamic> p6, global::System.Func<dynamic, dynamic> p7) { }
         public virtual void InitVariants(string p0, string p1, dynamic p2, dynamic p3, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p4, bool p5) { }
-        public virtual void Merge(dynamic globalSetup, dynamic p1, dynamic sweepExcludedList1) { }
-        public virtual void Merge(dynamic settings) { }
+        public virtual void Merge(dynamic globalSetup, dynamic p1, dynamic sweepExcludedList1) { var excluded = (sweepExcludedList1 as global::System.Collections.Generic.IEnumerable<string>) ?? new string[0]; foreach (var key in ((ViewData)globalSetup).Values.Keys) if (!global::System.Linq.Enumerable.Contains(excluded, key)) Values.Add(key, ((ViewData)globalSetup).Values[key]); }
+        public virtual void Merge(dynamic settings) { Merge(settings, null, null); }
         public virtual string StreamingList(int index, object parameter) => parameter + index.ToString();
         public virtual dynamic UiUpdate() => default;
         public virtual bool ValuesInfoExcludes(string p0) => default;

@@ -629,6 +629,7 @@ namespace Agilent.SA.Vsa
 
 namespace Keysight.XFramework
 {
+    using System.Linq;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Vsa;
     using Keysight.XFramework.Common;
@@ -664,9 +665,10 @@ namespace Keysight.XFramework
         public virtual IViewDataEx Trace { get; set; }
         IViewDataEx IViewDataEx.MeasSetup { get => MeasSetup; set => MeasSetup = (ViewData)value; }
 
+        /// <summary>The value under the key, its own or else the first of its parts' (sub-view data) that has one.</summary>
         public virtual IViewValue this[string key]
         {
-            get => Values[key] as IViewValue;
+            get => Values[key] as IViewValue ?? ViewDataCollection.Select(part => part?[key]).FirstOrDefault(value => value != null);
             set => Values[key] = value;
         }
 
@@ -686,9 +688,9 @@ namespace Keysight.XFramework
         }
 
         public virtual T GetInitialized<T>() => (T)(object)GetInitialized();
-        public virtual T SafeGetValue<T>(string key) => Values.SafeGetValue<T>(key);
-        public virtual T SafeGetCopy<T>(string key) => Values.SafeGetCopy<T>(key);
-        public virtual bool TrySafeGetValue<T>(string key, out T value) => Values.TrySafeGetValue(key, out value);
+        public virtual T SafeGetValue<T>(string key) => Values.ContainsKey(key) ? Values.SafeGetValue<T>(key) : this[key] is T value ? value : default(T);
+        public virtual T SafeGetCopy<T>(string key) => SafeGetValue<T>(key);
+        public virtual bool TrySafeGetValue<T>(string key, out T value) => (value = SafeGetValue<T>(key)) != null;
         public virtual bool TrySafeGetCopy<T>(string key, out T value) => Values.TrySafeGetValue(key, out value);
 
         public virtual bool TrySafeGetParameter<T>(string key, out T parameter)
@@ -1258,9 +1260,12 @@ namespace Agilent.SA.InstInterfaces
     /// Plain stand-in for the services of the host program that loads this plug-in: it runs changes at once with no
     /// undo history, writes messages to the trace, and names no instrument model.
     /// </summary>
-    public class StandInHostServices : IMessageService, Keysight.XFramework.Presentation.ISystemApplication, Keysight.SA.Data.IUndoRedoManager
+    public class StandInHostServices : IMessageService, Keysight.XFramework.Presentation.ISystemApplication, Keysight.SA.Data.IUndoRedoManager, Keysight.XFramework.Presentation.ISystemDataService
     {
         public string Model => string.Empty;
+
+        /// <summary>The system's data dictionary (with the platform database the stand-in engine puts in every dictionary).</summary>
+        public dynamic DataDictionary { get; } = new Keysight.XFramework.Presentation.DataDictionary("System");
 
         public event EventHandler UndoRedoListsChanged;
 

@@ -856,7 +856,8 @@ namespace Agilent.SA.InstInterfaces
 
     /// <summary>
     /// Plain stand-in for the engine's platform database, the table of the instrument's hardware and licences read
-    /// by key. With no instrument here every option and licence reads as absent (false), sizes as 0, lists as empty.
+    /// by key. With no instrument here every option and licence reads as absent (false), sizes as 0, lists as empty
+    /// (but the FFT widths, the hardware list the code indexes: the widths the project names, up to 10 MHz).
     /// Keys are compared as strings.
     /// </summary>
     public class PlatformDatabase : System.Collections.Hashtable
@@ -882,7 +883,7 @@ namespace Agilent.SA.InstInterfaces
         {
             foreach (var flag in Flags) base[flag] = false;
             foreach (var size in new[] { "HyraxBand7StartFreq", "MechAttenStepSize", "PreampLowBandMaxFreq", "PreampMaxFreq" }) base[size] = 0.0;
-            base["FftWidths"] = new System.Collections.Generic.List<double>();
+            base["FftWidths"] = new System.Collections.Generic.List<double> { 4010, 28810, 167400, 411900, 7.99e6, 1e7 };
             base["LOMapping"] = null;
         }
 

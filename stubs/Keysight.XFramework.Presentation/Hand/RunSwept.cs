@@ -1,0 +1,18 @@
+// Hand-written plain stand-in (engine, part Swept): the entries of a measurement's data dictionary that the swept SA,
+// RTSA, FSP, RLBC, log plot, spot frequency, complex spectrum, waveform, list power step and PAvT view data read as
+// present. Each is the plainest value of its kind.
+namespace Keysight.XFramework.Presentation
+{
+    public static partial class StandInEngine
+    {
+        private static readonly bool Swept = Add(data =>
+        {
+            // Read as a raw bool by the swept SA amplitude panel.
+            data["AutoLevelSupported"] = false;
+            // The gate source selector the trigger panel's gate view data requires.
+            data["GateSource"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.TriggerSource));
+            // The trigger source selector of the RTSA trigger panel.
+            data["TriggerSource"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.TriggerSource));
+        });
+    }
+}
