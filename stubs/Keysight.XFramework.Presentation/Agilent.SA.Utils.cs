@@ -20,7 +20,7 @@ namespace Agilent.SA.Utils
     public partial class EnumUtils
     {
         public static dynamic GetGuiName(dynamic normal, dynamic valueAsString) => default;
-        public static dynamic GetGuiName(dynamic key) => default;
+        public static dynamic GetGuiName(dynamic key) => key?.ToString();
         public static dynamic GetPanelViewLongLabel(dynamic class_0) => default;
         public static dynamic GetPanelViewShortLabel(dynamic lTE_1_4_MHz) => default;
         public static dynamic GetScpiName(global::Agilent.SA.Types.WLANRadioStandard p0) => default;
