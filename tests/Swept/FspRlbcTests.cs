@@ -98,6 +98,21 @@ namespace Xsa.Presentation.Tests.Swept
         }
 
         [Fact]
+        public void Fsp_envelope_metrics_read_the_fsp_results_under_the_waveform_keys()
+        {
+            var meas = SweptData.Meas();
+            meas.Data()["MeanPwr"] = new DoubleParameter { FormattedValue = "-7 dBm" };
+            meas.Data()["MinCurPwr"] = new DoubleParameter { FormattedValue = "-30 dBm" };
+            meas.Data()["WAV_MeanPwr"] = new DoubleParameter { FormattedValue = "-99 dBm" };
+            var viewData = new FspViewData(meas, SweptData.Context()).GetInitialized();
+
+            var metrics = new Xsa.Presentation.Waveform.FSPRfEnvelopeMetricsViewModel(viewData, null, new Locator(null, "Metrics"), SweptData.Context());
+
+            Assert.Equal("-7 dBm", metrics.MeanPwr.Value);
+            Assert.Equal("-30 dBm", metrics.MinCurPwr.Value);
+        }
+
+        [Fact]
         public void Rlbc_settings_offer_the_legacy_models_and_preset_states()
         {
             var settings = Rlbc(SweptData.Meas());
