@@ -148,6 +148,35 @@ namespace Xsa.Presentation.Tests.Swept
         }
 
         [Fact]
+        public void Display_lines_are_numbered_from_one_on_zero_based_choices()
+        {
+            var meas = SweptData.Meas();
+            meas.Data().SafeGet<IAmplitudeParameterArray>("Defined Line Array").Size = 2;
+
+            var choices = ((ParamValue)Swept(meas).Display["SelectedDisplayLine"]).Values;
+
+            Assert.Equal(new object[] { 0, 1 }, choices.Select(m => m.Value));
+            Assert.Equal(SoftpanelResources.DisplayLine + " 2", choices[1].DisplayName);
+        }
+
+        [Fact]
+        public void Trace_markers_follow_the_displayed_traces_and_show_with_the_spectrogram()
+        {
+            var meas = SweptData.Meas();
+            meas.Data().SafeGet<IIntParameterArray>("TraceNumberDisplayTraces").Size = 2;
+            meas.Data()["SpectrogramResultState"] = new BooleanParameter { Value = true };
+
+            var display = Swept(meas).Display;
+
+            Assert.True(display["TraceMarker"].IsVisible);
+            Assert.True(display["TraceMarkerTimeUIPgram"].IsVisible);
+            Assert.Null(display.Values["TraceMarkerRt"]);
+            var hidden = SweptData.Meas();
+            hidden.Data().SafeGet<IIntParameterArray>("TraceNumberDisplayTraces").Size = 1;
+            Assert.False(Swept(hidden).Display["TraceMarker"].IsVisible);
+        }
+
+        [Fact]
         public void Y_scale_is_log_or_linear()
         {
             var choices = ((ParamValue)Swept(SweptData.Meas()).Amplitude["YScaleType"]).Values.Select(m => m.Value);
