@@ -10,8 +10,8 @@ namespace Xsa.Presentation.Tests.Swept
     using Xunit;
     using MarkerMode = Xsa.Presentation.Graph.MarkerMode;
 
-    /// <summary>The phase noise log plot: its marker adapter on the log offset axis.</summary>
-    public class LogPlotMarkerTests
+    /// <summary>The phase noise log plot: its marker adapter on the log offset axis, and its spur table.</summary>
+    public class LogPlotTests
     {
         private static (LogPlotMarkerAdapter adapter, DataDictionary data) Adapter()
         {
@@ -94,6 +94,39 @@ namespace Xsa.Presentation.Tests.Swept
 
             Assert.Equal("12.5 " + SoftpanelResources.Methods.Hz(), adapter.GetYString(0));
             Assert.Equal(SoftpanelResources.ResidualFMAnnot, adapter.GetFunctionString(0));
+        }
+
+        [Fact]
+        public void Spur_table_tags_spurs_below_the_am_rejection_offset_as_pm()
+        {
+            var meas = SweptData.Meas();
+            var data = meas.Data();
+            data[NameStrings.SpuriousOffsetFrequencyList] = new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[] { 1e3, 1e6 }) };
+            data[NameStrings.SpuriousPowerList] = new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[] { -80.123, -95.456 }) };
+            data[NameStrings.SpuriousJitterList] = new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[] { 1e-12, 2e-12 }) };
+            data[NameStrings.EnableAMRejection] = new BooleanParameter { Value = true };
+            data[NameStrings.AmRejectionOffset] = new FrequencyParameter { Value = 1e4 };
+            var spurs = new LogPlotSpurTableViewModel(new MeasurementViewData(meas, new ValuesInfo(), SweptData.Context()), null, new Locator(null, "Spurs"), SweptData.Context());
+
+            var table = spurs.SpurTable;
+
+            Assert.Equal(2, table.RowCount);
+            Assert.Equal("1" + SoftpanelResources.Methods.PMParentheses(), table[0, "Spur"]);
+            Assert.Equal("2" + SoftpanelResources.Methods.UsbParentheses(), table[1, "Spur"]);
+            Assert.Equal(-80.12 + " dBc", table[0, "Power"]);
+        }
+
+        [Fact]
+        public void Spur_table_selection_goes_back_to_the_measurement()
+        {
+            var meas = SweptData.Meas();
+            var selected = new IntParameter();
+            meas.Data()[NameStrings.SpuriousTableSelectedRowIndex] = selected;
+            var spurs = new LogPlotSpurTableViewModel(new MeasurementViewData(meas, new ValuesInfo(), SweptData.Context()), null, new Locator(null, "Spurs"), SweptData.Context());
+
+            spurs.SpurTable.SelectedRowIndex = 3;
+
+            Assert.Equal(3, selected.Value);
         }
     }
 }
