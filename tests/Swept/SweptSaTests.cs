@@ -177,6 +177,20 @@ namespace Xsa.Presentation.Tests.Swept
         }
 
         [Fact]
+        public void Trace_meas_bar_offers_traces_from_one_with_a_slice_per_trace()
+        {
+            var meas = SweptData.Meas();
+            meas.Data()["NUM_TRACES"] = 3;
+            meas.Data()["SelectedTrace"] = new IntParameter { Value = 1 };
+
+            var bar = new TraceDetMeasBarViewData(meas, SweptData.Context());
+
+            var choices = ((ParamValue)bar["SelectedTrace"]).Values;
+            Assert.Equal(new object[] { 1, 2, 3 }, choices.Select(m => m.Value));
+            Assert.Equal(3, bar.TracePropertyCollection.Count);
+        }
+
+        [Fact]
         public void Y_scale_is_log_or_linear()
         {
             var choices = ((ParamValue)Swept(SweptData.Meas()).Amplitude["YScaleType"]).Values.Select(m => m.Value);
