@@ -20,7 +20,7 @@ namespace Agilent.SA.Utils
     public partial class EnumUtils
     {
         public static dynamic GetGuiName(dynamic normal, dynamic valueAsString) => default;
-        public static dynamic GetGuiName(dynamic key) => default;
+        public static dynamic GetGuiName(dynamic key) => key?.ToString();
         public static dynamic GetPanelViewLongLabel(dynamic class_0) => default;
         public static dynamic GetPanelViewShortLabel(dynamic lTE_1_4_MHz) => default;
         public static dynamic GetScpiName(global::Agilent.SA.Types.WLANRadioStandard p0) => default;
@@ -59,7 +59,7 @@ namespace Agilent.SA.Utils
         public static dynamic InputPortValue { get; set; }
         public static bool IsEmbeddedMpa { get; set; }
         public static bool IsIfioAsRfio { get; set; }
-        public static dynamic IsLOCanSweep { get; set; }
+        public static bool IsLOCanSweep { get; set; }
         public static bool LinVideoIsAvailable { get; set; }
         public static bool LogVideoIsAvailable { get; set; }
         public static bool MPAdapterIsLicensed => false;

@@ -222,7 +222,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class AmplitudeParamFactory
     {
-        public static global::System.Collections.Generic.List<dynamic> RatioTable { get; set; }
+        public static global::System.Collections.Generic.List<dynamic> RatioTable { get; set; } = new global::System.Collections.Generic.List<dynamic>();
         public AmplitudeParamFactory() { }
     }
     public enum AmplitudeTraceUnit
