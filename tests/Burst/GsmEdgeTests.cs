@@ -15,7 +15,7 @@ namespace Xsa.Presentation.Tests.Burst
         {
             var vd = Screens.Cgsm();
 
-            Assert.Equal(new[] { "ARFCN", "BmtFrequency", "BmtFrequencyTop", "BmtFrequencyMiddle", "BmtFrequencyBottom" }, Screens.Keys(vd.Frequency));
+            Assert.Equal(new[] { "ARFCN", "BmtFrequency", "BmtFrequencyTop", "BmtFrequencyMiddle", "BmtFrequencyBottom", "RadioBand", "BTSType" }, Screens.Keys(vd.Frequency));
             Assert.Equal("BMTFrequency", Screens.Value<ValueMetadataBase>(vd.Frequency, "BmtFrequency").Label);
             Assert.Equal(new[] { "SweepMeasure", "Restart" }, Screens.Keys(vd.Sweep));
             Assert.Equal("Continuous Mode", Screens.Value<ParamValue>(vd.Sweep, "SweepMeasure").ParameterName);
