@@ -11,33 +11,33 @@ namespace Agilent.SA.Application.ResourceCatalog
     }
     public partial class DemodSyncTypeBs
     {
-        public static dynamic ANTENNA1_TSTD_SCH { get; set; }
-        public static dynamic Antenna1Tstd { get; set; }
-        public static dynamic ANTENNA2_CPICH { get; set; }
-        public static dynamic ANTENNA2_TSTD_SCH { get; set; }
-        public static dynamic Antenna2Cpich { get; set; }
-        public static dynamic Antenna2Tstd { get; set; }
-        public static dynamic Cpich { get; set; }
-        public static dynamic CPICH { get; set; }
-        public static dynamic Sch { get; set; }
-        public static dynamic SCH { get; set; }
-        public static dynamic STTD_DIFF { get; set; }
-        public static dynamic SYMBOL_BASED { get; set; }
-        public static dynamic SymbolBased { get; set; }
-        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs SyncTypeTdAntenna2Sttd { get; set; }
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs ANTENNA1_TSTD_SCH { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs Antenna1Tstd { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs ANTENNA2_CPICH { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs ANTENNA2_TSTD_SCH { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs Antenna2Cpich { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs Antenna2Tstd { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs Cpich { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs CPICH { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs Sch { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs SCH { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs STTD_DIFF { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs SYMBOL_BASED { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs SymbolBased { get; set; } = new DemodSyncTypeBs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeBs SyncTypeTdAntenna2Sttd { get; set; } = new DemodSyncTypeBs();
         public DemodSyncTypeBs() { }
     }
     public partial class DemodSyncTypeMs
     {
-        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs Dpcch { get; set; }
-        public static dynamic DPCCH { get; set; }
-        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs EDpcch { get; set; }
-        public static dynamic EDPCCH_C8 { get; set; }
-        public static dynamic EdpcchC8 { get; set; }
-        public static dynamic PRACH_MESSAGE { get; set; }
-        public static dynamic PRACH_PREAMBLE { get; set; }
-        public static dynamic PrachMessage { get; set; }
-        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs SyncTypeMsPrach { get; set; }
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs Dpcch { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs DPCCH { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs EDpcch { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs EDPCCH_C8 { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs EdpcchC8 { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs PRACH_MESSAGE { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs PRACH_PREAMBLE { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs PrachMessage { get; set; } = new DemodSyncTypeMs();
+        public static global::Agilent.SA.Application.ResourceCatalog.DemodSyncTypeMs SyncTypeMsPrach { get; set; } = new DemodSyncTypeMs();
         public DemodSyncTypeMs() { }
     }
     public partial class EnumDisplayNames
@@ -570,7 +570,7 @@ namespace Agilent.SA.Application.ResourceCatalog
         public static global::Keysight.XFramework.Common.ResourceString ChipPhase { get; set; } = "ChipPhase";
         public static global::Keysight.XFramework.Common.ResourceString ChipPower { get; set; } = "ChipPower";
         public static global::Keysight.XFramework.Common.ResourceString ChipRate { get; set; } = "ChipRate";
-        public static global::Keysight.XFramework.Common.ResourceString ChipsUnit { get; set; } = "ChipsUnit";
+        public static string ChipsUnit { get; set; } = "ChipsUnit";
         public static string Cispr { get; set; } = "Cispr";
         public static global::Keysight.XFramework.Common.ResourceString ClearAllTraces { get; set; } = "ClearAllTraces";
         public static global::Keysight.XFramework.Common.ResourceString ClearAndWrite { get; set; } = "ClearAndWrite";

@@ -55,7 +55,7 @@ namespace Agilent.SA.Utils
         public static bool ExtIFOutIsAvailable { get; set; }
         public static bool ExtMixerIsLicensed => false;
         public static bool IF2OutIsAvailable { get; set; }
-        public static dynamic IFGainIsAvailable { get; set; }
+        public static bool IFGainIsAvailable { get; set; }
         public static dynamic InputPortValue { get; set; }
         public static bool IsEmbeddedMpa { get; set; }
         public static bool IsIfioAsRfio { get; set; }

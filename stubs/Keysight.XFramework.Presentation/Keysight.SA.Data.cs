@@ -182,7 +182,12 @@ namespace Keysight.SA.Data
     }
     public partial class DemodMeasUtil
     {
-        public static dynamic WcdmaCommonUtil { get; set; }
+        /// <summary>The W-CDMA demod helpers (plain stand-in: the enhanced licence is not held).</summary>
+        public static class WcdmaCommonUtil
+        {
+            public static bool CheckWcdmaEnhancedLicense(object type) => false;
+            public static string GetChannelConfigString(int symbolRate, int codeNumber, object iqPhase, bool isBase) => default;
+        }
         public DemodMeasUtil() { }
     }
     public partial class DetectorMetricState

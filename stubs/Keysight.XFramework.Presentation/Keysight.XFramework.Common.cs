@@ -602,7 +602,11 @@ namespace Keysight.XFramework.Common
     }
     public partial class WcdmaEnums
     {
-        public static dynamic YRefPosition { get; set; }
+        /// <summary>The engine's Y reference positions, as the W-CDMA family's own enum holds them.</summary>
+        public static class YRefPosition
+        {
+            public const global::Agilent.SA.Measurements.WcdmaEnums.YRefPosition Bottom = global::Agilent.SA.Measurements.WcdmaEnums.YRefPosition.Bottom, Center = global::Agilent.SA.Measurements.WcdmaEnums.YRefPosition.Center, Top = global::Agilent.SA.Measurements.WcdmaEnums.YRefPosition.Top;
+        }
         public WcdmaEnums() { }
         public partial class DemodSyncTypeMs
         {

@@ -76,7 +76,7 @@ namespace Keysight.XFramework
         public virtual dynamic UiUpdate() => default;
         public virtual bool ValuesInfoExcludes(string p0) => default;
         public virtual bool ValuesInfoKeymapContains(string p0) => default;
-        public virtual dynamic _Values { get; set; }
+        public virtual dynamic _Values { get => Values; set => Values = value; }
         public virtual dynamic AmpCorUtil { get; set; }
         public virtual dynamic AveragingTab { get; set; }
         public virtual dynamic ConnectionExpertUtil { get; set; }

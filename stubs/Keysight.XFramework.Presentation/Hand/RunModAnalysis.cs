@@ -1,0 +1,46 @@
+// Hand-written plain stand-in (engine, part ModAnalysis): what the instrument engine gives the modulation analysis
+// measurements (NR, WLAN, LTE and LTE-A EVM, MSR composite EVM, QPSK EVM, CDP, Rho) where their view data read it as
+// present: the measurement that owns a data dictionary (it saves and recalls under the measurement's name), and the
+// MSR parameter-set dictionaries. Each holds the engine's plainest value.
+namespace Keysight.XFramework.Presentation
+{
+    using System;
+
+    public static partial class StandInEngine
+    {
+        [ThreadStatic]
+        private static bool _makingParamSets;
+
+        private static readonly bool ModAnalysis = Add(data =>
+        {
+            // A measurement's dictionary hangs under the measurement, which goes by the measurement's name.
+            if (data.Parent == null && !(data is StandInMeasurementOwner))
+            {
+                data.Parent = new StandInMeasurementOwner(data.Name);
+            }
+
+            // The MSR radio formats' parameter sets, each a dictionary of its own; the first LTE FDD set is the one
+            // the MSR setup reads first.
+            if (!_makingParamSets)
+            {
+                _makingParamSets = true;
+                try
+                {
+                    data[MsrKeyStrings.LteFddParamSet[0]] = new DataDictionary(MsrKeyStrings.LteFddParamSet[0]) { Parent = data };
+                }
+                finally
+                {
+                    _makingParamSets = false;
+                }
+            }
+        });
+    }
+
+    /// <summary>The engine's measurement above its data dictionary: it saves and recalls under its name.</summary>
+    public class StandInMeasurementOwner : DataDictionary, Agilent.SA.Serialize.ISaveRecallable
+    {
+        public StandInMeasurementOwner(string name) : base(name) { }
+
+        dynamic Agilent.SA.Serialize.ISaveRecallable.Name => Name;
+    }
+}
