@@ -71,7 +71,7 @@ namespace Keysight.XFramework
         public virtual void InitUserTable(string p0, global::System.Func<dynamic> p1, global::System.Func<dynamic, dynamic> p2, global::System.Func<dynamic, dynamic> p3, global::System.Func<dynamic, dynamic> p4, global::System.Func<dynamic, dynamic> p5, global::System.Func<dynamic, dynamic> p6, global::System.Func<dynamic, dynamic> p7) { }
         public virtual void InitVariants(string p0, string p1, dynamic p2, dynamic p3, global::Agilent.SA.InstInterfaces.IValidUiDataProvider<int> p4, bool p5) { }
         public virtual void Merge(dynamic globalSetup, dynamic p1, dynamic sweepExcludedList1) { }
-        public virtual void Merge(dynamic settings) { }
+        public virtual void Merge(dynamic settings) { if (settings is ViewData other) foreach (var key in other.Values.Keys) { if (key.StartsWith("#")) Values.Add(other.Values.SafeGetValue<object>(key)); else Values.Add(key, other.Values.SafeGetValue<object>(key)); } }
         public virtual string StreamingList(int index, object parameter) => parameter + index.ToString();
         public virtual dynamic UiUpdate() => default;
         public virtual bool ValuesInfoExcludes(string p0) => default;

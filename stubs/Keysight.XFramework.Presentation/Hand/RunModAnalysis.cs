@@ -1,7 +1,7 @@
 // Hand-written plain stand-in (engine, part ModAnalysis): what the instrument engine gives the modulation analysis
 // measurements (NR, WLAN, LTE and LTE-A EVM, MSR composite EVM, QPSK EVM, CDP, Rho) where their view data read it as
-// present: the measurement that owns a data dictionary (it saves and recalls under the measurement's name), and the
-// MSR parameter-set dictionaries. Each holds the engine's plainest value.
+// present: the measurement that owns a data dictionary (it saves and recalls under the measurement's name), the LTE/NR
+// carrier entries of the meas bar, and the MSR parameter-set dictionaries. Each holds the engine's plainest value.
 namespace Keysight.XFramework.Presentation
 {
     using System;
@@ -18,6 +18,13 @@ namespace Keysight.XFramework.Presentation
             {
                 data.Parent = new StandInMeasurementOwner(data.Name);
             }
+
+            // The LTE and NR carrier entries the meas bar reads as present: the carrier reference frequency, the number
+            // of component carriers, the link direction and the analysis slot.
+            data["CarrierRefFreq"] = new Keysight.SA.Data.FrequencyParameter();
+            data["NumComponentCarriers"] = new IntParameter();
+            data["DemodLTELinkType"] = new Keysight.SA.Data.EnumParameter();
+            data["AnalysisSlot"] = new Keysight.SA.Data.EnumParameter();
 
             // The MSR radio formats' parameter sets, each a dictionary of its own; the first LTE FDD set is the one
             // the MSR setup reads first.

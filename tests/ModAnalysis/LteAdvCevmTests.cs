@@ -1,0 +1,20 @@
+namespace Xsa.Presentation.Tests.ModAnalysis
+{
+    using Xunit;
+
+    /// <summary>LTE-A composite EVM: the view data its screen binds.</summary>
+    public class LteAdvCevmTests
+    {
+        [Fact]
+        public void Screen_binds_averaging_setup_carrier_frequency_and_carrier_info()
+        {
+            var vd = ModViews.Cevm();
+
+            Assert.Equal("AverageModeLong", ModViews.Value(vd.MeasSetup, "Average Mode").Label);
+            Assert.Equal("AutoCouple", ModViews.Value(vd.MeasSetup, "Do Auto Couple Immediate Action").Label);
+            Assert.Equal("UseGlobalCF", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
+            Assert.Equal("CarrierRefFreq", ModViews.ParamName(vd.MeasBar, "CarrierRefFreq"));
+            Assert.Equal("CCInfo", ModViews.Value(vd.MeasBar, "CCInfoAnnotation").Label);
+        }
+    }
+}
