@@ -1,5 +1,9 @@
 namespace Xsa.Presentation.Tests.ModAnalysis
 {
+    using Agilent.SA.Types;
+    using Keysight.XFramework.Presentation;
+    using System.Linq;
+    using Keysight.XFramework.Common;
     using Xunit;
 
     /// <summary>Code domain power: the view data its screen binds.</summary>
@@ -16,6 +20,59 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("MeasInterval", ModViews.Value(vd.MeasSetup, "MeasInterval").Label);
             Assert.Equal("StartCodeNumberOneLine", ModViews.Value(vd.Sweep, "StartCodeNumber").Label);
             Assert.Equal("StopCodeNumberOneLine", ModViews.Value(vd.Sweep, "StopCodeNumber").Label);
+        }
+    
+        [Fact]
+        public void Sch_suppression_shows_only_for_a_base_device()
+        {
+            var meas = new StandInMeasurement("Cdp");
+            var vd = ModViews.Cdp(meas);
+            var sch = (ParamValue)vd.MeasSetup.Values["SchSuppression"];
+
+            ((dynamic)meas.DataDictionary["Radio Device"]).Value = RadioDevice.Base;
+            sch.Modifier.Attach(sch);
+            Assert.True(sch.IsVisible);
+
+            ((dynamic)meas.DataDictionary["Radio Device"]).Value = RadioDevice.MS;
+            sch.Modifier.Attach(sch);
+            Assert.False(sch.IsVisible);
+        }
+
+        [Fact]
+        public void Capture_interval_offers_slots_and_frames_with_short_labels_for_the_long_ones()
+        {
+            var interval = (EnumParamValue)ModViews.Cdp().MeasSetup.Values["CaptureIntervalScpi"];
+
+            Assert.Equal(new object[] { 0.067, 0.2, 1.0, 2.0, 3.0, 4.0, 8.0, 16.0 }, interval.Values.Select(m => m.EnumValue));
+            Assert.Equal(new[] { "OneSlot", "ThreeSlots", "OneFrame", "TwoFrames", "ThreeFrames", "FourFrames", "EightFrames", "SixteenFrames" },
+                interval.Values.Select(m => m.DisplayName));
+        }
+
+        [Fact]
+        public void Measure_offset_and_interval_are_entered_in_slots()
+        {
+            var setup = ModViews.Cdp().MeasSetup;
+
+            Assert.Equal("SlotsUnit", (string)((ParamValue)setup.Values["MeasOffset"]).Units);
+            Assert.Equal("SlotsUnit", (string)((ParamValue)setup.Values["MeasInterval"]).Units);
+        }
+
+        [Fact]
+        public void Meas_bar_hides_pass_fail_and_maps_the_if_path()
+        {
+            var info = ModViews.Cdp().MeasBar.ValuesInfo;
+
+            Assert.False(((System.Func<bool>)info.MiscItems["PassFailVisible"])());
+            Assert.Equal("IfPathSelectable", info.KeyMap["IfGainState"]);
+        }
+
+        [Fact]
+        public void Y_scale_reads_the_magnitude_error_scale_and_x_scale_the_evm_scale()
+        {
+            var vd = ModViews.Cdp();
+
+            Assert.Equal("YScaleRefMagErrorInSymbol", vd.Amplitude.ValuesInfo.KeyMap["ReferenceLevel"]);
+            Assert.Equal("XScaleRefEvmInSymbol", ModViews.ParamName(vd.Sweep, "XScaleRef"));
         }
     }
 }

@@ -16,5 +16,20 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("CarrierRefFreq", ModViews.ParamName(vd.MeasBar, "CarrierRefFreq"));
             Assert.Equal("CCInfo", ModViews.Value(vd.MeasBar, "CCInfoAnnotation").Label);
         }
+    
+        [Fact]
+        public void Bar_keeps_plain_averaging_without_the_lte_evm_progress()
+        {
+            var labels = ModViews.Labels(ModViews.Cevm().MeasBar);
+
+            Assert.Contains("Averaging", labels);
+            Assert.DoesNotContain("AvgHoldPipe", labels);
+        }
+
+        [Fact]
+        public void Fdd_bar_maps_no_analysis_slot()
+        {
+            Assert.Null(ModViews.Cevm().MeasBar.Values["AnalysisSlot"]);
+        }
     }
 }

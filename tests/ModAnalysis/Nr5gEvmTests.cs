@@ -3,6 +3,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
     using System.Linq;
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Presentation;
+    using Keysight.XFramework.Common;
     using Xunit;
 
     /// <summary>5G NR modulation analysis: the setup the screen binds (carrier table, settings, bandwidth, sweep).</summary>
@@ -23,5 +24,52 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("IfGain", ModViews.Value(settings, "IFGainAuto").Label);
             Assert.Equal("PhaseNoiseOptimization", ModViews.Value(settings, "Phase Noise Opt").Label);
         }
+    
+        [Fact]
+        public void Excluding_auto_if_gain_drops_both_if_gain_values_but_keeps_phase_noise()
+        {
+            var info = new ValuesInfo();
+            info.ExcludeKeys.Add("IFGainAuto");
+            var vd = new NR5GEvm.NR5GEvmMeasViewData(new StandInMeasurement("NR5GEvm"), info, new ServiceContext());
+            var settings = (Keysight.XFramework.ViewData)((NR5GEvm.MeasSetupViewData)vd.MeasSetup).SettingsViewData;
+
+            Assert.Null(settings.Values["IFGainAuto"]);
+            Assert.Null(settings.Values["IFGain"]);
+            Assert.NotNull(settings.Values["Phase Noise Opt"]);
+        }
+
+        [Fact]
+        public void Carrier_info_annotation_names_the_link_and_counts_carriers_in_plural_above_one()
+        {
+            var meas = new StandInMeasurement("NR5GEvm");
+            ((dynamic)meas.DataDictionary["DemodLinkType"]).Value = "UL";
+            ((dynamic)meas.DataDictionary["NumComponentCarriers"]).Value = 3;
+            var annotation = ModViews.Value(ModViews.Nr(meas).MeasBar, "CCInfoAnnotation");
+
+            Assert.Equal("UL, 3 CCs", (string)((dynamic)annotation).Value);
+            ((dynamic)meas.DataDictionary["NumComponentCarriers"]).Value = 1;
+            Assert.Equal("UL, 1 CC", (string)((dynamic)annotation).Value);
+        }
+
+        [Fact]
+        public void Carrier_table_columns_read_the_carrier_arrays()
+        {
+            var table = (LocalDataTableEx)((NR5GEvm.MeasSetupViewData)ModViews.Nr().MeasSetup).CcViewData.Values["ConfigCCTable"];
+
+            Assert.Equal(new[] { "MccMeasCcBWArray", "MeasureCarrier", "ComponentCarrierFreqOffsetArray", "ModeDemodMirrorSpectrumArray" },
+                table.Columns.OfType<TableColumnBase>().Skip(1).Select(c => (string)c.ParameterKeyName));
+            var spectrum = (TableBooleanViewParameterArrayColumn)table.Columns["Spectrum"];
+            Assert.Equal("Normal", LabelOf((object)spectrum.FalseLabelFunc));
+            Assert.Equal("Invert", LabelOf((object)spectrum.TrueLabelFunc));
+        }
+
+        [Fact]
+        public void Information_bandwidth_reads_the_info_bandwidth_parameter()
+        {
+            Assert.Equal("InfoBandwidth", ModViews.ParamName(ModViews.Nr().BandWidth, "InformationBw"));
+        }
+
+        /// <summary>A label as the table shows it: a label function's text, or the label itself.</summary>
+        private static string LabelOf(object label) => label is System.Delegate f ? f.DynamicInvoke()?.ToString() : label?.ToString();
     }
 }

@@ -18,5 +18,33 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("IqPolarVectorConstellation", ModViews.Value(vd.Display, "VecAndConstln").Label);
             Assert.Equal("XScaleRefEvm", ModViews.ParamName(vd.Sweep, "XScaleRef"));
         }
+    
+        [Fact]
+        public void Interval_is_in_chips_evm_limit_in_percent_and_alpha_has_no_unit()
+        {
+            var setup = ModViews.Qpsk().MeasSetup;
+
+            Assert.Equal("ChipsUnit", (string)((Keysight.XFramework.Presentation.ParamValue)setup.Values["MeasInterval"]).Units);
+            Assert.Equal("%", (string)((Keysight.XFramework.Presentation.ParamValue)setup.Values["RmsEvmLimit"]).Units);
+            Assert.Null(((Keysight.XFramework.Presentation.ParamValue)setup.Values["Alpha"]).Units);
+        }
+
+        [Fact]
+        public void Polar_chip_offset_and_chips_are_shown_in_chips()
+        {
+            var display = ModViews.Qpsk().Display;
+
+            Assert.Equal("ChipsUnit", (string)((Keysight.XFramework.Presentation.ParamValue)display.Values["ChipOffset"]).Units);
+            Assert.Equal("ChipsUnit", (string)((Keysight.XFramework.Presentation.ParamValue)display.Values["IqChips"]).Units);
+        }
+
+        [Fact]
+        public void Bandwidth_reads_the_info_bandwidth_and_its_filter_type()
+        {
+            var bw = ModViews.Qpsk().BandWidth;
+
+            Assert.Equal("InfoBw", ModViews.ParamName(bw, "InformationBw"));
+            Assert.Equal("FilterType", ModViews.ParamName(bw, "RbwFilterType"));
+        }
     }
 }

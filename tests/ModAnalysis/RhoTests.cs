@@ -1,5 +1,9 @@
 namespace Xsa.Presentation.Tests.ModAnalysis
 {
+    using Agilent.SA.Types;
+    using Keysight.XFramework.Presentation;
+    using Keysight.XFramework.Common;
+    using System.Linq;
     using Xunit;
 
     /// <summary>Modulation accuracy (Rho): the view data its screen binds.</summary>
@@ -16,6 +20,64 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("RrcFilterAlpha", ModViews.Value(vd.MeasSetup, "Alpha").Label);
             Assert.Equal("Code Span Start Code Number", ModViews.ParamName(vd.Sweep, "StartCodeNumber"));
             Assert.Equal("XScaleRefEvm", ModViews.ParamName(vd.Sweep, "XScaleRef"));
+        }
+    
+        [Fact]
+        public void Cpich_values_show_only_for_a_bts_and_transient_period_only_otherwise()
+        {
+            var meas = new StandInMeasurement("Rho");
+            var vd = ModViews.Rho(meas);
+            var cpich = (ParamValue)vd.MeasSetup.Values["CPICH Reference Power"];
+            var tolerance = (ParamValue)vd.MeasSetup.Values["CPICH Tolerance"];
+            var transient = (ParamValue)vd.MeasSetup.Values["Transient Period Exclude"];
+
+            ((dynamic)meas.DataDictionary["Radio Device"]).Value = RadioDevice.BTS;
+            cpich.Modifier.Attach(cpich);
+            tolerance.Modifier.Attach(tolerance);
+            transient.Modifier.Attach(transient);
+            Assert.True(cpich.IsVisible);
+            Assert.True(tolerance.IsVisible);
+            Assert.False(transient.IsVisible);
+
+            ((dynamic)meas.DataDictionary["Radio Device"]).Value = RadioDevice.MS;
+            cpich.Modifier.Attach(cpich);
+            transient.Modifier.Attach(transient);
+            Assert.False(cpich.IsVisible);
+            Assert.True(transient.IsVisible);
+        }
+
+        [Fact]
+        public void Iq_imbalance_frequency_compensation_is_hidden_without_the_enhanced_licence()
+        {
+            Assert.False(ModViews.Value(ModViews.Rho().MeasSetup, "IQ Imbalance Freq Comp").IsVisible);
+        }
+
+        [Fact]
+        public void Frame_capture_interval_offers_one_slot_three_slots_and_one_frame()
+        {
+            var interval = (EnumParamValue)ModViews.Rho().MeasSetup.Values["Frame Capture Interval"];
+
+            Assert.Equal(new object[] { 0.067, 0.2, 1d }, interval.Values.Select(m => m.EnumValue));
+            Assert.Equal(new[] { "OneSlot", "ThreeSlots", "OneFrame" }, interval.Values.Select(m => m.DisplayName));
+        }
+
+        [Fact]
+        public void Offsets_are_in_slots_and_cpich_power_in_db()
+        {
+            var setup = ModViews.Rho().MeasSetup;
+
+            Assert.Equal("SlotsUnit", (string)((ParamValue)setup.Values["Meas Offset"]).Units);
+            Assert.Equal("SlotsUnit", (string)((ParamValue)setup.Values["Capture Buffer Offset"]).Units);
+            Assert.Equal("Cpich Reference", ModViews.Value(setup, "CPICH Reference Power").Label);
+        }
+
+        [Fact]
+        public void Meas_bar_shows_pass_fail_and_drops_the_noise_floor_annotation()
+        {
+            var info = ModViews.Rho().MeasBar.ValuesInfo;
+
+            Assert.True(((System.Func<bool>)info.MiscItems["PassFailVisible"])());
+            Assert.Contains("NfeAnnotation", info.ExcludeKeys);
         }
     }
 }

@@ -20,11 +20,12 @@ namespace Keysight.XFramework.Presentation
             }
 
             // The LTE and NR carrier entries the meas bar reads as present: the carrier reference frequency, the number
-            // of component carriers, the link direction and the analysis slot.
+            // of component carriers, the link direction (LTE and NR) and the analysis slot.
             data["CarrierRefFreq"] = new Keysight.SA.Data.FrequencyParameter();
             data["NumComponentCarriers"] = new IntParameter();
             data["DemodLTELinkType"] = new Keysight.SA.Data.EnumParameter();
             data["AnalysisSlot"] = new Keysight.SA.Data.EnumParameter();
+            data["DemodLinkType"] = new Keysight.SA.Data.EnumParameter();
 
             // The MSR radio formats' parameter sets, each a dictionary of its own; the first LTE FDD set is the one
             // the MSR setup reads first.
