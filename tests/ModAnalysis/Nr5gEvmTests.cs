@@ -4,6 +4,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
     using Agilent.SA.Application.ResourceCatalog;
     using Keysight.XFramework.Presentation;
     using Keysight.XFramework.Common;
+    using Keysight.SA.Data;
     using Xunit;
 
     /// <summary>5G NR modulation analysis: the setup the screen binds (carrier table, settings, bandwidth, sweep).</summary>
@@ -71,5 +72,31 @@ namespace Xsa.Presentation.Tests.ModAnalysis
 
         /// <summary>A label as the table shows it: a label function's text, or the label itself.</summary>
         private static string LabelOf(object label) => label is System.Delegate f ? f.DynamicInvoke()?.ToString() : label?.ToString();
+    
+        [Fact]
+        public void Error_summary_rows_pair_each_header_with_its_result_and_unit()
+        {
+            var meas = new StandInMeasurement("NR5GEvm");
+            var results = new DataDictionary("MccMeasResultSet0");
+            results["ResRmsEvm"] = new DoubleParameter { FormattedValue = "1.50" };
+            results["ResPbmlEvm"] = new DoubleParameter { FormattedValue = "2.25" };
+            results["ResSymClkError"] = new DoubleParameter { FormattedValue = "0.3" };
+            results["ResCpe"] = new DoubleParameter { FormattedValue = "0.4" };
+            results["ResIqQuadError"] = new DoubleParameter { FormattedValue = "0.7" };
+            meas.DataDictionary["MccMeasResultSet0"] = results;
+
+            var vm = new NR5GEvm.NR5GEvmMetricsResultViewModel(ModViews.Nr(meas), null, new Locator(null, "E"), new ServiceContext());
+
+            Assert.Equal(5, vm.EvmResultTable.RowCount);
+            Assert.Equal("EVM/MER", vm.EvmResultTable[0, "RowHeader"]);
+            Assert.Equal("1.50 %", vm.EvmResultTable[0, "ResultColumn"]);
+            Assert.Equal("Pmbl Evm", vm.EvmResultTable[4, "RowHeader"]);
+            Assert.Equal("2.25 %", vm.EvmResultTable[4, "ResultColumn"]);
+            Assert.Equal("Sym Clk Error", vm.ErrorResultTable[1, "RowHeader"]);
+            Assert.Equal("0.3 ppm", vm.ErrorResultTable[1, "ResultColumn"]);
+            Assert.Equal("0.4 %", vm.ErrorResultTable[2, "ResultColumn"]);
+            Assert.Equal("IQ Qual Error", vm.IqResultTable[1, "RowHeader"]);
+            Assert.Equal("0.7 deg", vm.IqResultTable[1, "ResultColumn"]);
+        }
     }
 }

@@ -79,5 +79,27 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.True(((System.Func<bool>)info.MiscItems["PassFailVisible"])());
             Assert.Contains("NfeAnnotation", info.ExcludeKeys);
         }
+    
+        [Fact]
+        public void Cdp_metrics_add_psch_and_ssch_rows_for_a_base_device_and_show_the_offset_slot()
+        {
+            var meas = new StandInMeasurement("Rho");
+            meas.DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("First Slot Number").Value = 3;
+            meas.DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("Meas Offset").Value = 2;
+            var vm = new Rho.RhoCdpMetricsViewModel(ModViews.Rho(meas), null, new Locator(null, "C"), new ServiceContext());
+            var left = (LocalDataTable)vm.Values["TopLeftResult"];
+            var right = (LocalDataTable)vm.Values["TopRightResult"];
+
+            ((dynamic)meas.DataDictionary["Radio Device"]).Value = RadioDevice.Base;
+            ((DependencyValue)vm.Values["DeviceSelectionDependency"]).Refresh();
+            Assert.Equal(new object[] { "TotalPower", "Psch", "ActiveChannels" }, Enumerable.Range(0, left.RowCount).Select(i => left[i, "LeftResultTableRowHeader"]));
+            Assert.Equal(new object[] { "SlotSharp", "Ssch" }, Enumerable.Range(0, right.RowCount).Select(i => right[i, "RightResultTableRowHeader"]));
+            Assert.Equal("5", right[0, "RightResultTableColumn"]);
+
+            ((dynamic)meas.DataDictionary["Radio Device"]).Value = RadioDevice.MS;
+            ((DependencyValue)vm.Values["DeviceSelectionDependency"]).Refresh();
+            Assert.Equal(new object[] { "TotalPower", "ActiveChannels" }, Enumerable.Range(0, left.RowCount).Select(i => left[i, "LeftResultTableRowHeader"]));
+            Assert.Equal(1, right.RowCount);
+        }
     }
 }
