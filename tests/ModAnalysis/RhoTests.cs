@@ -101,5 +101,34 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal(new object[] { "TotalPower", "ActiveChannels" }, Enumerable.Range(0, left.RowCount).Select(i => left[i, "LeftResultTableRowHeader"]));
             Assert.Equal(1, right.RowCount);
         }
+    
+        [Fact]
+        public void Delta_marker_reads_its_trace_at_the_nearest_code_and_nothing_outside_the_trace()
+        {
+            var meas = new StandInMeasurement("Rho");
+            var data = meas.DataDictionary;
+            SizedArray<Keysight.SA.Data.IEnumParameterArray>(data, "MarkerTypeEnum", 1)[0].Value = Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Delta;
+            SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "FakeMarkerTrace", 1)[0].Value = 2;
+            var traces = SizedArray<Keysight.SA.Data.IListParameterArray>(data, "TraceArray", 2);
+            traces[0].Value = new Keysight.Ccl.Api.UI.ListValue(new double[0]);
+            traces[1].Value = new Keysight.Ccl.Api.UI.ListValue(new[] { 10.0, 20.0, 30.0 });
+            var x = SizedArray<Keysight.SA.Data.IDoubleParameterArray>(data, "MarkerXValue", 1);
+            var adapter = new Rho.RhoMarkerAdapter(ModViews.Rho(meas));
+
+            x[0].Value = 1.6;
+            Assert.Equal(30.0, adapter.GetGraphY(0));
+            x[0].Value = 3.0;
+            Assert.True(double.IsNaN(adapter.GetGraphY(0)));
+            x[0].Value = -0.5;
+            Assert.True(double.IsNaN(adapter.GetGraphY(0)));
+        }
+
+        /// <summary>The engine's parameter array under the key, with the given number of elements.</summary>
+        private static dynamic SizedArray<T>(Agilent.SA.InstInterfaces.IDataDictionary data, string key, int size)
+        {
+            var array = data.SafeGet<T>(key);
+            ((Keysight.SA.Data.IParameterArray)array).Size = size;
+            return array;
+        }
     }
 }
