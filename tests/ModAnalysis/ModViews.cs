@@ -29,6 +29,14 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         public static System.Collections.Generic.List<string> Labels(IViewDataEx viewData) =>
             System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.OfType<ValueMetadataBase>(viewData.Values), v => v.Label));
 
+        /// <summary>The engine's parameter array under the key, with the given number of elements.</summary>
+        public static dynamic SizedArray<T>(Agilent.SA.InstInterfaces.IDataDictionary data, string key, int size)
+        {
+            var array = data.SafeGet<T>(key);
+            ((Keysight.SA.Data.IParameterArray)array).Size = size;
+            return array;
+        }
+
         private static ViewData Init(ViewData viewData) => (ViewData)viewData.GetInitialized();
     }
 }

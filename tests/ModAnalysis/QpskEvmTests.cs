@@ -46,5 +46,28 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("InfoBw", ModViews.ParamName(bw, "InformationBw"));
             Assert.Equal("FilterType", ModViews.ParamName(bw, "RbwFilterType"));
         }
+    
+        [Fact]
+        public void Polar_marker_reads_out_the_selected_marker_to_five_places_and_dashes_for_none()
+        {
+            var meas = new StandInMeasurement("QpskEvm");
+            var data = meas.DataDictionary;
+            data.SafeGet<Keysight.SA.Data.IIntParameter>("SelectedMarker").Value = 2;
+            var traces = ModViews.SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "MarkerTraceEnum", 2);
+            traces[0].Value = 5;
+            traces[1].Value = 5;
+            var y = ModViews.SizedArray<Keysight.SA.Data.IDoubleParameterArray>(data, "MarkerXValue", 2);
+            y[0].Value = 9.0;
+            y[1].Value = 0.1234567;
+            var adapter = new QpskEvm.QpskEvmPolarMarkerAdapter(ModViews.Qpsk(meas));
+            var readout = new Keysight.XFramework.Presentation.ResultValueEx("Y");
+            adapter.SetMarkerYProperties(readout);
+
+            Assert.Equal("0.12346", (string)readout.Value);
+            y[1].Value = double.NaN;
+            Assert.Equal("---", (string)readout.Value);
+            Assert.Equal(0, adapter.TraceNumberConverter(5));
+            Assert.Equal(-1, adapter.TraceNumberConverter(4));
+        }
     }
 }

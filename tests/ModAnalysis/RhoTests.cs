@@ -107,12 +107,12 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         {
             var meas = new StandInMeasurement("Rho");
             var data = meas.DataDictionary;
-            SizedArray<Keysight.SA.Data.IEnumParameterArray>(data, "MarkerTypeEnum", 1)[0].Value = Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Delta;
-            SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "FakeMarkerTrace", 1)[0].Value = 2;
-            var traces = SizedArray<Keysight.SA.Data.IListParameterArray>(data, "TraceArray", 2);
+            ModViews.SizedArray<Keysight.SA.Data.IEnumParameterArray>(data, "MarkerTypeEnum", 1)[0].Value = Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Delta;
+            ModViews.SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "FakeMarkerTrace", 1)[0].Value = 2;
+            var traces = ModViews.SizedArray<Keysight.SA.Data.IListParameterArray>(data, "TraceArray", 2);
             traces[0].Value = new Keysight.Ccl.Api.UI.ListValue(new double[0]);
             traces[1].Value = new Keysight.Ccl.Api.UI.ListValue(new[] { 10.0, 20.0, 30.0 });
-            var x = SizedArray<Keysight.SA.Data.IDoubleParameterArray>(data, "MarkerXValue", 1);
+            var x = ModViews.SizedArray<Keysight.SA.Data.IDoubleParameterArray>(data, "MarkerXValue", 1);
             var adapter = new Rho.RhoMarkerAdapter(ModViews.Rho(meas));
 
             x[0].Value = 1.6;
@@ -121,14 +121,6 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.True(double.IsNaN(adapter.GetGraphY(0)));
             x[0].Value = -0.5;
             Assert.True(double.IsNaN(adapter.GetGraphY(0)));
-        }
-
-        /// <summary>The engine's parameter array under the key, with the given number of elements.</summary>
-        private static dynamic SizedArray<T>(Agilent.SA.InstInterfaces.IDataDictionary data, string key, int size)
-        {
-            var array = data.SafeGet<T>(key);
-            ((Keysight.SA.Data.IParameterArray)array).Size = size;
-            return array;
         }
     }
 }
