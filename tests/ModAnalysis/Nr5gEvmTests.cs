@@ -98,5 +98,33 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("IQ Qual Error", vm.IqResultTable[1, "RowHeader"]);
             Assert.Equal("0.7 deg", vm.IqResultTable[1, "ResultColumn"]);
         }
+    
+        [Fact]
+        public void Burst_info_rows_name_fixed_burst_types_and_users_by_position()
+        {
+            var meas = new StandInMeasurement("NR5GEvm");
+            var results = new DataDictionary("MccMeasResultSet0");
+            results["ResBurstInfoV"] = new SAListParameter<float> { Value = new Keysight.Ccl.Api.UI.ListValue(new float[]
+            {
+                2.95f, 1.5f, -10f, 0f, 4f,
+                7f, 2.5f, -20f, 0f, 8f,
+                5f, 0f, 0f, 0f, 0f,
+                1f, 0f, 0f,
+            }) };
+            meas.DataDictionary["MccMeasResultSet0"] = results;
+            var paramSet = new DataDictionary("MccMeasParamSet0");
+            paramSet["NR5GEvmUserNames"] = new StringParameter { Value = "UserA,UserB" };
+            meas.DataDictionary["MccMeasParamSet0"] = paramSet;
+
+            var vm = new NR5GEvm.NR5GEvmBurstInfoResultViewModel(ModViews.Nr(meas), null, new Locator(null, "B"), new ServiceContext());
+            var table = (LocalDataTable)vm.Values["BurstInfoResultTable"];
+            table.UpdateResultSource();
+
+            Assert.Equal(3, table.RowCount);
+            Assert.Equal("Preamble", table[0, "RowHeader"]);
+            Assert.Equal("UserB", table[1, "RowHeader"]);
+            Assert.Equal("Unknown", table[2, "RowHeader"]);
+            Assert.Equal(8f, table[1, "RuResult"]);
+        }
     }
 }
