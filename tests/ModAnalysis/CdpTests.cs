@@ -74,5 +74,27 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("YScaleRefMagErrorInSymbol", vd.Amplitude.ValuesInfo.KeyMap["ReferenceLevel"]);
             Assert.Equal("XScaleRefEvmInSymbol", ModViews.ParamName(vd.Sweep, "XScaleRef"));
         }
+    
+        [Fact]
+        public void Symbol_error_metrics_pair_each_row_with_its_result_in_its_unit()
+        {
+            var meas = new StandInMeasurement("Cdp");
+            var data = meas.DataDictionary;
+            data.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresSymbolEvmRms").Value = 1.234;
+            data.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresSymbolEvmPeak").Value = 3.0;
+            data.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresSymbolPhaseError").Value = 0.5;
+            data.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresTotalPowerByChip").Value = -10.256;
+            var vm = new Cdp.CdpQuadMetricsViewModel(ModViews.Cdp(meas), null, new Locator(null, "Q"), new ServiceContext());
+            var table = vm.CdpQuadResult;
+
+            Assert.Equal(8, table.RowCount);
+            Assert.Equal("RMSEVM", table[1, "RowHeader"]);
+            Assert.Equal("1.23 % rms", table[1, "ResultColumn"]);
+            Assert.Equal("3.00 % pk", table[2, "ResultColumn"]);
+            Assert.Equal("PhaseError", table[4, "RowHeader"]);
+            Assert.Equal("0.50 ° rms", table[4, "ResultColumn"]);
+            Assert.Equal("TotalPower", table[5, "RowHeader"]);
+            Assert.Equal("-10.26 dBm", table[5, "ResultColumn"]);
+        }
     }
 }
