@@ -96,5 +96,16 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("TotalPower", table[5, "RowHeader"]);
             Assert.Equal("-10.26 dBm", table[5, "ResultColumn"]);
         }
+    
+        [Fact]
+        public void Marker_modes_map_the_engine_marker_types_and_an_unknown_type_to_off()
+        {
+            var adapter = new Cdp.CdpMarkerAdapter(ModViews.Cdp());
+
+            Assert.Equal(Graph.MarkerMode.Normal, adapter.ModeConverter((int)Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Normal));
+            Assert.Equal(Graph.MarkerMode.Delta, adapter.ModeConverter((int)Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Delta));
+            Assert.Equal(Graph.MarkerMode.Off, adapter.ModeConverter((int)Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Off));
+            Assert.Equal(Graph.MarkerMode.Off, adapter.ModeConverter((int)Agilent.SA.Measurements.MarkerDepInfos.MarkerType.Band));
+        }
     }
 }
