@@ -75,12 +75,12 @@ namespace Agilent.SA.InstInterfaces
     {
         public ViewDataSlice(global::Agilent.SA.InstInterfaces.IMeasurementEx meas, int index, object info, global::Keysight.XFramework.Common.ServiceContext context) : base(meas, info, context) { Index = index; }
         public virtual int Index { get; }
-        public virtual void AddAutoManualValue(dynamic p0, int index, dynamic detectorAuto) { }
-        public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic traceType) { }
-        public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic type, dynamic p4) { }
-        public virtual void AddNumericValue(dynamic p0, int index, dynamic dbUnits, dynamic margin, dynamic p4, dynamic p5) { }
-        public virtual void AddOnOffValue(dynamic p0, int index, dynamic limit) { }
-        public virtual void AddOnOffValue(dynamic p0, int index) { }
+        public virtual void AddAutoManualValue(dynamic p0, int index, dynamic detectorAuto) => AddElementValue("AutoManual", p0, index, null, null);
+        public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic traceType) => AddElementValue("Enum", p0, index, p2, traceType);
+        public virtual void AddEnumValue(dynamic p0, int index, global::System.Type p2, dynamic type, dynamic p4) => AddElementValue("Enum", p0, index, p2, type);
+        public virtual void AddNumericValue(dynamic p0, int index, dynamic dbUnits, dynamic margin, dynamic p4, dynamic p5) => AddElementValue("Numeric", p0, index, null, margin);
+        public virtual void AddOnOffValue(dynamic p0, int index, dynamic limit) => AddElementValue("OnOff", p0, index, null, limit);
+        public virtual void AddOnOffValue(dynamic p0, int index) => AddElementValue("OnOff", p0, index, null, null);
         public ViewDataSlice() { }
     }
 }

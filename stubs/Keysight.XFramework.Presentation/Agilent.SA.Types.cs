@@ -209,18 +209,17 @@ namespace Agilent.SA.Types
         ZWavePreset2 = 10,
         ZWavePreset3 = 11,
     }
-    public partial class DigitalDemodRadioStandard
+    public enum DigitalDemodRadioStandard
     {
-        public static global::Agilent.SA.Types.DigitalDemodRadioStandard NONE { get; set; }
-        public static global::Agilent.SA.Types.DigitalDemodRadioStandard NoneStandard { get; set; }
-        public static global::Agilent.SA.Types.DigitalDemodRadioStandard Std802_15_4_2450 { get; set; }
-        public static global::Agilent.SA.Types.DigitalDemodRadioStandard TDSCDMA { get; set; }
-        public static global::Agilent.SA.Types.DigitalDemodRadioStandard TWO_FSK { get; set; }
-        public static dynamic Zigbee { get; set; }
-        public static dynamic ZIGBEE { get; set; }
-        public static dynamic ZWave { get; set; }
-        public static dynamic ZWAVE { get; set; }
-        public DigitalDemodRadioStandard() { }
+        NONE = 0,
+        NoneStandard = 1,
+        Std802_15_4_2450 = 2,
+        TDSCDMA = 3,
+        TWO_FSK = 4,
+        Zigbee = 5,
+        ZIGBEE = 6,
+        ZWave = 7,
+        ZWAVE = 8,
     }
     public enum EmcStandard
     {

@@ -600,9 +600,9 @@ namespace Keysight.SA.Data
     }
     public partial class OnOffValue
     {
-        public static dynamic Off { get; set; }
-        public static dynamic On { get; set; }
-        public static dynamic ON { get; set; }
+        public static dynamic Off { get; set; } = new OnOffValue();
+        public static dynamic On { get; set; } = new OnOffValue();
+        public static dynamic ON { get; set; } = new OnOffValue();
         public OnOffValue() { }
     }
     public enum PeakSearchCriteria

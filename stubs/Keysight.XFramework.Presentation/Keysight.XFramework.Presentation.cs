@@ -2606,7 +2606,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LabelStatus
     {
-        public static int noLabel { get; set; }
+        public static int noLabel { get; set; } = 1; // the view data of NoLabelViewDataList: one
         public LabelStatus() { }
     }
     public partial class LanIdentifyState
@@ -6073,8 +6073,8 @@ namespace Keysight.XFramework.Presentation
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic acpVisible, dynamic acpRefOffset, dynamic acpRefBw, dynamic acpRefRrc, dynamic acpRefAlpha, dynamic acpOffsetRrc, dynamic activeTraceShadowAcpTabView) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic demodSymbolShape, dynamic demodStateShape, dynamic demodTblFormat, dynamic demodTimeUnit, dynamic demodFreqUnit, dynamic demodShow2DAvgLine, dynamic demodStateSize, dynamic xEyeLength, dynamic phsOffset, dynamic unwrapRef, dynamic aperture) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
-        public static dynamic IsKeyVisible(string p0, dynamic info) => default;
-        public static dynamic KeyMap(dynamic valuesInfo) => default;
+        public static dynamic IsKeyVisible(string p0, dynamic info) => !((object)info is global::Keysight.XFramework.Common.ValuesInfo values && values.VisibleState.TryGetValue(p0, out var visible) && !visible);
+        public static dynamic KeyMap(dynamic valuesInfo) => ((object)valuesInfo as global::Keysight.XFramework.Common.ValuesInfo)?.KeyMap;
         public static dynamic Properties { get; set; }
         public ValueUtils() { }
     }

@@ -357,7 +357,7 @@ namespace Agilent.SA.InstInterfaces
     public partial class ViewDataSlice
     {
         /// <summary>Adds an on/off value for this slice's element of a parameter array, with its label.</summary>
-        public virtual void AddOnOffValue(dynamic p0, int index, global::System.Func<string> labelFunc, dynamic p3, dynamic p4) { }
+        public virtual void AddOnOffValue(dynamic p0, int index, global::System.Func<string> labelFunc, dynamic p3, dynamic p4) => AddElementValue("OnOff", p0, index, null, labelFunc);
     }
 }
 

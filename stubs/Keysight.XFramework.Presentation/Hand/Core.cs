@@ -1040,7 +1040,7 @@ namespace Keysight.XFramework
         public virtual void AddNumericValue(object key, Func<string> labelFunc) => AddNumericValue(key, null, labelFunc);
 
         public virtual void AddNumericValue(object parameter, int index, Units units, Func<string> labelFunc = null, object p4 = null, object p5 = null) =>
-            AddPlainValue("Numeric", parameter);
+            AddElementValue("Numeric", parameter, index, null, labelFunc);
     }
 }
 

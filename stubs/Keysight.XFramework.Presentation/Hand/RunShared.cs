@@ -1,0 +1,31 @@
+// Hand-written plain stand-in (part Shared, tests): what the host's view data does where the shared jobs' paths need
+// its plain work, and what the engine puts in a measurement's data dictionary for them.
+namespace Keysight.XFramework
+{
+    using System;
+    using Keysight.XFramework.Common;
+    using Keysight.XFramework.Presentation;
+
+    public partial class ViewData
+    {
+        /// <summary>
+        /// Adds a plain value of the given kind for one element of a parameter array (keyed by the array's key), with
+        /// its label, unless the build settings exclude the key: what the host's indexed Add*Value methods add.
+        /// </summary>
+        protected virtual void AddElementValue(string kind, object array, int index, Type enumType, object label)
+        {
+            var name = (array as Keysight.SA.Data.IParameterArray)?.Key ?? (array as Keysight.SA.Data.IParameter)?.Key;
+            if (name == null || ValuesInfo.ExcludeKeys.Contains(name)) return;
+            ParamValue value;
+            switch (kind)
+            {
+                case "Numeric": value = new NumericParamValue(array, name, index); break;
+                case "Enum": value = new EnumParamValue(array, name, index, enumType); break;
+                default: value = new BooleanParamValue(array, name, index); break;
+            }
+            value.LabelFunc = label as Func<string> ?? (label == null ? null : new Func<string>(label.ToString));
+            if (ValuesInfo.VisibleState.TryGetValue(name, out var visible)) value.IsVisible = visible;
+            Values.Add(name, value);
+        }
+    }
+}
