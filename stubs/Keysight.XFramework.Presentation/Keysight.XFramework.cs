@@ -36,7 +36,7 @@ namespace Keysight.XFramework
         public virtual void AddManualMode() { }
         public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { AddPlainValue("OnOff", autoRangeAttenProtection); }
         public virtual void AddOnOffValue(string p0, dynamic rFOutputPresetOff, dynamic info) { AddPlainValue("OnOff", p0); }
-        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { AddPlainValue("OnOff", ch3); }
+        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { if (globalEMCStd is int index) AddElementValue("OnOff", (object)ch3, index, null, (object)showReference); else AddPlainValue("OnOff", ch3); }
         public virtual void AddOnOffValue(string p0) { AddPlainValue("OnOff", p0); }
         public virtual void AddOnOffValue(dynamic p0, global::System.Action p1) { AddPlainValue("OnOff", p0); }
         public virtual void AddOnOffValue(dynamic eqFilterState, dynamic equalizerTitle) { AddPlainValue("OnOff", eqFilterState); }

@@ -29,3 +29,15 @@ namespace Keysight.XFramework
         }
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    public static partial class StandInEngine
+    {
+        // The engine's selections are 1-based: the first trace is selected.
+        private static readonly bool RunShared = Add(data =>
+        {
+            data["SelectedTrace"] = new IntParameter { Value = 1 };
+        });
+    }
+}

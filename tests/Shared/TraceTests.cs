@@ -1,0 +1,106 @@
+namespace Xsa.Presentation.Tests.Shared
+{
+    using System.Linq;
+    using Keysight.SA.Data;
+    using Keysight.XFramework.Common;
+    using Keysight.XFramework.Presentation;
+    using Xunit;
+    using TraceMathMode = Agilent.SA.GPSA.TraceMathMode;
+
+    /// <summary>Trace math, copy/exchange and normalize: the trace panel's values and their rules.</summary>
+    public class TraceTests
+    {
+        [Fact]
+        public void Math_panel_offers_the_math_modes_and_sums_up_log_offset()
+        {
+            var meas = new StandInMeasurement();
+            var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 2);
+            var data = meas.Data();
+            data.SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.LogarithmicOffset;
+            data.SafeGet<IEnumParameterArray>("TraceMathOp1")[0].Value = 0;
+            data.SafeGet<IEnumParameterArray>("TraceMathOp2")[0].Value = 1;
+
+            var vd = factory.ViewDataList[0];
+            var mode = vd.Value<EnumParamValue>("TraceMathType");
+            Assert.Equal("MathFunction", mode.Label);
+            Assert.Contains(mode.Values, m => TraceMathMode.LogarithmicDifference.Equals(m.Value));
+            var summary = (string)vd.Value<ViewValueBase>("TraceMathFunction").Value;
+            Assert.Contains("Log Offset", summary);
+            Assert.Contains("Trace 1 + Trace 2", summary);
+        }
+
+        [Fact]
+        public void Math_summary_is_empty_for_no_math()
+        {
+            var meas = new StandInMeasurement();
+            var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 1);
+            meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.None;
+            Assert.Equal(string.Empty, factory.ViewDataList[0].Value<ViewValueBase>("TraceMathFunction").Value);
+        }
+
+        [Fact]
+        public void Math_power_modes_name_no_constant_line()
+        {
+            var meas = new StandInMeasurement();
+            var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 1);
+            meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.PowerDifference;
+            var summary = (string)factory.ViewDataList[0].Value<ViewValueBase>("TraceMathFunction").Value;
+            Assert.Contains("Power Difference", summary);
+            Assert.Contains("Trace 1 - Trace 1", summary);
+            Assert.DoesNotContain("+ ", summary);
+        }
+
+        [Fact]
+        public void Math_mode_change_shows_only_the_field_the_mode_uses()
+        {
+            var meas = new StandInMeasurement();
+            var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 1);
+            var vd = factory.ViewDataList[0];
+            meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.LogarithmicDifference;
+            vd.Value<DependencyValue>("MathTypeChange").Refresh();
+            Assert.True(vd.Value<ParamValue>("TraceMathReference").IsVisible);
+            Assert.False(vd.Value<ParamValue>("TraceMathOffset").IsVisible);
+
+            meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.PowerSum;
+            vd.Value<DependencyValue>("MathTypeChange").Refresh();
+            Assert.False(vd.Value<ParamValue>("TraceMathReference").IsVisible);
+            Assert.False(vd.Value<ParamValue>("TraceMathOffset").IsVisible);
+        }
+
+        [Fact]
+        public void Copy_and_exchange_are_read_only_while_both_traces_are_the_same()
+        {
+            var meas = new StandInMeasurement();
+            var vd = new CopyExchangeViewDataFactory(meas, new ValuesInfo(), new ServiceContext()).ViewDataList[0];
+            var copy = vd.Value<ActionValue>("TraceCopy");
+            Assert.Equal("Copy", copy.Label);
+            Assert.Equal("FromTrace", vd.Value<EnumParamValue>("FromTrace").Label);
+
+            meas.Data().SafeGet<IEnumParameter>("FromTrace").Value = 0;
+            meas.Data().SafeGet<IEnumParameter>("ToTrace").Value = 0;
+            copy.Modifier.Attach(copy);
+            Assert.True(copy.IsReadOnly);
+
+            meas.Data().SafeGet<IEnumParameter>("ToTrace").Value = 2;
+            var exchange = vd.Value<ActionValue>("TraceExchange");
+            exchange.Modifier.Attach(exchange);
+            Assert.False(exchange.IsReadOnly);
+        }
+
+        [Fact]
+        public void Normalize_shows_trace_3_as_the_reference_and_stores_trace_1_into_it()
+        {
+            var meas = new StandInMeasurement();
+            var vd = new NormalizeViewDataFactory(meas, new ValuesInfo(), new ServiceContext()).ViewDataList[0];
+            var show = vd.Value<BooleanParamValue>("Trace Display");
+            Assert.Equal("ShowReference", show.Label);
+
+            object copied = null;
+            var copy = meas.Data().SafeGet<ImmediateAction>("TraceCopy");
+            copy.CallbackDelegate = new System.Action(() => copied = meas.Data().SafeGet<IEnumParameter>("CopyToTrace").Value);
+            vd.Value<ActionValue>("StoreReferenceTrace").Invoke();
+            Assert.Equal(Agilent.SA.GPSA.WhichTrace.Trace3, copied);
+            Assert.Equal(Agilent.SA.GPSA.WhichTrace.Trace1, meas.Data().SafeGet<IEnumParameter>("CopyFromTrace").Value);
+        }
+    }
+}
