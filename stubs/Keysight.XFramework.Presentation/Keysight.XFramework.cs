@@ -34,9 +34,9 @@ namespace Keysight.XFramework
         public virtual void AddImmediateActionValue(string p0, dynamic freqToSignal, global::System.Func<string> replaceInBracket, dynamic valuesInfo) { AddPlainValue("ImmediateAction", p0); }
         public virtual void AddImmediateActionValue(string p0, global::System.Func<dynamic> measPreset) { AddPlainValue("ImmediateAction", p0); }
         public virtual void AddManualMode() { }
-        public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { AddPlainValue("OnOff", autoRangeAttenProtection); }
+        public virtual void AddOnOffValue(dynamic autoRangeAttenProtection, global::System.Func<string> limitMask) { AddPlainValue("OnOff", autoRangeAttenProtection); LabelPlainValue((object)autoRangeAttenProtection, limitMask); }
         public virtual void AddOnOffValue(string p0, dynamic rFOutputPresetOff, dynamic info) { AddPlainValue("OnOff", p0); }
-        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { if (globalEMCStd is int index) AddElementValue("OnOff", (object)ch3, index, null, (object)showReference); else AddPlainValue("OnOff", ch3); }
+        public virtual void AddOnOffValue(dynamic ch3, dynamic globalEMCStd, dynamic showReference, dynamic valuesInfo) { if (globalEMCStd is int index) AddElementValue("OnOff", (object)ch3, index, null, (object)showReference); else { AddPlainValue("OnOff", ch3); LabelPlainValue((object)ch3, (object)globalEMCStd); } }
         public virtual void AddOnOffValue(string p0) { AddPlainValue("OnOff", p0); }
         public virtual void AddOnOffValue(dynamic p0, global::System.Action p1) { AddPlainValue("OnOff", p0); }
         public virtual void AddOnOffValue(dynamic eqFilterState, dynamic equalizerTitle) { AddPlainValue("OnOff", eqFilterState); }
@@ -80,7 +80,7 @@ namespace Keysight.XFramework
         public virtual dynamic AmpCorUtil { get; set; }
         public virtual dynamic AveragingTab { get; set; }
         public virtual dynamic ConnectionExpertUtil { get; set; }
-        public virtual dynamic DigitalDemodPresetTo { get; set; }
+        public virtual dynamic DigitalDemodPresetTo { get; set; } = (string)global::Agilent.SA.Names.DigitalDemodPresetTo;
         public virtual dynamic eThresholdType { get; set; }
         public virtual dynamic ExtDeviceIndex { get; set; }
         public virtual dynamic ExtDeviceVisaAddressList { get; set; }

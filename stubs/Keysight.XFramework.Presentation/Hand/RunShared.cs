@@ -27,6 +27,13 @@ namespace Keysight.XFramework
             if (ValuesInfo.VisibleState.TryGetValue(name, out var visible)) value.IsVisible = visible;
             Values.Add(name, value);
         }
+
+        /// <summary>Gives the plain value just added under the key (a name or a parameter) its label, when the label is a function.</summary>
+        protected virtual void LabelPlainValue(object key, object label)
+        {
+            var name = key as string ?? (key as Keysight.SA.Data.IParameter)?.Key;
+            if (label is Func<string> labelFunc && name != null && Values[name] is ParamValue value) value.LabelFunc = labelFunc;
+        }
     }
 }
 
