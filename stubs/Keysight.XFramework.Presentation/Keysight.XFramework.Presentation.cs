@@ -2934,7 +2934,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LteAdvNameStrings
     {
-        public static global::System.Collections.Generic.List<dynamic> LteAdvPowerMeasParamSet { get; set; }
+        public static global::System.Collections.Generic.List<dynamic> LteAdvPowerMeasParamSet { get; set; } = new global::System.Collections.Generic.List<dynamic>();
         public LteAdvNameStrings() { }
     }
     public partial class LteAdvUtils

@@ -48,3 +48,12 @@ namespace Keysight.XFramework.Presentation
         });
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The engine's data dictionaries are saved and recalled under their names.</summary>
+    public partial class DataDictionary : Agilent.SA.Serialize.ISaveRecallable
+    {
+        dynamic Agilent.SA.Serialize.ISaveRecallable.Name => Name;
+    }
+}
