@@ -4592,7 +4592,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Unselected() { }
         protected virtual void UpdateXRangeOverride(double xStart, double xStop) { }
         protected virtual global::System.Type ViewType { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; } = new global::Keysight.XFramework.Presentation.LocalLabel("WindowTitle");
         public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic Frequency() => default;
         public virtual dynamic GetOutputPower(int i) => default;
