@@ -102,5 +102,44 @@ namespace Xsa.Presentation.Tests.Shared
             Assert.Equal(Agilent.SA.GPSA.WhichTrace.Trace3, copied);
             Assert.Equal(Agilent.SA.GPSA.WhichTrace.Trace1, meas.Data().SafeGet<IEnumParameter>("CopyFromTrace").Value);
         }
+
+        [Fact]
+        public void Detector_choice_offers_the_five_detectors()
+        {
+            var value = TraceDetectorUtils.GetDetector(new StandInMeasurement().DataDictionary, "Detector");
+            Assert.Equal("Detector", value.Label);
+            Assert.Equal(new object[] { Agilent.SA.Types.Detector.Normal, Agilent.SA.Types.Detector.AverageRms, Agilent.SA.Types.Detector.Peak, Agilent.SA.Types.Detector.Sample, Agilent.SA.Types.Detector.NegPeak },
+                value.Values.Select(m => m.Value).ToArray());
+        }
+
+        [Fact]
+        public void Detector_labels_are_shorter_on_the_meas_bar()
+        {
+            var panel = TraceDetectorUtils.GetDetectorEnumLabels("Detector", null).ToDictionary(p => p.Key, p => p.Value);
+            var bar = TraceDetectorUtils.GetDetectorEnumLabels("Detector", null, true).ToDictionary(p => p.Key, p => p.Value);
+            Assert.Equal("DetectorAverageRms", panel[Agilent.SA.Types.Detector.AverageRms].EnumToLabelFunc(Agilent.SA.Types.Detector.AverageRms));
+            Assert.Equal("DetectorAverage", bar[Agilent.SA.Types.Detector.AverageRms].EnumToLabelFunc(Agilent.SA.Types.Detector.AverageRms));
+            Assert.Equal("DetectorNegPeakMeasBar", bar[Agilent.SA.Types.Detector.NegPeak].EnumToLabelFunc(Agilent.SA.Types.Detector.NegPeak));
+        }
+
+        [Fact]
+        public void Detector_labels_given_by_the_measurement_replace_the_defaults()
+        {
+            var info = new ValuesInfo();
+            var own = new System.Collections.Generic.Dictionary<object, Agilent.SA.Application.ResourceCatalog.LabelProvider>
+            {
+                { Agilent.SA.Types.Detector.Peak, new Agilent.SA.Application.ResourceCatalog.LabelProvider() },
+            };
+            info.EnumTypeDictionary.Add("Detector", own);
+            Assert.Same(own, TraceDetectorUtils.GetDetectorEnumLabels("Detector", info));
+        }
+
+        [Fact]
+        public void Detector_entries_leave_out_the_emc_detectors_without_emc_support()
+        {
+            var entries = TraceDetectorUtils.GetDetectorEnumEntries(new StandInMeasurement().DataDictionary).ToArray();
+            Assert.Equal(5, entries.Length);
+            Assert.DoesNotContain(Agilent.SA.Types.Detector.Quasipeak, entries);
+        }
     }
 }
