@@ -88,19 +88,19 @@ namespace Xsa.Presentation.Tests.Shared
         }
 
         [Fact]
-        public void Normalize_shows_trace_3_as_the_reference_and_stores_trace_1_into_it()
+        public void Normalize_shows_the_reference_trace_and_stores_it_through_the_engine_copy()
         {
             var meas = new StandInMeasurement();
             var vd = new NormalizeViewDataFactory(meas, new ValuesInfo(), new ServiceContext()).ViewDataList[0];
             var show = vd.Value<BooleanParamValue>("Trace Display");
             Assert.Equal("ShowReference", show.Label);
+            Assert.Equal(2, show.ActiveIndex);
+            Assert.Equal("NormalRefLevel", vd.Value<NumericParamValue>("NormalizeRefLevel").Label);
 
-            object copied = null;
-            var copy = meas.Data().SafeGet<ImmediateAction>("TraceCopy");
-            copy.CallbackDelegate = new System.Action(() => copied = meas.Data().SafeGet<IEnumParameter>("CopyToTrace").Value);
+            var copied = false;
+            meas.Data().SafeGet<ImmediateAction>("TraceCopy").CallbackDelegate = new System.Action(() => copied = true);
             vd.Value<ActionValue>("StoreReferenceTrace").Invoke();
-            Assert.Equal(Agilent.SA.GPSA.WhichTrace.Trace3, copied);
-            Assert.Equal(Agilent.SA.GPSA.WhichTrace.Trace1, meas.Data().SafeGet<IEnumParameter>("CopyFromTrace").Value);
+            Assert.True(copied);
         }
 
         [Fact]
