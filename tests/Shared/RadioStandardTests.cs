@@ -62,5 +62,14 @@ namespace Xsa.Presentation.Tests.Shared
             Assert.Equal(string.Empty, item.AnnotName);
             Assert.Equal("{W-CDMA}", item.ToString());
         }
+
+        [Fact]
+        public void Wlan_standard_list_is_empty_without_a_wlan_licence()
+        {
+            var vd = new WlanMeasStandardViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            Assert.Equal("RadioStd", vd.Value<EnumParamValue>("WLANRadioStd").Label);
+            var root = (XCascadingListNode)vd.Value<LocalValue<object>>(WlanMeasStandardViewData.RadioStdCascadingInfoValue).Value;
+            Assert.Empty(root);
+        }
     }
 }
