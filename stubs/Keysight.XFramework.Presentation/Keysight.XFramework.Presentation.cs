@@ -2605,7 +2605,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LabelStatus
     {
-        public static int noLabel { get; set; }
+        public static int noLabel { get; set; } = 1; // the view data of NoLabelViewDataList: one
         public LabelStatus() { }
     }
     public partial class LanIdentifyState
@@ -2932,7 +2932,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LteAdvNameStrings
     {
-        public static global::System.Collections.Generic.List<dynamic> LteAdvPowerMeasParamSet { get; set; }
+        public static global::System.Collections.Generic.List<dynamic> LteAdvPowerMeasParamSet { get; set; } = new global::System.Collections.Generic.List<dynamic>();
         public LteAdvNameStrings() { }
     }
     public partial class LteAdvUtils
