@@ -1,6 +1,6 @@
 // Hand-written plain stand-in (engine and host, part Emi): the entries the instrument engine puts in the EMI and
 // noise figure measurements' data dictionaries where the project's code reads them as present, and the host's
-// resource manager service, which answers each message with its own key.
+// resource manager service, which answers each message with its own key, and its dialog service (StandInDialogService).
 namespace Keysight.XFramework.Presentation
 {
     using Keysight.Ccl.Api.UI;
