@@ -37,7 +37,7 @@ namespace Xsa.Presentation.Tests.Demod
             Assert.Equal(13, AnalogDemodTests.Choices(setup, "RefFilterType").Length);
             Assert.Equal(new object[] { DigitalDemodRadioStandard.Zigbee, DigitalDemodRadioStandard.ZWave }, AnalogDemodTests.Choices(setup, "RadioStandard"));
             Assert.True(setup["ActualAcqTime"].IsReadOnly);
-            Assert.Equal("EqualizerState", ((ViewData)vd.MeasBar)["EqualizerState"].Label);
+            Assert.Equal("EqualizerTitle", ((ViewData)vd.MeasBar)["EqualizerState"].Label);
             Assert.Equal("SymbolInterval", ((ViewData)vd.Sweep)["EyeTraceInterval"].Label);
             Assert.Equal(3, AnalogDemodTests.Choices((ViewData)vd.Display, "DemodStateShape").Length);
         }

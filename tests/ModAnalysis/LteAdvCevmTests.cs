@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
 
             Assert.Equal("AverageModeLong", ModViews.Value(vd.MeasSetup, "Average Mode").Label);
             Assert.Equal("AutoCouple", ModViews.Value(vd.MeasSetup, "Do Auto Couple Immediate Action").Label);
-            Assert.Equal("UseGlobalCF", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
+            Assert.Equal("GlobalCenterFrequency", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
             Assert.Equal("CarrierRefFreq", ModViews.ParamName(vd.MeasBar, "CarrierRefFreq"));
             Assert.Equal("CCInfo", ModViews.Value(vd.MeasBar, "CCInfoAnnotation").Label);
         }

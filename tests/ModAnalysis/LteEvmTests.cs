@@ -19,7 +19,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.IsType<Evm.LteTraceConfigViewData>(vd.Trace);
             Assert.Equal("PercentOfObwPower", ModViews.Value(vd.Trace, "ObwPower").Label);
             Assert.Equal("ACP", ModViews.Value(vd.Trace, "AcpVisible").Label);
-            Assert.Equal("UseGlobalCF", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
+            Assert.Equal("GlobalCenterFrequency", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
         }
     
         [Fact]

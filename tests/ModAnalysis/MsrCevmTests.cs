@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("ConfigureParameterSet", ModViews.Value(vd.MeasSetup, "Dialog").Label);
             Assert.Equal("ParameterSetName", ModViews.Value(vd.MeasSetup, "ParamSetName").Label);
             Assert.Equal("OperatingBand", ModViews.Value(vd.MeasSetup, "OperatingBand").Label);
-            Assert.Equal("UseGlobalCF", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
+            Assert.Equal("GlobalCenterFrequency", ModViews.Value(vd.MeasSetup, "UseGlobalCF").Label);
             Assert.Equal((string)Keysight.XFramework.Common.KeyNames.CenterFrequencyUI, ModViews.ParamName(vd.MeasBar, "CenterFrequency"));
         }
     

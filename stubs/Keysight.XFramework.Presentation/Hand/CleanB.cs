@@ -209,14 +209,14 @@ namespace Agilent.SA.Types
 
 namespace Agilent.SA.Types
 {
-    /// <summary>The radio device of a measurement: base station or mobile, and its sources (plain stand-in: the members the project names; Bts and BTS are one spelling each of the same device).</summary>
+    /// <summary>The radio device of a measurement: base station or mobile, and its sources (plain stand-in: the members the project names).</summary>
     public enum RadioDevice
     {
         Base = 0,
         BaseStation = 1,
         Bs = 2,
         Bts = 3,
-        BTS = Bts,
+        BTS = 4,
         Downlink = 5,
         ExternalRF = 6,
         InternalSource = 7,
