@@ -154,6 +154,160 @@ namespace Xsa.Presentation
         public LimitViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
             : base(meas, info, serviceContext)
         {
+            // Each limit array holds one element per limit. The settings the file checks for null
+            // are optional: a measurement without them leaves the field null and its setter skips it.
+            this._selectedLimit = this.Data.SafeGet<IIntParameter>("SelectedLimit");
+            this._limitXArray = this.Data.SafeGet<IListParameterArray>("LimitX");
+            this._limitUpperArray = this.Data.SafeGet<IListParameterArray>("LimitUpper");
+            this._limitLowerArray = this.Data.SafeGet<IListParameterArray>("LimitLower");
+            this._limitTraceArray = this.Data.SafeGet<IIntParameterArray>("LimitTrace");
+            this._limitTypeArray = this.Data["LimitType"] as IEnumParameterArray;
+            this._limitFreqInterpolationArray = this.Data["LimitFreqInterpolation"] as IEnumParameterArray;
+            this._limitRelToCfArray = this.Data["LimitFreqReference"] as IBooleanParameterArray;
+            this._limitAmptdInterpolationArray = this.Data["LimitAmptdInterpolation"] as IEnumParameterArray;
+            this._limitRelToRlArray = this.Data["LimitAmptdReference"] as IBooleanParameterArray;
+            this._limitDescription = this.Data["LimitDescription"] as IListParameter;
+            this._limitComment = this.Data["LimitComment"] as IListParameter;
+            this._limitXOffsetArray = this.Data["LimitXOffset"] as ITimeFreqParameterArray;
+            this._limitYOffsetArray = this.Data["LimitYOffset"] as IRelativeAmplitudeParameterArray;
+            this.TracesToBeDisabled = new WhichTrace[0];
+            this.LimitPropertyCollection = new List<IViewDataEx>();
+
+            // Limits are shown unless a measurement hides them.
+            this._isLimitVisible = new LocalBoolValue("LimitsVisible") { Value = true };
+            this.AddValue(this._isLimitVisible);
+
+            if (this.Data.Contains("LimitXUnits"))
+            {
+                this.AddValue(new EnumParamValue(this.Data, "LimitXUnits", typeof(EnumFreqTime)));
+            }
+
+            // One property slice, one choice and one table per unit, type and y reference for
+            // each limit; LimitDisplay has one element per limit.
+            this.AddValue(new LocalValue<LocalDataTable>("SelectedLimitTable"));
+            var limitChoices = new Dictionary<object, LabelProvider>();
+            int limitCount = ((IParameterArray)this.Data.SafeGet<IBooleanParameterArray>("LimitDisplay")).Size;
+            for (int limNum = 1; limNum <= limitCount; limNum++)
+            {
+                int number = limNum;
+                limitChoices.Add(number, new LabelProvider { LabelFunc = () => string.Format(SoftpanelResources.LimitFormat, number) });
+                this.LimitPropertyCollection.Add(new LimitViewDataSlice(meas, limNum - 1, info, serviceContext));
+                foreach (var xAxisUnit in new[] { EnumFreqTime.Freq, EnumFreqTime.Time })
+                {
+                    foreach (var limitType in new[] { LimitUpperLower.Upper, LimitUpperLower.Lower })
+                    {
+                        foreach (var yFixedOrRelToRef in new[] { LimitControlMode.Fixed, LimitControlMode.Relative })
+                        {
+                            var table = this.CreateEmptyLimitTable(limNum, xAxisUnit, limitType, yFixedOrRelToRef);
+                            this.AddIndexColumn(table);
+                            if (xAxisUnit == EnumFreqTime.Time)
+                            {
+                                this.AddXTimeAxisColumn(table, this.Data, this._limitXArray[limNum - 1]);
+                            }
+                            else
+                            {
+                                this.AddXFreqAxisColumn(table, this.Data, this._limitXArray[limNum - 1]);
+                            }
+
+                            this.AddYAxisColumn(table, this.Data, this.GetLimitYArray(limitType)[limNum - 1], yFixedOrRelToRef);
+                        }
+                    }
+                }
+            }
+
+            // The offsets show the selected limit's element (limit numbers are 1-based).
+            var xOffset = new NumericParamValue(this.Data, "LimitXOffset", this._selectedLimit.Value - 1) { LabelFunc = SoftpanelResources.Methods.XOffset };
+            var yOffset = new NumericParamValue(this.Data, "LimitYOffset", this._selectedLimit.Value - 1) { LabelFunc = SoftpanelResources.Methods.YOffset };
+            this.AddValue(xOffset);
+            this.AddValue(yOffset);
+
+            // A new selected limit moves the offsets to it, then OnSelectedLimitChanged refills
+            // the table and every per-limit value.
+            this.AddValue(new EnumParamValue(this.Data, "SelectedLimit", limitChoices)
+            {
+                LabelFunc = SoftpanelResources.Methods.SelectLimit,
+                OnChange = () =>
+                {
+                    xOffset.ActiveIndex = this._selectedLimit.Value - 1;
+                    yOffset.ActiveIndex = this._selectedLimit.Value - 1;
+                    this.OnSelectedLimitChanged();
+                },
+            });
+
+            // The selected row is 0-based and the go-to row 1-based.
+            this._selectedIndexLocalIntValue = new LocalIntValue("SelectedLimitIndex")
+            {
+                OnChange = value =>
+                {
+                    this._isSelectedLimitChanged = true;
+                    TableUtil.SetGoToRow(value, this._limitGoToRow);
+                }
+            };
+            this.AddValue(this._selectedIndexLocalIntValue);
+            this._limitGoToRow = new LocalIntValue("LimitGoToRow")
+            {
+                LabelFunc = SoftpanelResources.Methods.GoToRow,
+                OnChange = value =>
+                {
+                    var listParams = new List<IListParameterArray>() { this._limitXArray, this.GetLimitYArray() };
+                    TableUtil.GoToRow(value, this._limitGoToRow, this._selectedIndexLocalIntValue, this._selectedLimit, listParams, this._isSelectedLimitChanged);
+                    this._isSelectedLimitChanged = false;
+                },
+                Range = new DoubleRange(0, 1000, RangeOptions.IsInteger),
+                Value = this._selectedIndexLocalIntValue.Value + 1,
+                CalcStepFunc = (value, increment) => increment
+            };
+            this.AddValue(this._limitGoToRow);
+            this.AddValue(new TransformedValue<IListParameter>("SelectedLimitXArray") { GetFunction = this.GetLimitEditXArray });
+            this.AddValue(new TransformedValue<IListParameter>("SelectedLimitYArray") { GetFunction = this.GetLimitEditYArray });
+
+            // Each per-limit setting writes the selected limit's element of its array.
+            string editLimit = SoftpanelResources.Methods.EditLimitTitle() + " ";
+            this.AddValue(new LocalEnumValue<EnumLogLin>("LimitFreqInterpolation")
+            {
+                LabelFunc = SoftpanelResources.Methods.FreqInterpolation,
+                OnChange = value => EditorUtil.SetEnumArrayValue((int)value, this._selectedLimit, this._limitFreqInterpolationArray, editLimit + SoftpanelResources.Methods.FreqInterpolation()),
+            });
+            this.AddValue(new LocalEnumValue<LimitControlMode>("LimitFreqReference")
+            {
+                LabelFunc = SoftpanelResources.Methods.FreqReference,
+                OnChange = value => EditorUtil.SetBooleanArrayValue(value == LimitControlMode.Relative, this._selectedLimit, this._limitRelToCfArray, editLimit + SoftpanelResources.Methods.FreqReference()),
+            });
+            this.AddValue(new LocalEnumValue<EnumLogLin>("LimitAmptdInterpolation")
+            {
+                LabelFunc = SoftpanelResources.Methods.AmptdInterpolation,
+                OnChange = value => EditorUtil.SetEnumArrayValue((int)value, this._selectedLimit, this._limitAmptdInterpolationArray, editLimit + SoftpanelResources.Methods.AmptdInterpolation()),
+            });
+
+            // The y reference picks the fixed or the relative table, so the table is picked again.
+            this.AddValue(new LocalEnumValue<LimitControlMode>("LimitAmptdReference")
+            {
+                LabelFunc = SoftpanelResources.Methods.AmptdReference,
+                OnChange = value =>
+                {
+                    EditorUtil.SetBooleanArrayValue(value == LimitControlMode.Relative, this._selectedLimit, this._limitRelToRlArray, editLimit + SoftpanelResources.Methods.AmptdReference());
+                    this.SetLimitTable(this._selectedLimit);
+                },
+            });
+            this.AddValue(new LocalValue<string>("LimitDescription")
+            {
+                LabelFunc = SoftpanelResources.Methods.Description,
+                OnChange = value => EditorUtil.SetStringListValue(value, this._selectedLimit, this._limitDescription, editLimit + SoftpanelResources.Methods.Description()),
+            });
+            this.AddValue(new LocalValue<string>("LimitComment")
+            {
+                LabelFunc = SoftpanelResources.Methods.Comment,
+                OnChange = value => EditorUtil.SetStringListValue(value, this._selectedLimit, this._limitComment, editLimit + SoftpanelResources.Methods.Comment()),
+            });
+
+            this.AddLimitTestTraceValue();
+            this.AddLimitBuildFromTraceValue();
+            this.AddLimitBuildValue();
+            this.AddLimitCopyFromLimitValue();
+            this.AddLimitCopyValue();
+            this.AddLimitScaleXAxisValue();
+            this.AddLimitApplyOffsetsAction();
+            this.AddLimitDeleteValue();
         }
 
         /// <summary>

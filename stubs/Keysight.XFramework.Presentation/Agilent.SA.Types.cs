@@ -235,13 +235,6 @@ namespace Agilent.SA.Types
         public static dynamic OnAbs { get; set; }
         public EnableNonStdMeasurements() { }
     }
-    public partial class EnumFreqTime
-    {
-        public static global::Agilent.SA.Types.EnumFreqTime Freq { get; set; }
-        public static global::Agilent.SA.Types.EnumFreqTime Frequency { get; set; }
-        public static global::Agilent.SA.Types.EnumFreqTime Time { get; set; }
-        public EnumFreqTime() { }
-    }
     public enum EnumYRefPosition
     {
         Bottom = 0,
@@ -329,15 +322,6 @@ namespace Agilent.SA.Types
         LimitFixed = 3,
         LimitRRL = 4,
         Relative = 5,
-    }
-    public partial class LimitUpperLower
-    {
-        public static implicit operator global::Agilent.SA.Types.LimitUpperLower(int value) => default;
-        public static global::Agilent.SA.Types.LimitUpperLower LimitTypeLower { get; set; }
-        public static dynamic LimitTypeUpper { get; set; }
-        public static global::Agilent.SA.Types.LimitUpperLower Lower { get; set; }
-        public static global::Agilent.SA.Types.LimitUpperLower Upper { get; set; }
-        public LimitUpperLower() { }
     }
     public partial class ListSequencerRadioBand
     {
