@@ -111,6 +111,154 @@ namespace Xsa.Presentation
         public TraceLimitViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
             : base(meas, info, serviceContext)
         {
+            Measurement = meas;
+            Data = Measurement.DataDictionary;
+
+            // The engine keeps one entry per limit in each array; the optional ones are left null
+            // where the measurement has none, which the setters above check.
+            _selectedLimit = Data.SafeGet<IIntParameter>("SelectedLimit");
+            _limitXArray = Data.SafeGet<IListParameterArray>("LimitX");
+            _limitUpperArray = Data.SafeGet<IListParameterArray>("LimitUpper");
+            _limitLowerArray = Data.SafeGet<IListParameterArray>("LimitLower");
+            _limitTraceArray = Data.SafeGet<IIntParameterArray>("LimitTrace");
+            _limitTypeArray = Data.SafeGet<IEnumParameterArray>("LimitType");
+            _limitXUnitArray = Data.SafeGet<IEnumParameterArray>("LimitXUnits");
+            _limitYUnitArray = Data.SafeGet<IEnumParameterArray>("LimitYUnits");
+            _limitXReference = Data["LimitXReference"] as IEnumParameterArray;
+            _limitDescription = Data["LimitDescription"] as IListParameter;
+            _limitComment = Data["LimitComment"] as IListParameter;
+            _limitXOffsetArray = Data["LimitXOffset"] as IDoubleParameterArray;
+            _limitYOffsetArray = Data["LimitYOffset"] as IDoubleParameterArray;
+
+            _freqUnits = Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
+            _secondUnits = Units.ParseWithoutSemantics(UnitTerminations.TimeTerminations);
+            _symbolUnits = Units.ParseWithoutSemantics(UnitTerminations.SymbolsTerminations);
+            _dBmUnits = Units.ParseWithoutSemantics(UnitTerminations.DbmTermination);
+            _dBUnits = Units.ParseWithoutSemantics(UnitTerminations.DbTermination);
+            _voltUnits = UnitTerminations.VoltUnits;
+            _percentUnits = Units.ParseWithoutSemantics(UnitTerminations.PercentTerminations);
+            _degreeUnits = Units.ParseWithoutSemantics(UnitTerminations.DegreeTerminations);
+            _freqUnitConverter = new NumericConverter(_freqUnits);
+            _secondUnitConverter = new NumericConverter(_secondUnits);
+            _symbolUnitConverter = new NumericConverter(_symbolUnits);
+            _dBmUnitConverter = new NumericConverter(_dBmUnits);
+            _dBUnitConverter = new NumericConverter(_dBUnits);
+            _voltUnitConverter = new NumericConverter(_voltUnits);
+            _percentUnitConverter = new NumericConverter(_percentUnits);
+            _degreeUnitConverter = new NumericConverter(_degreeUnits);
+            _noUnitConverter = new NumericConverter(Units.NoUnits);
+
+            // One property panel per displayable limit, as the limits panel makes one per
+            // LimitDisplay entry.
+            var limitCount = Data.SafeGet<IBooleanParameterArray>("LimitDisplay").Size;
+            LimitPropertyCollection = Enumerable.Range(0, limitCount)
+                .Select(i => (IViewDataEx)new TraceLimitViewDataSlice(meas, i, info, serviceContext)).ToList();
+
+            // Limits are chosen by their 1-based number; each change of the selected limit shows
+            // that limit's units, table and settings.
+            AddValue(new EnumParamValue(Data, "SelectedLimit", Enumerable.Range(1, limitCount).ToDictionary(
+                         i => (object)i, i => new LabelProvider { LabelFunc = () => string.Format(SoftpanelResources.LimitFormat, i) }))
+                     {
+                         LabelFunc = SoftpanelResources.Methods.SelectLimit,
+                         OnChange = OnSelectedLimitChanged,
+                     });
+
+            // SetLimitTable picks among these by limit, units and type, so every combination has
+            // its table.
+            for (var limNum = 1; limNum <= limitCount; limNum++)
+            {
+                foreach (LimitXUnit xUnit in Enum.GetValues(typeof(LimitXUnit)))
+                {
+                    foreach (LimitYUnit yUnit in Enum.GetValues(typeof(LimitYUnit)))
+                    {
+                        foreach (var limitType in new[] { LimitUpperLower.LimitTypeUpper, LimitUpperLower.LimitTypeLower })
+                        {
+                            var table = CreateEmptyLimitTable(limNum, xUnit, yUnit, limitType);
+                            AddIndexColumn(table);
+                            AddXAxisColumn(table, Data, _limitXArray[limNum - 1], xUnit);
+                            AddYAxisColumn(table, Data, GetLimitYArray(limitType)[limNum - 1], yUnit);
+                        }
+                    }
+                }
+            }
+            AddValue(new LocalValue<LocalDataTable>("SelectedLimitTable"));
+
+            // The offsets show the selected limit's entry; their units follow the limit's units.
+            AddValue(new NumericParamValue(Data, "LimitXOffset", 0)
+                     {
+                         LabelFunc = SoftpanelResources.Methods.XOffset,
+                         Modifier = new ValueModifier<ParamValue>(p => { p.ActiveIndex = _selectedLimit.Value - 1; }, _selectedLimit),
+                     });
+            AddValue(new NumericParamValue(Data, "LimitYOffset", 0)
+                     {
+                         LabelFunc = SoftpanelResources.Methods.YOffset,
+                         Modifier = new ValueModifier<ParamValue>(p => { p.ActiveIndex = _selectedLimit.Value - 1; }, _selectedLimit),
+                     });
+
+            if (_limitXReference != null)
+            {
+                AddValue(new LocalEnumValue<LimitXReference>("LimitXReference")
+                         {
+                             LabelFunc = SoftpanelResources.Methods.Reference,
+                             OnChange = value => EditorUtil.SetEnumArrayValue((int)value, _selectedLimit, _limitXReference,
+                                                                              SoftpanelResources.Methods.EditLimitTitle()),
+                         });
+            }
+
+            // A unit written here goes to the selected limit's entry, then the table and the
+            // offsets take the new units.
+            AddValue(new LocalEnumValue<LimitXUnit>("LimitXUnit")
+                     {
+                         LabelFunc = SoftpanelResources.Methods.XAxisUnit,
+                         OnChange = value =>
+                                        {
+                                            EditorUtil.SetEnumArrayValue((int)value, _selectedLimit, _limitXUnitArray,
+                                                                         SoftpanelResources.Methods.EditLimitTitle());
+                                            OnLimitXUnitsChanged(_selectedLimit);
+                                            if (_limitXReference != null)
+                                            {
+                                                UpdateLimitXReferenceEnabled((LocalEnumValue<LimitXReference>)Values["LimitXReference"]);
+                                            }
+                                        },
+                     });
+            AddValue(new LocalEnumValue<LimitYUnit>("LimitYUnit")
+                     {
+                         LabelFunc = SoftpanelResources.Methods.YAxisUnit,
+                         OnChange = value =>
+                                        {
+                                            EditorUtil.SetEnumArrayValue((int)value, _selectedLimit, _limitYUnitArray,
+                                                                         SoftpanelResources.Methods.EditLimitTitle());
+                                            OnLimitYUnitsChanged(_selectedLimit);
+                                        },
+                     });
+
+            if (_limitDescription != null)
+            {
+                AddValue(new LocalStringValue("LimitDescription")
+                         {
+                             LabelFunc = SoftpanelResources.Methods.Description,
+                             OnChange = value => EditorUtil.SetStringListValue(value, _selectedLimit, _limitDescription,
+                                                                               SoftpanelResources.Methods.Description()),
+                         });
+            }
+            if (_limitComment != null)
+            {
+                AddValue(new LocalStringValue("LimitComment")
+                         {
+                             LabelFunc = SoftpanelResources.Methods.Comment,
+                             OnChange = value => EditorUtil.SetStringListValue(value, _selectedLimit, _limitComment,
+                                                                               SoftpanelResources.Methods.Comment()),
+                         });
+            }
+
+            AddLimitTestTraceValue();
+            AddLimitCopyFromLimitValue();
+            AddLimitCopyValue();
+            AddLimitDeleteValue();
+            AddLimitApplyOffsetsAction();
+
+            // The values start with the selected limit's state.
+            OnSelectedLimitChanged();
         }
 
 

@@ -330,14 +330,12 @@ namespace Agilent.SA.Types
         LimitRRL = 4,
         Relative = 5,
     }
-    public partial class LimitUpperLower
+    public enum LimitUpperLower
     {
-        public static implicit operator global::Agilent.SA.Types.LimitUpperLower(int value) => default;
-        public static global::Agilent.SA.Types.LimitUpperLower LimitTypeLower { get; set; }
-        public static dynamic LimitTypeUpper { get; set; }
-        public static global::Agilent.SA.Types.LimitUpperLower Lower { get; set; }
-        public static global::Agilent.SA.Types.LimitUpperLower Upper { get; set; }
-        public LimitUpperLower() { }
+        LimitTypeUpper = 0,
+        LimitTypeLower = 1,
+        Upper = 2,
+        Lower = 3,
     }
     public partial class ListSequencerRadioBand
     {
