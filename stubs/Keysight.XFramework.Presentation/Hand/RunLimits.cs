@@ -1,6 +1,6 @@
-// Hand-written plain stand-in (part Limits): the engine's limit enums the shared limit view data names its tables by, the
-// engine entry it reads as present (the selected limit, counted from 1), and the label its amplitude interpolation
-// choice shows (the catalog's stand-in gives back its own key).
+// Hand-written plain stand-in (part Limits): the engine's limit enums the shared limit view data names its tables by,
+// and the label its amplitude interpolation choice shows (the catalog's stand-in gives back its own key). The selected
+// limit (counted from 1) is seeded in RunEmi.cs.
 namespace Agilent.SA.Types
 {
     /// <summary>The x axis of a limit line: frequency or time (plain stand-in: Freq is the other name of Frequency).</summary>
@@ -29,17 +29,5 @@ namespace Agilent.SA.Application.ResourceCatalog
         {
             public static global::System.Func<string> AmptdInterpolation { get; set; } = () => "AmptdInterpolation";
         }
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    public static partial class StandInEngine
-    {
-        private static readonly bool Limits = Add(data =>
-        {
-            // The limit being edited; limits are counted from 1.
-            data["SelectedLimit"] = new IntParameter { Value = 1 };
-        });
     }
 }
