@@ -93,31 +93,29 @@ namespace Agilent.SA.GPSA
         PowerDifference = 6,
         PowerSum = 7,
     }
-    public partial class WhichTrace
+    /// <summary>A trace by number, counted from 0 (the project casts 0 to 11 onto it), then the choices that are not traces.</summary>
+    public enum WhichTrace
     {
-        public static implicit operator global::Agilent.SA.GPSA.WhichTrace(int value) => default;
-        public static implicit operator int(global::Agilent.SA.GPSA.WhichTrace value) => default;
-        public static dynamic AfSpecPhaseClear { get; set; }
-        public static dynamic AmClear { get; set; }
-        public static dynamic Clear { get; set; }
-        public static dynamic FmClear { get; set; }
-        public static dynamic Hide { get; set; }
-        public static dynamic PmClear { get; set; }
-        public static dynamic Trace1 { get; set; }
-        public static dynamic Trace3 { get; set; }
-        public static dynamic Trace4 { get; set; }
-        public static dynamic Trace5 { get; set; }
-        public static dynamic Trace6 { get; set; }
-        public static dynamic Trace7 { get; set; }
-        public static dynamic TraceA { get; set; }
-        public static dynamic TraceA3 { get; set; }
-        public static dynamic TraceA4 { get; set; }
-        public static dynamic TraceA5 { get; set; }
-        public static dynamic TraceB { get; set; }
-        public static dynamic TraceC { get; set; }
-        public static dynamic TraceD { get; set; }
-        public static dynamic TraceE { get; set; }
-        public static dynamic TraceF { get; set; }
-        public WhichTrace() { }
+        Trace1 = 0,
+        Trace3 = 2,
+        Trace4 = 3,
+        Trace5 = 4,
+        Trace6 = 5,
+        Trace7 = 6,
+        TraceA = Trace1,
+        TraceB = 1,
+        TraceC = Trace3,
+        TraceD = Trace4,
+        TraceE = Trace5,
+        TraceF = Trace6,
+        TraceA3 = 12,
+        TraceA4 = 13,
+        TraceA5 = 14,
+        Hide = 15,
+        Clear = 16,
+        AmClear = 17,
+        FmClear = 18,
+        PmClear = 19,
+        AfSpecPhaseClear = 20,
     }
 }

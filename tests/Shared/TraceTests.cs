@@ -104,6 +104,16 @@ namespace Xsa.Presentation.Tests.Shared
         }
 
         [Fact]
+        public void Trace_choices_are_the_first_traces_counted_from_zero_and_none_past_twelve()
+        {
+            var three = TraceDetectorUtils.GetWhichTraceEnumLabels(3);
+            Assert.Equal(new object[] { Agilent.SA.GPSA.WhichTrace.Trace1, Agilent.SA.GPSA.WhichTrace.TraceB, Agilent.SA.GPSA.WhichTrace.Trace3 }, three.Keys);
+            Assert.Equal(12, TraceDetectorUtils.GetWhichTraceEnumLabels(12).Count);
+            Assert.Null(TraceDetectorUtils.GetWhichTraceEnumLabels(13));
+            Assert.Null(TraceDetectorUtils.GetWhichTraceEnumLabels(0));
+        }
+
+        [Fact]
         public void Detector_choice_offers_the_five_detectors()
         {
             var value = TraceDetectorUtils.GetDetector(new StandInMeasurement().DataDictionary, "Detector");
