@@ -3337,7 +3337,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MeasurementDataKeys
     {
-        public static global::Keysight.XFramework.Common.ResourceString PausingKey { get; set; } = "PausingKey";
+        public static global::Keysight.XFramework.Common.ResourceString PausingKey { get; set; } = "m_isPausing";
         public MeasurementDataKeys() { }
     }
     public enum MeasurementDataType
