@@ -44,7 +44,7 @@ namespace Keysight.XFramework
         public virtual void AddSignalPathConfigValues() { }
         public virtual void AddUndoRedoActionValue(string p0, global::System.Func<string> f1, dynamic p2, dynamic valuesInfo) { }
         public virtual void AddValue(dynamic item) { Values.Add((object)item); }
-        public virtual void AddValue(dynamic id, dynamic value) { Values.Add(((object)id)?.ToString(), (object)value); }
+        public virtual void AddValue(dynamic id, dynamic value) { if ((object)id is global::Agilent.SA.InstInterfaces.IDataDictionary data) AddPlainValue(data[(string)value] is global::Keysight.SA.Data.IBooleanParameter ? "Boolean" : "Plain", (string)value); else Values.Add(((object)id)?.ToString(), (object)value); }
         public virtual void ApplyOffsetToLimitTable() { }
         public virtual void ExtendBool(string p0, dynamic ulNBIoTUserPuschActiveArray, bool p2, bool p3, dynamic p4, global::Keysight.XFramework.Common.BooleanParamValue p5) { }
         public virtual void ExtendEnum<TM0>(string p0, dynamic ulNBIoTUserRuTonesArray, dynamic p2, global::Keysight.XFramework.Common.BooleanParamValue p3) { }
