@@ -126,7 +126,7 @@ namespace Xsa.Presentation.PowerControl
 
       var markerY = this.Dictionary.SafeGet<IDoubleParameterArray>(this.Keys.Y);
       string s = markerY[index].FormattedValue;
-      return markerY[index] + " °";
+      return s + " °";
     }
 
     // needed for discontinuity

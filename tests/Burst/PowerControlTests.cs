@@ -42,6 +42,21 @@ namespace Xsa.Presentation.Tests.Burst
         }
 
         [Fact]
+        public void Phase_marker_reads_its_formatted_value_in_degrees_and_nothing_while_off()
+        {
+            var m = new StandInMeasurement();
+            var phase = new Xsa.Presentation.PowerControl.PowerControlMarkerAdapter((Agilent.SA.Vsa.IViewDataEx)Screens.PowerControl(m), false);
+            var data = m.DataDictionary;
+            ((Keysight.SA.Data.IParameter)data.SafeGet<Keysight.SA.Data.IParameterArray>(phase.Keys.TraceNumber)[0]).Value = 3;
+            data.SafeGet<Keysight.SA.Data.IEnumParameterArray>(phase.Keys.Mode)[0].Value = Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Normal;
+            data.SafeGet<Keysight.SA.Data.IDoubleParameterArray>(phase.Keys.Y)[0].FormattedValue = "12.5";
+
+            Assert.Equal("", phase.GetYString(0));
+            data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>(phase.Keys.State)[0].Value = true;
+            Assert.Equal("12.5 °", phase.GetYString(0));
+        }
+
+        [Fact]
         public void Envelope_markers_use_the_first_two_traces_and_show_normal_and_delta_modes()
         {
             var env = new Xsa.Presentation.PowerControl.PowerControlMarkerAdapter((Agilent.SA.Vsa.IViewDataEx)Screens.PowerControl(), true);
