@@ -579,11 +579,10 @@ namespace Keysight.XFramework.Presentation
         Preamble = 2,
         WithinSlot = 3,
     }
-    public partial class CarrierAllocationType
+    public enum CarrierAllocationType
     {
-        public static global::Keysight.XFramework.Presentation.CarrierAllocationType Standard { get; set; }
-        public static dynamic Subblock { get; set; }
-        public CarrierAllocationType() { }
+        Standard = 0,
+        Subblock = 1,
     }
     public enum CarrierConfigPreset
     {
@@ -1356,47 +1355,46 @@ namespace Keysight.XFramework.Presentation
         LOControlOn = 4,
         LOMode = 5,
     }
-    public partial class ExtMixSelection
+    public enum ExtMixSelection
     {
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer1 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer10 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer11 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer12 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer13 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer14 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer15 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer16 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer17 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer18 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer19 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer2 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer20 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer21 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer22 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer23 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer24 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer25 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer26 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer27 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer28 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer29 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer3 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer30 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer31 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer4 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer43 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer44 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer45 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer5 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer6 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer7 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer8 { get; set; }
-        public static global::Keysight.XFramework.Presentation.ExtMixSelection ExternalHarmonicMixer9 { get; set; }
-        public static dynamic Q { get; set; }
-        public static dynamic Q2 { get; set; }
-        public static dynamic Q3 { get; set; }
-        public static dynamic USBMixer { get; set; }
-        public ExtMixSelection() { }
+        ExternalHarmonicMixer1 = 0,
+        ExternalHarmonicMixer2 = 1,
+        ExternalHarmonicMixer3 = 2,
+        ExternalHarmonicMixer4 = 3,
+        ExternalHarmonicMixer5 = 4,
+        ExternalHarmonicMixer6 = 5,
+        ExternalHarmonicMixer7 = 6,
+        ExternalHarmonicMixer8 = 7,
+        ExternalHarmonicMixer9 = 8,
+        ExternalHarmonicMixer10 = 9,
+        ExternalHarmonicMixer11 = 10,
+        ExternalHarmonicMixer12 = 11,
+        ExternalHarmonicMixer13 = 12,
+        ExternalHarmonicMixer14 = 13,
+        ExternalHarmonicMixer15 = 14,
+        ExternalHarmonicMixer16 = 15,
+        ExternalHarmonicMixer17 = 16,
+        ExternalHarmonicMixer18 = 17,
+        ExternalHarmonicMixer19 = 18,
+        ExternalHarmonicMixer20 = 19,
+        ExternalHarmonicMixer21 = 20,
+        ExternalHarmonicMixer22 = 21,
+        ExternalHarmonicMixer23 = 22,
+        ExternalHarmonicMixer24 = 23,
+        ExternalHarmonicMixer25 = 24,
+        ExternalHarmonicMixer26 = 25,
+        ExternalHarmonicMixer27 = 26,
+        ExternalHarmonicMixer28 = 27,
+        ExternalHarmonicMixer29 = 28,
+        ExternalHarmonicMixer30 = 29,
+        ExternalHarmonicMixer31 = 30,
+        ExternalHarmonicMixer43 = 31,
+        ExternalHarmonicMixer44 = 32,
+        ExternalHarmonicMixer45 = 33,
+        Q = 34,
+        Q2 = 35,
+        Q3 = 36,
+        USBMixer = 37,
     }
     public partial class ExtRefLockBwType
     {
@@ -2918,11 +2916,10 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetResultCategories(dynamic data) => default;
         public LPSUtil() { }
     }
-    public partial class LteAdvCarrierAllocType
+    public enum LteAdvCarrierAllocType
     {
-        public static global::Keysight.XFramework.Presentation.LteAdvCarrierAllocType Contiguous { get; set; }
-        public static global::Keysight.XFramework.Presentation.LteAdvCarrierAllocType FragmentedCarriers { get; set; }
-        public LteAdvCarrierAllocType() { }
+        Contiguous = 0,
+        FragmentedCarriers = 1,
     }
     public partial class LteAdvEvmParamsChecker
     {
@@ -3281,13 +3278,12 @@ namespace Keysight.XFramework.Presentation
         public static dynamic External2TriggerZeroSpanDelayComp { get; set; }
         public MeasIDConstants() { }
     }
-    public partial class MeasMethodEnum
+    public enum MeasMethodEnum
     {
-        public static global::Keysight.XFramework.Presentation.MeasMethodEnum Cpower { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasMethodEnum Rfenv { get; set; }
-        public static dynamic RssI { get; set; }
-        public static dynamic Tseq { get; set; }
-        public MeasMethodEnum() { }
+        Cpower = 0,
+        Rfenv = 1,
+        RssI = 2,
+        Tseq = 3,
     }
     public partial class MeasResultAmpCorrMode
     {
@@ -3320,14 +3316,13 @@ namespace Keysight.XFramework.Presentation
     {
         UnsupportedStandards = 0,
     }
-    public partial class MeasTypeEnum
+    public enum MeasTypeEnum
     {
-        public static dynamic EnvelopePower { get; set; }
-        public static dynamic RfBurstEnvelopePower { get; set; }
-        public static dynamic RfBurstPhase { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasTypeEnum SlotPhase { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasTypeEnum Threshold { get; set; }
-        public MeasTypeEnum() { }
+        EnvelopePower = 0,
+        RfBurstEnvelopePower = 1,
+        RfBurstPhase = 2,
+        SlotPhase = 3,
+        Threshold = 4,
     }
     public enum MeasTypeSelection
     {
@@ -4424,11 +4419,10 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Common.ResourceString ScopeKeysight { get; set; } = "ScopeKeysight";
         public RegistryKeys() { }
     }
-    public partial class RemeasureType
+    public enum RemeasureType
     {
-        public static global::Keysight.XFramework.Presentation.RemeasureType RemeasureAll { get; set; }
-        public static global::Keysight.XFramework.Presentation.RemeasureType RemeasureMarked { get; set; }
-        public RemeasureType() { }
+        RemeasureAll = 0,
+        RemeasureMarked = 1,
     }
     public enum ReportMode
     {

@@ -25,6 +25,22 @@ namespace Xsa.Presentation.Tests.Burst
     
 
         [Fact]
+        public void Meas_method_offers_tseq_and_rssi_and_locks_while_the_type_is_slot_phase()
+        {
+            var m = new StandInMeasurement();
+            var method = Screens.Value<ParamValue>(Screens.PowerControl(m).MeasSetup, "Meas Method");
+            var type = m.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Meas Type");
+
+            Assert.Equal(new[] { "Tseq", "RssI" }, Choices.Of(method));
+            type.Value = Keysight.XFramework.Presentation.MeasTypeEnum.SlotPhase;
+            method.Modifier.Attach(method);
+            Assert.True(method.IsReadOnly);
+            type.Value = Keysight.XFramework.Presentation.MeasTypeEnum.Threshold;
+            method.Modifier.Attach(method);
+            Assert.False(method.IsReadOnly);
+        }
+
+        [Fact]
         public void Phase_markers_use_the_chip_phase_trace_only_while_it_is_shown()
         {
             var m = new StandInMeasurement();
