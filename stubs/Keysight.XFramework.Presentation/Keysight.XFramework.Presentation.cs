@@ -2923,8 +2923,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LteAdvEvmParamsChecker
     {
-        public static dynamic IsLteAdvLicensed(dynamic p0) => default;
-        public static dynamic IsNBIoT_eMTCLicensed(dynamic p0) => default;
+        public static bool IsLteAdvLicensed(dynamic p0) => false;
+        public static bool IsNBIoT_eMTCLicensed(dynamic p0) => false;
         public LteAdvEvmParamsChecker() { }
     }
     public partial class LteAdvNameStrings
