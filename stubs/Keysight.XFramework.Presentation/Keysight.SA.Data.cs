@@ -215,7 +215,14 @@ namespace Keysight.SA.Data
     }
     public partial class EmtcTypesUtil
     {
-        public static dynamic ParamNamesLite { get; set; }
+        /// <summary>The eMTC parameter names (plain stand-in: each name holds its own key).</summary>
+        public static class ParamNamesLite
+        {
+            public static string SelectedMpdcchSet0RbAllocIndex { get; } = "SelectedMpdcchSet0RbAllocIndex";
+            public static string SelectedMpdcchSet0RbPairsNum { get; } = "SelectedMpdcchSet0RbPairsNum";
+            public static string SelectedMpdcchSet1RbAllocIndex { get; } = "SelectedMpdcchSet1RbAllocIndex";
+            public static string SelectedMpdcchSet1RbPairsNum { get; } = "SelectedMpdcchSet1RbPairsNum";
+        }
         public EmtcTypesUtil() { }
     }
     public partial class EnumCellViewValue : global::Keysight.SA.Data.CellViewValue

@@ -53,6 +53,17 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         }
 
         [Fact]
+        public void Meas_setup_holds_the_fdd_settings_and_hides_high_order_modulation_while_unlicensed()
+        {
+            var setup = ModViews.LteFdd().MeasSetup;
+            var hom = (ParamValue)setup.Values["DemodLTEHOMEnabled"];
+
+            Assert.NotNull(setup.Values["DemodLTEEvmWindowLengthMode"]);
+            hom.Modifier.Attach(hom);
+            Assert.False(hom.IsVisible);
+        }
+
+        [Fact]
         public void Symbol_shape_offers_none_bars_and_dots_only()
         {
             var shape = (EnumParamValue)ModViews.LteFdd().Trace.Values["DemodSymbolShape"];
