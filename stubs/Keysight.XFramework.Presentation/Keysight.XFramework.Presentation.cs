@@ -1447,7 +1447,7 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Mode { get; set; }
         public virtual string NoFileFoundMessage { get; set; }
         public virtual string Prefix { get; set; }
-        public static dynamic SaveRecallMode { get; set; }
+        public enum SaveRecallMode { Save, Recall, OpenFile }
         public virtual dynamic ScanningDrivesMessage { get; set; }
         public virtual global::Keysight.XFramework.Presentation.FileBrowserShortcutCollection SystemPaths { get; set; }
         public virtual dynamic SystemShortcutsTitle { get; set; }

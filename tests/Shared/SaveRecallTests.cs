@@ -20,6 +20,19 @@ namespace Xsa.Presentation.Tests.Shared
         }
 
         [Fact]
+        public void Save_trace_page_opens_a_save_browser_for_trace_files_with_its_save_as_action()
+        {
+            var meas = new StandInMeasurement();
+            var page = new SaveStateTraceViewModel(new Keysight.XFramework.ViewData(meas, new ValuesInfo(), new ServiceContext()), null, new Locator(null, "SaveTrace"), new ServiceContext());
+
+            Assert.Equal(FileBrowserConfiguration.SaveRecallMode.Save, page.FileBrowserConfiguration.Mode);
+            Assert.Equal(".trace", page.FileBrowserConfiguration.DefaultExtension);
+            Assert.EndsWith("(*.trace)", page.FileBrowserConfiguration.FileFilterDescription);
+            Assert.IsType<LocalActionValue>(page.Values["SaveTraceSaveToFile"]);
+            Assert.NotNull(page.Values[ValueNames.TraceSaveShadow]);
+        }
+
+        [Fact]
         public void Save_trace_offers_the_engine_trace_selection_and_saves_that_trace()
         {
             var meas = new StandInMeasurement();
