@@ -47,14 +47,13 @@ namespace Agilent.SA.Measurements.Acpr
         double UpperRelPsdInDB { get; }
         bool UpperTestPass { get; }
     }
-    public partial class MeasurementType
+    public enum MeasurementType
     {
-        public static global::Agilent.SA.Measurements.Acpr.MeasurementType FftWindowType { get; set; }
-        public static global::Agilent.SA.Measurements.Acpr.MeasurementType MeasurementType_TotalPower { get; set; }
-        public static global::Agilent.SA.Measurements.Acpr.MeasurementType Normal { get; set; }
-        public static dynamic PsdReference { get; set; }
-        public static dynamic TotalPowerReference { get; set; }
-        public MeasurementType() { }
+        FftWindowType = 0,
+        MeasurementType_TotalPower = 1,
+        Normal = 2,
+        PsdReference = 3,
+        TotalPowerReference = 4,
     }
     public partial class ResultBarDataHolder
     {

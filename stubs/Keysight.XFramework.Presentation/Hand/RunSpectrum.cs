@@ -13,3 +13,14 @@ namespace Keysight.XFramework.Presentation
         });
     }
 }
+
+namespace Agilent.SA.Measurements.Acpr
+{
+    // Plain stand-in: a carrier's results as the ACP carrier info reads them (power and density per Hz and per MHz).
+    public partial interface ICarrierResultsHolder
+    {
+        double ResultPower { get; }
+        double PsdInDbmPerHz { get; }
+        double PsdInDbmPerMHz { get; }
+    }
+}
