@@ -76,9 +76,8 @@ namespace Xsa.Presentation
                         {
                             var carrierPsdVal = analyzerAcp.CarrierPsd();
                             var psdUnit = measurementEx.DataDictionary.SafeGet<IEnumParameter>("PSD Unit");
-                            // Any unit other than WattsPerMHz gets the "/MHz" suffix. Only
-                            // WattsPerMHz gets "/Hz".
-                            if ((PowerSpectralDensityUnit)psdUnit.Value != PowerSpectralDensityUnit.WattsPerMHz)
+                            // WattsPerMHz gets the "/MHz" suffix; any other unit gets "/Hz".
+                            if ((PowerSpectralDensityUnit)psdUnit.Value == PowerSpectralDensityUnit.WattsPerMHz)
                             {
                                 return carrierPsdVal + "/MHz";
                             }

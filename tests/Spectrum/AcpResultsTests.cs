@@ -174,5 +174,17 @@ namespace Xsa.Presentation.Tests.Spectrum
             Assert.Equal("---", totalPowerRef.CarrierResults[0, "CarrierPSD"]);
             Assert.Equal("---", normal.TotalPowerResults[1, "TotalPower"]);
         }
+
+        [Fact]
+        public void Fft_carrier_psd_row_reads_per_mhz_for_watts_per_mhz_and_per_hz_otherwise()
+        {
+            var meas = Meas(new Holder(), MeasurementType.FftWindowType);
+            var unit = meas.Data.SafeGet<IEnumParameter>("PSD Unit");
+
+            unit.Value = PowerSpectralDensityUnit.WattsPerMHz;
+            Assert.EndsWith("/MHz", AcpResultUtils.GetTotalPower(1, meas, MeasurementType.FftWindowType));
+            unit.Value = PowerSpectralDensityUnit.DbmPerHz;
+            Assert.EndsWith("/Hz", AcpResultUtils.GetTotalPower(1, meas, MeasurementType.FftWindowType));
+        }
     }
 }
