@@ -12,7 +12,6 @@ namespace Agilent.SA.Presentation
             public virtual void AddAutoManualValue(string p0) { }
             public virtual void AddNumericValue(string p0, dynamic noUnits, dynamic averageHoldNumberPipe) { }
             public virtual void AddOnOffValue(string p0, dynamic averaging) { }
-            public virtual void Merge(dynamic p0) { }
             public virtual global::Keysight.XFramework.Common.Units Units { get; set; }
             public MeasSetupViewData() { }
         }

@@ -403,7 +403,6 @@ namespace Keysight.XFramework.Common
         public virtual void AddNumericValue(dynamic powergramRefHuePosition, dynamic noUnits, dynamic referenceHuePosn, dynamic converter) { AddPlainValue("Numeric", powergramRefHuePosition); }
         public virtual void AddOnOffValue(string p0, dynamic rangeTable) { AddPlainValue("OnOff", p0); }
         public virtual void AddTriggerSourcesAndCheckBbiq(dynamic info, global::System.Collections.Generic.List<object> triggerSourceListWithVideo) { ((global::Keysight.XFramework.Common.ValuesInfo)info).MiscItems.Add("TriggerSource", triggerSourceListWithVideo); }
-        public virtual void Merge(dynamic limitViewData, dynamic p1, dynamic p2) { base.Merge((object)limitViewData, (object)p1, (object)p2); }
         public static dynamic CurrentPosition { get; set; }
         public static dynamic DeviceSelectionDependency { get; set; }
         public static dynamic GateState { get; set; }
