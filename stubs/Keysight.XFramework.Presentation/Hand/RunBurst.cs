@@ -2,17 +2,12 @@
 // transmitter measurements' view data read as present (see Engine.cs). Each holds the engine's plainest value.
 namespace Keysight.XFramework.Presentation
 {
-    using Agilent.SA.Types;
     using Keysight.SA.Data;
 
     public static partial class StandInEngine
     {
         private static readonly bool Burst = Add(data =>
         {
-            // The gate source: an enum parameter over the trigger sources, each enabled.
-            data["GateSource"] = new EnumParameter(typeof(TriggerSource));
-            // The trigger source, which the trigger view data requires as an enum parameter.
-            data["TriggerSource"] = new EnumParameter(typeof(TriggerSource));
             // Pulse: the result shown in each window, one enum parameter a window.
             data["WindowResultSelection"] = new EnumParameterArray { Size = 1 };
             // Bluetooth Tx analysis: the initial carrier frequency tolerance limits, whose modifiers the setup replaces.

@@ -45,10 +45,8 @@ namespace Keysight.XFramework.Presentation
     }
 
     /// <summary>The engine's measurement above its data dictionary: it saves and recalls under its name.</summary>
-    public class StandInMeasurementOwner : DataDictionary, Agilent.SA.Serialize.ISaveRecallable
+    public class StandInMeasurementOwner : DataDictionary
     {
         public StandInMeasurementOwner(string name) : base(name) { }
-
-        dynamic Agilent.SA.Serialize.ISaveRecallable.Name => Name;
     }
 }

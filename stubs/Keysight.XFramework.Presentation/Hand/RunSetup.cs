@@ -10,7 +10,8 @@ namespace Keysight.XFramework.Presentation
     {
         private static readonly bool Setup = Add(data =>
         {
-            // The trigger and gate sources: enum parameters over the trigger sources, each enabled.
+            // The trigger and gate sources: enum parameters over the trigger sources, each enabled (every part's
+            // trigger and gate panels read them).
             data["TriggerSource"] = new EnumParameter(typeof(TriggerSource));
             data["GateSource"] = new EnumParameter(typeof(TriggerSource));
         });

@@ -6,8 +6,6 @@ namespace Keysight.XFramework.Presentation
     {
         private static readonly bool Spectrum = Add(data =>
         {
-            // The gate source: an enum parameter over the trigger sources (its members are looked up by source).
-            data["GateSource"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.TriggerSource));
             // The channel power density unit: an enum parameter over the density units.
             data["PSD Unit"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.PowerSpectralDensityUnit));
         });

@@ -9,10 +9,6 @@ namespace Keysight.XFramework.Presentation
         {
             // Read as a raw bool by the swept SA amplitude panel.
             data["AutoLevelSupported"] = false;
-            // The gate source selector the trigger panel's gate view data requires.
-            data["GateSource"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.TriggerSource));
-            // The trigger source selector of the RTSA trigger panel.
-            data["TriggerSource"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.TriggerSource));
         });
     }
 }
