@@ -41,7 +41,8 @@ namespace Xsa.Presentation.Host
 
         /// <summary>
         /// Makes the host's objects and the stand-in measurement, creates the measurement's view model and runs
-        /// a window with a tab for the view of each view model it holds (kept apart from Main, which needs no WPF).
+        /// a window with a tab for the view of each view model it holds, each activated, and refreshes them while
+        /// the window is shown (kept apart from Main, which needs no WPF).
         /// </summary>
         private static int Show(Type type)
         {
@@ -71,8 +72,11 @@ namespace Xsa.Presentation.Host
                     continue;
                 }
                 tabs.Items.Add(new TabItem { Header = model.GetType().Name, Content = view });
+                (model as IViewModel)?.Activate();
             }
             window.Content = tabs;
+            // Once the measurement is shown, the host refreshes its view models at the measurement's interval.
+            window.Loaded += (sender, e) => HostRefresh.Start(((MeasurementViewModelBaseEx)viewModel).Interval, models);
             return app.Run(window);
         }
 

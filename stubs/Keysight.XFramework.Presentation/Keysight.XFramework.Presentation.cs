@@ -1045,7 +1045,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void LeavePage() { }
         protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         public virtual void Opening() { }
-        protected virtual void Refresh() { }
         protected virtual global::System.Type ViewType { get; set; }
         public DialogPageViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic AddCloneValue(string p0, global::System.Action p1, global::System.Collections.Generic.List<string> alreadyAdded) => default;
@@ -1245,7 +1244,6 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Activated(object view) { }
         protected virtual void Deactivated(object view) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
-        protected virtual void Refresh() { }
         protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
         protected virtual void SelectionChanged(global::Keysight.XFramework.Common.Locator oldSelection, global::Keysight.XFramework.Common.Locator newSelection) { }
         public DualHorizontalResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
@@ -4570,7 +4568,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void IncrementPosition(double sizeOfIncrement) { }
         protected virtual void Initialize(dynamic info) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
-        protected virtual void Refresh() { }
         protected virtual void Selected() { }
         protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
         public virtual void Serialize(global::System.Xml.Linq.XElement element) { }
@@ -4877,7 +4874,6 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Dispose(bool isDisposing) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
-        protected virtual void Refresh() { }
         public SettingsPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void AddAction(string p0, global::System.Func<dynamic> p1, global::System.Action p2) { }
         public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { }

@@ -42,7 +42,6 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Deactivated(object view) { }
         protected virtual void AllResultsActive() { }
         protected virtual void Dispose(bool isDisposing) { }
-        protected virtual void Refresh() { }
         public virtual void MeasurementSelected() => IsMeasurementSelected = true;
         public virtual void MeasurementUnselected() => IsMeasurementSelected = false;
         public virtual void UpdateViewNames() { }
