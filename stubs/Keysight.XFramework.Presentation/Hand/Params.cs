@@ -725,12 +725,13 @@ namespace Keysight.XFramework.Presentation
     /// <summary>
     /// The plain data dictionary: it stores objects by key, and starts with what the stand-in engine puts in every
     /// measurement's dictionary (StandInEngine). SafeGet of a missing key makes a plain parameter of
-    /// the asked kind under that key (a parameter interface or class of the family); for any other type it gives
-    /// the type's default.
+    /// the asked kind under that key (a parameter interface or class of the family), made again as a narrower kind
+    /// when one is read later; for any other type it gives the type's default.
     /// </summary>
     public partial class DataDictionary : Agilent.SA.Data.IDataDictionary
     {
         private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
+        private readonly HashSet<string> _made = new HashSet<string>();
 
         public DataDictionary(string name)
         {
@@ -749,6 +750,7 @@ namespace Keysight.XFramework.Presentation
             {
                 if (value is DataObject data && data.Key == null) data.Key = key;
                 _items[key] = value;
+                _made.Remove(key);
             }
         }
 
@@ -761,11 +763,19 @@ namespace Keysight.XFramework.Presentation
         {
             var item = this[key];
             if (item is T found) return found;
-            if (item != null || key == null) return default(T);
+            if (key == null || item != null && !_made.Contains(key)) return default(T);
             var made = MakeParameter(typeof(T));
             if (made == null) return default(T);
+            if (item != null)
+            {
+                // A plain parameter made for a wider kind (an IParameterArray, an IParameter) is made again as
+                // the narrower kind read now, when that kind is also each of the earlier one's.
+                if (!item.GetType().GetInterfaces().All(kind => kind.IsAssignableFrom(made.GetType()))) return default(T);
+                if (item is IParameterArray array && made is IParameterArray narrower) narrower.Size = array.Size;
+            }
             made.Key = key;
             _items[key] = made;
+            _made.Add(key);
             return (T)(object)made;
         }
 
