@@ -7,5 +7,9 @@ namespace Xsa.Presentation.AnalogDemod
     /// </summary>
     public partial class AfSpectrumTraceView : View
     {
+        public AfSpectrumTraceView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -7,5 +7,9 @@ namespace Xsa.Presentation.DDemod
     /// </summary>
     public partial class GeneralTraceView : View
     {
+        public GeneralTraceView()
+        {
+            InitializeComponent();
+        }
     }
 }

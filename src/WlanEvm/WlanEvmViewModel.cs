@@ -21,6 +21,19 @@ namespace Xsa.Presentation.WlanEvm
         private EvmVsCarrierViewModel _evmVsCarrierView;
         private WlanEVMMarkerDataHandler _markerDataHandler;
 
+        public WlanEvmViewModel(IMeasurementEx measurement, IViewModel parent, Locator locator, ServiceContext serviceContext)
+            : base(measurement, parent, locator, serviceContext)
+        {
+            // The measurement's marker data handler, handed to the polar trace, the marker adapters and
+            // the graph settings that Initialize builds.
+            _markerDataHandler = (WlanEVMMarkerDataHandler)measurement.GetInterface<ICommonMarkerDataHandler>();
+            // Initialize runs only when this exact type is constructed.
+            if (GetType() == typeof(WlanEvmViewModel))
+            {
+                Initialize();
+            }
+        }
+
         private void Initialize()
         {
             var valuesInfo = new ValuesInfo();

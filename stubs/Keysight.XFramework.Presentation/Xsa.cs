@@ -14,17 +14,5 @@ namespace Xsa
                 public GswtSA() { }
             }
         }
-        public partial class SemCarrierPanelView
-        {
-            public SemCarrierPanelView() { }
-        }
-        public partial class SemMeasSetupSummaryTableView
-        {
-            public SemMeasSetupSummaryTableView() { }
-        }
-        public partial class SemOffsetSweepTabView
-        {
-            public SemOffsetSweepTabView() { }
-        }
     }
 }

@@ -1,0 +1,11 @@
+namespace Xsa.Presentation.Sem.Views
+{
+    using Keysight.XFramework.Controls;
+
+    /// <summary>
+    /// Interaction logic for SemMeasSetupSummaryTableView.xaml
+    /// </summary>
+    public partial class SemMeasSetupSummaryTableView : View
+    {
+    }
+}
