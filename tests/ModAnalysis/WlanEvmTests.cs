@@ -1,5 +1,10 @@
 namespace Xsa.Presentation.Tests.ModAnalysis
 {
+    using System.Reflection;
+    using Agilent.SA.InstInterfaces;
+    using Agilent.SA.Measurements.WlanEvm;
+    using Keysight.SA.Data;
+    using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
     using Xunit;
 
@@ -43,6 +48,42 @@ namespace Xsa.Presentation.Tests.ModAnalysis
 
             Assert.Equal("YScaleRefMagErr", vd.Amplitude.ValuesInfo.KeyMap["ReferenceLevel"]);
             Assert.Equal("ResolutionBandwidth", ModViews.ParamName(vd.BandWidth, "InformationBw"));
+        }
+
+        [Fact]
+        public void View_model_takes_the_measurements_marker_data_handler_to_hand_to_its_traces()
+        {
+            var meas = new WlanMeasurement();
+
+            var vm = new WlanEvm(meas);
+
+            var handedOn = typeof(Xsa.Presentation.WlanEvm.WlanEvmViewModel)
+                .GetField("_markerDataHandler", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(vm);
+            Assert.Same(meas.Handler, handedOn);
+        }
+
+        /// <summary>The view model as the host makes it, less its Initialize (which builds WPF result views).</summary>
+        private sealed class WlanEvm : Xsa.Presentation.WlanEvm.WlanEvmViewModel
+        {
+            public WlanEvm(IMeasurementEx m) : base(m, null, new Locator(null, "WlanEvm"), new ServiceContext()) { }
+        }
+
+        /// <summary>The engine's WLAN measurement as a test hands it over: it also gives its marker data handler.</summary>
+        private sealed class WlanMeasurement : IMeasurementEx
+        {
+            private readonly StandInMeasurement _meas = new StandInMeasurement("WlanEvm");
+
+            public WlanHandler Handler { get; } = new WlanHandler();
+            public IDataDictionary DataDictionary => _meas.DataDictionary;
+            public IMeasurementInfo MeasurementInfo => _meas.MeasurementInfo;
+            public IMeasurementApplication ParentApplication => null;
+            public T GetInterface<T>() => Handler is T handler ? handler : _meas.GetInterface<T>();
+        }
+
+        /// <summary>The engine's WLAN marker data handler, which is the measurement's common marker data handler.</summary>
+        private sealed class WlanHandler : WlanEVMMarkerDataHandler, ICommonMarkerDataHandler
+        {
+            dynamic ICommonMarkerDataHandler.GetMarkerAbsYPosition(int index) => null;
         }
     }
 }
