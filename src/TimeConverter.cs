@@ -10,5 +10,8 @@ namespace Xsa.Presentation
     {
         public TimeConverter() : base(new Units("s", "ks", "ms", "µs", "ns")) { }
         public TimeConverter(int precision) : base(new Units("s", "ks", "ms", "µs", "ns"), precision) { }
+        public TimeConverter(Format format) : base(new Units("s", "ks", "ms", "µs", "ns"), format) { }
+        public TimeConverter(DisplayFormat displayFormat) : base(new Units("s", "ks", "ms", "µs", "ns"), displayFormat) { }
+        public TimeConverter(Scaling scaling) : base(new Units("s", "ks", "ms", "µs", "ns"), scaling) { }
     }
 }

@@ -11,16 +11,16 @@ namespace Agilent.SA.Measurements.Pulse
     {
         public static double ConvertToTraceTime(global::Agilent.SA.InstInterfaces.IDataDictionary dictionary, double p1, global::Keysight.XFramework.Presentation.TraceData traceData, bool p3) => default;
         public static double ConvertToUITime(dynamic dictionary, double value, dynamic traceData) => default;
-        public static dynamic GetAcquisitionTimeOffset(dynamic dictionary, dynamic longPowerVersusTime) => default;
-        public static dynamic GetTableMetric(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
+        public static double GetAcquisitionTimeOffset(dynamic dictionary, dynamic longPowerVersusTime) => default;
+        public static global::Keysight.XFramework.Presentation.TableMetric GetTableMetric(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
         public static dynamic GetTrace(dynamic traceData, dynamic data) => default;
-        public static dynamic GetTraceIndex(global::Keysight.XFramework.Presentation.TraceData p0, global::Agilent.SA.Measurements.Pulse.ResultData p1) => default;
+        public static int GetTraceIndex(global::Keysight.XFramework.Presentation.TraceData p0, global::Agilent.SA.Measurements.Pulse.ResultData p1) => default;
         public static bool Is2FpLicenseAvailable() => default;
         public static bool IsHistogram(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
         public static bool IsScatter(dynamic traceData) => default;
         public static bool IsSegmentedCaptureLicensed() => default;
         public static bool IsSegmentedCaptureSupportedTrace(dynamic traceData) => default;
-        public static dynamic IsTable(global::Agilent.SA.Measurements.Pulse.ResultData resultData) => default;
+        public static bool IsTable(global::Agilent.SA.Measurements.Pulse.ResultData resultData) => default;
         public static bool IsTrendLine(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
         public static bool SupportsAutoGrouping() => default;
         public static dynamic SupportsRecordAndPlayback(dynamic data) => false;

@@ -5,7 +5,13 @@ namespace Agilent.SA.Measurements
 {
     public partial class AcpMeasurement
     {
-        public static dynamic AcpNames { get; set; }
+        public partial class AcpNames
+        {
+            public static string MarkerBandLeft { get; } = "MarkerBandLeft";
+            public static string MarkerBandRight { get; } = "MarkerBandRight";
+            public static string MarkerBandSpan { get; } = "MarkerBandSpan";
+            public static string MarkerFunctionType { get; } = "MarkerFunctionType";
+        }
         public AcpMeasurement() { }
     }
     public partial class Analog

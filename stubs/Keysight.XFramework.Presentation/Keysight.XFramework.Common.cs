@@ -417,7 +417,7 @@ namespace Keysight.XFramework.Common
         public static dynamic PlaybackYScalePerDivArray { get; set; }
         public static dynamic RecordLength { get; set; }
         public virtual dynamic TxPowerMeas { get; set; }
-        public static dynamic UsingExtGainBtsMs { get; set; }
+        public static string UsingExtGainBtsMs { get; } = "UsingExtGainBtsMs";
         public static dynamic WindowLength { get; set; }
         public MeasurementViewData() { }
     }
@@ -455,15 +455,12 @@ namespace Keysight.XFramework.Common
     }
     public partial class NumericConverter : global::Keysight.XFramework.Common.ValueConverter
     {
-        public NumericConverter(object symbolsUnits) { }
+        public NumericConverter(object symbolsUnits) { Units = symbolsUnits as global::Keysight.XFramework.Common.Units; }
         public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
         public virtual string ConvertToString(double value, dynamic currentCultureIgnoreCase) => default;
         public virtual string ConvertToString(object value, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
         public virtual string ConvertToString(double value) => default;
-        public static dynamic DisplayFormat { get; set; }
-        public static dynamic Format { get; set; }
         public virtual dynamic Precision { get; set; }
-        public static dynamic Scaling { get; set; }
         public NumericConverter() { }
     }
     public partial class NumericParamValue : global::Keysight.XFramework.Presentation.ParamValue, global::Keysight.XFramework.Common.INumericViewValue, global::Keysight.XFramework.Common.IViewValue

@@ -186,7 +186,7 @@ namespace Keysight.XFramework.Presentation
     {
         public AggregatingPanelViewModel(object p0, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(p0, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
-        public virtual dynamic Navigable { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.LocalBoolValue Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Default = true };
         public AggregatingPanelViewModel() { }
     }
     public partial class AllocationIndex
@@ -953,25 +953,26 @@ namespace Keysight.XFramework.Presentation
     public partial class DiagramViewModelBase : global::Keysight.XFramework.Presentation.IViewModel
     {
         void global::Keysight.XFramework.Presentation.IViewModel.Activate() { }
-        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
+        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => Name;
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
         protected virtual global::System.Type ViewType { get; set; }
-        public DiagramViewModelBase(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(dynamic blockDiagramVM) { }
+        public DiagramViewModelBase(object model, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { Parent = parent; ViewLocator = viewLocator; ServiceContext = serviceContext; }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel blockDiagramVM) { ChildViewModels.Add(blockDiagramVM); }
         public virtual void AddValue(dynamic value) { Values.Add((object)value); }
         public virtual void AssociateBlockToViewModel(string hardkey, global::Keysight.XFramework.Presentation.IViewModel vm, bool p2) { }
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic Values { get; set; } = new global::Keysight.XFramework.Common.Values();
-        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
+        public virtual global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> ChildViewModels { get; } = new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>();
         public DiagramViewModelBase() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => ViewLocator; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { Parent = parent; ViewLocator = locator; }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => Parent; }
         void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
+        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => new global::Keysight.XFramework.Presentation.ViewModelDescription(ViewLocator?.LeafTokenName); }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => ChildViewModels; }
     }
     [global::System.Flags]
     public enum DialogButtons
@@ -1056,15 +1057,15 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddNumericValue(dynamic mamDetDwell, int p1, dynamic timeUnits, dynamic detector1DwellTime) { }
         public virtual void AddOnOffValue(string p0, dynamic centeruWPresel) { }
         public virtual void AddValues() { }
-        public virtual void AddValuesByName(dynamic viewData) { }
+        public virtual void AddValuesByName(dynamic viewData) { ValueUtils.AddAll(this, viewData, null); }
         public virtual void Close() { }
         public virtual global::System.ComponentModel.ICollectionView CreateHistogramItems() => default;
         public virtual global::System.ComponentModel.ICollectionView CreateTrendLineItems() => default;
         public virtual void Dispose() { }
-        public virtual void IncludeValuesByName(dynamic viewData, dynamic demodLTEChannelCondition, dynamic demodLTEFreqULCenter, dynamic demodLTEFreqULLow, dynamic demodLTEFreqULHigh) { }
-        public virtual void IncludeValuesByName(dynamic viewData, dynamic demodLTECpLengthMode, dynamic cpLengthModeAutoLocal, dynamic demodLTEUseMulticarrierFilter, dynamic demodLTEOppDirectionPresent, dynamic modeDemodLTEMirrorSpectrumArray, dynamic demodLTEExtendFreqLockRange, dynamic demodLTETimeScaleFactor, dynamic demodNBIoT_NarrowerFilterStopBand) { }
-        public virtual void IncludeValuesByName(dynamic viewData, string p1, dynamic demodLTEMeasIntSlot, dynamic demodLTEMeasIntSym, dynamic demodLTEMeasOffsetSlot, dynamic demodLTEMeasOffsetSym) { }
-        public virtual void IncludeValuesByName(dynamic viewData, dynamic avgType, dynamic averageFast, dynamic averageUpdate, dynamic averageUpdateIsCnt, dynamic demodLTEReportEvmInDb, dynamic demodLTEUseRelPowerLvls, dynamic demodLTEPowerBoostNormalize, dynamic phNoiseOpt, string p9, string p10, string p11, string p12, string p13, string p14, string p15) { }
+        public virtual void IncludeValuesByName(dynamic viewData, dynamic demodLTEChannelCondition, dynamic demodLTEFreqULCenter, dynamic demodLTEFreqULLow, dynamic demodLTEFreqULHigh) { ValueUtils.Include(this, viewData, demodLTEChannelCondition, demodLTEFreqULCenter, demodLTEFreqULLow, demodLTEFreqULHigh); }
+        public virtual void IncludeValuesByName(dynamic viewData, dynamic demodLTECpLengthMode, dynamic cpLengthModeAutoLocal, dynamic demodLTEUseMulticarrierFilter, dynamic demodLTEOppDirectionPresent, dynamic modeDemodLTEMirrorSpectrumArray, dynamic demodLTEExtendFreqLockRange, dynamic demodLTETimeScaleFactor, dynamic demodNBIoT_NarrowerFilterStopBand) { ValueUtils.Include(this, viewData, demodLTECpLengthMode, cpLengthModeAutoLocal, demodLTEUseMulticarrierFilter, demodLTEOppDirectionPresent, modeDemodLTEMirrorSpectrumArray, demodLTEExtendFreqLockRange, demodLTETimeScaleFactor, demodNBIoT_NarrowerFilterStopBand); }
+        public virtual void IncludeValuesByName(dynamic viewData, string p1, dynamic demodLTEMeasIntSlot, dynamic demodLTEMeasIntSym, dynamic demodLTEMeasOffsetSlot, dynamic demodLTEMeasOffsetSym) { ValueUtils.Include(this, viewData, p1, demodLTEMeasIntSlot, demodLTEMeasIntSym, demodLTEMeasOffsetSlot, demodLTEMeasOffsetSym); }
+        public virtual void IncludeValuesByName(dynamic viewData, dynamic avgType, dynamic averageFast, dynamic averageUpdate, dynamic averageUpdateIsCnt, dynamic demodLTEReportEvmInDb, dynamic demodLTEUseRelPowerLvls, dynamic demodLTEPowerBoostNormalize, dynamic phNoiseOpt, string p9, string p10, string p11, string p12, string p13, string p14, string p15) { ValueUtils.Include(this, viewData, avgType, averageFast, averageUpdate, averageUpdateIsCnt, demodLTEReportEvmInDb, demodLTEUseRelPowerLvls, demodLTEPowerBoostNormalize, phNoiseOpt, p9, p10, p11, p12, p13, p14, p15); }
         public virtual void Initialize() { }
         public virtual void InitializeItems() { }
         public virtual dynamic OnRemoveFileClick() => default;
@@ -1828,9 +1829,9 @@ namespace Keysight.XFramework.Presentation
     public partial class HardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual void Dispose(bool isDisposing) { }
-        public HardkeyPanelViewModel(global::Agilent.SA.Vsa.IViewDataEx vd, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(vd, parent, viewLocator, serviceContext) { }
+        public HardkeyPanelViewModel(global::Agilent.SA.Vsa.IViewDataEx vd, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(vd, parent, viewLocator, serviceContext) { Model = vd; }
         public virtual void Initialize() { }
-        public virtual dynamic Model { get; set; }
+        public virtual global::Agilent.SA.Vsa.IViewDataEx Model { get; set; }
         public HardkeyPanelViewModel() { }
     }
     public partial class HardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
@@ -4328,12 +4329,6 @@ namespace Keysight.XFramework.Presentation
         SlotCount = 3,
         SubcarrierIndex = 4,
     }
-    public partial class PvtUtil
-    {
-        public static dynamic GetLteTraceValuesInfo(dynamic burst) => default;
-        public static dynamic GetWlanTraceValuesInfo(dynamic burst) => default;
-        public PvtUtil() { }
-    }
     public partial class QuadResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
         public QuadResultViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
@@ -4547,7 +4542,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ResultViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        public virtual dynamic Navigable { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.LocalBoolValue Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Default = true };
         public virtual int ResultNumber { get; set; }
         public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig ResultSelectionComboBoxConfig { get; set; }
         public ResultViewModel() { }
@@ -4586,7 +4581,7 @@ namespace Keysight.XFramework.Presentation
         public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic Frequency() => default;
         public virtual dynamic GetOutputPower(int i) => default;
-        public static global::System.Collections.Generic.List<dynamic> GetScpiCommandTable(dynamic measurement) => default;
+        public static global::System.Collections.IDictionary GetScpiCommandTable(dynamic measurement) => new global::System.Collections.Specialized.OrderedDictionary();
         public virtual dynamic GetWindowTitle(dynamic graphTitle) => default;
         public virtual dynamic GetWindowTitle(global::System.Func<string> p0) => default;
         public virtual void Initialize() { }
@@ -4611,7 +4606,7 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Margin { get; set; }
         public virtual string MaxPowerOfMcs71 { get; set; }
         public virtual dynamic Mcs { get; set; }
-        public virtual dynamic Navigable { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.LocalBoolValue Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Default = true };
         public virtual dynamic Nsts { get; set; }
         public virtual dynamic RelPower { get; set; }
         public virtual string ResultName { get; set; }
@@ -4880,13 +4875,13 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Refresh() { }
         public SettingsPanelViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void AddAction(string p0, global::System.Func<dynamic> p1, global::System.Action p2) { }
-        public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { }
+        public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { ValueUtils.AddAll(this, viewData, p1); }
         public virtual void AddAutoManualValue(string p0) { }
         public virtual void AddPsdReference(dynamic indexParam, global::Agilent.SA.Application.ResourceCatalog.MappedParameter mappedParameter) { }
-        public virtual void AddValuesByName(dynamic viewData) { }
-        public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { }
+        public virtual void AddValuesByName(dynamic viewData) { ValueUtils.AddAll(this, viewData, null); }
+        public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { ValueUtils.Include(this, viewData, gateState, gateView, gateDelay, gateLength, gateMethod, gateControl, gateHoldoff, gateHoldoffAuto, gateDelayCompensation, gateViewSweepTime, gateViewStartTime); }
         public virtual void Initialize() { }
-        public virtual dynamic Navigable { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.LocalBoolValue Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Default = true };
         public virtual dynamic Properties { get; set; }
         public SettingsPanelViewModelEx() { }
     }
@@ -5096,10 +5091,10 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.StdModeEnum TriggerBased { get; set; }
         public StdModeEnum() { }
     }
-    public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.ViewModelBase
+    public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.SettingsPanelViewModelEx
     {
         public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { }
-        public virtual void Initialize() { }
+        public override void Initialize() { }
         public StdSettingsPanelViewModel() { }
     }
     public enum StoredGramType
@@ -6042,25 +6037,25 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ValueUtils
     {
-        public static void AddAllValuesExcept(dynamic p0, dynamic viewData, dynamic excludeKeys) { }
-        public static void AddValuesByName(dynamic p0, dynamic viewData) { }
-        public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic commandList, dynamic queryList) { }
-        public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic p2) { }
+        public static void AddAllValuesExcept(dynamic p0, dynamic viewData, dynamic excludeKeys) { ValueUtils.AddAll(p0, viewData, excludeKeys); }
+        public static void AddValuesByName(dynamic p0, dynamic viewData) { ValueUtils.AddAll(p0, viewData, null); }
+        public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic commandList, dynamic queryList) { ValueUtils.AddAll(p0, viewData, null); }
+        public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic p2) { ValueUtils.AddAll(p0, viewData, null); }
         public static dynamic GetAutoValue(dynamic data, string p1) => default;
         public static dynamic GetLabelFunc(string centerFrequencyAnnotationKey, dynamic valuesInfo) => default;
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic includeList) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16, string p17, string p18) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic obwVisible, dynamic obwPower, dynamic obwThreshold, dynamic obwThresholdOn, dynamic activeTraceShadowObwTabView) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic measInterval, dynamic measOffset, dynamic resultLengthIn, dynamic maxResultLength, dynamic fromHtSig, dynamic resultLengthInAuto) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4) { }
-        public static void IncludeValuesByName(dynamic p0, global::Agilent.SA.Vsa.IViewDataEx viewData, string p2, string p3) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic acpVisible, dynamic acpRefOffset, dynamic acpRefBw, dynamic acpRefRrc, dynamic acpRefAlpha, dynamic acpOffsetRrc, dynamic activeTraceShadowAcpTabView) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic demodSymbolShape, dynamic demodStateShape, dynamic demodTblFormat, dynamic demodTimeUnit, dynamic demodFreqUnit, dynamic demodShow2DAvgLine, dynamic demodStateSize, dynamic xEyeLength, dynamic phsOffset, dynamic unwrapRef, dynamic aperture) { }
-        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic includeList) { ValueUtils.Include(p0, viewData, includeList); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5, p6, p7, p8, p9); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16, string p17, string p18) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11, p12, p13, p14, p15, p16, p17, p18); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic obwVisible, dynamic obwPower, dynamic obwThreshold, dynamic obwThresholdOn, dynamic activeTraceShadowObwTabView) { ValueUtils.Include(p0, viewData, obwVisible, obwPower, obwThreshold, obwThresholdOn, activeTraceShadowObwTabView); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5, p6, p7, p8, p9, p10); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic measInterval, dynamic measOffset, dynamic resultLengthIn, dynamic maxResultLength, dynamic fromHtSig, dynamic resultLengthInAuto) { ValueUtils.Include(p0, viewData, measInterval, measOffset, resultLengthIn, maxResultLength, fromHtSig, resultLengthInAuto); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4) { ValueUtils.Include(p0, viewData, p2, p3, p4); }
+        public static void IncludeValuesByName(dynamic p0, global::Agilent.SA.Vsa.IViewDataEx viewData, string p2, string p3) { ValueUtils.Include(p0, viewData, p2, p3); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic acpVisible, dynamic acpRefOffset, dynamic acpRefBw, dynamic acpRefRrc, dynamic acpRefAlpha, dynamic acpOffsetRrc, dynamic activeTraceShadowAcpTabView) { ValueUtils.Include(p0, viewData, acpVisible, acpRefOffset, acpRefBw, acpRefRrc, acpRefAlpha, acpOffsetRrc, activeTraceShadowAcpTabView); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic demodSymbolShape, dynamic demodStateShape, dynamic demodTblFormat, dynamic demodTimeUnit, dynamic demodFreqUnit, dynamic demodShow2DAvgLine, dynamic demodStateSize, dynamic xEyeLength, dynamic phsOffset, dynamic unwrapRef, dynamic aperture) { ValueUtils.Include(p0, viewData, demodSymbolShape, demodStateShape, demodTblFormat, demodTimeUnit, demodFreqUnit, demodShow2DAvgLine, demodStateSize, xEyeLength, phsOffset, unwrapRef, aperture); }
+        public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11, p12, p13, p14, p15, p16); }
         public static dynamic IsKeyVisible(string p0, dynamic info) => info == null || !info.VisibleState.ContainsKey(p0) || info.VisibleState[p0];
         public static dynamic KeyMap(dynamic valuesInfo) => valuesInfo?.KeyMap;
         public static dynamic Properties { get; set; }

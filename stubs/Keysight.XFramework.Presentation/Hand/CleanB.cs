@@ -414,7 +414,37 @@ namespace Keysight.XFramework.Common
 
     public partial class NumericConverter
     {
-        public NumericConverter(object units, int precision) { }
+        public NumericConverter(object units, int precision) : this(units) { Precision = precision; }
+
+        /// <summary>A converter of the units that shows its values in the given format.</summary>
+        public NumericConverter(object units, Format format) : this(units) { Style = format; }
+
+        /// <summary>A converter of the units that shows its values in the given display format.</summary>
+        public NumericConverter(object units, DisplayFormat displayFormat) : this(units) { Style = displayFormat; }
+
+        /// <summary>A converter of the units that shows its values in the given scaling.</summary>
+        public NumericConverter(object units, Scaling scaling) : this(units) { Style = scaling; }
+
+        /// <summary>The format, display format or scaling the converter was made with (none when made without).</summary>
+        public virtual System.Enum Style { get; set; }
+
+        /// <summary>How a time value is shown (plain stand-in: the members are only carried).</summary>
+        public enum Format
+        {
+            UnitsUs,
+        }
+
+        /// <summary>Which units a value is shown in (plain stand-in: the members are only carried).</summary>
+        public enum DisplayFormat
+        {
+            SecondsUnits,
+        }
+
+        /// <summary>The scale a value is shown at (plain stand-in: the members are only carried).</summary>
+        public enum Scaling
+        {
+            MilliSeconds,
+        }
     }
 }
 

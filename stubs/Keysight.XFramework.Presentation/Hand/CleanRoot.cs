@@ -561,5 +561,53 @@ namespace Keysight.XFramework.Presentation
 
         /// <summary>Sets the owner's modifier.</summary>
         public static ValueModifier<T> SetModifier<T>(T owner, ref ValueModifier<T> field, ValueModifier<T> value) => field = value;
+
+        /// <summary>The values of a view model or a view data.</summary>
+        private static Values ValuesOf(object owner) =>
+            owner is ViewModelBase viewModel ? viewModel.Values
+            : owner is IViewData viewData ? viewData.Values
+            : owner is DiagramViewModelBase diagram ? (Values)diagram.Values
+            : null;
+
+        /// <summary>Adds each value of the view data to the target under its own key, less the keys excluded.</summary>
+        public static void AddAll(object target, object viewData, object excludeKeys)
+        {
+            var source = ValuesOf(viewData);
+            var values = ValuesOf(target);
+            if (source == null || values == null) return;
+            var excluded = new global::System.Collections.Generic.HashSet<string>(Names(excludeKeys));
+            foreach (var entry in source.Entries)
+            {
+                if (!excluded.Contains(entry.Key)) values.Add(entry.Key, entry.Value);
+            }
+        }
+
+        /// <summary>Adds the view data's values of the given keys (those it has) to the target under their keys.</summary>
+        public static void Include(object target, object viewData, params object[] keys)
+        {
+            var source = viewData as global::Agilent.SA.Vsa.IViewDataEx;
+            var values = ValuesOf(target);
+            if (source == null || values == null) return;
+            foreach (var key in Names(keys))
+            {
+                var value = source[key];
+                if (value != null) values.Add(key, value);
+            }
+        }
+
+        /// <summary>The keys of a key, a list of keys or lists of keys.</summary>
+        private static global::System.Collections.Generic.IEnumerable<string> Names(object keys)
+        {
+            if (keys == null) yield break;
+            if (keys is string || !(keys is global::System.Collections.IEnumerable list))
+            {
+                yield return keys.ToString();
+                yield break;
+            }
+            foreach (var item in list)
+            {
+                foreach (var name in Names(item)) yield return name;
+            }
+        }
     }
 }

@@ -134,8 +134,10 @@ namespace Keysight.XFramework.Presentation
             Parent = parent as IViewModel;
             ViewLocator = viewLocator as Locator;
             ServiceContext = serviceContext as ServiceContext;
-            Data = ViewData?.Data;
-            Measurement = ViewData?.Measurement;
+            // A panel built from the measurement itself (not a view data) reads that measurement's data.
+            Measurement = ViewData != null ? ViewData.Measurement : viewData as IMeasurementEx;
+            Data = ViewData != null ? ViewData.Data : Measurement?.DataDictionary;
+            (StandInNavigationService.Of(ServiceContext) as StandInNavigationService)?.Add(this);
         }
 
         public virtual NameValue Name { get; set; } = new NameValue();
@@ -151,7 +153,14 @@ namespace Keysight.XFramework.Presentation
         public virtual bool IsActive { get; set; }
         public virtual ViewModelDescription Description => new ViewModelDescription(ViewLocator?.LeafTokenName);
         public virtual bool IsNavigable { get; set; } = true;
-        public virtual dynamic NavigationService { get; set; }
+        private dynamic _navigationService;
+
+        /// <summary>The host's navigation service: the one in the view model's services (see StandInNavigationService).</summary>
+        public virtual dynamic NavigationService
+        {
+            get => _navigationService ?? (_navigationService = StandInNavigationService.Of(ServiceContext) ?? new StandInNavigationService());
+            set => _navigationService = value;
+        }
         public virtual IDialogService DialogService { get; set; }
         public virtual dynamic Dispatcher { get; set; }
 
@@ -195,6 +204,56 @@ namespace Keysight.XFramework.Presentation
         public virtual void Activate() => IsActive = true;
 
         public virtual void Dispose() { }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using Keysight.XFramework.Common;
+
+    /// <summary>
+    /// The host's navigation service (plain stand-in): one for each host's services, made on first use. It knows the
+    /// view models made with those services, finds one by its locator's path, and keeps the dialog opened and the
+    /// view model and results selected; nothing is shown.
+    /// </summary>
+    public class StandInNavigationService : INavigationService
+    {
+        private readonly List<IViewModel> _viewModels = new List<IViewModel>();
+
+        /// <summary>The navigation service of the services, a stand-in put there on first use; none without services.</summary>
+        public static INavigationService Of(ServiceContext services)
+        {
+            if (services == null) return null;
+            var navigation = services.Get<INavigationService>();
+            if (navigation == null)
+            {
+                navigation = new StandInNavigationService();
+                services.Set(navigation);
+            }
+            return navigation;
+        }
+
+        /// <summary>Takes note of a view model made with this service's services.</summary>
+        public virtual void Add(IViewModel viewModel) => _viewModels.Add(viewModel);
+
+        /// <summary>The last made view model whose locator has the locator's path, else null.</summary>
+        public virtual IViewModel GetViewModel(object locator) =>
+            locator == null ? null : _viewModels.LastOrDefault(model => model.ViewLocator != null && model.ViewLocator.ToString() == locator.ToString());
+
+        public virtual dynamic SelectedResult { get; set; }
+        public virtual dynamic SelectedResultSet { get; set; }
+        public virtual dynamic CurrentDialog { get; set; }
+        public virtual dynamic CurrentMainPanel { get; set; }
+
+        /// <summary>The view model last navigated to.</summary>
+        public virtual IViewModel Selected { get; set; }
+
+        public virtual void Select(IViewModel viewModel, object p1 = null) => Selected = viewModel;
+
+        /// <summary>Opens the dialog: it becomes the current dialog.</summary>
+        public virtual void OpenDialog(object dialog) => CurrentDialog = dialog;
     }
 }
 
@@ -535,6 +594,9 @@ namespace Keysight.XFramework.Common
         public virtual int Count => _items.Count;
         public virtual ICollection<string> Keys => _items.Select(item => item.Key).ToList();
 
+        /// <summary>The values with their keys, in the order they were added.</summary>
+        public virtual IReadOnlyList<KeyValuePair<string, object>> Entries => _items.ToList();
+
         public virtual IViewValue this[string key]
         {
             get => _items.FirstOrDefault(item => item.Key == key).Value as IViewValue;
@@ -699,7 +761,7 @@ namespace Keysight.XFramework
             return parameter != null;
         }
 
-        public virtual void IncludeValuesByName(object target, string[] names) { }
+        public virtual void IncludeValuesByName(object target, string[] names) => Keysight.XFramework.Presentation.ValueUtils.Include(target, this, names);
         public virtual void Detach() => Values.Detach();
     }
 }

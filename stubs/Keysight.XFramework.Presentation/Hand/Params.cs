@@ -725,8 +725,8 @@ namespace Keysight.XFramework.Presentation
     /// <summary>
     /// The plain data dictionary: it stores objects by key, and starts with what the stand-in engine puts in every
     /// measurement's dictionary (StandInEngine). SafeGet of a missing key makes a plain parameter of
-    /// the asked kind under that key (a parameter interface or class of the family); for any other type it gives
-    /// the type's default.
+    /// the asked kind under that key (a parameter interface or class of the family) or, asked for a data
+    /// dictionary, a plain child dictionary; for any other type it gives the type's default.
     /// </summary>
     public partial class DataDictionary : Agilent.SA.Data.IDataDictionary
     {
@@ -762,6 +762,13 @@ namespace Keysight.XFramework.Presentation
             var item = this[key];
             if (item is T found) return found;
             if (item != null || key == null) return default(T);
+            if (typeof(Agilent.SA.InstInterfaces.IDataDictionary).IsAssignableFrom(typeof(T)) && typeof(T).IsAssignableFrom(typeof(DataDictionary)))
+            {
+                // A missing child dictionary (a result set) is made plain and empty of results.
+                var child = new DataDictionary(key) { Parent = this };
+                _items[key] = child;
+                return (T)(object)child;
+            }
             var made = MakeParameter(typeof(T));
             if (made == null) return default(T);
             made.Key = key;
