@@ -701,7 +701,7 @@ namespace Keysight.XFramework.Presentation
         public CollectionHardkeyPanelViewModelEx(object viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Presentation.ActiveChild ActiveChild { get; set; }
-        public virtual dynamic SelectedCollectionItem { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.ViewModelValue SelectedCollectionItem { get; set; } = new global::Keysight.XFramework.Presentation.ViewModelValue("SelectedCollectionItem");
         public virtual dynamic SelectedUpperTab { get; set; }
         public CollectionHardkeyPanelViewModelEx() { }
     }

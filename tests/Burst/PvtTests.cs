@@ -61,5 +61,21 @@ namespace Xsa.Presentation.Tests.Burst
             m.DataDictionary.SafeGet<IBooleanParameter>("PvT_LimitTest").Value = true;
             Assert.True(passFailVisible());
         }
+
+        [Fact]
+        public void Lte_and_wlan_trace_windows_read_their_own_axis_parameters_and_lines()
+        {
+            var burst = Xsa.Presentation.Pvt.PvtUtil.GetLteTraceValuesInfo(Agilent.SA.Measurements.TraceType.Burst);
+            var rise = Xsa.Presentation.Pvt.PvtUtil.GetWlanTraceValuesInfo(Agilent.SA.Measurements.TraceType.Rise);
+
+            Assert.Equal("PVT_XRefLevel_RfEnv", burst.KeyMap["XScaleRef"]);
+            Assert.Equal("YScalePerDiv", burst.KeyMap["ScalePerDivision"]);
+            Assert.Equal("PVT_TriggerLineState", burst.KeyMap["TriggerLineState"]);
+            Assert.True(burst.KeyMap.ContainsKey("XRightRow2_2Value"));
+            Assert.Equal("PVT_YScalePerDiv_Rise", rise.KeyMap["ScalePerDivision"]);
+            Assert.Equal("PVT_MaxHoldState", rise.KeyMap["MaxHoldState"]);
+            Assert.False(rise.KeyMap.ContainsKey("TriggerLineState"));
+            Assert.NotNull(rise.MiscItems["XRefPosMapKey"]);
+        }
     }
 }

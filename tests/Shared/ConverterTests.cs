@@ -65,5 +65,14 @@ namespace Xsa.Presentation.Tests.Shared
             Assert.Null(c.ConvertToString(TraceViewBlank.Average));
             Assert.Equal(TraceViewBlank.Background, c.ConvertFromString("Background", typeof(object)));
         }
+
+        [Fact]
+        public void Time_converter_made_with_a_format_keeps_the_time_units_and_the_format()
+        {
+            var c = new TimeConverter(TimeConverter.Format.UnitsUs);
+            Assert.Equal(TimeConverter.Format.UnitsUs, c.Style);
+            Assert.NotNull(c.Units);
+            Assert.Equal(TimeConverter.Scaling.MilliSeconds, new TimeConverter(TimeConverter.Scaling.MilliSeconds).Style);
+        }
     }
 }

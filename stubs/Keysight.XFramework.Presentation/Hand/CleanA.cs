@@ -123,8 +123,10 @@ namespace Agilent.SA.Measurements.Pulse
 
     public partial class PulseMeasurement
     {
-        public static int GetScatterIndex(ResultData resultData) => default;
-        public static int GetScatterIndex(TraceData traceData) => default;
+        /// <summary>The scatter slot of the result (plain stand-in: no trace is a scatter plot, as IsScatter says, so none: -1).</summary>
+        public static int GetScatterIndex(ResultData resultData) => -1;
+        /// <summary>The scatter slot of the trace (plain stand-in: no trace is a scatter plot, as IsScatter says, so none: -1).</summary>
+        public static int GetScatterIndex(TraceData traceData) => -1;
         public static TraceData GetPrimaryTrace(ResultData resultData) => default;
     }
 }
