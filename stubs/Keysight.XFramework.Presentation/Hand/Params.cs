@@ -726,11 +726,15 @@ namespace Keysight.XFramework.Presentation
     /// The plain data dictionary: it stores objects by key, and starts with what the stand-in engine puts in every
     /// measurement's dictionary (StandInEngine). SafeGet of a missing key makes a plain parameter of
     /// the asked kind under that key (a parameter interface or class of the family) or, asked for a data
-    /// dictionary, a plain child dictionary; for any other type it gives the type's default.
+    /// dictionary, a plain child dictionary; for any other type it gives the type's default. A parameter it made for
+    /// a looser kind (an untyped array) is made again when a stricter kind of it is asked.
     /// </summary>
     public partial class DataDictionary : Agilent.SA.Data.IDataDictionary
     {
         private readonly Dictionary<string, object> _items = new Dictionary<string, object>();
+
+        /// <summary>The kind asked for each parameter that SafeGet made plain (a stored parameter is not in it).</summary>
+        private readonly Dictionary<string, Type> _madeAs = new Dictionary<string, Type>();
 
         public DataDictionary(string name)
         {
@@ -749,6 +753,7 @@ namespace Keysight.XFramework.Presentation
             {
                 if (value is DataObject data && data.Key == null) data.Key = key;
                 _items[key] = value;
+                _madeAs.Remove(key);
             }
         }
 
@@ -761,7 +766,18 @@ namespace Keysight.XFramework.Presentation
         {
             var item = this[key];
             if (item is T found) return found;
-            if (item != null || key == null) return default(T);
+            if (key == null) return default(T);
+            if (item != null)
+            {
+                // A parameter made plain for a looser kind (an untyped array, a bare parameter) gives way to
+                // one of the kind asked now, when that one is also of the kind first asked.
+                var remade = _madeAs.TryGetValue(key, out var firstKind) ? MakeParameter(typeof(T)) : null;
+                if (remade == null || !firstKind.IsInstanceOfType(remade)) return default(T);
+                remade.Key = key;
+                _items[key] = remade;
+                _madeAs[key] = typeof(T);
+                return (T)(object)remade;
+            }
             if (typeof(Agilent.SA.InstInterfaces.IDataDictionary).IsAssignableFrom(typeof(T)) && typeof(T).IsAssignableFrom(typeof(DataDictionary)))
             {
                 // A missing child dictionary (a result set) is made plain and empty of results.
@@ -773,6 +789,7 @@ namespace Keysight.XFramework.Presentation
             if (made == null) return default(T);
             made.Key = key;
             _items[key] = made;
+            _madeAs[key] = typeof(T);
             return (T)(object)made;
         }
 
