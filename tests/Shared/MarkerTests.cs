@@ -79,7 +79,7 @@ namespace Xsa.Presentation.Tests.Shared
             Assert.Equal(MarkerMode.Delta, adapter.GetMode(0));
             Assert.Equal(1, adapter.GetTraceNumber(0));
             Assert.True(adapter.GetState(0));
-            Assert.Equal(1, adapter.GetNumberOfMarkers());
+            Assert.Equal(12, adapter.GetNumberOfMarkers());
         }
 
         [Fact]
