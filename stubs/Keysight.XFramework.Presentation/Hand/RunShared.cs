@@ -46,10 +46,12 @@ namespace Keysight.XFramework.Presentation
         {
             data["SelectedTrace"] = new IntParameter { Value = 1 };
             data["SelectedMarker"] = new IntParameter { Value = 1 };
-            // Each marker's trace, an enum stored 1-based (0: no trace): the engine's 12 markers stand on trace 1.
+            // Each marker's trace, an enum array read as numbers stored 1-based (0: no trace): the markers stand on
+            // trace 1 and are off.
             var markerTraces = new EnumParameterArray { Size = 12 };
-            foreach (var trace in markerTraces.Value) trace.Value = 1;
+            foreach (Keysight.SA.Data.EnumParameter trace in markerTraces.Value) trace.Value = 1;
             data["MarkerTraceEnum"] = markerTraces;
+            ((Keysight.SA.Data.IParameterArray)data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MarkerState")).Size = 12;
         });
     }
 }
