@@ -15,20 +15,20 @@ namespace Agilent.SA.Instrument.Shared
     }
     public partial class Properties
     {
-        public static dynamic External1Trigger { get; set; }
-        public static dynamic External2Trigger { get; set; }
-        public static dynamic FmtTrigger { get; set; }
-        public static dynamic LineTrigger { get; set; }
-        public static dynamic PeriodicTrigger { get; set; }
-        public static dynamic ProtocolChanDetection { get; set; }
-        public static dynamic ProtocolEvent { get; set; }
-        public static dynamic ProtocolFrameAligned { get; set; }
-        public static dynamic PxiBackplaneTrigger { get; set; }
-        public static dynamic RfBurstTrigger { get; set; }
-        public static dynamic SelectedGateSource { get; set; }
-        public static string TriggerSettingsDiagram { get; set; }
-        public static dynamic TvTrigger { get; set; }
-        public static dynamic VideoTrigger { get; set; }
+        public virtual string External1Trigger { get; } = "External1Trigger";
+        public virtual string External2Trigger { get; } = "External2Trigger";
+        public virtual string FmtTrigger { get; } = "FmtTrigger";
+        public virtual string LineTrigger { get; } = "LineTrigger";
+        public virtual string PeriodicTrigger { get; } = "PeriodicTrigger";
+        public virtual string ProtocolChanDetection { get; } = "ProtocolChanDetection";
+        public virtual string ProtocolEvent { get; } = "ProtocolEvent";
+        public virtual string ProtocolFrameAligned { get; } = "ProtocolFrameAligned";
+        public virtual string PxiBackplaneTrigger { get; } = "PxiBackplaneTrigger";
+        public virtual string RfBurstTrigger { get; } = "RfBurstTrigger";
+        public virtual string SelectedGateSource { get; } = "SelectedGateSource";
+        public virtual string TriggerSettingsDiagram { get; } = "TriggerSettingsDiagram";
+        public virtual string TvTrigger { get; } = "TvTrigger";
+        public virtual string VideoTrigger { get; } = "VideoTrigger";
         public Properties() { }
     }
 }

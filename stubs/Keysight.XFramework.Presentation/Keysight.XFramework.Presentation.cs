@@ -4065,7 +4065,7 @@ namespace Keysight.XFramework.Presentation
             public static global::Keysight.XFramework.Common.ResourceString GateViewSweepTime { get; set; } = "GateViewSweepTime";
             public static global::Keysight.XFramework.Common.ResourceString LINE_TRIGGER_AVAILABLE { get; set; } = "LINE_TRIGGER_AVAILABLE";
             public static string LineTriggerSlope { get; set; } = "LineTriggerSlope";
-            public static global::Keysight.XFramework.Common.ResourceString PLATFORM_DATABASE { get; set; } = "PLATFORM_DATABASE";
+            public static global::Keysight.XFramework.Common.ResourceString PLATFORM_DATABASE { get; set; } = "PlatformDatabase";
             public static global::Keysight.XFramework.Common.ResourceString PxiBackplaneTriggerAvailable { get; set; } = "PxiBackplaneTriggerAvailable";
             public static string VideoTriggerDelay { get; set; } = "VideoTriggerDelay";
             public static string VideoTriggerDelayState { get; set; } = "VideoTriggerDelayState";
@@ -4878,7 +4878,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { ValueUtils.Include(this, viewData, gateState, gateView, gateDelay, gateLength, gateMethod, gateControl, gateHoldoff, gateHoldoffAuto, gateDelayCompensation, gateViewSweepTime, gateViewStartTime); }
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Presentation.LocalBoolValue Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Default = true };
-        public virtual dynamic Properties { get; set; }
+        public virtual dynamic Properties { get; set; } = new global::Agilent.SA.Instrument.Shared.Properties();
         public SettingsPanelViewModelEx() { }
     }
     public partial class SettingsPopupPanel
@@ -6054,7 +6054,7 @@ namespace Keysight.XFramework.Presentation
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { ValueUtils.Include(p0, viewData, p2, p3, p4, p5, p6, p7, p8, p9, p10, p11, p12, p13, p14, p15, p16); }
         public static dynamic IsKeyVisible(string p0, dynamic info) => info == null || !info.VisibleState.ContainsKey(p0) || info.VisibleState[p0];
         public static dynamic KeyMap(dynamic valuesInfo) => valuesInfo?.KeyMap;
-        public static dynamic Properties { get; set; }
+        public static dynamic Properties { get; set; } = new ValueUtilsPropertyNames();
         public ValueUtils() { }
     }
     public enum VecConstlnEnum
