@@ -10,9 +10,8 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
         public virtual bool UseValidInputCoupling() => default;
         public virtual dynamic DanClickAnalysis { get; set; }
         public virtual dynamic DistListDataHandler { get; set; }
-        public static int MARKER_NUM { get; set; }
-        public virtual dynamic MarkerDataHandler { get; set; }
-        public static int TRACE_NUM { get; set; }
-        public DanMeasurement() { }
+        public static int MARKER_NUM { get; set; } = 12;
+        public static int TRACE_NUM { get; set; } = 2;
+        public DanMeasurement(string name) : base(name) { }
     }
 }

@@ -7,7 +7,6 @@ namespace Agilent.SA.Measurements.FrequencyScan
     {
         public virtual void SignalInitiateMeas() { }
         public virtual void TurnOnMeterDirtyMarker() { }
-        public virtual dynamic DataDictionary { get; set; }
         public virtual dynamic DataSerializers { get; set; }
         public static int DETECTOR_NUM { get; set; }
         public virtual dynamic LimitHandler { get; set; }
@@ -18,7 +17,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         public virtual dynamic SignalListDataHandler { get; set; }
         public virtual dynamic SyncRoot { get; set; }
         public static int TRACE_NUM { get; set; }
-        public FreqScanMeasurement() { }
+        public FreqScanMeasurement(string name) : base(name) { }
     }
     public partial class MarkerToStateFactory
     {

@@ -9,6 +9,6 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
         public virtual dynamic LimitHandler { get; set; }
         public virtual dynamic MeasAtCfStateFactory { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
-        public MonitorSpectrumMeasurement() { }
+        public MonitorSpectrumMeasurement(string name) : base(name) { }
     }
 }

@@ -91,9 +91,8 @@ namespace Keysight.XFramework.Presentation
     public partial class ADemodMeasurement
     {
         public virtual void SetLimitHandler(int i, dynamic on) { }
-        public virtual global::Agilent.SA.Types.DemodType DemodType { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.ADemodLimitHandler LimitHandler { get; set; }
-        public ADemodMeasurement() { }
+        public virtual global::Keysight.XFramework.Presentation.ADemodLimitHandler LimitHandler { get; set; } = new global::Keysight.XFramework.Presentation.ADemodLimitHandler();
+        public ADemodMeasurement(string name) : base(name) { }
     }
     public partial class ADemodResultUtils
     {
@@ -729,7 +728,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class CommonUtilties
     {
-        public static dynamic DisplayUtil { get; set; }
+        public static class DisplayUtil { public static bool Is4U() => false; }
         public CommonUtilties() { }
     }
     public partial class CompareUtil
@@ -6140,15 +6139,14 @@ namespace Keysight.XFramework.Presentation
     {
         public ViewParameter() { }
     }
-    public partial class ViewPresets
+    public enum ViewPresets
     {
-        public static global::Keysight.XFramework.Presentation.ViewPresets Basic { get; set; }
-        public static global::Keysight.XFramework.Presentation.ViewPresets CrossCarrierSummary { get; set; }
-        public static global::Keysight.XFramework.Presentation.ViewPresets MeasSummary { get; set; }
-        public static global::Keysight.XFramework.Presentation.ViewPresets MimoSummary { get; set; }
-        public static global::Keysight.XFramework.Presentation.ViewPresets RbSlotMeas { get; set; }
-        public static global::Keysight.XFramework.Presentation.ViewPresets SubcarrierMeas { get; set; }
-        public ViewPresets() { }
+        Basic = 0,
+        CrossCarrierSummary = 1,
+        MeasSummary = 2,
+        MimoSummary = 3,
+        RbSlotMeas = 4,
+        SubcarrierMeas = 5,
     }
     public partial class ViewSelection
     {
@@ -6218,7 +6216,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class VsaMeasurementSuper
     {
-        public static dynamic MAX_NUM_TRACE_COUNT { get; set; }
+        public static dynamic MAX_NUM_TRACE_COUNT { get; set; } = 6;
         public VsaMeasurementSuper() { }
     }
     public partial class WarnBeforeActionPopup

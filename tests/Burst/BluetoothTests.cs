@@ -25,7 +25,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Tx_analysis_shows_a_limit_only_when_the_engine_holds_its_number()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             ((DataDictionary)m.DataDictionary)["AvgPowerUpper"] = new Keysight.SA.Data.DoubleParameter();
             var setup = Screens.BluetoothTx(m).MeasSetup;
 
@@ -106,7 +106,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Packet_types_without_the_legacy_tx_test_licence_offer_one_le_reference()
         {
-            var vd = new Xsa.Presentation.BluetoothTxAnalysis.PacketTypeViewData(new StandInMeasurement(), new Keysight.XFramework.Common.ValuesInfo(), new Keysight.XFramework.Common.ServiceContext());
+            var vd = new Xsa.Presentation.BluetoothTxAnalysis.PacketTypeViewData(new EngineMeasurement("Test"), new Keysight.XFramework.Common.ValuesInfo(), new Keysight.XFramework.Common.ServiceContext());
             var root = (Keysight.XFramework.Common.XCascadingListNode)Screens.Value<ViewValueBase>(vd, Xsa.Presentation.BluetoothTxAnalysis.PacketTypeViewData.PackeTypeCascadingInfoValue).Value;
             var le = System.Linq.Enumerable.Last(root.Children);
 

@@ -76,7 +76,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Pfer_limits_read_the_ms_or_bts_limit_by_radio_device()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var setup = Screens.Pfer(m).MeasSetup;
             var rms = Screens.Value<ParamValue>(setup, "LimitRmsPhaseError");
             var peak = Screens.Value<ParamValue>(setup, "LimitPeakPhaseError");
@@ -96,7 +96,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Pfer_frequency_error_limit_follows_the_bts_type()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var limit = Screens.Value<ParamValue>(Screens.Pfer(m).MeasSetup, "LimitFrequencyError");
             var data = m.DataDictionary;
             data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.Bts;
@@ -120,7 +120,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Tx_band_spur_restart_reads_max_hold_only_for_max_hold_averaging()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var restart = Screens.Value<ActionValue>(Screens.TxBandSpur(m).Trace, "Restart");
             var averageType = m.DataDictionary.SafeGet<IEnumParameter>("SetupAverageType");
 
@@ -135,7 +135,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Tx_band_spur_limit_is_in_dbm_or_dbc_by_its_type()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var setup = Screens.TxBandSpur(m).MeasSetup;
             var limit = Screens.Value<ParamValue>(setup, TxBandKey.LimitValue);
             var limitType = m.DataDictionary.SafeGet<IEnumParameter>(TxBandKey.LimitValueType);
@@ -151,7 +151,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Orfs_average_annotation_shows_only_while_averaging()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var annotation = Screens.Value<ResultValueEx>(Screens.Orfs(m).MeasBar, Xsa.Presentation.MeasBarViewData.AveragePercentAnnotationKey);
             var state = m.DataDictionary.SafeGet<IBooleanParameter>("OrfsAverageState");
 
@@ -169,7 +169,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Orfs_shows_the_offset_list_single_offset_or_wideband_noise_by_method()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var setup = Screens.Orfs(m).MeasSetup;
             var method = m.DataDictionary.SafeGet<IEnumParameter>("MeasMethod");
             var list = Screens.Value<ParamValue>(setup, "MultiOffsetFreqList");
@@ -190,7 +190,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Orfs_meas_types_that_need_offsets_are_disabled_by_swept_or_single_offset()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var type = Screens.Value<EnumParamValue>(Screens.Orfs(m).MeasSetup, "MeasType");
             var method = m.DataDictionary.SafeGet<IEnumParameter>("MeasMethod");
 
@@ -213,7 +213,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Orfs_meas_methods_are_disabled_by_the_meas_type_that_cannot_use_them()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var method = Screens.Value<EnumParamValue>(Screens.Orfs(m).MeasSetup, "MeasMethod");
             var type = m.DataDictionary.SafeGet<IEnumParameter>("MeasType");
 
@@ -236,7 +236,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Edge_evm_rms_limit_table_has_the_aqpsk_rows_only_for_a_bts()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var table = Screens.Value<LocalDataTable>(Screens.EdgeEvm(m).MeasSetup, "RmsEvmLimitTableUpper");
             var device = m.DataDictionary.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
 
@@ -251,7 +251,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Edge_evm_frequency_error_limit_follows_the_bts_class_and_falls_back_to_ms()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var limit = Screens.Value<ParamValue>(Screens.EdgeEvm(m).MeasSetup, "FrequencyErrorLimitNormal");
             var data = m.DataDictionary;
             data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device").Value = RadioDevice.BTS;

@@ -27,7 +27,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Meas_method_offers_tseq_and_rssi_and_locks_while_the_type_is_slot_phase()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var method = Screens.Value<ParamValue>(Screens.PowerControl(m).MeasSetup, "Meas Method");
             var type = m.DataDictionary.SafeGet<Keysight.SA.Data.IEnumParameter>("Meas Type");
 
@@ -43,7 +43,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Phase_markers_use_the_chip_phase_trace_only_while_it_is_shown()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var vd = (Agilent.SA.Vsa.IViewDataEx)Screens.PowerControl(m);
             var phase = new Xsa.Presentation.PowerControl.PowerControlMarkerAdapter(vd, false);
             var chipPhase = m.DataDictionary.SafeGet<Keysight.SA.Data.IBooleanParameter>("Chip Phase Trace State");
@@ -60,7 +60,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Phase_marker_reads_its_formatted_value_in_degrees_and_nothing_while_off()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var phase = new Xsa.Presentation.PowerControl.PowerControlMarkerAdapter((Agilent.SA.Vsa.IViewDataEx)Screens.PowerControl(m), false);
             var data = m.DataDictionary;
             ((Keysight.SA.Data.IParameter)data.SafeGet<Keysight.SA.Data.IParameterArray>(phase.Keys.TraceNumber)[0]).Value = 3;

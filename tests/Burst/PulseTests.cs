@@ -31,7 +31,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Sample_points_show_dashes_without_a_recording_and_grouped_digits_with_one()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var label = Screens.Value<ViewValueBase>(Screens.Pulse(m).Sweep, "SamplePointsLabel");
             var points = m.DataDictionary.SafeGet<Int64Parameter>("RecordingSamplePoints");
 
@@ -44,7 +44,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Full_range_analysis_runs_only_with_a_recording_and_a_mode()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var run = Screens.Value<ActionValue>(Screens.Pulse(m).Sweep, "RunFullRangeAnalysis");
             var data = (DataDictionary)m.DataDictionary;
 
@@ -67,7 +67,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Pulse_numbers_are_locked_until_the_long_pulse_table_exists()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var sweep = Screens.Pulse(m).Sweep;
             var start = Screens.Value<ParamValue>(sweep, "StartPulseNumber");
             var apply = Screens.Value<ActionValue>(sweep, "ApplyStartStopPulseNumbers");
@@ -87,16 +87,16 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void External3_trigger_is_offered_only_when_the_platform_has_it()
         {
-            Assert.DoesNotContain(TriggerSource.External3, TriggerSources(new StandInMeasurement()).Keys);
+            Assert.DoesNotContain(TriggerSource.External3, TriggerSources(new EngineMeasurement("Test")).Keys);
 
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             ((Hashtable)((DataDictionary)m.DataDictionary)["PlatformDatabase"])[PlatformDatabaseConstants.KeyExternal3Trigger] = true;
             var sources = TriggerSources(m);
             Assert.Contains(TriggerSource.External3, sources.Keys);
             Assert.Contains(TriggerSource.PeriodicSync, sources.Keys);
         }
 
-        private static Dictionary<object, LabelProvider> TriggerSources(StandInMeasurement m) =>
+        private static Dictionary<object, LabelProvider> TriggerSources(EngineMeasurement m) =>
             (Dictionary<object, LabelProvider>)((ViewData)Screens.Pulse(m).Trigger).ValuesInfo.MiscItems[Keysight.SA.Measurements.Common.Common.TriggerSource];
     }
 }

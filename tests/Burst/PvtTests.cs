@@ -52,7 +52,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Edge_pvt_pass_fail_shows_only_while_the_limit_test_is_on()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var measBar = (ViewData)Screens.EdgePvt(m).MeasBar;
             var passFailVisible = (Func<bool>)measBar.ValuesInfo.MiscItems["PassFailVisible"];
 

@@ -11,9 +11,9 @@ namespace Xsa.Presentation.Tests.Burst
         dynamic ISaveRecallable.Name => Name;
 
         /// <summary>A stand-in measurement whose data dictionary has a parent of this name.</summary>
-        public static StandInMeasurement Under(string parentName)
+        public static EngineMeasurement Under(string parentName)
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             ((DataDictionary)meas.DataDictionary).Parent = new SavedMeasurement(parentName);
             return meas;
         }

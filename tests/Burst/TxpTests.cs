@@ -38,7 +38,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Burst_width_is_editable_only_for_the_burst_width_method_without_auto_detection()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var setup = Screens.GsmTxp(m).MeasSetup;
             var width = Screens.Value<ParamValue>(setup, "TXP_BurstWidth");
             var methods = Screens.Value<EnumParamValue>(setup, "TXP_MeasMethod").Values;
@@ -65,7 +65,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Burst_width_auto_is_locked_unless_the_method_is_burst_width()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var setup = Screens.GsmTxp(m).MeasSetup;
             var auto = Screens.Value<ParamValue>(setup, "TXP_BurstWidthAuto");
             var methods = Screens.Value<EnumParamValue>(setup, "TXP_MeasMethod").Values;
@@ -82,7 +82,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Threshold_level_edits_dbm_when_absolute_and_db_when_relative()
         {
-            var m = new StandInMeasurement();
+            var m = new EngineMeasurement("Test");
             var setup = Screens.GsmTxp(m).MeasSetup;
             var level = Screens.Value<ParamValue>(setup, "TXP_ThresholdLevel");
             var types = Screens.Value<EnumParamValue>(setup, "TXP_ThresholdType").Values;

@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.Emi
     /// <summary>The APD start/stop button: it starts only with a defined, displayed limit, and asks first otherwise.</summary>
     public class ApdTests
     {
-        private readonly StandInMeasurement _meas = new StandInMeasurement("Apd");
+        private readonly EngineMeasurement _meas = new EngineMeasurement("Apd");
         private readonly StandInDialogService _dialogs = new StandInDialogService();
         private readonly ActionValue _start;
         private readonly List<bool> _startStop = new List<bool>();

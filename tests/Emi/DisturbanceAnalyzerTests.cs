@@ -11,7 +11,7 @@ namespace Xsa.Presentation.Tests.Emi
     /// <summary>The disturbance analyzer's sweep panel: start/stop, pause/resume and the click analysis.</summary>
     public class DisturbanceAnalyzerTests
     {
-        private readonly DanTestMeasurement _meas = new DanTestMeasurement();
+        private readonly Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement _meas = new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement("Disturbance Analyzer");
         private readonly ViewData _sweep;
 
         public DisturbanceAnalyzerTests()

@@ -11,7 +11,7 @@ namespace Xsa.Presentation.Tests.Emi
     /// <summary>The EMC standard tab all EMI measurements share: the standard, the scan range selector and range to SA.</summary>
     public class EmiMeasStandardTests
     {
-        private readonly StandInMeasurement _meas = new StandInMeasurement("Frequency Scan");
+        private readonly EngineMeasurement _meas = new EngineMeasurement("Frequency Scan");
 
         private DataDictionary Data => (DataDictionary)_meas.DataDictionary;
 

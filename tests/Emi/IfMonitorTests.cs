@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Emi
     /// <summary>The IF monitor's frequency panel: measure at center, meters and results to the signal list, last span.</summary>
     public class IfMonitorTests
     {
-        private readonly IfMonMeasurement _meas = new IfMonMeasurement();
+        private readonly Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement _meas = new Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement("IF Monitor Spectrum");
         private readonly StandInDialogService _dialogs = new StandInDialogService();
         private readonly ViewData _frequency;
         private readonly SignalList _list = new SignalList();

@@ -21,7 +21,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void Scale_parameters_follow_the_trace_data_type()
         {
-            var data = new StandInMeasurement("Noise Figure").DataDictionary;
+            var data = new Keysight.XFramework.Presentation.EngineMeasurement("Noise Figure").DataDictionary;
             var traceData = new EnumParameter { Value = NFTraceDataType.Gain };
 
             NfigAmplitudeUtil.GetYScaleParams(data, NoiseFigureEnums.Layout.Sep, traceData, out var refLevel, out var scalePerDiv, out var refPosition);
@@ -34,7 +34,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void An_unlisted_data_type_scales_with_the_noise_figure_parameters()
         {
-            var data = new StandInMeasurement("Noise Figure").DataDictionary;
+            var data = new Keysight.XFramework.Presentation.EngineMeasurement("Noise Figure").DataDictionary;
             var traceData = new EnumParameter { Value = NFTraceDataType.None };
 
             NfigAmplitudeUtil.GetYScaleParams(data, NoiseFigureEnums.Layout.Sep, traceData, out var refLevel, out _, out _);

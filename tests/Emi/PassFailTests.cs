@@ -24,14 +24,14 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void Frequency_scan_pass_fail_is_hidden_for_another_measurement()
         {
-            ViewData vd = new Xsa.Presentation.Emi.FrequencyScan.FreqScanViewData(new StandInMeasurement("Frequency Scan"), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            ViewData vd = new Xsa.Presentation.Emi.FrequencyScan.FreqScanViewData(new Keysight.XFramework.Presentation.EngineMeasurement("Frequency Scan"), new ValuesInfo(), new ServiceContext()).GetInitialized();
             Assert.False(PassFailVisible(vd));
         }
 
         [Fact]
         public void Strip_chart_shows_pass_fail_only_with_limit_lines()
         {
-            var meas = new SchTestMeasurement { LimitHandler = new LimitCount(0) };
+            var meas = new Agilent.SA.Measurements.StripChart.StripChartMeasurement("Strip Chart") { LimitHandler = new LimitCount(0) };
             ViewData vd = new Xsa.Presentation.Emi.StripChart.StripChartViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             Assert.False(PassFailVisible(vd));
 
@@ -43,7 +43,7 @@ namespace Xsa.Presentation.Tests.Emi
         public void If_monitor_runs_the_limit_test_before_reading_its_count()
         {
             var handler = new LimitCount(3);
-            var meas = new IfMonMeasurement { LimitHandler = handler };
+            var meas = new Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement("IF Monitor Spectrum") { LimitHandler = handler };
             ViewData vd = new Xsa.Presentation.Emi.IfMonitorSpectrum.IfMonitorSpectrumViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             int before = handler.Executed;
 
@@ -57,7 +57,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void Disturbance_analyzer_shows_pass_fail_only_for_a_remeasured_result()
         {
-            var meas = new DanTestMeasurement { DanClickAnalysis = new ClickAnalysis { ClickTestResult = 0 } };
+            var meas = new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement("Disturbance Analyzer") { DanClickAnalysis = new ClickAnalysis { ClickTestResult = 0 } };
             ViewData vd = new Xsa.Presentation.Emi.DisturbanceAnalyzer.DisturbanceAnalzyerViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             Assert.False(PassFailVisible(vd));
 

@@ -25,7 +25,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void Apd_offers_meters_to_list_and_start_pause()
         {
-            var vd = new Xsa.Presentation.Emi.Apd.ApdViewData(new StandInMeasurement("Apd"), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var vd = new Xsa.Presentation.Emi.Apd.ApdViewData(new EngineMeasurement("Apd"), new ValuesInfo(), new ServiceContext()).GetInitialized();
 
             Assert.Equal("FreqToList", vd.Frequency["MetersToList"].Label);
             Assert.Equal("FreqToSignal", vd.Frequency["MetersToSignal"].Label);
@@ -37,7 +37,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void If_monitor_spectrum_offers_measure_at_center_and_spectrum_rbw()
         {
-            var vd = new Xsa.Presentation.Emi.IfMonitorSpectrum.IfMonitorSpectrumViewData(new IfMonMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var vd = new Xsa.Presentation.Emi.IfMonitorSpectrum.IfMonitorSpectrumViewData(new Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement("IF Monitor Spectrum"), new ValuesInfo(), new ServiceContext()).GetInitialized();
 
             Assert.Equal("MeasureAtCf", vd.Frequency["MeasAtCf"].Label);
             Assert.Equal("MeasAtCfResultToList", vd.Frequency["MeasAtCfToList"].Label);
@@ -49,7 +49,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void Strip_chart_sweep_has_time_scale_and_max_duration()
         {
-            var vd = new Xsa.Presentation.Emi.StripChart.StripChartViewData(new SchTestMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var vd = new Xsa.Presentation.Emi.StripChart.StripChartViewData(new Agilent.SA.Measurements.StripChart.StripChartMeasurement("Strip Chart"), new ValuesInfo(), new ServiceContext()).GetInitialized();
 
             Assert.Equal("StripChartMaxDuration", vd.Sweep["MaxDuration"].Label);
             Assert.Equal("SchMaxDuration", ParameterOf(vd.Sweep["MaxDuration"]));
@@ -61,7 +61,7 @@ namespace Xsa.Presentation.Tests.Emi
         [Fact]
         public void Disturbance_analyzer_sweep_offers_start_analysis()
         {
-            var vd = new Xsa.Presentation.Emi.DisturbanceAnalyzer.DisturbanceAnalzyerViewData(new DanTestMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var vd = new Xsa.Presentation.Emi.DisturbanceAnalyzer.DisturbanceAnalzyerViewData(new Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement("Disturbance Analyzer"), new ValuesInfo(), new ServiceContext()).GetInitialized();
 
             Assert.Equal("StartAnalysis", vd.Sweep["StartAnalysis"].Label);
             Assert.Equal("Start", vd.Sweep["Start"].Label);

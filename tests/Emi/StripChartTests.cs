@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Emi
     /// <summary>The strip chart's sweep panel: start/stop and full scale.</summary>
     public class StripChartTests
     {
-        private readonly SchTestMeasurement _meas = new SchTestMeasurement();
+        private readonly Agilent.SA.Measurements.StripChart.StripChartMeasurement _meas = new Agilent.SA.Measurements.StripChart.StripChartMeasurement("Strip Chart");
         private readonly ViewData _sweep;
 
         public StripChartTests()

@@ -25,7 +25,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Sch_suppression_shows_only_for_a_base_device()
         {
-            var meas = new StandInMeasurement("Cdp");
+            var meas = new EngineMeasurement("Cdp");
             var vd = ModViews.Cdp(meas);
             var sch = (ParamValue)vd.MeasSetup.Values["SchSuppression"];
 
@@ -78,7 +78,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Symbol_error_metrics_pair_each_row_with_its_result_in_its_unit()
         {
-            var meas = new StandInMeasurement("Cdp");
+            var meas = new EngineMeasurement("Cdp");
             var data = meas.DataDictionary;
             data.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresSymbolEvmRms").Value = 1.234;
             data.SafeGet<Keysight.SA.Data.IDoubleParameter>("SresSymbolEvmPeak").Value = 3.0;

@@ -25,7 +25,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Tdd_bar_adds_the_analysis_slot_to_the_carrier_info_and_fdd_does_not()
         {
-            var tdd = new LteStandInMeasurement("LteTDDEvm");
+            var tdd = new EngineMeasurement("LteTDDEvm");
             ((dynamic)tdd.DataDictionary["DemodLTELinkType"]).Value = "DL";
             ((dynamic)tdd.DataDictionary["NumComponentCarriers"]).Value = 2;
             ((dynamic)tdd.DataDictionary["AnalysisSlot"]).Value = "Slot3";
@@ -34,7 +34,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             Assert.Equal("AnalysisSlot", ModViews.Value(tddBar, "AnalysisSlot").Label);
             Assert.Equal("DL, 2 CCs, Slot3", (string)((dynamic)tddBar.Values["CCInfoAnnotation"]).Value);
 
-            var fdd = new LteStandInMeasurement("LteFddEvm");
+            var fdd = new EngineMeasurement("LteFddEvm");
             ((dynamic)fdd.DataDictionary["DemodLTELinkType"]).Value = "DL";
             ((dynamic)fdd.DataDictionary["NumComponentCarriers"]).Value = 1;
             var fddBar = new Evm.LteFddEvmViewData(fdd, new ValuesInfo(), new ServiceContext()).GetInitialized().MeasBar;
@@ -46,7 +46,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Carrier_reference_annotation_shows_the_carrier_frequency()
         {
-            var meas = new LteStandInMeasurement("LteFddEvm");
+            var meas = new EngineMeasurement("LteFddEvm");
             ((dynamic)meas.DataDictionary["CarrierRefFreq"]).FormattedValue = "1.9 GHz";
 
             Assert.Equal("1.9 GHz", (string)((dynamic)ModViews.Value(new Evm.LteFddEvmViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized().MeasBar, "CarrierRefFreqAnnotation")).Value);

@@ -9,15 +9,15 @@ namespace Xsa.Presentation.Tests.ModAnalysis
     /// <summary>The modulation analysis view data as their view models build them, and a value read back by key.</summary>
     internal static class ModViews
     {
-        public static ViewData Nr(IMeasurementEx meas = null) => Init(new NR5GEvm.NR5GEvmMeasViewData(meas ?? new StandInMeasurement("NR5GEvm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData Wlan(IMeasurementEx meas = null) => Init(new WlanEvm.WlanEvmViewData(meas ?? new StandInMeasurement("WlanEvm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData LteFdd() => Init(new Evm.LteFddEvmViewData(new LteStandInMeasurement("LteFddEvm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData LteTdd() => Init(new Evm.LteTddEvmViewData(new LteStandInMeasurement("LteTddEvm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData Cevm() => Init(new LteAdvCevm.LteAdvCevmViewData(new LteStandInMeasurement("LteAdvCevm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData Msr(IMeasurementEx meas = null) => Init(new MsrCevm.MsrCevmViewData(meas ?? new StandInMeasurement("MsrCevm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData Qpsk(IMeasurementEx meas = null) => Init(new QpskEvm.QpskEvmViewData(meas ?? new StandInMeasurement("QpskEvm"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData Cdp(IMeasurementEx meas = null) => Init(new Cdp.CdpViewData(meas ?? new StandInMeasurement("Cdp"), new ValuesInfo(), new ServiceContext()));
-        public static ViewData Rho(IMeasurementEx meas = null) => Init(new Rho.RhoViewData(meas ?? new StandInMeasurement("Rho"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Nr(IMeasurementEx meas = null) => Init(new NR5GEvm.NR5GEvmMeasViewData(meas ?? new EngineMeasurement("NR5GEvm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Wlan(IMeasurementEx meas = null) => Init(new WlanEvm.WlanEvmViewData(meas ?? new EngineMeasurement("WlanEvm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData LteFdd() => Init(new Evm.LteFddEvmViewData(new EngineMeasurement("LteFddEvm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData LteTdd() => Init(new Evm.LteTddEvmViewData(new EngineMeasurement("LteTddEvm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Cevm() => Init(new LteAdvCevm.LteAdvCevmViewData(new EngineMeasurement("LteAdvCevm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Msr(IMeasurementEx meas = null) => Init(new MsrCevm.MsrCevmViewData(meas ?? new EngineMeasurement("MsrCevm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Qpsk(IMeasurementEx meas = null) => Init(new QpskEvm.QpskEvmViewData(meas ?? new EngineMeasurement("QpskEvm"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Cdp(IMeasurementEx meas = null) => Init(new Cdp.CdpViewData(meas ?? new EngineMeasurement("Cdp"), new ValuesInfo(), new ServiceContext()));
+        public static ViewData Rho(IMeasurementEx meas = null) => Init(new Rho.RhoViewData(meas ?? new EngineMeasurement("Rho"), new ValuesInfo(), new ServiceContext()));
 
         /// <summary>The value under the key, as the screen binds it.</summary>
         public static ValueMetadataBase Value(IViewDataEx viewData, string key) => viewData.Values[key] as ValueMetadataBase;

@@ -31,7 +31,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         {
             var info = new ValuesInfo();
             info.ExcludeKeys.Add("IFGainAuto");
-            var vd = new NR5GEvm.NR5GEvmMeasViewData(new StandInMeasurement("NR5GEvm"), info, new ServiceContext());
+            var vd = new NR5GEvm.NR5GEvmMeasViewData(new EngineMeasurement("NR5GEvm"), info, new ServiceContext());
             var settings = (Keysight.XFramework.ViewData)((NR5GEvm.MeasSetupViewData)vd.MeasSetup).SettingsViewData;
 
             Assert.Null(settings.Values["IFGainAuto"]);
@@ -42,7 +42,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Carrier_info_annotation_names_the_link_and_counts_carriers_in_plural_above_one()
         {
-            var meas = new StandInMeasurement("NR5GEvm");
+            var meas = new EngineMeasurement("NR5GEvm");
             ((dynamic)meas.DataDictionary["DemodLinkType"]).Value = "UL";
             ((dynamic)meas.DataDictionary["NumComponentCarriers"]).Value = 3;
             var annotation = ModViews.Value(ModViews.Nr(meas).MeasBar, "CCInfoAnnotation");
@@ -76,7 +76,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Error_summary_rows_pair_each_header_with_its_result_and_unit()
         {
-            var meas = new StandInMeasurement("NR5GEvm");
+            var meas = new EngineMeasurement("NR5GEvm");
             var results = new DataDictionary("MccMeasResultSet0");
             results["ResRmsEvm"] = new DoubleParameter { FormattedValue = "1.50" };
             results["ResPbmlEvm"] = new DoubleParameter { FormattedValue = "2.25" };
@@ -102,7 +102,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Burst_info_rows_name_fixed_burst_types_and_users_by_position()
         {
-            var meas = new StandInMeasurement("NR5GEvm");
+            var meas = new EngineMeasurement("NR5GEvm");
             var results = new DataDictionary("MccMeasResultSet0");
             results["ResBurstInfoV"] = new SAListParameter<float> { Value = new Keysight.Ccl.Api.UI.ListValue(new float[]
             {

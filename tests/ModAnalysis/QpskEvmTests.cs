@@ -50,7 +50,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Polar_marker_reads_out_the_selected_marker_to_five_places_and_dashes_for_none()
         {
-            var meas = new StandInMeasurement("QpskEvm");
+            var meas = new Keysight.XFramework.Presentation.EngineMeasurement("QpskEvm");
             var data = meas.DataDictionary;
             data.SafeGet<Keysight.SA.Data.IIntParameter>("SelectedMarker").Value = 2;
             var traces = ModViews.SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "MarkerTraceEnum", 2);

@@ -25,7 +25,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Cpich_values_show_only_for_a_bts_and_transient_period_only_otherwise()
         {
-            var meas = new StandInMeasurement("Rho");
+            var meas = new EngineMeasurement("Rho");
             var vd = ModViews.Rho(meas);
             var cpich = (ParamValue)vd.MeasSetup.Values["CPICH Reference Power"];
             var tolerance = (ParamValue)vd.MeasSetup.Values["CPICH Tolerance"];
@@ -83,7 +83,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Cdp_metrics_add_psch_and_ssch_rows_for_a_base_device_and_show_the_offset_slot()
         {
-            var meas = new StandInMeasurement("Rho");
+            var meas = new EngineMeasurement("Rho");
             meas.DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("First Slot Number").Value = 3;
             meas.DataDictionary.SafeGet<Keysight.SA.Data.IIntParameter>("Meas Offset").Value = 2;
             var vm = new Rho.RhoCdpMetricsViewModel(ModViews.Rho(meas), null, new Locator(null, "C"), new ServiceContext());
@@ -105,7 +105,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         [Fact]
         public void Delta_marker_reads_its_trace_at_the_nearest_code_and_nothing_outside_the_trace()
         {
-            var meas = new StandInMeasurement("Rho");
+            var meas = new EngineMeasurement("Rho");
             var data = meas.DataDictionary;
             ModViews.SizedArray<Keysight.SA.Data.IEnumParameterArray>(data, "MarkerTypeEnum", 1)[0].Value = Keysight.XFramework.Presentation.MarkerDepInfos.MarkerType.Delta;
             ModViews.SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "FakeMarkerTrace", 1)[0].Value = 2;

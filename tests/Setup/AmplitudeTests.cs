@@ -19,14 +19,14 @@ namespace Xsa.Presentation.Tests.Setup
             public override bool SupportsBBIQ => true;
         }
 
-        private static ValuesInfo GpsaInfo(StandInMeasurement meas)
+        private static ValuesInfo GpsaInfo(EngineMeasurement meas)
         {
             var info = Info(("ReferenceLevel", "Ref Level"));
             AmplitudePanelUtils.AddDefaultKeyMapGpsa(info, meas.DataDictionary);
             return info;
         }
 
-        private static AttenuationViewData Atten(StandInMeasurement meas, ValuesInfo info) =>
+        private static AttenuationViewData Atten(EngineMeasurement meas, ValuesInfo info) =>
             new AttenuationViewData(meas, info, new ServiceContext());
 
         [Fact]

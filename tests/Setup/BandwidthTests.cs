@@ -17,7 +17,7 @@ namespace Xsa.Presentation.Tests.Setup
             ("Vbw", "Video Band Width"),
             ("VbwRbwRatio", "VBW RBW Ratio"));
 
-        private static BandwidthViewData Bandwidth(StandInMeasurement meas, ValuesInfo info = null) =>
+        private static BandwidthViewData Bandwidth(EngineMeasurement meas, ValuesInfo info = null) =>
             new BandwidthViewData(meas, info ?? RbwInfo(), new ServiceContext());
 
         [Fact]

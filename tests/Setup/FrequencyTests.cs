@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Setup
     {
         private static ValuesInfo CenterInfo() => Info(("CenterFrequency", "Center Frequency"));
 
-        private static FrequencyViewData Frequency(StandInMeasurement meas, ValuesInfo info = null) =>
+        private static FrequencyViewData Frequency(EngineMeasurement meas, ValuesInfo info = null) =>
             new FrequencyViewData(meas, info ?? CenterInfo(), new ServiceContext());
 
         [Fact]

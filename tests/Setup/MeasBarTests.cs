@@ -11,7 +11,7 @@ namespace Xsa.Presentation.Tests.Setup
     /// <summary>The meas bar: the settings summary strip every measurement builds from its data.</summary>
     public class MeasBarTests
     {
-        private static StandInMeasurement RfInput(params (string, object)[] more)
+        private static EngineMeasurement RfInput(params (string, object)[] more)
         {
             var meas = Meas(
                 ("Input Port", Enum(SignalInput.RF)),
@@ -21,7 +21,7 @@ namespace Xsa.Presentation.Tests.Setup
             return meas;
         }
 
-        private static MeasBarViewData MeasBar(StandInMeasurement meas, ValuesInfo info = null) =>
+        private static MeasBarViewData MeasBar(EngineMeasurement meas, ValuesInfo info = null) =>
             new MeasBarViewData(meas, info ?? Info(("CenterFrequency", "Center Frequency")), new ServiceContext());
 
         [Fact]

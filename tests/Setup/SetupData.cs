@@ -13,9 +13,9 @@ namespace Xsa.Presentation.Tests.Setup
     internal static class SetupData
     {
         /// <summary>A measurement whose data dictionary holds the given entries (besides the engine's own).</summary>
-        public static StandInMeasurement Meas(params (string Key, object Value)[] entries)
+        public static EngineMeasurement Meas(params (string Key, object Value)[] entries)
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             foreach (var entry in entries)
             {
                 Data(meas)[entry.Key] = entry.Value;
@@ -23,10 +23,10 @@ namespace Xsa.Presentation.Tests.Setup
             return meas;
         }
 
-        public static DataDictionary Data(StandInMeasurement meas) => (DataDictionary)meas.DataDictionary;
+        public static DataDictionary Data(EngineMeasurement meas) => (DataDictionary)meas.DataDictionary;
 
         /// <summary>The platform database of the measurement (hardware availability flags).</summary>
-        public static Hashtable Pdb(StandInMeasurement meas) => (Hashtable)meas.DataDictionary["PlatformDatabase"];
+        public static Hashtable Pdb(EngineMeasurement meas) => (Hashtable)meas.DataDictionary["PlatformDatabase"];
 
         public static EnumParameter Enum(object value) => new EnumParameter(value.GetType()) { Value = value };
 

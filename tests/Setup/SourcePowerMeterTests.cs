@@ -19,7 +19,7 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         /// <summary>Two sources known to the engine: the "none" entry and one instrument.</summary>
-        private static StandInMeasurement Sources(int selected = 1) => Meas(
+        private static EngineMeasurement Sources(int selected = 1) => Meas(
             ("SourceCount", new IntParameter { Value = 2 }),
             ("SourceOrder", new IntParameter { Value = selected }),
             ("SourceListManufacturer", Strings("", "Maker")),
@@ -39,7 +39,7 @@ namespace Xsa.Presentation.Tests.Setup
             ("ExtDeviceCount", "SourceCount"),
             ("ExtDeviceIndex", "SourceOrder"));
 
-        private static SourceViewData Source(StandInMeasurement meas) => new SourceViewData(meas, SourceInfo(), new ServiceContext());
+        private static SourceViewData Source(EngineMeasurement meas) => new SourceViewData(meas, SourceInfo(), new ServiceContext());
 
         [Fact]
         public void Source_panel_lists_the_sources_and_shows_the_selected_one()

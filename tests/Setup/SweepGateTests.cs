@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.Setup
     /// <summary>The sweep panel (sweep control and configuration) and the gate panel.</summary>
     public class SweepGateTests
     {
-        private static SweepViewData Sweep(StandInMeasurement meas, ValuesInfo info = null) =>
+        private static SweepViewData Sweep(EngineMeasurement meas, ValuesInfo info = null) =>
             new SweepViewData(meas, info ?? SweepViewData.GetCommonValuesInfo(), new ServiceContext());
 
         [Fact]
@@ -107,7 +107,7 @@ namespace Xsa.Presentation.Tests.Setup
             Assert.Equal(Text(SoftpanelResources.Methods.ScalePerDiv), Get(sweep, SweepKeys.XScalePerDiv).Label);
         }
 
-        private static GateViewData Gate(StandInMeasurement meas, ValuesInfo info) =>
+        private static GateViewData Gate(EngineMeasurement meas, ValuesInfo info) =>
             new GateViewData(meas, info, new ServiceContext());
 
         private static ValuesInfo GateInfo(params object[] sources)

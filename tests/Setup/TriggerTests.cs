@@ -20,7 +20,7 @@ namespace Xsa.Presentation.Tests.Setup
             return info;
         }
 
-        private static TriggerViewData Trigger(StandInMeasurement meas, ValuesInfo info) =>
+        private static TriggerViewData Trigger(EngineMeasurement meas, ValuesInfo info) =>
             new TriggerViewData(meas, info, new ServiceContext());
 
         [Fact]

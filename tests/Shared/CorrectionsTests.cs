@@ -11,7 +11,7 @@ namespace Xsa.Presentation.Tests.Shared
     /// <summary>Amplitude corrections editing: the correction choice, its frequency/amplitude table and the shared fields.</summary>
     public class CorrectionsTests
     {
-        private static CorrectionsViewData Build(StandInMeasurement meas, int corrections)
+        private static CorrectionsViewData Build(EngineMeasurement meas, int corrections)
         {
             var data = meas.Data();
             ((IParameterArray)data.SafeGet<IBooleanParameterArray>("AmpcorState")).Size = corrections;
@@ -24,7 +24,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Corrections_panel_offers_each_correction_and_a_frequency_amplitude_table()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var xs = meas.Data().SafeGet<IListParameterArray>("AmpcorX");
             var ys = meas.Data().SafeGet<IListParameterArray>("AmpcorY");
             xs[1].Value = new ListValue(new object[] { 1e6, 2e6, 3e6 });
@@ -44,7 +44,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Correction_table_rows_follow_the_shorter_of_its_lists()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.Data().SafeGet<IListParameterArray>("AmpcorX")[0].Value = new ListValue(new object[] { 1.0, 2.0, 3.0 });
             meas.Data().SafeGet<IListParameterArray>("AmpcorY")[0].Value = new ListValue(new object[] { 1.0 });
             Assert.Equal(1, Build(meas, 1).Value<LocalDataTable>("FreqAmpCorTable1").RowCount);
@@ -53,7 +53,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Selecting_a_correction_shows_its_table_and_description()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = Build(meas, 3);
             Assert.Equal("text1", vd.Value<ViewValueBase>("AmpCorDescription").Value);
 
@@ -70,7 +70,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Shared_interpolation_offers_log_and_lin_names()
         {
-            var vd = Build(new StandInMeasurement(), 1);
+            var vd = Build(new EngineMeasurement("Test"), 1);
             var interpolation = vd.Value<ViewValueBase>("AmpCorFreqInterpolation");
             Assert.Equal("FreqInterpolation", interpolation.Label);
             var converter = (LimitInterpolationEnumConverter)interpolation.Converter;
@@ -82,7 +82,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Correction_group_controls_stay_hidden_without_correction_groups()
         {
-            var vd = Build(new StandInMeasurement(), 1);
+            var vd = Build(new EngineMeasurement("Test"), 1);
             Assert.False(vd.Value<LocalLabel>(CorrectionsViewData.CorrectionGroupLabel).IsVisible);
             Assert.False(vd.Value<BooleanParamValue>("AmpcorGroupState").IsVisible);
         }

@@ -11,7 +11,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Display_panel_lists_selectable_views_apart_from_user_views()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.ViewInfos.Add(new ViewInfo { Name = "Hidden", Label = "Hidden", IsSelectable = false });
             meas.ViewInfos.Add(new ViewInfo { Name = "Mine", Label = "Mine", IsSelectable = true, IsUserGen = true });
             meas.ViewInfos.Add(new ViewInfo { Name = "Spectrogram", Label = "Spectrogram", IsSelectable = true });

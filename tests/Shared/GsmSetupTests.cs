@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Mod_scheme_tab_offers_the_normal_burst_schemes()
         {
-            var vd = new GsmMeasSetupModSchemeViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            var vd = new GsmMeasSetupModSchemeViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext());
             var scheme = vd.Value<EnumParamValue>("ModScheme");
             Assert.Equal("NormalBurstNb", scheme.Label);
             Assert.Equal(new object[] { GsmModSchemeType.Auto, GsmModSchemeType.Msk, GsmModSchemeType.Aqpsk, GsmModSchemeType.Eight_Psk, GsmModSchemeType.Sixteen_Qam },
@@ -23,7 +23,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Mod_scheme_hsr_and_aqpsk_controls_stay_hidden_without_the_edge_licence()
         {
-            var vd = new GsmMeasSetupModSchemeViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            var vd = new GsmMeasSetupModSchemeViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext());
             Assert.False(vd.Value<EnumParamValue>("ModSchemeHsr").IsVisible);
             Assert.False(vd.Value<NumericParamValue>("AqpskScpir").IsVisible);
             Assert.False(vd.Value<LocalLabel>("HighSymbolRateHsrBurstHb").IsVisible);
@@ -32,7 +32,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Meas_bar_names_the_burst_type()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = new GsmMeasBarViewData(meas, new ValuesInfo(), new ServiceContext());
             meas.Data().SafeGet<IEnumParameter>("BurstType").Value = GsmBurstType.Mixed;
             var burst = vd.Value<ResultValueEx>(GsmMeasBarViewData.GsmBurstTypeAnnotationKey);
@@ -43,7 +43,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Meas_bar_puts_the_bts_type_before_a_bts_device_only()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var data = meas.Data();
             var vd = new GsmMeasBarViewData(meas, new ValuesInfo(), new ServiceContext());
             data.SafeGet<IEnumParameter>("Radio Device").Value = Agilent.SA.Types.RadioDevice.BTS;
@@ -60,11 +60,11 @@ namespace Xsa.Presentation.Tests.Shared
         public void Meas_bar_adds_burst_sync_only_when_asked()
         {
             Assert.DoesNotContain(GsmMeasBarViewData.GsmBurstSyncAnnotationKey,
-                new GsmMeasBarViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext()).Values.Keys);
+                new GsmMeasBarViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext()).Values.Keys);
 
             var info = new ValuesInfo();
             info.VisibleState.Add(GsmMeasBarViewData.GsmBurstSyncAnnotationKey, true);
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = new GsmMeasBarViewData(meas, info, new ServiceContext());
             meas.Data().SafeGet<IEnumParameter>("Burst Sync").Value = GsmBurstSyncType.Tsc;
             Assert.Equal("GsmBurstTSC", vd.Value<ResultValueEx>(GsmMeasBarViewData.GsmBurstSyncAnnotationKey).Value);

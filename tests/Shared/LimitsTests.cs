@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Limit_row_shows_display_margin_and_type_where_the_engine_has_them()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var data = meas.Data();
             data["LimitMarginVal"] = new DoubleParameterArray();
             data["LimitMarginState"] = new BooleanParameterArray();
@@ -31,14 +31,14 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Limit_row_without_margin_or_type_shows_only_the_display_switch()
         {
-            var slice = new LimitViewDataSlice(new StandInMeasurement(), 0, new ValuesInfo(), new ServiceContext());
+            var slice = new LimitViewDataSlice(new EngineMeasurement("Test"), 0, new ValuesInfo(), new ServiceContext());
             Assert.Equal(new[] { "LimitDisplay" }, slice.Values.Keys);
         }
 
         [Fact]
         public void Trace_limit_margin_follows_the_selected_limit()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.Data()["SelectedLimit"] = new IntParameter { Value = 3 };
             var slice = new TraceLimitViewDataSlice(meas, 0, new ValuesInfo(), new ServiceContext());
             var margin = slice.Value<NumericParamValue>("LimitMarginVal");

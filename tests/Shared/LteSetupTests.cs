@@ -10,9 +10,9 @@ namespace Xsa.Presentation.Tests.Shared
     public class LteSetupTests
     {
         /// <summary>The measurement as the engine gives it under an LTE mode of the given name.</summary>
-        private static StandInMeasurement Lte(string mode)
+        private static EngineMeasurement Lte(string mode)
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.Data().Parent = new DataDictionary(mode);
             return meas;
         }
@@ -46,7 +46,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Radio_tab_offers_the_link_direction()
         {
-            var vd = (Keysight.XFramework.ViewData)new LteRadioViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var vd = (Keysight.XFramework.ViewData)new LteRadioViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext()).GetInitialized();
             Assert.Equal("Direction", vd.Value<EnumParamValue>("DemodLTELinkType").Label);
             Assert.Equal("EMTCAnalysisEnabled", vd.Value<BooleanParamValue>("DemodEMTCAnalysis").Label);
         }

@@ -15,7 +15,7 @@ namespace Xsa.Presentation.Tests.Shared
         private const int DeltaType = 2;
         private const int NormalType = 1;
 
-        private static MarkerAdapter Adapter(StandInMeasurement meas) =>
+        private static MarkerAdapter Adapter(EngineMeasurement meas) =>
             new MarkerAdapter(new Keysight.XFramework.ViewData(meas, new ValuesInfo(), new ServiceContext()));
 
         /// <summary>Puts one marker in the engine's arrays: its stored type, its 1-based trace, on.</summary>
@@ -26,7 +26,7 @@ namespace Xsa.Presentation.Tests.Shared
             data.SafeGet<IBooleanParameterArray>("MarkerState")[index].Value = true;
         }
 
-        private static MarkerSettingsPanelFactory SettingsFactory(StandInMeasurement meas)
+        private static MarkerSettingsPanelFactory SettingsFactory(EngineMeasurement meas)
         {
             var factory = new MarkerSettingsPanelFactory(meas.DataDictionary);
             factory.RegisterMarkerModeKey("MarkerMode", new List<object> { GpsaMode.Normal, GpsaMode.Fixed, GpsaMode.Off }, GpsaMode.Off);
@@ -38,7 +38,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Marker_settings_panel_shows_mode_x_and_y_for_its_marker()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var ctx = new ServiceContext();
             var parent = new ViewModelBase(null, null, new Locator(null, "Markers"), ctx);
             var vm = (ViewModelBase)SettingsFactory(meas).CreateViewModel(1, parent, ctx);
@@ -54,7 +54,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Marker_y_is_shown_only_for_a_fixed_marker()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var ctx = new ServiceContext();
             var factory = SettingsFactory(meas);
             factory.CreateViewModel(0, new ViewModelBase(null, null, new Locator(null, "Markers"), ctx), ctx);
@@ -73,7 +73,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Adapter_reads_a_delta_marker_on_its_trace()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             Marker(meas.Data(), 0, DeltaType, 2);
             var adapter = Adapter(meas);
             Assert.Equal(MarkerMode.Delta, adapter.GetMode(0));
@@ -85,7 +85,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Adapter_reports_a_marker_without_a_trace_as_off()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             Marker(meas.Data(), 0, NormalType, 0);
             var adapter = Adapter(meas);
             Assert.Equal(MarkerMode.Off, adapter.GetMode(0));
@@ -95,7 +95,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Adapter_maps_unknown_stored_types_to_off()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             Marker(meas.Data(), 0, 3, 1);
             Assert.Equal(MarkerMode.Off, Adapter(meas).GetMode(0));
         }
@@ -103,7 +103,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Delta_marker_x_is_stored_relative_to_its_reference_marker()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var data = meas.Data();
             Marker(data, 0, NormalType, 1);
             Marker(data, 1, DeltaType, 1);
@@ -120,7 +120,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Graph_x_adds_the_frequency_offset_only_with_a_span()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var data = meas.Data();
             data.SafeGet<IDoubleParameterArray>("MarkerAbsX")[0].Value = 100.0;
             data["Frequency Offset"] = new DoubleParameter { Value = 5.0 };
@@ -134,7 +134,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Selection_of_an_unassigned_marker_falls_back_to_the_lowest_active_one()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var data = meas.Data();
             Marker(data, 0, NormalType, 0);
             Marker(data, 1, NormalType, 0);
@@ -146,7 +146,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Marker_y_is_written_only_for_a_fixed_marker()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var data = meas.Data();
             data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[0].Value = MarkerMode.Fixed;
             data.SafeGet<IIntParameterArray>("MarkerTraceEnum")[0].Value = 1;

@@ -11,7 +11,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Meas_setup_settings_offer_averaging_and_auto_couple()
         {
-            var vd = new MeasSetupSettingsViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            var vd = new MeasSetupSettingsViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext());
             Assert.Equal("AverageModeLong", vd.Value<EnumParamValue>("Average Mode").Label);
             var number = vd.Value<NumericParamValue>("Average Number");
             Assert.Equal("AverageHoldNumberPipe", number.Label);
@@ -26,7 +26,7 @@ namespace Xsa.Presentation.Tests.Shared
             var info = new ValuesInfo();
             info.LabelFuncs.Add("Average Number", () => "Sweeps");
             info.ExcludeKeys.Add("Average Mode");
-            var vd = new MeasSetupSettingsViewData(new StandInMeasurement(), info, new ServiceContext());
+            var vd = new MeasSetupSettingsViewData(new EngineMeasurement("Test"), info, new ServiceContext());
             Assert.Equal("Sweeps", vd.Value<NumericParamValue>("Average Number").Label);
             Assert.DoesNotContain("Average Mode", vd.Values.Keys);
         }
@@ -36,7 +36,7 @@ namespace Xsa.Presentation.Tests.Shared
         {
             var info = new ValuesInfo();
             info.LabelFuncs.Add("AverageHoldTraceNote", () => "ignored");
-            var vd = new MeasSetupSettingsViewData(new StandInMeasurement(), info, new ServiceContext());
+            var vd = new MeasSetupSettingsViewData(new EngineMeasurement("Test"), info, new ServiceContext());
             var number = vd.Value<NumericParamValue>("Average Number");
             Assert.Equal("AverageHoldNumberPipe", number.Label);
             Assert.Equal("AverageHoldTraceNote", number.LabelNoteFunc());
@@ -45,7 +45,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Global_panel_offers_global_center_frequency_and_restore()
         {
-            var vd = new GlobalViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            var vd = new GlobalViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext());
             Assert.Equal("GlobalCenterFrequency", vd.Value<BooleanParamValue>("UseGlobalCF").Label);
             Assert.Equal("RestoreDefaults1", vd.Value<ActionValue>("RestoreDefaults").Label);
             Assert.DoesNotContain("UseGlobalEMCStd", vd.Values.Keys);
@@ -55,7 +55,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Global_band_limit_extension_appears_only_where_supported()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.Data()["GlobalBandLimitExtensionSupported"] = new BooleanParameter { Value = true };
             var info = new ValuesInfo();
             info.KeyMap.Add("UseGlobalEMCStd", "UseGlobalEMCStd");

@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Carrier_table_has_a_numbered_row_per_carrier()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.Data().SafeGet<INumericParameter>("NumOfCarriers").Value = 4.0;
             var vd = (Keysight.XFramework.ViewData)new MsrCarriersViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
 
@@ -27,7 +27,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Carrier_apply_actions_appear_only_where_the_engine_has_them()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var called = false;
             meas.Data()["ApplyCarrConfToRangeTableForSpur"] = new ImmediateAction { CallbackDelegate = new System.Action(() => called = true) };
             var vd = (Keysight.XFramework.ViewData)new MsrCarriersViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
@@ -42,7 +42,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Intermod_settings_offer_offset_side_choices()
         {
-            var vd = (Keysight.XFramework.ViewData)new MsrIntermodViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+            var vd = (Keysight.XFramework.ViewData)new MsrIntermodViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext()).GetInitialized();
             Assert.Equal("FrequencyOffsetFromEdge", vd.Value<NumericParamValue>("InterferenceFreqOffset").Label);
             Assert.Equal(new[] { "PositiveLong", "NegativeLong" }, vd.Value<EnumParamValue>("InterferenceOffsetSide").Values.Select(m => m.DisplayName).ToArray());
         }

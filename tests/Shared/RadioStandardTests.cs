@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void ZigBee_standard_offers_zigbee_and_zwave_with_their_profiles()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = (Keysight.XFramework.ViewData)new ZigBeeMeasStandardViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             var std = vd.Value<EnumParamValue>("RadioStandard");
             Assert.Equal("RadioStd", std.Label);
@@ -25,7 +25,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void ZigBee_profiles_follow_the_chosen_standard()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = (Keysight.XFramework.ViewData)new ZigBeeMeasStandardViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             meas.Data().SafeGet<IEnumParameter>("RadioStandard").Value = DigitalDemodRadioStandard.ZWAVE;
             var zigbee = vd.Value<ActionValue>("DoPresetToStd2");
@@ -39,7 +39,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void ZigBee_profile_button_presets_its_configuration()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = (Keysight.XFramework.ViewData)new ZigBeeMeasStandardViewData(meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             vd.Value<ActionValue>("DoPresetToStd4").Invoke();
             Assert.Equal(DigitalDemodMeasConfig.ZWAVE_17_10_1, meas.Data().SafeGet<IEnumParameter>("DigitalDemodPresetTo").Value);
@@ -50,7 +50,7 @@ namespace Xsa.Presentation.Tests.Shared
         {
             var info = new ValuesInfo();
             info.ExcludeKeys.Add("RadioStandard");
-            var vd = (Keysight.XFramework.ViewData)new ZigBeeMeasStandardViewData(new StandInMeasurement(), info, new ServiceContext()).GetInitialized();
+            var vd = (Keysight.XFramework.ViewData)new ZigBeeMeasStandardViewData(new EngineMeasurement("Test"), info, new ServiceContext()).GetInitialized();
             Assert.Empty(vd.Values.Keys);
         }
 
@@ -66,7 +66,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Wlan_standard_list_is_empty_without_a_wlan_licence()
         {
-            var vd = new WlanMeasStandardViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            var vd = new WlanMeasStandardViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext());
             Assert.Equal("RadioStd", vd.Value<EnumParamValue>("WLANRadioStd").Label);
             var root = (XCascadingListNode)vd.Value<LocalValue<object>>(WlanMeasStandardViewData.RadioStdCascadingInfoValue).Value;
             Assert.Empty(root);

@@ -9,7 +9,7 @@ namespace Xsa.Presentation.Tests.Shared
     public class ResultViewTests
     {
         private static Keysight.XFramework.ViewData ViewData() =>
-            new Keysight.XFramework.ViewData(new StandInMeasurement(), new ValuesInfo(), new ServiceContext());
+            new Keysight.XFramework.ViewData(new EngineMeasurement("Test"), new ValuesInfo(), new ServiceContext());
 
         [Fact]
         public void Measurement_list_table_has_measurement_and_item_columns()

@@ -12,7 +12,7 @@ namespace Xsa.Presentation.Tests.Shared
     /// <summary>Save/recall: the trace selection, the data type entries and the file kind of a data type.</summary>
     public class SaveRecallTests
     {
-        private static SaveTraceViewDataManager TraceManager(StandInMeasurement meas, Dictionary<string, IViewValue> added)
+        private static SaveTraceViewDataManager TraceManager(EngineMeasurement meas, Dictionary<string, IViewValue> added)
         {
             var viewData = new Keysight.XFramework.ViewData(meas, new ValuesInfo(), new ServiceContext());
             return new SaveTraceViewDataManager(viewData, meas.DataDictionary, (key, value) => added[key] = value,
@@ -22,7 +22,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Save_trace_page_opens_a_save_browser_for_trace_files_with_its_save_as_action()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var page = new SaveStateTraceViewModel(new Keysight.XFramework.ViewData(meas, new ValuesInfo(), new ServiceContext()), null, new Locator(null, "SaveTrace"), new ServiceContext());
 
             Assert.Equal(FileBrowserConfiguration.SaveRecallMode.Save, page.FileBrowserConfiguration.Mode);
@@ -35,7 +35,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Save_trace_offers_the_engine_trace_selection_and_saves_that_trace()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             meas.Data()[ValueNames.TraceSaveShadow] = new IntParameter { Value = 3 };
             var added = new Dictionary<string, IViewValue>();
             var manager = TraceManager(meas, added);
@@ -51,7 +51,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Save_trace_keeps_its_selection_when_the_engine_names_a_trace_out_of_range()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var selected = new IntParameter { Value = 2 };
             meas.Data()[ValueNames.TraceSaveShadow] = selected;
             var manager = TraceManager(meas, new Dictionary<string, IViewValue>());
@@ -69,7 +69,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Save_trace_finds_its_selection_in_a_parent_dictionary()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var mode = new DataDictionary("Mode");
             mode[ValueNames.TraceSaveShadow] = new IntParameter { Value = 4 };
             meas.Data().Parent = mode;
@@ -81,7 +81,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Selection_label_falls_back_to_the_number()
         {
-            var manager = TraceManager(new StandInMeasurement(), new Dictionary<string, IViewValue>());
+            var manager = TraceManager(new EngineMeasurement("Test"), new Dictionary<string, IViewValue>());
             Assert.Equal("1", manager.SelectedValueLabel);
             manager.EntryLabelFunc = i => "Trace " + i;
             Assert.Equal("Trace 1", manager.SelectedValueLabel);

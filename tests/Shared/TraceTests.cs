@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Math_panel_offers_the_math_modes_and_sums_up_log_offset()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 2);
             var data = meas.Data();
             data.SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.LogarithmicOffset;
@@ -32,7 +32,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Math_summary_is_empty_for_no_math()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 1);
             meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.None;
             Assert.Equal(string.Empty, factory.ViewDataList[0].Value<ViewValueBase>("TraceMathFunction").Value);
@@ -41,7 +41,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Math_power_modes_name_no_constant_line()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 1);
             meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.PowerDifference;
             var summary = (string)factory.ViewDataList[0].Value<ViewValueBase>("TraceMathFunction").Value;
@@ -53,7 +53,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Math_mode_change_shows_only_the_field_the_mode_uses()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var factory = new MathPanelViewDataFactory(meas, new ValuesInfo(), new ServiceContext(), 1);
             var vd = factory.ViewDataList[0];
             meas.Data().SafeGet<IEnumParameterArray>("TraceMathType")[0].Value = TraceMathMode.LogarithmicDifference;
@@ -70,7 +70,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Copy_and_exchange_are_read_only_while_both_traces_are_the_same()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = new CopyExchangeViewDataFactory(meas, new ValuesInfo(), new ServiceContext()).ViewDataList[0];
             var copy = vd.Value<ActionValue>("TraceCopy");
             Assert.Equal("Copy", copy.Label);
@@ -90,7 +90,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Normalize_shows_the_reference_trace_and_stores_it_through_the_engine_copy()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             var vd = new NormalizeViewDataFactory(meas, new ValuesInfo(), new ServiceContext()).ViewDataList[0];
             var show = vd.Value<BooleanParamValue>("Trace Display");
             Assert.Equal("ShowReference", show.Label);
@@ -116,7 +116,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Detector_choice_offers_the_five_detectors()
         {
-            var value = TraceDetectorUtils.GetDetector(new StandInMeasurement().DataDictionary, "Detector");
+            var value = TraceDetectorUtils.GetDetector(new EngineMeasurement("Test").DataDictionary, "Detector");
             Assert.Equal("Detector", value.Label);
             Assert.Equal(new object[] { Agilent.SA.Types.Detector.Normal, Agilent.SA.Types.Detector.AverageRms, Agilent.SA.Types.Detector.Peak, Agilent.SA.Types.Detector.Sample, Agilent.SA.Types.Detector.NegPeak },
                 value.Values.Select(m => m.Value).ToArray());
@@ -147,7 +147,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Detector_entries_leave_out_the_emc_detectors_without_emc_support()
         {
-            var entries = TraceDetectorUtils.GetDetectorEnumEntries(new StandInMeasurement().DataDictionary).ToArray();
+            var entries = TraceDetectorUtils.GetDetectorEnumEntries(new EngineMeasurement("Test").DataDictionary).ToArray();
             Assert.Equal(5, entries.Length);
             Assert.DoesNotContain(Agilent.SA.Types.Detector.Quasipeak, entries);
         }

@@ -50,7 +50,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Demod_type_offers_the_four_listen_types()
         {
-            var value = SaUtils.GetDemodTypeValue(new StandInMeasurement().DataDictionary);
+            var value = SaUtils.GetDemodTypeValue(new EngineMeasurement("Test").DataDictionary);
             Assert.Equal("DemodType", value.Label);
             Assert.Equal(new object[] { Agilent.SA.Types.DemodType.Off, Agilent.SA.Types.DemodType.AMPeak, Agilent.SA.Types.DemodType.AVGAMPM, Agilent.SA.Types.DemodType.FMWideNarrow }, value.Values.Select(m => m.Value).ToArray());
         }
@@ -60,7 +60,7 @@ namespace Xsa.Presentation.Tests.Shared
         {
             var info = new ValuesInfo();
             info.VisibleState.Add("Average Type", false);
-            var data = new StandInMeasurement().DataDictionary;
+            var data = new EngineMeasurement("Test").DataDictionary;
             Assert.False(SaUtils.GetAverageTypeValue(data, info).IsVisible);
             Assert.True(SaUtils.GetAverageTypeValue(data).IsVisible);
             Assert.Equal("AverageType", SaUtils.GetAverageTypeValue(data).Label);
@@ -69,7 +69,7 @@ namespace Xsa.Presentation.Tests.Shared
         [Fact]
         public void Enhanced_dynamic_range_exists_only_where_the_engine_has_it()
         {
-            var meas = new StandInMeasurement();
+            var meas = new EngineMeasurement("Test");
             Assert.Null(SaUtils.GetACPEnhancedDynamicRange(meas.DataDictionary));
             meas.Data()["ACPEnhancedDynamicRange"] = new BooleanParameter();
             Assert.Equal("ACPEnhancedDynamicRange", SaUtils.GetACPEnhancedDynamicRange(meas.DataDictionary).Label);

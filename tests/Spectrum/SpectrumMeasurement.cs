@@ -2,31 +2,22 @@ namespace Xsa.Presentation.Tests.Spectrum
 {
     using System;
     using System.Collections.Generic;
-    using Agilent.SA.InstInterfaces;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
 
     /// <summary>
-    /// The engine's measurement as the spectrum tests hand it over: the stand-in measurement's data dictionary, plus the
-    /// result interfaces a result view asks the measurement for (GetInterface), given by the test.
+    /// The engine's measurement as the spectrum tests hand it over: the stand-ins' engine measurement, whose result
+    /// interfaces (GetInterface) a test may give its own results for.
     /// </summary>
-    internal sealed class SpectrumMeasurement : IMeasurementEx, IMeasurementInfo
+    internal sealed class SpectrumMeasurement : EngineMeasurement
     {
-        private readonly StandInMeasurement _inner;
         private readonly Dictionary<Type, object> _interfaces = new Dictionary<Type, object>();
 
-        public SpectrumMeasurement(string name = "Test")
+        public SpectrumMeasurement(string name = "Test") : base(name)
         {
-            _inner = new StandInMeasurement(name);
         }
 
-        public string Name => _inner.Name;
-        public IDataDictionary DataDictionary => _inner.DataDictionary;
-        public DataDictionary Data => (DataDictionary)_inner.DataDictionary;
-        public IMeasurementInfo MeasurementInfo => this;
-        public IMeasurementApplication ParentApplication => null;
-        public IViewInfo ActiveViewInfo { get => _inner.ActiveViewInfo; set => _inner.ActiveViewInfo = value; }
-        public List<IViewInfo> ViewInfos => _inner.ViewInfos;
+        public DataDictionary Data => (DataDictionary)DataDictionary;
 
         /// <summary>Gives the result interface the measurement answers for T.</summary>
         public SpectrumMeasurement With<T>(T results)
@@ -35,7 +26,7 @@ namespace Xsa.Presentation.Tests.Spectrum
             return this;
         }
 
-        public T GetInterface<T>() => _interfaces.TryGetValue(typeof(T), out var found) ? (T)found : this is T self ? self : default(T);
+        public override T GetInterface<T>() => _interfaces.TryGetValue(typeof(T), out var found) ? (T)found : base.GetInterface<T>();
 
         public static ServiceContext Context => new ServiceContext();
 

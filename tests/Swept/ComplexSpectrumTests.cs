@@ -17,7 +17,7 @@ namespace Xsa.Presentation.Tests.Swept
     [Collection(SystemDataCollection.Name)]
     public class ComplexSpectrumTests
     {
-        private static ComplexSpectrumViewData Spectrum(StandInMeasurement meas) =>
+        private static ComplexSpectrumViewData Spectrum(EngineMeasurement meas) =>
             new ComplexSpectrumViewData(meas, new ValuesInfo(), SweptData.Context()).GetInitialized();
 
         [Fact]

@@ -14,10 +14,10 @@ namespace Xsa.Presentation.Tests.Swept
     [Collection(SystemDataCollection.Name)]
     public class FspRlbcTests
     {
-        private static Keysight.XFramework.ViewData Fsp(StandInMeasurement meas) =>
+        private static Keysight.XFramework.ViewData Fsp(EngineMeasurement meas) =>
             (Keysight.XFramework.ViewData)((MeasSetupViewData)new FspViewData(meas, SweptData.Context()).GetInitialized().MeasSetup).GetChild("Scpilc Settings");
 
-        private static Keysight.XFramework.ViewData Rlbc(StandInMeasurement meas) =>
+        private static Keysight.XFramework.ViewData Rlbc(EngineMeasurement meas) =>
             (Keysight.XFramework.ViewData)((MeasSetupViewData)new RlbcViewData(meas, SweptData.Context()).GetInitialized().MeasSetup).GetChild("Rlbc Settings");
 
         private static List<string> Labels(Keysight.XFramework.ViewData viewData, string key) =>

@@ -14,11 +14,11 @@ namespace Xsa.Presentation.Tests.Swept
         private static Keysight.XFramework.ViewData Limits(Keysight.XFramework.ViewData viewData) =>
             (Keysight.XFramework.ViewData)((MeasSetupViewData)viewData.MeasSetup).GetChild(MeasSetupViewData.LimitsTab);
 
-        private static Keysight.XFramework.ViewData LogPlotLimits(StandInMeasurement meas) =>
+        private static Keysight.XFramework.ViewData LogPlotLimits(EngineMeasurement meas) =>
             Limits(new LogPlotViewData(meas, new ValuesInfo(), SweptData.Context()).GetInitialized());
 
         /// <summary>A measurement with two limits (each with its description and comment); the second has three points.</summary>
-        private static StandInMeasurement TwoLimits()
+        private static EngineMeasurement TwoLimits()
         {
             var meas = SweptData.Meas();
             ((IParameterArray)meas.Data().SafeGet<IBooleanParameterArray>("LimitDisplay")).Size = 2;

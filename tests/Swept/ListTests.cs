@@ -14,7 +14,7 @@ namespace Xsa.Presentation.Tests.Swept
     /// <summary>The list measurements (list sweep, list power step) and the power amplifier vs time view data.</summary>
     public class ListTests
     {
-        private static WcdmaListPowerStepViewData Lps(StandInMeasurement meas) =>
+        private static WcdmaListPowerStepViewData Lps(EngineMeasurement meas) =>
             new WcdmaListPowerStepViewData(meas, new ValuesInfo(), SweptData.Context()).GetInitialized();
 
         [Fact]

@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.Swept
     [Collection(SystemDataCollection.Name)]
     public class RtsaTests
     {
-        private static Xsa.Presentation.RtsaViewData Rtsa(StandInMeasurement meas) =>
+        private static Xsa.Presentation.RtsaViewData Rtsa(EngineMeasurement meas) =>
             new Xsa.Presentation.RtsaViewData(meas, SweptData.Context()).GetInitialized();
 
         private static Keysight.XFramework.ViewData Settings(Keysight.XFramework.ViewData viewData) =>
@@ -37,7 +37,7 @@ namespace Xsa.Presentation.Tests.Swept
         [Fact]
         public void Frequency_mask_trigger_is_offered_only_when_available()
         {
-            IEnumerable<object> Sources(StandInMeasurement meas) =>
+            IEnumerable<object> Sources(EngineMeasurement meas) =>
                 ((IDictionary<object, LabelProvider>)Rtsa(meas).Trigger.ValuesInfo.MiscItems["TriggerSource"]).Keys;
             var meas = SweptData.Meas();
             meas.Data()["Freq Mask Trigger Available"] = new BooleanParameter { Value = true };

@@ -12,10 +12,10 @@ namespace Xsa.Presentation.Tests.Swept
     /// <summary>The phase noise spot frequency screen: its view data as the view model builds it, and its metrics tables.</summary>
     public class SpotFrequencyTests
     {
-        private static SpotFreqViewData Spot(StandInMeasurement meas) =>
+        private static SpotFreqViewData Spot(EngineMeasurement meas) =>
             new SpotFreqViewData(meas, null, SweptData.Context()).GetInitialized();
 
-        private static SpotFrequencyMetricsResultViewModel Metrics(StandInMeasurement meas) =>
+        private static SpotFrequencyMetricsResultViewModel Metrics(EngineMeasurement meas) =>
             new SpotFrequencyMetricsResultViewModel(Spot(meas), null, new Locator(null, "Metrics"), SweptData.Context());
 
         [Fact]

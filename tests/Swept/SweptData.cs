@@ -7,11 +7,11 @@ namespace Xsa.Presentation.Tests.Swept
     /// <summary>The swept part's way to a stand-in measurement, its data dictionary and its platform database.</summary>
     internal static class SweptData
     {
-        public static StandInMeasurement Meas(string name = "Test") => new StandInMeasurement(name);
+        public static EngineMeasurement Meas(string name = "Test") => new EngineMeasurement(name);
 
-        public static DataDictionary Data(this StandInMeasurement meas) => (DataDictionary)meas.DataDictionary;
+        public static DataDictionary Data(this EngineMeasurement meas) => (DataDictionary)meas.DataDictionary;
 
-        public static Hashtable Platform(this StandInMeasurement meas) => (Hashtable)meas.Data()["PlatformDatabase"];
+        public static Hashtable Platform(this EngineMeasurement meas) => (Hashtable)meas.Data()["PlatformDatabase"];
 
         public static ServiceContext Context() => new ServiceContext();
 

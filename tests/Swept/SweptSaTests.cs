@@ -13,7 +13,7 @@ namespace Xsa.Presentation.Tests.Swept
     [Collection(SystemDataCollection.Name)]
     public class SweptSaTests
     {
-        private static SweptSaViewData Swept(StandInMeasurement meas) =>
+        private static SweptSaViewData Swept(EngineMeasurement meas) =>
             new SweptSaViewData(meas, SweptData.Context()).GetInitialized();
 
         private static Keysight.XFramework.ViewData Tab(Keysight.XFramework.ViewData viewData, string tab) =>

@@ -18,7 +18,7 @@ namespace Xsa.Presentation.Tests.Swept
     [Collection(SystemDataCollection.Name)]
     public class WaveformTests
     {
-        private static CommonWaveformViewData Common(StandInMeasurement meas) =>
+        private static CommonWaveformViewData Common(EngineMeasurement meas) =>
             new CommonWaveformViewData(meas, null, SweptData.Context()).GetInitialized();
 
         [Fact]
