@@ -8,6 +8,7 @@ namespace Keysight.XFramework.Presentation
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Threading;
     using Agilent.SA.InstInterfaces;
     using Agilent.SA.Measurements.LteAdvEvm;
@@ -115,8 +116,8 @@ namespace Keysight.XFramework.Presentation
 
         // Custom OFDM: the active carrier's data; the resource and user mappings.
         public IUiDataProvider<IDataDictionary> ActiveCcDataProvider { get; set; }
-        dynamic ICustomOfdmResourceMappingGetter.GetResourceMapping() => null;
-        dynamic ICustomOfdmResourceMappingGetter.GetUserMapping() => null;
+        dynamic ICustomOfdmResourceMappingGetter.GetResourceMapping() => new Mapping();
+        dynamic ICustomOfdmResourceMappingGetter.GetUserMapping() => new Mapping();
 
         // VSA: the data registers.
         dynamic Agilent.SA.Measurements.VSA.IVsaMeasurementBase.DataRegisters => null;
@@ -138,8 +139,8 @@ namespace Keysight.XFramework.Presentation
         public IValidUiDataProvider<ITwoDimIndex> PdschNBIoTAllocProvider { get; set; }
         public IValidUiDataProvider<ITwoDimIndex> PucchAllocProvider { get; set; }
         public IValidUiDataProvider<ITwoDimIndex> PuschAllocProvider { get; set; }
-        dynamic ILteAdvUserMappingGetter.GetUserMapping(int p0) => null;
-        dynamic ILteAdvUserMappingGetter.GetUserMapping() => null;
+        dynamic ILteAdvUserMappingGetter.GetUserMapping(int p0) => new Mapping();
+        dynamic ILteAdvUserMappingGetter.GetUserMapping() => new Mapping();
         void ILteAdvActionHandlers.CopyAutoToManual(dynamic data) { }
         bool ILtePvtInfo.IsAdv => false;
         void ILteaMeasurementDisplay.AddCallTraces(dynamic p0) { }
@@ -160,10 +161,18 @@ namespace Keysight.XFramework.Presentation
         dynamic ILteaMeasurementDisplay.DrawEngineStates => null;
         bool ILteaMeasurementDisplay.IsSingleMode => false;
         bool ILteaMeasurementDisplay.IsCurrentMeas => false;
-        dynamic ILteaMeasurementDisplay.Markers => new Agilent.SA.Measurements.VSA.IMarkerView[0];
+        dynamic ILteaMeasurementDisplay.Markers => LteMarkers;
         Action ILteaMeasurementDisplay.OnPresettedAction { get; set; }
         Action ILteaMeasurementDisplay.OnPresettingAction { get; set; }
-        dynamic ILteaMeasurementDisplay.Traces => new object[0];
+        dynamic ILteaMeasurementDisplay.Traces => LteTraces;
+
+        /// <summary>The LTE display's traces: one per trace window of the engine, none drawn by a control.</summary>
+        public virtual ITraceView[] LteTraces { get; set; } =
+            Enumerable.Range(0, (int)VsaMeasurementSuper.MAX_NUM_TRACE_COUNT).Select(i => (ITraceView)new TraceView()).ToArray();
+
+        /// <summary>The LTE display's markers: the engine's twelve, each off.</summary>
+        public virtual Agilent.SA.Measurements.VSA.IMarkerView[] LteMarkers { get; set; } =
+            Enumerable.Range(0, 12).Select(i => (Agilent.SA.Measurements.VSA.IMarkerView)new MarkerView()).ToArray();
 
         // Noise figure: the uncertainty calculator's parameters and results, the calibration, ENR, external LO,
         // limit, reference trace and result interfaces, and the dialogs' cancel flags.
@@ -209,7 +218,7 @@ namespace Keysight.XFramework.Presentation
         void IEscOpenShortCalHandler.DoShortCalc() { }
         void IEscOpenShortCalHandler.SaveIntermTrace() { }
         dynamic ILogPlotLimitsHandler.CLimit() => LimitType.Off;
-        dynamic ILogPlotLimitsHandler.this[int limitIndex] => new VmaLimit();
+        dynamic ILogPlotLimitsHandler.this[int limitIndex] => new LogPlotLimit();
         void ILogPlotLimitsHandler.BuildExtrema(int limitIndex, double[] extremaTrace) { }
 
         // Pulse: no scans yet; the scatter plot markers sit at 0.
@@ -299,6 +308,77 @@ namespace Keysight.XFramework.Presentation
             public EnumParameter SweepParamType = new EnumParameter();
         }
 
+        /// <summary>A trace of the LTE display (plain stand-in: not connected with a control, no burst colours).</summary>
+        public class TraceView : ITraceView
+        {
+            public bool IsConnectedWithCtrl => false;
+            public bool IsMkrFreq => false;
+            public int[] AllBurstColorsArgb => new int[0];
+            public int ModTypeColorArgb(int modType) => 0;
+        }
+
+        /// <summary>A marker of the LTE display (plain stand-in: off, on no trace, at 0, no band function).</summary>
+        public class MarkerView : Agilent.SA.Measurements.VSA.IMarkerView
+        {
+            public double BandSpanValue => 0;
+            public dynamic CalcBandTypeValue => Agilent.SA.Measurements.VSA.MarkerBandType.Off;
+            public bool IsRelative => false;
+            public bool IsVisible => false;
+            public bool IsXDataUnits => false;
+            public bool IsYImag => false;
+            public bool IsZ => false;
+            public dynamic ModeValue => Agilent.SA.Types.MarkerMode.Off;
+            public dynamic Trace => null;
+            public int TraceNumValue => 0;
+            public double XDataResolution => 0;
+            public double XRelative => 0;
+            public string XUnit => string.Empty;
+            public dynamic YImagRelative => 0.0;
+            public dynamic YRelative => 0.0;
+            public dynamic YRelativeUnit => string.Empty;
+            public double ZRelative => 0;
+            public double ZResolution => 0;
+            public string ZUnit => string.Empty;
+        }
+
+        /// <summary>
+        /// A resource or user mapping of the custom OFDM and LTE engines (plain stand-in: unchanged; its edits act on
+        /// nothing).
+        /// </summary>
+        public class Mapping
+        {
+            public bool IsChanged() => false;
+            public void RestoreMapping() { }
+            public void Add() { }
+            public void Apply() { }
+            public void AutoFill() { }
+            public void Clear() { }
+            public void Delete(int index) { }
+            public void AddMpdcch() { }
+            public void DeleteMpdcch(int index) { }
+            public void DLAddUser() { }
+            public void DLDeleteUser(int user) { }
+            public void DLIncludeAll() { }
+            public void DLExcludeAll() { }
+            public void DLAddAllocation(int user) { }
+            public void DLDeleteAllocation(int user, int allocation) { }
+            public void DLAddUserForNBIoT() { }
+            public void DLDeleteUserForNBIoT(int user) { }
+            public void DLAddAllocationForNBIoT(int user) { }
+            public void DLDeleteAllocationForNBIoT(int user, int allocation) { }
+            public void ULAddUser() { }
+            public void ULDeleteUser(int user) { }
+            public void ULAddPuschSlot(int user, int count) { }
+            public void ULDeletePuschSlot(int user, int slot) { }
+            public void ULAddPucchSlot(int user, int count) { }
+            public void ULDeletePucchSlot(int user, int slot) { }
+            public void ULAddUserForNBIoT() { }
+            public void ULDeleteUserForNBIoT(int user) { }
+            public void ULAddPuschSlotForNBIoT(int user, int count) { }
+            public void ULDeletePuschSlotForNBIoT(int user, int slot) { }
+            public void ULAddNPrachForNBIoT() { }
+        }
+
         /// <summary>The pulse measurement's spectrum scans (plain stand-in: no scan yet).</summary>
         public class ScanCollection : Agilent.SA.Graph.DrawEngine.Wpf.IScanCollection
         {
@@ -315,6 +395,17 @@ namespace Keysight.XFramework.Presentation
             public dynamic XDelta => 0.0;
             public dynamic XFirst => 0.0;
         }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A limit line of the log plot's limit handler (plain stand-in: off, no points).</summary>
+    public partial class LogPlotLimit
+    {
+        public virtual int NumberOfTracePoints { get; set; }
+        public virtual bool LimitTraceDisplayOn { get; set; }
+        public virtual double[] LimitXYParameters { get; set; }
     }
 }
 
