@@ -16,8 +16,8 @@ namespace Keysight.XFramework.Presentation
 
     /// <summary>
     /// The engine's measurement (plain stand-in): its name, data dictionary and views, and the engine interfaces the
-    /// screens ask it for. The engine's measurement classes (monitor spectrum, disturbance analyzer, strip chart,
-    /// frequency scan) derive from it.
+    /// screens ask it for. The engine's measurement classes that screens cast their measurement to (analog demod,
+    /// monitor spectrum, disturbance analyzer, strip chart, frequency scan) derive from it.
     /// </summary>
     public partial class EngineMeasurement : IMeasurementEx, IMeasurementInfo,
         Agilent.SA.Measurements.Acpr.IAcpTraceAndNumericResults, IChpResultTrace, IDeltaTraceHolder, IMonitorSpectrumResultTrace,
@@ -67,7 +67,7 @@ namespace Keysight.XFramework.Presentation
         public string Name { get; }
         public IDataDictionary DataDictionary { get; }
         public IMeasurementInfo MeasurementInfo => this;
-        public IMeasurementApplication ParentApplication => null;
+        public IMeasurementApplication ParentApplication { get; set; } = new Application();
         public IViewInfo ActiveViewInfo { get; set; }
         public List<IViewInfo> ViewInfos { get; } = new List<IViewInfo>();
 
@@ -119,7 +119,7 @@ namespace Keysight.XFramework.Presentation
         dynamic ICustomOfdmResourceMappingGetter.GetResourceMapping() => new Mapping();
         dynamic ICustomOfdmResourceMappingGetter.GetUserMapping() => new Mapping();
 
-        // VSA: the data registers.
+        // VSA: no data registers (the save and recall pages read none).
         dynamic Agilent.SA.Measurements.VSA.IVsaMeasurementBase.DataRegisters => null;
 
         // LTE and LTE-A: the selections, the user mappings, the display and the carrier actions.
@@ -233,6 +233,12 @@ namespace Keysight.XFramework.Presentation
         void IPowerMeterPool.DeleteCurrentDevice() { }
         void IPowerMeterPool.SelectDevice() { }
         int IPowerMeterPool.CurrentDeviceIndex { get; set; }
+
+        /// <summary>The application the measurement runs in (plain stand-in: a restart acts on nothing).</summary>
+        public class Application : IMeasurementApplication
+        {
+            public void RestartMeas() { }
+        }
 
         /// <summary>A provider of one datum (plain stand-in: it keeps the datum and whether it is valid).</summary>
         public class UiDataProvider<T> : IValidUiDataProvider<T>
@@ -425,8 +431,10 @@ namespace Keysight.SA.Data
 
 namespace Agilent.SA.Measurements.IFMonitorSpectrum
 {
-    /// <summary>The engine's IF monitor spectrum measurement (plain stand-in: an analog demod measurement, as the host's
-    /// one measurement class is each engine class a screen casts its measurement to).</summary>
+    /// <summary>
+    /// The engine's IF monitor spectrum measurement (plain stand-in: also an analog demod measurement, so that the host's
+    /// one measurement class is each engine class a screen casts its measurement to).
+    /// </summary>
     public partial class MonitorSpectrumMeasurement : Keysight.XFramework.Presentation.ADemodMeasurement
     {
     }
