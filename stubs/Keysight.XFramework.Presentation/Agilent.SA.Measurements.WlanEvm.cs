@@ -157,7 +157,7 @@ namespace Agilent.SA.Measurements.WlanEvm
         public static dynamic RuArrangements { get; set; }
         public Utilities() { }
     }
-    public partial class WlanEVMMarkerDataHandler
+    public partial class WlanEVMMarkerDataHandler : global::Keysight.SA.Data.MarkerDataHandlerBase
     {
         public virtual dynamic GetMarkerAbsYPosList(int index) => default;
         public virtual double GetMarkerTime(int index) => default;

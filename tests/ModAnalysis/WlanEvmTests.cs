@@ -69,21 +69,17 @@ namespace Xsa.Presentation.Tests.ModAnalysis
         }
 
         /// <summary>The engine's WLAN measurement as a test hands it over: it also gives its marker data handler.</summary>
-        private sealed class WlanMeasurement : IMeasurementEx
+        private sealed class WlanMeasurement : EngineMeasurement
         {
-            private readonly StandInMeasurement _meas = new StandInMeasurement("WlanEvm");
+            public WlanMeasurement() : base("WlanEvm") { }
 
             public WlanHandler Handler { get; } = new WlanHandler();
-            public IDataDictionary DataDictionary => _meas.DataDictionary;
-            public IMeasurementInfo MeasurementInfo => _meas.MeasurementInfo;
-            public IMeasurementApplication ParentApplication => null;
-            public T GetInterface<T>() => Handler is T handler ? handler : _meas.GetInterface<T>();
+            public override T GetInterface<T>() => Handler is T handler ? handler : base.GetInterface<T>();
         }
 
         /// <summary>The engine's WLAN marker data handler, which is the measurement's common marker data handler.</summary>
-        private sealed class WlanHandler : WlanEVMMarkerDataHandler, ICommonMarkerDataHandler
+        private sealed class WlanHandler : WlanEVMMarkerDataHandler
         {
-            dynamic ICommonMarkerDataHandler.GetMarkerAbsYPosition(int index) => null;
         }
     }
 }

@@ -74,8 +74,11 @@ namespace Keysight.XFramework.Presentation
         /// <summary>The measurement itself where it is a T; its marker data handler for the common marker data.</summary>
         public virtual T GetInterface<T>() => this is T self ? self : MarkerDataHandler is T handler ? handler : default(T);
 
-        /// <summary>The engine's marker data handler (the common marker data the marker tables read).</summary>
-        public virtual dynamic MarkerDataHandler { get; set; } = new MarkerDataHandlerBase();
+        /// <summary>
+        /// The engine's marker data handler (the common marker data the marker tables read): of the most derived
+        /// handler class, so that it is each engine handler class a screen casts it to (WLAN EVM, noise figure).
+        /// </summary>
+        public virtual dynamic MarkerDataHandler { get; set; } = new Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler();
 
         // Results: none yet.
         public virtual dynamic AcpResults { get; set; } = new AcpResultsHolder();
