@@ -6,8 +6,21 @@ namespace Keysight.XFramework.Presentation
 
     public partial class CdpWcdmaDisplayParameterStateFactory
     {
-        /// <summary>The result number of each window, by window key (plain stand-in: an empty map).</summary>
-        public static Dictionary<string, int> GetWindowKeyAndIndexMapping() => new Dictionary<string, int>();
+        /// <summary>
+        /// The result number of each window, by window key (plain stand-in: the code domain power screen's windows,
+        /// numbered 1 to 10 in the order the screen adds them).
+        /// </summary>
+        public static Dictionary<string, int> GetWindowKeyAndIndexMapping()
+        {
+            var keys = new[]
+            {
+                "CodeDomainPowerMetrics", "CodeDomainPower1", "CodeDomainError", "MagErrorInSymbol", "PhaseErrorInSymbol",
+                "EvmInSymbol", "IQErrorMetrics", "SymbolPower1", "Polar", "DemodBits",
+            };
+            var map = new Dictionary<string, int>();
+            foreach (var key in keys) map.Add(key, map.Count + 1);
+            return map;
+        }
     }
 }
 

@@ -51,6 +51,21 @@ namespace Keysight.XFramework.Presentation
             foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
             data["MarkerTraceEnum"] = markerTraces;
             ((Keysight.SA.Data.IParameterArray)data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MarkerState")).Size = 12;
+            // Each marker's Y value, read as a double array.
+            data["MarkerYValue"] = new Keysight.SA.Data.DoubleParameterArray { Size = 12 };
+            // The digital demod markers stand on a window, stored 1-based: the markers stand on window 1.
+            var markerWindows = new Keysight.SA.Data.IntParameterArray { Size = 12 };
+            foreach (IntParameter window in markerWindows.Value) window.Value = 1;
+            data["MarkerWindow"] = markerWindows;
+            // The waveform (WAV_) and complex spectrum (SPEC_) markers: their own selected marker (1-based), each
+            // marker's trace (an enum array, plain: the first member), its Y value and 12 marker states.
+            foreach (var prefix in new[] { "WAV_", "SPEC_" })
+            {
+                data[prefix + "SelectedMarker"] = new IntParameter { Value = 1 };
+                data[prefix + "MarkerTrace"] = new EnumParameterArray { Size = 12 };
+                data[prefix + "MarkerYValue"] = new Keysight.SA.Data.DoubleParameterArray { Size = 12 };
+                ((Keysight.SA.Data.IParameterArray)data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>(prefix + "MarkerState")).Size = 12;
+            }
         });
     }
 }

@@ -8,6 +8,8 @@ namespace Keysight.XFramework.Presentation
         {
             // The channel power density unit: an enum parameter over the density units.
             data["PSD Unit"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.PowerSpectralDensityUnit));
+            // The ACP measurement method: an enum parameter over the ACP methods.
+            data["AcpMeasurementMethod"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.AclrEnum.MeasurementMethod));
         });
     }
 }

@@ -9,6 +9,8 @@ namespace Keysight.XFramework.Presentation
         {
             // Read as a raw bool by the swept SA amplitude panel.
             data["AutoLevelSupported"] = false;
+            // The number of traces, a raw int: the swept SA's 6; the RTSA's 12 (6 spectrum and 6 PvT traces).
+            data["NUM_TRACES"] = data.Name == "RtsaMeasurement" ? 12 : 6;
         });
     }
 }
