@@ -4547,7 +4547,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ResultViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        public virtual dynamic Navigable { get; set; }
+        public virtual dynamic Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Value = true };
         public virtual int ResultNumber { get; set; }
         public virtual global::Keysight.XFramework.Presentation.DelegateResultSelectionComboBoxConfig ResultSelectionComboBoxConfig { get; set; }
         public ResultViewModel() { }
@@ -4611,7 +4611,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Margin { get; set; }
         public virtual string MaxPowerOfMcs71 { get; set; }
         public virtual dynamic Mcs { get; set; }
-        public virtual dynamic Navigable { get; set; }
         public virtual dynamic Nsts { get; set; }
         public virtual dynamic RelPower { get; set; }
         public virtual string ResultName { get; set; }

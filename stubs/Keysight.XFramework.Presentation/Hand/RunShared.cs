@@ -57,6 +57,8 @@ namespace Keysight.XFramework.Presentation
             var markerWindows = new Keysight.SA.Data.IntParameterArray { Size = 12 };
             foreach (IntParameter window in markerWindows.Value) window.Value = 1;
             data["MarkerWindow"] = markerWindows;
+            // The code domain markers' trace, an enum array (plain: the first member).
+            data["MarkerTrace"] = new EnumParameterArray { Size = 12 };
             // The waveform (WAV_) and complex spectrum (SPEC_) markers: their own selected marker (1-based), each
             // marker's trace (an enum array, plain: the first member), its Y value and 12 marker states.
             foreach (var prefix in new[] { "WAV_", "SPEC_" })
