@@ -77,8 +77,27 @@ namespace Xsa.Presentation.Host
         }
 
         /// <summary>
+        /// The shared bases of a measurement's standards that are not measurements themselves: each is the base of its
+        /// standards' screens (each standard sets its own view data before the base builds its results and panels), and
+        /// built as itself it gets no view data of its own with the parts its panels read (CHP, SEM, spurious, monitor
+        /// spectrum and EVM set none; OBW and CCDF only their standards' shared base view data, which holds no
+        /// measurement setup, frequency or amplitude part).
+        /// </summary>
+        private static readonly HashSet<string> SharedBases = new HashSet<string>
+        {
+            "Xsa.Presentation.Chp.ChpViewModel",
+            "Xsa.Presentation.Obw.ObwViewModel",
+            "Xsa.Presentation.Sem.SemViewModel",
+            "Xsa.Presentation.SpuriousEmission.SpurViewModel",
+            "Xsa.Presentation.Ccdf.CcdfViewModel",
+            "Xsa.Presentation.MonitorSpectrum.MonitorSpectrumViewModel",
+            "Xsa.Presentation.Evm.EvmViewModel",
+        };
+
+        /// <summary>
         /// The table of measurements: each non-abstract class of the project that derives from
-        /// MeasurementViewModelBaseEx and has the host's constructor, by its name less "ViewModel".
+        /// MeasurementViewModelBaseEx and has the host's constructor, by its name less "ViewModel", but the shared
+        /// bases.
         /// </summary>
         private static Dictionary<string, Type> FindMeasurements()
         {
@@ -93,7 +112,7 @@ namespace Xsa.Presentation.Host
             }
             return types
                 .Where(t => !t.IsAbstract && !t.ContainsGenericParameters && t.IsSubclassOf(typeof(MeasurementViewModelBaseEx)))
-                .Where(t => ConstructorOf(t) != null)
+                .Where(t => ConstructorOf(t) != null && !SharedBases.Contains(t.FullName))
                 .GroupBy(NameOf, StringComparer.OrdinalIgnoreCase)
                 .ToDictionary(g => g.Key, g => g.First(), StringComparer.OrdinalIgnoreCase);
         }

@@ -1,7 +1,8 @@
 // Hand-written plain stand-in for the host's measurement view model base (Keysight.XFramework.Presentation).
 // It is compiled into the project's own assembly, not into the stand-in assembly, because its save and recall
 // hooks return the project's own Xsa.Presentation.SaveRecall view models. It keeps what the measurement view
-// models add (children, result views, gate views) so that a host can show them; nothing else is done.
+// models add (children, result views, gate views) so that a host can show them, and gives the screen a plain view data
+// of the measurement until the screen sets its own; nothing else is done.
 namespace Keysight.XFramework.Presentation
 {
     using System;
@@ -23,6 +24,10 @@ namespace Keysight.XFramework.Presentation
             Parent = parent;
             ViewLocator = locator;
             ServiceContext = serviceContext;
+            // The host's own view data of the measurement, until the screen sets its own: plain, with no parts
+            // (no frequency, amplitude, ... view data). Some screens build results on it first (Tx power, GSM
+            // monitor spectrum) or check its parts before they set theirs (OBW).
+            ViewData = new MeasurementViewData(measurement, null, serviceContext);
         }
 
         public virtual IMeasurementEx Measurement { get; set; }

@@ -53,7 +53,7 @@ namespace Xsa.Presentation.Tests.ModAnalysis
             var meas = new StandInMeasurement("QpskEvm");
             var data = meas.DataDictionary;
             data.SafeGet<Keysight.SA.Data.IIntParameter>("SelectedMarker").Value = 2;
-            var traces = ModViews.SizedArray<Keysight.SA.Data.IIntParameterArray>(data, "MarkerTraceEnum", 2);
+            var traces = ModViews.SizedArray<Keysight.SA.Data.IEnumParameterArray>(data, "MarkerTraceEnum", 2);
             traces[0].Value = 5;
             traces[1].Value = 5;
             var y = ModViews.SizedArray<Keysight.SA.Data.IDoubleParameterArray>(data, "MarkerXValue", 2);

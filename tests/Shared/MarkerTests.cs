@@ -22,7 +22,7 @@ namespace Xsa.Presentation.Tests.Shared
         private static void Marker(DataDictionary data, int index, int type, int trace)
         {
             data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[index].Value = type;
-            data.SafeGet<IIntParameterArray>("MarkerTraceEnum")[index].Value = trace;
+            data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[index].Value = trace;
             data.SafeGet<IBooleanParameterArray>("MarkerState")[index].Value = true;
         }
 
@@ -79,7 +79,7 @@ namespace Xsa.Presentation.Tests.Shared
             Assert.Equal(MarkerMode.Delta, adapter.GetMode(0));
             Assert.Equal(1, adapter.GetTraceNumber(0));
             Assert.True(adapter.GetState(0));
-            Assert.Equal(1, adapter.GetNumberOfMarkers());
+            Assert.Equal(12, adapter.GetNumberOfMarkers());
         }
 
         [Fact]
@@ -149,7 +149,7 @@ namespace Xsa.Presentation.Tests.Shared
             var meas = new StandInMeasurement();
             var data = meas.Data();
             data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[0].Value = MarkerMode.Fixed;
-            data.SafeGet<IIntParameterArray>("MarkerTraceEnum")[0].Value = 1;
+            data.SafeGet<IEnumParameterArray>("MarkerTraceEnum")[0].Value = 1;
             var adapter = Adapter(meas);
             adapter.ModeConverter = null;
             adapter.SetY(0, -20.0);

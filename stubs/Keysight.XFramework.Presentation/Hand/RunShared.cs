@@ -46,9 +46,9 @@ namespace Keysight.XFramework.Presentation
         {
             data["SelectedTrace"] = new IntParameter { Value = 1 };
             data["SelectedMarker"] = new IntParameter { Value = 1 };
-            // Each marker's trace, stored 1-based (0: no trace): the markers stand on trace 1 and are off.
-            var markerTraces = new Keysight.SA.Data.IntParameterArray { Size = 12 };
-            foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
+            // Each marker's trace, an enum array stored 1-based (0: no trace): the markers stand on trace 1 and are off.
+            var markerTraces = new EnumParameterArray { Size = 12 };
+            foreach (var trace in markerTraces.Value) trace.Value = 1;
             data["MarkerTraceEnum"] = markerTraces;
             ((Keysight.SA.Data.IParameterArray)data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MarkerState")).Size = 12;
             // Each marker's Y value, read as a double array.
