@@ -4024,7 +4024,12 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class OrfsMeasurement
     {
-        public static dynamic ApplyLevelOffset { get; set; }
+        public enum ApplyLevelOffset
+        {
+            Absolute = 0,
+            Both = 1,
+            Relative = 2,
+        }
         public OrfsMeasurement() { }
         public enum MarkerTrace
         {
