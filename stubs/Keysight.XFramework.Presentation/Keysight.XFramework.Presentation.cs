@@ -4022,7 +4022,12 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class OrfsMeasurement
     {
-        public static dynamic ApplyLevelOffset { get; set; }
+        public enum ApplyLevelOffset
+        {
+            Absolute = 0,
+            Both = 1,
+            Relative = 2,
+        }
         public OrfsMeasurement() { }
         public enum MarkerTrace
         {
@@ -4602,7 +4607,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic Margin { get; set; }
         public virtual string MaxPowerOfMcs71 { get; set; }
         public virtual dynamic Mcs { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.LocalBoolValue Navigable { get; set; } = new global::Keysight.XFramework.Presentation.LocalBoolValue("Navigable") { Default = true };
         public virtual dynamic Nsts { get; set; }
         public virtual dynamic RelPower { get; set; }
         public virtual string ResultName { get; set; }
