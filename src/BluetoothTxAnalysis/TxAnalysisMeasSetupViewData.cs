@@ -12,7 +12,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     using Keysight.XFramework.Presentation;
 
     using LabelAlign = Agilent.SA.Visualization.LabelAlign;
-    using MeasSetupViewData = Agilent.SA.Presentation.Measurement.MeasSetupViewData;
+    using MeasSetupViewData = Xsa.Presentation.MeasSetupViewData;
 
     /// <summary>
     /// Setup view data for the Bluetooth transmit analysis measurement.

@@ -5814,8 +5814,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TransmitAnalysisMeasurement
     {
-        public static dynamic CBluetoothNames { get; set; }
-        public static dynamic MarkerFunctionType { get; set; }
+        public partial class CBluetoothNames : global::Agilent.SA.Measurements.TransmitAnalysisMeasurement.CBluetoothNames { }
+        public enum MarkerFunctionType
+        {
+            Off = 0,
+            Band = 1,
+            Noise = 2,
+            BandPower = 3,
+        }
         public TransmitAnalysisMeasurement() { }
         public enum MarkerTrace
         {

@@ -113,5 +113,12 @@ namespace Xsa.Presentation.Tests.Burst
             Assert.Equal("LE", le.LabelFunction());
             Assert.Equal(new[] { "LERef" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(le.Children, c => c.LabelFunction())));
         }
+
+        [Fact]
+        public void Tx_analysis_setup_is_the_setup_view_data_its_meas_setup_panel_takes()
+        {
+            // The meas setup panel builds its tabs from a MeasSetupViewData (it holds none for another kind).
+            Assert.IsAssignableFrom<MeasSetupViewData>(Screens.BluetoothTx().MeasSetup);
+        }
     }
 }
