@@ -6449,33 +6449,13 @@ namespace Keysight.XFramework.Presentation
                     public Common() { }
                     public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.DialogTablePageViewModel
                     {
-                        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-                        public virtual void Initialize() { }
-                        public virtual dynamic ViewData { get; set; }
+                        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
                         public DialogTablePageViewModel() { }
                     }
-                    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+                    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.DialogViewModelEx
                     {
-                        void global::Keysight.XFramework.Presentation.IViewModel.Activate() { }
-                        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
-                        bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
-                        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-                        public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-                        public virtual void AddChild(global::Keysight.XFramework.Presentation.DialogTablePageViewModel firstPage) { }
-                        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue value) { }
-                        public virtual void Initialize() { }
-                        public virtual dynamic Data { get; set; }
-                        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-                        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-                        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
-                        public virtual dynamic ViewLocator { get; set; }
+                        public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
                         public DialogViewModelEx() { }
-                        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-                        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-                        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-                        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-                        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
-                        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
                     }
                 }
             }
