@@ -3243,15 +3243,14 @@ namespace Keysight.XFramework.Presentation
     {
         public MeasAdvancedPanelView() { }
     }
-    public partial class MeasBarMode
+    public enum MeasBarMode
     {
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig6U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal6U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma6U { get; set; }
-        public MeasBarMode() { }
+        Nfig4U = 0,
+        Nfig6U = 1,
+        Normal4U = 2,
+        Normal6U = 3,
+        Vma4U = 4,
+        Vma6U = 5,
     }
     public partial class MeasConfig : global::Xsa.Measurement.Core.IMeasConfig
     {
