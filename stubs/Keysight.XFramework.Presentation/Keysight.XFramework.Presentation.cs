@@ -495,10 +495,10 @@ namespace Keysight.XFramework.Presentation
     public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
-        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) { }
+        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) : base(meas, parent, viewLocator, serviceContext) { }
         public BlankHardkeyPanelViewModel(object meas, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, p1, p2, serviceContext) { }
-        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) { }
-        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) : base(measurement, p1, p2, serviceContext) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) : base(measurement, p1, p2, serviceContext) { Name.GetFunction = () => p4()?.ToString(); }
         public BlankHardkeyPanelViewModel() { }
     }
     public partial class BoolConverter
