@@ -5,10 +5,10 @@ namespace Agilent.SA.Measurements.Apd
 {
     public partial class ApdMeasurement
     {
-        public virtual global::Keysight.XFramework.Presentation.MarkerDataHandler MarkerDataHandler { get; set; }
+        public virtual global::Keysight.XFramework.Presentation.MarkerDataHandler MarkerDataHandler { get; set; } = new global::Keysight.XFramework.Presentation.MarkerDataHandler();
         public static dynamic SIGNALLIST_SIZE { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
-        public static dynamic TRACE_NUM { get; set; }
+        public static int TRACE_NUM { get; set; } = 3;
         public ApdMeasurement() { }
     }
     public partial class Probability

@@ -3115,7 +3115,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MarkerDataHandler
     {
-        public virtual dynamic GetMarkerType(int index) => default;
+        public virtual global::Agilent.SA.Measurements.MarkerDepInfos.MarkerType GetMarkerType(int index) => default;
         public MarkerDataHandler() { }
     }
     public partial class MarkerDepInfos
