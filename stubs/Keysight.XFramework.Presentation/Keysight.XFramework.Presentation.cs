@@ -494,10 +494,10 @@ namespace Keysight.XFramework.Presentation
     public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
-        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) { }
+        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) : base(meas, parent, viewLocator, serviceContext) { }
         public BlankHardkeyPanelViewModel(object meas, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, p1, p2, serviceContext) { }
-        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) { }
-        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) : base(measurement, p1, p2, serviceContext) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) : base(measurement, p1, p2, serviceContext) { Name.GetFunction = () => p4()?.ToString(); }
         public BlankHardkeyPanelViewModel() { }
     }
     public partial class BoolConverter
@@ -3115,7 +3115,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MarkerDataHandler
     {
-        public virtual dynamic GetMarkerType(int index) => default;
+        public virtual global::Agilent.SA.Measurements.MarkerDepInfos.MarkerType GetMarkerType(int index) => default;
         public MarkerDataHandler() { }
     }
     public partial class MarkerDepInfos
@@ -3243,15 +3243,14 @@ namespace Keysight.XFramework.Presentation
     {
         public MeasAdvancedPanelView() { }
     }
-    public partial class MeasBarMode
+    public enum MeasBarMode
     {
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig6U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal6U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma6U { get; set; }
-        public MeasBarMode() { }
+        Nfig4U = 0,
+        Nfig6U = 1,
+        Normal4U = 2,
+        Normal6U = 3,
+        Vma4U = 4,
+        Vma6U = 5,
     }
     public partial class MeasConfig : global::Xsa.Measurement.Core.IMeasConfig
     {
@@ -5812,8 +5811,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TransmitAnalysisMeasurement
     {
-        public static dynamic CBluetoothNames { get; set; }
-        public static dynamic MarkerFunctionType { get; set; }
+        public partial class CBluetoothNames : global::Agilent.SA.Measurements.TransmitAnalysisMeasurement.CBluetoothNames { }
+        public enum MarkerFunctionType
+        {
+            Off = 0,
+            Band = 1,
+            Noise = 2,
+            BandPower = 3,
+        }
         public TransmitAnalysisMeasurement() { }
         public enum MarkerTrace
         {
@@ -6440,33 +6445,13 @@ namespace Keysight.XFramework.Presentation
                     public Common() { }
                     public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.DialogTablePageViewModel
                     {
-                        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-                        public virtual void Initialize() { }
-                        public virtual dynamic ViewData { get; set; }
+                        public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
                         public DialogTablePageViewModel() { }
                     }
-                    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.IViewModel
+                    public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.DialogViewModelEx
                     {
-                        void global::Keysight.XFramework.Presentation.IViewModel.Activate() { }
-                        global::Keysight.XFramework.Presentation.NameValue global::Keysight.XFramework.Presentation.IViewModel.Name => null;
-                        bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
-                        public virtual global::Keysight.XFramework.Presentation.DialogKind Kind { get; set; }
-                        public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-                        public virtual void AddChild(global::Keysight.XFramework.Presentation.DialogTablePageViewModel firstPage) { }
-                        public virtual void AddValue(global::Keysight.XFramework.Presentation.DependencyValue value) { }
-                        public virtual void Initialize() { }
-                        public virtual dynamic Data { get; set; }
-                        public virtual global::Keysight.XFramework.Presentation.NameValue Name { get; set; } = new global::Keysight.XFramework.Presentation.NameValue();
-                        public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
-                        public virtual global::Agilent.SA.Vsa.IViewDataEx ViewData { get; set; }
-                        public virtual dynamic ViewLocator { get; set; }
+                        public DialogViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
                         public DialogViewModelEx() { }
-                        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-                        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-                        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
-                        void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
-                        global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
-                        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
                     }
                 }
             }
