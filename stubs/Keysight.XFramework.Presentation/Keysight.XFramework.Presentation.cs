@@ -1114,22 +1114,22 @@ namespace Keysight.XFramework.Presentation
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
         public virtual global::Keysight.XFramework.Presentation.IDialogService DialogService { get; set; }
-        public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel configureWindowsDialog) { }
+        public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { Parent = parent; ViewLocator = locator; ServiceContext = serviceContext; }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel configureWindowsDialog) { ChildViewModels.Add(configureWindowsDialog); }
         public virtual void AddValue(dynamic downlinkResultName) { Values.Add((object)downlinkResultName); }
         public virtual void Close() { }
-        public virtual TM0 GetService<TM0>() => default;
+        public virtual TM0 GetService<TM0>() => ServiceContext != null ? ServiceContext.Get<TM0>() : default;
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic Values { get; set; } = new global::Keysight.XFramework.Common.Values();
-        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
         public DialogViewModelBase() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => ViewLocator; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { Parent = parent; ViewLocator = locator; }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => Parent; }
         void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => ChildViewModels; }
     }
     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
