@@ -5795,7 +5795,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TraceStateFactory
     {
-        public static dynamic KeyTrc(dynamic dataName, int p1, string p2) => default;
+        public static dynamic KeyTrc(dynamic dataName, int p1, string p2) => $"{dataName}{p1}{p2}";
         public TraceStateFactory() { }
     }
     public enum TraceTypes

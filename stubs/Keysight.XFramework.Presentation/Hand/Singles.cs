@@ -1,12 +1,27 @@
-// Hand-written plain stand-in (host framework): what the host's dialog view model base keeps. Like ViewModelBase, it keeps
-// the parent, locator and services it is made with (its constructor in the generated file) and the children it is given.
+// Hand-written plain stand-in (host framework and engine, helper "singles"): what the host's dialog view model base keeps,
+// and what the engine puts in a measurement's data for single screens. Like ViewModelBase, the dialog base keeps the
+// parent, locator and services it is made with (its constructor in the generated file) and the children it is given.
+// The engine names each trace's data (a string parameter under the trace's key, TraceStateFactory.KeyTrc: the name,
+// the trace number and the suffix it is handed), plain: no name yet.
 namespace Keysight.XFramework.Presentation
 {
     using System.Collections.Generic;
+    using Keysight.SA.Data;
 
     public partial class DialogViewModelBase
     {
         public virtual IViewModel Parent { get; set; }
         public virtual List<IViewModel> ChildViewModels { get; set; } = new List<IViewModel>();
+    }
+
+    public static partial class StandInEngine
+    {
+        private static readonly bool Singles = Add(data =>
+        {
+            for (int trace = 1; trace <= (int)VsaMeasurementSuper.MAX_NUM_TRACE_COUNT; trace++)
+            {
+                data[(string)TraceStateFactory.KeyTrc(NameStringTrace.DataName, trace, "")] = new StringParameter();
+            }
+        });
     }
 }
