@@ -2,7 +2,7 @@
 // and what the engine puts in a measurement's data for single screens. Like ViewModelBase, the dialog base keeps the
 // parent, locator and services it is made with (its constructor in the generated file) and the children it is given.
 // The engine names each trace's data (a string parameter under the trace's key, TraceStateFactory.KeyTrc: the name,
-// the trace number and the suffix it is handed), plain: no name yet.
+// the trace number and the suffix it is handed), plain: no name yet. The VSA active trace is 1-based (the first trace).
 namespace Keysight.XFramework.Presentation
 {
     using System.Collections.Generic;
@@ -22,6 +22,7 @@ namespace Keysight.XFramework.Presentation
             {
                 data[(string)TraceStateFactory.KeyTrc(NameStringTrace.DataName, trace, "")] = new StringParameter();
             }
+            data[NameStringTraces.ActiveTrace] = new IntParameter { Value = 1 };
         });
     }
 }
