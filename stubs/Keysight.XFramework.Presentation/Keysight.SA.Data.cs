@@ -30,12 +30,12 @@ namespace Keysight.SA.Data
         public virtual dynamic Metrics { get; set; }
         public ADemodResults() { }
     }
-    public enum AdvEVMSetupDialogData
+    public partial class AdvEVMSetupDialogData
     {
-        AdvancedDemodSetupActionKey = 0,
-        AdvancedSyncSetupActionKey = 1,
-        EMTCSetupActionKey = 2,
-        TxAntennaActionKey = 3,
+        public const string AdvancedDemodSetupActionKey = "AdvancedDemodSetup";
+        public const string AdvancedSyncSetupActionKey = "AdvancedSyncSetup";
+        public const string EMTCSetupActionKey = "EMTCSetup";
+        public const string TxAntennaActionKey = "TxAntenna";
     }
     public enum AntennaAmplitudeUnit
     {
