@@ -4574,7 +4574,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void UpdateXRangeOverride(double xStart, double xStop) { }
         protected virtual global::System.Type ViewType { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; } = new global::Keysight.XFramework.Presentation.LocalLabel("WindowTitle");
-        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
+        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { AddValue(new global::Keysight.XFramework.Presentation.LocalActionValue("ShowResultMenu")); }
         public virtual dynamic Frequency() => default;
         public virtual dynamic GetOutputPower(int i) => default;
         public static global::System.Collections.IDictionary GetScpiCommandTable(dynamic measurement) => new global::System.Collections.Specialized.OrderedDictionary();
@@ -4608,7 +4608,7 @@ namespace Keysight.XFramework.Presentation
         public virtual string ResultName { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual dynamic ResultSelectionComboBoxConfig { get; set; }
-        public virtual dynamic ShowResultMenu { get; set; }
+        public virtual dynamic ShowResultMenu { get => Values["ShowResultMenu"]; }
         public virtual dynamic StartFrequencyAnnotationName { get; set; }
         public virtual dynamic StationId { get; set; }
         public virtual dynamic StopFrequencyAnnotationName { get; set; }

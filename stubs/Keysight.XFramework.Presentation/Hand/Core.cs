@@ -70,11 +70,11 @@ namespace Keysight.XFramework.Common
         public override string ToString() => Parent == null ? LeafTokenName ?? string.Empty : Parent + "/" + LeafTokenName;
     }
 
-    /// <summary>The services the host hands to its plug-ins, by type.</summary>
+    /// <summary>The services the host hands to its plug-ins, by type (the system settings among them).</summary>
     public partial class ServiceContext
     {
         private readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
-        public ServiceContext() { }
+        public ServiceContext() => Set<ISystemSettingsService>(new StandInSystemSettingsService());
         public virtual void Set<T>(T service) => _services[typeof(T)] = service;
         public virtual T Get<T>() => _services.TryGetValue(typeof(T), out var service) ? (T)service : default(T);
     }

@@ -76,9 +76,9 @@ namespace Keysight.XFramework.Presentation
 
         /// <summary>
         /// The engine's marker data handler (the common marker data the marker tables read): of the most derived
-        /// handler class, so that it is each engine handler class a screen casts it to (WLAN EVM, noise figure).
+        /// handler class, so that it is each engine handler class a screen casts it to (WLAN EVM, noise figure, PFER).
         /// </summary>
-        public virtual dynamic MarkerDataHandler { get; set; } = new Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler();
+        public override dynamic MarkerDataHandler { get; set; } = new Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler();
 
         // Results: none yet.
         public virtual dynamic AcpResults { get; set; } = new AcpResultsHolder();

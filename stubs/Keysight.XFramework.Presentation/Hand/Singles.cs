@@ -1,8 +1,13 @@
 // Hand-written plain stand-in (host framework and engine, helper "singles"): what the host's dialog view model base keeps,
 // and what the engine puts in a measurement's data for single screens. Like ViewModelBase, the dialog base keeps the
 // parent, locator and services it is made with (its constructor in the generated file) and the children it is given.
+// The engine's measurement is also a PFER measurement, and its marker data handler (a noise figure handler) also a PFER
+// one, so that the PFER screens may take them for those (as the IF monitor spectrum and disturbance analyzer screens do).
+// The host's system settings (StandInSystemSettingsService, in every host's services) hold no setting: each reads as
+// the default asked with it (so the hosting environment is the default one, no physical host).
 // The engine names each trace's data (a string parameter under the trace's key, TraceStateFactory.KeyTrc: the name,
-// the trace number and the suffix it is handed), plain: no name yet. The VSA active trace is 1-based (the first trace).
+// the trace number and the suffix it is handed), plain: no name yet. The VSA active trace is 1-based (the first trace),
+// and so is each VSA marker's trace number: the engine's twelve markers stand on trace 1.
 namespace Keysight.XFramework.Presentation
 {
     using System.Collections.Generic;
@@ -23,6 +28,39 @@ namespace Keysight.XFramework.Presentation
                 data[(string)TraceStateFactory.KeyTrc(NameStringTrace.DataName, trace, "")] = new StringParameter();
             }
             data[NameStringTraces.ActiveTrace] = new IntParameter { Value = 1 };
+            var markerTraces = (IntParameterArray)data.SafeGet<IIntParameterArray>(Agilent.SA.Measurements.VSA.NameStringMarker.MarkerTraceNum);
+            markerTraces.Size = 12;
+            foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
         });
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System.Collections.Generic;
+
+    /// <summary>The host's system settings (plain stand-in): a setting kept under its name, else the default asked with it.</summary>
+    public class StandInSystemSettingsService : ISystemSettingsService
+    {
+        private readonly Dictionary<string, object> _settings = new Dictionary<string, object>();
+
+        public virtual void SetSetting(string name, object value) => _settings[name] = value;
+
+        public virtual dynamic GetSetting(string name, dynamic @default) =>
+            name != null && _settings.TryGetValue(name, out var value) ? value : @default;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class EngineMeasurement : PferMeas
+    {
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    public partial class NoiseFigureMarkerDataHandler : Keysight.XFramework.Presentation.PferMarkerDataHandler
+    {
     }
 }
