@@ -4133,7 +4133,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class PferMeas
     {
-        public virtual dynamic MarkerDataHandler { get; set; }
+        public override dynamic MarkerDataHandler { get; set; }
         public PferMeas() { }
     }
     public partial class PhaseNoiseCommonStateFactory
