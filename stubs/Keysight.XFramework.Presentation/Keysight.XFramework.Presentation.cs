@@ -1114,22 +1114,22 @@ namespace Keysight.XFramework.Presentation
         bool global::Keysight.XFramework.Presentation.IViewModel.IsNavigable => true;
         public virtual void AutoClose(global::Keysight.XFramework.Presentation.DialogCloseRequestSource source) { }
         public virtual global::Keysight.XFramework.Presentation.IDialogService DialogService { get; set; }
-        public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { }
-        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel configureWindowsDialog) { }
+        public DialogViewModelBase(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator, global::Keysight.XFramework.Common.ServiceContext serviceContext) { Parent = parent; ViewLocator = locator; ServiceContext = serviceContext; }
+        public virtual void AddChild(global::Keysight.XFramework.Presentation.IViewModel configureWindowsDialog) { ChildViewModels.Add(configureWindowsDialog); }
         public virtual void AddValue(dynamic downlinkResultName) { Values.Add((object)downlinkResultName); }
         public virtual void Close() { }
-        public virtual TM0 GetService<TM0>() => default;
+        public virtual TM0 GetService<TM0>() => ServiceContext != null ? ServiceContext.Get<TM0>() : default;
         public virtual void Initialize() { }
         public virtual global::Keysight.XFramework.Common.ServiceContext ServiceContext { get; set; }
         public virtual dynamic Values { get; set; } = new global::Keysight.XFramework.Common.Values();
-        public virtual global::Keysight.XFramework.Presentation.ViewLocator ViewLocator { get; set; }
+        public virtual global::Keysight.XFramework.Common.Locator ViewLocator { get; set; }
         public DialogViewModelBase() { }
-        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => null; }
-        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { }
-        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => default; }
+        global::Keysight.XFramework.Common.Locator global::Keysight.XFramework.Presentation.IViewModel.ViewLocator { get => ViewLocator; }
+        void global::Keysight.XFramework.Presentation.IViewModel.ReParent(global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator locator) { Parent = parent; ViewLocator = locator; }
+        global::Keysight.XFramework.Presentation.IViewModel global::Keysight.XFramework.Presentation.IViewModel.Parent { get => Parent; }
         void global::Keysight.XFramework.Presentation.IViewModel.Dispose() { }
         global::Keysight.XFramework.Presentation.ViewModelDescription global::Keysight.XFramework.Presentation.IViewModel.Description { get => null; }
-        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel>(); }
+        global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.IViewModel> global::Keysight.XFramework.Presentation.IViewModel.ChildViewModels { get => ChildViewModels; }
     }
     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
@@ -4137,7 +4137,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class PferMeas
     {
-        public virtual dynamic MarkerDataHandler { get; set; }
+        public override dynamic MarkerDataHandler { get; set; }
         public PferMeas() { }
     }
     public partial class PhaseNoiseCommonStateFactory
@@ -4578,7 +4578,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual void UpdateXRangeOverride(double xStart, double xStop) { }
         protected virtual global::System.Type ViewType { get; set; }
         public virtual global::Keysight.XFramework.Presentation.ILabel WindowTitle { get; set; } = new global::Keysight.XFramework.Presentation.LocalLabel("WindowTitle");
-        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
+        public ResultViewModelEx(global::Agilent.SA.Vsa.IViewDataEx viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { AddValue(new global::Keysight.XFramework.Presentation.LocalActionValue("ShowResultMenu")); }
         public virtual dynamic Frequency() => default;
         public virtual dynamic GetOutputPower(int i) => default;
         public static global::System.Collections.IDictionary GetScpiCommandTable(dynamic measurement) => new global::System.Collections.Specialized.OrderedDictionary();
@@ -4611,7 +4611,7 @@ namespace Keysight.XFramework.Presentation
         public virtual string ResultName { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual dynamic ResultSelectionComboBoxConfig { get; set; }
-        public virtual dynamic ShowResultMenu { get; set; }
+        public virtual dynamic ShowResultMenu { get => Values["ShowResultMenu"]; }
         public virtual dynamic StartFrequencyAnnotationName { get; set; }
         public virtual dynamic StationId { get; set; }
         public virtual dynamic StopFrequencyAnnotationName { get; set; }
@@ -5798,7 +5798,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TraceStateFactory
     {
-        public static dynamic KeyTrc(dynamic dataName, int p1, string p2) => default;
+        public static dynamic KeyTrc(dynamic dataName, int p1, string p2) => $"{dataName}{p1}{p2}";
         public TraceStateFactory() { }
     }
     public enum TraceTypes

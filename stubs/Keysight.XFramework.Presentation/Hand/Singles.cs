@@ -1,0 +1,84 @@
+// Hand-written plain stand-in (host framework and engine, helper "singles"): what the host's dialog view model base keeps,
+// and what the engine puts in a measurement's data for single screens. Like ViewModelBase, the dialog base keeps the
+// parent, locator and services it is made with (its constructor in the generated file) and the children it is given.
+// The engine's measurement is also a PFER and an EDGE EVM measurement, and its marker data handler (a noise figure
+// handler) also a PFER and an EDGE EVM one, so that those screens may take them for those (as the IF monitor spectrum and
+// disturbance analyzer screens do); the handler has none of the engine's immediate marker actions to add to the data.
+// The host's system settings (StandInSystemSettingsService, in every host's services) hold no setting: each reads as
+// the default asked with it (so the hosting environment is the default one, no physical host).
+// The engine names each trace's data (a string parameter under the trace's key, TraceStateFactory.KeyTrc: the name,
+// the trace number and the suffix it is handed), plain: no name yet. The VSA active trace is 1-based (the first trace),
+// and so is each VSA marker's trace number: the engine's twelve markers stand on trace 1.
+namespace Keysight.XFramework.Presentation
+{
+    using System.Collections.Generic;
+    using Keysight.SA.Data;
+
+    public partial class DialogViewModelBase
+    {
+        public virtual IViewModel Parent { get; set; }
+        public virtual List<IViewModel> ChildViewModels { get; set; } = new List<IViewModel>();
+    }
+
+    public static partial class StandInEngine
+    {
+        private static readonly bool Singles = Add(data =>
+        {
+            for (int trace = 1; trace <= (int)VsaMeasurementSuper.MAX_NUM_TRACE_COUNT; trace++)
+            {
+                data[(string)TraceStateFactory.KeyTrc(NameStringTrace.DataName, trace, "")] = new StringParameter();
+            }
+            data[NameStringTraces.ActiveTrace] = new IntParameter { Value = 1 };
+            var markerTraces = (IntParameterArray)data.SafeGet<IIntParameterArray>(Agilent.SA.Measurements.VSA.NameStringMarker.MarkerTraceNum);
+            markerTraces.Size = 12;
+            foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
+        });
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    using System.Collections.Generic;
+
+    /// <summary>The host's system settings (plain stand-in): a setting kept under its name, else the default asked with it.</summary>
+    public class StandInSystemSettingsService : ISystemSettingsService
+    {
+        private readonly Dictionary<string, object> _settings = new Dictionary<string, object>();
+
+        public virtual void SetSetting(string name, object value) => _settings[name] = value;
+
+        public virtual dynamic GetSetting(string name, dynamic @default) =>
+            name != null && _settings.TryGetValue(name, out var value) ? value : @default;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class EngineMeasurement : PferMeas
+    {
+    }
+
+    public partial class PferMeas : Keysight.XFramework.Common.EdgeEvmMeasurement
+    {
+    }
+
+    public partial class PferMarkerDataHandler : Keysight.XFramework.Common.EdgeEvmMarkerDataHandler
+    {
+    }
+}
+
+namespace Keysight.XFramework.Common
+{
+    public partial class EdgeEvmMarkerDataHandler
+    {
+        /// <summary>Adds the engine's immediate marker actions to the data (none here).</summary>
+        public virtual void AddImmediateActionsToDictionary(Agilent.SA.InstInterfaces.IDataDictionary data) { }
+    }
+}
+
+namespace Keysight.SA.Data
+{
+    public partial class NoiseFigureMarkerDataHandler : Keysight.XFramework.Presentation.PferMarkerDataHandler
+    {
+    }
+}
