@@ -36,22 +36,6 @@ namespace Keysight.XFramework.Presentation
     }
 }
 
-namespace Keysight.XFramework.Common
-{
-    using System.Collections.Generic;
-
-    /// <summary>The host's system settings (plain stand-in): a setting kept under its name, else the default asked with it.</summary>
-    public class StandInSystemSettingsService : ISystemSettingsService
-    {
-        private readonly Dictionary<string, object> _settings = new Dictionary<string, object>();
-
-        public virtual void SetSetting(string name, object value) => _settings[name] = value;
-
-        public virtual dynamic GetSetting(string name, dynamic @default) =>
-            name != null && _settings.TryGetValue(name, out var value) ? value : @default;
-    }
-}
-
 namespace Keysight.XFramework.Presentation
 {
     public partial class EngineMeasurement : PferMeas
