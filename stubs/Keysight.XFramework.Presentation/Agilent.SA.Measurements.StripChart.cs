@@ -7,7 +7,7 @@ namespace Agilent.SA.Measurements.StripChart
     {
         public virtual dynamic LimitHandler { get; set; }
         public static int MARKER_NUM { get; set; }
-        public static int TRACE_NUM { get; set; }
+        public static int TRACE_NUM { get; set; } = 3;
         public StripChartMeasurement(string name) : base(name) { }
     }
 }

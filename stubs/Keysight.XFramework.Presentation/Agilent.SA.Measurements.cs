@@ -314,7 +314,7 @@ namespace Agilent.SA.Measurements
     }
     public partial class MonitorSpecMeasurement
     {
-        public static int TRACE_NUM { get; set; }
+        public static int TRACE_NUM { get; set; } = 6;
         public MonitorSpecMeasurement() { }
     }
     public partial class MpdcchNarrowBandIndex
