@@ -32,6 +32,7 @@ namespace Xsa.Presentation.Toi
             var info = new ValuesInfo();
             AddTriggerViewData(info);
             AddInputOutputViewData(true);           
+            MeasBar = new MeasBarViewData(Measurement, new ValuesInfo(), ServiceContext);
         }
 
         protected override ValuesInfo CreateSweepInfo()

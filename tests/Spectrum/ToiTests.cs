@@ -46,6 +46,14 @@ namespace Xsa.Presentation.Tests.Spectrum
         }
 
         [Fact]
+        public void Toi_view_data_gives_its_meas_bar_a_meas_bar_view_data()
+        {
+            var vd = Build(new SpectrumMeasurement("TOI"));
+
+            Assert.IsType<MeasBarViewData>(vd.MeasBar);
+        }
+
+        [Fact]
         public void Toi_sweep_panel_has_no_pause()
         {
             var vd = Build(new SpectrumMeasurement("TOI"));
