@@ -3169,9 +3169,9 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MarkerTraceEnum
     {
-        public static dynamic Graph1 { get; set; }
-        public static dynamic Graph2 { get; set; }
-        public static dynamic Graph3 { get; set; }
+        public static dynamic Graph1 { get; set; } = 1;
+        public static dynamic Graph2 { get; set; } = 2;
+        public static dynamic Graph3 { get; set; } = 3;
         public static dynamic Trace1 { get; set; }
         public static dynamic Trace2 { get; set; }
         public static dynamic Trace3 { get; set; }
