@@ -29,9 +29,13 @@ namespace Keysight.XFramework.Presentation
                 data[(string)TraceStateFactory.KeyTrc(NameStringTrace.DataName, trace, "")] = new StringParameter();
             }
             data[NameStringTraces.ActiveTrace] = new IntParameter { Value = 1 };
-            var markerTraces = (IntParameterArray)data.SafeGet<IIntParameterArray>(Agilent.SA.Measurements.VSA.NameStringMarker.MarkerTraceNum);
-            markerTraces.Size = 12;
-            foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
+            // The LTE EVM (VSA) measurements keep their markers' trace numbers as ints (the analog demod ones as enums).
+            if (data.Name == "LteFddEvm" || data.Name == "LteTddEvm")
+            {
+                var markerTraces = (IntParameterArray)data.SafeGet<IIntParameterArray>(Agilent.SA.Measurements.VSA.NameStringMarker.MarkerTraceNum);
+                markerTraces.Size = 12;
+                foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
+            }
         });
     }
 }
