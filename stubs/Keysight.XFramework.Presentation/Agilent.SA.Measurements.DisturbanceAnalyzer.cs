@@ -9,7 +9,7 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
         public virtual void HandleContinuousModeChange(bool p0, bool p1) { }
         public virtual bool UseValidInputCoupling() => default;
         public virtual dynamic DanClickAnalysis { get; set; }
-        public virtual dynamic DistListDataHandler { get; set; }
+        public virtual global::Agilent.SA.Measurements.DisturbanceAnalyzer.DistListDataHandler DistListDataHandler { get; set; } = new global::Agilent.SA.Measurements.DisturbanceAnalyzer.DistListDataHandler();
         public static int MARKER_NUM { get; set; } = 12;
         public static int TRACE_NUM { get; set; } = 2;
         public DanMeasurement(string name) : base(name) { }

@@ -59,7 +59,6 @@ namespace Agilent.SA.Measurements
     }
     public partial class BluetoothEnums
     {
-        public static dynamic MarkerFunctionType { get; set; }
         public BluetoothEnums() { }
         public partial class MeasureMethod
         {

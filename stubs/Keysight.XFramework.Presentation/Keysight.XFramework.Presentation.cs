@@ -360,7 +360,7 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic GetSinadDbResult() => default;
         public virtual dynamic AudioConversionHandler { get; set; }
         public virtual dynamic NumOfMacComplete { get; set; }
-        public AudioMeasurement() { }
+        public AudioMeasurement(string name) : base(name) { }
     }
     public enum AudioRange
     {
@@ -3490,7 +3490,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class MmrGraph
     {
-        public static dynamic Key { get; set; }
         public MmrGraph() { }
     }
     public partial class MmrPowerDisplayUnit

@@ -469,8 +469,8 @@ namespace Agilent.SA.Measurements.FrequencyScan
 
 namespace Keysight.XFramework.Presentation
 {
-    /// <summary>The engine's analog demod measurement: an engine measurement, with its limit handler.</summary>
-    public partial class ADemodMeasurement : EngineMeasurement
+    /// <summary>The engine's analog demod measurement: an audio measurement (the audio screens cast to it), with its limit handler.</summary>
+    public partial class ADemodMeasurement : AudioMeasurement
     {
     }
 }
