@@ -121,17 +121,16 @@ namespace Agilent.SA.Measurements
         public static dynamic GetRbw(int i, dynamic rbwList, dynamic rbwTypeList) => default;
         public EmiUtilities() { }
     }
-    public partial class FilterType
+    public enum FilterType
     {
-        public static dynamic FIR { get; set; }
-        public static dynamic Flat_EMC { get; set; }
-        public static dynamic Flat40MHz { get; set; }
-        public static dynamic Flattop { get; set; }
-        public static dynamic FlatTop { get; set; }
-        public static dynamic Gaussian { get; set; }
-        public static dynamic Gaussian_EMC { get; set; }
-        public static global::Agilent.SA.Measurements.FilterType Windows { get; set; }
-        public FilterType() { }
+        Gaussian = 0,
+        Flattop = 1,
+        FlatTop = 2,
+        FIR = 3,
+        Flat40MHz = 4,
+        Flat_EMC = 5,
+        Gaussian_EMC = 6,
+        Windows = 7,
     }
     public partial class GPSAMeasurement
     {
