@@ -326,22 +326,22 @@ namespace Keysight.XFramework.Common
     }
     public partial class KeyNames
     {
-        public static global::Keysight.XFramework.Common.ResourceString CenterFrequency { get; set; } = "CenterFrequency";
-        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyStep { get; set; } = "CenterFrequencyStep";
-        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyStepState { get; set; } = "CenterFrequencyStepState";
-        public static global::Keysight.XFramework.Common.ResourceString CenterFrequencyUI { get; set; } = "CenterFrequencyUI";
-        public static global::Keysight.XFramework.Common.ResourceString ContinuousMode { get; set; } = "ContinuousMode";
-        public static global::Keysight.XFramework.Common.ResourceString Dialog { get; set; } = "Dialog";
-        public static global::Keysight.XFramework.Common.ResourceString ExtGainDb { get; set; } = "ExtGainDb";
-        public static global::Keysight.XFramework.Common.ResourceString Global { get; set; } = "Global";
-        public static global::Keysight.XFramework.Common.ResourceString IfGainState { get; set; } = "IfGainState";
-        public static global::Keysight.XFramework.Common.ResourceString MechanicalAtten { get; set; } = "MechanicalAtten";
-        public static global::Keysight.XFramework.Common.ResourceString MechanicalAttenWithoutAuto { get; set; } = "MechanicalAttenWithoutAuto";
-        public static global::Keysight.XFramework.Common.ResourceString NfeAnnotation { get; set; } = "NfeAnnotation";
-        public static global::Keysight.XFramework.Common.ResourceString Pause { get; set; } = "Pause";
-        public static global::Keysight.XFramework.Common.ResourceString Restart { get; set; } = "Restart";
-        public static global::Keysight.XFramework.Common.ResourceString Span { get; set; } = "Span";
-        public static global::Keysight.XFramework.Common.ResourceString SweepMeasure { get; set; } = "SweepMeasure";
+        public static string CenterFrequency { get; set; } = "CenterFrequency";
+        public static string CenterFrequencyStep { get; set; } = "CenterFrequencyStep";
+        public static string CenterFrequencyStepState { get; set; } = "CenterFrequencyStepState";
+        public static string CenterFrequencyUI { get; set; } = "CenterFrequencyUI";
+        public static string ContinuousMode { get; set; } = "ContinuousMode";
+        public static string Dialog { get; set; } = "Dialog";
+        public static string ExtGainDb { get; set; } = "ExtGainDb";
+        public static string Global { get; set; } = "Global";
+        public static string IfGainState { get; set; } = "IfGainState";
+        public static string MechanicalAtten { get; set; } = "MechanicalAtten";
+        public static string MechanicalAttenWithoutAuto { get; set; } = "MechanicalAttenWithoutAuto";
+        public static string NfeAnnotation { get; set; } = "NfeAnnotation";
+        public static string Pause { get; set; } = "Pause";
+        public static string Restart { get; set; } = "Restart";
+        public static string Span { get; set; } = "Span";
+        public static string SweepMeasure { get; set; } = "SweepMeasure";
         public KeyNames() { }
     }
     public partial class LocalIntValue
