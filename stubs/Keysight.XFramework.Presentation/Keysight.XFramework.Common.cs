@@ -488,8 +488,8 @@ namespace Keysight.XFramework.Common
     {
         public PhaseNoiseOptimizationUtils(object data) { }
         public virtual dynamic ConstructPhaseNoiseOptimizationEntries(dynamic data) => global::System.Linq.Enumerable.ToDictionary((global::Keysight.XFramework.Presentation.PhNoiseOptSetting[])global::System.Enum.GetValues(typeof(global::Keysight.XFramework.Presentation.PhNoiseOptSetting)), setting => (object)(int)setting, setting => new global::Agilent.SA.Application.ResourceCatalog.LabelProvider(() => setting.ToString()));
-        public static dynamic GetPhaseNoiseOptAutoValue(dynamic data) => default;
-        public static dynamic GetPhaseNoiseOptValue(dynamic data) => default;
+        public static dynamic GetPhaseNoiseOptAutoValue(dynamic data) => new global::Keysight.XFramework.Common.BooleanParamValue((object)data, "Phase Noise Opt Auto");
+        public static dynamic GetPhaseNoiseOptValue(dynamic data) => new global::Keysight.XFramework.Common.EnumParamValue((object)data, "Phase Noise Opt");
         public PhaseNoiseOptimizationUtils() { }
     }
     public enum RtsaMaskEnum

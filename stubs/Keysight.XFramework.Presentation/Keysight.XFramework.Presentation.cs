@@ -1048,7 +1048,16 @@ namespace Keysight.XFramework.Presentation
         protected virtual void Refresh() { }
         protected virtual global::System.Type ViewType { get; set; }
         public DialogPageViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
-        public virtual dynamic AddCloneValue(string p0, global::System.Action p1, global::System.Collections.Generic.List<string> alreadyAdded) => default;
+        public virtual dynamic AddCloneValue(string p0, global::System.Func<string> p1, global::System.Collections.Generic.List<string> alreadyAdded)
+        {
+            // A copy of the view data's value under the name, with the label, added here and listed as added.
+            var copy = (ViewData?[p0] as global::Keysight.XFramework.Presentation.ParamValue)?.Clone();
+            if (copy == null) return null;
+            copy.LabelFunc = p1;
+            AddValue(copy);
+            alreadyAdded.Add(p0);
+            return copy;
+        }
         public virtual void AddEnumValue(string key, global::System.Func<string> bWAndAvgTypeTitle2) { }
         public virtual void AddEnumValue(dynamic mamDetector, int p1, global::System.Type p2, dynamic detector1) { }
         public virtual void AddNumericValue(string p0, dynamic attenuation) { }
@@ -1144,7 +1153,18 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DicUtil
     {
-        public static dynamic SafeBind(global::System.Collections.IDictionary p0, dynamic sresModScheme, global::System.Type p2) => default;
+        public static dynamic SafeBind(global::System.Collections.IDictionary p0, dynamic sresModScheme, global::System.Type p2)
+        {
+            // The object under the key when it is of the kind, else a plain parameter of the kind made under the key.
+            string key = sresModScheme;
+            var item = p0[key];
+            if (item != null && p2.IsInstanceOfType(item)) return item;
+            var made = global::Keysight.XFramework.Presentation.DataDictionary.MakeParameter(p2);
+            if (made == null) return null;
+            made.Key = key;
+            p0[key] = made;
+            return made;
+        }
         public DicUtil() { }
     }
     public enum DirtyMarkerPosition
@@ -4621,7 +4641,7 @@ namespace Keysight.XFramework.Presentation
         public virtual string ResultName { get; set; }
         public virtual int ResultNumber { get; set; }
         public virtual dynamic ResultSelectionComboBoxConfig { get; set; }
-        public virtual dynamic ShowResultMenu { get; set; }
+        public virtual dynamic ShowResultMenu { get; set; } = new global::Keysight.XFramework.Presentation.LocalActionValue("ShowResultMenu");
         public virtual dynamic StartFrequencyAnnotationName { get; set; }
         public virtual dynamic StationId { get; set; }
         public virtual dynamic StopFrequencyAnnotationName { get; set; }
@@ -6050,7 +6070,7 @@ namespace Keysight.XFramework.Presentation
         public static void AddValuesByName(dynamic p0, dynamic viewData) { }
         public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic commandList, dynamic queryList) { }
         public static void AddValuesByName(dynamic p0, dynamic viewData, dynamic p2) { }
-        public static dynamic GetAutoValue(dynamic data, string p1) => default;
+        public static dynamic GetAutoValue(dynamic data, string p1) => new global::Keysight.XFramework.Common.BooleanParamValue((object)data, p1);
         public static dynamic GetLabelFunc(string centerFrequencyAnnotationKey, dynamic valuesInfo) => default;
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, dynamic includeList) { }
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11) { }

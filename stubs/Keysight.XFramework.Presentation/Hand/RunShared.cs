@@ -74,9 +74,28 @@ namespace Keysight.XFramework.Presentation
 
 namespace Keysight.XFramework.Presentation
 {
-    /// <summary>The engine's data dictionaries are saved and recalled under their names.</summary>
-    public partial class DataDictionary : Agilent.SA.Serialize.ISaveRecallable
+    /// <summary>
+    /// The engine's data dictionaries are saved and recalled under their names, and are dictionaries of their
+    /// objects by key (a missing key reads as null, as through the indexer).
+    /// </summary>
+    public partial class DataDictionary : Agilent.SA.Serialize.ISaveRecallable, System.Collections.IDictionary
     {
         dynamic Agilent.SA.Serialize.ISaveRecallable.Name => Name;
+
+        object System.Collections.IDictionary.this[object key] { get => this[key as string]; set => this[key as string] = value; }
+        System.Collections.ICollection System.Collections.IDictionary.Keys => _items.Keys;
+        System.Collections.ICollection System.Collections.IDictionary.Values => _items.Values;
+        bool System.Collections.IDictionary.IsReadOnly => false;
+        bool System.Collections.IDictionary.IsFixedSize => false;
+        int System.Collections.ICollection.Count => _items.Count;
+        object System.Collections.ICollection.SyncRoot => ((System.Collections.ICollection)_items).SyncRoot;
+        bool System.Collections.ICollection.IsSynchronized => false;
+        void System.Collections.IDictionary.Add(object key, object value) => Add(key as string, value);
+        void System.Collections.IDictionary.Clear() => _items.Clear();
+        bool System.Collections.IDictionary.Contains(object key) => Contains(key as string);
+        void System.Collections.IDictionary.Remove(object key) => _items.Remove(key as string);
+        System.Collections.IDictionaryEnumerator System.Collections.IDictionary.GetEnumerator() => ((System.Collections.IDictionary)_items).GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => ((System.Collections.IDictionary)_items).GetEnumerator();
+        void System.Collections.ICollection.CopyTo(System.Array array, int index) => ((System.Collections.ICollection)_items).CopyTo(array, index);
     }
 }
