@@ -761,10 +761,14 @@ namespace Keysight.XFramework.Presentation
         {
             var item = this[key];
             if (item is T found) return found;
-            if (item != null || key == null) return default(T);
+            // A parameter (array) made of no kind by an untyped read (IParameter, IParameterArray) takes the kind of
+            // the first typed read, with its size.
+            var untyped = item != null && (item.GetType() == typeof(ParameterArray) || item.GetType() == typeof(DataParameter<object>));
+            if (item != null && !untyped || key == null) return default(T);
             var made = MakeParameter(typeof(T));
             if (made == null) return default(T);
             made.Key = key;
+            if (item is IParameterArray untypedArray && made is IParameterArray typedArray) typedArray.Size = untypedArray.Size;
             _items[key] = made;
             return (T)(object)made;
         }

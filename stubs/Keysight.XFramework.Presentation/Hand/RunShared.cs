@@ -51,7 +51,8 @@ namespace Keysight.XFramework.Presentation
             foreach (var trace in markerTraces.Value) trace.Value = 1;
             data["MarkerTraceEnum"] = markerTraces;
             ((Keysight.SA.Data.IParameterArray)data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>("MarkerState")).Size = 12;
-            // Each marker's Y value, read as a double array.
+            // Each marker's X value (a time or a frequency) and Y value, read as double arrays.
+            data["MarkerXValue"] = new TimeFreqParameterArray { Size = 12 };
             data["MarkerYValue"] = new Keysight.SA.Data.DoubleParameterArray { Size = 12 };
             // The digital demod markers stand on a window, stored 1-based: the markers stand on window 1.
             var markerWindows = new Keysight.SA.Data.IntParameterArray { Size = 12 };
@@ -60,13 +61,19 @@ namespace Keysight.XFramework.Presentation
             // The code domain markers' trace, an enum array (plain: the first member).
             data["MarkerTrace"] = new EnumParameterArray { Size = 12 };
             // The waveform (WAV_) and complex spectrum (SPEC_) markers: their own selected marker (1-based), each
-            // marker's trace (an enum array, plain: the first member), its Y value and 12 marker states.
+            // marker's trace (an enum array, plain: the first member), X value and Y value, and 12 marker states.
             foreach (var prefix in new[] { "WAV_", "SPEC_" })
             {
                 data[prefix + "SelectedMarker"] = new IntParameter { Value = 1 };
                 data[prefix + "MarkerTrace"] = new EnumParameterArray { Size = 12 };
+                data[prefix + "MarkerXValue"] = new TimeFreqParameterArray { Size = 12 };
                 data[prefix + "MarkerYValue"] = new Keysight.SA.Data.DoubleParameterArray { Size = 12 };
                 ((Keysight.SA.Data.IParameterArray)data.SafeGet<Keysight.SA.Data.IBooleanParameterArray>(prefix + "MarkerState")).Size = 12;
+            }
+            // The complex spectrum markers' X value and band function span, left and right edges as shown.
+            foreach (var key in new[] { "SPEC_MarkerXValueDisplay", "SPEC_MarkerFunctionBandWidthDisplay", "SPEC_MarkerFunctionBandLeftDisplay", "SPEC_MarkerFunctionBandRightDisplay" })
+            {
+                data[key] = new TimeFreqParameterArray { Size = 12 };
             }
         });
     }
