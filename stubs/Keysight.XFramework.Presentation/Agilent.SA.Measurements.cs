@@ -308,7 +308,8 @@ namespace Agilent.SA.Measurements
     }
     public partial class MonitorSpecMeasurement
     {
-        public static int TRACE_NUM { get; set; }
+        // The analyzer's 6 traces (as the swept SA's NUM_TRACES).
+        public static int TRACE_NUM { get; set; } = 6;
         public MonitorSpecMeasurement() { }
     }
     public partial class MpdcchNarrowBandIndex

@@ -877,12 +877,12 @@ namespace Keysight.XFramework.Presentation
         public virtual global::System.Func<dynamic> GetResultNamesToBeDisabledFunc { get; set; }
         public DelegateResultSelectionComboBoxConfig() { }
     }
-    public partial class DemodBitsFormatType
+    // The demodulated bits shown in binary (the bits) or hexadecimal: Bit is the other name of Binary.
+    public enum DemodBitsFormatType
     {
-        public static dynamic Binary { get; set; }
-        public static global::Keysight.XFramework.Presentation.DemodBitsFormatType Bit { get; set; }
-        public static dynamic Hexidecimal { get; set; }
-        public DemodBitsFormatType() { }
+        Binary = 0,
+        Bit = Binary,
+        Hexidecimal = 1,
     }
     public enum DemodInfoKind
     {
@@ -4911,7 +4911,24 @@ namespace Keysight.XFramework.Presentation
         public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { }
         public virtual void Initialize() { }
         public virtual dynamic Navigable { get; set; }
-        public virtual dynamic Properties { get; set; }
+        // The names of the settings panel's values, each holding its own name.
+        public static partial class Properties
+        {
+            public static string External1Trigger { get; } = "External1Trigger";
+            public static string External2Trigger { get; } = "External2Trigger";
+            public static string FmtTrigger { get; } = "FmtTrigger";
+            public static string LineTrigger { get; } = "LineTrigger";
+            public static string PeriodicTrigger { get; } = "PeriodicTrigger";
+            public static string ProtocolChanDetection { get; } = "ProtocolChanDetection";
+            public static string ProtocolEvent { get; } = "ProtocolEvent";
+            public static string ProtocolFrameAligned { get; } = "ProtocolFrameAligned";
+            public static string PxiBackplaneTrigger { get; } = "PxiBackplaneTrigger";
+            public static string RfBurstTrigger { get; } = "RfBurstTrigger";
+            public static string SelectedGateSource { get; } = "SelectedGateSource";
+            public static string TriggerSettingsDiagram { get; } = "TriggerSettingsDiagram";
+            public static string TvTrigger { get; } = "TvTrigger";
+            public static string VideoTrigger { get; } = "VideoTrigger";
+        }
         public SettingsPanelViewModelEx() { }
     }
     public partial class SettingsPopupPanel
@@ -6087,7 +6104,19 @@ namespace Keysight.XFramework.Presentation
         public static void IncludeValuesByName(dynamic p0, dynamic viewData, string p2, string p3, string p4, string p5, string p6, string p7, string p8, string p9, string p10, string p11, string p12, string p13, string p14, string p15, string p16) { }
         public static dynamic IsKeyVisible(string p0, dynamic info) => info == null || !info.VisibleState.ContainsKey(p0) || info.VisibleState[p0];
         public static dynamic KeyMap(dynamic valuesInfo) => valuesInfo?.KeyMap;
-        public static dynamic Properties { get; set; }
+        // The names of the trigger and gate panels' values, each holding its own name.
+        public static partial class Properties
+        {
+            public static string GateControl { get; } = "GateControl";
+            public static string GateDelayCompensation { get; } = "GateDelayCompensation";
+            public static string GateHoldoff { get; } = "GateHoldoff";
+            public static string GateMethod { get; } = "GateMethod";
+            public static string TriggerDelay { get; } = "TriggerDelay";
+            public static string TriggerDelayState { get; } = "TriggerDelayState";
+            public static string TriggerLevel { get; } = "TriggerLevel";
+            public static string TriggerSettingsDiagram { get; } = "TriggerSettingsDiagram";
+            public static string TriggerSlope { get; } = "TriggerSlope";
+        }
         public ValueUtils() { }
     }
     public enum VecConstlnEnum

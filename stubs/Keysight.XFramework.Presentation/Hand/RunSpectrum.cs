@@ -8,6 +8,13 @@ namespace Keysight.XFramework.Presentation
         {
             // The channel power density unit: an enum parameter over the density units.
             data["PSD Unit"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.PowerSpectralDensityUnit));
+            // The monitor spectrum's trace type of each of its traces: an enum array over the trace types.
+            var traceTypes = new EnumParameterArray();
+            for (var i = 0; i < Agilent.SA.Measurements.MonitorSpecMeasurement.TRACE_NUM; i++)
+            {
+                traceTypes.Value.Add(new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Measurements.TraceType)));
+            }
+            data["TraceTypeArray"] = traceTypes;
             // The ACP measurement method: an enum parameter over the ACP methods.
             data["AcpMeasurementMethod"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.AclrEnum.MeasurementMethod));
         });
