@@ -312,6 +312,7 @@ namespace Agilent.SA.Measurements
     }
     public partial class MonitorSpecMeasurement
     {
+        // The analyzer's 6 traces (as the swept SA's NUM_TRACES).
         public static int TRACE_NUM { get; set; } = 6;
         public MonitorSpecMeasurement() { }
     }
