@@ -55,7 +55,7 @@ namespace Keysight.XFramework
         public virtual void ExtendIntArray<TM0>(string p0, string p1, dynamic optionalNumCount, global::System.Action<dynamic> p3) { }
         public virtual void ExtendIntFormatArray(string p0, string pucchFormat, string prefix, string p3) { }
         public virtual void ExtendNumeric(string p0, dynamic channelCount) { }
-        public virtual TM0 GetParameter<TM0>(string name) => Data != null ? Data.SafeGet<TM0>(name) : default;
+        public virtual TM0 GetParameter<TM0>(string name) => Data != null ? Data.SafeGet<TM0>(ValuesInfo.KeyMap.TryGetValue(name, out var key) ? key : name) : default;
         public virtual void InitAction(string p0, string p1, global::System.Action p2, global::System.Action<dynamic> p3) { }
         public virtual dynamic InitBoolean(string p0, dynamic p1, dynamic p2, bool active, bool p4, bool p5) => default;
         public virtual void InitBoolean(string p0, string p1, dynamic p2, bool active, bool p4, bool p5, global::System.Action<dynamic> p6) { }

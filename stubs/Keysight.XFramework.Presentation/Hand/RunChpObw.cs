@@ -1,7 +1,10 @@
 // Hand-written plain stand-in (engine, part CHP/OBW and kin): what the instrument engine puts in a measurement's data
-// dictionary before the channel power, occupied bandwidth and spot frequency screens read it as present.
+// dictionary before the channel power, occupied bandwidth, harmonics, IF monitor spectrum and spot frequency screens
+// read it as present.
 namespace Keysight.XFramework.Presentation
 {
+    using Agilent.SA.Measurements;
+
     public static partial class StandInEngine
     {
         private static readonly bool ChpObw = Add(data =>
@@ -9,6 +12,19 @@ namespace Keysight.XFramework.Presentation
             // The noise floor extension: an enum parameter over on/off (the setup adds it as "NoiseCorrections" and
             // the summary tables copy it from there); off.
             data["NoiseCorrections"] = new OnOffParameter();
+
+            // The trace type: the one-trace measurements hold one enum parameter, the IF monitor spectrum one per trace
+            // (three), each at the measurement's own clear/write member (the screens label and restart by it).
+            var name = data.Name ?? "";
+            if (name.EndsWith("Chp")) data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.ClearWrite };
+            if (name.EndsWith("Obw")) data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.Normal };
+            if (name == "Harmonics") data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.TraceClearWrite };
+            if (name == "IfMonitorSpectrum")
+            {
+                var traceTypes = new EnumParameterArray<TraceType> { Size = 3 };
+                foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearWrite;
+                data["Trace Type"] = traceTypes;
+            }
         });
     }
 }
