@@ -494,10 +494,10 @@ namespace Keysight.XFramework.Presentation
     public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
-        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) { }
+        public BlankHardkeyPanelViewModel(object meas, object parent, object viewLocator, object serviceContext, global::System.Action p4) : base(meas, parent, viewLocator, serviceContext) { }
         public BlankHardkeyPanelViewModel(object meas, object p1, object p2, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(meas, p1, p2, serviceContext) { }
-        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) { }
-        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, object bandWidth) : base(measurement, p1, p2, serviceContext) { }
+        public BlankHardkeyPanelViewModel(object measurement, object p1, object p2, object serviceContext, global::System.Func<dynamic> p4) : base(measurement, p1, p2, serviceContext) { Name.GetFunction = () => global::System.Convert.ToString((object)p4?.Invoke()); }
         public BlankHardkeyPanelViewModel() { }
     }
     public partial class BoolConverter
@@ -3243,15 +3243,14 @@ namespace Keysight.XFramework.Presentation
     {
         public MeasAdvancedPanelView() { }
     }
-    public partial class MeasBarMode
+    public enum MeasBarMode
     {
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Nfig6U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Normal6U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma4U { get; set; }
-        public virtual global::Keysight.XFramework.Presentation.MeasBarMode Vma6U { get; set; }
-        public MeasBarMode() { }
+        Nfig4U = 0,
+        Nfig6U = 1,
+        Normal4U = 2,
+        Normal6U = 3,
+        Vma4U = 4,
+        Vma6U = 5,
     }
     public partial class MeasConfig : global::Xsa.Measurement.Core.IMeasConfig
     {

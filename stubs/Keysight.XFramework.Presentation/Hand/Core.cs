@@ -73,7 +73,7 @@ namespace Keysight.XFramework.Common
     /// <summary>The services the host hands to its plug-ins, by type.</summary>
     public partial class ServiceContext
     {
-        private readonly Dictionary<Type, object> _services = new Dictionary<Type, object>();
+        private readonly Dictionary<Type, object> _services = new Dictionary<Type, object> { [typeof(ISystemSettingsService)] = new StandInSystemSettingsService() };
         public ServiceContext() { }
         public virtual void Set<T>(T service) => _services[typeof(T)] = service;
         public virtual T Get<T>() => _services.TryGetValue(typeof(T), out var service) ? (T)service : default(T);

@@ -28,3 +28,12 @@ namespace Keysight.XFramework.Presentation
         });
     }
 }
+
+namespace Keysight.XFramework.Common
+{
+    /// <summary>The host's system settings (plain stand-in): none is set, so each setting reads as its default.</summary>
+    public class StandInSystemSettingsService : ISystemSettingsService
+    {
+        public dynamic GetSetting(string p0, dynamic @default) => @default;
+    }
+}
