@@ -46,9 +46,11 @@ namespace Agilent.SA.Types
         Ohm1M = 0,
         Ohm50 = 1,
     }
-    public partial class BluetoothPacketType
+    public enum BluetoothPacketType
     {
-        public BluetoothPacketType() { }
+        DH1 = 0,
+        DH3 = 1,
+        DH5 = 2,
     }
     public enum ChannelFilterType
     {
@@ -228,12 +230,11 @@ namespace Agilent.SA.Types
         None = 3,
         OFF = 4,
     }
-    public partial class EnableNonStdMeasurements
+    public enum EnableNonStdMeasurements
     {
-        public static global::Agilent.SA.Types.EnableNonStdMeasurements Enabled { get; set; }
-        public static dynamic Off { get; set; }
-        public static dynamic OnAbs { get; set; }
-        public EnableNonStdMeasurements() { }
+        Off = 0,
+        Enabled = 1,
+        OnAbs = 2,
     }
     public enum EnumYRefPosition
     {
@@ -270,9 +271,10 @@ namespace Agilent.SA.Types
         public IntRange(object left, object right) { }
         public IntRange() { }
     }
-    public partial class Is97d98dBandClass
+    public enum Is97d98dBandClass
     {
-        public Is97d98dBandClass() { }
+        Class_0 = 0,
+        Class_1 = 1,
     }
     public partial interface IYSideAnnotGenerator
     {
@@ -534,7 +536,7 @@ namespace Agilent.SA.Types
     }
     public partial class ObservableCollectionEx<T0>
     {
-        public virtual void AddRange(dynamic items) { }
+        public virtual void AddRange(dynamic items) { foreach (T0 item in items) Add(item); }
         public ObservableCollectionEx() { }
     }
     public enum PeriodTrigSyncSource

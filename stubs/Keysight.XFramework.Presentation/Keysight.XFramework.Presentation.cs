@@ -1048,7 +1048,7 @@ namespace Keysight.XFramework.Presentation
         protected virtual global::System.Type ViewType { get; set; }
         public DialogPageViewModelEx(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual dynamic AddCloneValue(string p0, global::System.Action p1, global::System.Collections.Generic.List<string> alreadyAdded) => default;
-        public virtual void AddEnumValue(string key, global::System.Func<string> bWAndAvgTypeTitle2) { }
+        public virtual void AddEnumValue(string key, global::System.Func<string> bWAndAvgTypeTitle2) { Values.Add(key, new global::Keysight.XFramework.Common.EnumParamValue(Data, key) { LabelFunc = bWAndAvgTypeTitle2 }); }
         public virtual void AddEnumValue(dynamic mamDetector, int p1, global::System.Type p2, dynamic detector1) { }
         public virtual void AddNumericValue(string p0, dynamic attenuation) { }
         public virtual void AddNumericValue(string p0, dynamic p1, dynamic offset) { }
@@ -4271,7 +4271,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class Property
     {
-        public static dynamic PropertyNameOf(global::System.Func<dynamic> p0) => default;
+        public static string PropertyNameOf<T>(global::System.Linq.Expressions.Expression<global::System.Func<T>> p0) => ((global::System.Linq.Expressions.MemberExpression)p0.Body).Member.Name;
         public Property() { }
     }
     public partial class ProxyResultViewModel : global::Keysight.XFramework.Presentation.ResultViewModelEx

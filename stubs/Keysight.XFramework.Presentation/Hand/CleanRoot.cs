@@ -300,27 +300,6 @@ namespace Agilent.SA.Types
     }
 }
 
-namespace Agilent.SA.Types
-{
-    /// <summary>Plain stand-in of an engine enumeration: each member is its own value.</summary>
-    public partial class Is97d98dBandClass
-    {
-        public static Is97d98dBandClass Class_0 { get; set; } = new Is97d98dBandClass();
-        public static Is97d98dBandClass Class_1 { get; set; } = new Is97d98dBandClass();
-    }
-}
-
-namespace Agilent.SA.Types
-{
-    /// <summary>Plain stand-in of an engine enumeration: each member is its own value.</summary>
-    public partial class BluetoothPacketType
-    {
-        public static BluetoothPacketType DH1 { get; set; } = new BluetoothPacketType();
-        public static BluetoothPacketType DH3 { get; set; } = new BluetoothPacketType();
-        public static BluetoothPacketType DH5 { get; set; } = new BluetoothPacketType();
-    }
-}
-
 namespace Agilent.SA.Measurements
 {
     public partial class BtModeStateFactory

@@ -13,6 +13,9 @@ namespace Keysight.XFramework.Presentation
             // the summary tables copy it from there); off.
             data["NoiseCorrections"] = new OnOffParameter();
 
+            // The radio standard: an enum parameter at none (the standard presets dialog selects the item that holds it).
+            data[Xsa.Names.RadioStandard] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.RadioStandard)) { Value = Agilent.SA.Types.RadioStandard.None };
+
             // The trace type: the one-trace measurements hold one enum parameter, the IF monitor spectrum one per trace
             // (three), each at the measurement's own clear/write member (the screens label and restart by it).
             var name = data.Name ?? "";
@@ -35,5 +38,13 @@ namespace Keysight.XFramework.Common
     public class StandInSystemSettingsService : ISystemSettingsService
     {
         public dynamic GetSetting(string p0, dynamic @default) => @default;
+    }
+}
+
+namespace Agilent.SA.Types
+{
+    /// <summary>The engine's observable collection (plain stand-in): an observable collection that adds ranges too.</summary>
+    public partial class ObservableCollectionEx<T0> : System.Collections.ObjectModel.ObservableCollection<T0>
+    {
     }
 }
