@@ -14,8 +14,6 @@ namespace Keysight.XFramework.Presentation
         private static readonly bool Shared = Add(data =>
         {
             data["PlatformDatabase"] = new Agilent.SA.InstInterfaces.PlatformDatabase();
-            // The same table under the parameter repository's name for it (a name holds its own key).
-            data["PLATFORM_DATABASE"] = data["PlatformDatabase"];
             data["MeasConfig"] = new MeasConfig();
             // The periodic sync source, and one amplitude correction (selected, on/off, description, comment).
             data["Periodic Timer Sync Source"] = new Keysight.SA.Data.EnumParameter();
