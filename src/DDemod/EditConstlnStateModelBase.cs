@@ -65,6 +65,21 @@ namespace Xsa.Presentation.DDemod
                 Initialize();
         }
 
+        /// <summary>
+        /// The base setup: the result slot and the constellation state table, whose symbols are kept in a list of
+        /// their own.
+        /// </summary>
+        protected new void Initialize()
+        {
+            base.Initialize();
+            Result = new ViewModelValue("Result");
+            _symbolList = new SAListParameter<int>();
+            _notifier = new LocalDataTable.TableCollectionChangedNotifier();
+            _inputColumnConvertor = new DoubleToFormattedHexConverter();
+            AddValue(new LocalValue<LocalDataTable>("ConstlnStateTable"));
+            AddLocalTable();
+        }
+
 
         protected override void Activated(object view)
         {

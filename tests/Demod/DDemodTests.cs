@@ -174,5 +174,22 @@ namespace Xsa.Presentation.Tests.Demod
             Assert.Equal("--- Hz", converter.ConvertToString(double.NaN));
             Assert.Equal("--- Hz", converter.ConvertToString("1 GHz"));
         }
+
+        /// <summary>A constellation state page of its own that runs the base setup.</summary>
+        private sealed class StatePage : EditConstlnStateModelBase
+        {
+            public StatePage(Agilent.SA.Vsa.IViewDataEx viewData)
+                : base(viewData, null, new Locator(null, "EditConstlnState"), new ServiceContext()) => Initialize();
+        }
+
+        [Fact]
+        public void Constellation_state_page_sets_up_its_result_slot_and_state_table()
+        {
+            var page = new StatePage(new MeasurementViewData(Measurement(), new ValuesInfo(), new ServiceContext()));
+
+            Assert.NotNull(page.Result);
+            Assert.NotNull(page.ConstlnStateTable.Value);
+            Assert.Equal(2, page.ConstlnStateTable.Value.Columns.Count);
+        }
     }
 }
