@@ -935,15 +935,14 @@ namespace Keysight.XFramework.Presentation
         Peak = 3,
         Sample = 4,
     }
-    public partial class Detector2Selection
+    public enum Detector2Selection
     {
-        public static global::Keysight.XFramework.Presentation.Detector2Selection Average { get; set; }
-        public static dynamic NegativePeak { get; set; }
-        public static dynamic Normal { get; set; }
-        public static dynamic Off { get; set; }
-        public static dynamic Peak { get; set; }
-        public static dynamic Sample { get; set; }
-        public Detector2Selection() { }
+        Average = 0,
+        NegativePeak = 1,
+        Normal = 2,
+        Off = 3,
+        Peak = 4,
+        Sample = 5,
     }
     public partial class DeviceType
     {

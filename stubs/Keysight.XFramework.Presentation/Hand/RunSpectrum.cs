@@ -15,6 +15,12 @@ namespace Keysight.XFramework.Presentation
                 traceTypes.Value.Add(new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Measurements.TraceType)));
             }
             data["TraceTypeArray"] = traceTypes;
+            // The spurious emission measurements (by the names the host gives them) keep the noise floor extension
+            // (noise corrections) on or off.
+            if (data.Name != null && data.Name.EndsWith("Spur"))
+            {
+                data["NoiseCorrections"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.OnOffValue));
+            }
             // The ACP measurement method: an enum parameter over the ACP methods.
             data["AcpMeasurementMethod"] = new Keysight.SA.Data.EnumParameter(typeof(Keysight.SA.Data.AclrEnum.MeasurementMethod));
         });
