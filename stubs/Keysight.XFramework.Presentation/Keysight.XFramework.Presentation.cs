@@ -2811,7 +2811,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class LocalDataTable
     {
-        public virtual dynamic AddBand(global::Keysight.XFramework.Presentation.TableBand worstFreq) => default;
+        public virtual global::Keysight.XFramework.Presentation.LocalDataTable AddBand(global::Keysight.XFramework.Presentation.TableBand worstFreq) { Bands.Add(worstFreq); return this; }
         public virtual void CancelNewRow() { }
         public virtual void FocusCurrentCell() { }
         public virtual void InsertNewRowAt(int p0) { }
@@ -4849,7 +4849,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class SemSupportSA
     {
-        public static dynamic ParameterNames { get; set; }
         public SemSupportSA() { }
     }
     public partial class SemSweepType

@@ -905,7 +905,10 @@ namespace Keysight.XFramework.Presentation
         public LocalDataTable(string tableName) : base(tableName) { }
 
         public virtual TableColumnCollection Columns { get; } = new TableColumnCollection();
-        public virtual void AddColumn(object column) => Columns.Add(column);
+        /// <summary>Adds a column (under the bands added before it) and gives the table back for the next.</summary>
+        public virtual LocalDataTable AddColumn(object column) { Columns.Add(column); return this; }
+        /// <summary>The column bands (group headers), in the order added.</summary>
+        public virtual List<TableBand> Bands { get; } = new List<TableBand>();
         public virtual int RowCount => RowCountFunction?.Invoke() ?? 0;
 
         /// <summary>The cell of a row in the named column.</summary>
