@@ -9,7 +9,7 @@ namespace Agilent.SA.Measurements.Apd
         public static dynamic SIGNALLIST_SIZE { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
         public static int TRACE_NUM { get; set; } = 3;
-        public ApdMeasurement() { }
+        public ApdMeasurement(string name) : base(name) { }
     }
     public partial class Probability
     {

@@ -16,7 +16,7 @@ namespace Agilent.SA.Measurements.FrequencyScan
         public virtual dynamic ResultTraceHolder { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
         public virtual dynamic SyncRoot { get; set; }
-        public static int TRACE_NUM { get; set; }
+        public static int TRACE_NUM { get; set; } = 3;
         public FreqScanMeasurement(string name) : base(name) { }
     }
     public partial class MarkerToStateFactory

@@ -134,9 +134,10 @@ namespace Keysight.XFramework.Presentation
             Parent = parent as IViewModel;
             ViewLocator = viewLocator as Locator;
             ServiceContext = serviceContext as ServiceContext;
-            // A panel built from the measurement itself (not a view data) reads that measurement's data.
+            // A panel built from the measurement itself (not a view data) reads that measurement's data; a page built
+            // from a data dictionary reads that one.
             Measurement = ViewData != null ? ViewData.Measurement : viewData as IMeasurementEx;
-            Data = ViewData != null ? ViewData.Data : Measurement?.DataDictionary;
+            Data = ViewData != null ? ViewData.Data : Measurement?.DataDictionary ?? (viewData as IDataDictionary);
             (StandInNavigationService.Of(ServiceContext) as StandInNavigationService)?.Add(this);
         }
 

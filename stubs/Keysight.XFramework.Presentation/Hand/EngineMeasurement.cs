@@ -17,7 +17,7 @@ namespace Keysight.XFramework.Presentation
     /// <summary>
     /// The engine's measurement (plain stand-in): its name, data dictionary and views, and the engine interfaces the
     /// screens ask it for. The engine's measurement classes that screens cast their measurement to (analog demod,
-    /// monitor spectrum, disturbance analyzer, strip chart, frequency scan) derive from it.
+    /// monitor spectrum, disturbance analyzer, APD, frequency scan, strip chart) derive from it.
     /// </summary>
     public partial class EngineMeasurement : IMeasurementEx, IMeasurementInfo,
         Agilent.SA.Measurements.Acpr.IAcpTraceAndNumericResults, IChpResultTrace, IDeltaTraceHolder, IMonitorSpectrumResultTrace,
@@ -453,16 +453,33 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 
 namespace Agilent.SA.Measurements.StripChart
 {
-    /// <summary>The engine's strip chart measurement: an engine measurement.</summary>
-    public partial class StripChartMeasurement : Keysight.XFramework.Presentation.EngineMeasurement
+    /// <summary>
+    /// The engine's strip chart measurement (plain stand-in: also a frequency scan measurement, so that the host's one
+    /// measurement class is each engine class a screen casts its measurement to).
+    /// </summary>
+    public partial class StripChartMeasurement : Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement
     {
     }
 }
 
 namespace Agilent.SA.Measurements.FrequencyScan
 {
-    /// <summary>The engine's frequency scan measurement: an engine measurement.</summary>
-    public partial class FreqScanMeasurement : Keysight.XFramework.Presentation.EngineMeasurement
+    /// <summary>
+    /// The engine's frequency scan measurement (plain stand-in: also a disturbance analyzer measurement, so that the
+    /// host's one measurement class is each engine class a screen casts its measurement to).
+    /// </summary>
+    public partial class FreqScanMeasurement : Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement
+    {
+    }
+}
+
+namespace Agilent.SA.Measurements.Apd
+{
+    /// <summary>
+    /// The engine's APD measurement (plain stand-in: also a strip chart measurement, so that the host's one measurement
+    /// class is each engine class a screen casts its measurement to). It keeps its own marker data handler.
+    /// </summary>
+    public partial class ApdMeasurement : Agilent.SA.Measurements.StripChart.StripChartMeasurement
     {
     }
 }

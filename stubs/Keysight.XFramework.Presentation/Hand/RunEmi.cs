@@ -19,6 +19,13 @@ namespace Keysight.XFramework.Presentation
             data["APD Method Limit1"] = new EnumParameter(typeof(Agilent.SA.Measurements.APDMethod));
             // The limit selected (1-based) of the noise figure limit table.
             data["SelectedLimit"] = new IntParameter { Value = 1 };
+            if (data.Name == "FreqScan")
+            {
+                // The frequency scan's trace type: one per trace, each clear/write (its trace panel labels and restarts by it).
+                var traceTypes = new EnumParameterArray<Agilent.SA.Measurements.TraceType> { Size = Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement.TRACE_NUM };
+                foreach (var traceType in traceTypes.Value) traceType.Value = Agilent.SA.Measurements.TraceType.ClearWrite;
+                data["Trace Type"] = traceTypes;
+            }
         });
     }
 
@@ -64,5 +71,29 @@ namespace Keysight.XFramework.Presentation
         public void Show(dynamic p0, FrameworkElement resultTitleControl, Action p2) => Show((object)p0);
         public void Show(XMessageBox msgbox, dynamic p1, dynamic p2, bool p3, dynamic topLeft, dynamic p5) => Show((object)msgbox);
         public void SuppressAllOverlays(bool suppress) { }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>
+    /// The engine's trace names, an enum of the traces numbered from 1 (the frequency scan casts its trace numbers to
+    /// it, the log plot's copy and exchange list its members).
+    /// </summary>
+    public enum TraceNames
+    {
+        Trace1 = 1,
+        Trace2 = 2,
+        Trace3 = 3,
+    }
+}
+
+namespace Agilent.SA.Serialize
+{
+    /// <summary>The RTSA's save and recall trace keys (plain stand-in: each holds its own name).</summary>
+    public partial class TraceNames
+    {
+        public static string RtsaRecallTrace { get; set; } = "RtsaRecallTrace";
+        public static string RtsaSaveTrace { get; set; } = "RtsaSaveTrace";
     }
 }
