@@ -1,6 +1,7 @@
 // Hand-written plain stand-in (engine and host, part Emi): the entries the instrument engine puts in the EMI and
-// noise figure measurements' data dictionaries where the project's code reads them as present, and the host's
-// resource manager service, which answers each message with its own key, and its dialog service (StandInDialogService).
+// noise figure measurements' data dictionaries where the project's code reads them as present, the host's
+// resource manager service, which answers each message with its own key, its dialog service (StandInDialogService),
+// and the engine's trace names (an enum) with the RTSA's trace keys kept apart.
 namespace Keysight.XFramework.Presentation
 {
     using Keysight.Ccl.Api.UI;
