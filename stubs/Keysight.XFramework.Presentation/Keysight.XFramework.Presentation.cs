@@ -24,7 +24,11 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class Acpr
     {
-        public static dynamic FilterBW { get; set; }
+        public enum FilterBW
+        {
+            Minus3dB = 0,
+            Minus6dB = 1,
+        }
         public Acpr() { }
         public partial class MeasurementType
         {
@@ -1992,8 +1996,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbemMeasurement
     {
-        public static dynamic IbemNames { get; set; }
         public IbemMeasurement() { }
+        public partial class IbemNames
+        {
+            public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+            public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+            public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+            public static string MarkerFunctionType { get; set; } = "MarkerFunctionType";
+        }
         public enum MarkerTrace
         {
             RfEnvelope = 0,
@@ -2378,8 +2388,11 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class InterPluginConstants
     {
-        public static dynamic MeasBar { get; set; }
         public InterPluginConstants() { }
+        public partial class MeasBar
+        {
+            public static string MeasBarBlockF { get; set; } = "MeasBarBlockF";
+        }
     }
     public partial class IntSrcCommonFunctions
     {
@@ -3976,12 +3989,11 @@ namespace Keysight.XFramework.Presentation
         Ibw = 0,
         Rrc = 1,
     }
-    public partial class OffsetPowerRefType
+    public enum OffsetPowerRefType
     {
-        public static dynamic Cumulative { get; set; }
-        public static dynamic Normal { get; set; }
-        public static global::Keysight.XFramework.Presentation.OffsetPowerRefType OffsetPowerRefType_Cumulative { get; set; }
-        public OffsetPowerRefType() { }
+        Normal = 0,
+        Cumulative = 1,
+        OffsetPowerRefType_Cumulative = 1,
     }
     public partial class OffsetSide
     {

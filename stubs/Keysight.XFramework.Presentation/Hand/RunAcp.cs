@@ -1,0 +1,25 @@
+// Hand-written plain stand-in (engine, part ACP and Bluetooth): what the instrument engine puts in a measurement's data
+// dictionary before the ACP and the Bluetooth ACP, in-band spurious and in-band emissions screens read it as present.
+namespace Keysight.XFramework.Presentation
+{
+    using Agilent.SA.Measurements;
+
+    public static partial class StandInEngine
+    {
+        private static readonly bool Acp = Add(data =>
+        {
+            var name = data.Name ?? "";
+
+            // The ACP measurements' number of carriers: an int parameter array, one per radio device (the reference
+            // panel reads it through the key map as an array and indexes it by the device).
+            if (name.EndsWith("Acp") && name != "BluetoothAcp") data["AcpNumberOfCarriers"] = new Keysight.SA.Data.IntParameterArray();
+
+            // The Bluetooth in-band screens' one trace type: an enum parameter at the clear/write member (the screens
+            // label and restart by it).
+            if (name == "BluetoothAcp" || name == "Ibsp" || name == "Ibem")
+            {
+                data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.WriteData };
+            }
+        });
+    }
+}
