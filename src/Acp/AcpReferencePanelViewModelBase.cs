@@ -67,6 +67,35 @@ namespace Xsa.Presentation.Acp
         }
 
         /// <summary>
+        /// The PSD reference is shown in the chosen PSD unit and is editable only while the type is PSD reference;
+        /// the modifier refreshes both whenever the measurement type or the PSD unit changes.
+        /// </summary>
+        protected void AddPsdReference(IParameter indexParam, MappedParameter mappedParameter)
+        {
+            if (mappedParameter.ItemExists("AcpPsdReference"))
+            {
+                var measurementType = mappedParameter.GetParameter("AcpMeasurementType");
+                var psdUnit = mappedParameter.GetParameter("PSD Unit");
+
+                var v = new NumericParamValue(Data, "AcpPsdReference", indexParam, ViewData.ValuesInfo.KeyMap, true)
+                {
+                    LabelFunc = Methods.PsdRef,
+                    Units = Units.NoUnits,
+                    Converter = new PsdRefUnitConverter(psdUnit),
+                    UseParamEnabled = false,
+                    Modifier = new ValueModifier<ParamValue>(pv =>
+                    {
+                        pv.IsReadOnly = ((MeasurementType)measurementType.Value) != MeasurementType.PsdReference;
+                        pv.NotifyChange();
+                    }, measurementType, psdUnit),
+                    DisabledMessageFunc = Methods.FuncUnavailableWithThisMeasType
+                };
+
+                AddValue(v);
+            }
+        }
+
+        /// <summary>
         /// PSD unit gets its read-only state from the measurement type and is refreshed whenever
         /// that type changes.
         /// </summary>

@@ -39,8 +39,13 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class AcprMarkerParamStateFactory
     {
-        public static dynamic MarkerTraceEnum { get; set; }
         public AcprMarkerParamStateFactory() { }
+        public enum MarkerTraceEnum
+        {
+            Total = 0,
+            Lower = 1,
+            Upper = 2,
+        }
     }
     public partial class AcprMeasurement
     {
@@ -4905,7 +4910,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddAction(string p0, global::System.Func<dynamic> p1, global::System.Action p2) { }
         public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { ValueUtils.AddAll(this, viewData, p1); }
         public virtual void AddAutoManualValue(string p0) { }
-        public virtual void AddPsdReference(dynamic indexParam, global::Agilent.SA.Application.ResourceCatalog.MappedParameter mappedParameter) { }
         public virtual void AddValuesByName(dynamic viewData) { ValueUtils.AddAll(this, viewData, null); }
         public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { ValueUtils.Include(this, viewData, gateState, gateView, gateDelay, gateLength, gateMethod, gateControl, gateHoldoff, gateHoldoffAuto, gateDelayCompensation, gateViewSweepTime, gateViewStartTime); }
         public virtual void Initialize() { }

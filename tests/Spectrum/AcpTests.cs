@@ -125,5 +125,37 @@ namespace Xsa.Presentation.Tests.Spectrum
             Assert.False(Info(Build(new SpectrumMeasurement("ACP")).MeasBar).VisibleState["NoiseCorrectionsGui"]);
             Assert.True(Info(Build(withMeas).MeasBar).VisibleState["NoiseCorrectionsGui"]);
         }
+    
+
+        [Fact]
+        public void Reference_panel_has_the_psd_reference_editable_only_under_the_psd_reference_type()
+        {
+            var meas = new SpectrumMeasurement("ACP");
+            var type = new EnumParameter(typeof(Agilent.SA.Measurements.Acpr.MeasurementType)) { Value = Agilent.SA.Measurements.Acpr.MeasurementType.TotalPowerReference };
+            meas.Data["AcpMeasurementType"] = type;
+            var info = new ValuesInfo();
+            info.KeyMap.Add("AcpMeasurementType", "AcpMeasurementType");
+            info.KeyMap.Add("AcpPsdReference", "AcpPsdReferenceArray");
+            info.KeyMap.Add("PSD Unit", "PSD Unit");
+
+            AcpReferencePanelViewModelBase.SuppressAddChildCalls = true;
+            try
+            {
+                var panel = new AcpReferencePanelViewModel(new Keysight.XFramework.ViewData(meas, info, SpectrumMeasurement.Context), null, SpectrumMeasurement.Locator("Reference"), SpectrumMeasurement.Context);
+                var psd = (NumericParamValue)panel.Values["AcpPsdReference"];
+
+                Assert.Equal("PsdRef", psd.Label);
+                psd.Modifier.Attach(psd);
+                Assert.True(psd.IsReadOnly);
+
+                type.Value = Agilent.SA.Measurements.Acpr.MeasurementType.PsdReference;
+                psd.Modifier.Attach(psd);
+                Assert.False(psd.IsReadOnly);
+            }
+            finally
+            {
+                AcpReferencePanelViewModelBase.SuppressAddChildCalls = false;
+            }
+        }
     }
 }
