@@ -49,7 +49,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class AcprMeasurement
     {
-        public static int TRACE_NUM { get; set; }
+        public static int TRACE_NUM { get; set; } = 3;
         public AcprMeasurement() { }
     }
     public partial class AcprNameStrings

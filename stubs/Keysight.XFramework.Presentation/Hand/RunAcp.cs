@@ -11,8 +11,16 @@ namespace Keysight.XFramework.Presentation
             var name = data.Name ?? "";
 
             // The ACP measurements' number of carriers: an int parameter array, one per radio device (the reference
-            // panel reads it through the key map as an array and indexes it by the device).
-            if (name.EndsWith("Acp") && name != "BluetoothAcp") data["AcpNumberOfCarriers"] = new Keysight.SA.Data.IntParameterArray();
+            // panel reads it through the key map as an array and indexes it by the device);
+            // and their trace types: an enum array of the engine's trace types, one per ACP trace (total, lower, upper:
+            // AcprMeasurement.TRACE_NUM), each at clear/write (the trace panel labels and restarts by it).
+            if (name.EndsWith("Acp") && name != "BluetoothAcp")
+            {
+                data["AcpNumberOfCarriers"] = new Keysight.SA.Data.IntParameterArray();
+                var traceTypes = new EnumParameterArray<TraceType> { Size = AcprMeasurement.TRACE_NUM };
+                foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearAndWrite;
+                data["AcpTraceTypeArray"] = traceTypes;
+            }
 
             // The Bluetooth in-band screens' one trace type: an enum parameter at the clear/write member (the screens
             // label and restart by it).
