@@ -6127,7 +6127,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ViewDataExtension
     {
-        public static TM0 SafeGetValue<TM0>(dynamic values, string coupledKey) => default;
+        public static TM0 SafeGetValue<TM0>(dynamic values, string coupledKey) => values is global::Keysight.XFramework.Common.Values held ? held.SafeGetValue<TM0>(coupledKey) : default;
         public ViewDataExtension() { }
     }
     public partial class ViewInfo
