@@ -30,11 +30,10 @@ namespace Keysight.XFramework.Presentation
             Minus6dB = 1,
         }
         public Acpr() { }
-        public partial class MeasurementType
+        public enum MeasurementType
         {
-            public static global::Keysight.XFramework.Presentation.Acpr.MeasurementType ModifiedAcpr { get; set; }
-            public static global::Keysight.XFramework.Presentation.Acpr.MeasurementType Psd { get; set; }
-            public MeasurementType() { }
+            ModifiedAcpr = 0,
+            Psd = 1,
         }
     }
     public partial class AcprMarkerParamStateFactory
