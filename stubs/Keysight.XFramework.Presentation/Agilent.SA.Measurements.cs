@@ -60,12 +60,11 @@ namespace Agilent.SA.Measurements
     public partial class BluetoothEnums
     {
         public BluetoothEnums() { }
-        public partial class MeasureMethod
+        public enum MeasureMethod
         {
-            public static global::Agilent.SA.Measurements.BluetoothEnums.MeasureMethod Gated { get; set; }
-            public static global::Agilent.SA.Measurements.BluetoothEnums.MeasureMethod RespFreqHopping { get; set; }
-            public static global::Agilent.SA.Measurements.BluetoothEnums.MeasureMethod Sweep { get; set; }
-            public MeasureMethod() { }
+            Sweep = 0,
+            Gated = 1,
+            RespFreqHopping = 2,
         }
     }
     public partial class BluetoothUtilities

@@ -3429,12 +3429,11 @@ namespace Keysight.XFramework.Presentation
         public virtual void RemoveResultSet(global::Keysight.XFramework.Presentation.ResultSetViewModel p0) { }
         public MeasurementViewModelBase() { }
     }
-    public partial class MeasureMethod
+    public enum MeasureMethod
     {
-        public static global::Keysight.XFramework.Presentation.MeasureMethod JQH9095 { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasureMethod NARROW { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasureMethod PerAggregateSweep { get; set; }
-        public MeasureMethod() { }
+        JQH9095 = 0,
+        NARROW = 1,
+        PerAggregateSweep = 2,
     }
     public partial class MeasUtil
     {
