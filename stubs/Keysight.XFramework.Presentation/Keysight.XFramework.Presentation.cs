@@ -24,23 +24,31 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class Acpr
     {
-        public static dynamic FilterBW { get; set; }
-        public Acpr() { }
-        public partial class MeasurementType
+        public enum FilterBW
         {
-            public static global::Keysight.XFramework.Presentation.Acpr.MeasurementType ModifiedAcpr { get; set; }
-            public static global::Keysight.XFramework.Presentation.Acpr.MeasurementType Psd { get; set; }
-            public MeasurementType() { }
+            Minus3dB = 0,
+            Minus6dB = 1,
+        }
+        public Acpr() { }
+        public enum MeasurementType
+        {
+            ModifiedAcpr = 0,
+            Psd = 1,
         }
     }
     public partial class AcprMarkerParamStateFactory
     {
-        public static dynamic MarkerTraceEnum { get; set; }
         public AcprMarkerParamStateFactory() { }
+        public enum MarkerTraceEnum
+        {
+            Total = 0,
+            Lower = 1,
+            Upper = 2,
+        }
     }
     public partial class AcprMeasurement
     {
-        public static int TRACE_NUM { get; set; }
+        public static int TRACE_NUM { get; set; } = 3;
         public AcprMeasurement() { }
     }
     public partial class AcprNameStrings
@@ -1992,8 +2000,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbemMeasurement
     {
-        public static dynamic IbemNames { get; set; }
         public IbemMeasurement() { }
+        public partial class IbemNames
+        {
+            public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
+            public static string MarkerBandRight { get; set; } = "MarkerBandRight";
+            public static string MarkerBandSpan { get; set; } = "MarkerBandSpan";
+            public static string MarkerFunctionType { get; set; } = "MarkerFunctionType";
+        }
         public enum MarkerTrace
         {
             RfEnvelope = 0,
@@ -2378,8 +2392,11 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class InterPluginConstants
     {
-        public static dynamic MeasBar { get; set; }
         public InterPluginConstants() { }
+        public partial class MeasBar
+        {
+            public static string MeasBarBlockF { get; set; } = "MeasBarBlockF";
+        }
     }
     public partial class IntSrcCommonFunctions
     {
@@ -3412,12 +3429,11 @@ namespace Keysight.XFramework.Presentation
         public virtual void RemoveResultSet(global::Keysight.XFramework.Presentation.ResultSetViewModel p0) { }
         public MeasurementViewModelBase() { }
     }
-    public partial class MeasureMethod
+    public enum MeasureMethod
     {
-        public static global::Keysight.XFramework.Presentation.MeasureMethod JQH9095 { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasureMethod NARROW { get; set; }
-        public static global::Keysight.XFramework.Presentation.MeasureMethod PerAggregateSweep { get; set; }
-        public MeasureMethod() { }
+        JQH9095 = 0,
+        NARROW = 1,
+        PerAggregateSweep = 2,
     }
     public partial class MeasUtil
     {
@@ -3976,12 +3992,11 @@ namespace Keysight.XFramework.Presentation
         Ibw = 0,
         Rrc = 1,
     }
-    public partial class OffsetPowerRefType
+    public enum OffsetPowerRefType
     {
-        public static dynamic Cumulative { get; set; }
-        public static dynamic Normal { get; set; }
-        public static global::Keysight.XFramework.Presentation.OffsetPowerRefType OffsetPowerRefType_Cumulative { get; set; }
-        public OffsetPowerRefType() { }
+        Normal = 0,
+        Cumulative = 1,
+        OffsetPowerRefType_Cumulative = 1,
     }
     public partial class OffsetSide
     {
@@ -4892,7 +4907,6 @@ namespace Keysight.XFramework.Presentation
         public virtual void AddAction(string p0, global::System.Func<dynamic> p1, global::System.Action p2) { }
         public virtual void AddAllValuesExcept(global::Agilent.SA.Vsa.IViewDataEx viewData, string[] p1) { ValueUtils.AddAll(this, viewData, p1); }
         public virtual void AddAutoManualValue(string p0) { }
-        public virtual void AddPsdReference(dynamic indexParam, global::Agilent.SA.Application.ResourceCatalog.MappedParameter mappedParameter) { }
         public virtual void AddValuesByName(dynamic viewData) { ValueUtils.AddAll(this, viewData, null); }
         public virtual void IncludeValuesByName(global::Agilent.SA.Vsa.IViewDataEx viewData, dynamic gateState, dynamic gateView, dynamic gateDelay, dynamic gateLength, dynamic gateMethod, dynamic gateControl, dynamic gateHoldoff, dynamic gateHoldoffAuto, dynamic gateDelayCompensation, dynamic gateViewSweepTime, dynamic gateViewStartTime) { ValueUtils.Include(this, viewData, gateState, gateView, gateDelay, gateLength, gateMethod, gateControl, gateHoldoff, gateHoldoffAuto, gateDelayCompensation, gateViewSweepTime, gateViewStartTime); }
         public virtual void Initialize() { }
@@ -6110,7 +6124,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ViewDataExtension
     {
-        public static TM0 SafeGetValue<TM0>(dynamic values, string coupledKey) => default;
+        public static TM0 SafeGetValue<TM0>(dynamic values, string coupledKey) => values is global::Keysight.XFramework.Common.Values held ? held.SafeGetValue<TM0>(coupledKey) : default;
         public ViewDataExtension() { }
     }
     public partial class ViewInfo
