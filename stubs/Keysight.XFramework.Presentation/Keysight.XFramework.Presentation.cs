@@ -1862,7 +1862,8 @@ namespace Keysight.XFramework.Presentation
         public virtual void Initialize() { }
         public virtual dynamic SelectedUpperTab { get; set; }
         public static string SettingsTab { get; set; } = "Settings";
-        public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; }
+        /// <summary>The panels of the upper tab row: the panels added to this hard key panel, in order.</summary>
+        public virtual global::System.Collections.Generic.List<dynamic> UpperTabs => ChildViewModels.ConvertAll<dynamic>(child => child);
         public HardkeyPanelViewModelEx() { }
     }
     public enum HarmonicTableType
