@@ -8,7 +8,7 @@ namespace Xsa.Presentation.CustomOfdm
 {
     /// <summary>
     /// This is the custom OFDM measurement view data class: it builds the frequency, amplitude,
-    /// bandwidth, sweep, trigger, meas bar and meas setup view data of the screen.
+    /// bandwidth, sweep, trigger, input/output, meas bar and meas setup view data of the screen.
     /// </summary>
     public class CustomOfdmMeasViewData : MeasurementViewDataEx
     {
@@ -26,6 +26,7 @@ namespace Xsa.Presentation.CustomOfdm
             AddBwViewData();
             AddSweepViewData();
             AddTriggerViewData();
+            AddInputOutputViewData();
             AddMeasBarViewData();
             AddMeasSetupViewData();
         }

@@ -28,6 +28,15 @@ namespace Xsa.Presentation.Tests.Demod
         }
 
         [Fact]
+        public void Custom_ofdm_screen_holds_the_input_output_settings_of_its_io_panel()
+        {
+            ViewData vd = new CustomOfdmMeasViewData(new DemodMeasurement(), new ValuesInfo(), new ServiceContext()).GetInitialized();
+
+            var io = Assert.IsType<InputOutputViewData>(vd.InputOutput);
+            Assert.NotNull(io.InputRf);
+        }
+
+        [Fact]
         public void Format_settings_are_read_from_the_active_carrier()
         {
             var meas = new DemodMeasurement();
