@@ -1862,7 +1862,7 @@ namespace Keysight.XFramework.Presentation
         public virtual void Initialize() { }
         public virtual dynamic SelectedUpperTab { get; set; }
         public static string SettingsTab { get; set; } = "Settings";
-        public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; }
+        public virtual global::System.Collections.Generic.List<dynamic> UpperTabs { get; set; } = new global::System.Collections.Generic.List<dynamic>();
         public HardkeyPanelViewModelEx() { }
     }
     public enum HarmonicTableType

@@ -1,0 +1,43 @@
+// Hand-written plain stand-in (engine, parts swept SA, RTSA, FSP and RLBC): what the instrument engine puts in a
+// measurement's data dictionary before these screens read it as present.
+namespace Keysight.XFramework.Presentation
+{
+    using System.Linq;
+    using Agilent.SA.Measurements;
+
+    public static partial class StandInEngine
+    {
+        private static readonly bool Singles3 = Add(data =>
+        {
+            // The swept measurements (by the names the host gives them) keep a trace type per trace, an enum array over
+            // the trace types, each at clear/write (the trace panel labels each trace's restart by it); one per trace of the
+            // measurement (the RTSA's 12, the others' 6).
+            if (new[] { "SweptSA", "FspMeas", "RlbcMeas", "RtsaMeasurement" }.Contains(data.Name))
+            {
+                var traceTypes = new EnumParameterArray<TraceType> { Size = data.Name == "RtsaMeasurement" ? 12 : 6 };
+                foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearWrite;
+                data["Trace Type"] = traceTypes;
+            }
+        });
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>The host's hardkey panel (plain stand-in): each child panel it is handed is also one of its upper tabs.</summary>
+    public partial class HardkeyPanelViewModelEx
+    {
+        public override void AddChild(IViewModel child, bool option1 = false, bool option2 = false, bool allowDuplicates = false,
+            bool isTab = false, bool addToDisplayTree = true, bool updateParent = true, bool ownsParentsRemember = false,
+            bool isIncludedInSoftkeys = true, bool addToVisualTree = true, bool defaultLeaf = false, bool isVisible = true,
+            bool dispose = true, bool showTabStrip = false, bool addToListView = true, bool addToResultView = true,
+            bool addBare = false, bool isReadOnly = false)
+        {
+            var count = ChildViewModels.Count;
+            base.AddChild(child, option1, option2, allowDuplicates, isTab, addToDisplayTree, updateParent, ownsParentsRemember,
+                isIncludedInSoftkeys, addToVisualTree, defaultLeaf, isVisible, dispose, showTabStrip, addToListView, addToResultView,
+                addBare, isReadOnly);
+            if (ChildViewModels.Count > count) UpperTabs.Add(child);
+        }
+    }
+}
