@@ -1320,7 +1320,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class EnumGen
     {
-        public static dynamic Parameter { get; set; }
         public EnumGen() { }
     }
     public enum EnumMarkerTraceType

@@ -17,7 +17,12 @@ namespace Keysight.XFramework.Presentation
                 var traceTypes = new EnumParameterArray<TraceType> { Size = data.Name == "RtsaMeasurement" ? 12 : 6 };
                 foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearWrite;
                 data["Trace Type"] = traceTypes;
+                // The source's state, an enum parameter over the source modes: off (the normalize panel reads it as present).
+                data["SourceState"] = new Keysight.SA.Data.EnumParameter(typeof(SourceMode)) { Value = SourceMode.Off };
             }
+            // The RTSA keeps its powergram's hue, a numeric parameter (its display panel offers the powergram's colour
+            // adjust dialog only where the measurement holds it).
+            if (data.Name == "RtsaMeasurement") data["PowergramHue"] = new Keysight.SA.Data.DoubleParameter();
         });
     }
 }
@@ -38,6 +43,23 @@ namespace Keysight.XFramework.Presentation
                 isIncludedInSoftkeys, addToVisualTree, defaultLeaf, isVisible, dispose, showTabStrip, addToListView, addToResultView,
                 addBare, isReadOnly);
             if (ChildViewModels.Count > count) UpperTabs.Add(child);
+        }
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class EnumGen
+    {
+        /// <summary>The engine's generated parameter names that the RTSA meas bar reads (each name holds its own key).</summary>
+        public static class Parameter
+        {
+            public static string ActiveWindowName { get; } = "ActiveWindowName";
+            public static string MinSignalDuration { get; } = "MinSignalDuration";
+            public static string PvtDetector { get; } = "PvtDetector";
+            public static string PvtDetectorAuto { get; } = "PvtDetectorAuto";
+            public static string RtsDetector { get; } = "RtsDetector";
+            public static string RtsDetectorAuto { get; } = "RtsDetectorAuto";
         }
     }
 }
