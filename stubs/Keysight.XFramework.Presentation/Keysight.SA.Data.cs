@@ -833,16 +833,6 @@ namespace Keysight.SA.Data
         Sec = 0,
         Sym = 1,
     }
-    public partial class TraceNames
-    {
-        public static implicit operator int(global::Keysight.SA.Data.TraceNames value) => default;
-        public static string RtsaRecallTrace { get; set; } = "RtsaRecallTrace";
-        public static string RtsaSaveTrace { get; set; } = "RtsaSaveTrace";
-        public static global::Keysight.XFramework.Common.ResourceString Trace1 { get; set; } = "Trace1";
-        public static global::Keysight.XFramework.Common.ResourceString Trace2 { get; set; } = "Trace2";
-        public static global::Keysight.XFramework.Common.ResourceString Trace3 { get; set; } = "Trace3";
-        public TraceNames() { }
-    }
     public partial class TraceSelectionAxisType
     {
         public TraceSelectionAxisType() { }

@@ -63,3 +63,32 @@ namespace Keysight.XFramework.Presentation
         }
     }
 }
+
+namespace Agilent.SA.Serialize
+{
+    /// <summary>The names of the RTSA's save and recall trace parameters (each name holds its own key).</summary>
+    public partial class TraceNames
+    {
+        public static string RtsaRecallTrace { get; set; } = "RtsaRecallTrace";
+        public static string RtsaSaveTrace { get; set; } = "RtsaSaveTrace";
+    }
+}
+
+namespace Agilent.SA.Measurements.LogPlot
+{
+    /// <summary>The log plot's traces, numbered from 1 (its copy/exchange selectors list them as enum members).</summary>
+    public enum TraceNames
+    {
+        Trace1 = 1,
+        Trace2 = 2,
+        Trace3 = 3,
+    }
+}
+
+namespace Agilent.SA.Measurements.FrequencyScan
+{
+    /// <summary>The frequency scan's traces (plain stand-in: an enumeration read and written by number, from 1).</summary>
+    public enum TraceNames
+    {
+    }
+}
