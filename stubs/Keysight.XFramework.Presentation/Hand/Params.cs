@@ -342,10 +342,10 @@ namespace Keysight.SA.Data
         Keysight.Ccl.Api.UI.ListValue IParameter<Keysight.Ccl.Api.UI.ListValue>.Value { get => base.Value as Keysight.Ccl.Api.UI.ListValue; set => base.Value = value; }
     }
 
-    /// <summary>A plain list parameter of elements of type T.</summary>
+    /// <summary>A plain list parameter of elements of type T: it holds an empty SA list value of T until it is given one.</summary>
     public partial class SAListParameter<T> : ListParameter
     {
-        public SAListParameter() : base(new T[0]) { }
+        public SAListParameter() : base(new T[0]) => Value = new SAListValue<T>();
     }
 
     /// <summary>An action object of the engine's data dictionary (so a missing one is made like a parameter).</summary>

@@ -92,3 +92,12 @@ namespace Agilent.SA.Measurements.FrequencyScan
     {
     }
 }
+
+namespace Keysight.SA.Data
+{
+    public partial class SAListValue<T0>
+    {
+        /// <summary>The values as an array (plain stand-in: as many as its length, each the default its indexer reads).</summary>
+        public virtual T0[] ToArray() => new T0[Length];
+    }
+}
