@@ -5108,7 +5108,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.SettingsPanelViewModelEx
     {
-        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { }
+        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { ValueUtils.AddAll(this, viewData, null); }
         public override void Initialize() { }
         public StdSettingsPanelViewModel() { }
     }
