@@ -1,5 +1,6 @@
-// Hand-written plain stand-in (engine, parts swept SA, RTSA, FSP and RLBC): what the instrument engine puts in a
-// measurement's data dictionary before these screens read it as present.
+// Hand-written plain stand-ins (parts swept SA, RTSA, FSP, RLBC, log plot, PFER, frequency scan): what the instrument
+// engine puts in a measurement's data dictionary before these screens read it as present; the host's hardkey panel's
+// upper tabs; the engine's RTSA parameter names, trace names and SA list values as these screens use them.
 namespace Keysight.XFramework.Presentation
 {
     using System.Linq;
