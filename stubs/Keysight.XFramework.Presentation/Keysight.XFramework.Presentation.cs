@@ -1328,7 +1328,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class EnumGen
     {
-        public static dynamic Parameter { get; set; }
         public EnumGen() { }
     }
     public enum EnumMarkerTraceType
@@ -5123,7 +5122,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class StdSettingsPanelViewModel<T0> : global::Keysight.XFramework.Presentation.SettingsPanelViewModelEx
     {
-        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { }
+        public StdSettingsPanelViewModel(object viewData, object parent, object locator, object serviceContext) : base(viewData, parent, locator, serviceContext) { ValueUtils.AddAll(this, viewData, null); }
         public override void Initialize() { }
         public StdSettingsPanelViewModel() { }
     }
