@@ -164,8 +164,10 @@ namespace Keysight.XFramework.Presentation
         }
         public virtual IDialogService DialogService { get; set; }
         private dynamic _dispatcher;
-        /// <summary>The WPF dispatcher of the view model's thread, taken on first use (WPF's dispatcher needs Windows).</summary>
-        public virtual dynamic Dispatcher { get => _dispatcher ?? (_dispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher); set => _dispatcher = value; }
+        private readonly System.Threading.Thread _thread = System.Threading.Thread.CurrentThread;
+        /// <summary>The WPF dispatcher of the thread that built the view model (the host's UI thread), taken on first use,
+        /// also from another thread (WPF's dispatcher needs Windows).</summary>
+        public virtual dynamic Dispatcher { get => _dispatcher ?? (_dispatcher = System.Windows.Threading.Dispatcher.FromThread(_thread)); set => _dispatcher = value; }
 
         /// <summary>Adds a child view model once (or again, when duplicates are allowed); the other options only steer the host's views.</summary>
         public virtual void AddChild(IViewModel child, bool option1 = false, bool option2 = false, bool allowDuplicates = false,
