@@ -733,10 +733,12 @@ namespace Keysight.SA.Data
     }
     public partial class SAListValue<T0> : global::Keysight.SA.Data.SAListValue
     {
-        public SAListValue(float[] p0) { }
-        public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { yield break; }
-        public virtual dynamic this[int i] { get => default; set { } }
-        public virtual int Length { get; set; }
+        private T0[] _values = new T0[0];
+        public SAListValue(float[] p0) { _values = global::System.Array.ConvertAll(p0, v => (T0)global::System.Convert.ChangeType(v, typeof(T0))); }
+        public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { foreach (var v in _values) yield return v; }
+        /// <summary>The value held at the index; an index past the values held reads the default and keeps nothing (no result yet).</summary>
+        public virtual dynamic this[int i] { get => i >= 0 && i < _values.Length ? _values[i] : default(T0); set { if (i >= 0 && i < _values.Length) _values[i] = (T0)value; } }
+        public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
         public virtual dynamic RefArray { get; set; }
         public virtual dynamic RefArrayInnerOffset { get; set; }
         public SAListValue() { }

@@ -49,7 +49,7 @@ namespace Keysight.SA.Data
 {
     public partial class SAListValue<T0>
     {
-        /// <summary>The values as an array (plain stand-in: as many as its length, each the default its indexer reads).</summary>
-        public virtual T0[] ToArray() => new T0[Length];
+        /// <summary>The values it holds, as an array.</summary>
+        public virtual T0[] ToArray() => (T0[])_values.Clone();
     }
 }
