@@ -32,6 +32,14 @@ namespace Keysight.XFramework.Presentation
             }
         }
 
+        /// <summary>A trace type per trace (an enum array over the engine's trace types), each at the member given.</summary>
+        private static EnumParameterArray<Agilent.SA.Measurements.TraceType> TraceTypes(int count, Agilent.SA.Measurements.TraceType each)
+        {
+            var traceTypes = new EnumParameterArray<Agilent.SA.Measurements.TraceType> { Size = count };
+            foreach (var traceType in traceTypes.Value) traceType.Value = each;
+            return traceTypes;
+        }
+
         private static bool Add(Action<DataDictionary> seed)
         {
             (_seeds ?? (_seeds = new List<Action<DataDictionary>>())).Add(seed);

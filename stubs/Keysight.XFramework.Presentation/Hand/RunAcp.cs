@@ -17,9 +17,7 @@ namespace Keysight.XFramework.Presentation
             if (name.EndsWith("Acp") && name != "BluetoothAcp")
             {
                 data["AcpNumberOfCarriers"] = new Keysight.SA.Data.IntParameterArray();
-                var traceTypes = new EnumParameterArray<TraceType> { Size = AcprMeasurement.TRACE_NUM };
-                foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearAndWrite;
-                data["AcpTraceTypeArray"] = traceTypes;
+                data["AcpTraceTypeArray"] = TraceTypes(AcprMeasurement.TRACE_NUM, TraceType.ClearAndWrite);
             }
 
             // The Bluetooth in-band screens' one trace type: an enum parameter at the clear/write member (the screens

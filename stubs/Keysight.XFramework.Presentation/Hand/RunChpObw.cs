@@ -22,12 +22,7 @@ namespace Keysight.XFramework.Presentation
             if (name.EndsWith("Chp")) data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.ClearWrite };
             if (name.EndsWith("Obw")) data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.Normal };
             if (name == "Harmonics") data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.TraceClearWrite };
-            if (name == "IfMonitorSpectrum")
-            {
-                var traceTypes = new EnumParameterArray<TraceType> { Size = 3 };
-                foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearWrite;
-                data["Trace Type"] = traceTypes;
-            }
+            if (name == "IfMonitorSpectrum") data["Trace Type"] = TraceTypes(3, TraceType.ClearWrite);
         });
     }
 }

@@ -20,12 +20,12 @@ namespace Keysight.XFramework.Presentation
             data["APD Method Limit1"] = new EnumParameter(typeof(Agilent.SA.Measurements.APDMethod));
             // The limit selected (1-based) of the noise figure limit table.
             data["SelectedLimit"] = new IntParameter { Value = 1 };
+            // The noise figure measurement keeps its screen annotation state, a boolean parameter (off).
+            if (data.Name == "NoiseFigureMeas") data["ScreenAnnotState"] = new BooleanParameter();
             if (data.Name == "FreqScan")
             {
                 // The frequency scan's trace type: one per trace, each clear/write (its trace panel labels and restarts by it).
-                var traceTypes = new EnumParameterArray<Agilent.SA.Measurements.TraceType> { Size = Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement.TRACE_NUM };
-                foreach (var traceType in traceTypes.Value) traceType.Value = Agilent.SA.Measurements.TraceType.ClearWrite;
-                data["Trace Type"] = traceTypes;
+                data["Trace Type"] = TraceTypes(Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement.TRACE_NUM, Agilent.SA.Measurements.TraceType.ClearWrite);
             }
         });
     }

@@ -1,4 +1,4 @@
-// Hand-written plain stand-ins (parts swept SA, RTSA, FSP, RLBC, log plot, PFER, frequency scan): what the instrument
+// Hand-written plain stand-ins (parts swept SA, RTSA, FSP, RLBC, PFER): what the instrument
 // engine puts in a measurement's data dictionary before these screens read it as present; the engine's RTSA parameter
 // names and SA list values as these screens use them.
 namespace Keysight.XFramework.Presentation
@@ -15,9 +15,7 @@ namespace Keysight.XFramework.Presentation
             // measurement (the RTSA's 12, the others' 6).
             if (new[] { "SweptSA", "FspMeas", "RlbcMeas", "RtsaMeasurement" }.Contains(data.Name))
             {
-                var traceTypes = new EnumParameterArray<TraceType> { Size = data.Name == "RtsaMeasurement" ? 12 : 6 };
-                foreach (var traceType in traceTypes.Value) traceType.Value = TraceType.ClearWrite;
-                data["Trace Type"] = traceTypes;
+                data["Trace Type"] = TraceTypes(data.Name == "RtsaMeasurement" ? 12 : 6, TraceType.ClearWrite);
                 // The source's state, an enum parameter over the source modes: off (the normalize panel reads it as present).
                 data["SourceState"] = new Keysight.SA.Data.EnumParameter(typeof(SourceMode)) { Value = SourceMode.Off };
             }
