@@ -47,25 +47,20 @@ namespace Xsa.Presentation.Host
         private static int Show(Type type)
         {
             var name = NameOf(type);
-            var app = new Application { ShutdownMode = ShutdownMode.OnMainWindowClose };
+            var app = MakeApplication();
             var window = new Window { Title = name, Width = 1280, Height = 800 };
-            var serviceContext = new ServiceContext();
-            var locator = new Locator(null, name);
-            var measurement = new StandInMeasurement(name);
-            var viewModel = ConstructorOf(type).Invoke(new object[] { measurement, null, locator, serviceContext });
+            var viewModel = ConstructorOf(type).Invoke(new object[] { MeasurementFor(name), null, new Locator(null, name), new ServiceContext() });
 
             var tabs = new TabControl();
             var models = new List<object>();
             Collect(viewModel, models);
             foreach (var model in models)
             {
-                var viewType = ViewOf(model.GetType());
-                if (viewType == null)
+                var view = MakeView(model);
+                if (view == null)
                 {
                     continue;
                 }
-                var view = Activator.CreateInstance(viewType, true);
-                viewType.GetProperty("DataContext")?.SetValue(view, model);
                 if (view is Window dialog)
                 {
                     dialog.Show();
@@ -78,6 +73,37 @@ namespace Xsa.Presentation.Host
             // Once the measurement is shown, the host refreshes its view models at the measurement's interval.
             window.Loaded += (sender, e) => HostRefresh.Start(((MeasurementViewModelBaseEx)viewModel).Interval, models);
             return app.Run(window);
+        }
+
+        /// <summary>The host's application, holding the framework's resources that the views look up.</summary>
+        private static Application MakeApplication()
+        {
+            var app = new Application { ShutdownMode = ShutdownMode.OnMainWindowClose };
+            app.Resources.MergedDictionaries.Add(new StandInResources());
+            return app;
+        }
+
+        /// <summary>The engine's measurement that the host hands the named screen.</summary>
+        private static IMeasurementEx MeasurementFor(string name) => new StandInMeasurement(name);
+
+        /// <summary>
+        /// The view a view model names ([View]), made and given the view model, and joined to it as the framework does
+        /// when it shows a view: the view model holds its view. Null where the view model names none.
+        /// </summary>
+        private static object MakeView(object model)
+        {
+            var viewType = ViewOf(model.GetType());
+            if (viewType == null)
+            {
+                return null;
+            }
+            var view = Activator.CreateInstance(viewType, true);
+            viewType.GetProperty("DataContext")?.SetValue(view, model);
+            if (model is Screen screen)
+            {
+                screen.View = view as FrameworkElement;
+            }
+            return view;
         }
 
         /// <summary>

@@ -1044,10 +1044,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DialogPageViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        protected virtual void Activated(object view) { }
         protected virtual void Attach(bool attach) { }
         public virtual void Closing(global::Keysight.XFramework.Presentation.DialogButtons result) { }
-        protected virtual void Deactivated(object view) { }
         protected virtual void Dispose(bool isDisposing) { }
         public virtual void LeavePage() { }
         protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
@@ -1105,7 +1103,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DialogTablePageViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        protected virtual void Activated(object view) { }
         public DialogTablePageViewModel(global::Agilent.SA.Vsa.IViewDataEx viewData, global::Keysight.XFramework.Presentation.IViewModel parent, global::Keysight.XFramework.Common.Locator viewLocator, global::Keysight.XFramework.Common.ServiceContext serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void AddLocalDataTable(dynamic bts, dynamic p1) { }
         public virtual dynamic GetCurrentDataTable() => default;
@@ -1149,8 +1146,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DialogViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
-        protected virtual void Activated(object view) { }
-        protected virtual void Deactivated(object view) { }
         public DialogViewModelEx(object viewData, object parent, global::Keysight.XFramework.Common.Locator viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
         public virtual void Close() { }
         public virtual void Initialize() { }
@@ -1268,8 +1263,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DualHorizontalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
-        protected virtual void Activated(object view) { }
-        protected virtual void Deactivated(object view) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual void SelectionChange(global::Keysight.XFramework.Presentation.SelectionChangeInfo info) { }
         protected virtual void SelectionChanged(global::Keysight.XFramework.Common.Locator oldSelection, global::Keysight.XFramework.Common.Locator newSelection) { }
@@ -1860,7 +1853,6 @@ namespace Keysight.XFramework.Presentation
     public partial class HardkeyPanelViewModelEx : global::Keysight.XFramework.Presentation.ViewModelBase
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
-        protected virtual void Activated(object view) { }
         protected virtual void ConstructionWrapper(global::Agilent.SA.Vsa.IViewDataEx viewData) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual global::Keysight.XFramework.Common.Locator SelectionChanging(global::Keysight.XFramework.Common.Locator previousSelection) => default;
@@ -4584,9 +4576,7 @@ namespace Keysight.XFramework.Presentation
     public partial class ResultViewModelEx
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
-        protected virtual void Activated(object view) { }
         protected virtual void AddDirtyMarkerValue() { }
-        protected virtual void Deactivated(object view) { }
         public virtual void DecrementPosition(double sizeOfDecrement) { }
         public virtual void Deserialize(global::System.Xml.Linq.XElement element) { }
         protected virtual void Dispose(bool isDisposing) { }
@@ -4897,9 +4887,7 @@ namespace Keysight.XFramework.Presentation
     public partial class SettingsPanelViewModelEx
     {
         public virtual void Activate(global::Keysight.XFramework.Presentation.ViewModelActivationInfo info) { }
-        protected virtual void Activated(object view) { }
         protected virtual void Attach(bool attach) { }
-        protected virtual void Deactivated(object view) { }
         protected virtual void Dispose(bool isDisposing) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         protected virtual void OnSelectedResultSetChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
@@ -5876,7 +5864,6 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TriHorizontalResultViewModel : global::Keysight.XFramework.Presentation.ResultSetViewModelEx
     {
-        protected virtual void Activated(object view) { }
         protected virtual void OnSelectedResultChanged(global::Keysight.XFramework.Presentation.SelectionChangeInfo e) { }
         public TriHorizontalResultViewModel(object viewData, object parent, object locator, global::Keysight.XFramework.Common.ServiceContext context) : base(viewData, parent, locator, context) { }
         public virtual void ChangeResult(dynamic result1, global::Keysight.XFramework.Presentation.IViewModel newValue) { }

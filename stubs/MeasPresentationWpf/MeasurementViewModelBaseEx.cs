@@ -43,8 +43,6 @@ namespace Keysight.XFramework.Presentation
         public virtual List<object> MarkerModeEntries { get; set; } = new List<object>();
 
         protected virtual void Initialize() { }
-        protected virtual void Activated(object view) { }
-        protected virtual void Deactivated(object view) { }
         protected virtual void AllResultsActive() { }
         protected virtual void Dispose(bool isDisposing) { }
         public virtual void MeasurementSelected() => IsMeasurementSelected = true;

@@ -206,7 +206,18 @@ namespace Keysight.XFramework.Presentation
             ViewLocator = locator;
         }
 
-        public virtual void Activate() => IsActive = true;
+        /// <summary>Activates the view model: the host then hands it the view it shows for it (null until one is attached).</summary>
+        public virtual void Activate()
+        {
+            IsActive = true;
+            Activated(View);
+        }
+
+        /// <summary>The view model's hook when the host activates it with its view.</summary>
+        protected virtual void Activated(object view) { }
+
+        /// <summary>The view model's hook when the host deactivates it.</summary>
+        protected virtual void Deactivated(object view) { }
 
         public virtual void Dispose() { }
     }
@@ -248,7 +259,14 @@ namespace Keysight.XFramework.Presentation
             locator == null ? null : _viewModels.LastOrDefault(model => model.ViewLocator != null && model.ViewLocator.ToString() == locator.ToString());
 
         public virtual dynamic SelectedResult { get; set; }
-        public virtual dynamic SelectedResultSet { get; set; }
+        private dynamic _selectedResultSet;
+
+        /// <summary>The result set shown: the one selected, else the first one made with these services (the measurement's layout).</summary>
+        public virtual dynamic SelectedResultSet
+        {
+            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault();
+            set => _selectedResultSet = value;
+        }
         public virtual dynamic CurrentDialog { get; set; }
         public virtual dynamic CurrentMainPanel { get; set; }
 
