@@ -32,27 +32,32 @@ namespace Agilent.SA.Measurements.TxSpur
         Dbm = 2,
         Relative = 3,
     }
-    public partial class ResultTraceIndex
+    /// <summary>
+    /// Where a region's trace stands in the result trace array (typed further in place): each region's trace is followed by
+    /// its limit, the lowermost region's pair from 4 on (region r at 4 + 2r); the worst view takes its pair from the worst
+    /// region's index.
+    /// </summary>
+    public enum ResultTraceIndex
     {
-        public static implicit operator int(global::Agilent.SA.Measurements.TxSpur.ResultTraceIndex value) => default;
-        public static global::Agilent.SA.Measurements.TxSpur.ResultTraceIndex LowerAdjacent { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ResultTraceIndex Lowermost { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ResultTraceIndex UpperAdjacent { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ResultTraceIndex Uppermost { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ResultTraceIndex Worst { get; set; }
-        public ResultTraceIndex() { }
+        Worst = 0,
+        Lowermost = 4,
+        LowerAdjacent = 6,
+        UpperAdjacent = 8,
+        Uppermost = 10,
     }
     public partial class TxBandKey
     {
         public TxBandKey() { }
     }
-    public partial class ViewSelect
+    /// <summary>
+    /// The region of the setup's region lists that a segment view shows (typed further in place): the lowermost region first
+    /// (the worst view's own member), then the lower adjacent, upper adjacent and uppermost ones.
+    /// </summary>
+    public enum ViewSelect
     {
-        public static implicit operator int(global::Agilent.SA.Measurements.TxSpur.ViewSelect value) => default;
-        public static global::Agilent.SA.Measurements.TxSpur.ViewSelect Lower { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ViewSelect Upper { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ViewSelect Uppermost { get; set; }
-        public static global::Agilent.SA.Measurements.TxSpur.ViewSelect Worst { get; set; }
-        public ViewSelect() { }
+        Worst = 0,
+        Lower = 1,
+        Upper = 2,
+        Uppermost = 3,
     }
 }

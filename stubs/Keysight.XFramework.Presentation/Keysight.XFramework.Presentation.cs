@@ -4510,7 +4510,9 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetResultByIndex(dynamic p0, string empty) { }
         public virtual dynamic AnnotationEnabled { get; set; }
         public virtual global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> Results { get; set; } = new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx>();
-        public virtual string ResultSetName { get; set; }
+        private string _resultSetName;
+        /// <summary>The layout's name, which is also its name label's fixed value (typed further in place).</summary>
+        public virtual string ResultSetName { get => _resultSetName; set { _resultSetName = value; Name.Value = value; } }
         public ResultSetViewModel() { }
         public ResultSetViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
     }

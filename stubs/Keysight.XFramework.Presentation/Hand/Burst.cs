@@ -255,14 +255,15 @@ namespace Agilent.SA.Measurements.TxPower
         Right = 2,
     }
 
-    /// <summary>Where the Y reference value sits on the graph (plain stand-in).</summary>
+    /// <summary>Where the Y reference value sits on the graph (plain stand-in): the lower and upper edge are the
+    /// engine's other names of the bottom and the top.</summary>
     public enum YRefPosition
     {
         Bottom = 0,
         Center = 1,
         Top = 2,
-        YlowerEdge = 3,
-        YupperEdge = 4,
+        YlowerEdge = Bottom,
+        YupperEdge = Top,
     }
 
     /// <summary>How the transmit power measurement finds the burst (plain stand-in).</summary>

@@ -974,16 +974,19 @@ namespace Keysight.Ccl.Api.UI
         public ListValue() : this(null) { }
         public ListValue(object array) => _array = array as Array ?? new object[0];
 
-        public virtual dynamic this[int i] { get => _array.GetValue(i); set => _array.SetValue((object)value, i); }
-        public virtual int Length => _array.Length;
+        /// <summary>The values held (an SA list value, which is a list value too, holds its own).</summary>
+        protected virtual Array Items => _array;
+
+        public virtual dynamic this[int i] { get => Items.GetValue(i); set => Items.SetValue((object)value, i); }
+        public virtual int Length => Items.Length;
 
         /// <summary>Copies the values into the array from its index on.</summary>
-        public virtual void CopyTo(int[] array, int index) => Array.Copy(_array, 0, array, index, _array.Length);
+        public virtual void CopyTo(int[] array, int index) => Array.Copy(Items, 0, array, index, Items.Length);
 
         /// <summary>The array of the values.</summary>
-        public virtual Array ToArray() => _array;
+        public virtual Array ToArray() => Items;
 
-        public IEnumerator GetEnumerator() => _array.GetEnumerator();
+        public IEnumerator GetEnumerator() => Items.GetEnumerator();
     }
 }
 

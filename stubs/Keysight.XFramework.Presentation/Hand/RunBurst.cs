@@ -16,6 +16,33 @@ namespace Keysight.XFramework.Presentation
             // ORFS: its averaging count and state, which the meas bar reads by a plain indexer.
             data["OrfsAverageNumber"] = new IntParameter();
             data["OrfsAverageState"] = new BooleanParameter();
+            // Pulse: each of its nine windows' X and Y scale (reference position, an enum over the IQ positions; reference
+            // value and scale per division, doubles), one parameter a window, which each window's trace reads as present.
+            if (data.Name == "Pulse")
+            {
+                data["XRefPosition"] = new EnumParameterArray<XRefPositionIQ> { Size = 9 };
+                data["XRefValue"] = new DoubleParameterArray { Size = 9 };
+                data["XScalePerDiv"] = new DoubleParameterArray { Size = 9 };
+                data["YRefPosition"] = new EnumParameterArray<YRefPositionIQ> { Size = 9 };
+                data["YRefValueArray"] = new DoubleParameterArray { Size = 9 };
+                data["YScalePerDivArray"] = new DoubleParameterArray { Size = 9 };
+            }
+            // ORFS: the swept trace's view center frequency and span, frequency parameters (the spectrum trace reads them
+            // as frequencies).
+            if (data.Name == "Orfs")
+            {
+                data["ViewCenterFreq"] = new FrequencyParameter();
+                data["ViewSpan"] = new FrequencyParameter();
+                // Its sweep points, an int, which the swept trace reads under its own name (its key map names none).
+                data["SweepPoints"] = new IntParameter();
+            }
+            // Tx band spur: the setup's start and stop frequency of each of its four regions (lowermost, lower adjacent,
+            // upper adjacent, uppermost), a list of four; each segment trace takes its X axis from its region's entries.
+            if (data.Name == "TxBandSpur")
+            {
+                data["SetupSpurStartFreqList"] = new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[4]) };
+                data["SetupSpurStopFreqList"] = new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[4]) };
+            }
         });
     }
 }
