@@ -83,8 +83,8 @@ namespace Xsa.Presentation.Host
             return app;
         }
 
-        /// <summary>The engine's measurement that the host hands the named screen.</summary>
-        private static IMeasurementEx MeasurementFor(string name) => new StandInMeasurement(name);
+        /// <summary>The engine's measurement that the host hands the named screen, of the engine class the screen takes it for.</summary>
+        private static IMeasurementEx MeasurementFor(string name) => StandInMeasurement.For(name);
 
         /// <summary>
         /// The view a view model names ([View]), made and given the view model, and joined to it as the framework does

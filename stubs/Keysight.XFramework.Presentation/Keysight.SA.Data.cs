@@ -362,7 +362,7 @@ namespace Keysight.SA.Data
         public static global::Keysight.XFramework.Common.ResourceString YUnit { get; set; } = "YUnit";
         public LteUiNames() { }
     }
-    public partial class MarkerDataHandlerBase : global::Keysight.SA.Data.NoiseFigureMarkerDataHandler
+    public partial class MarkerDataHandlerBase
     {
         public virtual int GetMarkerTrace(int index) => default;
         public MarkerDataHandlerBase() { }

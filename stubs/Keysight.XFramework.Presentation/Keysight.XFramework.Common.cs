@@ -241,8 +241,8 @@ namespace Keysight.XFramework.Common
     }
     public partial class EdgeEvmMeasurement
     {
-        public virtual dynamic MarkerDataHandler { get; set; }
-        public EdgeEvmMeasurement() { }
+        public override dynamic MarkerDataHandler { get; set; } = new global::Keysight.XFramework.Common.EdgeEvmMarkerDataHandler();
+        public EdgeEvmMeasurement(string name) : base(name) { }
     }
     public partial class EMINameStrings
     {

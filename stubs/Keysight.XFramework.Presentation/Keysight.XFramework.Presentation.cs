@@ -4162,8 +4162,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class PferMeas
     {
-        public override dynamic MarkerDataHandler { get; set; }
-        public PferMeas() { }
+        public override dynamic MarkerDataHandler { get; set; } = new global::Keysight.XFramework.Presentation.PferMarkerDataHandler();
+        public PferMeas(string name) : base(name) { }
     }
     public partial class PhaseNoiseCommonStateFactory
     {

@@ -16,8 +16,9 @@ namespace Keysight.XFramework.Presentation
 
     /// <summary>
     /// The engine's measurement (plain stand-in): its name, data dictionary and views, and the engine interfaces the
-    /// screens ask it for. The engine's measurement classes that screens cast their measurement to (analog demod,
-    /// monitor spectrum, disturbance analyzer, APD, frequency scan, strip chart) derive from it.
+    /// screens ask it for. Each engine measurement class that a screen takes its measurement for (frequency scan, IF
+    /// monitor spectrum, disturbance analyzer, strip chart, APD, analog demod, audio, PFER, EDGE EVM: Hand/EngineClasses.cs)
+    /// derives from it alone.
     /// </summary>
     public partial class EngineMeasurement : IMeasurementEx, IMeasurementInfo,
         Agilent.SA.Measurements.Acpr.IAcpTraceAndNumericResults, IChpResultTrace, IDeltaTraceHolder, IMonitorSpectrumResultTrace,
@@ -75,10 +76,10 @@ namespace Keysight.XFramework.Presentation
         public virtual T GetInterface<T>() => this is T self ? self : MarkerDataHandler is T handler ? handler : default(T);
 
         /// <summary>
-        /// The engine's marker data handler (the common marker data the marker tables read): of the most derived
-        /// handler class, so that it is each engine handler class a screen casts it to (WLAN EVM, noise figure, PFER).
+        /// The engine's marker data handler (the common marker data the marker tables read): the common one, unless the
+        /// measurement's class or its maker gives it one of the engine's own handler classes (noise figure, WLAN EVM, ...).
         /// </summary>
-        public override dynamic MarkerDataHandler { get; set; } = new Agilent.SA.Measurements.WlanEvm.WlanEVMMarkerDataHandler();
+        public virtual dynamic MarkerDataHandler { get; set; } = new MarkerDataHandlerBase();
 
         // Results: none yet.
         public virtual dynamic AcpResults { get; set; } = new AcpResultsHolder();
@@ -429,65 +430,5 @@ namespace Keysight.SA.Data
         public virtual void SyncYSCPIandValue(int index) { }
         public virtual void MarkerNextLower(int index) { }
         public virtual void MarkerMin(int index) { }
-    }
-}
-
-namespace Agilent.SA.Measurements.IFMonitorSpectrum
-{
-    /// <summary>
-    /// The engine's IF monitor spectrum measurement (plain stand-in: also an analog demod measurement, so that the host's
-    /// one measurement class is each engine class a screen casts its measurement to).
-    /// </summary>
-    public partial class MonitorSpectrumMeasurement : Keysight.XFramework.Presentation.ADemodMeasurement
-    {
-    }
-}
-
-namespace Agilent.SA.Measurements.DisturbanceAnalyzer
-{
-    /// <summary>The engine's disturbance analyzer measurement: a monitor spectrum measurement.</summary>
-    public partial class DanMeasurement : Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement
-    {
-    }
-}
-
-namespace Agilent.SA.Measurements.StripChart
-{
-    /// <summary>
-    /// The engine's strip chart measurement (plain stand-in: also a frequency scan measurement, so that the host's one
-    /// measurement class is each engine class a screen casts its measurement to).
-    /// </summary>
-    public partial class StripChartMeasurement : Agilent.SA.Measurements.FrequencyScan.FreqScanMeasurement
-    {
-    }
-}
-
-namespace Agilent.SA.Measurements.FrequencyScan
-{
-    /// <summary>
-    /// The engine's frequency scan measurement (plain stand-in: also a disturbance analyzer measurement, so that the
-    /// host's one measurement class is each engine class a screen casts its measurement to).
-    /// </summary>
-    public partial class FreqScanMeasurement : Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement
-    {
-    }
-}
-
-namespace Agilent.SA.Measurements.Apd
-{
-    /// <summary>
-    /// The engine's APD measurement (plain stand-in: also a strip chart measurement, so that the host's one measurement
-    /// class is each engine class a screen casts its measurement to). It keeps its own marker data handler.
-    /// </summary>
-    public partial class ApdMeasurement : Agilent.SA.Measurements.StripChart.StripChartMeasurement
-    {
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    /// <summary>The engine's analog demod measurement: an audio measurement (the audio screens cast to it), with its limit handler.</summary>
-    public partial class ADemodMeasurement : AudioMeasurement
-    {
     }
 }

@@ -16,11 +16,6 @@ namespace Keysight.XFramework.Presentation
     public partial class ViewModelBase : IViewModelEx
     {
     }
-
-    /// <summary>The engine's audio measurement: an engine measurement.</summary>
-    public partial class AudioMeasurement : EngineMeasurement
-    {
-    }
 }
 
 namespace Agilent.SA.Measurements

@@ -1,9 +1,6 @@
 // Hand-written plain stand-in (host framework and engine, helper "singles"): what the host's dialog view model base keeps,
 // and what the engine puts in a measurement's data for single screens. Like ViewModelBase, the dialog base keeps the
 // parent, locator and services it is made with (its constructor in the generated file) and the children it is given.
-// The engine's measurement is also a PFER and an EDGE EVM measurement, and its marker data handler (a noise figure
-// handler) also a PFER and an EDGE EVM one, so that those screens may take them for those (as the IF monitor spectrum and
-// disturbance analyzer screens do); the handler has none of the engine's immediate marker actions to add to the data.
 // The host's system settings (StandInSystemSettingsService, in every host's services) hold no setting: each reads as
 // the default asked with it (so the hosting environment is the default one, no physical host).
 // The engine names each trace's data (a string parameter under the trace's key, TraceStateFactory.KeyTrc: the name,
@@ -37,36 +34,5 @@ namespace Keysight.XFramework.Presentation
                 foreach (IntParameter trace in markerTraces.Value) trace.Value = 1;
             }
         });
-    }
-}
-
-namespace Keysight.XFramework.Presentation
-{
-    public partial class EngineMeasurement : PferMeas
-    {
-    }
-
-    public partial class PferMeas : Keysight.XFramework.Common.EdgeEvmMeasurement
-    {
-    }
-
-    public partial class PferMarkerDataHandler : Keysight.XFramework.Common.EdgeEvmMarkerDataHandler
-    {
-    }
-}
-
-namespace Keysight.XFramework.Common
-{
-    public partial class EdgeEvmMarkerDataHandler
-    {
-        /// <summary>Adds the engine's immediate marker actions to the data (none here).</summary>
-        public virtual void AddImmediateActionsToDictionary(Agilent.SA.InstInterfaces.IDataDictionary data) { }
-    }
-}
-
-namespace Keysight.SA.Data
-{
-    public partial class NoiseFigureMarkerDataHandler : Keysight.XFramework.Presentation.PferMarkerDataHandler
-    {
     }
 }
