@@ -13,7 +13,9 @@ namespace Agilent.SA.Measurements.Pulse
         public static double ConvertToUITime(dynamic dictionary, double value, dynamic traceData) => default;
         public static double GetAcquisitionTimeOffset(dynamic dictionary, dynamic longPowerVersusTime) => default;
         public static global::Keysight.XFramework.Presentation.TableMetric GetTableMetric(global::Keysight.XFramework.Presentation.TraceData traceData) => default;
-        public static dynamic GetTrace(dynamic traceData, dynamic data) => default;
+        /// <summary>The trace of a trace kind: the SA list value (of floats) the data holds under "TraceData." and the
+        /// kind's name, empty until one is put there (typed further in place).</summary>
+        public static dynamic GetTrace(dynamic traceData, dynamic data) => data.SafeGet<global::Keysight.SA.Data.SAListParameter<float>>("TraceData." + traceData).Value;
         public static int GetTraceIndex(global::Keysight.XFramework.Presentation.TraceData p0, global::Agilent.SA.Measurements.Pulse.ResultData p1) => default;
         public static bool Is2FpLicenseAvailable() => default;
         public static bool IsHistogram(global::Keysight.XFramework.Presentation.TraceData traceData) => default;

@@ -739,8 +739,11 @@ namespace Keysight.SA.Data
         /// <summary>The value held at the index; an index past the values held reads the default and keeps nothing (no result yet).</summary>
         public virtual dynamic this[int i] { get => i >= 0 && i < _values.Length ? _values[i] : default(T0); set { if (i >= 0 && i < _values.Length) _values[i] = (T0)value; } }
         public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
-        public virtual dynamic RefArray { get; set; }
-        public virtual dynamic RefArrayInnerOffset { get; set; }
+        /// <summary>The array of the values it holds, from offset 0 (typed further in place: a trace reads them there).</summary>
+        public virtual dynamic RefArray { get => _values; set => _values = (T0[])value; }
+        public virtual dynamic RefArrayInnerOffset { get; set; } = 0;
+        public override dynamic HookBuffer { get => _values; set => _values = (T0[])value; }
+        public override dynamic HookOffset { get; set; } = 0;
         public SAListValue() { }
     }
     public partial class SASimonConstants

@@ -16,6 +16,13 @@ namespace Keysight.XFramework.Presentation
             // ORFS: its averaging count and state, which the meas bar reads by a plain indexer.
             data["OrfsAverageNumber"] = new IntParameter();
             data["OrfsAverageState"] = new BooleanParameter();
+            // Bluetooth Tx analysis: its center frequency and span, frequency parameters (its spectrum trace reads them as
+            // frequencies).
+            if (data.Name == "BluetoothTxAnalysis")
+            {
+                data["Center Frequency"] = new FrequencyParameter();
+                data["Span"] = new FrequencyParameter();
+            }
             // Pulse: each of its nine windows' X and Y scale (reference position, an enum over the IQ positions; reference
             // value and scale per division, doubles), one parameter a window, which each window's trace reads as present.
             if (data.Name == "Pulse")
