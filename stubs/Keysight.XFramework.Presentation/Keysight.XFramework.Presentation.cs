@@ -1703,15 +1703,15 @@ namespace Keysight.XFramework.Presentation
         Pico = 11,
         Standard = 12,
     }
-    public partial class GsmBurstAlign
+    /// <summary>A GSM burst's alignment (typed further in place: an engine enum).</summary>
+    public enum GsmBurstAlign
     {
-        public static global::Keysight.XFramework.Presentation.GsmBurstAlign Off { get; set; }
-        public GsmBurstAlign() { }
+        Off = 0,
     }
-    public partial class GsmBurstMode
+    /// <summary>A GSM burst's modulation (typed further in place: an engine enum).</summary>
+    public enum GsmBurstMode
     {
-        public static global::Keysight.XFramework.Presentation.GsmBurstMode Aqpsk { get; set; }
-        public GsmBurstMode() { }
+        Aqpsk = 0,
     }
     public enum GsmBurstSyncType
     {
@@ -6091,11 +6091,11 @@ namespace Keysight.XFramework.Presentation
         Symbol_Points = 1,
         X32 = 2,
     }
-    public partial class VecConstlnType
+    /// <summary>What a polar graph draws of a constellation (typed further in place: an engine enum).</summary>
+    public enum VecConstlnType
     {
-        public static global::Keysight.XFramework.Presentation.VecConstlnType SymbolsOnly { get; set; }
-        public static global::Keysight.XFramework.Presentation.VecConstlnType TraceOnly { get; set; }
-        public VecConstlnType() { }
+        SymbolsOnly = 0,
+        TraceOnly = 1,
     }
     public partial class VerticalPositionSlider
     {
