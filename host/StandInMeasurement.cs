@@ -2,6 +2,7 @@ namespace Xsa.Presentation.Host
 {
     using System;
     using System.Collections.Generic;
+    using Agilent.SA.Measurements;
     using Agilent.SA.Measurements.Apd;
     using Agilent.SA.Measurements.DisturbanceAnalyzer;
     using Agilent.SA.Measurements.FrequencyScan;
@@ -26,7 +27,8 @@ namespace Xsa.Presentation.Host
 
         /// <summary>
         /// The engine class of the measurement each screen takes its measurement for (by the host's name of the screen):
-        /// the EMI screens' own measurements, the analog demod and audio ones, PFER and EDGE EVM; the noise figure and
+        /// the EMI screens' own measurements, the analog demod and audio ones, PFER, EDGE EVM, swept SA (FSP, RLBC and RTSA
+        /// too), SEM, the Bluetooth ACP and in-band ones and TRFL; the noise figure and
         /// WLAN EVM screens take the plain measurement's marker data handler for their engine's handler class.
         /// </summary>
         private static readonly Dictionary<string, Func<string, EngineMeasurement>> EngineClasses =
@@ -48,6 +50,24 @@ namespace Xsa.Presentation.Host
             ["AudioSinad"] = name => new AudioMeasurement(name),
             ["Pfer"] = name => new PferMeas(name),
             ["EdgeEvm"] = name => new EdgeEvmMeasurement(name),
+            ["SweptSA"] = name => new GPSAMeasurement(name),
+            ["SweptSABase"] = name => new GPSAMeasurement(name),
+            ["FspMeas"] = name => new GPSAMeasurement(name),
+            ["RlbcMeas"] = name => new GPSAMeasurement(name),
+            ["RtsaMeasurement"] = name => new GPSAMeasurement(name),
+            ["C2kSem"] = name => new SemMeasurement(name),
+            ["CALDEMEXSem"] = name => new SemMeasurement(name),
+            ["LteSem"] = name => new SemMeasurement(name),
+            ["OnexEvSem"] = name => new SemMeasurement(name),
+            ["TdSem"] = name => new SemMeasurement(name),
+            ["VmaSem"] = name => new SemMeasurement(name),
+            ["WcdmaSem"] = name => new SemMeasurement(name),
+            ["WlanSem"] = name => new SemMeasurement(name),
+            ["ZigBeeSem"] = name => new SemMeasurement(name),
+            ["BluetoothAcp"] = name => new AcpMeasurement(name),
+            ["Ibem"] = name => new IbemMeasurement(name),
+            ["Ibsp"] = name => new IbspMeasurement(name),
+            ["Trfl"] = name => new TunedRfLvlBaseMeasurement(name),
             ["NoiseFigureMeas"] = name => new StandInMeasurement(name) { MarkerDataHandler = new NoiseFigureMarkerDataHandler() },
             ["WlanEvm"] = name => new StandInMeasurement(name) { MarkerDataHandler = new WlanEVMMarkerDataHandler() },
         };

@@ -12,7 +12,7 @@ namespace Agilent.SA.Measurements
             public static string MarkerBandSpan { get; } = "MarkerBandSpan";
             public static string MarkerFunctionType { get; } = "MarkerFunctionType";
         }
-        public AcpMeasurement() { }
+        public AcpMeasurement(string name) : base(name) { }
     }
     public partial class Analog
     {
@@ -134,7 +134,7 @@ namespace Agilent.SA.Measurements
     public partial class GPSAMeasurement
     {
         public virtual dynamic RLBCOperHT { get; set; }
-        public GPSAMeasurement() { }
+        public GPSAMeasurement(string name) : base(name) { }
     }
     public partial class GsmCommonUtilities
     {

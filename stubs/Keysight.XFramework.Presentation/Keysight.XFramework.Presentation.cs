@@ -1992,7 +1992,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbemMeasurement
     {
-        public IbemMeasurement() { }
+        public IbemMeasurement(string name) : base(name) { }
         public partial class IbemNames
         {
             public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
@@ -2008,7 +2008,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbspMeasurement
     {
-        public IbspMeasurement() { }
+        public IbspMeasurement(string name) : base(name) { }
     }
     public partial interface ICategory
     {
@@ -4850,7 +4850,7 @@ namespace Keysight.XFramework.Presentation
         public virtual int NUM_OF_OFFSETS { get; set; }
         public virtual dynamic NumOfOffset { get; set; }
         public virtual dynamic ResultTraceHolder { get; set; }
-        public SemMeasurement() { }
+        public SemMeasurement(string name) : base(name) { ResultTraceHolder = this; }
     }
     public partial class SemSupportSA
     {
@@ -5878,7 +5878,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TunedRfLvlBaseMeasurement
     {
-        public TunedRfLvlBaseMeasurement() { }
+        public TunedRfLvlBaseMeasurement(string name) : base(name) { }
     }
     public partial class TVTriggerField
     {

@@ -421,14 +421,6 @@ namespace Keysight.XFramework.Presentation
     }
 }
 
-namespace Agilent.SA.Measurements
-{
-    public partial class GPSAMeasurement
-    {
-        public virtual Keysight.SA.GpsaEngine Engine { get; set; }
-    }
-}
-
 namespace Keysight.SA.Data
 {
     public partial interface IGpsaEngineSource
