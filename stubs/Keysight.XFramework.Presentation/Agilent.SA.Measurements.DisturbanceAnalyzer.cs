@@ -5,9 +5,10 @@ namespace Agilent.SA.Measurements.DisturbanceAnalyzer
 {
     public partial class DanMeasurement
     {
-        public virtual bool ConfirmToProceed() => default;
+        // No instrument and no user here: the input coupling is the valid one, and the user proceeds.
+        public virtual bool ConfirmToProceed() => true;
         public virtual void HandleContinuousModeChange(bool p0, bool p1) { }
-        public virtual bool UseValidInputCoupling() => default;
+        public virtual bool UseValidInputCoupling() => true;
         public virtual dynamic DanClickAnalysis { get; set; }
         public virtual global::Agilent.SA.Measurements.DisturbanceAnalyzer.DistListDataHandler DistListDataHandler { get; set; } = new global::Agilent.SA.Measurements.DisturbanceAnalyzer.DistListDataHandler();
         public static int MARKER_NUM { get; set; } = 12;

@@ -105,10 +105,9 @@ namespace Agilent.SA.Measurements
             public RadioStd() { }
         }
     }
-    public partial class DefaultDirectory
+    public enum DefaultDirectory
     {
-        public static global::Agilent.SA.Measurements.DefaultDirectory Emi { get; set; }
-        public DefaultDirectory() { }
+        Emi = 0,
     }
     public partial class EmiUtilities
     {
