@@ -376,6 +376,14 @@ namespace Xsa.Presentation.Graph
             DrawEngine.DrawAfterBackground += DrawEngine_DrawLogGraticuleGrid;
         }
 
+        /// <summary>
+        /// The default line type of each engine data slot: a solid line for every trace.
+        /// </summary>
+        private static System.Drawing.Drawing2D.DashStyle[] GetLineTypes()
+        {
+            return Enumerable.Repeat(System.Drawing.Drawing2D.DashStyle.Solid, MaxNumberOfTraces).ToArray();
+        }
+
         private void DrawEngine_DrawAfterDataTrace(object sender, Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e)
         {
             // Draw trace annotations

@@ -17,25 +17,9 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         Flat = 0,
         ThinLine = 1,
     }
-    public partial class DisposableUserControlBase : global::System.Windows.FrameworkElement
+    public partial class DisposableUserControlBase : global::System.Windows.Controls.UserControl, global::System.IDisposable
     {
         protected virtual void Dispose(bool disposing) { }
-        public virtual void OnApplyTemplate() { }
-        public virtual event global::System.Windows.Controls.ContextMenuEventHandler ContextMenuOpening;
-        public virtual event global::System.Windows.DependencyPropertyChangedEventHandler DataContextChanged;
-        public virtual event global::System.Windows.RoutedEventHandler Loaded;
-        public virtual event global::System.EventHandler<dynamic> SizeChanged;
-        public virtual void AddChild(global::System.Windows.Controls.Grid grid) { }
-        public virtual dynamic FindResource(string p0) => default;
-        public virtual dynamic GetLineTypes() => default;
-        public virtual dynamic GetValue(global::System.Windows.DependencyProperty slotsProperty) => default;
-        public virtual void SetResourceReference(global::System.Windows.DependencyProperty gridBackColorProperty, string p1) { }
-        public virtual dynamic SetValue(global::System.Windows.DependencyProperty slotsProperty, dynamic value) => default;
-        public virtual dynamic ContextMenu { get; set; }
-        public virtual dynamic DataContext { get; set; }
-        public virtual dynamic Margin { get; set; }
-        public virtual string Name { get; set; }
-        public virtual dynamic Resources { get; set; }
         public DisposableUserControlBase() { }
     }
     public partial class DrawEngineCtl : global::System.Windows.Controls.Control
@@ -46,8 +30,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual void Refresh(dynamic redraw) { }
         public virtual void Refresh() { }
         public virtual void RefreshIfChanged() { }
-        public virtual dynamic ActualHeight { get; set; }
-        public virtual dynamic ActualWidth { get; set; }
         public virtual bool AnnIsLinesTopAuto { get; set; }
         public virtual global::System.Windows.Media.Color AnnXColor { get; set; }
         public virtual dynamic AnnXNumberType { get; set; }
@@ -56,47 +38,28 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
         public virtual global::System.Windows.Media.Color AnnYColor { get; set; }
         public virtual dynamic AnnYNumberType { get; set; }
         public virtual bool AnnYVisible { get; set; }
-        public virtual global::System.Windows.Media.SolidColorBrush Background { get; set; }
         public virtual dynamic BorderStyle { get; set; }
-        public virtual dynamic CAnnotation { get; set; }
-        public virtual dynamic CDraw { get; set; }
-        public virtual dynamic CGrid { get; set; }
-        public virtual dynamic CMap { get; set; }
-        public virtual dynamic CMarkers { get; set; }
-        public virtual dynamic CScale { get; set; }
-        public virtual int DataCount { get; set; }
-        public virtual dynamic DataScan { get; set; }
-        public virtual dynamic DrawAfterData { get; set; }
         public virtual global::System.Windows.Media.Color DrawAltColor { get; set; }
-        public virtual dynamic DrawBeforeBackground { get; set; }
-        public virtual dynamic DrawBeforeData { get; set; }
         public virtual global::System.Windows.Media.Color DrawColor { get; set; }
-        public virtual dynamic DrawCustomMarker { get; set; }
         public virtual dynamic DrawGraphType { get; set; }
         public virtual dynamic DrawLimit { get; set; }
         public virtual float DrawLineWidth { get; set; }
         public virtual dynamic DrawPointType { get; set; }
-        public virtual global::System.Windows.Media.SolidColorBrush Foreground { get; set; }
         public virtual global::System.Windows.Media.Color GridBackColor { get; set; }
         public virtual global::System.Windows.Media.Color GridBorderColor { get; set; }
         public virtual float GridBorderLineWidth { get; set; }
-        public virtual global::System.Windows.Media.Color GridColor { get; set; }
-        public virtual dynamic GridLineWidth { get; set; }
+        public virtual float GridLineWidth { get; set; }
         public virtual bool GridVisible { get; set; }
         public virtual dynamic GridXLineType { get; set; }
         public virtual int GridXMaxDecades { get; set; }
-        public virtual dynamic GridXTicks { get; set; }
         public virtual dynamic GridYLineType { get; set; }
-        public virtual int GridYTicks { get; set; }
         public virtual bool IsRefreshOnChanged { get; set; }
         public virtual global::System.Windows.Media.Color MkrColor { get; set; }
         public virtual dynamic MkrShape { get; set; }
         public virtual float MkrsLineWidth { get; set; }
         public virtual bool MkrVisible { get; set; }
         public virtual dynamic SclXCoordinate { get; set; }
-        public virtual int SclXDataMax { get; set; }
         public virtual dynamic SclXStyle { get; set; }
-        public virtual dynamic SclYCoordinate { get; set; }
         public virtual dynamic SclYStyle { get; set; }
         public DrawEngineCtl() { }
     }
@@ -225,9 +188,6 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
     }
     public partial class ScaleConvert
     {
-        public virtual dynamic PixAtX(double value, bool p1) => default;
-        public virtual dynamic XAtPix(dynamic xCoordinate) => default;
-        public virtual dynamic YAtPix(int p0) => default;
         public ScaleConvert() { }
     }
     public enum StateType

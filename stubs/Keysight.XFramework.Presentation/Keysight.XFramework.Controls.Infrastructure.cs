@@ -9,9 +9,6 @@ namespace Keysight.XFramework.Controls.Infrastructure
     }
     public partial class Dimension
     {
-        public Dimension(object fontSizeInPoints, string p1) { }
-        public virtual dynamic GetScaled(double scaling, double p1) => default;
-        public virtual dynamic GetScaled(double sysGlobalScaling) => default;
         public Dimension() { }
     }
     public partial class UIHelper

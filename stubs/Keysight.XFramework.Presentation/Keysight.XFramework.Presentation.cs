@@ -1235,26 +1235,10 @@ namespace Keysight.XFramework.Presentation
     {
         public DoubleToHexConverter() { }
     }
-    public partial class DrawAfterDataEventHandler
-    {
-        public DrawAfterDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawAfterData) { }
-        public DrawAfterDataEventHandler() { }
-    }
-    public partial class DrawBeforeBackgroundEventHandler
-    {
-        public DrawBeforeBackgroundEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeBackground) { }
-        public DrawBeforeBackgroundEventHandler() { }
-    }
-    public partial class DrawBeforeDataEventHandler
-    {
-        public DrawBeforeDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeData) { }
-        public DrawBeforeDataEventHandler() { }
-    }
-    public partial class DrawCustomMarkerEventHandler
-    {
-        public DrawCustomMarkerEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngineOnDrawCustomMarker) { }
-        public DrawCustomMarkerEventHandler() { }
-    }
+    public delegate void DrawAfterDataEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawBeforeBackgroundEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawBeforeDataEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawCustomMarkerEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
     public enum DrawEngineStatus
     {
         Connected = 0,
@@ -1574,7 +1558,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class FrontPanelEvents
     {
-        public static dynamic FrontPanelKeyPress { get; set; }
+        public static global::System.Windows.RoutedEvent FrontPanelKeyPress { get; } = global::System.Windows.EventManager.RegisterRoutedEvent(
+            "FrontPanelKeyPress", global::System.Windows.RoutingStrategy.Bubble, typeof(global::Keysight.XFramework.Presentation.FrontPanelKeyPressEventHandler), typeof(FrontPanelEvents));
         public FrontPanelEvents() { }
     }
     public enum FScanImportExportDataType

@@ -358,69 +358,6 @@ namespace Agilent.SA.Application.ResourceCatalog
     }
 }
 
-namespace Agilent.SA.Graph.DrawEngine.Wpf
-{
-    using System.Collections.Generic;
-
-    public partial class DrawEngineCtl
-    {
-        /// <summary>The trace data the engine draws.</summary>
-        public virtual DrawEngineData CData { get; set; } = new DrawEngineData();
-    }
-
-    /// <summary>
-    /// The draw engine's trace data: one entry per trace and the settings shared by all of them (plain stand-in:
-    /// it keeps what is set and draws nothing).
-    /// </summary>
-    public partial class DrawEngineData
-    {
-        private readonly List<DrawEngineTraceData> _traces = new List<DrawEngineTraceData>();
-
-        /// <summary>The number of traces; setting it adds or removes trace entries.</summary>
-        public virtual int Count
-        {
-            get => _traces.Count;
-            set
-            {
-                while (_traces.Count < value) _traces.Add(new DrawEngineTraceData());
-                if (_traces.Count > value) _traces.RemoveRange(value, _traces.Count - value);
-            }
-        }
-
-        public virtual DrawEngineTraceData this[int index] => _traces[index];
-        public virtual short[] Bars { get; set; }
-        public virtual short BarBase { get; set; }
-        public virtual int[] BarToColors { get; set; }
-        public virtual bool IsDrawOnDataSet { get; set; }
-        public virtual short PointsPerSymbol { get; set; }
-        public virtual short XPointsPerSymbol { get; set; }
-        public virtual float[] SymStates { get; set; }
-        public virtual double XFirst { get; set; }
-        public virtual double XDelta { get; set; }
-        public virtual void DataSet(object data, bool isComplex, bool p2, int count, int offset = 0) { }
-    }
-
-    /// <summary>One trace of the draw engine's data (plain stand-in: it keeps what is set).</summary>
-    public partial class DrawEngineTraceData
-    {
-        public virtual double[] DataAsSet { get; set; } = new double[0];
-        public virtual bool IsX { get; set; }
-        public virtual bool IsXScaled { get; set; }
-        public virtual bool IsComplex { get; set; }
-        public virtual double XFirst { get; set; }
-        public virtual double XDelta { get; set; }
-        public virtual int[] DispRegions { get; set; }
-        public virtual int AltLimitTraceLower { get; set; }
-        public virtual int AltLimitTraceUpper { get; set; }
-        public virtual int MgnTraceLower { get; set; }
-        public virtual int MgnTraceUpper { get; set; }
-        public virtual void Clear() => DataAsSet = new double[0];
-        public virtual void DataSet(object data, bool isComplex, bool p2, int count, int offset = 0) { }
-        public virtual void DataSet(object handle, int length, bool isComplex, bool p3, int count, int offset) { }
-        public virtual void DataXYSet(object xData, object yData, object zData, int count, int offset = 0) { }
-    }
-}
-
 namespace Keysight.XFramework
 {
     public partial class ViewData
