@@ -11,6 +11,7 @@ namespace Xsa.Presentation
         /// </summary>
         public EmiDetectorMeasBarBlockView()
         {
+            InitializeComponent();
         }
     }
 }

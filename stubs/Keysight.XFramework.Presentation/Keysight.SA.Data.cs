@@ -726,8 +726,8 @@ namespace Keysight.SA.Data
     }
     public partial class SAListValue : global::Keysight.XFramework.Presentation.HookSAListValue
     {
-        public virtual dynamic HookBuffer { get; set; }
-        public virtual dynamic HookOffset { get; set; }
+        /// <summary>Where the values start in the hooked buffer.</summary>
+        public virtual int HookOffset { get; set; }
         public virtual int Length { get; set; }
         public SAListValue() { }
     }
@@ -741,6 +741,8 @@ namespace Keysight.SA.Data
         public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
         public virtual dynamic RefArray { get; set; }
         public virtual dynamic RefArrayInnerOffset { get; set; }
+        /// <summary>The buffer the values are hooked to: the values it holds (from HookOffset 0).</summary>
+        public override global::System.Collections.IList HookBuffer { get => _values; set => _values = (T0[])value; }
         public SAListValue() { }
     }
     public partial class SASimonConstants

@@ -1,5 +1,6 @@
 // Hand-written plain stand-in (host framework): the framework's theme resources that the project's views and code look
-// up by name, in their plainest values (a scaling factor of 1, plain named colours). The host's application holds them.
+// up by name, in their plainest values (a scaling factor of 1, plain named colours, a graph's Y axis popup panel). The
+// host's application holds them.
 namespace Keysight.XFramework.Presentation
 {
     using System.Windows;
@@ -17,6 +18,8 @@ namespace Keysight.XFramework.Presentation
             this["XFramework.Control.Color.Darkest"] = Colors.Black;
             this["XFramework.Graph.BarGraph.Static.Color"] = Colors.Yellow;
             this["XFramework.Graph.TraceOne.Static.Color.View"] = Colors.Yellow;
+            // The popup that a tap on a graph's Y axis shows (its settings panel shows the result it is handed).
+            this["YAxisPopupPanel"] = new SettingsPopupPanel();
             for (int i = 0; i < Traces.Length; i++)
             {
                 this["XFramework.Graph.Trace" + Traces[i] + ".Static.Active"] = new SolidColorBrush(TraceColors[i]);
