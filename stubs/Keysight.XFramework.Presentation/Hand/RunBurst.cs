@@ -1,5 +1,6 @@
 // Hand-written plain stand-in (engine, part Burst): the entries of the engine's data dictionary that the burst and
-// transmitter measurements' view data read as present (see Engine.cs). Each holds the engine's plainest value.
+// transmitter measurements' view data and refresh read as present (see Engine.cs), seeded by measurement name where they
+// differ. Each holds the engine's plainest value.
 namespace Keysight.XFramework.Presentation
 {
     using Keysight.SA.Data;

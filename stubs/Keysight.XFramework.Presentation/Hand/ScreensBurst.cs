@@ -1,6 +1,8 @@
 // Hand-written plain stand-in (engine, the trace screens' refresh): what the instrument engine puts in a measurement's
 // data dictionary before a trace screen's refresh reads it as present: the display's graticule state, which every
-// trace view model shows (read as present at each refresh). Each holds the engine's plainest value.
+// trace view model shows (read as present at each refresh), at the engine's plainest value; and the engine's SA list
+// value as a list value (the screens read a trace's length through one), holding its own values, which a caller puts
+// in the data as a result.
 namespace Keysight.XFramework.Presentation
 {
     using Keysight.SA.Data;
