@@ -5,6 +5,7 @@ namespace Xsa.Presentation.Host
     using System.Collections.Generic;
     using System.Linq;
     using System.Reflection;
+    using System.Runtime.Serialization;
     using System.Windows;
     using System.Windows.Controls;
 
@@ -184,11 +185,25 @@ namespace Xsa.Presentation.Host
         }
 
         /// <summary>
-        /// The view type a view model names in [View(typeof(X))] (on itself or, failing that, a base class); the
-        /// type is read from the attribute's constructor argument, the attribute matched by its type name.
+        /// The view type a view model names: the one its class gives in an override of the framework's ViewType (as the
+        /// framework asks the view model; read here from the class alone, the getter run on an instance not yet made), else
+        /// the one in [View(typeof(X))] (on itself or, failing that, a base class); the type is read from the attribute's
+        /// constructor argument, the attribute matched by its type name.
         /// </summary>
         private static Type ViewOf(Type modelType)
         {
+            for (var type = modelType; type != null; type = type.BaseType)
+            {
+                var getter = type.GetProperty("ViewType", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)?.GetMethod;
+                if (getter != null && getter.GetBaseDefinition() != getter && !modelType.IsAbstract && !modelType.ContainsGenericParameters)
+                {
+                    if (getter.Invoke(FormatterServices.GetUninitializedObject(modelType), null) is Type named)
+                    {
+                        return named;
+                    }
+                    break;
+                }
+            }
             for (var type = modelType; type != null; type = type.BaseType)
             {
                 var view = CustomAttributeData.GetCustomAttributes(type)
