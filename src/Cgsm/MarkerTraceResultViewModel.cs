@@ -43,6 +43,23 @@ namespace Xsa.Presentation.Cgsm
         }
 
         //----------------------------------------------------------------------
+        protected new void Initialize(ValuesInfo info)
+        {
+            base.Initialize(info);
+
+            // The SAM manager, the sweep time and points the x step is made of, and the trace array
+            // come from the measurement's data.
+            _samManager = Data.SafeGet<Agilent.SA.Measurements.SAMManager>("SAMManager");
+            _sweepTime = Data.SafeGet<ITimeParameter>("Sweep Time");
+            _sweepPoints = Data.SafeGet<IIntParameter>("Sweep Points");
+            _traceArray = Data.SafeGet<SAListParameterArray<double>>("TraceArray");
+
+            Traces.Add(new DisplayTrace(0));
+            InitializeMarkerAdapter();
+            InitializeContextMenus();
+        }
+
+        //----------------------------------------------------------------------
         private void InitializeMarkerAdapter()
         {
             // With no marker adapter there are no key names to map, so marker band settings are

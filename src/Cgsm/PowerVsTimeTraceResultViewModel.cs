@@ -53,6 +53,31 @@ namespace Xsa.Presentation.Cgsm
             }
         }
 
+        /// <summary>
+        /// Takes the selected frequency and burst, the sample interval, the per-frequency result
+        /// and mask arrays and the SAM manager from the measurement's data, adds the X start and
+        /// stop values, and one display trace for each of the three slots.
+        /// </summary>
+        protected new void Initialize (ValuesInfo info)
+        {
+            base.Initialize (info);
+
+            this._viewFreqIndex = this.Data.SafeGet<IIntParameter> ("ViewFreqIndex");
+            this._viewBurstIndex = this.Data.SafeGet<IIntParameter> ("ViewBurstIndex");
+            this._sampleInterval = this.Data.SafeGet<ITimeParameter> ("SampleInterval");
+            this._pvtResultTrace = this.Data.SafeGet<SAListParameterArray<float>[]> ("PvtResultTrace");
+            this._upperLimitMaskTrace = this.Data.SafeGet<SAListParameterArray<float>[]> ("UpperLimitMaskTrace");
+            this._lowerLimitMaskTrace = this.Data.SafeGet<SAListParameterArray<float>[]> ("LowerLimitMaskTrace");
+            this._samManager = this.Data.SafeGet<SAMManager> ("SAMManager");
+
+            this.AddValue (new NumericParamValue (this.Data, "XLeftRow1ValueXStart", info.KeyMap));
+            this.AddValue (new NumericParamValue (this.Data, "XRightRow1ValueXStop", info.KeyMap));
+            for (var index = 0; index < 3; index++)
+            {
+                this.Traces.Add (new DisplayTrace (index));
+            }
+        }
+
         private string GetAcqPointsSampleIntervalAnnotation (IIntParameter numOfSamples, ITimeParameter sampleInterval)
         {
             var text = new StringBuilder ();
@@ -75,6 +100,9 @@ namespace Xsa.Presentation.Cgsm
             var info = new ValuesInfo ();
 
             info.KeyMap.Add ("InputZ", "Impedance");
+            info.KeyMap.Add ("ReferenceLevel", "ZeroSpanRefValue");
+            info.KeyMap.Add ("XLeftRow1ValueXStart", "XStart");
+            info.KeyMap.Add ("XRightRow1ValueXStop", "XStop");
             info.MiscItems.Add ("TraceAnnotDefault",
                 true);
             return info;

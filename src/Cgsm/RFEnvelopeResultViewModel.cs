@@ -50,6 +50,24 @@ namespace Xsa.Presentation.Cgsm
             }
         }
 
+        /// <summary>
+        /// Takes the selected frequency, the trace array, the sample interval and the SAM manager
+        /// from the measurement's data, adds the value the X axis maximum is read from, and the
+        /// one display trace.
+        /// </summary>
+        protected new void Initialize (ValuesInfo info)
+        {
+            base.Initialize (info);
+
+            this._viewFreqIndex = this.Data.SafeGet<IIntParameter> ("ViewFreqIndex");
+            this._traceArrayFloat = this.Data.SafeGet<SAListParameterArray<float>> ("TraceArrayFloat");
+            this._sampleInterval = this.Data.SafeGet<ITimeParameter> ("SampleInterval");
+            this._samManager = this.Data.SafeGet<SAMManager> ("SAMManager");
+
+            this.AddValue (new NumericParamValue (this.Data, "test", info.KeyMap));
+            this.Traces.Add (new DisplayTrace (0));
+        }
+
         private string GetAcqPointsSampleIntervalAnnotation (IIntParameter numOfSamples, ITimeParameter sampleInterval)
         {
             var text = new StringBuilder ();
@@ -72,6 +90,8 @@ namespace Xsa.Presentation.Cgsm
             var info = new ValuesInfo ();
 
             info.KeyMap.Add ("InputZ", "Impedance");
+            info.KeyMap.Add ("ReferenceLevel", "ZeroSpanRefValue");
+            info.KeyMap.Add ("test", "Sweep Time");
 
             return info;
         }

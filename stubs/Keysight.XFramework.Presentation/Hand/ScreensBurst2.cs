@@ -1,0 +1,36 @@
+// Hand-written plain stand-in (engine, the combined GSM screen's traces): what the instrument engine puts in the
+// combined GSM measurement's data dictionary before its trace results read it as present: the SAM manager (whose lock
+// the traces take), the selected frequency and burst (1-based, at the first), and the burst and mask traces of each of
+// its eight frequencies (one parameter array of bursts a frequency), all empty until a caller puts a result there.
+namespace Keysight.XFramework.Presentation
+{
+    using Agilent.SA.Measurements;
+    using Keysight.SA.Data;
+
+    public static partial class StandInEngine
+    {
+        /// <summary>The frequencies the combined GSM measurement holds traces for (its RF envelope array keeps eight a kind).</summary>
+        private const int CgsmFrequencies = 8;
+
+        private static readonly bool ScreensBurst2 = Add(data =>
+        {
+            if (data.Name == "Cgsm")
+            {
+                data["SAMManager"] = new SAMManager();
+                data["ViewFreqIndex"] = new IntParameter { Value = 1, MinValue = 1, MaxValue = CgsmFrequencies };
+                data["ViewBurstIndex"] = new IntParameter { Value = 1, MinValue = 1 };
+                data["PvtResultTrace"] = CgsmTraces();
+                data["UpperLimitMaskTrace"] = CgsmTraces();
+                data["LowerLimitMaskTrace"] = CgsmTraces();
+            }
+        });
+
+        /// <summary>A trace array of bursts for each frequency, each trace empty.</summary>
+        private static SAListParameterArray<float>[] CgsmTraces()
+        {
+            var traces = new SAListParameterArray<float>[CgsmFrequencies];
+            for (var i = 0; i < traces.Length; i++) traces[i] = new SAListParameterArray<float>();
+            return traces;
+        }
+    }
+}
