@@ -14,6 +14,7 @@ namespace Xsa.Presentation.PowerControl
     /// derived class picks in InitializeDataObjects. Initialize runs the steps in this order: the
     /// base trace set-up, InitializeDataObjects, AddTraces, then AddValues.
     /// </summary>
+    [View(typeof(PconTraceResultView))]
     public abstract class PconTraceResultViewModelBase : TraceResultViewModelBase
     {
         /// <summary>
