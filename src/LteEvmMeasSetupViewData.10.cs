@@ -28,7 +28,7 @@ namespace Xsa.Presentation
                     // This is a local value, not an instrument parameter, and it starts at QPSK.
                     // It is shown only for downlink with auto-detect on in Manual mode. It refers
                     // to the same LteModFmt values that the single-user entries below are tied to.
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value && 
                         _rbAutoDetectMode.Value == LteDLAutoDetectMode.Manual;
                 }, _direction, _rbAutoDetectEnabled, _rbAutoDetectMode)
@@ -46,7 +46,7 @@ namespace Xsa.Presentation
                 {
                     // User Index is shown only when the auto-detect mode is UserIndex. It is not
                     // shown in Manual mode.
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value && 
                         (_rbAutoDetectMode.Value == LteDLAutoDetectMode.UserIndex);
 
@@ -75,7 +75,7 @@ namespace Xsa.Presentation
                 {
                     // The auto field is visible regardless of mode. Outside Manual mode it only
                     // displays the detected value, because IsReadOnly below locks it.
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value;
                     // The auto precoding field is shown whenever downlink auto-detect is on. It
                     // becomes editable only in Manual mode with more than one transmit antenna.
@@ -99,7 +99,7 @@ namespace Xsa.Presentation
                 {
                     // The manual set is shown only when auto-detect is off, and the auto set only
                     // when it is on. So for downlink exactly one set is visible.
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         !_rbAutoDetectEnabled.Value;
                     // The manual array locks when there are no users (_dlUserCount below 1) or
                     // only one transmit antenna. Values are stored per user through
@@ -123,7 +123,7 @@ namespace Xsa.Presentation
                 {
                     // The visibility rule matches auto precoding; only the read-only rule adds
                     // more conditions.
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value;
                     // This depends on autoPrecoding, so that value must be declared above. Layers
                     // can be edited only in Manual auto-detect mode, with spatial precoding and
@@ -147,7 +147,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         !_rbAutoDetectEnabled.Value;
                     // This depends on the manual precoding value declared above, not on
                     // autoPrecoding. The auto and manual chains stay separate because only one of
@@ -170,7 +170,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value;
                     // This adds one more lock to the auto layers rule: a single layer locks the
                     // codeword count. For example, Manual mode, Spatial precoding, two antennas
@@ -194,7 +194,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         !_rbAutoDetectEnabled.Value;
                     // This is the manual version of the codeword lock. It needs at least one user,
                     // Spatial precoding, more than one antenna and more than one layer. With
@@ -215,7 +215,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value;
                     // Cyclic delay uses exactly the same lock as the auto codeword count,
                     // including the rule that one layer locks it.
@@ -236,7 +236,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         !_rbAutoDetectEnabled.Value;
                     // Cyclic delay uses the same lock as the manual codeword count. Keep the two
                     // in step if either changes.
@@ -257,7 +257,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         _rbAutoDetectEnabled.Value;
                     // Unlike codewords and cyclic delay, the codebook index does not depend on the
                     // layer count. It still locks outside Manual mode, without spatial precoding
@@ -280,7 +280,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>
                 (pv =>
                 {
-                    pv.IsVisible = (_direction.Value == LteLinkType.Downlink) && 
+                    pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink) && 
                         !_rbAutoDetectEnabled.Value;
                     // The manual codebook index ignores numLayers in the same way, so a single
                     // spatial layer can still have its index edited.

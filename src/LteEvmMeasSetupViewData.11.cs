@@ -28,7 +28,7 @@ namespace Xsa.Presentation
             if (enabled == null && coupled == null)
                 return new ValueModifier<ParamValue>(pv =>
                 {
-                    pv.IsVisible = _direction.Value == LteLinkType.Downlink;
+                    pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink;
                     // A user count below 1 locks the field, so it stays read-only until at least
                     // one downlink user exists.
                     pv.IsReadOnly = !pdschAllocProvider.IsValid || _dlUserCount.Value < 1;
@@ -42,7 +42,7 @@ namespace Xsa.Presentation
             if (enabled == null && coupled != null)
                 return new ValueModifier<ParamValue>(pv =>
                 {
-                    pv.IsVisible = _direction.Value == LteLinkType.Downlink;
+                    pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink;
                     // Here the field is also locked while its coupling flag is set, so a coupled
                     // value is shown but not editable.
                     pv.IsReadOnly = !pdschAllocProvider.IsValid || coupled.Value || _dlUserCount.Value < 1;
@@ -56,7 +56,7 @@ namespace Xsa.Presentation
             if (enabled != null && coupled != null)
                 return new ValueModifier<ParamValue>(pv =>
                 {
-                    pv.IsVisible = _direction.Value == LteLinkType.Downlink;
+                    pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink;
                     // Every flag listed after the lambda below is a trigger, so a change in any of
                     // them re-runs this rule.
                     pv.IsReadOnly = !pdschAllocProvider.IsValid || !enabled.Value || coupled.Value || _dlUserCount.Value < 1;
@@ -225,7 +225,7 @@ namespace Xsa.Presentation
             rbAutoDetectULPowerLevels.Modifier = new ValueModifier<ParamValue>(pv =>
                                                                                 {
                                                                                     pv.IsReadOnly = !_rbAutoDetectEnabled.Value;
-                                                                                    pv.IsVisible = _direction.Value == LteLinkType.Uplink;
+                                                                                    pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Uplink;
                                                                                 }, _rbAutoDetectEnabled, _direction);
             AddValue(rbAutoDetectULPowerLevels);
         }

@@ -239,7 +239,7 @@ namespace Xsa.Presentation
       // _direction as dependencies, so toggling either one refreshes every field that uses it.
       ValueModifier<ParamValue> autoCtrlChPwrModifier = new ValueModifier<ParamValue>(pv =>
       {
-        pv.IsVisible = _direction.Value == LteLinkType.DownLink;
+        pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.DownLink;
         pv.IsReadOnly = (bool)autoDetCtlChPwrLvl.Value;
       }, autoDetCtlChPwrLvl, _direction);
 
@@ -297,7 +297,7 @@ namespace Xsa.Presentation
       numericParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHScaleFactorIncr);
       numericParamValue2.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
-        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The field is read-only in two cases. The first is when control-channel power auto-detect
         // is on. The second is when PDCCH decode is Auto, unless RB auto-detect is enabled in
         // Added mode. For example, decode Auto with auto-detect off, RB auto-detect on and mode
@@ -324,7 +324,7 @@ namespace Xsa.Presentation
       booleanParam2.LabelFunc = new Func<string>(SoftpanelResources.Methods.CarrierIndicatorFieldPresent);
       booleanParam2.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
-        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The carrier-indicator flag is locked while cross-carrier scheduling is on.
         pv.IsReadOnly = (bool) crossCarrierSchedulingEnabled.Value;
       }), this._direction, (object) crossCarrierSchedulingEnabled);
@@ -336,7 +336,7 @@ namespace Xsa.Presentation
       numericParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.SchedulingCellID);
       numericParamValue3.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
-        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The scheduling cell ID can be edited only while cross-carrier scheduling is on. This is
         // the reverse of the carrier-indicator rule above.
         pv.IsReadOnly = !(bool) crossCarrierSchedulingEnabled.Value;
@@ -349,7 +349,7 @@ namespace Xsa.Presentation
       numericParamValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.PdschStartOfdmSym);
       numericParamValue4.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
-        pv.IsVisible = this._direction.Value == LteLinkType.DownLink;
+        pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The PDSCH start symbol follows the same rule as the scheduling cell ID: it is editable
         // only with cross-carrier scheduling on.
         pv.IsReadOnly = !(bool) crossCarrierSchedulingEnabled.Value;
@@ -418,7 +418,7 @@ namespace Xsa.Presentation
       // visible on downlink but are locked until CSI-RS is marked active.
       ValueModifier<ParamValue> csiRsModifier = new ValueModifier<ParamValue>(pv =>
       {
-        pv.IsVisible = _direction.Value == LteLinkType.DownLink;
+        pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.DownLink;
         pv.IsReadOnly = !(bool)csiRsActive.Value;
       }, _direction, csiRsActive);
       LocalDataTable summaryTable1 = new LocalDataTable("OtherCtrlInclude1Table");
@@ -518,7 +518,7 @@ namespace Xsa.Presentation
       {
         // PMCH is shown only on downlink with RB auto-detect enabled. It is editable only while
         // MBSFN is active, so it can appear locked.
-        pv.IsVisible = this._direction.Value == LteLinkType.DownLink && (bool) this._rbAutoDetectEnabled.Value;
+        pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink && (bool) this._rbAutoDetectEnabled.Value;
         pv.IsReadOnly = !(bool) booleanParamValue4.Value;
       }), (object) booleanParamValue4, this._direction, (object) this._rbAutoDetectEnabled);
       this.AddValue((IViewValue) numericParamValue12);

@@ -48,7 +48,7 @@ namespace Xsa.Presentation
             {
                 // This copy is only shown for manual downlink setup; in auto-detect modes the
                 // channel list is not user-defined.
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
 
                 pv.IsReadOnly = _dlUserCount.Value < 1;
                 foreach (var value in pv.Values)
@@ -152,7 +152,7 @@ namespace Xsa.Presentation
             {
                 // Visible only for downlink Auto detection with the matching modulation format, so
                 // each format's power settings show one at a time.
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink
                     && localLteModFmt.Value == lmf
                     && _rbAutoDetectEnabled.Value
                     && (LteDLAutoDetectMode)_rbAutoDetectMode.Value == LteDLAutoDetectMode.Auto;
@@ -164,7 +164,7 @@ namespace Xsa.Presentation
             var localLteModFmt = (LocalEnumValueEx<LteModFmt>)Values["LocalLteModFmt"];
             return new ValueModifier<ParamValue>(pv =>
             {
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink
                     && localLteModFmt.Value == lmf
                     && _rbAutoDetectEnabled.Value
                     && (LteDLAutoDetectMode)_rbAutoDetectMode.Value == LteDLAutoDetectMode.Auto;
@@ -178,7 +178,7 @@ namespace Xsa.Presentation
         {
             return new ValueModifier<ParamValue>(pv =>
             {
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink
                     && _rbAutoDetectEnabled.Value
                     && (LteDLAutoDetectMode)_rbAutoDetectMode.Value == LteDLAutoDetectMode.Decoded;
 
@@ -192,7 +192,7 @@ namespace Xsa.Presentation
         {
             return new ValueModifier<ParamValue>(pv =>
             {
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink
                     && _rbAutoDetectEnabled.Value
                     && (LteDLAutoDetectMode)_rbAutoDetectMode.Value == LteDLAutoDetectMode.Decoded;
 
@@ -204,7 +204,7 @@ namespace Xsa.Presentation
         {
             return new ValueModifier<ParamValue>(pv =>
             {
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
 
                 pv.IsReadOnly = _dlUserCount.Value < 1;
 
@@ -218,7 +218,7 @@ namespace Xsa.Presentation
             {
                 return new ValueModifier<ParamValue>(pv =>
                 {
-                    pv.IsVisible = _direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
+                    pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
 
                     // The couple flag must be on for this setting to be edited.
                     pv.IsReadOnly = _dlUserCount.Value < 1 || !couple.Value;
@@ -234,7 +234,7 @@ namespace Xsa.Presentation
 
             return new ValueModifier<ParamValue>(pv =>
             {
-                pv.IsVisible = _direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
+                pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink && !_rbAutoDetectEnabled.Value;
 
                 // Same as the variant above, with the extra enable flag also required for editing.
                 pv.IsReadOnly = _dlUserCount.Value < 1 || !couple.Value || !enabled.Value;

@@ -242,7 +242,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>(
                 pv =>
                 {
-                    pv.IsVisible = _direction.Value == LteLinkType.Downlink;
+                    pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink;
                     // The position cannot be edited without an allocation or while auto-detect
                     // controls the setup.
                     pv.IsReadOnly = _rbAutoDetectEnabled.Value || dlNBIoTAllocCount.Value < 1;

@@ -386,24 +386,27 @@ namespace Agilent.SA.Types
         public static global::Agilent.SA.Types.LteDuplexDivisionMode FDD { get; set; }
         public LteDuplexDivisionMode() { }
     }
-    public partial class LteLinkType
+    /// <summary>
+    /// An LTE link's direction (typed further in place: an engine enum, which the screens cast an enumerated parameter's
+    /// value to). The project's code names the downlink and the uplink in several spellings: each is the same member.
+    /// </summary>
+    public enum LteLinkType
     {
-        public static global::Agilent.SA.Types.LteLinkType AT_LTE_LINK_DL { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType Down { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType DOWN { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType Downlink { get; set; }
-        public static dynamic DownLink { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType LteLinkTypeDownlink { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType LteLinkTypeUplink { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType MeasureDownlink { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType MeasureUplink { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType NBIoT { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType SL { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType Tdd { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType UP { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType Uplink { get; set; }
-        public static global::Agilent.SA.Types.LteLinkType VALUE_SA_PHYSICS_LTEDEMOD_LTELINKTYPE_DOWNLINK { get; set; }
-        public LteLinkType() { }
+        Downlink = 0,
+        Uplink = 1,
+        NBIoT = 2,
+        SL = 3,
+        Tdd = 4,
+        AT_LTE_LINK_DL = Downlink,
+        Down = Downlink,
+        DOWN = Downlink,
+        DownLink = Downlink,
+        LteLinkTypeDownlink = Downlink,
+        MeasureDownlink = Downlink,
+        VALUE_SA_PHYSICS_LTEDEMOD_LTELINKTYPE_DOWNLINK = Downlink,
+        UP = Uplink,
+        LteLinkTypeUplink = Uplink,
+        MeasureUplink = Uplink,
     }
     public partial class LtePrachCyclicShiftSet
     {

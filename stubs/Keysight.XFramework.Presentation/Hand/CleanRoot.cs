@@ -132,13 +132,13 @@ namespace Keysight.XFramework.Presentation
 {
     public partial class ParamValue
     {
-        /// <summary>The value of an enumerated parameter, read as its enumeration (stand-ins whose enumeration is a class).</summary>
+        /// <summary>The value of an enumerated parameter, read as its enumeration (stand-ins whose enumeration is a class; the LTE link type, an enum, by its number).</summary>
         public static explicit operator LteEqTraining(ParamValue value) => value?.Value as LteEqTraining;
         public static explicit operator LteCevmUlSyncType(ParamValue value) => value?.Value as LteCevmUlSyncType;
         public static explicit operator LteSymbolTimeAdj(ParamValue value) => value?.Value as LteSymbolTimeAdj;
         public static explicit operator LteEvmWindowLength(ParamValue value) => value?.Value as LteEvmWindowLength;
         public static explicit operator LteEvmMinimization(ParamValue value) => value?.Value as LteEvmMinimization;
-        public static explicit operator global::Agilent.SA.Types.LteLinkType(ParamValue value) => value?.Value as global::Agilent.SA.Types.LteLinkType;
+        public static explicit operator global::Agilent.SA.Types.LteLinkType(ParamValue value) => (global::Agilent.SA.Types.LteLinkType)global::System.Convert.ToInt32(value?.Value);
     }
 }
 
