@@ -7,5 +7,9 @@ namespace Xsa.Presentation.Acp
     /// </summary>
     public partial class AcpTraceView : View
     {
+        public AcpTraceView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -4,5 +4,9 @@ namespace Xsa.Presentation.Ccdf
 {    
     public partial class CcdfSlotTraceView : Keysight.XFramework.Controls.View
     {
+        public CcdfSlotTraceView()
+        {
+            InitializeComponent();
+        }
     }
 }

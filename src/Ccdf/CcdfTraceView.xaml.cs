@@ -7,5 +7,9 @@ namespace Xsa.Presentation.Ccdf
     /// </summary>
     public partial class CcdfTraceView : View
     {
+        public CcdfTraceView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -7,5 +7,9 @@ namespace Xsa.Presentation.Harmonics
     /// </summary>
     public partial class HarmonicsTraceResultView : View
     {
+        public HarmonicsTraceResultView()
+        {
+            InitializeComponent();
+        }
     }
 }

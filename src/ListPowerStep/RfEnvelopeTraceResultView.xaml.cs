@@ -3,5 +3,10 @@ using Keysight.XFramework.Controls;
 namespace Xsa.Presentation.ListPowerStep
 {
     public partial class RfEnvelopeTraceResultView : View
-    { }
+    {
+        public RfEnvelopeTraceResultView()
+        {
+            InitializeComponent();
+        }
+    }
 }

@@ -7,10 +7,11 @@ namespace Xsa.Presentation.LteAdvCevm
     public partial class RfEnvelopeTraceResultView : View
     {
         /// <summary>
-        /// Adds no setup here; the graph is the markup's TraceControl element.
+        /// Loads the markup; the graph is its TraceControl element.
         /// </summary>
         public RfEnvelopeTraceResultView()
         {
+            InitializeComponent();
         }
     }
 }

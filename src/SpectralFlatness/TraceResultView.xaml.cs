@@ -7,5 +7,9 @@ namespace Xsa.Presentation.SpectralFlatness
     /// </summary>
     public partial class TraceResultView : View
     {
+        public TraceResultView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -6,5 +6,9 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 {
     public partial class IfMonSpectrumResultView : View
     {
+        public IfMonSpectrumResultView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -122,9 +122,9 @@ namespace Keysight.XFramework.Presentation
 
     /// <summary>
     /// The common base of the host's view models: it keeps the view data, parent, locator and services it is
-    /// made with, the values it shows and the children it is given.
+    /// made with, the values it shows and the children it is given, and it tells its views of a property changed.
     /// </summary>
-    public partial class ViewModelBase : Screen, IViewModel
+    public partial class ViewModelBase : Screen, IViewModel, System.ComponentModel.INotifyPropertyChanged
     {
         public ViewModelBase() { }
 
@@ -196,9 +196,14 @@ namespace Keysight.XFramework.Presentation
 
         public virtual T GetService<T>() => ServiceContext != null ? ServiceContext.Get<T>() : default(T);
 
-        public virtual void NotifyOfPropertyChange(string propertyName) { }
+        /// <summary>Raised when the view model tells of a change of one of its properties (NotifyOfPropertyChange).</summary>
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        public virtual void NotifyOfPropertyChange<T>(Expression<Func<T>> property) { }
+        public virtual void NotifyOfPropertyChange(string propertyName) =>
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+
+        public virtual void NotifyOfPropertyChange<T>(Expression<Func<T>> property) =>
+            NotifyOfPropertyChange(((property.Body as UnaryExpression)?.Operand as MemberExpression ?? property.Body as MemberExpression)?.Member.Name);
 
         public virtual void ReParent(IViewModel parent, Locator locator)
         {
