@@ -243,13 +243,13 @@ namespace Agilent.SA.Graph.DrawEngine.Wpf
     }
     public partial class YCoordType
     {
-        public static dynamic Constellation { get; set; }
-        public static dynamic Eye { get; set; }
-        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType Linear { get; set; }
-        public static dynamic LogGraticule { get; set; }
-        public static dynamic Time { get; set; }
-        public static dynamic YLinear { get; set; }
-        public static dynamic YLogLinear { get; set; }
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType Constellation { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType Eye { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType Linear { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType LogGraticule { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType Time { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType YLinear { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
+        public static global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType YLogLinear { get; set; } = new global::Agilent.SA.Graph.DrawEngine.Wpf.YCoordType();
         public YCoordType() { }
     }
 }
