@@ -12,7 +12,7 @@ namespace Agilent.SA.Measurements
             public static string MarkerBandSpan { get; } = "MarkerBandSpan";
             public static string MarkerFunctionType { get; } = "MarkerFunctionType";
         }
-        public AcpMeasurement() { }
+        public AcpMeasurement(string name) : base(name) { }
     }
     public partial class Analog
     {
@@ -105,10 +105,9 @@ namespace Agilent.SA.Measurements
             public RadioStd() { }
         }
     }
-    public partial class DefaultDirectory
+    public enum DefaultDirectory
     {
-        public static global::Agilent.SA.Measurements.DefaultDirectory Emi { get; set; }
-        public DefaultDirectory() { }
+        Emi = 0,
     }
     public partial class EmiUtilities
     {
@@ -134,7 +133,7 @@ namespace Agilent.SA.Measurements
     public partial class GPSAMeasurement
     {
         public virtual dynamic RLBCOperHT { get; set; }
-        public GPSAMeasurement() { }
+        public GPSAMeasurement(string name) : base(name) { }
     }
     public partial class GsmCommonUtilities
     {
