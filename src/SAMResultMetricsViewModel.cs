@@ -20,6 +20,15 @@ namespace Xsa.Presentation
                 Initialize();
         }
 
+        /// <summary>
+        /// Counts the rows from the SAM manager that the engine holds in the measurement's data.
+        /// </summary>
+        protected new void Initialize()
+        {
+            base.Initialize();
+            ResultTable.RowCountFunction = () => CountRowNumber(Data.SafeGet<SAMManager>("SAMManager"));
+        }
+
         private int CountRowNumber(SAMManager samManager)
         {
             // The cached count is reused until the manager flags a redraw; with no list yet, it is

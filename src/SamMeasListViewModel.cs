@@ -26,6 +26,15 @@ namespace Xsa.Presentation
 		}
 		#endregion
 
+		/// <summary>
+		/// Counts the rows from the SAM manager that the engine holds in the measurement's data.
+		/// </summary>
+		protected new void Initialize()
+		{
+			base.Initialize();
+			ResultTable.RowCountFunction = () => CountRowNumber(Data.SafeGet<SAMManager>("SAMManager"));
+		}
+
 		#region  Override methods
 		/// <summary>
 		/// Rebuilds the two parallel lists, one entry each per shown measurement, so a category and

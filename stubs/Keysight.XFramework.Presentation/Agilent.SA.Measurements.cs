@@ -372,7 +372,8 @@ namespace Agilent.SA.Measurements
     }
     public partial class SAMManager
     {
-        public virtual global::System.Collections.Generic.List<dynamic> MeasurementInfoList { get; set; }
+        /// <summary>The measurements the manager runs (typed further in place: none until a caller puts one there).</summary>
+        public virtual global::System.Collections.Generic.List<dynamic> MeasurementInfoList { get; set; } = new global::System.Collections.Generic.List<dynamic>();
         public virtual bool ResultsRedraw { get; set; }
         public SAMManager() { }
     }

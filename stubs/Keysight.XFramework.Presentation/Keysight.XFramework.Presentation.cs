@@ -4243,17 +4243,20 @@ namespace Keysight.XFramework.Presentation
         public static global::Keysight.XFramework.Presentation.PowRefCarrierType RefCarrier { get; set; }
         public PowRefCarrierType() { }
     }
-    public partial class PRACHPreambleFormat
+    /// <summary>
+    /// The LTE PRACH preamble format, or the SRS or no PRACH (typed further in place: an engine enum, which the PvT
+    /// metrics cast an enumerated parameter's value to; no PRACH is its first member).
+    /// </summary>
+    public enum PRACHPreambleFormat
     {
-        public static global::Keysight.XFramework.Presentation.PRACHPreambleFormat DSRS { get; set; }
-        public static dynamic Format0 { get; set; }
-        public static dynamic Format1 { get; set; }
-        public static dynamic Format2 { get; set; }
-        public static dynamic Format3 { get; set; }
-        public static dynamic Format4 { get; set; }
-        public static dynamic NbIot { get; set; }
-        public static global::Keysight.XFramework.Presentation.PRACHPreambleFormat Normal { get; set; }
-        public PRACHPreambleFormat() { }
+        Normal = 0,
+        Format0 = 1,
+        Format1 = 2,
+        Format2 = 3,
+        Format3 = 4,
+        Format4 = 5,
+        NbIot = 6,
+        DSRS = 7,
     }
     public enum PreAdjustAttenMethod
     {

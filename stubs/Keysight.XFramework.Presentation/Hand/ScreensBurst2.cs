@@ -1,7 +1,9 @@
-// Hand-written plain stand-in (engine, the combined GSM screen's traces): what the instrument engine puts in the
-// combined GSM measurement's data dictionary before its trace results read it as present: the SAM manager (whose lock
-// the traces take), the selected frequency and burst (1-based, at the first), and the burst and mask traces of each of
-// its eight frequencies (one parameter array of bursts a frequency), all empty until a caller puts a result there.
+// Hand-written plain stand-in (engine, the combined GSM screen's results): what the instrument engine puts in the data
+// dictionary of a measurement run by the SAM manager (the combined GSM and the LTE-A composite EVM ones) before its
+// results read it as present: the SAM manager (whose measurement list the meas list and result metrics count, and whose
+// lock the combined GSM traces take); and for the combined GSM one the selected frequency and burst (1-based, at the
+// first) and the burst and mask traces of each of its eight frequencies (one parameter array of bursts a frequency), all
+// empty until a caller puts a result there.
 namespace Keysight.XFramework.Presentation
 {
     using Agilent.SA.Measurements;
@@ -14,9 +16,12 @@ namespace Keysight.XFramework.Presentation
 
         private static readonly bool ScreensBurst2 = Add(data =>
         {
-            if (data.Name == "Cgsm")
+            if (data.Name == "Cgsm" || data.Name == "LteCevm")
             {
                 data["SAMManager"] = new SAMManager();
+            }
+            if (data.Name == "Cgsm")
+            {
                 data["ViewFreqIndex"] = new IntParameter { Value = 1, MinValue = 1, MaxValue = CgsmFrequencies };
                 data["ViewBurstIndex"] = new IntParameter { Value = 1, MinValue = 1 };
                 data["PvtResultTrace"] = CgsmTraces();
