@@ -10,7 +10,7 @@ namespace Agilent.SA.Measurements.LteAdvCommon
     }
     public partial class LteAdvEntireCarrierInfo
     {
-        public static dynamic SubBlockBw(int p0) => default;
+        public static double SubBlockBw(int p0) => default;
         public static double SubBlockCenterFreq(int p0) => default;
         public static dynamic SubBlockGap(int p0) => default;
         public static dynamic LteAdvCarrierInfoList { get; set; }

@@ -5971,7 +5971,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetDeltaLimitText(dynamic data, dynamic amplitude, dynamic limitValue) => default;
         public static string GetDetectorTrace1AnnotationLabel(dynamic data) => default;
         public static string GetDetectorTrace2AnnotationLabel(dynamic data) => default;
-        public static dynamic GetDisplayNumber(global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) => default;
+        /// <summary>The spurious range shown (1-based): the data's display range number.</summary>
+        public static dynamic GetDisplayNumber(global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) =>
+            dataDictionary.SafeGet<global::Keysight.SA.Data.IIntParameter>(global::Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings.DisplayRangeNumber).Value;
         public static dynamic GetFrequencyText(dynamic data, dynamic frequency, int p2) => default;
         public static dynamic GetLimitText(dynamic data, dynamic limitValue) => default;
         public UpdateResultUtils() { }

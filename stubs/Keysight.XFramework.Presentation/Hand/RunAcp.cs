@@ -25,6 +25,10 @@ namespace Keysight.XFramework.Presentation
             if (name == "BluetoothAcp" || name == "Ibsp" || name == "Ibem")
             {
                 data["Trace Type"] = new Keysight.SA.Data.EnumParameter(typeof(TraceType)) { Value = TraceType.WriteData };
+
+                // Their RF envelope's Y reference position: an enum parameter over the reference positions, at the top
+                // (where the envelope places the reference level when it has no position).
+                data["YRefPosition_RF"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.YRefPosition)) { Value = Agilent.SA.Types.YRefPosition.Top };
             }
         });
     }
