@@ -682,7 +682,12 @@ namespace Keysight.XFramework.Presentation
     public partial class ChpTraceUpdateUtil
     {
         public static string GetTraceAnnotationLabel(dynamic data) => default;
-        public static void UpdateTraceUtil(global::System.Action updateSpectrumTraceData, global::System.Action updateLimitLine, dynamic data) { }
+        /// <summary>Hands the screen's updates on: its spectrum trace, then its limit line, each from the engine's data.</summary>
+        public static void UpdateTraceUtil(global::System.Action updateSpectrumTraceData, global::System.Action updateLimitLine, dynamic data)
+        {
+            updateSpectrumTraceData();
+            updateLimitLine();
+        }
         public ChpTraceUpdateUtil() { }
     }
     public enum CisprPresets
@@ -3670,7 +3675,11 @@ namespace Keysight.XFramework.Presentation
     public partial class MonitorSpectrumTraceUpdateUtil
     {
         public static string GetTraceAnnotationLabel(int i, dynamic data) => default;
-        public static void UpdateResult(global::System.Action<int, bool> updateTraceVisibility, global::System.Action<int> updateTraceWithOnePoint, global::System.Action<int> updateTrace, dynamic resultTraceHolders, dynamic data) { }
+        /// <summary>Hands the screen's update on for each trace the measurement holds a result trace for (none until a result).</summary>
+        public static void UpdateResult(global::System.Action<int, bool> updateTraceVisibility, global::System.Action<int> updateTraceWithOnePoint, global::System.Action<int> updateTrace, dynamic resultTraceHolders, dynamic data)
+        {
+            for (var i = 0; i < resultTraceHolders.Length; i++) updateTrace(i);
+        }
         public MonitorSpectrumTraceUpdateUtil() { }
     }
     public partial class MouseActionEventManager

@@ -95,12 +95,13 @@ namespace Keysight.XFramework.Presentation
         public virtual DateTime TimeStamp { get; set; } = DateTime.Now;
         public virtual void UpdateTimeStamp() => TimeStamp = DateTime.Now;
 
-        // The zero-span gate trace: no points yet.
-        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.DataAmount => 0;
-        bool Agilent.SA.Measurements.IZeroSpanTraceHolder.EnableUnseenTrace => false;
-        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.NumberOfValidPoints => 0;
-        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.Trace => new float[0];
-        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.UnseenTrace => new float[0];
+        // The zero-span gate trace: as its holder keeps it (no points until a caller gives it a result).
+        public virtual Agilent.SA.Measurements.IZeroSpanTraceHolder ZeroSpanTrace { get; set; } = new Agilent.SA.Measurements.ZeroSpanTraceHolder();
+        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.DataAmount => ZeroSpanTrace.DataAmount;
+        bool Agilent.SA.Measurements.IZeroSpanTraceHolder.EnableUnseenTrace => ZeroSpanTrace.EnableUnseenTrace;
+        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.NumberOfValidPoints => ZeroSpanTrace.NumberOfValidPoints;
+        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.Trace => ZeroSpanTrace.Trace;
+        dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.UnseenTrace => ZeroSpanTrace.UnseenTrace;
 
         // Analog demod: the demod type; autoscale and the ratio reference act on nothing.
         public virtual Agilent.SA.Types.DemodType DemodType { get; set; }

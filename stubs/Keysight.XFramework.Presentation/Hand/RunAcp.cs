@@ -29,6 +29,26 @@ namespace Keysight.XFramework.Presentation
                 // Their RF envelope's Y reference position: an enum parameter over the reference positions, at the top
                 // (where the envelope places the reference level when it has no position).
                 data["YRefPosition_RF"] = new Keysight.SA.Data.EnumParameter(typeof(Agilent.SA.Types.YRefPosition)) { Value = Agilent.SA.Types.YRefPosition.Top };
+
+                // What their metrics table reads as present: the channel number (a double parameter), the number of
+                // exceptions (an int), and the results beside the reference power, as plain parameters of their kind:
+                // the powers 1 MHz off the channel (ACP, in-band emissions), or the relative powers 500 kHz off it and the
+                // guard position, time offset and measurement time (in-band spurious).
+                data["ChannelNum"] = new Keysight.SA.Data.DoubleParameter();
+                data["MaxNumOfExceptions"] = new IntParameter();
+                if (name == "Ibsp")
+                {
+                    data["MaxPos500kHzTxPower"] = new Keysight.SA.Data.RelativeAmplitudeParameter();
+                    data["MaxNeg500kHzTxPower"] = new Keysight.SA.Data.RelativeAmplitudeParameter();
+                    data["GuardPosition"] = new TimeParameter();
+                    data["TimeOffset"] = new TimeParameter();
+                    data["MeasTime"] = new TimeParameter();
+                }
+                else
+                {
+                    data["MaxPos1MHzTxPower"] = new Keysight.SA.Data.AmplitudeParameter();
+                    data["MaxNeg1MHzTxPower"] = new Keysight.SA.Data.AmplitudeParameter();
+                }
             }
         });
     }
