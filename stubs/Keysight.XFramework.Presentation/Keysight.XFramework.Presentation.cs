@@ -6356,7 +6356,11 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class WlanRsMeasurement
     {
-        public static dynamic Key { get; set; }
+        /// <summary>The WLAN measurement's parameter names (plain stand-in: each name holds its own key).</summary>
+        public static class Key
+        {
+            public static string WLANRadioStd { get; } = "WLANRadioStd";
+        }
         public WlanRsMeasurement() { }
     }
     public enum WlanRuArrangementIndex
