@@ -726,9 +726,8 @@ namespace Keysight.SA.Data
     }
     public partial class SAListValue : global::Keysight.XFramework.Presentation.HookSAListValue
     {
-        public virtual dynamic HookBuffer { get; set; }
-        /// <summary>Where its values start in the hook buffer (from the start).</summary>
-        public virtual dynamic HookOffset { get; set; } = 0;
+        /// <summary>Where the values start in the hooked buffer.</summary>
+        public virtual int HookOffset { get; set; }
         public virtual int Length { get; set; }
         public SAListValue() { }
     }
@@ -740,10 +739,10 @@ namespace Keysight.SA.Data
         /// <summary>The value held at the index; an index past the values held reads the default and keeps nothing (no result yet).</summary>
         public virtual dynamic this[int i] { get => i >= 0 && i < _values.Length ? _values[i] : default(T0); set { if (i >= 0 && i < _values.Length) _values[i] = (T0)value; } }
         public override int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
-        /// <summary>The values it holds are its hook buffer.</summary>
-        public override dynamic HookBuffer { get => _values; set => _values = (T0[])value; }
         public virtual dynamic RefArray { get; set; }
         public virtual dynamic RefArrayInnerOffset { get; set; }
+        /// <summary>The buffer the values are hooked to: the values it holds (from HookOffset 0).</summary>
+        public override global::System.Collections.IList HookBuffer { get => _values; set => _values = (T0[])value; }
         public SAListValue() { }
     }
     public partial class SASimonConstants
