@@ -9,6 +9,7 @@ namespace Xsa.Presentation
         /// </summary>
         public LteEvmRecallDataView()
         {
+            InitializeComponent();
         }
     }
 }

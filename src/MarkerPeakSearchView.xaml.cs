@@ -6,6 +6,7 @@ namespace Xsa.Presentation
     {
         public MarkerPeakSearchView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -11,6 +11,7 @@ namespace Xsa.Presentation
     {
         public MarkerPropertiesView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -9,6 +9,7 @@ namespace Xsa.Presentation
     {
         public MarkerToView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -17,6 +17,7 @@ namespace Xsa.Presentation
         /// </summary>
         public RadioStandardPresetsDialogView()
         {
+            InitializeComponent();
         }
     }
 }

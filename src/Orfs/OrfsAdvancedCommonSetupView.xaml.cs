@@ -13,12 +13,9 @@ namespace Xsa.Presentation.Orfs
     /// </summary>
     public partial class OrfsAdvancedCommonSetupView
     {
-        /// <summary>
-        /// The constructor body stays empty, so no component initialization runs from this
-        /// code-behind.
-        /// </summary>
         public OrfsAdvancedCommonSetupView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -9,6 +9,10 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
 	// --------------------------------------------
 	public partial class InternalSourceHeaderUtilitesView : View
 	{
+		public InternalSourceHeaderUtilitesView()
+		{
+			InitializeComponent();
+		}
 	}
 	#endregion
 }

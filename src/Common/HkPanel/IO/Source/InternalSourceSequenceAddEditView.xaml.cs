@@ -8,6 +8,10 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source {
 	// --------------------------------------------
 	public partial class InternalSourceSequenceAddEditView : View
 	{
+		public InternalSourceSequenceAddEditView()
+		{
+			InitializeComponent();
+		}
 	}
 	#endregion
 

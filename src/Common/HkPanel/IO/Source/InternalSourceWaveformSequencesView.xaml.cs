@@ -9,6 +9,10 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
 	// --------------------------------------------
 	public partial class InternalSourceWaveformSequencesView : View
 	{
+		public InternalSourceWaveformSequencesView()
+		{
+			InitializeComponent();
+		}
 	}
 	#endregion
 }

@@ -8,6 +8,10 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
 	// --------------------------------------------
 	public partial class InternalSourceWaveformUtilitiesView : View
 	{
+		public InternalSourceWaveformUtilitiesView()
+		{
+			InitializeComponent();
+		}
 	}
 	#endregion
 }
