@@ -682,7 +682,12 @@ namespace Keysight.XFramework.Presentation
     public partial class ChpTraceUpdateUtil
     {
         public static string GetTraceAnnotationLabel(dynamic data) => default;
-        public static void UpdateTraceUtil(global::System.Action updateSpectrumTraceData, global::System.Action updateLimitLine, dynamic data) { }
+        /// <summary>Hands the screen's updates on: its spectrum trace, then its limit line, each from the engine's data.</summary>
+        public static void UpdateTraceUtil(global::System.Action updateSpectrumTraceData, global::System.Action updateLimitLine, dynamic data)
+        {
+            updateSpectrumTraceData();
+            updateLimitLine();
+        }
         public ChpTraceUpdateUtil() { }
     }
     public enum CisprPresets
@@ -3655,7 +3660,11 @@ namespace Keysight.XFramework.Presentation
     public partial class MonitorSpectrumTraceUpdateUtil
     {
         public static string GetTraceAnnotationLabel(int i, dynamic data) => default;
-        public static void UpdateResult(global::System.Action<int, bool> updateTraceVisibility, global::System.Action<int> updateTraceWithOnePoint, global::System.Action<int> updateTrace, dynamic resultTraceHolders, dynamic data) { }
+        /// <summary>Hands the screen's update on for each trace the measurement holds a result trace for (none until a result).</summary>
+        public static void UpdateResult(global::System.Action<int, bool> updateTraceVisibility, global::System.Action<int> updateTraceWithOnePoint, global::System.Action<int> updateTrace, dynamic resultTraceHolders, dynamic data)
+        {
+            for (var i = 0; i < resultTraceHolders.Length; i++) updateTrace(i);
+        }
         public MonitorSpectrumTraceUpdateUtil() { }
     }
     public partial class MouseActionEventManager
@@ -5961,7 +5970,9 @@ namespace Keysight.XFramework.Presentation
         public static dynamic GetDeltaLimitText(dynamic data, dynamic amplitude, dynamic limitValue) => default;
         public static string GetDetectorTrace1AnnotationLabel(dynamic data) => default;
         public static string GetDetectorTrace2AnnotationLabel(dynamic data) => default;
-        public static dynamic GetDisplayNumber(global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) => default;
+        /// <summary>The spurious range shown (1-based): the data's display range number.</summary>
+        public static dynamic GetDisplayNumber(global::Agilent.SA.InstInterfaces.IDataDictionary dataDictionary) =>
+            dataDictionary.SafeGet<global::Keysight.SA.Data.IIntParameter>(global::Agilent.SA.Measurements.SpuriousEmission.SpuriousEmissionNameStrings.DisplayRangeNumber).Value;
         public static dynamic GetFrequencyText(dynamic data, dynamic frequency, int p2) => default;
         public static dynamic GetLimitText(dynamic data, dynamic limitValue) => default;
         public UpdateResultUtils() { }
@@ -6335,7 +6346,11 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class WlanRsMeasurement
     {
-        public static dynamic Key { get; set; }
+        /// <summary>The WLAN measurement's parameter names (plain stand-in: each name holds its own key).</summary>
+        public static class Key
+        {
+            public static string WLANRadioStd { get; } = "WLANRadioStd";
+        }
         public WlanRsMeasurement() { }
     }
     public enum WlanRuArrangementIndex
