@@ -3,10 +3,10 @@
 #pragma warning disable
 namespace Keysight.XFramework.Presentation
 {
-    public partial class AbsRelEnum
+    /// <summary>Whether a slot number is absolute (typed further in place: an engine enum, which the power control slot phase metrics cast an enumerated parameter's value to).</summary>
+    public enum AbsRelEnum
     {
-        public static global::Keysight.XFramework.Presentation.AbsRelEnum Abs { get; set; }
-        public AbsRelEnum() { }
+        Abs = 0,
     }
     public enum ACDCPresetState
     {
