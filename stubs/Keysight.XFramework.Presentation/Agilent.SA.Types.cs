@@ -755,15 +755,20 @@ namespace Agilent.SA.Types
         Save = 1 << 11,
         Xml = 1 << 12,
     }
-    public partial class ScaleType
+    /// <summary>
+    /// A Y (or X) scale: logarithmic or linear. The project names each one more than one way (the swept amplitude panel
+    /// offers Log and Lin for the parameter its trace compares to LogScale and LinScale, and reads a linear scale as
+    /// volts, Vrms), so those names are the same members; LogVoltage stands apart.
+    /// </summary>
+    public enum ScaleType
     {
-        public static dynamic Linear { get; set; }
-        public static dynamic LinScale { get; set; }
-        public const global::Agilent.SA.Types.ScaleType Log = null;
-        public static dynamic LogScale { get; set; }
-        public static global::Agilent.SA.Types.ScaleType LogVoltage { get; set; }
-        public static dynamic Vrms { get; set; }
-        public ScaleType() { }
+        Log = 0,
+        LogScale = Log,
+        Lin = 1,
+        LinScale = Lin,
+        Linear = Lin,
+        Vrms = Lin,
+        LogVoltage = 2,
     }
     public enum Slope
     {

@@ -50,14 +50,6 @@ namespace Keysight.XFramework.Presentation
     }
 }
 
-namespace Agilent.SA.Types
-{
-    public partial class ScaleType
-    {
-        public static ScaleType Lin { get; set; } = new ScaleType();
-    }
-}
-
 namespace Agilent.SA.Measurements.ADemod
 {
     public partial class DemodWfmUnitPM
