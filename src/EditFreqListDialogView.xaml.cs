@@ -5,11 +5,12 @@ namespace Xsa.Presentation
     public partial class EditFreqListDialogView : View
     {
         /// <summary>
-        /// Constructor is intentionally empty; the named controls come from the XAML markup, which
-        /// declares four setting tables side by side.
+        /// Loads the markup; the named controls come from it, which declares four setting tables
+        /// side by side.
         /// </summary>
         public EditFreqListDialogView()
         {
+            InitializeComponent();
         }
     }
 }

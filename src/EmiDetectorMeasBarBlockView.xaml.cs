@@ -7,10 +7,11 @@ namespace Xsa.Presentation
     public partial class EmiDetectorMeasBarBlockView
     {
         /// <summary>
-        /// Provides a default constructor.
+        /// Loads the markup; TraceGrid stays null until this returns.
         /// </summary>
         public EmiDetectorMeasBarBlockView()
         {
+            InitializeComponent();
         }
     }
 }

@@ -163,4 +163,15 @@ namespace Xsa.Presentation.NoiseFigure
             annotView.EnrStateLabel.Content = label;
         }
     }
+
+    public partial class NfigMeasBarBlockGView
+    {
+        /// <summary>
+        /// Loads the markup: its brushes and the two state labels the view model colours.
+        /// </summary>
+        public NfigMeasBarBlockGView()
+        {
+            InitializeComponent();
+        }
+    }
 }

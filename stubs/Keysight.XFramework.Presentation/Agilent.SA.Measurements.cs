@@ -429,6 +429,11 @@ namespace Agilent.SA.Measurements
         public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
         public SweepKeys() { }
     }
+    /// <summary>
+    /// The engine's trace types. Clear/write is one member under the three names the project gives it (the swept SA and
+    /// frequency scan screens read one trace type parameter as ClearWrite in their trace panel, ClearAndWrite in their
+    /// trace's menu and Clear in their meas bar).
+    /// </summary>
     public enum TraceType
     {
         Average = 0,
@@ -440,8 +445,8 @@ namespace Agilent.SA.Measurements
         Blank = 6,
         Burst = 7,
         Clear = 8,
-        ClearAndWrite = 9,
-        ClearWrite = 10,
+        ClearAndWrite = Clear,
+        ClearWrite = Clear,
         DEV_OFFSET = 11,
         Fall = 12,
         MaxHold = 13,

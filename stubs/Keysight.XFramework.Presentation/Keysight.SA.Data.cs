@@ -727,7 +727,7 @@ namespace Keysight.SA.Data
     public partial class SAListValue : global::Keysight.XFramework.Presentation.HookSAListValue
     {
         public virtual dynamic HookBuffer { get; set; }
-        public virtual dynamic HookOffset { get; set; }
+        public virtual dynamic HookOffset { get; set; } = 0;
         public virtual int Length { get; set; }
         public SAListValue() { }
     }
@@ -738,7 +738,10 @@ namespace Keysight.SA.Data
         public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { foreach (var v in _values) yield return v; }
         /// <summary>The value held at the index; an index past the values held reads the default and keeps nothing (no result yet).</summary>
         public virtual dynamic this[int i] { get => i >= 0 && i < _values.Length ? _values[i] : default(T0); set { if (i >= 0 && i < _values.Length) _values[i] = (T0)value; } }
-        public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
+        public override int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
+        /// <summary>The array the values are held in, from offset 0 (where a display trace reads them).</summary>
+        public override dynamic HookBuffer { get => _values; set => _values = (T0[])value; }
+        public override dynamic HookOffset { get => 0; set { } }
         public virtual dynamic RefArray { get; set; }
         public virtual dynamic RefArrayInnerOffset { get; set; }
         public SAListValue() { }

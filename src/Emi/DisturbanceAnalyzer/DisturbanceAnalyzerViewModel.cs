@@ -72,6 +72,9 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
             {
                 traceInfo.KeyMap.Add(slot, slot);
             }
+            // Its Y axis stands on the reference level and scale per division the amplitude panel maps.
+            traceInfo.KeyMap.Add("ReferenceLevel", "ReferenceLevel");
+            traceInfo.KeyMap.Add("ScalePerDivision", "YScalePerDiv");
             var traceResult = new DanResultViewModel(ViewData, traceInfo, this, ViewLocator.CreateChild("TraceResult"), ServiceContext);
             AddChild(traceResult);
             var metricsResult = new DanMetricsViewModel(ViewData, this, ViewLocator.CreateChild("MetricsResult"), ServiceContext);

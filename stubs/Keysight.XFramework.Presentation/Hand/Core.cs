@@ -260,11 +260,15 @@ namespace Keysight.XFramework.Presentation
 
         public virtual dynamic SelectedResult { get; set; }
         private dynamic _selectedResultSet;
+        private ResultSetViewModel _emptyResultSet;
 
-        /// <summary>The result set shown: the one selected, else the first one made with these services (the measurement's layout).</summary>
+        /// <summary>
+        /// The result set shown: the one selected, else the first one made with these services (the measurement's layout),
+        /// else (a measurement that makes none) the host's own empty one.
+        /// </summary>
         public virtual dynamic SelectedResultSet
         {
-            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault();
+            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault() ?? (_emptyResultSet ?? (_emptyResultSet = new ResultSetViewModel()));
             set => _selectedResultSet = value;
         }
         public virtual dynamic CurrentDialog { get; set; }

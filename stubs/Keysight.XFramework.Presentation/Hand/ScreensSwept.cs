@@ -34,6 +34,47 @@ namespace Keysight.XFramework.Presentation
             {
                 data[key] = new EnumParameter(typeof(YRefPosition)) { Value = YRefPosition.Top };
             }
+            // The strip chart and the disturbance analyzer keep a measure time per point and an X (time) scale per
+            // division, time parameters within their range (above 0: each trace view divides by the measure time), at
+            // the values their trace views take as examples (strip chart: 0.1 s and 1 s; disturbance analyzer: 10 us and
+            // 1 ms).
+            if (data.Name == "StripChart" || data.Name == "DisturbanceAnalyzer")
+            {
+                var stripChart = data.Name == "StripChart";
+                data["MeasTime"] = new TimeParameter { Value = stripChart ? 0.1 : 10e-6 };
+                data["XScalePerDiv"] = new TimeParameter { Value = stripChart ? 1 : 1e-3 };
+            }
         });
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class ResultSetViewModel
+    {
+        private ResultSetLayoutValue _layout;
+
+        /// <summary>The host's layout of this result set (its value gives the results set into it, by ordinal).</summary>
+        public virtual ResultSetLayoutValue Layout => _layout ?? (_layout = new ResultSetLayoutValue(this));
+    }
+
+    /// <summary>The host's layout value of a result set (plain stand-in: its value is the layout of the results set).</summary>
+    public class ResultSetLayoutValue
+    {
+        public ResultSetLayoutValue(ResultSetViewModel resultSet) => Value = new ResultSetLayout(resultSet);
+
+        public virtual ResultSetLayout Value { get; }
+    }
+
+    /// <summary>The host's layout of a result set (plain stand-in): the results set into it, at ordinals 1, 2, ... in order.</summary>
+    public class ResultSetLayout
+    {
+        private readonly ResultSetViewModel _resultSet;
+
+        public ResultSetLayout(ResultSetViewModel resultSet) => _resultSet = resultSet;
+
+        /// <summary>The result at the ordinal (from 1), none past the results set.</summary>
+        public virtual object GetContentByOrdinal(int ordinal) =>
+            ordinal >= 1 && ordinal <= _resultSet.Results.Count ? _resultSet.Results[ordinal - 1] : null;
     }
 }
