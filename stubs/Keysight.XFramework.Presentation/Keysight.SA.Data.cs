@@ -496,9 +496,12 @@ namespace Keysight.SA.Data
     }
     public partial class NativeSingleListValue
     {
-        public virtual dynamic HookBuffer { get; set; }
-        public virtual dynamic HookOffset { get; set; }
-        public virtual int Length { get; set; }
+        private float[] _values = new float[0];
+        /// <summary>The values it is made with (none: no result yet), from offset 0 of its buffer.</summary>
+        public NativeSingleListValue(float[] values) { _values = values ?? new float[0]; }
+        public virtual dynamic HookBuffer { get => _values; set => _values = (float[])value; }
+        public virtual dynamic HookOffset { get => 0; set { } }
+        public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
         public NativeSingleListValue() { }
     }
     public enum NFTraceDataType

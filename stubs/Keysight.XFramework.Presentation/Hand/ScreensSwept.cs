@@ -78,3 +78,12 @@ namespace Keysight.XFramework.Presentation
             ordinal >= 1 && ordinal <= _resultSet.Results.Count ? _resultSet.Results[ordinal - 1] : null;
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A list parameter of single floats: it holds a native single list value (empty until it is given one).</summary>
+    public partial class NativeSingleListParameter
+    {
+        public NativeSingleListParameter() : base(new float[0]) => Value = new Keysight.SA.Data.NativeSingleListValue();
+    }
+}
