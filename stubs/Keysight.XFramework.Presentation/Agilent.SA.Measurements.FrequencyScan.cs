@@ -9,11 +9,11 @@ namespace Agilent.SA.Measurements.FrequencyScan
         public virtual void TurnOnMeterDirtyMarker() { }
         public virtual dynamic DataSerializers { get; set; }
         public static int DETECTOR_NUM { get; set; }
-        public virtual dynamic LimitHandler { get; set; }
+        public virtual dynamic LimitHandler { get; set; } = new global::Keysight.XFramework.Presentation.FreqScanLimitHandler();
         public virtual dynamic MAMarker { get; set; }
         public static dynamic MeasBarPanel { get; set; }
         public virtual dynamic ParentApplication { get; set; }
-        public virtual dynamic ResultTraceHolder { get; set; }
+        public virtual dynamic ResultTraceHolder { get; set; } = new global::Agilent.SA.Measurements.FrequencyScan.FreqScanResultTraceHolder();
         public virtual dynamic SignalListDataHandler { get; set; }
         public virtual dynamic SyncRoot { get; set; }
         public static int TRACE_NUM { get; set; } = 3;

@@ -6,7 +6,7 @@ namespace Agilent.SA.Measurements.IFMonitorSpectrum
     public partial class MonitorSpectrumMeasurement
     {
         public virtual dynamic ClearListAndRestart() => default;
-        public virtual dynamic LimitHandler { get; set; }
+        public virtual dynamic LimitHandler { get; set; } = new global::Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumLimitHandler();
         public virtual dynamic MeasAtCfStateFactory { get; set; }
         public virtual dynamic SignalListDataHandler { get; set; }
         public MonitorSpectrumMeasurement(string name) : base(name) { }

@@ -5,7 +5,7 @@ namespace Agilent.SA.Measurements.StripChart
 {
     public partial class StripChartMeasurement
     {
-        public virtual dynamic LimitHandler { get; set; }
+        public virtual dynamic LimitHandler { get; set; } = new global::Agilent.SA.Measurements.StripChart.StripChartLimitHandler();
         public static int MARKER_NUM { get; set; }
         public static int TRACE_NUM { get; set; } = 3;
         public StripChartMeasurement(string name) : base(name) { }

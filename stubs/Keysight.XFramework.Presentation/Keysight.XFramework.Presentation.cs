@@ -1547,6 +1547,8 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual global::Keysight.XFramework.Presentation.FreqScanLimit this[int limitNum] { get => default; set { } }
         public virtual int Length { get; set; }
+        /// <summary>The count of limits on (plain stand-in: none).</summary>
+        public virtual int CLimit() => 0;
         public FreqScanLimitHandler() { }
     }
     public partial class FreqScanMeasResultPDFSerializer

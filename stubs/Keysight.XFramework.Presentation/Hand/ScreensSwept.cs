@@ -38,6 +38,13 @@ namespace Keysight.XFramework.Presentation
             // division, time parameters within their range (above 0: each trace view divides by the measure time), at
             // the values their trace views take as examples (strip chart: 0.1 s and 1 s; disturbance analyzer: 10 us and
             // 1 ms).
+            // The frequency scan and IF monitor spectrum keep their limit lines' X, upper and lower values, one list per
+            // limit, each a list of numbers (none until a limit is edited): their trace views read the selected one as
+            // an array of doubles.
+            if (data.Name == "FreqScan" || data.Name == "IfMonitorSpectrum")
+            {
+                foreach (var key in new[] { "LimitX", "LimitUpper", "LimitLower" }) data[key] = new NumberListParameterArray();
+            }
             if (data.Name == "StripChart" || data.Name == "DisturbanceAnalyzer")
             {
                 var stripChart = data.Name == "StripChart";
@@ -85,5 +92,52 @@ namespace Keysight.XFramework.Presentation
     public partial class NativeSingleListParameter
     {
         public NativeSingleListParameter() : base(new float[0]) => Value = new Keysight.SA.Data.NativeSingleListValue();
+    }
+}
+
+namespace Agilent.SA.Measurements.FrequencyScan
+{
+    /// <summary>
+    /// The frequency scan's result trace holder (plain stand-in): the count of the scan's trace points and of those
+    /// measured so far, none until the engine (or a caller) sets them.
+    /// </summary>
+    public class FreqScanResultTraceHolder
+    {
+        public virtual int TotalNumberOfPoints { get; set; }
+        public virtual int ValidTotalNumberOfPoints { get; set; }
+    }
+}
+
+namespace Agilent.SA.Measurements.IFMonitorSpectrum
+{
+    /// <summary>The IF monitor spectrum's limit handler (plain stand-in): it holds no limits, so a test finds none on.</summary>
+    public class MonitorSpectrumLimitHandler
+    {
+        public virtual int NumLimits => 0;
+        public virtual void Execute() { }
+        public virtual int CLimit() => 0;
+    }
+}
+
+namespace Agilent.SA.Measurements.StripChart
+{
+    /// <summary>The strip chart's limit handler (plain stand-in): it holds no limits, so none is on.</summary>
+    public class StripChartLimitHandler
+    {
+        public virtual int CLimit() => 0;
+    }
+}
+
+namespace Keysight.XFramework.Presentation
+{
+    using Keysight.SA.Data;
+
+    /// <summary>
+    /// An array of list parameters whose lists hold numbers (plain stand-in: each list is an empty list of doubles until
+    /// it is given values), as the engine keeps its limit lines' points.
+    /// </summary>
+    public class NumberListParameterArray : ParameterArray<IListParameter>, IListParameterArray
+    {
+        public NumberListParameterArray() : base(() => new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[0]) }) { }
     }
 }
