@@ -1994,7 +1994,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbemMeasurement
     {
-        public IbemMeasurement() { }
+        public IbemMeasurement(string name) : base(name) { }
         public partial class IbemNames
         {
             public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
@@ -2010,7 +2010,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbspMeasurement
     {
-        public IbspMeasurement() { }
+        public IbspMeasurement(string name) : base(name) { }
     }
     public partial interface ICategory
     {
@@ -4164,8 +4164,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class PferMeas
     {
-        public override dynamic MarkerDataHandler { get; set; }
-        public PferMeas() { }
+        public override dynamic MarkerDataHandler { get; set; } = new global::Keysight.XFramework.Presentation.PferMarkerDataHandler();
+        public PferMeas(string name) : base(name) { }
     }
     public partial class PhaseNoiseCommonStateFactory
     {
@@ -4852,7 +4852,7 @@ namespace Keysight.XFramework.Presentation
         public virtual int NUM_OF_OFFSETS { get; set; }
         public virtual dynamic NumOfOffset { get; set; }
         public virtual dynamic ResultTraceHolder { get; set; }
-        public SemMeasurement() { }
+        public SemMeasurement(string name) : base(name) { ResultTraceHolder = this; }
     }
     public partial class SemSupportSA
     {
@@ -5880,7 +5880,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TunedRfLvlBaseMeasurement
     {
-        public TunedRfLvlBaseMeasurement() { }
+        public TunedRfLvlBaseMeasurement(string name) : base(name) { }
     }
     public partial class TVTriggerField
     {
