@@ -205,12 +205,14 @@ namespace Keysight.SA.Data
         DistortionDb = 1,
         DistortionPercent = 2,
     }
+    /// <summary>The engine's buffer of doubles: as many as it is made for, each 0 until set.</summary>
     public partial class DoubleArray
     {
-        public DoubleArray(object numPoints) { }
-        public virtual dynamic this[int i] { get => default; set { } }
+        private double[] _values = new double[0];
+        public DoubleArray(object numPoints) { _values = new double[global::System.Convert.ToInt32(numPoints)]; }
+        public virtual double this[int i] { get => _values[i]; set => _values[i] = value; }
         public virtual void Dispose() { }
-        public virtual dynamic Length { get; set; }
+        public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
         public DoubleArray() { }
     }
     public partial class EmtcTypesUtil

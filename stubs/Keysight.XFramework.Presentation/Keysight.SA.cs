@@ -7,8 +7,9 @@ namespace Keysight.SA
     {
         public virtual event global::System.EventHandler ResultsChanged;
         public virtual dynamic Markers { get; set; }
-        public virtual dynamic NdBPoints { get; set; }
-        public virtual dynamic UserTraces { get; set; }
+        public virtual dynamic NdBPoints { get; set; } = global::Keysight.SA.GpsaNdBPoint.ForMarkers();
+        /// <summary>The engine's user traces: those its user trace handler holds.</summary>
+        public virtual dynamic UserTraces { get => UserTraceHandler.UserTraces; set => UserTraceHandler.UserTraces = value; }
         public GpsaEngine() { }
         public partial class DataChangeEventArgs
         {

@@ -379,7 +379,7 @@ namespace Keysight.SA
     public partial class GpsaEngine
     {
         public virtual GpsaSweep Sweep { get; set; } = new GpsaSweep();
-        public virtual dynamic LimitHandler { get; set; }
+        public virtual dynamic LimitHandler { get; set; } = new GpsaLimitHandler();
         public virtual GpsaUserTraceHandler UserTraceHandler { get; set; } = new GpsaUserTraceHandler();
     }
 
@@ -416,8 +416,11 @@ namespace Keysight.XFramework.Presentation
         public virtual double XStop { get; set; }
         public virtual int SlotNumber { get; set; }
 
-        /// <summary>The Y buffer of a window slot (plain stand-in: an empty buffer of the trace's length).</summary>
-        public virtual Keysight.SA.Data.DoubleArray FindYArrayFromZIndex(int zIndex) => new Keysight.SA.Data.DoubleArray(NumPoints);
+        /// <summary>The trace's Y buffer (none until the engine, or a caller, gives one).</summary>
+        public virtual Keysight.SA.Data.DoubleArray Y { get; set; }
+
+        /// <summary>The Y buffer of a window slot (plain stand-in: the trace's Y buffer, else an empty one of its length).</summary>
+        public virtual Keysight.SA.Data.DoubleArray FindYArrayFromZIndex(int zIndex) => Y ?? new Keysight.SA.Data.DoubleArray(NumPoints);
     }
 }
 

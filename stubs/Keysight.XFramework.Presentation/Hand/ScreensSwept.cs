@@ -15,10 +15,14 @@ namespace Keysight.XFramework.Presentation
         {
             // The display's graticule state, a boolean parameter (plain: off): every trace view reads it at each refresh.
             data["GraticuleState"] = new BooleanParameter();
-            // The swept measurements keep their Y scale type, an enum parameter over the scale types: log (its first).
+            // The swept measurements keep their Y scale type, an enum parameter over the scale types: log (its first); the
+            // markers' N dB value (a relative amplitude) and its result, a time or frequency at -100 (what the marker
+            // reads as no result yet).
             if (new[] { "SweptSA", "FspMeas", "RlbcMeas", "RtsaMeasurement" }.Contains(data.Name))
             {
                 data["Y Scale Type"] = new EnumParameter(typeof(ScaleType));
+                data["NdBValue"] = new RelativeAmplitudeParameter();
+                data["NdBResult"] = new TimeFreqParameter { Value = -100.0 };
             }
             // The waveform measurements keep the Y reference position of their RF envelope and I/Q traces, the FSP of its
             // RF envelope trace, the list power step of its RF envelope: an enum parameter over the Y reference
@@ -38,10 +42,10 @@ namespace Keysight.XFramework.Presentation
             // division, time parameters within their range (above 0: each trace view divides by the measure time), at
             // the values their trace views take as examples (strip chart: 0.1 s and 1 s; disturbance analyzer: 10 us and
             // 1 ms).
-            // The frequency scan and IF monitor spectrum keep their limit lines' X, upper and lower values, one list per
-            // limit, each a list of numbers (none until a limit is edited): their trace views read the selected one as
-            // an array of doubles.
-            if (data.Name == "FreqScan" || data.Name == "IfMonitorSpectrum")
+            // The frequency scan, IF monitor spectrum and swept measurements keep their limit lines' X, upper and lower
+            // values, one list per limit, each a list of numbers (none until a limit is edited): their trace views read
+            // the selected one as an array of doubles.
+            if (new[] { "FreqScan", "IfMonitorSpectrum", "SweptSA", "FspMeas", "RlbcMeas", "RtsaMeasurement" }.Contains(data.Name))
             {
                 foreach (var key in new[] { "LimitX", "LimitUpper", "LimitLower" }) data[key] = new NumberListParameterArray();
             }
@@ -139,5 +143,34 @@ namespace Keysight.XFramework.Presentation
     public class NumberListParameterArray : ParameterArray<IListParameter>, IListParameterArray
     {
         public NumberListParameterArray() : base(() => new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[0]) }) { }
+    }
+}
+
+namespace Keysight.SA
+{
+    /// <summary>The N dB points of one marker of the swept engine (plain stand-in: inactive, no points yet).</summary>
+    public class GpsaNdBPoint
+    {
+        public virtual bool Active { get; set; }
+        public virtual bool Valid { get; set; }
+        public virtual double LeftPointX { get; set; }
+        public virtual double LeftPointY { get; set; }
+        public virtual double RightPointX { get; set; }
+        public virtual double RightPointY { get; set; }
+
+        /// <summary>One for each of the engine's 12 markers.</summary>
+        public static GpsaNdBPoint[] ForMarkers()
+        {
+            var points = new GpsaNdBPoint[12];
+            for (var i = 0; i < points.Length; i++) points[i] = new GpsaNdBPoint();
+            return points;
+        }
+    }
+
+    /// <summary>The swept engine's limit lines (plain stand-in: none, so none is on).</summary>
+    public class GpsaLimitHandler
+    {
+        public virtual int Length => 0;
+        public virtual int CLimit() => 0;
     }
 }
