@@ -5,8 +5,8 @@ namespace Xsa.Presentation
     public partial class EditFreqListDialogView : View
     {
         /// <summary>
-        /// Loads the markup; the named controls come from it, which declares four setting tables
-        /// side by side.
+        /// The named controls come from the XAML markup, which declares four setting tables side by
+        /// side.
         /// </summary>
         public EditFreqListDialogView()
         {

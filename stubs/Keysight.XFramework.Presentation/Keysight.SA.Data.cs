@@ -731,8 +731,8 @@ namespace Keysight.SA.Data
     }
     public partial class SAListValue : global::Keysight.XFramework.Presentation.HookSAListValue
     {
-        public virtual dynamic HookBuffer { get; set; }
-        public virtual dynamic HookOffset { get; set; } = 0;
+        /// <summary>Where the values start in the hooked buffer.</summary>
+        public virtual int HookOffset { get; set; }
         public virtual int Length { get; set; }
         public SAListValue() { }
     }
@@ -744,11 +744,11 @@ namespace Keysight.SA.Data
         /// <summary>The value held at the index; an index past the values held reads the default and keeps nothing (no result yet).</summary>
         public virtual dynamic this[int i] { get => i >= 0 && i < _values.Length ? _values[i] : default(T0); set { if (i >= 0 && i < _values.Length) _values[i] = (T0)value; } }
         public override int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
-        /// <summary>The array the values are held in, from offset 0 (where a display trace reads them).</summary>
-        public override dynamic HookBuffer { get => _values; set => _values = (T0[])value; }
-        public override dynamic HookOffset { get => 0; set { } }
-        public virtual dynamic RefArray { get; set; }
-        public virtual dynamic RefArrayInnerOffset { get; set; }
+        /// <summary>The array of the values it holds, from offset 0 (typed further in place: a trace reads them there).</summary>
+        public virtual dynamic RefArray { get => _values; set => _values = (T0[])value; }
+        public virtual dynamic RefArrayInnerOffset { get; set; } = 0;
+        /// <summary>The buffer the values are hooked to: the values it holds (from HookOffset 0).</summary>
+        public override global::System.Collections.IList HookBuffer { get => _values; set => _values = (T0[])value; }
         public SAListValue() { }
     }
     public partial class SASimonConstants

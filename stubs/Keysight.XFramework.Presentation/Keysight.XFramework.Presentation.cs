@@ -1235,26 +1235,10 @@ namespace Keysight.XFramework.Presentation
     {
         public DoubleToHexConverter() { }
     }
-    public partial class DrawAfterDataEventHandler
-    {
-        public DrawAfterDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawAfterData) { }
-        public DrawAfterDataEventHandler() { }
-    }
-    public partial class DrawBeforeBackgroundEventHandler
-    {
-        public DrawBeforeBackgroundEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeBackground) { }
-        public DrawBeforeBackgroundEventHandler() { }
-    }
-    public partial class DrawBeforeDataEventHandler
-    {
-        public DrawBeforeDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeData) { }
-        public DrawBeforeDataEventHandler() { }
-    }
-    public partial class DrawCustomMarkerEventHandler
-    {
-        public DrawCustomMarkerEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngineOnDrawCustomMarker) { }
-        public DrawCustomMarkerEventHandler() { }
-    }
+    public delegate void DrawAfterDataEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawBeforeBackgroundEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawBeforeDataEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawCustomMarkerEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
     public enum DrawEngineStatus
     {
         Connected = 0,
@@ -1576,7 +1560,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class FrontPanelEvents
     {
-        public static dynamic FrontPanelKeyPress { get; set; }
+        public static global::System.Windows.RoutedEvent FrontPanelKeyPress { get; } = global::System.Windows.EventManager.RegisterRoutedEvent(
+            "FrontPanelKeyPress", global::System.Windows.RoutingStrategy.Bubble, typeof(global::Keysight.XFramework.Presentation.FrontPanelKeyPressEventHandler), typeof(FrontPanelEvents));
         public FrontPanelEvents() { }
     }
     public enum FScanImportExportDataType
@@ -1705,15 +1690,15 @@ namespace Keysight.XFramework.Presentation
         Pico = 11,
         Standard = 12,
     }
-    public partial class GsmBurstAlign
+    /// <summary>A GSM burst's alignment (typed further in place: an engine enum).</summary>
+    public enum GsmBurstAlign
     {
-        public static global::Keysight.XFramework.Presentation.GsmBurstAlign Off { get; set; }
-        public GsmBurstAlign() { }
+        Off = 0,
     }
-    public partial class GsmBurstMode
+    /// <summary>A GSM burst's modulation (typed further in place: an engine enum).</summary>
+    public enum GsmBurstMode
     {
-        public static global::Keysight.XFramework.Presentation.GsmBurstMode Aqpsk { get; set; }
-        public GsmBurstMode() { }
+        Aqpsk = 0,
     }
     public enum GsmBurstSyncType
     {
@@ -4512,7 +4497,9 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetResultByIndex(dynamic p0, string empty) { }
         public virtual dynamic AnnotationEnabled { get; set; }
         public virtual global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> Results { get; set; } = new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx>();
-        public virtual string ResultSetName { get; set; }
+        private string _resultSetName;
+        /// <summary>The layout's name, which is also its name label's fixed value (typed further in place).</summary>
+        public virtual string ResultSetName { get => _resultSetName; set { _resultSetName = value; Name.Value = value; } }
         public ResultSetViewModel() { }
         public ResultSetViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
     }
@@ -6091,11 +6078,11 @@ namespace Keysight.XFramework.Presentation
         Symbol_Points = 1,
         X32 = 2,
     }
-    public partial class VecConstlnType
+    /// <summary>What a polar graph draws of a constellation (typed further in place: an engine enum).</summary>
+    public enum VecConstlnType
     {
-        public static global::Keysight.XFramework.Presentation.VecConstlnType SymbolsOnly { get; set; }
-        public static global::Keysight.XFramework.Presentation.VecConstlnType TraceOnly { get; set; }
-        public VecConstlnType() { }
+        SymbolsOnly = 0,
+        TraceOnly = 1,
     }
     public partial class VerticalPositionSlider
     {
