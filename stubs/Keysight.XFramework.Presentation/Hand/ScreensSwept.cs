@@ -1,8 +1,8 @@
 // Hand-written plain stand-in (engine, part ScreensSwept): the entries of a measurement's data dictionary that the
-// swept SA, FSP, RLBC, RTSA, waveform, list power step, log plot, spot frequency, EMI and noise figure screens read at
-// each refresh (their graph's settings: the graticule state, the Y scale type, the Y reference position), each of the
-// kind the screen reads and within the range the screen offers, seeded by measurement where measurements differ. They
-// hold no result.
+// swept SA, FSP, RLBC, RTSA and EMI screens read at each refresh (their graph's settings: the Y scale type, the measure
+// time and X scale, the limit lines' points, the markers' N dB value and result), each of the kind the screen reads and
+// within the range the screen offers, seeded by measurement; the host's layout of a result set; and the engine's holders
+// the swept, waveform and EMI screens read their results from (empty until a caller puts a result there).
 namespace Keysight.XFramework.Presentation
 {
     using System.Linq;
@@ -13,8 +13,6 @@ namespace Keysight.XFramework.Presentation
     {
         private static readonly bool ScreensSwept = Add(data =>
         {
-            // The display's graticule state, a boolean parameter (plain: off): every trace view reads it at each refresh.
-            data["GraticuleState"] = new BooleanParameter();
             // The swept measurements keep their Y scale type, an enum parameter over the scale types: log (its first); the
             // markers' N dB value (a relative amplitude) and its result, a time or frequency at -100 (what the marker
             // reads as no result yet).
@@ -24,24 +22,6 @@ namespace Keysight.XFramework.Presentation
                 data["NdBValue"] = new RelativeAmplitudeParameter();
                 data["NdBResult"] = new TimeFreqParameter { Value = -100.0 };
             }
-            // The waveform measurements keep the Y reference position of their RF envelope and I/Q traces, the FSP of its
-            // RF envelope trace, the list power step of its RF envelope: an enum parameter over the Y reference
-            // positions, at the first position these traces offer (top).
-            var yRefPositions = new string[0];
-            if (new[] { "Waveform", "IqAnalyzerWaveform", "PhaseNoiseWaveform", "WcdmaWaveform", "LteFddWav", "LteTddWav" }.Contains(data.Name))
-            {
-                yRefPositions = new[] { "WAV_YRefPosition_RfEnv", "WAV_YRefPosition_IQ" };
-            }
-            if (data.Name == "FspMeas") yRefPositions = new[] { "YRefPosition_RfEnv" };
-            if (data.Name == "WcdmaListPowerStep") yRefPositions = new[] { "LPS_YRefPosition_RfEnv" };
-            foreach (var key in yRefPositions)
-            {
-                data[key] = new EnumParameter(typeof(YRefPosition)) { Value = YRefPosition.Top };
-            }
-            // The strip chart and the disturbance analyzer keep a measure time per point and an X (time) scale per
-            // division, time parameters within their range (above 0: each trace view divides by the measure time), at
-            // the values their trace views take as examples (strip chart: 0.1 s and 1 s; disturbance analyzer: 10 us and
-            // 1 ms).
             // The frequency scan, IF monitor spectrum and swept measurements keep their limit lines' X, upper and lower
             // values, one list per limit, each a list of numbers (none until a limit is edited): their trace views read
             // the selected one as an array of doubles.
@@ -49,6 +29,10 @@ namespace Keysight.XFramework.Presentation
             {
                 foreach (var key in new[] { "LimitX", "LimitUpper", "LimitLower" }) data[key] = new NumberListParameterArray();
             }
+            // The strip chart and the disturbance analyzer keep a measure time per point and an X (time) scale per
+            // division, time parameters within their range (above 0: each trace view divides by the measure time), at
+            // the values their trace views take as examples (strip chart: 0.1 s and 1 s; disturbance analyzer: 10 us and
+            // 1 ms).
             if (data.Name == "StripChart" || data.Name == "DisturbanceAnalyzer")
             {
                 var stripChart = data.Name == "StripChart";
