@@ -132,7 +132,8 @@ namespace Agilent.SA.Measurements
     }
     public partial class GPSAMeasurement
     {
-        public virtual dynamic RLBCOperHT { get; set; }
+        /// <summary>The RLBC operations the engine offers, by name (plain stand-in: none).</summary>
+        public virtual dynamic RLBCOperHT { get; set; } = new global::System.Collections.Hashtable();
         public GPSAMeasurement(string name) : base(name) { }
     }
     public partial class GsmCommonUtilities

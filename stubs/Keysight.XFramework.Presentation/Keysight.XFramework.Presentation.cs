@@ -1174,7 +1174,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DisplayBase
     {
-        public virtual dynamic Markers { get; set; }
+        public virtual dynamic Markers { get; set; } = global::Keysight.XFramework.Presentation.DisplayMarker.ForMarkers();
         public DisplayBase() { }
     }
     public partial class DisplayEnableEventArgs
@@ -6088,8 +6088,8 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual dynamic MaxSliderValue { get; set; }
         public virtual dynamic MinSliderValue { get; set; }
-        public virtual dynamic MinWidth { get; set; }
-        public virtual dynamic Width { get; set; }
+        public virtual double MinWidth { get; set; }
+        public virtual double Width { get; set; }
         public VerticalPositionSlider() { }
     }
     [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]

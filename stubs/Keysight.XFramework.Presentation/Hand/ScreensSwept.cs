@@ -158,3 +158,21 @@ namespace Keysight.SA
         public virtual int CLimit() => 0;
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    /// <summary>A marker of a display (plain stand-in: nothing is drawn, so it stands at the display's origin).</summary>
+    public class DisplayMarker
+    {
+        /// <summary>Where the marker is drawn in the coordinates given.</summary>
+        public virtual System.Drawing.Point GetLocation(object coordinate) => default(System.Drawing.Point);
+
+        /// <summary>One for each of a display's 12 markers.</summary>
+        public static DisplayMarker[] ForMarkers()
+        {
+            var markers = new DisplayMarker[12];
+            for (var i = 0; i < markers.Length; i++) markers[i] = new DisplayMarker();
+            return markers;
+        }
+    }
+}
