@@ -2882,12 +2882,16 @@ namespace Keysight.XFramework.Presentation
         public virtual int ResultTraceIndex { get; set; }
         public LogPlotLimit() { }
     }
+    /// <summary>A log plot trace: its values (none until it is made with some) and the offsets they were measured over.</summary>
     public partial class LogPlotListValue : global::Keysight.SA.Data.SAListValue
     {
-        public LogPlotListValue(double[] p0) { }
-        public virtual dynamic Length { get; set; }
-        public virtual dynamic StartOffset { get; set; }
-        public virtual dynamic StopOffset { get; set; }
+        private double[] _values = new double[0];
+        public LogPlotListValue(double[] p0) { _values = p0 ?? new double[0]; }
+        protected override global::System.Array Items => _values;
+        public override int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
+        public override global::System.Collections.IList HookBuffer { get => _values; set => _values = (double[])value; }
+        public virtual double StartOffset { get; set; }
+        public virtual double StopOffset { get; set; }
         public LogPlotListValue() { }
     }
     public partial class LogPlotMeasurement

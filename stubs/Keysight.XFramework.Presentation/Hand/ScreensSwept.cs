@@ -22,10 +22,10 @@ namespace Keysight.XFramework.Presentation
                 data["NdBValue"] = new RelativeAmplitudeParameter();
                 data["NdBResult"] = new TimeFreqParameter { Value = -100.0 };
             }
-            // The frequency scan, IF monitor spectrum and swept measurements keep their limit lines' X, upper and lower
-            // values, one list per limit, each a list of numbers (none until a limit is edited): their trace views read
-            // the selected one as an array of doubles.
-            if (new[] { "FreqScan", "IfMonitorSpectrum", "SweptSA", "FspMeas", "RlbcMeas", "RtsaMeasurement" }.Contains(data.Name))
+            // The frequency scan, IF monitor spectrum, swept, log plot and noise figure measurements keep their limit
+            // lines' X, upper and lower values, one list per limit, each a list of numbers (none until a limit is edited):
+            // their trace views read the selected one as an array of doubles.
+            if (new[] { "FreqScan", "IfMonitorSpectrum", "SweptSA", "FspMeas", "RlbcMeas", "RtsaMeasurement", "LogPlot", "NoiseFigureMeas" }.Contains(data.Name))
             {
                 foreach (var key in new[] { "LimitX", "LimitUpper", "LimitLower" }) data[key] = new NumberListParameterArray();
             }
@@ -38,6 +38,33 @@ namespace Keysight.XFramework.Presentation
                 var stripChart = data.Name == "StripChart";
                 data["MeasTime"] = new TimeParameter { Value = stripChart ? 0.1 : 10e-6 };
                 data["XScalePerDiv"] = new TimeParameter { Value = stripChart ? 1 : 1e-3 };
+            }
+            // The log plot's result traces, one list parameter per trace (3), each holding an empty log plot trace.
+            if (data.Name == "LogPlot")
+            {
+                var results = new ListParameterArray { Size = 3 };
+                foreach (var result in results.Value) result.Value = new LogPlotListValue();
+                data["ResultTraceArray"] = results;
+            }
+            // The noise figure measurement keeps the frequencies it shows, a list of numbers never empty (its trace views
+            // read the first and the last): one, at the plain 0 Hz; its upper and lower result traces, a value per
+            // frequency shown, none measured yet (NaN); and its meter trace, the readings newest first up to a negative
+            // infinity, which ends them (none yet: that one alone).
+            if (data.Name == "NoiseFigureMeas")
+            {
+                data["DisplayFreqList"] = new ListParameter { Value = new Keysight.Ccl.Api.UI.ListValue(new double[1]) };
+                var results = new SAListParameterArray<double> { Size = 2 };
+                foreach (var result in results.Value) result.Value = new SAListValue<double>(new[] { float.NaN });
+                data["ResultTraceArray"] = results;
+                data["NfigMeterTrace"] = new SAListParameter<double> { Value = new SAListValue<double>(new[] { float.NegativeInfinity }) };
+            }
+            // The disturbance analyzer's data traces, one list of floats per trace, hold no list before the first data
+            // (its trace view reads a missing list as no data yet).
+            if (data.Name == "DisturbanceAnalyzer")
+            {
+                var traces = new SAListParameterArray<float> { Size = Agilent.SA.Measurements.DisturbanceAnalyzer.DanMeasurement.TRACE_NUM };
+                foreach (var trace in traces.Value) trace.Value = null;
+                data["DataTrace"] = traces;
             }
         });
     }
