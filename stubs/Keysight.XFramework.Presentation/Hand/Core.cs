@@ -273,7 +273,7 @@ namespace Keysight.XFramework.Presentation
         /// </summary>
         public virtual dynamic SelectedResultSet
         {
-            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault() ?? (_emptyResultSet ?? (_emptyResultSet = new ResultSetViewModel()));
+            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault() ?? (_emptyResultSet ?? (_emptyResultSet = new ResultSetViewModelEx()));
             set => _selectedResultSet = value;
         }
         public virtual dynamic CurrentDialog { get; set; }
