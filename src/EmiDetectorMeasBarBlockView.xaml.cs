@@ -7,7 +7,7 @@ namespace Xsa.Presentation
     public partial class EmiDetectorMeasBarBlockView
     {
         /// <summary>
-        /// Loads the markup; TraceGrid stays null until this returns.
+        /// Provides a default constructor.
         /// </summary>
         public EmiDetectorMeasBarBlockView()
         {
