@@ -1,8 +1,9 @@
 // Hand-written plain stand-in (engine, part ScreensSwept): the entries of a measurement's data dictionary that the
-// swept SA, FSP, RLBC, RTSA and EMI screens read at each refresh (their graph's settings: the Y scale type, the measure
-// time and X scale, the limit lines' points, the markers' N dB value and result), each of the kind the screen reads and
-// within the range the screen offers, seeded by measurement; the host's layout of a result set; and the engine's holders
-// the swept, waveform and EMI screens read their results from (empty until a caller puts a result there).
+// swept SA, FSP, RLBC, RTSA, log plot, noise figure and EMI screens read at each refresh (their graph's settings: the Y
+// scale type, the measure time and X scale, the limit lines' points, the markers' N dB value; and their results before
+// any: the shape the screen reads, holding none), each of the kind the screen reads and within the range the screen
+// offers, seeded by measurement; the host's layout of a result set; and the engine's holders the swept, waveform and EMI
+// screens read their results from (empty until a caller puts a result there).
 namespace Keysight.XFramework.Presentation
 {
     using System.Linq;
