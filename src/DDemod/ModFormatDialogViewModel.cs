@@ -50,6 +50,45 @@ namespace Xsa.Presentation.DDemod
 
         #region Methods
         /// <summary>
+        /// The dialog's values: the measurement's modulation format, which the lists show and OK sets, and the OK
+        /// button.
+        /// </summary>
+        private new void AddValues()
+        {
+            this.AddValue(new EnumParamValue(this.Data, "ModulationFormat"));
+            this.AddValue(new ActionValue("OK", null) { LabelFunc = SoftpanelResources.Methods.OK, Action = OnOkButtonPressed });
+        }
+
+        /// <summary>
+        /// The two-level format list: the formats the measurement offers (its meas bar's full list, in that order),
+        /// grouped by family. Choosing a group shows its formats.
+        /// </summary>
+        private new void InitializeItems()
+        {
+            this.Items = new CollectionViewSource
+            {
+                Source = new[]
+                {
+                    CreateItem("PSK", ModulationFormat.BPSK, ModulationFormat.QPSK_Differential, ModulationFormat.QPSK,
+                        ModulationFormat.Offset_QPSK, ModulationFormat.PI_4_QPSK, ModulationFormat.PI_4_Differential_QPSK,
+                        ModulationFormat.PI_4_QPSK_TD, ModulationFormat.D8_PSK, ModulationFormat.Arbitrary_8_PSK,
+                        ModulationFormat.D8_PSK_Differential),
+                    CreateItem("QAM", ModulationFormat.QAM16, ModulationFormat.QAM32, ModulationFormat.QAM64,
+                        ModulationFormat.QAM128, ModulationFormat.QAM256, ModulationFormat.QAM512, ModulationFormat.QAM1024),
+                    CreateItem("FSK", ModulationFormat.Two_FSK, ModulationFormat.Four_FSK, ModulationFormat.Eight_FSK,
+                        ModulationFormat.Sixteen_FSK),
+                    CreateItem("MSK", ModulationFormat.MSK, ModulationFormat.MSK_Type2, ModulationFormat.GMSK),
+                    CreateItem("APSK", ModulationFormat.Differential_16_APSK, ModulationFormat.Differential_16APSK_R4,
+                        ModulationFormat.Differential_32_APSK, ModulationFormat.Differential_32APSK_R8, ModulationFormat.APSK16_R3,
+                        ModulationFormat.APSK32_R4, ModulationFormat.APSK32_R5, ModulationFormat.APSK64_R5,
+                        ModulationFormat.APSK64_R6, ModulationFormat.APSK64_R7, ModulationFormat.APSK128_R6),
+                }
+            }.View;
+            this.Items.CurrentChanged += OnItemsCurrentChanged;
+            this.SelectItem((Item)this.Items.CurrentItem);
+        }
+
+        /// <summary>
         /// Syncs both lists to the stored format: finds the group whose sub-list holds it and makes
         /// both current. If no leaf matches, parentItem stays null and the group list is moved to
         /// null.

@@ -40,6 +40,33 @@ namespace Xsa.Presentation.DDemod
         #endregion Constructors
 
         #region Methods
+        /// <summary>
+        /// The page's setup: the bits per symbol (following the modulation format), the input value and the bits
+        /// format it is typed in (a format of the page's own, binary or hex), the pattern kept in binary and its
+        /// display (each empty until set), the hint and the OK button.
+        /// </summary>
+        private new void Initialize()
+        {
+            base.Initialize();
+            _bitsPerSymbolLsv = new LocalStringValue("BitsPerSymbol");
+            _patternLsv = new LocalStringValue("Pattern") { Default = string.Empty, OnChange = UpdateDisplay };
+            _inputLsv = new LocalStringValue("InputValue") { Default = string.Empty, OnChange = OnInputValueChanged };
+            _displayLsv = new LocalStringValue("DisplayValue") { Default = string.Empty };
+            _patternStringFormat = new EnumParameter(typeof(BitsFormatType));
+            _patternStringFormat.ValueChanged += (sender, e) => OnBitsFormatChanged();
+            AddValue(_bitsPerSymbolLsv);
+            AddValue(_patternLsv);
+            AddValue(_inputLsv);
+            AddValue(_displayLsv);
+            AddValue(new EnumParamValue(_patternStringFormat, "BitsFormat"));
+            AddValue(new LocalStringValue("Hint") { Value = hintText });
+            AddValue(new DependencyValue(Data, "ModulationFormatDependency", Data.SafeGet<IEnumParameter>("ModulationFormat"))
+            {
+                ChangedAction = OnModulationFormatChanged
+            });
+            AddValue(new ActionValue("OK", null) { LabelFunc = SoftpanelResources.Methods.OK, Action = OnOkButtonPressed });
+        }
+
         protected override void Activated(object view)
         {
             base.Activated(view);

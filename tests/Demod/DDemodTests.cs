@@ -191,5 +191,23 @@ namespace Xsa.Presentation.Tests.Demod
             Assert.NotNull(page.ConstlnStateTable.Value);
             Assert.Equal(2, page.ConstlnStateTable.Value.Columns.Count);
         }
+
+        [Fact]
+        public void Sync_pattern_page_follows_the_modulation_format_and_ok_applies_its_pattern()
+        {
+            var meas = Measurement();
+            var data = (DataDictionary)meas.DataDictionary;
+            data["ModulationFormat"] = new EnumParameter(typeof(ModulationFormat)) { Value = ModulationFormat.BPSK };
+            data["SyncPattern"] = new StringParameter { Value = "0101" };
+            var page = new SyncPatternSetupViewModel(new MeasurementViewData(meas, new ValuesInfo(), new ServiceContext()), null,
+                new Locator(null, "SyncPatternSetup"), new ServiceContext());
+
+            ((IDataObject)data["ModulationFormat"]).Value = ModulationFormat.QPSK;
+            Assert.Equal(DDemodMeasUtils.GetBitsPerSymbol(data).ToString(), page.Values["BitsPerSymbol"].Value);
+
+            ((ActionValue)page.Values["OK"]).Invoke();
+            Assert.Equal(BitsFormatType.Binary, (BitsFormatType)page.Values["BitsFormat"].Value);
+            Assert.Equal(((LocalStringValue)page.Values["Pattern"]).Value, ((StringParameter)data["SyncPattern"]).Value);
+        }
     }
 }
