@@ -146,9 +146,9 @@ namespace Keysight.SA.Data
     }
     public partial class DDemodMeasUtils
     {
-        public static dynamic GetBitsPerSymbol(dynamic data) => default;
-        public static float[] GetConstlnNormalizedIqPoints(dynamic data, dynamic ideal) => default;
-        public static string[] GetContlnStatesAnnotations(dynamic data) => default;
+        public static int GetBitsPerSymbol(dynamic data) => default;
+        public static float[] GetConstlnNormalizedIqPoints(dynamic data, dynamic ideal) => new float[0];
+        public static string[] GetContlnStatesAnnotations(dynamic data) => new string[0];
         public static dynamic GetNumberOfState(dynamic data) => default;
         public static bool IsApskFormat(dynamic data) => default;
         public static bool IsAskFormat(dynamic data) => default;

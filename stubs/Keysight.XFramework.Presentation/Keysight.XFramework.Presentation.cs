@@ -492,12 +492,11 @@ namespace Keysight.XFramework.Presentation
         public static void BindEvent(global::Keysight.XFramework.Controls.View realView, string p1, dynamic clickEvent, global::System.Windows.RoutedEventHandler p3) { }
         public BindingHelper() { }
     }
-    public partial class BitsFormatType
+    public enum BitsFormatType
     {
-        public static dynamic Binary { get; set; }
-        public static global::Keysight.XFramework.Presentation.BitsFormatType Dec { get; set; }
-        public static dynamic Hex { get; set; }
-        public BitsFormatType() { }
+        Binary = 0,
+        Dec = 1,
+        Hex = 2,
     }
     public partial class BlankHardkeyPanelViewModel : global::Keysight.XFramework.Presentation.ViewModelBase
     {
@@ -2802,8 +2801,14 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class ListValueUtil
     {
-        public static void Copy(dynamic value, ref global::Keysight.SA.Data.SpannedArray<float> iVector) { }
-        public static void Copy<TM0, TM1>(dynamic value, ref global::Keysight.SA.Data.SpannedArray<float> iTrace) { }
+        /// <summary>Copies the list's values into a new array of the list's length.</summary>
+        public static void Copy(dynamic value, ref global::Keysight.SA.Data.SpannedArray<float> iVector)
+        {
+            var length = (int)value.Length;
+            iVector = new global::Keysight.SA.Data.SpannedArray<float>(length);
+            for (var i = 0; i < length; i++) iVector[i] = (float)value[i];
+        }
+        public static void Copy<TM0, TM1>(dynamic value, ref global::Keysight.SA.Data.SpannedArray<float> iTrace) => Copy(value, ref iTrace);
         public ListValueUtil() { }
     }
     public partial class LocalActionValue

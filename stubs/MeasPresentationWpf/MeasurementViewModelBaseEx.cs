@@ -28,6 +28,8 @@ namespace Keysight.XFramework.Presentation
             // (no frequency, amplitude, ... view data). Some screens build results on it first (Tx power, GSM
             // monitor spectrum) or check its parts before they set theirs (OBW).
             ViewData = new MeasurementViewData(measurement, null, serviceContext);
+            // Known to the host's navigation, as each view model made with the host's services.
+            (StandInNavigationService.Of(serviceContext) as StandInNavigationService)?.Add(this);
         }
 
         public virtual IMeasurementEx Measurement { get; set; }

@@ -261,10 +261,15 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic SelectedResult { get; set; }
         private dynamic _selectedResultSet;
 
-        /// <summary>The result set shown: the one selected, else the first one made with these services (the measurement's layout).</summary>
+        private ResultSetViewModelEx _emptyResultSet;
+
+        /// <summary>
+        /// The result set shown: the one selected, else the first one made with these services (the measurement's
+        /// layout), else an empty layout (a measurement that adds none).
+        /// </summary>
         public virtual dynamic SelectedResultSet
         {
-            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault();
+            get => _selectedResultSet ?? _viewModels.OfType<ResultSetViewModel>().FirstOrDefault() ?? (_emptyResultSet ?? (_emptyResultSet = new ResultSetViewModelEx()));
             set => _selectedResultSet = value;
         }
         public virtual dynamic CurrentDialog { get; set; }

@@ -8,8 +8,9 @@ namespace Keysight.XFramework.Presentation
     {
         private static readonly bool Burst = Add(data =>
         {
-            // Pulse: the result shown in each window, one enum parameter a window.
-            data["WindowResultSelection"] = new EnumParameterArray { Size = 1 };
+            // Pulse: the result shown in each window, one enum parameter a window (the digital demod screens keep their
+            // six windows' own, ScreensDemod.cs).
+            if (!data.Contains("WindowResultSelection")) data["WindowResultSelection"] = new EnumParameterArray { Size = 1 };
             // Bluetooth Tx analysis: the initial carrier frequency tolerance limits, whose modifiers the setup replaces.
             data["ICFTUpper"] = new DoubleParameter();
             data["ICFTLower"] = new DoubleParameter();

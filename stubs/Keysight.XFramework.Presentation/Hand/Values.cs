@@ -189,11 +189,14 @@ namespace Keysight.XFramework.Presentation
     /// <summary>A value whose ChangedAction runs when one of its dependencies changes (and on Refresh).</summary>
     public partial class DependencyValue : ViewValueBase
     {
-        /// <summary>A value of the data, under a key, that follows the given parameters or values (a string names a parameter of the data).</summary>
+        /// <summary>
+        /// A value of the data, under a key, that follows the given parameters or values (a string names a parameter of
+        /// the data); the first may stand in place of the flag.
+        /// </summary>
         public DependencyValue(object data, object key, object active = null, params object[] dependencies) : base(key)
         {
             Data = data as Agilent.SA.InstInterfaces.IDataDictionary;
-            Follow(Data, dependencies);
+            Follow(Data, active is bool || active == null ? dependencies : System.Linq.Enumerable.Concat(new[] { active }, dependencies));
         }
 
         /// <summary>The same, with the action to run.</summary>
@@ -930,8 +933,8 @@ namespace Keysight.XFramework.Presentation
         /// <summary>Drops the cached rows (plain stand-in: no rows are cached).</summary>
         public virtual void Reset() { }
 
-        /// <summary>The cell that has the focus.</summary>
-        public virtual CellPosition CurrentCell { get; set; }
+        /// <summary>The cell that has the focus (the first cell until one is focused).</summary>
+        public virtual CellPosition CurrentCell { get; set; } = new CellPosition();
 
         /// <summary>Deletes rows: the first row index and the number of rows.</summary>
         public virtual Action<int, int> DeleteAction { get; set; }
