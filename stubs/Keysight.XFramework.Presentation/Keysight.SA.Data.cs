@@ -738,7 +738,7 @@ namespace Keysight.SA.Data
         public global::System.Collections.Generic.IEnumerator<dynamic> GetEnumerator() { foreach (var v in _values) yield return v; }
         /// <summary>The value held at the index; an index past the values held reads the default and keeps nothing (no result yet).</summary>
         public virtual dynamic this[int i] { get => i >= 0 && i < _values.Length ? _values[i] : default(T0); set { if (i >= 0 && i < _values.Length) _values[i] = (T0)value; } }
-        public virtual int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
+        public override int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
         public virtual dynamic RefArray { get; set; }
         public virtual dynamic RefArrayInnerOffset { get; set; }
         public SAListValue() { }

@@ -8,11 +8,14 @@ namespace Keysight.XFramework.Presentation
         {
             // Custom OFDM keeps each component carrier's settings in a dictionary of its own, read by the selected
             // carrier's number (the plain selection, 0), and the multi-carrier measurements (custom OFDM, 5G NR) keep
-            // each carrier's results so too. A carrier's dictionary holds no carrier dictionaries itself.
-            if (data.Name?.StartsWith("DemodFlexOfdmParamSet") != true && data.Name?.StartsWith("MccMeasResultSet") != true)
+            // each carrier's results and measurement settings so too. A carrier's dictionary holds no carrier
+            // dictionaries itself.
+            if (data.Name?.StartsWith("DemodFlexOfdmParamSet") != true && data.Name?.StartsWith("MccMeasResultSet") != true
+                && data.Name?.StartsWith("MccMeasParamSet") != true)
             {
                 data["DemodFlexOfdmParamSet0"] = new DataDictionary("DemodFlexOfdmParamSet0");
                 data["MccMeasResultSet0"] = new DataDictionary("MccMeasResultSet0");
+                data["MccMeasParamSet0"] = new DataDictionary("MccMeasParamSet0");
             }
         });
     }
