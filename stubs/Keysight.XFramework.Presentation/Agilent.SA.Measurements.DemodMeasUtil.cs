@@ -17,7 +17,7 @@ namespace Agilent.SA.Measurements.DemodMeasUtil
         public static dynamic GetCodeLevel(int p0) => default;
         public static int GetCodeNumber(int codeIndex, int symbolRate, int bASE_SYMBOL_RATE_WCDMA_DOWNLINK) => default;
         public static dynamic GetMaxMagnitude(float[] iTrace, float[] qTrace) => default;
-        public static dynamic GetNumberOfSymbolPerSlot(int chipRate) => default;
+        public static int GetNumberOfSymbolPerSlot(int chipRate) => default;
         public static void NormalizeVector(float p0, float[] iTrace, float[] qTrace) { }
         public WcdmaCommonUtil() { }
     }

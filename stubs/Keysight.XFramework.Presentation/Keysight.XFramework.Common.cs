@@ -457,9 +457,14 @@ namespace Keysight.XFramework.Common
     {
         public NumericConverter(object symbolsUnits) { Units = symbolsUnits as global::Keysight.XFramework.Common.Units; }
         public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
-        public virtual string ConvertToString(double value, dynamic currentCultureIgnoreCase) => default;
-        public virtual string ConvertToString(object value, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
-        public virtual string ConvertToString(double value) => default;
+        public override dynamic ConvertToString(dynamic value) => ConvertToString((object)value, default(global::Keysight.XFramework.Common.ValueConverterCulture), null);
+        public virtual string ConvertToString(double value, dynamic currentCultureIgnoreCase) => ConvertToString(value);
+        public virtual string ConvertToString(object value, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) =>
+            value is global::System.IConvertible number && !(value is string) ? ConvertToString(global::System.Convert.ToDouble(number, global::System.Globalization.CultureInfo.InvariantCulture)) : value?.ToString();
+        /// <summary>The number with the converter's precision (all its digits without one) and its first unit; no unit prefix is chosen.</summary>
+        public virtual string ConvertToString(double value) =>
+            value.ToString(Precision is int digits ? "F" + digits : "G", global::System.Globalization.CultureInfo.InvariantCulture)
+            + (Units != null && Units.Count > 0 ? " " + Units[0].UnitString : string.Empty);
         public virtual dynamic Precision { get; set; }
         public NumericConverter() { }
     }
@@ -553,9 +558,10 @@ namespace Keysight.XFramework.Common
     {
         public virtual object ConvertFromString(string value, global::System.Type p1) => default;
         public virtual object ConvertFromString(string value, global::System.Type type, global::Keysight.XFramework.Common.ValueConverterCulture culture, object parameter) => default;
-        public virtual dynamic ConvertToString(dynamic value) => default;
-        public virtual dynamic ConvertToString(dynamic channelBW, dynamic @default, dynamic p2) => default;
-        public virtual dynamic ConvertToString(dynamic value, dynamic module) => default;
+        /// <summary>The value as text (plain: its invariant text).</summary>
+        public virtual dynamic ConvertToString(dynamic value) => global::System.Convert.ToString((object)value, global::System.Globalization.CultureInfo.InvariantCulture);
+        public virtual dynamic ConvertToString(dynamic channelBW, dynamic @default, dynamic p2) => ConvertToString((object)channelBW);
+        public virtual dynamic ConvertToString(dynamic value, dynamic module) => ConvertToString((object)value);
         public ValueConverter() { }
     }
     public enum ValueConverterFormatFlag

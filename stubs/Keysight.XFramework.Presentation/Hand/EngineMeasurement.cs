@@ -108,9 +108,10 @@ namespace Keysight.XFramework.Presentation
         void Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.RunAutoScale() { }
         void Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.SetRatioReference() { }
 
-        // Digital demod: no new trace data, no user-defined filters; the markers sit at 0.
+        // Digital demod: new trace data only once a caller says so (ScreensDemod.cs), no user-defined filters; the
+        // markers sit at 0.
         void IDDemodMeasInfoProvider.DoResetEqualizerCoeffs() { }
-        bool IDDemodMeasInfoProvider.GetStatusForUpdate() => false;
+        bool IDDemodMeasInfoProvider.GetStatusForUpdate() => DDemodTraceDataNew;
         bool IDDemodMeasInfoProvider.IsUserDefinedFilterAvailable => false;
         double IDDemodMarkerHandler.GetMarkerPosition(int index, bool p1) => 0;
         double IDDemodMarkerHandler.GetMarkerXPositionInEyeDiagram(int index) => 0;

@@ -1,6 +1,7 @@
 // Hand-written plain stand-in (host framework): the host's refresh. Once the host shows a measurement, it runs the
 // Refresh of the measurement's view models at the measurement's interval on the UI thread, as the host does, so
-// that the results follow the engine's data (a trace view model's Refresh runs its UpdateResults).
+// that the results follow the engine's data (a trace view model's Refresh runs its UpdateResults, a result table updates
+// its rows' source).
 namespace Keysight.XFramework.Presentation
 {
     using System;
@@ -13,8 +14,18 @@ namespace Keysight.XFramework.Presentation
         /// <summary>Brings the view model up to the engine's data; the host calls it at each refresh tick.</summary>
         protected virtual void Refresh() { }
 
-        /// <summary>The host's refresh tick for this view model.</summary>
-        public virtual void RefreshFromHost() => Refresh();
+        /// <summary>
+        /// The host's refresh tick for this view model: its Refresh, then each result table it shows brings its rows'
+        /// source up to the engine's data.
+        /// </summary>
+        public virtual void RefreshFromHost()
+        {
+            Refresh();
+            foreach (var table in Values.OfType<LocalDataTable>().ToList())
+            {
+                table.UpdateResultSource?.Invoke();
+            }
+        }
     }
 
     /// <summary>The host's refresh timer.</summary>

@@ -51,3 +51,15 @@ namespace Keysight.SA.Data
             value == null ? null : new Keysight.Ccl.Api.UI.ListValue(value._values);
     }
 }
+
+namespace Keysight.XFramework.Presentation
+{
+    public partial class EngineMeasurement
+    {
+        /// <summary>
+        /// Digital demod: whether the engine has new trace data for the screens to read (none until a caller that puts a
+        /// result in the data says so).
+        /// </summary>
+        public virtual bool DDemodTraceDataNew { get; set; }
+    }
+}
