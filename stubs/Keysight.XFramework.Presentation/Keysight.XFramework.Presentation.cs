@@ -1234,26 +1234,10 @@ namespace Keysight.XFramework.Presentation
     {
         public DoubleToHexConverter() { }
     }
-    public partial class DrawAfterDataEventHandler
-    {
-        public DrawAfterDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawAfterData) { }
-        public DrawAfterDataEventHandler() { }
-    }
-    public partial class DrawBeforeBackgroundEventHandler
-    {
-        public DrawBeforeBackgroundEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeBackground) { }
-        public DrawBeforeBackgroundEventHandler() { }
-    }
-    public partial class DrawBeforeDataEventHandler
-    {
-        public DrawBeforeDataEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngine_DrawBeforeData) { }
-        public DrawBeforeDataEventHandler() { }
-    }
-    public partial class DrawCustomMarkerEventHandler
-    {
-        public DrawCustomMarkerEventHandler(global::System.EventHandler<global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs> drawEngineOnDrawCustomMarker) { }
-        public DrawCustomMarkerEventHandler() { }
-    }
+    public delegate void DrawAfterDataEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawBeforeBackgroundEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawBeforeDataEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
+    public delegate void DrawCustomMarkerEventHandler(object sender, global::Agilent.SA.Graph.DrawEngine.Wpf.DrawTraceEventArgs e);
     public enum DrawEngineStatus
     {
         Connected = 0,
@@ -1573,7 +1557,8 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class FrontPanelEvents
     {
-        public static dynamic FrontPanelKeyPress { get; set; }
+        public static global::System.Windows.RoutedEvent FrontPanelKeyPress { get; } = global::System.Windows.EventManager.RegisterRoutedEvent(
+            "FrontPanelKeyPress", global::System.Windows.RoutingStrategy.Bubble, typeof(global::Keysight.XFramework.Presentation.FrontPanelKeyPressEventHandler), typeof(FrontPanelEvents));
         public FrontPanelEvents() { }
     }
     public enum FScanImportExportDataType
@@ -1702,15 +1687,15 @@ namespace Keysight.XFramework.Presentation
         Pico = 11,
         Standard = 12,
     }
-    public partial class GsmBurstAlign
+    /// <summary>A GSM burst's alignment (typed further in place: an engine enum).</summary>
+    public enum GsmBurstAlign
     {
-        public static global::Keysight.XFramework.Presentation.GsmBurstAlign Off { get; set; }
-        public GsmBurstAlign() { }
+        Off = 0,
     }
-    public partial class GsmBurstMode
+    /// <summary>A GSM burst's modulation (typed further in place: an engine enum).</summary>
+    public enum GsmBurstMode
     {
-        public static global::Keysight.XFramework.Presentation.GsmBurstMode Aqpsk { get; set; }
-        public GsmBurstMode() { }
+        Aqpsk = 0,
     }
     public enum GsmBurstSyncType
     {
@@ -1991,7 +1976,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbemMeasurement
     {
-        public IbemMeasurement() { }
+        public IbemMeasurement(string name) : base(name) { }
         public partial class IbemNames
         {
             public static string MarkerBandLeft { get; set; } = "MarkerBandLeft";
@@ -2007,7 +1992,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class IbspMeasurement
     {
-        public IbspMeasurement() { }
+        public IbspMeasurement(string name) : base(name) { }
     }
     public partial interface ICategory
     {
@@ -4515,7 +4500,9 @@ namespace Keysight.XFramework.Presentation
         public virtual void SetResultByIndex(dynamic p0, string empty) { }
         public virtual dynamic AnnotationEnabled { get; set; }
         public virtual global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx> Results { get; set; } = new global::System.Collections.Generic.List<global::Keysight.XFramework.Presentation.ResultViewModelEx>();
-        public virtual string ResultSetName { get; set; }
+        private string _resultSetName;
+        /// <summary>The layout's name, which is also its name label's fixed value (typed further in place).</summary>
+        public virtual string ResultSetName { get => _resultSetName; set { _resultSetName = value; Name.Value = value; } }
         public ResultSetViewModel() { }
         public ResultSetViewModel(object viewData, object parent, object viewLocator, object serviceContext) : base(viewData, parent, viewLocator, serviceContext) { }
     }
@@ -4855,7 +4842,7 @@ namespace Keysight.XFramework.Presentation
         public virtual int NUM_OF_OFFSETS { get; set; }
         public virtual dynamic NumOfOffset { get; set; }
         public virtual dynamic ResultTraceHolder { get; set; }
-        public SemMeasurement() { }
+        public SemMeasurement(string name) : base(name) { ResultTraceHolder = this; }
     }
     public partial class SemSupportSA
     {
@@ -5883,7 +5870,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class TunedRfLvlBaseMeasurement
     {
-        public TunedRfLvlBaseMeasurement() { }
+        public TunedRfLvlBaseMeasurement(string name) : base(name) { }
     }
     public partial class TVTriggerField
     {
@@ -6094,11 +6081,11 @@ namespace Keysight.XFramework.Presentation
         Symbol_Points = 1,
         X32 = 2,
     }
-    public partial class VecConstlnType
+    /// <summary>What a polar graph draws of a constellation (typed further in place: an engine enum).</summary>
+    public enum VecConstlnType
     {
-        public static global::Keysight.XFramework.Presentation.VecConstlnType SymbolsOnly { get; set; }
-        public static global::Keysight.XFramework.Presentation.VecConstlnType TraceOnly { get; set; }
-        public VecConstlnType() { }
+        SymbolsOnly = 0,
+        TraceOnly = 1,
     }
     public partial class VerticalPositionSlider
     {
