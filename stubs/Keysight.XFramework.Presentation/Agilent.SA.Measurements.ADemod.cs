@@ -26,12 +26,14 @@ namespace Agilent.SA.Measurements.ADemod
         Radian = 18,
         RmsDeg = 19,
     }
-    public partial class DemodWfmUnitPM
+    /// <summary>The PM demod waveform's unit: an engine enum (typed further in place); the project names radians and
+    /// degrees each by two names.</summary>
+    public enum DemodWfmUnitPM
     {
-        public static global::Agilent.SA.Measurements.ADemod.DemodWfmUnitPM Deg { get; set; }
-        public static global::Agilent.SA.Measurements.ADemod.DemodWfmUnitPM Degree { get; set; }
-        public static dynamic Radian { get; set; }
-        public DemodWfmUnitPM() { }
+        Radian = 0,
+        rad = 0,
+        Degree = 1,
+        Deg = 1,
     }
     public partial interface IDemodMeasInfoProvider
     {

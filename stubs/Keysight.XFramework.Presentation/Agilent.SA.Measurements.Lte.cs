@@ -3,17 +3,18 @@
 #pragma warning disable
 namespace Agilent.SA.Measurements.Lte
 {
-    public partial class LteDLAutoDetectMode
+    /// <summary>How the LTE downlink finds its allocations: an engine enum (typed further in place); the auto mode is the
+    /// power-based one and the decoded mode the non-power-based one, as the project reads them alike.</summary>
+    public enum LteDLAutoDetectMode
     {
-        public static global::Agilent.SA.Measurements.Lte.LteDLAutoDetectMode Added { get; set; }
-        public static global::Agilent.SA.Measurements.Lte.LteDLAutoDetectMode Auto { get; set; }
-        public static global::Agilent.SA.Measurements.Lte.LteDLAutoDetectMode Decoded { get; set; }
-        public static dynamic Manual { get; set; }
-        public static global::Agilent.SA.Measurements.Lte.LteDLAutoDetectMode NonPowerBased { get; set; }
-        public static global::Agilent.SA.Measurements.Lte.LteDLAutoDetectMode PowerBased { get; set; }
-        public static global::Agilent.SA.Measurements.Lte.LteDLAutoDetectMode PSCH { get; set; }
-        public static dynamic UserIndex { get; set; }
-        public LteDLAutoDetectMode() { }
+        Added = 0,
+        Auto = 1,
+        Decoded = 2,
+        Manual = 3,
+        NonPowerBased = 2,
+        PowerBased = 1,
+        PSCH = 4,
+        UserIndex = 5,
     }
     public partial class LteInclude
     {

@@ -102,50 +102,62 @@ namespace Keysight.XFramework.Presentation
         public virtual global::Keysight.XFramework.Presentation.ADemodLimitHandler LimitHandler { get; set; } = new global::Keysight.XFramework.Presentation.ADemodLimitHandler();
         public ADemodMeasurement(string name) : base(name) { }
     }
+    /// <summary>
+    /// The engine's analog demod result tables (typed further in place; plain stand-in: it computes none): each table's
+    /// rows are the ones a caller holds in <see cref="Tables"/> under the table's name (none until then), a row's cells
+    /// being its header and then its values (the right tables' average, max hold, relative average and relative max
+    /// hold; the FM stereo main table's columns).
+    /// </summary>
     public partial class ADemodResultUtils
     {
+        /// <summary>The rows of each table, by its name (TopLeft, TopRight, Right, Left, Main, LeftCarrier, RightCarrier, BasicInfo, Bler, ProgramItem, RadioText, Time).</summary>
+        public static global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.List<string[]>> Tables { get; } =
+            new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.List<string[]>>();
+        private static int Count(string table) => Tables.TryGetValue(table, out var rows) ? rows.Count : 0;
+        private static string Cell(string table, int row, int cell) =>
+            Tables.TryGetValue(table, out var rows) && row >= 0 && row < rows.Count && cell < rows[row].Length ? rows[row][cell] : string.Empty;
         public static dynamic AdjustTimeUnit(double x) => default;
-        public static dynamic GetBasicInfoTableHeader() => default;
-        public static dynamic GetBasicInfoTableRowCount() => default;
-        public static dynamic GetBasicInfoTableRowHeader(int i) => default;
-        public static dynamic GetBasicInfoTableValues(int i, dynamic data) => default;
-        public static dynamic GetBlerTableRowCount() => default;
-        public static dynamic GetBlerTableRowHeader(int i) => default;
-        public static dynamic GetBlerTableValues(int i, dynamic data) => default;
+        public static string GetBasicInfoTableHeader() => string.Empty;
+        public static int GetBasicInfoTableRowCount() => Count("BasicInfo");
+        public static string GetBasicInfoTableRowHeader(int i) => Cell("BasicInfo", i, 0);
+        public static string GetBasicInfoTableValues(int i, dynamic data) => Cell("BasicInfo", i, 1);
+        public static int GetBlerTableRowCount() => Count("Bler");
+        public static string GetBlerTableRowHeader(int i) => Cell("Bler", i, 0);
+        public static string GetBlerTableValues(int i, dynamic data) => Cell("Bler", i, 1);
         public static void GetDemodWaveformTraceToDisplay(global::Agilent.SA.Types.DemodType p0, dynamic data, ref global::Keysight.SA.Data.SAListParameter<float> demodDataY, ref global::Keysight.SA.Data.SAListParameter<float> demodMaxDataY, ref global::Keysight.SA.Data.SAListParameter<float> demodMinDataY, ref global::Keysight.SA.Data.SAListParameter<float> demodAvgDataY) { }
-        public static dynamic GetLeftCarrierTableMetricsValues(int i, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => default;
-        public static dynamic GetLeftTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics, int p1, dynamic data) => default;
-        public static dynamic GetLeftTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics, int p2, dynamic data) => default;
-        public static dynamic GetLeftTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
-        public static dynamic GetMainTableMetricsValues(int i, int p1, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => default;
-        public static dynamic GetProgramItemTableHeader() => default;
-        public static dynamic GetProgramItemTableRowCount() => default;
-        public static dynamic GetProgramItemTableRowHeader(int i) => default;
-        public static dynamic GetProgramItemTableValues(int i, dynamic data) => default;
-        public static dynamic GetRadioTextTableHeader() => default;
-        public static dynamic GetRadioTextTableRowCount() => default;
-        public static dynamic GetRadioTextTableRowHeader(int i) => default;
-        public static dynamic GetRadioTextTableValues(int i, dynamic data) => default;
-        public static dynamic GetRightCarrierTableMetricsValues(int i, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => default;
-        public static dynamic GetRightTableAverageResults(int i, dynamic data, global::Agilent.SA.Types.DemodType p2) => default;
-        public static dynamic GetRightTableAverageResultsAbs(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
-        public static dynamic GetRightTableAverageResultsRel(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
-        public static dynamic GetRightTableHeader(dynamic mPXMetrics, dynamic data) => default;
-        public static dynamic GetRightTableMaxholdResults(int i, dynamic data, global::Agilent.SA.Types.DemodType p2) => default;
-        public static dynamic GetRightTableMaxholdResultsAbs(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
-        public static dynamic GetRightTableMaxholdResultsRel(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => default;
-        public static dynamic GetRightTableRowCount(dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetRightTableRowHeader(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetTimeTableHeader() => default;
-        public static dynamic GetTimeTableRowCount() => default;
-        public static dynamic GetTimeTableRowHeader(int i) => default;
-        public static dynamic GetTimeTableValues(int i, dynamic data) => default;
-        public static dynamic GetTopLeftTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetTopLeftTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetTopLeftTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetTopRightTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetTopRightTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
-        public static dynamic GetTopRightTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => default;
+        public static string GetLeftCarrierTableMetricsValues(int i, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => Cell("LeftCarrier", i, 1);
+        public static int GetLeftTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics, int p1, dynamic data) => Count("Left");
+        public static string GetLeftTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics, int p2, dynamic data) => Cell("Left", i, 0);
+        public static string GetLeftTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => Cell("Left", i, 1);
+        public static string GetMainTableMetricsValues(int i, int p1, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => Cell("Main", i, 1 + p1);
+        public static string GetProgramItemTableHeader() => string.Empty;
+        public static int GetProgramItemTableRowCount() => Count("ProgramItem");
+        public static string GetProgramItemTableRowHeader(int i) => Cell("ProgramItem", i, 0);
+        public static string GetProgramItemTableValues(int i, dynamic data) => Cell("ProgramItem", i, 1);
+        public static string GetRadioTextTableHeader() => string.Empty;
+        public static int GetRadioTextTableRowCount() => Count("RadioText");
+        public static string GetRadioTextTableRowHeader(int i) => Cell("RadioText", i, 0);
+        public static string GetRadioTextTableValues(int i, dynamic data) => Cell("RadioText", i, 1);
+        public static string GetRightCarrierTableMetricsValues(int i, dynamic data, global::Agilent.SA.Types.DemodType fMStereo) => Cell("RightCarrier", i, 1);
+        public static string GetRightTableAverageResults(int i, dynamic data, global::Agilent.SA.Types.DemodType p2) => Cell("Right", i, 1);
+        public static string GetRightTableAverageResultsAbs(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => Cell("Right", i, 1);
+        public static string GetRightTableAverageResultsRel(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => Cell("Right", i, 3);
+        public static string GetRightTableHeader(dynamic mPXMetrics, dynamic data) => string.Empty;
+        public static string GetRightTableMaxholdResults(int i, dynamic data, global::Agilent.SA.Types.DemodType p2) => Cell("Right", i, 2);
+        public static string GetRightTableMaxholdResultsAbs(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => Cell("Right", i, 2);
+        public static string GetRightTableMaxholdResultsRel(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics, int p3) => Cell("Right", i, 4);
+        public static int GetRightTableRowCount(dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => Count("Right");
+        public static string GetRightTableRowHeader(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => Cell("Right", i, 0);
+        public static string GetTimeTableHeader() => string.Empty;
+        public static int GetTimeTableRowCount() => Count("Time");
+        public static string GetTimeTableRowHeader(int i) => Cell("Time", i, 0);
+        public static string GetTimeTableValues(int i, dynamic data) => Cell("Time", i, 1);
+        public static int GetTopLeftTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics) => Count("TopLeft");
+        public static string GetTopLeftTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics) => Cell("TopLeft", i, 0);
+        public static string GetTopLeftTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => Cell("TopLeft", i, 1);
+        public static int GetTopRightTableRowCount(global::Agilent.SA.Types.DemodType mPXMetrics) => Count("TopRight");
+        public static string GetTopRightTableRowHeader(int i, global::Agilent.SA.Types.DemodType mPXMetrics) => Cell("TopRight", i, 0);
+        public static string GetTopRightTableValues(int i, dynamic data, global::Agilent.SA.Types.DemodType mPXMetrics) => Cell("TopRight", i, 1);
         public ADemodResultUtils() { }
     }
     public enum ADemodViews

@@ -58,14 +58,6 @@ namespace Agilent.SA.Types
     }
 }
 
-namespace Agilent.SA.Measurements.ADemod
-{
-    public partial class DemodWfmUnitPM
-    {
-        public static DemodWfmUnitPM rad { get; set; } = new DemodWfmUnitPM();
-    }
-}
-
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
     /// <summary>The W-CDMA demod modulation schemes (plain stand-in: the members the project names).</summary>

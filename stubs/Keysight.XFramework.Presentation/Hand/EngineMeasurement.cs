@@ -102,8 +102,9 @@ namespace Keysight.XFramework.Presentation
         dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.Trace => new float[0];
         dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.UnseenTrace => new float[0];
 
-        // Analog demod: the demod type; autoscale and the ratio reference act on nothing.
-        public virtual Agilent.SA.Types.DemodType DemodType { get; set; }
+        // Analog demod: the demod type (by the measurement's name until set, ScreensDemod.cs); autoscale and the ratio reference act on nothing.
+        private Agilent.SA.Types.DemodType? _demodType;
+        public virtual Agilent.SA.Types.DemodType DemodType { get => _demodType ?? DemodTypeOf(Name); set => _demodType = value; }
         dynamic Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.DemodType => DemodType;
         void Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.RunAutoScale() { }
         void Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.SetRatioReference() { }

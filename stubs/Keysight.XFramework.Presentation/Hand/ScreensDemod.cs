@@ -3,7 +3,8 @@
 // result and format shown in each of the six windows (an enum array each, plain: the first member), the map of each
 // window's last applied result type and format (window 1 to 6, each plain), the modulation format (an enum parameter
 // at the first format the screens offer, BPSK) and the sync pattern (empty); Rho's polar view style; and whether the
-// digital demod engine has new trace data (none until a caller says so). No result is held.
+// digital demod engine has new trace data (none until a caller says so); the analog demod measurements' demod type by
+// name. No result is held.
 namespace Keysight.XFramework.Presentation
 {
     using System.Linq;
@@ -44,5 +45,18 @@ namespace Keysight.XFramework.Presentation
         /// result in the data says so).
         /// </summary>
         public virtual bool DDemodTraceDataNew { get; set; }
+
+        /// <summary>Analog demod: the engine's demod type of each analog demod measurement, by the name the host gives it.</summary>
+        private static Agilent.SA.Types.DemodType DemodTypeOf(string name)
+        {
+            switch (name)
+            {
+                case "Am": return Agilent.SA.Types.DemodType.AM;
+                case "Fm": return Agilent.SA.Types.DemodType.FM;
+                case "Pm": return Agilent.SA.Types.DemodType.PM;
+                case "FmStereo": return Agilent.SA.Types.DemodType.FMStereo;
+                default: return default(Agilent.SA.Types.DemodType);
+            }
+        }
     }
 }
