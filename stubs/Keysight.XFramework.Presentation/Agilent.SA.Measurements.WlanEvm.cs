@@ -142,7 +142,7 @@ namespace Agilent.SA.Measurements.WlanEvm
         public static dynamic GetFormattedValue(dynamic data, string name, string p2) => default;
         public static int GetMaxRuSize(global::Agilent.SA.Types.WLANRadioStandard p0) => default;
         public static string GetModType(int n) => default;
-        public static dynamic GetPFEByPassPoints(global::Keysight.SA.Data.IEnumParameter p0) => default;
+        public static int GetPFEByPassPoints(global::Keysight.SA.Data.IEnumParameter p0) => default;
         public static double GetPFESampleTime(global::Keysight.SA.Data.IEnumParameter p0) => default;
         public static int GetTotalRuSize(dynamic p0) => default;
         public static bool Is11ac(global::Keysight.SA.Data.IEnumParameter p0) => default;
