@@ -132,7 +132,8 @@ namespace Agilent.SA.Measurements
     }
     public partial class GPSAMeasurement
     {
-        public virtual dynamic RLBCOperHT { get; set; }
+        /// <summary>The RLBC operations the engine offers, by name (plain stand-in: none).</summary>
+        public virtual dynamic RLBCOperHT { get; set; } = new global::System.Collections.Hashtable();
         public GPSAMeasurement(string name) : base(name) { }
     }
     public partial class GsmCommonUtilities
@@ -428,6 +429,11 @@ namespace Agilent.SA.Measurements
         public static global::Keysight.XFramework.Common.ResourceString XScaleRefPos { get; set; } = "XScaleRefPos";
         public SweepKeys() { }
     }
+    /// <summary>
+    /// The engine's trace types. Clear/write is one member under the three names the project gives it (the swept SA and
+    /// frequency scan screens read one trace type parameter as ClearWrite in their trace panel, ClearAndWrite in their
+    /// trace's menu and Clear in their meas bar).
+    /// </summary>
     public enum TraceType
     {
         Average = 0,
@@ -439,8 +445,8 @@ namespace Agilent.SA.Measurements
         Blank = 6,
         Burst = 7,
         Clear = 8,
-        ClearAndWrite = 9,
-        ClearWrite = 10,
+        ClearAndWrite = Clear,
+        ClearWrite = Clear,
         DEV_OFFSET = 11,
         Fall = 12,
         MaxHold = 13,

@@ -1190,7 +1190,7 @@ namespace Keysight.XFramework.Presentation
     }
     public partial class DisplayBase
     {
-        public virtual dynamic Markers { get; set; }
+        public virtual dynamic Markers { get; set; } = global::Keysight.XFramework.Presentation.DisplayMarker.ForMarkers();
         public DisplayBase() { }
     }
     public partial class DisplayEnableEventArgs
@@ -1547,6 +1547,8 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual global::Keysight.XFramework.Presentation.FreqScanLimit this[int limitNum] { get => default; set { } }
         public virtual int Length { get; set; }
+        /// <summary>The count of limits on (plain stand-in: none).</summary>
+        public virtual int CLimit() => 0;
         public FreqScanLimitHandler() { }
     }
     public partial class FreqScanMeasResultPDFSerializer
@@ -2902,12 +2904,16 @@ namespace Keysight.XFramework.Presentation
         public virtual int ResultTraceIndex { get; set; }
         public LogPlotLimit() { }
     }
+    /// <summary>A log plot trace: its values (none until it is made with some) and the offsets they were measured over.</summary>
     public partial class LogPlotListValue : global::Keysight.SA.Data.SAListValue
     {
-        public LogPlotListValue(double[] p0) { }
-        public virtual dynamic Length { get; set; }
-        public virtual dynamic StartOffset { get; set; }
-        public virtual dynamic StopOffset { get; set; }
+        private double[] _values = new double[0];
+        public LogPlotListValue(double[] p0) { _values = p0 ?? new double[0]; }
+        protected override global::System.Array Items => _values;
+        public override int Length { get => _values.Length; set => global::System.Array.Resize(ref _values, value); }
+        public override global::System.Collections.IList HookBuffer { get => _values; set => _values = (double[])value; }
+        public virtual double StartOffset { get; set; }
+        public virtual double StopOffset { get; set; }
         public LogPlotListValue() { }
     }
     public partial class LogPlotMeasurement
@@ -6114,8 +6120,8 @@ namespace Keysight.XFramework.Presentation
     {
         public virtual dynamic MaxSliderValue { get; set; }
         public virtual dynamic MinSliderValue { get; set; }
-        public virtual dynamic MinWidth { get; set; }
-        public virtual dynamic Width { get; set; }
+        public virtual double MinWidth { get; set; }
+        public virtual double Width { get; set; }
         public VerticalPositionSlider() { }
     }
     [global::System.AttributeUsage(global::System.AttributeTargets.All, AllowMultiple = true, Inherited = true)]

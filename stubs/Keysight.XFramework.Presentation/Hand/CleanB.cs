@@ -50,14 +50,6 @@ namespace Keysight.XFramework.Presentation
     }
 }
 
-namespace Agilent.SA.Types
-{
-    public partial class ScaleType
-    {
-        public static ScaleType Lin { get; set; } = new ScaleType();
-    }
-}
-
 namespace Agilent.SA.Measurements.CodeDomainWcdma
 {
     /// <summary>The W-CDMA demod modulation schemes (plain stand-in: the members the project names).</summary>

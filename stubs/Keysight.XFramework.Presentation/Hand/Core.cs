@@ -265,12 +265,11 @@ namespace Keysight.XFramework.Presentation
 
         public virtual dynamic SelectedResult { get; set; }
         private dynamic _selectedResultSet;
-
-        private ResultSetViewModelEx _emptyResultSet;
+        private ResultSetViewModel _emptyResultSet;
 
         /// <summary>
-        /// The result set shown: the one selected, else the first one made with these services (the measurement's
-        /// layout), else an empty layout (a measurement that adds none).
+        /// The result set shown: the one selected, else the first one made with these services (the measurement's layout),
+        /// else (a measurement that makes none) the host's own empty one.
         /// </summary>
         public virtual dynamic SelectedResultSet
         {
