@@ -103,15 +103,17 @@ namespace Keysight.XFramework.Presentation
         dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.Trace => ZeroSpanTrace.Trace;
         dynamic Agilent.SA.Measurements.IZeroSpanTraceHolder.UnseenTrace => ZeroSpanTrace.UnseenTrace;
 
-        // Analog demod: the demod type; autoscale and the ratio reference act on nothing.
-        public virtual Agilent.SA.Types.DemodType DemodType { get; set; }
+        // Analog demod: the demod type (by the measurement's name until set, ScreensDemod.cs); autoscale and the ratio reference act on nothing.
+        private Agilent.SA.Types.DemodType? _demodType;
+        public virtual Agilent.SA.Types.DemodType DemodType { get => _demodType ?? DemodTypeOf(Name); set => _demodType = value; }
         dynamic Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.DemodType => DemodType;
         void Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.RunAutoScale() { }
         void Agilent.SA.Measurements.ADemod.IDemodMeasInfoProvider.SetRatioReference() { }
 
-        // Digital demod: no new trace data, no user-defined filters; the markers sit at 0.
+        // Digital demod: new trace data only once a caller says so (ScreensDemod.cs), no user-defined filters; the
+        // markers sit at 0.
         void IDDemodMeasInfoProvider.DoResetEqualizerCoeffs() { }
-        bool IDDemodMeasInfoProvider.GetStatusForUpdate() => false;
+        bool IDDemodMeasInfoProvider.GetStatusForUpdate() => DDemodTraceDataNew;
         bool IDDemodMeasInfoProvider.IsUserDefinedFilterAvailable => false;
         double IDDemodMarkerHandler.GetMarkerPosition(int index, bool p1) => 0;
         double IDDemodMarkerHandler.GetMarkerXPositionInEyeDiagram(int index) => 0;
