@@ -414,7 +414,7 @@ namespace Xsa.Presentation.CustomOfdm
 
             var fftLen = FlexOfdmParamSet.SafeGetValue<int>("DemodFlexOfdmFFTLen");
             var gsl = FlexOfdmParamSet.SafeGetValue<int>("DemodFlexOfdmGuardSubcarsLower");
-            var gsh = FlexOfdmParamSet.SafeGetValue<int>("DemodFlexOfdmGuardSubcarsLower");
+            var gsh = FlexOfdmParamSet.SafeGetValue<int>("DemodFlexOfdmGuardSubcarsUpper");
             var delta = FlexOfdmParamSet.SafeGetValue<int>("DemodFlexOfdmMeasInt");
 
             // The width is the usable subcarriers times the measurement interval. For example, FFT
