@@ -9,5 +9,9 @@ namespace Xsa.Presentation.Evm
     /// </summary>
     public partial class LteCcMeasTimeView
     {
+        public LteCcMeasTimeView()
+        {
+            InitializeComponent();
+        }
     }
 }

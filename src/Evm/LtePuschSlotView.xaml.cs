@@ -7,5 +7,9 @@ namespace Xsa.Presentation.Evm
     /// </summary>
     public partial class LtePuschSlotView
     {
+        public LtePuschSlotView()
+        {
+            InitializeComponent();
+        }
     }
 }

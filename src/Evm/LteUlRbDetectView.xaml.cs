@@ -8,5 +8,9 @@ namespace Xsa.Presentation.Evm
 	/// </summary>
 	public partial class LteUlRbDetectView
 	{
+		public LteUlRbDetectView()
+		{
+			InitializeComponent();
+		}
 	}
 }

@@ -9,6 +9,9 @@ namespace Xsa.Presentation.Harmonics
     /// </summary>
     public partial class HarmonicsTableResultView : View
     {
-
+        public HarmonicsTableResultView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -5,10 +5,11 @@ namespace Xsa.Presentation.ListSweep
     public partial class EmptyResultView : View
     {
         /// <summary>
-        /// Constructor is intentionally empty; the layout control is declared in the XAML markup.
+        /// Loads the markup, which declares the layout control.
         /// </summary>
         public EmptyResultView()
         {
+            InitializeComponent();
         }
     }
 }
