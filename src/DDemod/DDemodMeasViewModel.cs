@@ -335,7 +335,9 @@ namespace Xsa.Presentation.DDemod
                 YRefPos = "YScaleRefPos" + scaleKey,
                 XRef = "XScaleRef" + scaleKey,
                 XWidth = "XScaleWidth" + scaleKey,
-                XRefPos = "XScaleRefPos" + scaleKey
+                XRefPos = "XScaleRefPos" + scaleKey,
+                TraceCenterFreq = "Res" + scaleKey + "TraceCenterFreq",
+                TraceSpan = "Res" + scaleKey + "TraceSpan"
             };
             return AddGraphResult(new SpectrumTraceViewModel(info, ViewData, this, ViewLocator.CreateChild(resultName), ServiceContext, traceData, TraceFormatType.LinearLog));
         }
