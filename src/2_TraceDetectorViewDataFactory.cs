@@ -70,9 +70,12 @@ namespace Xsa.Presentation
             if (this.ValuesInfo.KeyMap.ContainsKey("TraceTypeArray"))
             {
                 AddTraceTypeParamValue();
-                // Unlike the multi-trace path, this call does not check RestartActionLabelTable,
-                // so a null table throws here.
-                AddRestartParamValue(0);
+                // As in the multi-trace path, restart is skipped when RestartActionLabelTable is
+                // null.
+                if (RestartActionLabelTable != null)
+                {
+                    AddRestartParamValue(0);
+                }
             }
         }
 

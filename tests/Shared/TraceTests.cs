@@ -30,6 +30,17 @@ namespace Xsa.Presentation.Tests.Shared
         }
 
         [Fact]
+        public void Single_trace_panel_without_restart_labels_offers_the_trace_type_and_no_restart()
+        {
+            var info = new ValuesInfo();
+            info.KeyMap.Add("TraceTypeArray", "TraceTypeArray");
+            var vd = new TracePanelViewDataFactory(new EngineMeasurement("Test"), info, new ServiceContext(), 1, null).ViewDataList[0];
+
+            Assert.True(vd.Values.ContainsKey("TraceTypeArray"));
+            Assert.False(vd.Values.ContainsKey("Restart"));
+        }
+
+        [Fact]
         public void Math_summary_is_empty_for_no_math()
         {
             var meas = new EngineMeasurement("Test");
