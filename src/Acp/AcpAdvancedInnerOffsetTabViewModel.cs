@@ -42,18 +42,18 @@ namespace Xsa.Presentation.Acp
             AddLocalDataTable(0, CreateDataTable(@"AcpAdvancedOffsetDataBts", AcpKeyNames.NamesForBtsInnerOffset));
             AddLocalDataTable(1, CreateDataTable(@"AcpAdvancedOffsetDataMs", AcpKeyNames.NamesForMsInnerOffset));
 
-            // The watched parameters come from the plain base and mobile station names, not the
-            // inner offset ones, so changes to the power reference type do not refresh metadata.
+            // The watched parameters come from the inner offset base and mobile station names;
+            // changes to the power reference type do not refresh metadata.
             AddValue(new DependencyValue(
                     Data, 
                     @"InnerMeasMethodDependency",
                     Data[@"AcpMeasurementMethod"],
-                    Data[AcpKeyNames.NamesForBts.OffsetRbwState],
-                    Data[AcpKeyNames.NamesForBts.OffsetVbwState],
-                    Data[AcpKeyNames.NamesForBts.OffsetFilterType],
-                    Data[AcpKeyNames.NamesForMs.OffsetRbwState],
-                    Data[AcpKeyNames.NamesForMs.OffsetVbwState],
-                    Data[AcpKeyNames.NamesForMs.OffsetFilterType],
+                    Data[AcpKeyNames.NamesForBtsInnerOffset.OffsetRbwState],
+                    Data[AcpKeyNames.NamesForBtsInnerOffset.OffsetVbwState],
+                    Data[AcpKeyNames.NamesForBtsInnerOffset.OffsetFilterType],
+                    Data[AcpKeyNames.NamesForMsInnerOffset.OffsetRbwState],
+                    Data[AcpKeyNames.NamesForMsInnerOffset.OffsetVbwState],
+                    Data[AcpKeyNames.NamesForMsInnerOffset.OffsetFilterType],
                     Data[@"Radio Device"])
                     {
                         ChangedAction = () => { GetCurrentDataTable().RefreshMetadata(); }
