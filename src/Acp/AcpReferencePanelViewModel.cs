@@ -110,9 +110,8 @@ namespace Xsa.Presentation.Acp
 
         private void AddReferenceCarrierFrequencyState(IParameter indexParam, MappedParameter mappedParameter)
         {
-            // The frequency state toggle depends on the frequency parameter itself, not on a
-            // separate mode key.
-            if (mappedParameter.ItemExists("AcpReferenceCarrierFrequency"))
+            // The frequency state toggle depends on its own mode key.
+            if (mappedParameter.ItemExists("AcpReferenceCarrierFrequencyMode"))
             {
                 var v = new BooleanParamValue(Data, "AcpReferenceCarrierFrequencyMode", indexParam, ViewData.ValuesInfo.KeyMap,
                     BoolLabelType.OnOffLabel);
