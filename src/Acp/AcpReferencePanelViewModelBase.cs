@@ -42,8 +42,8 @@ namespace Xsa.Presentation.Acp
         }
 
         /// <summary>
-        /// The total power reference is read-only while the type is total power reference and
-        /// editable under any other type; the modifier refreshes this whenever the measurement type
+        /// The total power reference is editable only while the type is total power reference and
+        /// read-only under any other type; the modifier refreshes this whenever the measurement type
         /// changes.
         /// </summary>
         protected void AddTotalPowerReference(IParameter indexParam, MappedParameter mappedParameter)
@@ -57,7 +57,7 @@ namespace Xsa.Presentation.Acp
                     LabelFunc = Methods.TotalPowerRef,
                     Units = UnitTerminations.DbmOnlyUnits,
                     UseParamEnabled = false,
-                    IsReadOnly = ((MeasurementType)measurementType.Value) == MeasurementType.TotalPowerReference,
+                    IsReadOnly = ((MeasurementType)measurementType.Value) != MeasurementType.TotalPowerReference,
                     Modifier = new ValueModifier<ParamValue>(pv => pv.IsReadOnly = ((MeasurementType)measurementType.Value) != MeasurementType.TotalPowerReference, measurementType),
                     DisabledMessageFunc = Methods.FuncUnavailableWithThisMeasType
                 };
@@ -113,7 +113,7 @@ namespace Xsa.Presentation.Acp
 
                 Values.Add(new EnumParamValue(Data, "PSD Unit", choicesDict, valuesInfo.KeyMap)
                 { LabelFunc = Methods.PsdUnit,
-                    IsReadOnly = ((MeasurementType)measurementType.Value) == MeasurementType.PsdReference,
+                    IsReadOnly = ((MeasurementType)measurementType.Value) != MeasurementType.PsdReference,
                     Modifier = new ValueModifier<ParamValue>(pv =>
                     {
                         // Editable only in PSD reference mode.
