@@ -47,14 +47,14 @@ namespace Xsa.Presentation.Acp
         var totalPowerReference = (NumericParamValue)Values["AcpTotalPowerReference"];
 
         // The modifier reruns when powerRefType or measurementType changes. The field is editable
-        // only for Carrier with ModifiedAcpr, and read-only otherwise.
+        // only for Carrier with the total power measurement type, and read-only otherwise.
         totalPowerReference.Modifier = new ValueModifier<ParamValue>(pv =>
         {
           pv.IsReadOnly =
             // Read-only unless PowerRefType is carrier(3) and the total power measurement type(0) is selected
             (PowerRefTypeStateFactory.PowerRefType)powerRefType.Value != PowerRefTypeStateFactory.PowerRefType.Carrier
             || (PowerRefTypeStateFactory.PowerRefType)powerRefType.Value == (PowerRefTypeStateFactory.PowerRefType.Carrier)
-            && (Acpr.MeasurementType)measurementType?.Value != (Acpr.MeasurementType.ModifiedAcpr);
+            && (Acpr.MeasurementType)measurementType?.Value != (Acpr.MeasurementType)0;
         }, powerRefType, measurementType);
         totalPowerReference.DisabledMessageFunc = SoftpanelResources.Methods.FuncUnavailableWithThisMeasTypeAndPowerRefType;
 
