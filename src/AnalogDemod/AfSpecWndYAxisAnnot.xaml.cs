@@ -85,9 +85,9 @@ namespace Xsa.Presentation.AnalogDemod
             if (annot != null)
             {
                 // The type is cached here, and UpdateAnnotations reads only this field. A change
-                // of demod type alone does not relabel the axis; the labels change on the next
-                // unit or graph property change.
+                // of demod type relabels the axis right away.
                 annot._demodType = (DemodType)e.NewValue;
+                annot.UpdateAnnotations();
             }
         }
 
@@ -418,6 +418,7 @@ namespace Xsa.Presentation.AnalogDemod
                 if (YAxisUnitPM == AfSpectrumUnitPM.LinearRad || YAxisUnitPM == AfSpectrumUnitPM.LinearDeg)
                 {
                     //Lin 
+                    _scaleTextBlock.Text = "Lin";
                     bool isRadian = YAxisUnitPM == AfSpectrumUnitPM.LinearRad ? true : false;
                     for (int annotationIndex = 0; annotationIndex < _annotationTextBlocks.Count; ++annotationIndex)
                     {
@@ -431,6 +432,7 @@ namespace Xsa.Presentation.AnalogDemod
                 else if (YAxisUnitPM == AfSpectrumUnitPM.LogRad || YAxisUnitPM == AfSpectrumUnitPM.LogDeg)
                 {
                     //Log
+                    _scaleTextBlock.Text = "Log";
                     bool isRadian = YAxisUnitPM == AfSpectrumUnitPM.LogRad ? true : false;
                     for (int annotationIndex = 0; annotationIndex < _annotationTextBlocks.Count; ++annotationIndex)
                     {
