@@ -40,7 +40,10 @@ namespace Xsa.Presentation.AnalogDemod
 		{
 			var control = d as DemodWfmWndYAxisAnnot;
 			if (control != null)
+			{
 				control._demodType = (DemodType)e.NewValue;
+				control.UpdateAnnotations();
+			}
 		}
 
 		// Demodulation type
@@ -120,9 +123,8 @@ namespace Xsa.Presentation.AnalogDemod
 			// Add canvas to outer grid (row 0, column 0)
 			_outerGrid.Children.Add(_logLinAnnotationCanvas);
 
-			// This runs from the constructor, when GraphProperties still holds its default;
-			// NumberOfDivisions and IsGraticuleVisible read through it, so a null default throws
-			// here.
+			// This runs from the constructor, when GraphProperties still holds its default (no
+			// divisions, graticule off), so no rows are built until GraphProperties changes.
 			UpdateNumberOfDivisions();
 
 			_outerGrid.SizeChanged += OuterGridOnSizeChanged;
