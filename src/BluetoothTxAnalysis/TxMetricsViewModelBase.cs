@@ -255,9 +255,8 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
       ResultValueEx e = new ResultValueEx(name + "Average");
       e.GetFunction = (Func<object>) (() => {
-        // Average reads offset burst + 2 here, the same slot used for Min above, whereas the
-        // three-value methods read it from burst + 3.
-        return (object) this.GetDoubleValue(resultArray[burst + 2], isNullString);
+        // Average reads offset burst + 3 here, the same slot the three-value methods read it from.
+        return (object) this.GetDoubleValue(resultArray[burst + 3], isNullString);
       });
       this.AddValue((IViewValue) e);
     }
