@@ -90,7 +90,6 @@ namespace Xsa.Presentation
             // Task.Factory added to make the UI work better during the cal.  
             var task = Task.Factory.StartNew(() =>
                                              {
-                                                 _probeCalibrator.CalibrationCompleted += ProbeCalibrationCompleted;
                                                  ShowPortCalAndBusyIndicator();
                                                  _probeCalibrator.PerformCalibration();
                                              });
