@@ -243,12 +243,14 @@ namespace Xsa.Presentation
 
         /// <summary>
         /// Draws with the size being offered rather than the previous actual size, so a resize
-        /// shows in the same layout pass. An unbounded constraint makes the widths infinite, and
-        /// setting Width to infinity throws.
+        /// shows in the same layout pass. An unbounded dimension falls back to the current actual
+        /// size.
         /// </summary>
         protected override Size MeasureOverride(Size constraint)
         {
-            DrawFigure(MeasOffset, MeasInterval, CaptureInterval, constraint, MeasIntervalToCaptureIntervalScale);
+            var drawSize = new Size(double.IsInfinity(constraint.Width) ? ActualWidth : constraint.Width,
+                double.IsInfinity(constraint.Height) ? ActualHeight : constraint.Height);
+            DrawFigure(MeasOffset, MeasInterval, CaptureInterval, drawSize, MeasIntervalToCaptureIntervalScale);
             return base.MeasureOverride(constraint);
         }
 
