@@ -30,7 +30,7 @@ namespace Xsa.Presentation.Ccdf
             // true.
             vi.MiscItems.Add("UsingExtGainBtsMs", false);
                
-            ViewData = new ZigBeeCcdfViewData(Measurement, vi, ServiceContext).GetInitialized();
+            ViewData = new CaldemexCcdfViewData(Measurement, vi, ServiceContext).GetInitialized();
 
             // ViewData must be assigned before base setup runs. Keep the recall last so base setup
             // does not run after the restored state.
