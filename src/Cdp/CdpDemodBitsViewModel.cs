@@ -807,6 +807,12 @@ namespace Xsa.Presentation.Cdp
 
             Slots.Clear();
 
+            if (bitsTrace == null || bitsTrace.Length < nBits * slotLength)
+            {
+                NotifyOfPropertyChange(() => Slots);
+                return;
+            }
+
             const int kHalf = 2;
             const int kSlotDataStep = 2;
             for (int slot = 0; slot < slotLength; ++slot)
@@ -824,8 +830,8 @@ namespace Xsa.Presentation.Cdp
 
                 for (int k = 0; k < nBits / kHalf; ++k)
                 {
-                    // The trace is read without a length check, so a trace shorter than nBits
-                    // times slotLength will throw here.
+                    // The trace length is checked before the loop, so a trace shorter than nBits
+                    // times slotLength leaves the view blank instead of reaching here.
                     var iBit1 = (int)bitsTrace[iStart + kSlotDataStep * k];
                     var qBit = (int)bitsTrace[iStart + kSlotDataStep * k + 1];
                     var iBitString = CdpDemodBitsUtils.BitToDigitString(iBit1);
