@@ -150,7 +150,7 @@ namespace Xsa.Presentation.Cdp
                 {
                     return double.NaN;
                 }
-                if (markerX[index].Value < 0 || markerX[index].Value >= traceArray[fakeTrace[index].Value - 1].Value.Length)
+                if (markerX[index].Value < 0 || Math.Round(markerX[index].Value) >= traceArray[fakeTrace[index].Value - 1].Value.Length)
                 {
                     return double.NaN;
                 }
