@@ -339,7 +339,7 @@ namespace Xsa.Presentation.Cdp
             UpdateSlotLines();
             var symbolPower = _traceArray[9].Value;
             var chipPower = _traceArray[10].Value;
-            if (symbolPower == null || symbolPower.Length == 0)
+            if (symbolPower == null || symbolPower.Length == 0 || chipPower == null)
             {
                 return;
             }
@@ -429,7 +429,7 @@ namespace Xsa.Presentation.Cdp
             double yScaleMax = Math.Max(symbolPowerMax, chipPowerMax);
             int yRefPosition = (int)_yRefPositionData.Value;
             _scalePerDivData.Value = (yScaleMax - yScaleMin) / 10;
-            _refLevelData.Value = yScaleMin + yRefPosition * _scalePerDivData.Value;
+            _refLevelData.Value = yScaleMax - yRefPosition * _scalePerDivData.Value;
             _yScaleAuto.Value = true;
         }
 
