@@ -34,10 +34,10 @@ namespace Xsa.Presentation.Chp
                 ViewData, this, ViewLocator.CreateChild("CarrierInfo", LocatorTokenFlags.None), ServiceContext);
             AddChild(carrierInfoVm);
 
-            // Looks up the trace view created during base.Initialize through a locator two levels
-            // up; this depends on GetTraceView creating an LteChpTraceViewModel there, otherwise
+            // Looks up the trace view created during base.Initialize under this view's own
+            // locator; this depends on GetTraceView creating an LteChpTraceViewModel there, otherwise
             // the cast yields null.
-            var graphLocator = ViewLocator.Ancestor(2).CreateChild("Graph", LocatorTokenFlags.None);
+            var graphLocator = ViewLocator.CreateChild("Graph", LocatorTokenFlags.None);
             var traceVm = NavigationService.GetViewModel(graphLocator) as LteChpTraceViewModel;
             var centerFreq = traceVm.Values.SafeGetValue<NumericParamValue>("ViewCenterFreq");
             // Center frequency is hidden on the trace in this view.
