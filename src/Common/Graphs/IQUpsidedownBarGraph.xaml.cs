@@ -61,10 +61,11 @@ namespace Xsa.Presentation.Common.Graphs
         private static object TracesCoerceValueCallBack(DependencyObject d, object baseValue)
         {
             IQUpsidedownBarGraph graph = d as IQUpsidedownBarGraph;
-            if (graph != null && graph.Traces != null)
+            List<DisplayTrace> traces = baseValue as List<DisplayTrace>;
+            if (graph != null && traces != null)
             {
-                graph.TracesI[0] = graph.Traces[0];
-                graph.TracesQ[0] = graph.Traces[1];
+                graph.TracesI[0] = traces[0];
+                graph.TracesQ[0] = traces[1];
                 graph.UpperTraceControl.Traces = graph.TracesI;
                 graph.LowerTraceControl.Traces = graph.TracesQ;
             }
@@ -98,9 +99,9 @@ namespace Xsa.Presentation.Common.Graphs
         private static object GraphProperteisCoerceValueCallBack(DependencyObject d, object baseValue)
         {
             IQUpsidedownBarGraph graph = d as IQUpsidedownBarGraph;
-            if (graph != null)
+            if (graph != null && baseValue != null)
             {
-                GraphProperties gp = graph.GraphProperties;
+                GraphProperties gp = (GraphProperties)baseValue;
                 // Lower graph: same X span, Y limits negated and in swapped positions. With min 0
                 // and max 100 it gets 0 then -100, mirroring the upper half.
                 GraphProperties gp2 = new GraphProperties(gp.GraphDrawType,
@@ -178,12 +179,13 @@ namespace Xsa.Presentation.Common.Graphs
         private static object MarkersCoerceCallback(DependencyObject d, object baseValue)
         {
             IQUpsidedownBarGraph graph = d as IQUpsidedownBarGraph;
-            if (graph != null)
+            MarkerCollection markers = baseValue as MarkerCollection;
+            if (graph != null && markers != null)
             {
                 // Saves each marker's mode before the first pass so the second can restore it.
                 // Indices line up with Markers.
                 List<MarkerMode> ModeArray = new List<MarkerMode>();
-                foreach (MarkerInfo mi in graph.Markers)
+                foreach (MarkerInfo mi in markers)
                 {
                     ModeArray.Add(mi.Mode);
                     // The cast truncates the index before the parity test, so 3.7 counts as 3
@@ -197,17 +199,17 @@ namespace Xsa.Presentation.Common.Graphs
                     var yAxisRef = graph.GraphProperties.NumberOfYAxisDivisions * graph.GraphProperties.YAxisScalePerDiv;
                     mi.YPosition = yAxisRef - graph.GraphProperties.YAxisRef + mi.YPosition + graph.MarkerYOffset;
                 }
-                graph.UpperTraceControl.Markers = graph.Markers;
-                for (int i = 0; i < graph.Markers.Count; i++)
+                graph.UpperTraceControl.Markers = markers;
+                for (int i = 0; i < markers.Count; i++)
                 {
                     // Second pass: odd positions get their saved mode back and even positions are
                     // turned off.
-                    graph.Markers[i].Mode = ((int)graph.Markers[i].XIndexPosition % 2 != 0) ? ModeArray[i] : MarkerMode.Off;
+                    markers[i].Mode = ((int)markers[i].XIndexPosition % 2 != 0) ? ModeArray[i] : MarkerMode.Off;
                     // Negated for the flipped lower axis, e.g. 70 becomes −70. The offset added
                     // above is negated too.
-                    graph.Markers[i].YPosition = -(graph.Markers[i].YPosition);
+                    markers[i].YPosition = -(markers[i].YPosition);
                 }
-                graph.LowerTraceControl.Markers = graph.Markers;
+                graph.LowerTraceControl.Markers = markers;
             }
 
             return baseValue;
