@@ -76,7 +76,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
         {
             // Refreshes the shown waveform name each time the page is shown, since it can change
             // while the page is away.
-            if (_internalSourceCtrl.DataDictionary.Contains("ArbWaveform"))
+            if (_internalSourceCtrl != null && _internalSourceCtrl.DataDictionary.Contains("ArbWaveform"))
                 ArbWaveform.Value = _internalSourceCtrl.DataDictionary["ArbWaveform"].ToString();
 
             base.Activated(view);
