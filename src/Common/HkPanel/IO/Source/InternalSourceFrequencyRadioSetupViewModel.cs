@@ -293,6 +293,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             return new SourceRadioStandardCategoryItem()
             {
                 DisplayNameFunc = displayNameFunc,
+                ApplyAction = v => ApplyRadioStandardAction?.Invoke(v),
                 Value = value,
                 RadioBandItems = radioBandItems
             };
