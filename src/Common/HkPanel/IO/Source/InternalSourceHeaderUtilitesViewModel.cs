@@ -241,7 +241,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             // is widened to double and checked for distance from that mark rather than for
             // equality. Any value within 2 of it counts as unspecified.
             float o = _fileInfo.Header.Platform_NoiseCnRatio;
-            double d = (double)o - 1.0E+37;
+            double d = (double)o - (double)1.0E+37f;
             d = Math.Abs(d);
             return d < 2 ? UnspecifiedString : _fileInfo.Header.Platform_NoiseCnRatio.ToString(CultureInfo.InvariantCulture);
         }
@@ -376,11 +376,12 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             {
                 var fileInfo = _internalSourceCtrl.ArbFileList[_waveformName.Value.ToLowerInvariant()];
                 // The header to write is built by the control from the file entry and the source's
-                // current settings. Unlike clear, the cached entry is not reassigned here.
+                // current settings. As with clear, the cached entry is then given the new header.
                 WaveformHeader desiredHeader = _internalSourceCtrl.GetWaveformHeader(fileInfo);
                 string fileName = _waveformName.Value.ToLowerInvariant();
 
                 _internalSourceCtrl.DoUpdateWaveformHeader(desiredHeader, fileName, fileInfo);
+                fileInfo.Header = desiredHeader;
 
                 RefreshTheTable();
             }
@@ -448,11 +449,14 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             // to every marker polarity value.
             var enumList = new List<object>();
             var enumParm = _internalSourceCtrl.DataDictionary.SafeGet<IEnumParameter>(("ArbMkr1Polarity"));
-            foreach (EnumMemberInfo item in enumParm.Members.GetEnumMemberInfo())
+            if (enumParm != null)
             {
-                if (item.Order != 999)
+                foreach (EnumMemberInfo item in enumParm.Members.GetEnumMemberInfo())
                 {
-                    enumList.Add(item.EnumValue);
+                    if (item.Order != 999)
+                    {
+                        enumList.Add(item.EnumValue);
+                    }
                 }
             }
 
@@ -500,11 +504,14 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             // ALC hold and RF blanking routing both offer the choices of the ArbALCRouting
             // parameter.
             enumParm = _internalSourceCtrl.DataDictionary.SafeGet<IEnumParameter>(("ArbALCRouting"));
-            foreach (EnumMemberInfo item in enumParm.Members.GetEnumMemberInfo())
+            if (enumParm != null)
             {
-                if (item.Order != 999)
+                foreach (EnumMemberInfo item in enumParm.Members.GetEnumMemberInfo())
                 {
-                    enumList.Add(item.EnumValue);
+                    if (item.Order != 999)
+                    {
+                        enumList.Add(item.EnumValue);
+                    }
                 }
             }
 
