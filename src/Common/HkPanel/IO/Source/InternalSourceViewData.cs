@@ -135,6 +135,10 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
                                 // The source service is looked up when the action runs, not when
                                 // it is built.
                                 var source = InstrumentServiceProvider.GetService<IInternalSourceCtrl>();
+                                if (source == null)
+                                {
+                                    return;
+                                }
                                 Action preset = source.SourcePreset;
 
                                 //licensing key
@@ -303,13 +307,13 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             if (_intSrcDataDictionary.Contains("PMDeviation"))
             {
                 numVal = new NumericParamValue(_intSrcDataDictionary, "PMDeviation", null, true)
-                         {LabelFunc = SoftpanelResources.Methods.SourcePMDeviation, Units = percentUnits};
+                         {LabelFunc = SoftpanelResources.Methods.SourcePMDeviation, Units = radianUnits};
                 AddValue(numVal);
             }
             if (_intSrcDataDictionary.Contains("PMModulationRate"))
             {
                 numVal = new NumericParamValue(_intSrcDataDictionary, "PMModulationRate", null, true)
-                         {LabelFunc = SoftpanelResources.Methods.SourcePMModulationRate, Units = radianUnits};
+                         {LabelFunc = SoftpanelResources.Methods.SourcePMModulationRate, Units = freqUnits};
                 AddValue(numVal);
             }
 
@@ -385,6 +389,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
 
                 // Members whose Order is NotAvailable are not offered. The same filter applies to
                 // every enum choice list in this method.
+                if (markerPolarity != null)
                 foreach (EnumMemberInfo markerPol in markerPolarity.Members.GetEnumMemberInfo())
                 {
                     if (markerPol.Order != (int)SortOrder.NotAvailable)
@@ -585,6 +590,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
                 }
                 options.Clear();
                 IEnumParameter extTrigPolarity = _intSrcDataDictionary.SafeGet<IEnumParameter>("ArbExtTrigPolarity");
+                if (extTrigPolarity != null)
                 foreach (EnumMemberInfo extPolarity in extTrigPolarity.Members.GetEnumMemberInfo())
                 {
                     if (extPolarity.Order != (int) SortOrder.NotAvailable)
