@@ -53,7 +53,7 @@ namespace Xsa.Presentation.ComplexSpectrum
                 new Dictionary<object, LabelProvider>
                 {
                         {AverageType.RmsPower, new LabelProvider() {EnumToLabelFunc = EnumDisplayNames.Methods.AvgTypeRmsPwrLabel}},
-                        {AverageType.LinPower, new LabelProvider() {EnumToLabelFunc = EnumDisplayNames.Methods.AvgTypeLogPwrLabel}},
+                        {AverageType.LogPower, new LabelProvider() {EnumToLabelFunc = EnumDisplayNames.Methods.AvgTypeLogPwrLabel}},
                         {AverageType.RmsVoltage, new LabelProvider() {EnumToLabelFunc = EnumDisplayNames.Methods.AvgTypeVoltageLabel}},
                         {AverageType.PosPeak, new LabelProvider() {EnumToLabelFunc = EnumDisplayNames.Methods.CommonMaximum}},
                         {AverageType.NegPeak, new LabelProvider() {EnumToLabelFunc = EnumDisplayNames.Methods.CommonMinimum}}
