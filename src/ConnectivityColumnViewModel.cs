@@ -168,6 +168,10 @@ namespace Xsa.Presentation
                 }
                 // LAN notifications are added on attach and removed on detach, with the same
                 // pairing for timer and GPIB handlers, so a detached panel gets no updates.
+                if (_lanStatusDetect == null)
+                {
+                    _lanStatusDetect = new LanStatusDetect(OnLanStatusUpdate);
+                }
                 LanStatusManager.AddLanStatusNotifications(_lanStatusDetect);
 
                 gpibService = InstrumentServiceProvider.GetService<IGpibService>();
@@ -187,8 +191,8 @@ namespace Xsa.Presentation
                     _lanIdentifyTimer.Tick -= OnLanIdentifyTimerTick;
                 }
                 LanStatusManager.RemoveLanStatusNotifications(_lanStatusDetect);
-                // Cleared after removal; a later attach would then register null, so this object
-                // is not meant to be attached again.
+                // Cleared after removal; a later attach creates a new detector before
+                // registering it.
                 _lanStatusDetect = null;
 
                 gpibService = InstrumentServiceProvider.GetService<IGpibService>();
