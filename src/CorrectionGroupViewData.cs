@@ -684,6 +684,7 @@ namespace Xsa.Presentation
             {
                 Agilent.SA.Utils.AssertUtil.DebugAssert("CorrectionGroupViewData.SetFocusAndNotifyAmpCorGroup.selectedRowIndex", false, "Invalid selected row index",
                     "Invalid selected row index: " + currentRowIndex);
+                return;
             }
 
             DoRangeFreqCoupling(currentRowIndex, currentColumnIndex-1);
