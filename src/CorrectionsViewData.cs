@@ -600,8 +600,6 @@ namespace Xsa.Presentation
                     {
                         if (messageBox.Result == DialogButtons.Ok)
                         {
-                            ((HppCclUtil.Delegate_int)Data["AmpcorDelete"]).Invoke(_selectedCorrection.Value);
-
                             var undoRedo = InstrumentServiceProvider.GetService<IUndoRedoManager>();
                             if (undoRedo != null)
                             {
@@ -610,6 +608,10 @@ namespace Xsa.Presentation
                                     ((HppCclUtil.Delegate_int)Data["AmpcorDelete"]).Invoke(_selectedCorrection.Value);
                                     SetAmpCorTable(_selectedCorrection);
                                 });
+                            }
+                            else
+                            {
+                                ((HppCclUtil.Delegate_int)Data["AmpcorDelete"]).Invoke(_selectedCorrection.Value);
                             }
                         }
                     };
