@@ -41,7 +41,7 @@ namespace Xsa.Presentation.CustomOfdm
             // The check names DemodErrorTraceViewModel, so only that type calls Initialize here.
             if (this.GetType() == typeof(DemodErrorTraceViewModel))
             {
-                Initialize();
+                Initialize(info);
             }
         }
 
