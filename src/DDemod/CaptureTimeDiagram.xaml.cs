@@ -175,8 +175,7 @@ namespace Xsa.Presentation.DDemod
             DependencyProperty.Register("IsSearchTimeVisible", typeof(bool), typeof(CaptureTimeDiagram), new PropertyMetadata(false, IsSearchTimeVisibleChanged));
 
         /// <summary>
-        /// Only the rectangle is updated here; the search lines and arrow follow on the next
-        /// DrawFigure.
+        /// The rectangle, the search lines, the arrow and its dot are all updated here.
         /// </summary>
         private static void IsSearchTimeVisibleChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
@@ -184,6 +183,10 @@ namespace Xsa.Presentation.DDemod
             var isSearchTimeVisible = (bool)args.NewValue;
             // Visibility.Hidden keeps the element's place in the canvas.
             ctd.SearchDataRect.Visibility = isSearchTimeVisible ? Visibility.Visible : Visibility.Hidden;
+            ctd.SearchTimeLineLeft.Visibility = ctd.SearchDataRect.Visibility;
+            ctd.SearchTimeLineRight.Visibility = ctd.SearchDataRect.Visibility;
+            ctd.SearchTimeArrow.Visibility = ctd.SearchDataRect.Visibility;
+            ctd.SearchTimeArrowCircle.Visibility = ctd.SearchDataRect.Visibility;
         }
 
         public bool IsSearchTimeVisible
@@ -379,12 +382,13 @@ namespace Xsa.Presentation.DDemod
         }
 
         /// <summary>
-        /// Redraws on every measure pass using the size it is offered; an infinite constraint would
-        /// give infinite widths.
+        /// Redraws on every measure pass using the size it is offered; an infinite side is replaced
+        /// by the current actual size.
         /// </summary>
         protected override Size MeasureOverride(Size constraint)
         {
-            DrawFigure(MeasOffset, MeasInterval, SearchTime, ActualAcqTime, constraint, SymbolRate);
+            Size drawSize = new Size(double.IsInfinity(constraint.Width) ? ActualWidth : constraint.Width, double.IsInfinity(constraint.Height) ? ActualHeight : constraint.Height);
+            DrawFigure(MeasOffset, MeasInterval, SearchTime, ActualAcqTime, drawSize, SymbolRate);
             // The base measure sizes the canvas; these shapes are laid out by hand and are not
             // measured.
             return base.MeasureOverride(constraint);
@@ -520,6 +524,8 @@ namespace Xsa.Presentation.DDemod
                 MeasOffsetDataRect.Height = height;
                 Canvas.SetTop(MeasOffsetDataRect, tagetDataHeightTop);
                 Canvas.SetLeft(MeasOffsetDataRect, measOffsetLeft);
+                MeasOffsetDataRect.Visibility = Visibility.Visible;
+                MeasOffsetArrowCircle.Visibility = Visibility.Visible;
                 MeasOffsetArrow.Visibility = Visibility.Visible;
                 MeasOffsetArrow.X1 = acqDataWidthLeft;
                 MeasOffsetArrow.Y1 = controlSize.Height * 0.45;
@@ -532,9 +538,10 @@ namespace Xsa.Presentation.DDemod
             }
             else
             {
-                // The arrow is hidden, but its dot and MeasOffsetDataRect stay where they were
-                // last placed.
+                // The arrow, its dot and MeasOffsetDataRect are hidden.
                 MeasOffsetArrow.Visibility = Visibility.Hidden;
+                MeasOffsetArrowCircle.Visibility = Visibility.Hidden;
+                MeasOffsetDataRect.Visibility = Visibility.Hidden;
             }
         }
 
