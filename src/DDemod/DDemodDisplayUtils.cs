@@ -247,7 +247,7 @@ namespace Xsa.Presentation.DDemod
                 var bit = bitsData[i];
                 bitsDataContainer.Add(new BitData(BitToDigitString(bit), Colors.White));
             }
-            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex <= bitsDataContainer.Count)
+            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex < bitsDataContainer.Count)
             {
                 for (int i = matchBitStartIndex; i <= matchBitStopIndex; i++)
                 {
@@ -269,7 +269,7 @@ namespace Xsa.Presentation.DDemod
                 var bit = bitsData[i];
                 bitsDataContainer.Add(new BitData(BitToDigitString(bit), Colors.White));
             }
-            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex <= bitsDataContainer.Count)
+            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex < bitsDataContainer.Count)
             {
                 for (int i = matchBitStartIndex; i <= matchBitStopIndex; i++)
                 {
@@ -278,7 +278,7 @@ namespace Xsa.Presentation.DDemod
             }
             // The marker range is coloured after the match range, so where the two overlap, the
             // marker colour wins.
-            if (isHighlightMarkerBits && markerBitStartIndex >= 0 && markerBitStopIndex <= bitsDataContainer.Count)
+            if (isHighlightMarkerBits && markerBitStartIndex >= 0 && markerBitStopIndex < bitsDataContainer.Count)
             {
                 for (int i = markerBitStartIndex; i <= markerBitStopIndex; i++)
                 {
@@ -313,7 +313,7 @@ namespace Xsa.Presentation.DDemod
             }
             // In the hex form, the match indexes count hex digits, not bits. The stop index is
             // inclusive.
-            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex <= bitsDataContainer.Count)
+            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex < bitsDataContainer.Count)
             {
                 for (int i = matchBitStartIndex; i <= matchBitStopIndex; i++)
                 {
@@ -341,7 +341,7 @@ namespace Xsa.Presentation.DDemod
                 var hexBit = GetHexDigit(decimalDigit, true);
                 bitsDataContainer.Add(new BitData(hexBit, Colors.White));
             }
-            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex <= bitsDataContainer.Count)
+            if (isHighlightMatchBits && matchBitStartIndex >= 0 && matchBitStopIndex < bitsDataContainer.Count)
             {
                 for (int i = matchBitStartIndex; i <= matchBitStopIndex; i++)
                 {
@@ -350,7 +350,7 @@ namespace Xsa.Presentation.DDemod
             }
             // The marker colour is applied last, so it overrides the match highlight on shared
             // digits.
-            if (isHighlightMarkerBits && markerBitStartIndex >= 0 && markerBitStopIndex <= bitsDataContainer.Count)
+            if (isHighlightMarkerBits && markerBitStartIndex >= 0 && markerBitStopIndex < bitsDataContainer.Count)
             {
                 for (int i = markerBitStartIndex; i <= markerBitStopIndex; i++)
                 {
