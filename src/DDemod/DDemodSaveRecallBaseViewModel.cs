@@ -115,6 +115,7 @@ namespace Xsa.Presentation.DDemod
             // Both selectors start at their defaults, constellation states and display/user
             // filter, so DataType and DefaultExtension work before the user changes anything.
             _dataTypeParam = new EnumParameter<DemodInfoKind>(saveable: true, displayNameDelegate: null) { DefaultValue = DemodInfoKind.ConstellationStates, Value = DemodInfoKind.ConstellationStates };
+            DataIndex = 2;
             // Only the data-type selector has a change handler; changing the filter type does not
             // rebuild the save/recall definition.
             AddValue("DataType", new EnumParamValue(_dataTypeParam, null) {LabelFunc = () => "Data Type", OnChange = OnDataTypeChange});
