@@ -468,6 +468,10 @@ namespace Xsa.Presentation.DDemod
                 {
                     // The reference gets inheritXunit and the width gets defaultUnit. The two are
                     // equal in every case above, but each is passed to its own field.
+                    if (isXUnitAvailable && Values["XAxisUnit"] is EnumParamValue)
+                    {
+                        ViewModelUtils.SetParameter(Values, "XAxisUnit", Data, xUnitKey);
+                    }
                     SetSwitchableParams("XScaleRef", inheritXunit, isXUnitAvailable);
                     SetSwitchableParams("XScalePerDiv", defaultUnit, isXUnitAvailable);
                 }
