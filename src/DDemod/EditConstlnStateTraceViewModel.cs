@@ -143,7 +143,7 @@ namespace Xsa.Presentation.DDemod
             // APSK points are scaled by 0.6.
             double scale = DDemodMeasUtils.IsApskFormat(Data)
                 ? 0.6
-                : FastestSweepTimeNeedsSweepIndicator;
+                : 1.0;
             for (int k = 0; k < numPts; k++)
             {
                 xArray[k] = scale * points[2 * k + 0];
