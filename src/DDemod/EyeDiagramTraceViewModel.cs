@@ -136,9 +136,8 @@ internal class EyeDiagramTraceViewModel : DDemodTraceResultViewModelBase
         }
         if (GraphInfo.EyeTraceInterval != null)
         {
-            // This fetches the fixed "EyeTraceInterval" key, not GraphInfo.EyeTraceInterval, which
-            // is only checked for null.
-            _eyeTraceIntvlData = Data.SafeGet<IDoubleParameter>("EyeTraceInterval");
+            // This fetches the key named by GraphInfo.EyeTraceInterval.
+            _eyeTraceIntvlData = Data.SafeGet<IDoubleParameter>(GraphInfo.EyeTraceInterval);
 
             base.AddValue(new DependencyValue(Data, "RefSymbolIntervalChanged", true, _eyeTraceIntvlData)
             {
@@ -595,9 +594,8 @@ internal class EyeDiagramTraceViewModel : DDemodTraceResultViewModelBase
     protected override void SetMarkerPositionOverride(int markerIndex, double xValue, double yValue)
     {
         float[] buffer = (float[])Traces[0].BufferArrayX;
-        // This reads the "PointsPerSymbol" key directly rather than GraphInfo.PointsPerSymbol, so
-        // it only agrees with UpdateTraces when the two keys name the same parameter.
-        int pointsPerSymbol = Data.SafeGet<IIntParameter>("PointsPerSymbol").Value;
+        // This reads GraphInfo.PointsPerSymbol, the same key UpdateTraces uses.
+        int pointsPerSymbol = Data.SafeGet<IIntParameter>(GraphInfo.PointsPerSymbol).Value;
         double eyeLength = Data.SafeGet<IDoubleParameter>(GraphInfo.XScaleWidth).Value;
         double minDistance = double.MaxValue;
         double bestIndex = -1.0;
