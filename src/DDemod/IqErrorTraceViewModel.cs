@@ -620,10 +620,11 @@ namespace Xsa.Presentation.DDemod
             // This centres the trace on zero unless IsAlwaysDrawFromZero is set. With 11 symbols
             // the start is -5 in symbol units. In time units at a symbol rate of 1 MHz it is -5
             // µs.
-            double xStart = IsAlwaysDrawFromZero ? 0 : _xScaleTimeUnitData.Value.Equals(TraceTimeUnit.Symbol) ? -(displayLengthInSymbol - 1) / 2.0 : -(displayLengthInSymbol - 1) / symbolRate / 2; 
+            bool isSymbolUnit = _xScaleTimeUnitData == null || _xScaleTimeUnitData.Value.Equals(TraceTimeUnit.Symbol);
+            double xStart = IsAlwaysDrawFromZero ? 0 : isSymbolUnit ? -(displayLengthInSymbol - 1) / 2.0 : -(displayLengthInSymbol - 1) / symbolRate / 2; 
             // This is the step between points. At 4 points per symbol it is 0.25 symbol, or 250 ns
             // at a symbol rate of 1 MHz.
-            double xInc = _xScaleTimeUnitData.Value.Equals(TraceTimeUnit.Symbol) ? 1.0 / pointsPerSymbol : 1.0 / (symbolRate * pointsPerSymbol);
+            double xInc = isSymbolUnit ? 1.0 / pointsPerSymbol : 1.0 / (symbolRate * pointsPerSymbol);
 
             SAListValue<float> traceData1;
 
