@@ -78,12 +78,14 @@ namespace Xsa.Presentation.DDemod
                 return;
 
             // The label of the EVM limit depends on the modulation format, so the modifier below
-            // is bound to the radio standard parameter and re-evaluates the label when it changes.
+            // is bound to the radio standard and modulation format parameters and re-evaluates the
+            // label when either changes.
             IEnumParameter radioStandard = Data.SafeGet<IEnumParameter>(Agilent.SA.Names.RadioStandard);
+            IEnumParameter modFormat = Data.SafeGet<IEnumParameter>(Agilent.SA.Names.ModulationFormat);
 
             var rmsEvmAvgLimit = new NumericParamValue(Data, Agilent.SA.Names.RmsEvmAvgLimit)
             {
-                LabelFunc = SoftpanelResources.Methods.RMSEVM,
+                LabelFunc = GetEvmLimitLabelFunc(),
                 Units = UnitTerminations.PercentUnits,
                 Converter = new PercentConverter("{0:f2}"),
             };
@@ -91,7 +93,7 @@ namespace Xsa.Presentation.DDemod
             rmsEvmAvgLimit.Modifier = new ValueModifier<ParamValue>(pv =>
             {
                 pv.LabelFunc = GetEvmLimitLabelFunc();
-            }, radioStandard);
+            }, radioStandard, modFormat);
 
             AddValue(rmsEvmAvgLimit);
         }
