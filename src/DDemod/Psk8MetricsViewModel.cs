@@ -82,13 +82,13 @@ namespace Xsa.Presentation.DDemod
             AddValue(new ResultValueEx("PeakPhaseError") { GetFunction = () => GetFixedUnitFormattedValue(pkPhaseErr.Value, "°pk") });
             // The enum value picks between the ppm and the Hz result. Both parameters are fetched
             // above, so switching units needs no further lookup.
-            AddValue(new ResultValueEx("FreqError") { GetFunction = () => freqErrUnit.Value.Equals(HertzPpm.Hertz) ?
+            AddValue(new ResultValueEx("FreqError") { GetFunction = () => (HertzPpm)(int)freqErrUnit.Value == HertzPpm.Ppm ?
                                                                                                                                      GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm") :
                                                                                                                                      GetFrequencyFormattedValue(freqErrInHz.Value)});
             AddValue(new ResultValueEx("SNR") { GetFunction = () => GetFixedUnitFormattedValue(snr.Value, "dB") });
             // The clock error row follows the same unit switch as the frequency error row, driven
             // by its own unit parameter.
-            AddValue(new ResultValueEx("ClockError") { GetFunction = () => clkErrUnit.Value.Equals(HertzPpm.Hertz) ?
+            AddValue(new ResultValueEx("ClockError") { GetFunction = () => (HertzPpm)(int)clkErrUnit.Value == HertzPpm.Ppm ?
                                                                                                                                       GetFixedUnitFormattedValue(clkErrInPpm.Value, "ppm") :
                                                                                                                                       GetFrequencyFormattedValue(clkErrInHz.Value)});
             AddValue(new ResultValueEx("IqOffset") { GetFunction = () => GetFixedUnitFormattedValue(iqOffset.Value, "dB") });
