@@ -248,7 +248,7 @@ internal class RfEnvelopeTraceViewModel : DDemodTraceResultViewModelBase
           ChangedAction = () => {
             //disable Trigger Delay when source is Free Run
             XLeftRow2Value.IsVisible = (TriggerSource)_triggerSourceData.Value != TriggerSource.FreeRun;
-            XRightRow2Value.IsVisible = ((TriggerSource)_triggerSourceData.Value != TriggerSource.FreeRun) && (_triggerDelayStateData.Value);
+            XRightRow2Value.IsVisible = ((TriggerSource)_triggerSourceData.Value != TriggerSource.FreeRun) && (_triggerDelayStateData != null && _triggerDelayStateData.Value);
           }
         });
       }
