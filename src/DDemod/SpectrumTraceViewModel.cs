@@ -237,7 +237,9 @@ namespace Xsa.Presentation.DDemod {
             if (_xScaleRefData != null && _xScaleWidthData != null && _xScaleRefPosData != null) {
                 AddValue(new ComputedValue<string>(Data, "XLeftRow1Value", true, _xScaleRefData, _xScaleWidthData, _xScaleRefPosData) { GetFunction = GetLeftAnnotation });
                 // This row also reads _resBwData, which is not part of the all-three check above.
-                AddValue(new ComputedValue<string>(Data, "XLeftRow2Value", true, _resBwData) { GetFunction = () => { return Agilent.SA.Application.ResourceCatalog.SoftpanelResources.ResBw + ": " + DDemodDisplayUtils.FormatFrequency(_resBwData.Value); } });
+                if (_resBwData != null) {
+                    AddValue(new ComputedValue<string>(Data, "XLeftRow2Value", true, _resBwData) { GetFunction = () => { return Agilent.SA.Application.ResourceCatalog.SoftpanelResources.ResBw + ": " + DDemodDisplayUtils.FormatFrequency(_resBwData.Value); } });
+                }
                 AddValue(new ComputedValue<string>(Data, "XRightRow1Value", true, _xScaleRefData, _xScaleWidthData, _xScaleRefPosData) { GetFunction = GetRightAnnotation });
                 AddValue("XLeftPopup1", new NumericParamValue(_xScaleRefData) {
                     LabelFunc = SoftpanelResources.Methods.RefValue,
