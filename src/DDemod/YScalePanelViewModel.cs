@@ -414,8 +414,7 @@ namespace Xsa.Presentation.DDemod
                         break;
                 }
             }
-            // The visibility of all four controls is toggled together, including AutoScale, even
-            // though no autoScaleValuesName is ever bound below.
+            // The visibility of all four controls is toggled together, including AutoScale.
             ViewModelUtils.ToggleVMVisibility(visible, Values, "ReferenceLevel");
             ViewModelUtils.ToggleVMVisibility(visible, Values, "ScalePerDivision");
             ViewModelUtils.ToggleVMVisibility(visible, Values, "YRefPosition");
@@ -430,6 +429,7 @@ namespace Xsa.Presentation.DDemod
                 ViewModelUtils.SetParameter(Values, "ReferenceLevel", Data, refValuesName);
                 ViewModelUtils.SetParameter(Values, "ScalePerDivision", Data, divValuesName);
                 ViewModelUtils.SetParameter(Values, "YRefPosition", Data, refPositionValuesName);
+                ViewModelUtils.SetParameter(Values, "AutoScale", Data, autoScaleValuesName);
             }
         }
 
