@@ -378,12 +378,14 @@ using Xsa.Presentation.Common.ViewData;
                 }, radioDevice, btsType);
             this.AddValue(numVal);
 
-            // The phase-error rows use the percent unit and converter that are shared with the EVM
-            // rows.
+            // The phase-error rows are angles, so they use a degree unit and converter instead of
+            // the percent ones shared by the EVM rows.
+            var degUnit = new Units("deg");
+            var degConverter = new NumericConverter(degUnit);
             numVal = new NumericParamValue(this.Data, "PeakPhaseErrorLimitNormal", this.ValuesInfo.KeyMap, true);
             numVal.LabelFunc = SoftpanelResources.Methods.PeakPhaseError;
-            numVal.Units = unit;
-            numVal.Converter = converter;
+            numVal.Units = degUnit;
+            numVal.Converter = degConverter;
             numVal.Modifier = new ValueModifier<ParamValue>(
                 paramValue =>
                 {
@@ -394,8 +396,8 @@ using Xsa.Presentation.Common.ViewData;
 
             numVal = new NumericParamValue(this.Data, "PeakPhaseErrorLimitExtreme", this.ValuesInfo.KeyMap, true);
             numVal.LabelFunc = SoftpanelResources.Methods.PeakPhaseError;
-            numVal.Units = unit;
-            numVal.Converter = converter;
+            numVal.Units = degUnit;
+            numVal.Converter = degConverter;
             numVal.Modifier = new ValueModifier<ParamValue>(
                 paramValue =>
                 {
@@ -406,8 +408,8 @@ using Xsa.Presentation.Common.ViewData;
 
             numVal = new NumericParamValue(this.Data, "RmsPhaseErrorLimitNormal", this.ValuesInfo.KeyMap, true);
             numVal.LabelFunc = SoftpanelResources.Methods.RMSPhaseError;
-            numVal.Units = unit;
-            numVal.Converter = converter;
+            numVal.Units = degUnit;
+            numVal.Converter = degConverter;
             numVal.Modifier = new ValueModifier<ParamValue>(
                 paramValue =>
                 {
@@ -418,8 +420,8 @@ using Xsa.Presentation.Common.ViewData;
 
             numVal = new NumericParamValue(this.Data, "RmsPhaseErrorLimitExtreme", this.ValuesInfo.KeyMap, true);
             numVal.LabelFunc = SoftpanelResources.Methods.RMSPhaseError;
-            numVal.Units = unit;
-            numVal.Converter = converter;
+            numVal.Units = degUnit;
+            numVal.Converter = degConverter;
             numVal.Modifier = new ValueModifier<ParamValue>(
                 paramValue =>
                 {
