@@ -104,7 +104,7 @@ namespace Xsa.Presentation
 
         /// <summary>
         /// The axis is made symmetric around 0 with the limits at ±5 times a step. Infinite values
-        /// after the first one are skipped. An empty list or an all-zero list gives ±50.
+        /// are skipped. An empty list or an all-zero list gives ±50.
         /// </summary>
         protected override void UpdateYAxisValues()
         {
@@ -118,7 +118,7 @@ namespace Xsa.Presentation
 
             double max = 0.0;
 
-            max = Math.Abs(values[0]);
+            max = double.IsInfinity(values[0]) ? 0.0 : Math.Abs(values[0]);
             for (int i = 1; i < values.Length; i++)
             {
                 if (!double.IsInfinity(values[i]))
