@@ -276,7 +276,7 @@ namespace Xsa.Presentation
       int selectedAmpcorIndex = (int)base.ViewData["SelectedAmpcorIndex"].Value;
       IListParameter selectedAmpcorXArray = (IListParameter)base.ViewData["SelectedAmpcorXArray"].Value;
       IListParameter selectedAmpcorYArray = (IListParameter)base.ViewData["SelectedAmpcorYArray"].Value;
-      if (selectedAmpcorXArray != null || selectedAmpcorYArray != null)
+      if (selectedAmpcorXArray != null && selectedAmpcorYArray != null)
       {
         double[] touchableCirclePositionsX = (double[])selectedAmpcorXArray.Value.ToArray();
         double[] touchableCirclePositionsY = (double[])selectedAmpcorYArray.Value.ToArray();
