@@ -79,12 +79,18 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
             var currentSelection = SelectedDataType;
             var measResult = currentSelection;
 
-            // The list is switched to only when the data list is chosen and a disturbance list
-            // entry is available; otherwise the current selection stays.
+            // The list is switched to when the data list is chosen and a disturbance list entry is
+            // available, and trace is switched to when trace data is chosen; otherwise the current
+            // selection stays.
             if (DanImportExportValue == DisturbanceAnalyzerImportExportDataType.DataList
-                && IsAvailable(MeasurementDataType.DanDistList))
+                && IsAvailable(MeasurementDataType.ListData))
             {
-                measResult = MeasurementDataType.DanDistList;
+                measResult = MeasurementDataType.ListData;
+            }
+            else if (DanImportExportValue == DisturbanceAnalyzerImportExportDataType.DataTrace
+                && IsAvailable(MeasurementDataType.Trace))
+            {
+                measResult = MeasurementDataType.Trace;
             }
 
             // The assignment happens only on a real change, to avoid needless change
@@ -109,11 +115,15 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
 
             var currentSelection = SelectedDataType;
 
-            // Any selection other than the disturbance list leaves the parameter as it is, so it
-            // is never pushed back to DataTrace.
-            if (currentSelection == MeasurementDataType.DanDistList)
+            // The disturbance list maps to DataList and trace maps to DataTrace; any other
+            // selection leaves the parameter as it is.
+            if (currentSelection == MeasurementDataType.ListData)
             {
                 measResult = DisturbanceAnalyzerImportExportDataType.DataList;
+            }
+            else if (currentSelection == MeasurementDataType.Trace)
+            {
+                measResult = DisturbanceAnalyzerImportExportDataType.DataTrace;
             }
 
             if (measResult != measExport)
@@ -136,7 +146,7 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
             // The trace entry is added first and the disturbance list second. Trace is the
             // default.
             AddDataTypeEntry(new SaveRecallDistListDataTypeEntry());
-            DefaultDataType = MeasurementDataType.DanTrace;
+            DefaultDataType = MeasurementDataType.Trace;
         }
 
         protected override void RefreshOnReentry()
@@ -152,7 +162,7 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
         {
             var measResult = SelectedDataType;
 
-            if (measResult == MeasurementDataType.DanDistList)
+            if (measResult == MeasurementDataType.ListData)
             {
                 // The disturbance list is saved and recalled in its own default directory,
                 // separate from trace data.
