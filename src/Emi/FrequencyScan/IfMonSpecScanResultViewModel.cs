@@ -71,11 +71,11 @@ namespace Xsa.Presentation.Emi.FrequencyScan
         {
             for (int i = 0; i < FreqScanMeasurement.TRACE_NUM; i++)
             {
-                // If the shared X axis or any result trace is still empty, the update stops there.
-                // Traces after the empty one keep their previous data, and earlier traces in this
-                // pass have already been updated.
+                // If the shared X axis or a result trace is still empty, that trace is skipped.
+                // The skipped trace keeps its previous data, and the other traces in this
+                // pass are still updated.
                 if (_traceXListParameter.Value.Length == 0 || _resultTraceArray[i].Value.Length == 0)
-                    return;
+                    continue;
 
                 Traces[i].IsVisible = _traceDisplay[i].Value;
                 // The X list length is used both as the point count and as the capacity, so each
