@@ -38,12 +38,16 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
                 LabelFunc = SoftpanelResources.Methods.ClearListAndStart,
                 Action = () =>
                 {
-                    // With no signals listed the press does nothing; otherwise the restart goes to
+                    // With no signals listed the restart runs directly; otherwise the restart goes to
                     // the warning dialog instead of running directly.
                     if (_numberOfSignal.Value > 0)
                     {
                         Action isFileNameValidAction = () => _meas.ClearListAndRestart();
                         WarnBeforeActionPopup.WarnDlgThenAction(ServiceContext.Get<IDialogService>(), _message, isFileNameValidAction);
+                    }
+                    else
+                    {
+                        _meas.ClearListAndRestart();
                     }
                 }
             };
