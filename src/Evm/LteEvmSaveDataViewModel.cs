@@ -62,11 +62,11 @@ namespace Xsa.Presentation.Evm
             //Initialize the save recall panel
             InitializeSaveRecallPanel("SaveEvmMeasDataPanel", FileActionSettingName, () => SoftpanelResources.SaveAs);
 
-            // The header checkbox is bound to the DispInTrace parameter.
+            // The header checkbox is bound to the IncludeTraceHdr parameter.
             IBooleanParameter saveTraceBooleanShadowParam = Measurement.DataDictionary[NameStringApp.DispInTrace] as IBooleanParameter;
             IBooleanParameter includeTraceHeaderBooleanParam = Measurement.DataDictionary[NameStringApp.IncludeTraceHdr] as IBooleanParameter;
             //Include Header
-            BooleanParamValue intHeaderValue = new BooleanParamValue(saveTraceBooleanShadowParam, "IncludeHeader", BoolLabelType.NoLabelWithErrorSymbol)
+            BooleanParamValue intHeaderValue = new BooleanParamValue(includeTraceHeaderBooleanParam, "IncludeHeader", BoolLabelType.NoLabelWithErrorSymbol)
             {
                 InitLabelType = BoolLabelType.Label,
                 LabelFunc = () => SoftpanelResources.IncludeHeader,
