@@ -277,7 +277,7 @@ namespace Xsa.Presentation.Evm
             // CompareExchange returns the old value, so renewData is true exactly when the flag
             // held 1. Because the flag starts at 1, the first Refresh with a grid builds
             // _allocData before PopulateRbAllocData uses it.
-            bool renewData = System.Threading.Interlocked.CompareExchange(ref _renewPending, 1, 0) == 1;
+            bool renewData = System.Threading.Interlocked.CompareExchange(ref _renewPending, 0, 1) == 1;
 
             if (renewData)
             {
