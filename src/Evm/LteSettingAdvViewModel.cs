@@ -22,8 +22,7 @@ namespace Xsa.Presentation.Evm
 
         #region Properties
         /// <summary>
-        /// Refreshed only by SetVisibility when the link type parameter changes. Until then it
-        /// holds the default enum value.
+        /// Refreshed by SetVisibility on initialization and when the link type parameter changes.
         /// </summary>
         public LteLinkType CurrentLinkType { get; set; }
         #endregion
@@ -54,6 +53,10 @@ namespace Xsa.Presentation.Evm
             // whenever this parameter changes.
             _direction = this.Data.SafeGet<IEnumParameter>(DemodLTEParamDefinitions.DemodLTELinkType);
             this.AddValue(new DependencyValue(this.Data, "ActiveResultListDependency", _direction) { ChangedAction = SetVisibility });
+            if (_direction != null)
+            {
+                SetVisibility();
+            }
 
             // Some entries are plain string names rather than definition constants. They must
             // match the parameter names in the view data exactly.
