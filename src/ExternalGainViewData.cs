@@ -86,7 +86,7 @@ namespace Xsa.Presentation
             var extiGainData = Data["BBIQ ExtIGain"] as IRelativeAmplitudeParameter;
             // Declared outside the block but only used inside it.
             bool readOnlyIExtGain = false;
-            if (extiGainData != null && pathParam != null)
+            if (extiGainData != null && pathParam != null && inputPortParam != null)
             {
                 if (info.ReadOnlyState.ContainsKey("BBIQ ExtIGain"))
                 {
@@ -106,7 +106,7 @@ namespace Xsa.Presentation
             }
             var qExtGainData = Data["BBIQ ExtQGain"] as IRelativeAmplitudeParameter;
             bool readOnlyQExtGain = false;
-            if (qExtGainData != null && pathParam != null)
+            if (qExtGainData != null && pathParam != null && inputPortParam != null)
             {
                 if (info.ReadOnlyState.ContainsKey("BBIQ ExtQGain"))
                 {
