@@ -115,7 +115,7 @@ namespace Xsa.Presentation.Fsp
       // The 25 MHz and 40 MHz members are switched on only when the hardware reaches them.
       if (maxIFBw >= 25e6)
       { enumParameter.GetEnumMemberInfo(MAXFFTWidth.I25MHz).Enabled = true; }
-      if (maxIFBw >= 45e6)
+      if (maxIFBw >= 40e6)
       { enumParameter.GetEnumMemberInfo(MAXFFTWidth.I44MHz).Enabled = true; }
 
       double intermedBw = -1.0;
@@ -140,8 +140,8 @@ namespace Xsa.Presentation.Fsp
       {
         fftLimitWidthIfoMap.Add(MAXFFTWidth.I25MHz, new LabelProvider(() => "≤25 " + SoftpanelResources.Methods.MHz()));
       }
-      // The 40 MHz entry is listed from 40e6 upward, while its enum member is enabled above only
-      // from 45e6; a top width between the two lists it without that enable step.
+      // The 40 MHz entry is listed from 40e6 upward, the same threshold at which its enum member
+      // is enabled above.
       if (maxIFBw >= 40e6)
       {
         fftLimitWidthIfoMap.Add(MAXFFTWidth.I44MHz, new LabelProvider(() => "≤40 " + SoftpanelResources.Methods.MHz()));
