@@ -225,8 +225,8 @@ namespace Xsa.Presentation
                             return VideoTrigger != null ? this.VideoTrigger.Value : null;
                         case TriggerSource.Line:
                             // Line and PXI backplane can also be skipped when unavailable, in
-                            // which case these property lookups find no entry in Values.
-                            return this.LineTrigger.Value;
+                            // which case they have no entry in Values and map to no panel.
+                            return Values.ContainsKey(Properties.LineTrigger) ? this.LineTrigger.Value : null;
                         case TriggerSource.External1:
                             return this.External1Trigger.Value;
                         case TriggerSource.External2:
@@ -242,7 +242,7 @@ namespace Xsa.Presentation
                             // the source list.
                             return Values.ContainsKey(Properties.FmtTrigger) ? ((ViewModelValue)Values[Properties.FmtTrigger]).Value : null;
                         case TriggerSource.PxiBackplane:
-                            return this.PxiBackplaneTrigger.Value;
+                            return Values.ContainsKey(Properties.PxiBackplaneTrigger) ? this.PxiBackplaneTrigger.Value : null;
                         // Any source without a panel maps to no selected panel.
                         default:
                             return null;
