@@ -338,8 +338,7 @@ internal class GateViewData : TriggerBaseViewData
             this.AddValue(parameter);
         }
 
-        // The reset action is added even when there is no offset parameter. If it runs in that
-        // case, the null offset fails in ResetPeriodicTimerOffset.
+        // The reset action is added even when there is no offset parameter; it then does nothing.
         ActionValue resetAction = new ActionValue("ResetOffsetDisplay", null);
         resetAction.Action = ResetPeriodicTimerOffset;
         resetAction.LabelFunc = SoftpanelResources.Methods.ResetOffsetDisplay;
@@ -518,8 +517,11 @@ internal class GateViewData : TriggerBaseViewData
         var savedOffset = (this.Data["Periodic Timer Offset MUI Save"]) as ITimeParameter;
         // Moves the displayed offset into the saved offset and then zeroes the display, so the
         // total (saved plus displayed) stays the same. For example, saved 2 ms with 3 ms displayed
-        // becomes saved 5 ms with 0 displayed. Both lookups use "as", so a parameter missing from
-        // the dictionary gives a null reference here.
+        // becomes saved 5 ms with 0 displayed. Without either parameter there is nothing to reset.
+        if (offset == null || savedOffset == null)
+        {
+            return;
+        }
         savedOffset.Value += offset.Value;
         offset.Value = 0;
     }

@@ -155,6 +155,17 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
+        public void Gate_periodic_timer_offers_the_offset_reset_which_does_nothing_without_an_offset()
+        {
+            var meas = Meas(("Periodic Timer Period", new TimeParameter { Value = 1e-3 }));
+
+            var reset = (ActionValue)Get(Gate(meas, GateInfo(TriggerSource.PeriodicTimer)), "ResetOffsetDisplay");
+
+            reset.Action();
+            Assert.False(Data(meas).Contains("Periodic Timer Offset MUI"));
+        }
+
+        [Fact]
         public void Gate_without_a_gate_source_parameter_is_an_error()
         {
             var meas = Meas();
