@@ -395,7 +395,7 @@ namespace Xsa.Presentation.Graph
                     var c = this._drawEngine.CGrid.Color;
                     var idColorBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(c.A, c.R, c.G, c.B));
                     var scale = this._drawEngine.SclXCoordinate == XCoordType.Lin ? ScaleType.Lin : ScaleType.Log;
-                    var xpos = (float)this.CalculateXPoint(cft, scale);
+                    var xpos = (float)(this._drawEngine.CGrid.GridRectangle.Left + this.CalculateXPoint(cft, scale));
                     var ypos = (float)this._drawEngine.CGrid.GridRectangle.Top;
                     g.FillPolygon(idColorBrush,
                         new System.Drawing.PointF[]
@@ -570,6 +570,10 @@ namespace Xsa.Presentation.Graph
 
             if (this.DataContext is IViewServices viewServices)
             {
+                if (this._skinService != null)
+                {
+                    this._skinService.SkinsChanged -= this.OnSkinsChanged;
+                }
                 this._skinService = viewServices.ServiceContext.Get<ISkinService>();
                 // The skin service is fetched and subscribed on every non-null data context
                 // change. The abort manager is fetched only once.
