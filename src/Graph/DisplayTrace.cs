@@ -731,6 +731,7 @@ namespace Xsa.Presentation.Graph
                 BufferArrayX = traceDataX;
                 BufferArrayY = traceDataY;
             }
+            BufferInnerOffset = 0;
 
             // XStart and XDelta are cleared because explicit X values now define positions.
             XStart = null;
@@ -757,6 +758,7 @@ namespace Xsa.Presentation.Graph
             // Spanned Y data forces a copy, so X is copied as well to keep both in one pair of
             // internal buffers.
             AllocateBuffer<double>(TotalNumberOfPoints);
+            BufferInnerOffset = 0;
             if (xOffset != 0)
             {
                 for (int i = 0; i < ValidNumberOfPoints; ++i)
@@ -809,6 +811,7 @@ namespace Xsa.Presentation.Graph
             CopyBuffer(traceDataY, _yBuffer, ValidNumberOfPoints);
             BufferArrayX = _xBuffer;
             BufferArrayY = _yBuffer;
+            BufferInnerOffset = 0;
 
             XStart = null;
             XDelta = null;
@@ -832,6 +835,7 @@ namespace Xsa.Presentation.Graph
             CopyBuffer(y, _yBuffer, ValidNumberOfPoints);
             BufferArrayX = _xBuffer;
             BufferArrayY = _yBuffer;
+            BufferInnerOffset = 0;
 
             XStart = null;
             XDelta = null;
@@ -855,6 +859,7 @@ namespace Xsa.Presentation.Graph
             CopyBuffer(y, _yBuffer, ValidNumberOfPoints);
             BufferArrayX = _xBuffer;
             BufferArrayY = _yBuffer;
+            BufferInnerOffset = 0;
 
             XStart = null;
             XDelta = null;
@@ -875,7 +880,7 @@ namespace Xsa.Presentation.Graph
             // The window ends at the end of the trace, then shifts by xRefOffset. For example,
             // HookOffset 0, Length 1000, numOfAcqPoints 200 and xRefOffset 0 give offset 800, so
             // points 800..999 are copied.
-            int offset = traceY.HookOffset + traceY.Length - numOfAcqPoints + xRefOffset;
+            int offset = traceY.HookOffset + traceY.Length - Math.Min(numOfAcqPoints, traceY.Length) + xRefOffset;
             // Total and valid are the same here because only the freshly acquired points are kept,
             // capped at the trace length.
             TotalNumberOfPoints = ValidNumberOfPoints = Math.Min(numOfAcqPoints, traceY.Length);
@@ -885,6 +890,7 @@ namespace Xsa.Presentation.Graph
             AllocateBuffer<double>(TotalNumberOfPoints);
             CopyBuffer(traceY.HookBuffer, offset, _yBuffer, 0, ValidNumberOfPoints);
             BufferArrayY = _yBuffer;
+            BufferInnerOffset = 0;
             // The last drawable index is pulled left by xRefOffset. For example, 200 points with
             // xRefOffset 0 give regions {0, 199}, and with xRefOffset 10 they give {0, 189}.
             DisplayRegions = new []{0, ValidNumberOfPoints - xRefOffset - 1};
@@ -912,13 +918,14 @@ namespace Xsa.Presentation.Graph
             // The window is sized to the visible portion rather than to the acquired count. For
             // example, Length 1000, numPointsOnScreen 500 and xRefOffset 0 give offset 500, so the
             // last 500 points are copied.
-            int offset = traceY.HookOffset + traceY.Length - numPointsOnScreen + xRefOffset;
+            int offset = traceY.HookOffset + traceY.Length - Math.Min(numPointsOnScreen, traceY.Length) + xRefOffset;
             TotalNumberOfPoints = ValidNumberOfPoints = Math.Min(numPointsOnScreen, traceY.Length);
 
             // This path always copies, whatever Buffered says.
             AllocateBuffer<double>(TotalNumberOfPoints);
             CopyBuffer(traceY.HookBuffer, offset, _yBuffer, 0, ValidNumberOfPoints);
             BufferArrayY = _yBuffer;
+            BufferInnerOffset = 0;
             // Only the newest points at the right end are marked for drawing. For example, 500 on
             // screen with 200 acquired and xRefOffset 0 give {300, 499}. Math.Max keeps the start
             // at 0 when more points were acquired than fit on screen.
