@@ -163,7 +163,7 @@ namespace Xsa.Presentation.Graph
                 {
                     // Constellation traces send their original X buffer together with the thinned
                     // Y data.
-                    wrapper.DrawEngine.CData[index].DataXYSet(null, (float[])trace.BufferArrayX, dataYFloat, numPoints, 0);
+                    wrapper.DrawEngine.CData[index].DataXYSet(null, (float[])trace.BufferArrayX, dataYFloat, numPoints, bufferOffset);
                 }
                 else
                 {
