@@ -65,9 +65,9 @@ namespace Xsa.Presentation.Graph
             var drawEngineAdapter = (DrawEngineAdapter)d;
             var oldValue = (GraphProperties)e.OldValue;
             var newValue = (GraphProperties)e.NewValue;
-            // Changes are skipped only when the adapter has been disposed and has no DataContext.
-            // If just one of these holds, the new properties are still applied.
-            if (drawEngineAdapter.DataContext == null && drawEngineAdapter.disposed)
+            // Changes are skipped when the adapter has been disposed and has no DataContext, or
+            // once the engine has been released.
+            if (drawEngineAdapter.DataContext == null && drawEngineAdapter.disposed || drawEngineAdapter.DrawEngine == null)
                 return;
             // The refresh helper groups the scale, coordinate and grid changes below.
             // RefreshIfChanged runs after the block, so one redraw covers all of them.
@@ -137,7 +137,7 @@ namespace Xsa.Presentation.Graph
                     else
                     {
                         var y = DrawEngine.CData[i].DataAsSet.Select(d => d + yDelta).ToArray();
-                        DrawEngine.CData.DataSet(y, DrawEngine.CData[i].IsComplex, false, y.Length);
+                        DrawEngine.CData[i].DataSet(y, DrawEngine.CData[i].IsComplex, false, y.Length);
                     }
                 }
             }
