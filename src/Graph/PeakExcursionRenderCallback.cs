@@ -64,11 +64,10 @@ namespace Xsa.Presentation.Graph
                 int xMin = drawEngineAdapter.XTransform(drawEngineAdapter.GraphProperties.XAxisMin);
 
                 Pen linePen = PenBrushFontFactory.GetPen(Color.Lime, 1, DashStyle.Solid);
-                // Both y values are rounded to whole units before transforming. For example, a
-                // threshold of -30.4 with an excursion of 6.3 gives a line at round(-24.1) = -24
-                // and a threshold at -30.
-                int yPixel = drawEngineAdapter.YTransform((int)Math.Round(PeakThresholdValue + ExcursionValue));
-                int yLimitPixel = drawEngineAdapter.YTransform((int)Math.Round(PeakThresholdValue));
+                // Both y values are transformed at full precision. For example, a threshold of
+                // -30.4 with an excursion of 6.3 gives a line at -24.1 and a threshold at -30.4.
+                int yPixel = drawEngineAdapter.YTransform(PeakThresholdValue + ExcursionValue);
+                int yLimitPixel = drawEngineAdapter.YTransform(PeakThresholdValue);
 
                 // The arrow sits 10 pixels right of the left axis edge. It spans from the
                 // excursion line down to the threshold level.
