@@ -17,10 +17,10 @@ namespace Xsa.Presentation.Graph
 
 		static public Pen GetPen(Color color, float width=1, DashStyle dashStyle=DashStyle.Solid)
 		{
-			// The key holds only the color name and width. Dash style and caps are reset on each
-			// fetch, so a pen obtained earlier changes when it is fetched again with another
-			// style.
-			string key = color.Name + width.ToString();
+			// The key holds the color name, width and dash style. Caps are reset on each
+			// fetch, so a pen obtained earlier keeps its dash style when another style is
+			// fetched.
+			string key = color.Name + width.ToString() + dashStyle.ToString();
 
 			if(_penTable.ContainsKey(key) && _penTable[key] != null)
 			{	
