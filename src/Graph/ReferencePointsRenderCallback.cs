@@ -65,8 +65,8 @@ namespace Xsa.Presentation.Graph
             {
                 int totxi = 0;
                 int totyi = 0;
-                int numtot = PointsInfo.XArray.Length;
-                for (int i = 0; i < PointsInfo.XArray.Length; i++)
+                int numtot = Math.Min(PointsInfo.XArray.Length, PointsInfo.YArray.Length);
+                for (int i = 0; i < numtot; i++)
                 {
                     totxi += drawEngineAdapter.XTransform(GetXPositionValue(i));
                     totyi += drawEngineAdapter.YTransform(GetYPositionValue(i));
@@ -78,7 +78,7 @@ namespace Xsa.Presentation.Graph
                 double midy = (numtot == 0) ? 0 : totyi / numtot;
                 double furtest = 0;
 
-                for (int i = 0; i < PointsInfo.XArray.Length; i++)
+                for (int i = 0; i < numtot; i++)
                 {
                     double dx = drawEngineAdapter.XTransform(GetXPositionValue(i)) - midx;
                     double dy = drawEngineAdapter.YTransform(GetYPositionValue(i)) - midy;
@@ -98,7 +98,7 @@ namespace Xsa.Presentation.Graph
             for (int i = 0; i < PointsInfo.XArray.Length; i++)
             {
                 // This only checks the index against both array lengths, so a YArray shorter than
-                // XArray skips the extra points. The sizing loop above has no such guard.
+                // XArray skips the extra points. The sizing loops above also stop at the shorter length.
                 if (IsInGraphRange(i, drawEngineAdapter))
                 {
                     int graphXValue = drawEngineAdapter.XTransform(GetXPositionValue(i));
