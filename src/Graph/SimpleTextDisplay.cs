@@ -95,7 +95,7 @@ namespace Xsa.Presentation.Graph
                             g.TranslateTransform(DrawArea.Right, DrawArea.Bottom);
                             g.RotateTransform(180);
                         }
-                        g.DrawString(Name, theFont, theBrush, DrawArea, vFormat);
+                        g.DrawString(Name, theFont, theBrush, topToBottom ? DrawArea : new Rectangle(0, 0, DrawArea.Width, DrawArea.Height), vFormat);
                         // ResetTransform clears every transform on the Graphics, including any the
                         // caller set before this call.
                         g.ResetTransform();
