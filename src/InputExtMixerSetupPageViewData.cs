@@ -233,6 +233,14 @@ namespace Xsa.Presentation
                 else
                 {
                     ((LocalBoolValue)Values[DetectedStatusImage]).Value = false;
+                    foreach (IParameter param in _harmonicList)
+                    {
+                        if (param != _harmonicParam) param.Enabled = true;
+                    }
+                    foreach (IParameter param in _loDoublerList)
+                    {
+                        if (param != _doublerParam) param.Enabled = true;
+                    }
                     mixerDetectedLab.LabelFunc = Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.USBMixerNotDetected;
                     connectionText.LabelFunc = () => { return "Testing external USB mixer description..."; };
                     mixerDlg.IsReadOnly = false;
