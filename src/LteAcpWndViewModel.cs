@@ -80,12 +80,12 @@ namespace Xsa.Presentation
                 }
             });
 
-            // AcpOnArray is indexed with the one-based index1, unlike the other arrays, which use
-            // index0; for trace 1 it reads entry 1, while the others read entry 0.
+            // AcpOnArray is indexed with the zero-based index0, like the other arrays; for trace 1
+            // it reads entry 0.
             dt.AddColumn(new TableOnOffViewParameterArrayColumn("OffsetAcpOn", Data)
             {
                 LabelFunction = () => SoftpanelResources.Methods.Enabled,
-                ParameterKeyName = NameStringAcp.AcpOnArray[index1]
+                ParameterKeyName = NameStringAcp.AcpOnArray[index0]
             });
 
             dt.AddColumn(new TableNumericViewParameterArrayColumn("OffsetFreq", Data)
