@@ -114,7 +114,7 @@ namespace Xsa.Presentation
                                                                     // without a selected user, or once 250 allocations
                                                                     // exist.
                                                                     pv.IsReadOnly = _rbAutoDetectEnabled.Value || !_dlUserIndexProvider.IsValid || (int)dlAllocCount.Value >= 250;
-                                                                }, _dlUserIndexProvider, dlAllocCount));
+                                                                }, _dlUserIndexProvider, dlAllocCount, _rbAutoDetectEnabled));
 
             AddValue(addAllocation);
 
@@ -134,7 +134,7 @@ namespace Xsa.Presentation
             {
                 // Deleting is blocked while auto-detect is on or when there is nothing to delete.
                 pv.IsReadOnly = _rbAutoDetectEnabled.Value || dlAllocCount.Value < 1;
-            }, dlAllocCount));
+            }, dlAllocCount, _rbAutoDetectEnabled));
 
             AddValue(deleteAllocation);
 
