@@ -354,7 +354,7 @@ namespace Xsa.Presentation
             var ulPuschRbEnd = new NumericParamValue(_activeCcProvider, LteEvmMeasurementType.StrDemodPuschArrayRbEnd, LteEvmMeasurementType.StrDemodPuschArrayRbEndAuto, _ulAutoUserIndexProvider)
             {
                 LabelFunc = SoftpanelResources.Methods.PRBEnd,
-                Modifier = CreateUlSlotCoupledModifier(puschActive, LteEvmMeasurementType.StrDemodPuschArrayRbStartCoupled, null, true, ulPuschAutoSync)
+                Modifier = CreateUlSlotCoupledModifier(puschActive, LteEvmMeasurementType.StrDemodPuschArrayRbEndCoupled, null, true, ulPuschAutoSync)
 
             };
             base.AddValue(ulPuschRbEnd);
