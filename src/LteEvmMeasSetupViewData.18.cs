@@ -320,9 +320,9 @@ namespace Xsa.Presentation
 
 		private void UpdateCcBw10BPuschFreqHoppingType(ParamValue pv)
 		{
-			// Shown only for downlink with B10MHzLowBand bandwidth. Each enum member is shown only
+			// Shown only for uplink with B10MHzLowBand bandwidth. Each enum member is shown only
 			// if it is enabled, so disabled choices disappear rather than appear greyed out.
-			pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Downlink && (LteBWType)_activeCcBw.Value == LteBWType.B10MHzLowBand);
+			pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Uplink && (LteBWType)_activeCcBw.Value == LteBWType.B10MHzLowBand);
 			foreach (EnumMemberInfo item in ((EnumParamValue)pv).Values)
 			{
 				item.IsVisible = item.IsEnabled;
@@ -331,7 +331,7 @@ namespace Xsa.Presentation
 
 		private void UpdateCcBw10BPrachTransmitBandwidth(ParamValue pv)
 		{
-			// Same as the downlink case, but this one is for uplink.
+			// Same as the PUSCH hopping case, also for uplink.
 			pv.IsVisible = ((LteLinkType)_direction.Value == LteLinkType.Uplink && (LteBWType)_activeCcBw.Value == LteBWType.B10MHzLowBand);
 			foreach (EnumMemberInfo item in ((EnumParamValue)pv).Values)
 			{
