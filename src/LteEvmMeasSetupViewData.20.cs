@@ -141,7 +141,7 @@ namespace Xsa.Presentation
 			});
 			this.puschNBIoTSlotStart.Modifier = new ValueModifier<ParamValue>(pv =>
 			{
-				((ValueMetadataBase)pv).IsReadOnly = !(bool)puschNBIoTActive.Value || !_ulNBIoTAutoUserIndexProvider.IsValid || !(bool)puschAutoSyncSlot.Value;
+				((ValueMetadataBase)pv).IsReadOnly = !(bool)puschNBIoTActive.Value || !_ulNBIoTAutoUserIndexProvider.IsValid || (bool)puschAutoSyncSlot.Value;
 			});
 			this.InitNumericIndexArray<int>("GroupHoppingSeq", prefix + nameof(PuschDemodConfigSegment.GroupHoppingSeq), 0, 29, true);
 			this.puschNBIoTGroupHoppingSeq.Modifier = new ValueModifier<ParamValue>(pv =>
@@ -476,7 +476,7 @@ namespace Xsa.Presentation
 			this.InitBoolean("AutoSync", prefix + nameof(SrsDemodConfigSegment.AutoSync), null, false, false, false);
 			ulSrsAutoSync.Modifier = new ValueModifier<ParamValue>((pv) =>
 			{
-				((ValueMetadataBase)pv).IsReadOnly = !(bool)ulSrsActive.Value || (bool)ulSrsAutoSync.Value || !_ulAutoUserIndexProvider.IsValid;
+				((ValueMetadataBase)pv).IsReadOnly = !(bool)ulSrsActive.Value || !_ulAutoUserIndexProvider.IsValid;
 			});
 		}
 
