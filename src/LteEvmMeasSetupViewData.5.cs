@@ -180,9 +180,9 @@ namespace Xsa.Presentation
 
             var fmt2Modifier = new ValueModifier<ParamValue>(p =>
             {
-                // Layers 3 and 4 are editable only with Three transmit antennas. Every other
+                // Layers 3 and 4 are editable only with Four transmit antennas. Every other
                 // antenna count, One included, keeps them read-only.
-                p.IsReadOnly = (LteNumTxAntenna)(ParamValue)this._txAntennaNum != LteNumTxAntenna.Three;
+                p.IsReadOnly = (LteNumTxAntenna)(ParamValue)this._txAntennaNum != LteNumTxAntenna.Four;
             }, this._txAntennaNum);
 
             // The same local is reused for each enum. AddValue is called before the variable is

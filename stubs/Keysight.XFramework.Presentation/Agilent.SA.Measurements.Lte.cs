@@ -41,6 +41,7 @@ namespace Agilent.SA.Measurements.Lte
         Tx1 = 5,
         TxAntenna1 = 6,
         TxAntenna2 = 7,
+        Four = 8,
     }
     public enum LtePuschFreqHopMode
     {
