@@ -122,7 +122,7 @@ namespace Xsa.Presentation {
                                                                                                                            pv => pv.IsReadOnly = !(bool)puschNBIoTActive.Value || !_ulNBIoTAutoUserIndexProvider.IsValid
                                                                                                                                  || ((NBIoTRUTonesType)ulRUTonesType.Value == NBIoTRUTonesType.Standard
                                                                                                                                  && (NBIoTPuschFormat)npuschFormat.Value == NBIoTPuschFormat.Format2) || !(bool)puschGroupHoppingEnabled.Value,
-                                                                                                                           _ulNBIoTAutoUserIndexProvider, puschNBIoTActive, puschGroupHoppingEnabled))
+                                                                                                                           _ulNBIoTAutoUserIndexProvider, puschNBIoTActive, puschGroupHoppingEnabled, ulRUTonesType, npuschFormat))
                                                                                                            };
             AddValue(puschGroupAssignment);
 
@@ -147,7 +147,7 @@ namespace Xsa.Presentation {
                                                                                                                              pv => pv.IsReadOnly = !(bool)puschNBIoTActive.Value || !_ulNBIoTAutoUserIndexProvider.IsValid
                                                                                                                                    || ((NBIoTRUTonesType)ulRUTonesType.Value != NBIoTRUTonesType.Standard
                                                                                                                                    || (NBIoTPuschFormat)npuschFormat.Value != NBIoTPuschFormat.Format2) && (bool)puschGroupHoppingEnabled.Value,
-                                                                                                                             _ulNBIoTAutoUserIndexProvider, puschNBIoTActive, puschGroupHoppingEnabled))
+                                                                                                                             _ulNBIoTAutoUserIndexProvider, puschNBIoTActive, puschGroupHoppingEnabled, ulRUTonesType, npuschFormat))
                                                                                                              };
             AddValue(puschBaseSequence);
 
@@ -157,7 +157,7 @@ namespace Xsa.Presentation {
                                                                 pv => pv.IsReadOnly = !(bool)puschNBIoTActive.Value || !_ulNBIoTAutoUserIndexProvider.IsValid
                                                                       || ((NBIoTRUTonesType)ulRUTonesType.Value != NBIoTRUTonesType.Standard
                                                                       || (NBIoTPuschFormat)npuschFormat.Value != NBIoTPuschFormat.Format2) && (bool)puschGroupHoppingEnabled.Value,
-                                                                _ulNBIoTAutoUserIndexProvider, puschNBIoTActive, puschGroupHoppingEnabled))
+                                                                _ulNBIoTAutoUserIndexProvider, puschNBIoTActive, puschGroupHoppingEnabled, ulRUTonesType, npuschFormat))
                                               };
             AddValue(puschBaseSequenceShift);
             
