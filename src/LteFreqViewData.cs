@@ -43,9 +43,8 @@ namespace Xsa.Presentation
                 AddValue(new NumericParamValue(Data, "CenterFrequency", ValuesInfo.KeyMap, true) { LabelFunc = lblFunc, Units = unitsFreq });
             }
 
-            // Unlike the others, this checks Data for the key itself rather than for its mapped
-            // name.
-            if (ValuesInfo.KeyMap.ContainsKey("CenterFrequencyAuto") && Data.Contains("CenterFrequencyAuto"))
+            // Like the others, this checks Data for the mapped name rather than for the key itself.
+            if (ValuesInfo.KeyMap.ContainsKey("CenterFrequencyAuto") && Data.Contains((string)ValuesInfo.KeyMap["CenterFrequencyAuto"]))
             {
                 AddValue(new BooleanParamValue(Data, "CenterFrequencyAuto", ValuesInfo.KeyMap, BoolLabelType.Auto));
             }
