@@ -364,13 +364,12 @@ namespace Xsa.Presentation
                     Modifier = new ValueModifier<ParamValue>(pv =>
                     {
                         // Signal track is checked first, so its message wins over the bucket
-                        // message. The marker mode check reads only element 0, whatever the
-                        // marker.
+                        // message. The marker mode check reads this marker's own element.
                         if(signalTrackState!=null && signalTrackState.Value )
                         {
                             pv.DisabledMessageFunc = ()=> ApplicationResourceHelper.GetMessage(CommonResources.MarkerBadSignalTrackSettings);
                         }
-                    else if(markerMode != null && markerMode[0].Value.Equals(MarkerMode.Bucket))
+                    else if(markerMode != null && markerMode[markerNumber].Value.Equals(MarkerMode.Bucket))
                     {
                         pv.DisabledMessageFunc = ()=> ApplicationResourceHelper.GetMessage(CommonResources.MarkerSearchFunctionNotAvailable);
                         }
