@@ -124,7 +124,7 @@ namespace Xsa.Presentation {
         /// <summary>
         ///     選択されているマーカ。"マーカ＋マーカ番号"
         /// </summary>
-        public string SelectedMarkerText => SoftpanelResources.Marker + " " + SelectedMarker.Number;
+        public string SelectedMarkerText => SoftpanelResources.Marker + " " + SelectedMarker?.Number;
 
         /// <summary>
         ///     MarkerSettingsDiagramViewModelのコンストラクタ
