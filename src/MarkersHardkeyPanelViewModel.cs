@@ -245,13 +245,13 @@ namespace Xsa.Presentation
             // Make "Peak Search Config" appear before "Peak Search"
             var peakSearchVm = UpperTabs.FirstOrDefault(t => t.GetType() == typeof(MarkerPeakSearchViewModel));
             var peakSearchConigVm = UpperTabs.FirstOrDefault(t => t.GetType() == typeof(MarkerPeakSearchConfigViewModel));
-            // Moves the config tab to just after the peak search tab; if either tab is missing,
+            // Moves the config tab to just before the peak search tab; if either tab is missing,
             // the order is left unchanged.
             if (peakSearchVm != null && peakSearchConigVm != null)
             {
                 var peakSearchIndex = UpperTabs.IndexOf(peakSearchVm);
                 var peakSearchConfigIndex = UpperTabs.IndexOf(peakSearchConigVm);
-                UpperTabs.Move(peakSearchConfigIndex, peakSearchIndex + 1);
+                UpperTabs.Move(peakSearchConfigIndex, peakSearchConfigIndex < peakSearchIndex ? peakSearchIndex - 1 : peakSearchIndex);
             }
 
             // Set up the marker panel after the tree is set up.
