@@ -376,11 +376,11 @@ namespace Xsa.Presentation
                 //enable/disable TriggerSource based on the triggerability of the measurement
                 AddValue(triggerSource);
                 // The supported trigger sources are recomputed and the view is notified whenever
-                // "Input Port" changes. The list is filled only through this reaction, not while
-                // AddTrigger runs.
+                // "Input Port" changes. The list is also filled once here while AddTrigger runs.
                 AddValue(
                     new DependencyValue(Data, "UpdateTriggerSources", "Input Port")
                     { ChangedAction = () => { SetAvailableTriggerSources(); SupportedTriggerSourcesEnums.FireChanged(); } });
+                SetAvailableTriggerSources();
             }
 
             // trigger delay
