@@ -202,7 +202,7 @@ namespace Xsa.Presentation
             else if (meas.AverageCounter.Value == 0)
                 avgHold = avgHoldAnnot + ": --/" + avgValueAsString;
             else
-                avgHold = avgHoldAnnot + ": " + avgValueAsString;
+                avgHold = avgHoldAnnot + ": " + meas.AverageCounter.Value + "/" + avgValueAsString;
 
             return avgHold;
         }
