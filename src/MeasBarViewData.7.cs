@@ -36,9 +36,12 @@ namespace Xsa.Presentation
 			{
 				WlanMeasStandardViewData.AddMeasStandardViewData(this);
 
-				// The radio annotation is recomputed from radioStd; the channel text in it is read
-				// fresh on each call.
-				ComputedValue<string> radioInfoValue = new ComputedValue<string>(Data, WlanRadioInfoAnnotationKey, true, radioStd);
+				// The radio annotation is recomputed from radioStd and, when present, the channel
+				// number; the channel text in it is read fresh on each call.
+				IIntParameter radioChNum = Data["ChannelNum"] as IIntParameter;
+				ComputedValue<string> radioInfoValue = radioChNum != null
+					? new ComputedValue<string>(Data, WlanRadioInfoAnnotationKey, true, radioStd, radioChNum)
+					: new ComputedValue<string>(Data, WlanRadioInfoAnnotationKey, true, radioStd);
 				radioInfoValue.LabelFunc = () => SoftpanelResources.Methods.RadioInfo();
 				radioInfoValue.GetFunction = GetWlanRadioInfoAnnotation;
 				AddValue(radioInfoValue);
