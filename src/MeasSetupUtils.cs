@@ -53,9 +53,9 @@ namespace Xsa.Presentation
 			// if not create our own using the dictionary above and register it. It will be used later.
 			Dictionary<object, LabelProvider> avgTypeDict = dict; // Start with the default dictionary
 			IDictionary<string, Dictionary<object, LabelProvider>> dictToUse = new Dictionary<string, Dictionary<object, LabelProvider>>();
-			// The indexer throws if "Average Type" was never registered, so a ValuesInfo with an
-			// EnumTypeDictionary must always carry that key.
-			if (valuesInfo != null && valuesInfo.EnumTypeDictionary != null && valuesInfo.EnumTypeDictionary["Average Type"] != null)
+			// A ValuesInfo whose EnumTypeDictionary lacks "Average Type" falls back to the default
+			// dictionary.
+			if (valuesInfo != null && valuesInfo.EnumTypeDictionary != null && valuesInfo.EnumTypeDictionary.ContainsKey("Average Type") && valuesInfo.EnumTypeDictionary["Average Type"] != null)
 			{
 				// The caller's whole dictionary is taken, and only its "Average Type" entry is
 				// read below.
