@@ -88,17 +88,18 @@ namespace Xsa.Presentation.MonitorSpectrum
         }
 
         /// <summary>
-        /// Only the selected trace is refreshed, on the premise that the changed update flag
-        /// belongs to it. SelectedTrace is one-based, so trace 1 maps to index 0.
+        /// Every trace is refreshed from its own update flag, since the changed flag may belong
+        /// to any trace.
         /// </summary>
         private void OnTraceUpdateChanged()
         {
-            IIntParameter selectedTraceParameter = Data.SafeGet<IIntParameter>(NameStrings.SelectedTrace);
-            int selectedTraceIndex = selectedTraceParameter.Value - 1;
-            IBooleanParameter traceUpdate = this.TraceUpdateArray[selectedTraceIndex];
-            // A trace that is not updating is drawn dimmed, and its X axis stays fixed.
-            Traces[selectedTraceIndex].IsDim = !traceUpdate.Value;
-            Traces[selectedTraceIndex].IsXAxisFixed = !traceUpdate.Value;
+            for (int i = 0; i < MonitorSpecMeasurement.TRACE_NUM; ++i)
+            {
+                IBooleanParameter traceUpdate = this.TraceUpdateArray[i];
+                // A trace that is not updating is drawn dimmed, and its X axis stays fixed.
+                Traces[i].IsDim = !traceUpdate.Value;
+                Traces[i].IsXAxisFixed = !traceUpdate.Value;
+            }
             this.NotifyOfPropertyChange(() => Traces);
         }
 
@@ -111,15 +112,15 @@ namespace Xsa.Presentation.MonitorSpectrum
         }
 
         /// <summary>
-        /// As with the update flag, only the selected trace takes the new visibility value. The
-        /// other traces keep their current state.
+        /// As with the update flag, every trace takes the visibility value from its own flag.
         /// </summary>
         private void OnTraceVisibleChanged()
         {
-            IIntParameter selectedTraceParameter = Data.SafeGet<IIntParameter>(NameStrings.SelectedTrace);
-            int selectedTraceIndex = selectedTraceParameter.Value - 1;
-            IBooleanParameter traceVisibility = this.TraceVisibleArray[selectedTraceIndex];
-            Traces[selectedTraceIndex].IsVisible = traceVisibility.Value;
+            for (int i = 0; i < MonitorSpecMeasurement.TRACE_NUM; ++i)
+            {
+                IBooleanParameter traceVisibility = this.TraceVisibleArray[i];
+                Traces[i].IsVisible = traceVisibility.Value;
+            }
             this.NotifyOfPropertyChange(() => Traces);
         }
 
