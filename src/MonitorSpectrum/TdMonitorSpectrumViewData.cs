@@ -36,7 +36,7 @@ namespace Xsa.Presentation.MonitorSpectrum
             MeasSetupViewData vd = new MeasSetupViewData(this.Measurement, info, this.ServiceContext);
             vd.Merge(new MeasSetupSettingsViewData(this.Measurement, info, this.ServiceContext));
             vd.Merge(new MeasSetupAdvancedViewData(this.Measurement, info, this.ServiceContext));
-            vd.Merge(new WcdmaMeasStandardViewData(this.Measurement, info, this.ServiceContext));
+            vd.Merge(new TdscdmaMeasStandardViewData(this.Measurement, info, this.ServiceContext));
             vd.Merge(new GlobalViewData(this.Measurement, info, this.ServiceContext));
 
             MeasSetup = vd;
