@@ -426,7 +426,7 @@ namespace Xsa.Presentation.NR5GEvm
                 (IDataDictionary)Data["MccMeasParamSet" + currentCc];
             int fftLen = carrierData.SafeGetValue<int>("NR5GEvmFFTLen");
             int gsl = carrierData.SafeGetValue<int>("NR5GEvmGuardSubcarsLower");
-            int gsu = carrierData.SafeGetValue<int>("NR5GEvmGuardSubcarsLower");
+            int gsu = carrierData.SafeGetValue<int>("NR5GEvmGuardSubcarsUpper");
             int analysisInterval = carrierData.SafeGetValue<int>("NR5GEvmMeasInt");
             // The width is given in symbol points. For example, fftLen 4096, guard counts 100 and
             // 100, and interval 14 give (4096 − 200) × 14 = 54544.
