@@ -477,7 +477,7 @@ namespace Xsa.Presentation.NoiseFigure
             this.UpdateSysDownconvFreqValueVisibility();
 
             base.AddValue(new DependencyValue(
-               base.Data, "SysDownconvFreqValueDep", true, this._sysDownconvSideband, this._sysDownconvIFFixedFreq, this._sysDownconvLOFixedFreq, NameStrings.IFFrequencyList, NameStrings.MeasFreqList)
+               base.Data, "SysDownconvFreqValueDep", true, this._sysDownconvSideband, this._sysDownconvIFFixedFreq, this._sysDownconvLOFixedFreq, NameStrings.IFFrequencyList, NameStrings.MeasFreqList, this._freqMode, this._sysDownconvLOFreqMode)
             {
                 ChangedAction = () => this.UpdateSysDownconvFreqValues()
             });
