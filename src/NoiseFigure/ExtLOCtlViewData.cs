@@ -34,7 +34,7 @@ namespace Xsa.Presentation.NoiseFigure
             base(meas, info, serviceContext)
         {
             // May be null if the measurement does not expose this interface; the select actions
-            // then do nothing. GetAddress dereferences it without a check.
+            // then do nothing and GetAddress shows "None".
             _extLOController = Measurement.GetInterface<INoiseFigureExtLOController>();
             _extLOPool = NoiseFigureExtLOPool.Instance;            
             AddDutLOValues();
@@ -374,13 +374,13 @@ namespace Xsa.Presentation.NoiseFigure
         private string GetAddress(int i)
         {
             // Any row index other than 1 falls back to the DUT LO.
-            IExtLO extLO = _extLOController.DUTLO;
+            IExtLO extLO = _extLOController != null ? _extLOController.DUTLO : null;
             string thisAddressCopy = string.Empty;
             // Stays true unless the remembered address has to be kept unchanged; when true, the
             // value computed below replaces the remembered address for this row.
             bool memOldAddress = true;
             if (i == 1)
-            { extLO = _extLOController.SysLO; }
+            { extLO = _extLOController != null ? _extLOController.SysLO : null; }
 
             if (extLO == null)
             {
