@@ -357,6 +357,7 @@ namespace Xsa.Presentation.NoiseFigure
             // With a single frequency point, it is widened into a two-point flat segment at ±1% of
             // x, for example 1 GHz becomes 0.99 and 1.01 GHz. GetXAxisMin and GetXAxisMax use the
             // same ±1% span so that this segment fills the X axis.
+            int validNums = _tablePosition.Value;
             if (xData.Length==1)        // In the case, Graph will mal-behave.
             {
                 double x = xData[0];
@@ -366,6 +367,7 @@ namespace Xsa.Presentation.NoiseFigure
                 trace1 = new double[2];
                 trace2 = new double[2];
 
+                validNums = validNums > 0 ? 2 : 0;
                 xData[0] = x*0.99;
                 xData[1] = x*1.01;
                 trace1[0] = trace1[1] = y1;
@@ -373,9 +375,9 @@ namespace Xsa.Presentation.NoiseFigure
             }
             // The table position is the count of valid points, so only the points measured so far
             // in the sweep are drawn.
-            DrawTrace(Traces[0], xData, trace1, _tablePosition.Value);
+            DrawTrace(Traces[0], xData, trace1, validNums);
             // No trace1 scale transition for second trace since they were at the upper and lower region of the same table.
-            DrawTrace(Traces[1], xData, trace2, _tablePosition.Value, true);
+            DrawTrace(Traces[1], xData, trace2, validNums, true);
         }
 
         private void DrawRefTrace()
@@ -542,10 +544,10 @@ namespace Xsa.Presentation.NoiseFigure
             Traces[1].MarginTraceNumberUpper = null;
             Traces[1].MarginTraceNumberLower = null;
 
-            // This hides slots 12–18 only, so slot 19 keeps whatever visibility it had before. It
+            // This hides extrema slots 12–19. It
             // must run before limits are rebuilt, because the limit loop turns the needed extrema
             // slots back on.
-            for (int i = 12; i < 19; i++)
+            for (int i = 12; i < 20; i++)
             {
                 Traces[i].IsVisible = false;
             }
