@@ -423,9 +423,9 @@ namespace Xsa.Presentation.NoiseFigure
             var limitTypes = Data.SafeGet<IEnumParameterArray>("LimitType");
             var displayFreqList = Data.SafeGet<IListParameter>(NameStrings.DisplayFreqList);
 
-            // Indexing the first and last entries assumes the display frequency list is not empty.
-            double startFreq = displayFreqList.Value[0];
-            double stopFreq = displayFreqList.Value[displayFreqList.Value.Length - 1];
+            // An empty display frequency list gives 0 for both ends, as the axis methods do.
+            double startFreq = displayFreqList.Value.Length > 0 ? displayFreqList.Value[0] : 0;
+            double stopFreq = displayFreqList.Value.Length > 0 ? displayFreqList.Value[displayFreqList.Value.Length - 1] : 0;
 
             // Reset first so limit references and extrema from the previous draw do not persist
             // when a limit is turned off.
