@@ -52,7 +52,7 @@ namespace Xsa.Presentation.NoiseFigure
             AddValue(avgTime);
 
             BooleanParamValue avgTimeAuto = new BooleanParamValue(Data, "Sweep Time Auto");
-            avgTimeAuto.InitLabelType = BoolLabelType.OnOff;
+            avgTimeAuto.InitLabelType = BoolLabelType.AutoMan;
             // Shares the average-time label so the auto switch reads as part of that setting.
             avgTimeAuto.LabelFunc = MethodsResources.AverageTimePoint;
             AddValue(avgTimeAuto);
