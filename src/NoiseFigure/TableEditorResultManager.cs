@@ -292,7 +292,7 @@ namespace Xsa.Presentation.NoiseFigure
             viewModel.AddValue(upperLowerDep);
 
             IOnOffParameter overlay = _data.SafeGet<IOnOffParameter>(NameStrings.OverlayedTraces);
-            // Two results are shown only in SplitTrace with overlay ON; every other combination
+            // Two results are shown only in SplitTrace with overlay OFF; every other combination
             // shows the single result. The two flags are always set as opposites.
             var visibleDep = new DependencyValue(_data, "visibleDep", true, layout, overlay)
                 {
@@ -300,7 +300,7 @@ namespace Xsa.Presentation.NoiseFigure
                         () =>
                             {
                                 if ((NoiseFigureEnums.Layout)layout.Value == NoiseFigureEnums.Layout.SplitTrace
-                                    && overlay.Value == OnOffValue.ON)
+                                    && overlay.Value != OnOffValue.ON)
                                 {
                                     showOneResult.Value = false;
                                     showTwoResults.Value = true;
