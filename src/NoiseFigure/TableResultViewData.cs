@@ -369,12 +369,27 @@ namespace Xsa.Presentation.NoiseFigure
         }
 
         /// <summary>
-        /// Unlike GetResult, this does not remap the index for the single-row view, and only
+        /// Like GetResult, this remaps the index for the single-row view, but only
         /// positive infinity and NaN count as invalid; negative infinity is styled normally.
         /// </summary>
         private bool IsResultValid(int index, NFTraceDataType dataType, bool isCorrected)
         {
             double[] resultArray = GetResultArray(dataType);
+            if (!this._isTableView)
+            {
+                if (this._nfResults.OneMeasurementDone == true && this._continuesMode.Value == false)
+                {
+                    index = this._tablePosition.Value - 1;
+                }
+                else
+                {
+                    index = this._tablePosition.PreviousValue - 1;
+                }
+                if (index < 0)
+                {
+                    index = 0;
+                }
+            }
             if (resultArray == null || resultArray.Length <= index)
             {
                 return false;
