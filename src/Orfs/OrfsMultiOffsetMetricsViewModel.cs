@@ -468,9 +468,9 @@ namespace Xsa.Presentation.Orfs
 		// if CarrRefPower is on, or indexing into ModRefPower if it is off.
 		private string GetRefCarrPowerString(int rowIndex, string lowerAbsResultsKey, string offsetRbwKey, string carrRefPowerArrayKey, string refPowerKey)
 		{
-            // The auto flag is read through the field key, not through a parameter, so it follows
-            // the current measurement type for both tables.
-            var carrRefPowerAutoParam = Data.SafeGet<IBooleanParameter>(_refPowerAutoKey);
+            // The auto flag key is derived from the reference power key, so each table reads the
+            // flag of its own measurement type.
+            var carrRefPowerAutoParam = Data.SafeGet<IBooleanParameter>(refPowerKey + "Auto");
             var refPowerAuto = carrRefPowerAutoParam.Value;
 			switch (rowIndex)
 			{
