@@ -115,7 +115,7 @@ namespace Xsa.Presentation.Orfs
 
             // The parameters listed after the name are the ones whose changes make this label
             // recompute.
-            AddValue(new ComputedValue<string>(Data, "XStartAnnotation", true, _xRefValue, _xRefPosition)
+            AddValue(new ComputedValue<string>(Data, "XStartAnnotation", true, _xRefValue, _xScalePerDiv, _xRefPosition)
             {
                 GetFunction = () => GetTimeAnnotation(GetXAxisMin())
             });
