@@ -571,6 +571,20 @@ namespace Xsa.Presentation.PowerControl
                 // early. None of the slot drawing below runs for it.
                 case EnumViewType.Prach:
                     {
+                        _slotOffsetArrow.Visibility = Visibility.Hidden;
+                        _slotOffsetArrowCircle.Visibility = Visibility.Hidden;
+                        _traceLines[NumberOfSlots].Visibility = Visibility.Hidden;
+                        _verticalWideDashLines[NumberOfSlots].Visibility = Visibility.Hidden;
+                        for (int i = 2; i < NumberOfSlots; i++)
+                        {
+                            _measDelayArrows[i].Visibility = Visibility.Hidden;
+                            _measDelayArrowCircles[i].Visibility = Visibility.Hidden;
+                        }
+                        for (int i = 4; i < NumberOfSlots; i++)
+                        {
+                            _verticalTraceLines[i].Visibility = Visibility.Hidden;
+                            _verticalWideDashLines[i].Visibility = Visibility.Hidden;
+                        }
                         DrawPrachFigure(xReferencePosition, controlSize);
                         return;
                     }
