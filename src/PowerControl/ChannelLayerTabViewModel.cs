@@ -25,7 +25,7 @@ namespace Xsa.Presentation.PowerControl
 
 			// Only the slot phase view shows the symbol boundary setting. Other view types include
 			// nothing from the view data.
-			if(viewType == EnumViewType.SlotPhase)
+			if(viewType == EnumViewType.SlotPhase || viewType == EnumViewType.SlotPhasePhase)
 				include.Add("Symbol Boundary MS");
 
 			ValueUtils.IncludeValuesByName(this, ViewData, include); 
