@@ -112,10 +112,12 @@ namespace Xsa.Presentation.Pulse
             {
                 _dataScan = null;
             }
-
-            // An adapter is made even for a null collection, so every adapter call must be guarded
-            // on the scans being non-null.
-            _dataScan = new DataScanAdapter(_scans);
+            else
+            {
+                // An adapter is made only for a non-null collection; with no scans the engine gets
+                // no adapter.
+                _dataScan = new DataScanAdapter(_scans);
+            }
 
             DrawEngine.DataScan = _dataScan;
         }
