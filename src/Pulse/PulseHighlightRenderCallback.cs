@@ -48,7 +48,7 @@ namespace Xsa.Presentation.Pulse {
         public void Draw(Graphics g, DrawEngineAdapter drawEngineAdapter) {
             _scaleConverter = drawEngineAdapter.DrawEngine.CScale.CConvert;
             Rect clientRect = drawEngineAdapter.DrawEngine.CGrid.ClientRectangle;
-            InitializeXPixelMaxValues((int)clientRect.Width);
+            InitializeXPixelMaxValues((int)clientRect.Right);
             InitializeXPixelFilledFlags((int)clientRect.Right);
 
             Rect gridRect = drawEngineAdapter.DrawEngine.CGrid.GridRectangle;
