@@ -397,7 +397,7 @@ namespace Xsa.Presentation.Pulse
                 case TraceData.LongFrequencyVersusTime:
                     // Long traces add the acquisition time offset on top of the display offset;
                     // trace types not listed get no offset.
-                    return Dictionary.SafeGet<IDoubleParameter>(PulseKeys.DisplayTimeOffset).Value + PulseMeasurement.GetAcquisitionTimeOffset(Dictionary, TraceData.LongPowerVersusTime);
+                    return Dictionary.SafeGet<IDoubleParameter>(PulseKeys.DisplayTimeOffset).Value + PulseMeasurement.GetAcquisitionTimeOffset(Dictionary, traceData);
             }
             
             return 0;
