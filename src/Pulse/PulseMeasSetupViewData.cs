@@ -841,15 +841,15 @@ namespace Xsa.Presentation.Pulse
 
             var referenceParameter = data.SafeGet<IParameter>("DemodPulseDetectionThreshRef");
             // The modifier re-runs whenever the reference parameter changes. It switches the units
-            // and converter between dBm, used when the reference is relative to FFT average power,
-            // and dB for every other reference. RefreshMetadata has to follow the unit change so
+            // and converter between dB, used when the reference is relative to FFT average power,
+            // and dBm for every other reference. RefreshMetadata has to follow the unit change so
             // the control picks up the new units. The threshold is read-only when the reference is
             // Manual.
             value.Modifier = new ValueModifier<ParamValue>(v =>
                     {
                         var units = ((DetectionThresholdReference)referenceParameter.Value == DetectionThresholdReference.RelativeToFftAvgPower)
-                                        ? UnitTerminations.DbmOnlyUnits
-                                        : UnitTerminations.DbUnits;
+                                        ? UnitTerminations.DbUnits
+                                        : UnitTerminations.DbmOnlyUnits;
                         var npv = (NumericParamValue)v;
                         npv.Units = units;
                         npv.Converter = new NumericConverter(units, 2);
