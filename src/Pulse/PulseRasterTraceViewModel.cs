@@ -402,8 +402,8 @@ namespace Xsa.Presentation.Pulse
             {
                 // Scales each metric value to a hue from 160 at the minimum down to 0 at the
                 // maximum. Example: min 0, max 10 and a value of 5 give hue 80. When every value
-                // is equal, max - min is 0 and the division yields NaN before the int cast.
-                HighlightInfos[i].Hue = (int)(160*(1 - (array[i] - min)/(max - min)));
+                // is equal, every point takes the minimum's hue of 160.
+                HighlightInfos[i].Hue = max > min ? (int)(160*(1 - (array[i] - min)/(max - min))) : 160;
             }
 
             NotifyOfPropertyChange(() => HighlightInfos);
