@@ -214,13 +214,14 @@ namespace Xsa.Presentation.Pulse
             if (_resultData == ResultData.CurrentPulseStats)
             {
                 // Each pulse takes two float slots in the DetectedBits column, so the start slot
-                // is twice the absolute pulse position. For example, row 3 on page 2 with 100 rows
-                // per page gives (3 + 100) * 2 = 206. This uses the raw page position rather than
-                // _rowToPulseMapping, so it does not follow sorting or target-only filtering.
-                int startIndex = (rowIndex + (_pageIndex * _tableRowMaxCount)) * 2;
+                // is twice the mapped pulse index. For example, a row mapped to pulse index 103
+                // gives 103 * 2 = 206. The pulse index comes from _rowToPulseMapping, so it
+                // follows sorting and target-only filtering.
+                var pulseIndex = GetPulseIndex(rowIndex);
+                int startIndex = pulseIndex * 2;
                 var column = _localTableResultHolder.Columns[columnIndex];
 
-                if (column.Count > startIndex + 1)
+                if (pulseIndex >= 0 && column.Count > startIndex + 1)
                 {
                     // Format the two values into a double bit-by-bit for hex representation to avoid loss of precision
                     // when converting directly from a floating point value to a long integer.
@@ -1248,7 +1249,8 @@ namespace Xsa.Presentation.Pulse
 
                 case ResultData.LongPulseTable:
                 {
-                    return (rowIndex + 1 + (_pageIndex * _tableRowMaxCount)).ToString();
+                    var pulseIndex = GetPulseIndex(rowIndex);
+                    return pulseIndex >= 0 ? (pulseIndex + 1).ToString() : string.Empty;
                 }
 
                 case ResultData.CurrentPulseStats:
@@ -1460,6 +1462,7 @@ namespace Xsa.Presentation.Pulse
                 pulseNumbers = pulseNumbers.Where(i =>
                     i < _detectedEmitterIDs.Value.Length
                     && !float.IsNaN(_detectedEmitterIDs.Value[i])
+                    && (int)_detectedEmitterIDs.Value[i] > 0
                     && _emitterDisplayEnabledFlags[(int)_detectedEmitterIDs.Value[i] - 1]);
             }
 
