@@ -517,7 +517,7 @@ namespace Xsa.Presentation.Pulse
         {
             var result = ResultData;
             return (result == ResultData.PvT || result == ResultData.StaticTimeCapture)
-                && Data.SafeGetValue<TriggerSource>("TriggerSource") == TriggerSource.External;
+                && Data.SafeGetValue<TriggerSource>("TriggerSource") == TriggerSource.Video;
         }
 
         protected override double GetXAxisMax()
