@@ -151,7 +151,7 @@ namespace Xsa.Presentation.Pvt
 
         private string GetMidambleRegion()
         {
-            return "(" + GetTime("PVT_MidambleStartTime") + " :: " + GetTime("PVT_MidambleStartTime") + ")";
+            return "(" + GetTime("PVT_MidambleStartTime") + " :: " + GetTime("PVT_MidambleEndTime") + ")";
         }
 
         private string GetEstimatedCarrierPower()
