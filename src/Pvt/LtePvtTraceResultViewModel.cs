@@ -152,7 +152,7 @@ namespace Xsa.Presentation.Pvt
 
         protected virtual void Update70usRMSTrace(int rfEnvelopeLength)
         {
-            if (_power70usRMSTraceState.Value && IsDownlink)
+            if (_power70usRMSTraceState.Value && IsDownlink && _entireRf70usRMStrace != null && _entireRf70usRMStrace.Value != null && _entireRf70usRMStrace.Value.Length >= rfEnvelopeLength)
             {
                 // Uses slot 1 directly, the second of the two traces the rise and fall views
                 // allocate.
@@ -318,7 +318,9 @@ namespace Xsa.Presentation.Pvt
             {
                 // A length mismatch returns without changing visibility, so the trace keeps its
                 // earlier state.
-                if (_entireRf70usRMStrace.Value.Length != rfEnvelopeLength)
+                if (_entireRf70usRMStrace.Value.Length != rfEnvelopeLength ||
+                    _offPowerLimitMaskTrace == null || _offPowerLimitMaskTrace.Value == null ||
+                    _offPowerLimitMaskTrace.Value.Length != rfEnvelopeLength)
                 {
                     return;
                 }
