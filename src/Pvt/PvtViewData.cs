@@ -22,14 +22,12 @@ namespace Xsa.Presentation.Pvt
         protected abstract void ConfigAmplitudeSpecificValueInfo(ref ValuesInfo info);
 
         /// <summary>
-        /// The base constructor runs Initialize, so every Add and Config override below runs before
-        /// the derived constructor body. Overrides must not depend on state that a derived
-        /// constructor sets.
+        /// Initialize runs from GetInitialized, once, after the constructors, so every Add and Config
+        /// override below runs once the derived constructor body has run.
         /// </summary>
         public PvtViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
             : base(meas, info, serviceContext)
         {
-            Initialize();
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Xsa.Presentation.Tests.Burst
         [Fact]
         public void Wlan_pvt_screen_shows_the_ramp_line_filter_and_center_frequency()
         {
-            var vd = Screens.WlanPvt();
+            var vd = Screens.WlanPvt(new EngineMeasurement("WlanPvt"));
 
             Assert.Equal(new[] { "Views", "UserViews", "PVT_RampLineState" }, Screens.Keys(vd.Display));
             Assert.Equal(new[] { "MaxHoldState", "MinHoldState" }, Screens.Keys(vd.Trace));

@@ -20,6 +20,8 @@ namespace Keysight.XFramework.Presentation
             data["OrfsAverageState"] = new BooleanParameter();
             // Bluetooth Tx analysis: its center frequency and span, frequency parameters (its spectrum trace reads them as
             // frequencies).
+            // WLAN power vs time: its center frequency, which its frequency menu shows when present.
+            if (data.Name == "WlanPvt") data["Center Frequency"] = new FrequencyParameter();
             if (data.Name == "BluetoothTxAnalysis")
             {
                 data["Center Frequency"] = new FrequencyParameter();

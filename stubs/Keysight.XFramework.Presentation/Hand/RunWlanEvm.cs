@@ -15,6 +15,8 @@ namespace Keysight.XFramework.Presentation
             data[NameStrings.OFDM11acVHTSIGAStat] = new Keysight.SA.Data.EnumParameter { Value = new HdrState11nHTSig() };
             data[NameStrings.OFDM11axHESIGAStat] = new Keysight.SA.Data.EnumParameter { Value = new HdrState11nHTSig() };
             data["ofdm11acStdMode"] = new Keysight.SA.Data.EnumParameter { Value = new StdModeEnum() };
+            // Its center frequency, a frequency parameter, which its frequency menu shows when present.
+            if (data.Name == "WlanEvm") data["Center Frequency"] = new Keysight.SA.Data.FrequencyParameter();
         });
     }
 }
