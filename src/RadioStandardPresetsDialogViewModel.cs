@@ -609,6 +609,8 @@ namespace Xsa.Presentation
             if (showAll)
             {
                 CategoryItems.Filter = null;
+                _wlan11NBWItems.Filter = null;
+                _wlan11ACBWItems.Filter = null;
                 foreach (CategoryItem category in CategoryItems.OfType<CategoryItem>())
                 {
                     category.StandardItems.Filter = null;
@@ -634,6 +636,8 @@ namespace Xsa.Presentation
                 // predicate serves standard and sub-choice views, so it casts each item to
                 // Item<RadioStandard>.
                 Predicate<object> filter = item => IsEnabledStandard((Item<RadioStandard>)item);
+                _wlan11NBWItems.Filter = filter;
+                _wlan11ACBWItems.Filter = filter;
                 foreach (CategoryItem category in CategoryItems.OfType<CategoryItem>())
                 {
                     category.StandardItems.Filter = filter;
@@ -688,6 +692,8 @@ namespace Xsa.Presentation
             // level is moved to its first visible entry so Apply and the change handlers always
             // have a selection.
             EnsureItemSelected(CategoryItems);
+            EnsureItemSelected(_wlan11NBWItems);
+            EnsureItemSelected(_wlan11ACBWItems);
 
             foreach (CategoryItem category in CategoryItems.OfType<CategoryItem>())
             {
