@@ -92,7 +92,7 @@ namespace Xsa.Presentation.Rho
 
             // An X outside the trace, or an empty trace, gives NaN so no Y value is drawn.
             if (markerXValue[index].Value < 0
-                || markerXValue[index].Value >= traceArray[fakeMarkerTrace[index].Value - 1].Value.Length)
+                || Math.Round(markerXValue[index].Value) >= traceArray[fakeMarkerTrace[index].Value - 1].Value.Length)
             {
                 return Double.NaN;
             }

@@ -117,6 +117,8 @@ namespace Xsa.Presentation.Tests.ModAnalysis
 
             x[0].Value = 1.6;
             Assert.Equal(30.0, adapter.GetGraphY(0));
+            x[0].Value = 2.6;
+            Assert.True(double.IsNaN(adapter.GetGraphY(0)));
             x[0].Value = 3.0;
             Assert.True(double.IsNaN(adapter.GetGraphY(0)));
             x[0].Value = -0.5;
