@@ -76,7 +76,8 @@ namespace Xsa.Presentation.Rho
         private string GetTimeOffsetResult(string timeOffsetKey, int precision, Func<string> unitStringFunc)
         {
             var timeOffsetResult = Data.SafeGet<IDoubleParameter>(timeOffsetKey).Value;
-            timeOffsetResult = UnitControlTimeOffset(timeOffsetResult);
+            if (!AlmostEqual(timeOffsetResult, InvalidValue))
+                timeOffsetResult = UnitControlTimeOffset(timeOffsetResult);
             return ConvertDoubleResultValueToString(precision, unitStringFunc.Invoke(), false, timeOffsetResult);
         }
 
