@@ -161,8 +161,8 @@ namespace Xsa.Presentation.Rho
 
         string GetResultValueForPkCdeForPeak(string key, int precision, string unit)
         {
-            // Peak CDE is shown as "---" for a PRACH preamble measurement; the peak column has no
-            // such check and always shows the value.
+            // Peak CDE is shown as "---" for a PRACH preamble measurement; the peak column makes
+            // the same check.
             var skipCheck = IsPrachPreamble();
             if (!skipCheck)
             {
@@ -173,6 +173,10 @@ namespace Xsa.Presentation.Rho
 
         string GetResultValueForPkCdeForPeak(string key, int precision, string unit, string keyForCodeLevel, string keyForCodeIndex, string keyForIqPart)
         {
+            if (IsPrachPreamble())
+            {
+                return InvalidValueString;
+            }
             var overAllResultValue = GetResultValueForDouble(key, precision, unit);
             var peakCdeInfo = GetPeakCdeCodeInfo(keyForCodeLevel, keyForCodeIndex, keyForIqPart);
             return overAllResultValue + " " + peakCdeInfo;
