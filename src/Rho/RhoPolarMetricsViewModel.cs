@@ -37,7 +37,7 @@ namespace Xsa.Presentation.Rho
             AddResultValueForDouble("PkCde", "Peak CDE Meas Offset", 2, "dB");
             AddResultValueForPeakCdeCodeInfo("PkCdeChNum", "Peak CDE Code Level Meas Offset", "Peak CDE Code Index Meas Offset", "Peak CDE I/Q Part Meas Offset");
             AddResultValueForDouble("PkActiveCde", "PeakActive CDE Meas Offset", 2, "dB");
-            AddResultValueForPeakCdeCodeInfo("PkActiveCdeChNum", "PeakActive CDE Code Level Meas Offset", "PeakActive CDE Code Index Meas Offset", "Peak Active CDE I/Q Type");
+            AddResultValueForPeakCdeCodeInfo("PkActiveCdeChNum", "PeakActive CDE Code Level Meas Offset", "PeakActive CDE Code Index Meas Offset", "PeakActive CDE I/Q Part Meas Offset");
             AddResultValueForDouble("MagError", "Mag Error Meas Offset", 2, "%rms");
             AddResultValueForDouble("PhaseError", "Phase Error Meas Offset", 2, "°rms");
             AddResultValueForFreq("FreqError", "Frequency Error Meas Offset");
