@@ -13,6 +13,7 @@ namespace Xsa.Presentation.Rtsa
         /// </summary>
         public DensityPanelView()
         {
+            InitializeComponent();
         }
     }
 }
