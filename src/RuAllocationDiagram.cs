@@ -121,7 +121,7 @@ namespace Xsa.Presentation
 
         /// <summary>
         /// Each measure pass rebuilds the whole figure at the offered size. An infinite constraint
-        /// width gives infinite subcarrier widths.
+        /// width falls back to the current ActualWidth.
         /// </summary>
         protected override Size MeasureOverride(Size constraint)
         {
@@ -140,7 +140,7 @@ namespace Xsa.Presentation
             // Example: a 512-pixel width with MaxRuSize 242 gives 256 subcarriers of 2 pixels
             // each.
             int subCarrierCount = GetSubCarrierCount(maxRuSize);
-            double subCarrierSize = controlSize.Width / subCarrierCount;
+            double subCarrierSize = (double.IsInfinity(controlSize.Width) ? ActualWidth : controlSize.Width) / subCarrierCount;
             double ruHeight = controlSize.Height * 0.6;
             int[] gaps = new int[0];
             int[] ruSizeArray = new int[0];
@@ -169,7 +169,7 @@ namespace Xsa.Presentation
                 // Maps the drawn position back to the source index, so both halves of a split unit
                 // get the same number, colour and selection. Example: with a split at 0, positions
                 // 0 and 1 both give index 0.
-                int ruIndex = i - (i > _splitRuIndex ? 1 : 0) - (i - 1 > _splitRuIndex1 ? 1 : 0);
+                int ruIndex = i - (i > _splitRuIndex ? 1 : 0) - (i - (i > _splitRuIndex ? 1 : 0) > _splitRuIndex1 ? 1 : 0);
                 if (_splitCount == 4)
                 {
                     ruIndex = 0;
@@ -455,8 +455,8 @@ namespace Xsa.Presentation
                     else if (ruSize == 996)
                     {
                         // A 996 unit is split in two. In the lower half (i == 0) it starts at the
-                        // 12 edge gap, otherwise after the 23 middle gap. The running position is
-                        // not advanced here.
+                        // 12 edge gap, otherwise after the 23 middle gap. The running position then
+                        // moves past both halves.
                         if (i == 0)
                         {
                             gaps[itemIndex] = 12;
@@ -471,6 +471,7 @@ namespace Xsa.Presentation
                         gaps[itemIndex + 1] = 5;
                         ruSizeArray[itemIndex] = ruSize / 2;
                         ruSizeArray[itemIndex + 1] = ruSize / 2;
+                        currentposition = currentposition + gaps[itemIndex] + ruSizeArray[itemIndex] + gaps[itemIndex + 1] + ruSizeArray[itemIndex + 1];
                         itemIndex = itemIndex + 2;
                     }
                     else if (ruSize == 484 || ruSize == 242)
