@@ -710,6 +710,7 @@ using Keysight.XFramework.Presentation;
                 return;
             }
             _actionValue.IsVisible = true;
+            _actionValue.Action = OnImmediateAction;
             _immediateAction = command;
         }
 
