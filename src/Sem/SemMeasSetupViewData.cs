@@ -482,7 +482,7 @@ namespace Xsa.Presentation.Sem
             var entry = new EnumParamValue(
                 data.SafeGet<IEnumParameterArray>(nameof(ISemDataDictionary.InnerOffsetFreqDefineArray)),
                 radioDeviceIndex: 0,
-                type: typeof(OffsetFreqDefineType),
+                type: typeof(InnerOffsetFreqDefineType),
                 enumEntries: KeyValuePairs,
                 sharedValueName: "InnerOffsetFrequencyDefine")
             {
