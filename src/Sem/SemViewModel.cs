@@ -444,10 +444,10 @@ namespace Xsa.Presentation.Sem
             var carrierinfoVM = new LteSemCarrierInfoViewModel(this.ViewData, this, this.ViewLocator.CreateChild("CarrierInfo"), this.ServiceContext);
             AddChild(carrierinfoVM);
 
-            // Goes two locator levels up to reach the TraceResult child there. The cast gives null
+            // Looks up the TraceResult child under this view model's own locator. The cast gives null
             // if that view model is missing or of another type, and null would then be passed into
             // SetResults.
-            var parentLocator = this.ViewLocator.Ancestor(2);
+            var parentLocator = this.ViewLocator;
             var traceLocator = parentLocator.CreateChild("TraceResult");
             SemTraceViewModel traceViewModel = this.NavigationService.GetViewModel(traceLocator) as SemTraceViewModel;
 
