@@ -174,9 +174,8 @@ namespace Xsa.Presentation
                         return string.Format(SoftpanelResources.NotAvailableInBBIQMessage, SoftpanelResources.SignalPath);
                     }
 
-                    // isBandZero is null-checked but isHyraxBand is read directly, so this throws
-                    // if OnlyInHyraxBand does not exist.
-                    if ((isBandZero != null && isBandZero.Value) || isHyraxBand.Value)
+                    // Both band flags are null-checked, since OnlyInHyraxBand may not exist.
+                    if ((isBandZero != null && isBandZero.Value) || (isHyraxBand != null && isHyraxBand.Value))
                     {
                         return ApplicationResourceHelper.GetMessage(files.Common.CommonResources.PreSelectorNotAvailableBand0Message);
                     }
@@ -230,7 +229,7 @@ namespace Xsa.Presentation
                         return string.Format(SoftpanelResources.NotAvailableInBBIQMessage, SoftpanelResources.SignalPath);
                     }
 
-                    if ((isBandZero != null && isBandZero.Value) || isHyraxBand.Value)
+                    if ((isBandZero != null && isBandZero.Value) || (isHyraxBand != null && isHyraxBand.Value))
                     {
                         return ApplicationResourceHelper.GetMessage(files.Common.CommonResources.PreSelectorNotAvailableBand0Message);
                     }
