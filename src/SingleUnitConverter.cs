@@ -43,11 +43,11 @@ namespace Xsa.Presentation
             {
                 // The stored format string is used as given, for example "{0:f2}" turns 12.345
                 // into "12.35"; the value must be a boxed double.
-                stringVal = string.Format(_significantFigure, (double)value);
+                stringVal = string.Format(CultureInfo.InvariantCulture, _significantFigure, (double)value);
             }
             else
             {
-                stringVal = value.ToString();
+                stringVal = System.Convert.ToString(value, CultureInfo.InvariantCulture);
             }
 
             // A space always separates number and unit, for example "12.35 %".

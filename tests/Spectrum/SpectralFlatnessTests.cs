@@ -77,5 +77,26 @@ namespace Xsa.Presentation.Tests.Spectrum
             Assert.IsType<SingleUnitConverter>(perDiv.Converter);
             Assert.Null(Info(sweep).KeyMap["Restart"]);
         }
+
+        [Fact]
+        public void Scale_converter_reads_back_what_it_writes_under_a_comma_decimal_culture()
+        {
+            var before = System.Globalization.CultureInfo.CurrentCulture;
+            var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            comma.NumberFormat.NumberDecimalSeparator = ",";
+            System.Globalization.CultureInfo.CurrentCulture = comma;
+            try
+            {
+                var converter = new SingleUnitConverter("dB", "{0:f2}");
+                var text = converter.ConvertToString(12.345);
+
+                Assert.Equal("12.35 dB", text);
+                Assert.Equal(12.35, (double)converter.ConvertFromString(text, typeof(double)));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = before;
+            }
+        }
     }
 }
