@@ -97,8 +97,14 @@ namespace Xsa.Presentation.SweptSA
 
             // Rechecked on every activation so a change of account after construction is picked
             // up.
-            _serviceDiagnositicPVM.Navigable.Value = Agilent.SA.IACUI.Account.IsAuthorized || Agilent.SA.IACUI.Account.IsFactory;
-            _serviceLoFuncAndLoCtrlPVM.Navigable.Value = Agilent.SA.IACUI.Account.IsAuthorized || Agilent.SA.IACUI.Account.IsFactory;
+            if (_serviceDiagnositicPVM != null)
+            {
+                _serviceDiagnositicPVM.Navigable.Value = Agilent.SA.IACUI.Account.IsAuthorized || Agilent.SA.IACUI.Account.IsFactory;
+            }
+            if (_serviceLoFuncAndLoCtrlPVM != null)
+            {
+                _serviceLoFuncAndLoCtrlPVM.Navigable.Value = Agilent.SA.IACUI.Account.IsAuthorized || Agilent.SA.IACUI.Account.IsFactory;
+            }
         }
     }
 }
