@@ -70,7 +70,7 @@ namespace Xsa.Presentation.SweptSA
 				Comparer = new PeakTableColumnComparer(),
 				GetSortValueFunc = i => GetYValue(i)
 			});
-			// The delta column starts hidden and is only shown when DeltaToLimitOn turns true.
+			// The delta column starts hidden and then follows the current value of DeltaToLimitOn.
 			_deltaColumn = new TableResultColumn("DeltaToLimit")
 			{
 				LabelFunction = () => GetDeltaLabel(),
@@ -87,6 +87,7 @@ namespace Xsa.Presentation.SweptSA
 				// This handler is removed in Dispose so the parameter does not keep this view
 				// model alive.
 				_deltaOnOff.AfterValueChanged += DeltaValueChanged;
+				_deltaColumn.IsVisible = _deltaOnOff.Value;
 			}
 		}
 
