@@ -51,7 +51,7 @@ namespace Xsa.Presentation.SweptSA
                     }
                     else
                     {
-                        var newMargin = graphLeftMargin - leftColumnMargin;
+                        var newMargin = leftColumnMargin;
                         if (newMargin > _attachedView.GraphColumn.Offset)
                         {
                             result = newMargin - _attachedView.GraphColumn.Offset;
