@@ -52,7 +52,7 @@ namespace Xsa.Presentation.SweptSA
                                ImmediateAction = copyVal,
                                LabelFunc = SoftpanelResources.Methods.Copy,
                                Modifier = new ValueModifier<ActionValue>(
-                                       pv => pv.IsReadOnly = fromTraceEnum.Value.Equals(toTraceEnum.Value), 
+                                       pv => pv.IsReadOnly = fromTraceEnum != null && toTraceEnum != null && fromTraceEnum.Value.Equals(toTraceEnum.Value), 
                                        fromTraceEnum,
                                        toTraceEnum)
                            };
@@ -64,7 +64,7 @@ namespace Xsa.Presentation.SweptSA
                 ImmediateAction = exchangeVal,
                 LabelFunc = SoftpanelResources.Methods.Exchange,
                 Modifier = new ValueModifier<ActionValue>(
-                        pv => pv.IsReadOnly = fromTraceEnum.Value.Equals(toTraceEnum.Value),
+                        pv => pv.IsReadOnly = fromTraceEnum != null && toTraceEnum != null && fromTraceEnum.Value.Equals(toTraceEnum.Value),
                         fromTraceEnum,
                         toTraceEnum)
             };
