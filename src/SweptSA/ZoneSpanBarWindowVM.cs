@@ -251,8 +251,8 @@ namespace Xsa.Presentation.SweptSA
 
         protected override string GetLeftFrequencyAnnotation(double startFrequency, double span)
         {
-            double sf = startFrequency;
-            double span2 = span;
+            double sf = _zoneSpanZoomWindowOn.Value ? (double)_zoneSavedTop["Start Frequency UI"] : startFrequency;
+            double span2 = _zoneSpanZoomWindowOn.Value ? (double)_zoneSavedTop["Span"] : span;
             return base.GetLeftFrequencyAnnotation(sf, span2);
         }
 
