@@ -277,7 +277,7 @@ namespace Xsa.Presentation.Toi
             }
             ToiResults.ToneData[] toneResults = GetToneResults();
             double ampResult = toneResults[i].RelativeAmplitude;
-            return GetAmplitudeFormatedValueText(ampResult);
+            return !double.IsNaN(ampResult) ? ampResult.ToString("F2") : "---";
         }
 
         private object GetToiValue(int i)

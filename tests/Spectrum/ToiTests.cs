@@ -83,7 +83,7 @@ namespace Xsa.Presentation.Tests.Spectrum
         {
             var list = Metrics(FourTones()).ListResults;
 
-            Assert.Equal("-50", list[0, "ColumnRelAmplitude"]);
+            Assert.Equal("-50.00", list[0, "ColumnRelAmplitude"]);
             Assert.Equal(string.Empty, list[1, "ColumnRelAmplitude"]);
             Assert.Equal(string.Empty, list[2, "ColumnTOI"]);
             Assert.Equal("14", list[0, "ColumnTOI"]);
