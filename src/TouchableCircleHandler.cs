@@ -245,6 +245,12 @@ namespace Xsa.Presentation
                         _selectedIndex.Value = _tempSelectedIndex;
                     });
             }
+            else
+            {
+                _xArray.Value.Value = new ListValue(_tempXArray);
+                _yArray.Value.Value = new ListValue(_tempYArray);
+                _selectedIndex.Value = _tempSelectedIndex;
+            }
 
             // The new state becomes the base for the next drag.
             StoreState();
