@@ -21,6 +21,8 @@ namespace Xsa.Presentation
 
         private readonly IBooleanParameterArray _traceVisible;
 
+        private readonly IEnumParameterArray _viewBlank;
+
         private readonly List<EnumMemberInfo> _enumMemberList;
         private readonly ValueConverter _valueConverter;
         private int _attachCount;
@@ -34,6 +36,7 @@ namespace Xsa.Presentation
             this._activeIndex = activeIndex;
             this._traceUpdate = traceUpdate;
             this._traceVisible = traceVisible;
+            this._viewBlank = viewBlank;
             this._valueConverter = TraceViewBlankEnumConverter.Instance;
 
             this._enumMemberList = new List<EnumMemberInfo>
@@ -47,11 +50,11 @@ namespace Xsa.Presentation
             // no viewBlank array it stays writable.
             this.IsReadOnly = IsViewBlankEnabled(activeIndex, viewBlank);
 
-            // The modifier re-evaluates read-only whenever viewBlank changes, using the index
-            // captured at construction rather than a later ActiveIndex.
+            // The modifier re-evaluates read-only whenever viewBlank changes, using the current
+            // ActiveIndex.
             Modifier = new ValueModifier<TraceModeParamValue>(delegate (TraceModeParamValue pv)
             {
-                pv.IsReadOnly = IsViewBlankEnabled(activeIndex, viewBlank);
+                pv.IsReadOnly = IsViewBlankEnabled(pv.ActiveIndex, viewBlank);
             }, viewBlank);
         }
 
@@ -286,6 +289,7 @@ namespace Xsa.Presentation
                     // The mode and enabled state now come from another trace's switches, so
                     // listeners must re-read them.
                     this._activeIndex = value;
+                    this.IsReadOnly = IsViewBlankEnabled(value, this._viewBlank);
                     // Force an update of the enabled state
                     ValueChangedHandler(this, EventArgs.Empty);
                 }
