@@ -628,7 +628,8 @@ namespace Xsa.Presentation
             Gate.IsVisible = _supportsGate;
             // Periodic sync also needs the Period source itself to be visible, because its block
             // is drawn inside the Period source item.
-            PeriodicSync.IsVisible = _supportsPeriodicSync && PeriodicSync.PeriodicSource.IsVisible;
+            PeriodicSync.IsVisible = _supportsPeriodicSync && PeriodicSync.PeriodicSource != null &&
+                PeriodicSync.PeriodicSource.IsVisible;
             StreamBit1.IsVisible = _supportsMarkBits;
             StreamBit2.IsVisible = _supportsMarkBits;
 
@@ -752,9 +753,13 @@ namespace Xsa.Presentation
 
         private void SetSource(SubsysBlock subsystem, TriggerSource value)
         {
-            // First throws if the parameter holds a value with no block in Sources, for example
-            // Video when the protocol-trigger source list is in use.
-            var sourceBlock = Sources.First(source => source.Value == value);
+            // A parameter value with no block in Sources, for example Video when the
+            // protocol-trigger source list is in use, leaves the selection as it was.
+            var sourceBlock = Sources.FirstOrDefault(source => source.Value == value);
+            if (sourceBlock == null)
+            {
+                return;
+            }
             SelectSource(sourceBlock, subsystem);
         }
 
@@ -862,11 +867,12 @@ namespace Xsa.Presentation
             _lowerPins.Clear();
             foreach (SourceBlock source in Sources)
             {
+                var container = itemsControl.ItemContainerGenerator.ContainerFromItem(source);
                 ContentPresenter sourceElement =
-                    FindVisualChild<ContentPresenter>(itemsControl.ItemContainerGenerator.ContainerFromItem(source));
+                    container == null ? null : FindVisualChild<ContentPresenter>(container);
                 // Containers that are not loaded yet are skipped; their pins keep their last
                 // positions until a later layout pass.
-                if (sourceElement.IsLoaded)
+                if (sourceElement != null && sourceElement.IsLoaded)
                 {
                     if (source.IsPeriod)
                     {
@@ -1583,10 +1589,11 @@ namespace Xsa.Presentation
                     {
                         _selectedSource = value;
                         UpdateConnector();
-                        // The change event is raised only when a previous source existed, so the
-                        // first assignment during setup does not write back to the parameter it
-                        // was just read from.
-                        if (oldSource != null)
+                        // Except for the periodic sync, where no source means off, the change
+                        // event is raised only when a previous source existed, so the first
+                        // assignment during setup does not write back to the parameter it was
+                        // just read from.
+                        if (oldSource != null || this is PeriodSubsys)
                         {
                             OnSelectedSourceChanged();
                         }
