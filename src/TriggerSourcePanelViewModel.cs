@@ -663,7 +663,7 @@ namespace Xsa.Presentation
                     TriggerSource triggerSource = (TriggerSource)param.Value;
                     // ContainsKey alone does not guarantee a value here: an entry can still hold
                     // null, as the null checks elsewhere show.
-                    if (_trigSourceToVmv.ContainsKey(triggerSource))
+                    if (_trigSourceToVmv.ContainsKey(triggerSource) && _trigSourceToVmv[triggerSource] != null)
                     {
                         return _trigSourceToVmv[triggerSource].Value;
                     }
