@@ -1033,7 +1033,9 @@ namespace Xsa.Presentation
 
 			var localDataTable = new LocalDataTable(tableName + index)
 			{
-				RowCountFunction = () => GetTableCount(IndexToMaskType(index), relative),
+				RowCountFunction = () => Math.Min(
+					GetXMask(Data, IndexToMaskType(index), xAxisName == "FmtRelFreqValues").Value.Length,
+					GetYMask(Data, IndexToMaskType(index), relative).Value.Length),
 				DeleteAction = (i, i1) => OnDeleteAction(i, notifier),
 				NewRowInitializationAction = NewRowInitializationAction,
 				NewRowCommitAction = (row, i) => NewRowCommitAction(row, i, notifier),

@@ -68,6 +68,24 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
+        public void Mixed_mask_table_counts_the_rows_of_its_own_frequency_and_amplitude_lists()
+        {
+            var relFreq = Masks(2);
+            var absFreq = Masks(2);
+            var absAmpl = Masks(2);
+            relFreq[1].Value = new Keysight.Ccl.Api.UI.ListValue(new double[3]);
+            absFreq[1].Value = new Keysight.Ccl.Api.UI.ListValue(new double[1]);
+            absAmpl[1].Value = new Keysight.Ccl.Api.UI.ListValue(new double[3]);
+            var meas = Meas(("FmtRelFreqValues", relFreq), ("FmtAbsFreqValues", absFreq), ("FmtAbsAmplValues", absAmpl));
+            var info = new ValuesInfo();
+            info.MiscItems.Add("TriggerSource", new List<object> { TriggerSource.FMT });
+
+            var trigger = new TriggerViewData(meas, info, new ServiceContext());
+
+            Assert.Equal(3, ((LocalDataTable)Get(trigger, "FmtXRelYAbs1")).RowCount);
+        }
+
+        [Fact]
         public void Amplitude_masks_of_each_reference_are_kept_apart()
         {
             var relAmpl = Masks(2);
