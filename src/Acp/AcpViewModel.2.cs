@@ -45,10 +45,10 @@ namespace Xsa.Presentation.Acp
             // below.
             base.Initialize();
 
-            // The trace and metrics views are looked up two levels above this view model, so they
-            // must already exist when this runs; if a lookup finds nothing or another type, the
-            // "as" cast yields null and the next member access throws.
-            var parentLocator = ViewLocator.Ancestor(2);
+            // The trace and metrics views are looked up under this view model's own locator, where
+            // they are made, so they must already exist when this runs; if a lookup finds nothing
+            // or another type, the "as" cast yields null and the next member access throws.
+            var parentLocator = ViewLocator;
             var traceLocator = parentLocator.CreateChild("TraceResult");
             var traceResult = NavigationService.GetViewModel(traceLocator) as AcpTraceViewModel;
             // hide the view center frequency setup field

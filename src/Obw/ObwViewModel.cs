@@ -487,7 +487,7 @@ namespace Xsa.Presentation.Obw
             base.Initialize();
 
             // for LTE, Center frequency field is always hidden
-            Locator grAnc = ViewLocator.Ancestor(2);
+            Locator grAnc = ViewLocator;
             Locator grLoc = grAnc.CreateChild("Graph");
             // The as-cast gives null if the view model there is not an ObwTraceViewModel.
             var graphVM = NavigationService.GetViewModel(grLoc) as ObwTraceViewModel;
