@@ -141,7 +141,7 @@ namespace Xsa.Presentation
             // each.
             int subCarrierCount = GetSubCarrierCount(maxRuSize);
             double subCarrierSize = (double.IsInfinity(controlSize.Width) ? ActualWidth : controlSize.Width) / subCarrierCount;
-            double ruHeight = controlSize.Height * 0.6;
+            double ruHeight = (double.IsInfinity(controlSize.Height) ? ActualHeight : controlSize.Height) * 0.6;
             int[] gaps = new int[0];
             int[] ruSizeArray = new int[0];
             // Reset before layout because GetGapsAndRuSizeArray sets these only when a split
