@@ -344,10 +344,11 @@ namespace Xsa.Presentation
             Canvas.SetLeft(MeasIntervalArrowCircle, captureRectXPosition + measRectOffset - arrowCircleDiameter / 2);
 
             // Tests the property rather than the measOffset argument. They agree because every
-            // caller passes the current property value. Zero or a negative offset hides the arrow.
+            // caller passes the current property value. Zero or a negative offset hides the arrow and its dot.
             if (MeasOffset > 0)
             {
                 MeasOffsetArrow.Visibility = Visibility.Visible;
+                MeasOffsetArrowCircle.Visibility = Visibility.Visible;
                 MeasOffsetArrow.X1 = captureRectXPosition;
                 MeasOffsetArrow.Y1 = controlSize.Height * 0.5;
                 MeasOffsetArrow.X2 = captureRectXPosition + measRectOffset - depthOfArrow;
@@ -360,6 +361,7 @@ namespace Xsa.Presentation
             else
             {
                 MeasOffsetArrow.Visibility = Visibility.Hidden;
+                MeasOffsetArrowCircle.Visibility = Visibility.Hidden;
             }
         }
     }
