@@ -116,7 +116,7 @@ namespace Xsa.Presentation
         {
             // Positions are set before the base measure pass, so children are measured at their
             // new widths.
-            DrawFigures(constraint);
+            DrawFigures(new Size(double.IsInfinity(constraint.Width) ? ActualWidth : constraint.Width, double.IsInfinity(constraint.Height) ? ActualHeight : constraint.Height));
             return base.MeasureOverride(constraint);
         }
     }

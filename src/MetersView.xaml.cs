@@ -116,7 +116,7 @@ namespace Xsa.Presentation
         {
             // Recomputed on every measure pass from the offered size, before the children are
             // measured, so every position follows the space currently given.
-            DrawFigures(constraint);
+            DrawFigures(new Size(double.IsInfinity(constraint.Width) ? ActualWidth : constraint.Width, double.IsInfinity(constraint.Height) ? ActualHeight : constraint.Height));
             return base.MeasureOverride(constraint);
         }
     }

@@ -533,7 +533,7 @@ namespace Xsa.Presentation.PowerControl
             Visibility = FigureVisibility ? Visibility.Visible : Visibility.Hidden;
             if (FigureVisibility)
             {
-                DrawFigure(constraint);
+                DrawFigure(new Size(double.IsInfinity(constraint.Width) ? ActualWidth : constraint.Width, double.IsInfinity(constraint.Height) ? ActualHeight : constraint.Height));
             }
             return base.MeasureOverride(constraint);
         }
