@@ -117,7 +117,7 @@ namespace Xsa.Presentation.Graph
                         // The text is built directly here rather than through FormatedString, so a
                         // read does not overwrite _formatedString.
                         var stringValue = !UseExternalFormat ? Name + " " + FormatValue() + " " + Unit : Name + " " + FormatedString;
-                        g.DrawString(stringValue, theTitleFont, theBrush, DrawArea, vFormat);
+                        g.DrawString(stringValue, theTitleFont, theBrush, topToBottom ? DrawArea : new Rectangle(0, 0, DrawArea.Width, DrawArea.Height), vFormat);
                         g.ResetTransform();
                     }
                 }
