@@ -181,12 +181,12 @@ namespace Xsa.Presentation.Graph
 
         private string GetPointAnnotation(int index)
         {
-            // With no label array every point gets an empty label; a label array shorter than
-            // XArray throws.
+            // With no label array every point gets an empty label, and so does a point past the end
+            // of a shorter label array.
             if (PointsInfo.PointAnnot == null)
                 return string.Empty;
 
-            return PointsInfo.PointAnnot[index];
+            return index < PointsInfo.PointAnnot.Length ? PointsInfo.PointAnnot[index] : string.Empty;
         }
 
 		public void SetDataContext(object value)
