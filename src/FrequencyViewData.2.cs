@@ -433,7 +433,7 @@ namespace Xsa.Presentation
             }
 
 			// Frequency	Center Auto (CenterFrequencyAuto)
-			if (keyToParamMap.ContainsKey("CenterFrequencyAuto") && Data.Contains("CenterFrequencyAuto"))
+			if (keyToParamMap.ContainsKey("CenterFrequencyAuto") && Data.Contains(keyToParamMap["CenterFrequencyAuto"]))
 			{
 				AddValue(new BooleanParamValue(Data, "CenterFrequencyAuto", keyToParamMap, BoolLabelType.On));
 			}
