@@ -95,7 +95,7 @@ namespace Xsa.Presentation
 
 			this.puschNBIoTActive.Modifier = new ValueModifier<ParamValue>(pv =>
 			{
-				((ValueMetadataBase)pv).IsReadOnly = !(bool)puschNBIoTActive.Value || !_ulNBIoTAutoUserIndexProvider.IsValid;
+				((ValueMetadataBase)pv).IsReadOnly = !_ulNBIoTAutoUserIndexProvider.IsValid;
 			});
 
 			this.InitNumeric("PvsCount", prefix + nameof(PuschDemodConfigSegment.SlotCount), 1, 20, false);
@@ -471,7 +471,7 @@ namespace Xsa.Presentation
 			this.InitBoolean("Active", "Active" + (modeTag ?? ""), null, active, false, false);
 			this.ulSrsActive.Modifier = new ValueModifier<ParamValue>((pv) =>
 			{
-				((ValueMetadataBase)pv).IsReadOnly = !(bool)ulSrsActive.Value || !_ulAutoUserIndexProvider.IsValid;
+				((ValueMetadataBase)pv).IsReadOnly = !_ulAutoUserIndexProvider.IsValid;
 			});
 			this.InitBoolean("AutoSync", prefix + nameof(SrsDemodConfigSegment.AutoSync), null, false, false, false);
 			ulSrsAutoSync.Modifier = new ValueModifier<ParamValue>((pv) =>
