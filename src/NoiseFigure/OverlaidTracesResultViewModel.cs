@@ -421,10 +421,9 @@ namespace Xsa.Presentation.NoiseFigure
             IIntParameterArray traceList = Data.SafeGet<IIntParameterArray>("LimitTrace");
             IEnumParameterArray limitTypeList = Data.SafeGet<IEnumParameterArray>("LimitType");
             IListParameter freqListParam = this.Data.SafeGet<IListParameter>(NameStrings.DisplayFreqList);
-            // This assumes the display frequency list is not empty, because an empty list would
-            // throw here.
-            double start = freqListParam.Value[0];
-            double stop = freqListParam.Value[freqListParam.Value.Length - 1];
+            // An empty display frequency list gives 0 for both ends, as in the split trace view.
+            double start = freqListParam.Value.Length > 0 ? freqListParam.Value[0] : 0;
+            double stop = freqListParam.Value.Length > 0 ? freqListParam.Value[freqListParam.Value.Length - 1] : 0;
 
             // Upper/lower limit references on traces 0 and 1 are cleared on every redraw, so
             // limits that were turned off no longer shade the results.
