@@ -237,15 +237,16 @@ namespace Xsa.Presentation.Txp
             // The reference position parameter must be fetched before the annotations below, whose
             // functions read it through GetXAxisMin and GetXAxisMax.
             _timeAnnotationConverter = new NumericConverter(new Units("s,ms,us,ns"), 2);
-            // The start annotation depends only on the reference value and position, because for
-            // left reference the start equals the reference value, but center and right also use
-            // the scale per division, which this value does not list as a dependency.
+            // The start annotation depends on the reference value and position and on the scale per
+            // division: for left reference the start equals the reference value, but center and
+            // right also use the scale per division.
             AddValue(
                 new ComputedValue<string>(
                     Data,
                     "XStartAnnotation",
                     true,
                     _xRefValue,
+                    _xScalePerDiv,
                     _xRefPosition)
                 {
                     GetFunction = () => GetTimeAnnotation(GetXAxisMin()),
