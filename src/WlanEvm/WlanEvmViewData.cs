@@ -20,9 +20,6 @@ namespace Xsa.Presentation.WlanEvm
         public WlanEvmViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
             : base(meas, info, serviceContext)
         {
-            // Called from the constructor, so overrides below run before a derived constructor
-            // body.
-            this.Initialize();
         }
 
         protected override void Initialize()
