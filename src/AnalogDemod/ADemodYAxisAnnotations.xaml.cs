@@ -115,8 +115,7 @@ namespace Xsa.Presentation.AnalogDemod
           new PropertyMetadata(DemodType.Unknown, DemodTypeChanged));
 
         /// <summary>
-        /// Only the cached field is updated and the labels are not redrawn. The new type appears on
-        /// the next update caused by the unit, scale, AF spectrum or graph properties.
+        /// The cached field is updated and the labels are redrawn in the new type's format.
         /// </summary>
         private static void DemodTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -124,6 +123,7 @@ namespace Xsa.Presentation.AnalogDemod
             if (axisAnnotationManager != null)
             {
                 axisAnnotationManager._demodType = (DemodType)e.NewValue;
+                axisAnnotationManager.UpdateAnnotations();
 
             }
 
