@@ -463,10 +463,11 @@ namespace Xsa.Presentation
 
       if (yValue.Length > 0)
       {
-        double maxAbsValue = Math.Abs(yValue[0]);
+        // Infinite values are skipped, as in the correction group's view.
+        double maxAbsValue = double.IsInfinity(yValue[0]) ? 0.0 : Math.Abs(yValue[0]);
         for (int i = 1; i < yValue.Length; i++)
         {
-          double tempAbsValue = Math.Abs(yValue[i]);
+          double tempAbsValue = double.IsInfinity(yValue[i]) ? 0.0 : Math.Abs(yValue[i]);
           if (maxAbsValue < tempAbsValue)
           {
             maxAbsValue = tempAbsValue;
