@@ -76,9 +76,13 @@ namespace Xsa.Presentation.Evm
             AddValue("UlTraceData", new EnumParamValue((IEnumParameter)Measurement.DataDictionary["UplinkResultForTraceMarker"]));
 
             _direction = Data.SafeGet<IEnumParameter>("DemodLTELinkType");
-            // SetVisibility runs whenever the link type parameter changes, keeping CurrentLinkType
-            // in step with the measurement.
+            // CurrentLinkType starts from the link type parameter, and SetVisibility runs whenever
+            // it changes, keeping CurrentLinkType in step with the measurement.
             AddValue(new DependencyValue(Data, "ActiveResultListDependency", _direction) { ChangedAction = SetVisibility });
+            if (_direction != null)
+            {
+                CurrentLinkType = (LteLinkType)_direction.Value;
+            }
 
             // The base class already registers a value under this name; it is removed first so the
             // replacement below can take the same name.

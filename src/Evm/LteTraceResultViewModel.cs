@@ -173,11 +173,15 @@ namespace Xsa.Presentation.Evm
 			
 			_direction = Data.SafeGet<IEnumParameter>("DemodLTELinkType");
 			AddValue("DemodLTELinkType", new EnumParamValue(_direction));
-			// Keeps CurrentLinkType in step with the link-type parameter; the results menu uses it
-			// to choose the downlink or uplink list.
+			// CurrentLinkType starts from the link-type parameter and is kept in step with it; the
+			// results menu uses it to choose the downlink or uplink list.
 			AddValue(new DependencyValue(Data, "ActiveResultListDependency", _direction) {
 				ChangedAction = SetVisibility
 			});
+			if (_direction != null)
+			{
+				CurrentLinkType = (LteLinkType)_direction.Value;
+			}
 
 			((ParamValue) WindowTitleParamValue).OnChange = () =>
 			{
