@@ -564,7 +564,9 @@ namespace Xsa.Presentation
 						var sumMui = Data.SafeGet<ITimeParameter>("Periodic Timer Offset MUI Save");
 						// The displayed offset is folded into the accumulated "Save" value before
 						// it is cleared, so the total offset is kept. For example, a saved 3 ms
-						// with 2 ms displayed becomes 5 ms saved and 0 displayed.
+						// with 2 ms displayed becomes 5 ms saved and 0 displayed. Without either
+						// parameter there is nothing to reset.
+						if (lastMui == null || sumMui == null) return;
 						sumMui.Value += lastMui.Value;
 						lastMui.Value = 0;
 					},
