@@ -246,12 +246,14 @@ namespace Xsa.Presentation.NoiseFigure
             _resultSource.UpdateResultTableSource(freqList, _isTableView, _isCorrected, _nfResults);
         }
 
-        private string GetFreq(int index)
+        /// <summary>
+        /// In the single-row view the requested row index is ignored and replaced by the table
+        /// position. The current position is used only after a single measurement has finished
+        /// in non-continuous mode; otherwise the previous position is shown, presumably so the
+        /// row does not jump mid-sweep.
+        /// </summary>
+        private int GetRowIndex(int index)
         {
-            // In the single-row view the requested row index is ignored and replaced by the table
-            // position. The current position is used only after a single measurement has finished
-            // in non-continuous mode; otherwise the previous position is shown, presumably so the
-            // row does not jump mid-sweep.
             if (!this._isTableView)
             {
                 if (this._nfResults.OneMeasurementDone == true && this._continuesMode.Value == false)
@@ -268,6 +270,12 @@ namespace Xsa.Presentation.NoiseFigure
                     index = 0;
                 }
             }
+            return index;
+        }
+
+        private string GetFreq(int index)
+        {
+            index = GetRowIndex(index);
             // An index past the frequency list yields an empty cell rather than an exception.
             if (index >= _resultSource.FreqList.Length)
             {
@@ -315,21 +323,7 @@ namespace Xsa.Presentation.NoiseFigure
         {
             string result;
             double[] resultArray = GetResultArray(dataType);
-            if (!this._isTableView)
-            {
-                if (this._nfResults.OneMeasurementDone == true && this._continuesMode.Value == false)
-                {
-                    index = this._tablePosition.Value - 1;
-                }
-                else
-                {
-                    index = this._tablePosition.PreviousValue - 1;
-                }
-                if (index < 0)
-                {
-                    index = 0;
-                }
-            }
+            index = GetRowIndex(index);
             // A missing array or one shorter than the frequency list yields an empty cell.
             if (resultArray == null || resultArray.Length <= index)
             {
@@ -375,21 +369,7 @@ namespace Xsa.Presentation.NoiseFigure
         private bool IsResultValid(int index, NFTraceDataType dataType, bool isCorrected)
         {
             double[] resultArray = GetResultArray(dataType);
-            if (!this._isTableView)
-            {
-                if (this._nfResults.OneMeasurementDone == true && this._continuesMode.Value == false)
-                {
-                    index = this._tablePosition.Value - 1;
-                }
-                else
-                {
-                    index = this._tablePosition.PreviousValue - 1;
-                }
-                if (index < 0)
-                {
-                    index = 0;
-                }
-            }
+            index = GetRowIndex(index);
             if (resultArray == null || resultArray.Length <= index)
             {
                 return false;
