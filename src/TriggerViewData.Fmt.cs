@@ -1035,9 +1035,7 @@ namespace Xsa.Presentation
 
 			var localDataTable = new LocalDataTable(tableName + index)
 			{
-				RowCountFunction = () => Math.Min(
-					GetXMask(Data, IndexToMaskType(index), xAxisName == "FmtRelFreqValues").Value.Length,
-					GetYMask(Data, IndexToMaskType(index), relative).Value.Length),
+				RowCountFunction = () => GetTableCount(IndexToMaskType(index), xAxisName == "FmtRelFreqValues", relative),
 				DeleteAction = (i, i1) => OnDeleteAction(i, notifier),
 				NewRowInitializationAction = NewRowInitializationAction,
 				NewRowCommitAction = (row, i) => NewRowCommitAction(row, i, notifier),
@@ -1161,10 +1159,10 @@ namespace Xsa.Presentation
 			return Math.Min(xMask.Value.Length, yMask.Value.Length);
 		}
 
-		private int GetTableCount(FmtMaskType mask, bool isRelative)
+		private int GetTableCount(FmtMaskType mask, bool isXRelative, bool isYRelative)
 		{
-			var xMask = GetXMask(Data, mask, isRelative);
-			var yMask = GetYMask(Data, mask, isRelative);
+			var xMask = GetXMask(Data, mask, isXRelative);
+			var yMask = GetYMask(Data, mask, isYRelative);
 			return Math.Min(xMask.Value.Length, yMask.Value.Length);
 		}
 
