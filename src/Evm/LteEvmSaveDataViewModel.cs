@@ -63,7 +63,6 @@ namespace Xsa.Presentation.Evm
             InitializeSaveRecallPanel("SaveEvmMeasDataPanel", FileActionSettingName, () => SoftpanelResources.SaveAs);
 
             // The header checkbox is bound to the IncludeTraceHdr parameter.
-            IBooleanParameter saveTraceBooleanShadowParam = Measurement.DataDictionary[NameStringApp.DispInTrace] as IBooleanParameter;
             IBooleanParameter includeTraceHeaderBooleanParam = Measurement.DataDictionary[NameStringApp.IncludeTraceHdr] as IBooleanParameter;
             //Include Header
             BooleanParamValue intHeaderValue = new BooleanParamValue(includeTraceHeaderBooleanParam, "IncludeHeader", BoolLabelType.NoLabelWithErrorSymbol)

@@ -25,7 +25,6 @@ namespace Xsa.Presentation.Orfs
 		private string _offsetFrequencyKey;
 		private string _offsetRbwKey;
 		private string _refPowerKey;
-		private string _refPowerAutoKey;
 		private string _lowerRelResultsKey;
 		private string _lowerDeltaResultsKey;
 		private string _lowerAbsResultsKey;
@@ -219,7 +218,6 @@ namespace Xsa.Presentation.Orfs
                 _offsetFrequencyKey = "TransOffsetFrequency";
                 _offsetRbwKey = "TransOffsetRbw";
                 _refPowerKey = "TransRefPower";
-                _refPowerAutoKey = "TransRefPowerAuto";
                 _lowerRelResultsKey = "MultiOffsetTransLowerRelResults";
                 _lowerDeltaResultsKey = "MultiOffsetTransLowerDeltaResults";
                 _lowerAbsResultsKey = "MultiOffsetTransLowerAbsResults";
@@ -242,7 +240,6 @@ namespace Xsa.Presentation.Orfs
                 _offsetFrequencyKey = "ModOffsetFrequency";
                 _offsetRbwKey = "ModOffsetRbw";
                 _refPowerKey = "ModRefPower";
-                _refPowerAutoKey = "ModRefPowerAuto";
                 _lowerRelResultsKey = "MultiOffsetModLowerRelResults";
                 _lowerDeltaResultsKey = "MultiOffsetModLowerDeltaResults";
                 _lowerAbsResultsKey = "MultiOffsetModLowerAbsResults";
