@@ -176,7 +176,7 @@ namespace Xsa.Presentation.Utils
 				iRangeParamValue.LabelFunc = SoftpanelResources.Methods.IRange;
 				// Reference impedance is listed only as a dependency, so that a change to it
 				// refreshes the control; the rule itself does not read it.
-				iRangeParamValue.Modifier = new ValueModifier<ParamValue>( pv => pv.IsReadOnly = IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort ), rangeAutoSupportedData, supportedInput, inputPort, referenceImpedanceData );
+				iRangeParamValue.Modifier = new ValueModifier<ParamValue>( pv => pv.IsReadOnly = IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort ), rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort, referenceImpedanceData );
 				iRangeParamValue.DisabledMessageFunc = SoftpanelResources.Methods.NotAvailableUnlessBBIQMessage;
 
 				enumParamValueId = iRangeParamValue;
@@ -222,8 +222,8 @@ namespace Xsa.Presentation.Utils
 				qRangeParamValue.LabelFunc = SoftpanelResources.Methods.QRange;
 				qRangeParamValue.Modifier = new ValueModifier<ParamValue>( pv =>
 						pv.IsReadOnly = IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort )
-							  || qSameAsIParamValue.Value == OnOffValue.Off,
-							  rangeAutoSupportedData, supportedInput, inputPort, qSameAsIParamValue, referenceImpedanceData );
+							  || qSameAsIParamValue.Value == OnOffValue.On,
+							  rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort, qSameAsIParamValue, referenceImpedanceData );
 				// When BBIQ is active the lock comes from range auto or Q-same-as-I, so the
 				// locked-setting message is shown; otherwise the BBIQ-only message.
 				qRangeParamValue.DisabledMessageFunc = () => HardwareAvailabilityUtils.BbiqActive( supportedInput, inputPort ) ? string.Format( ApplicationResourceHelper.GetMessage( CommonResources.ParameterLockedBecauseFromSettingCannotBeApplied ), SoftpanelResources.QRange ) : SoftpanelResources.NotAvailableUnlessBBIQMessage;
@@ -268,9 +268,9 @@ namespace Xsa.Presentation.Utils
 				// This initial read-only state uses the two-condition rule of IsIQRangeReadOnly,
 				// but the modifier below switches to IsRangeReadOnly, which ignores the auto
 				// shadow. After the first re-evaluation only auto-supported and BBIQ-active
-				// decide. The shadow is not null-checked in this method, so it is passed here
-				// possibly null.
-				rangeParamValue.IsReadOnly = IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort );
+				// decide. The shadow is not null-checked in this method, so when it is missing
+				// the initial state uses IsRangeReadOnly as well.
+				rangeParamValue.IsReadOnly = rangeAutoShadowData != null ? IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort ) : IsRangeReadOnly( rangeAutoSupportedData, supportedInput, inputPort );
 				rangeParamValue.Modifier = new ValueModifier<ParamValue>( pv =>
 						pv.IsReadOnly = IsRangeReadOnly( rangeAutoSupportedData, supportedInput, inputPort ),
 							  rangeAutoSupportedData, supportedInput, inputPort );
@@ -315,7 +315,7 @@ namespace Xsa.Presentation.Utils
 						IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort );
 				qSameAsIParamValue.Modifier = new ValueModifier<ParamValue>( pv =>
 						pv.IsReadOnly = IsIQRangeReadOnly( rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort ),
-							  rangeAutoSupportedData, supportedInput, inputPort );
+							  rangeAutoSupportedData, rangeAutoShadowData, supportedInput, inputPort );
 				qSameAsIParamValue.DisabledMessageFunc = () => SoftpanelResources.NotAvailableUnlessBBIQMessage;
 
 				enumParamValueId = qSameAsIParamValue;
@@ -453,10 +453,8 @@ namespace Xsa.Presentation.Utils
 		static private bool IsIQRangeReadOnly( IBooleanParameter rangeAutoSupportedData, IOnOffParameter rangeAutoShadowData, SupportedInputParameter supportedInput, IEnumParameter inputPort )
 		{
 			// Read-only when BBIQ is inactive, or when range auto is unsupported and the shadow's
-			// default value (not its current value) is Off. The modifiers that call this do not
-			// list the shadow parameter as a dependency, so a change to it alone does not re-run
-			// them.
-			return (!(rangeAutoSupportedData.Value) && rangeAutoShadowData.DefaultValue == OnOffValue.Off) || !HardwareAvailabilityUtils.BbiqActive( supportedInput, inputPort );
+			// current value is Off.
+			return (!(rangeAutoSupportedData.Value) && rangeAutoShadowData.Value == OnOffValue.Off) || !HardwareAvailabilityUtils.BbiqActive( supportedInput, inputPort );
 		}
 
 		private static string BbiqRange0dBLabel()

@@ -168,6 +168,30 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
+        public void Q_range_follows_i_while_q_same_as_i_is_on_and_range_auto_reads_the_shadow_now()
+        {
+            var sameAsI = new OnOffParameter { Value = OnOffValue.Off };
+            var shadow = new OnOffParameter { Value = OnOffValue.On };
+            var meas = Meas(("Input Port", Enum(SignalInput.BBIQ)), ("BBIQ Range Auto Supported", Bool(false)), ("BBIQ Range Auto Shadow", shadow),
+                ("BBIQ Q Range", Enum(BbiqGainRange.Bbiq0dB)), ("BBIQ Range QSameAsI", sameAsI));
+            Data(meas)["SupportedInputs"] = new WithBbiq();
+            var info = Info(("QRange", "BBIQ Q Range"), ("QSameAsI", "BBIQ Range QSameAsI"));
+
+            var qRange = AmplitudeViewValueUtil.AddQRange(meas.DataDictionary, info);
+            Attach<ParamValue>(qRange, qRange.Modifier);
+            Assert.False(qRange.IsReadOnly);
+            sameAsI.Value = OnOffValue.On;
+            Attach<ParamValue>(qRange, qRange.Modifier);
+            Assert.True(qRange.IsReadOnly);
+
+            var qSame = AmplitudeViewValueUtil.AddQSameAsI(meas.DataDictionary, info);
+            Assert.False(qSame.IsReadOnly);
+            shadow.Value = OnOffValue.Off;
+            Attach<ParamValue>(qSame, qSame.Modifier);
+            Assert.True(qSame.IsReadOnly);
+        }
+
+        [Fact]
         public void Preselector_is_editable_in_band_zero_unless_band_locked()
         {
             var bandZero = Bool(true);
