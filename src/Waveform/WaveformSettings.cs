@@ -101,9 +101,9 @@ namespace Xsa.Presentation.Waveform
             var dataService = InstrumentServiceProvider.GetService<ISystemDataService>();
             var platformHashtable = dataService == null ? null : dataService.DataDictionary.SafeGet<System.Collections.Hashtable>("PlatformDatabase");
 
-            // This assumes the platform database exists and holds the "AuxWBDIFAvailable" flag. A
-            // missing service leaves platformHashtable null, and this cast then throws.
-            bool auxWbdifAvailable = (bool)platformHashtable["AuxWBDIFAvailable"];
+            // The "AuxWBDIFAvailable" flag is read from the platform database. A missing service
+            // leaves no database, which counts as the auxiliary path being unavailable.
+            bool auxWbdifAvailable = platformHashtable != null && (bool)platformHashtable["AuxWBDIFAvailable"];
             // The LO dither control is shown only on platforms that report that auxiliary path.
             if (auxWbdifAvailable)
             {
