@@ -458,14 +458,15 @@ namespace Xsa.Presentation.Waveform
             var iqResultSetVM = viewModel as IQResultSetViewModel;
             var iqTraceVM = viewModel as IQTraceResultViewModel;
 
-            // The IQ branch leaves X-scale visibility unchanged. Only the RF envelope branch sets
-            // it.
+            // The IQ branch always shows the X-scale keys. The RF envelope branch sets their
+            // visibility by result.
             if (iqResultSetVM != null || iqTraceVM != null)
             {
                 xScaleRef.SafeSwapParam<ITimeParameter>(Data, "WAV_XRefLevel_IQ");
                 xScalePerDiv.SafeSwapParam<ITimeParameter>(Data, "WAV_XScalePerDiv_IQ");
                 xRefPosition.SafeSwapParam<IEnumParameter>(Data, "WAV_XRefPosition_IQ");
                 xAutoScale.SafeSwapParam<IBooleanParameter>(Data, "WAV_XAutoScale_IQ");
+                XScaleResultChanged(true);
             }
             else
             {
