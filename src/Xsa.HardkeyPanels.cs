@@ -196,10 +196,9 @@ namespace Xsa.Presentation
             {
                 try
                 {
-                    // The fallback reads the type from TabList by name, not from the type
-                    // argument, so it is cast to Type and throws if the entry is a
-                    // HardkeyPanelTabInfo. It also dereferences viewData.
-                    vm = Activator.CreateInstance((Type)TabList[name],
+                    // The fallback uses the same type argument as the first attempt.
+                    // It also dereferences viewData.
+                    vm = Activator.CreateInstance(type,
                                               new object[]
                                               {
                                                   viewData,                             // IViewDataEx viewData
