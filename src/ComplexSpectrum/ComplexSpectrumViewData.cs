@@ -232,8 +232,9 @@ namespace Xsa.Presentation.ComplexSpectrum
             // The platform database comes from the system data service; when the service is
             // absent, platformDb is null.
             IDictionary platformDb = (service != null) ? service.DataDictionary.SafeGet<Hashtable>("PlatformDatabase") : null;
-            // "AuxWBDIFAvailable" must hold a boxed bool, because the cast unboxes it directly.
-            bool wbdifEnable = (bool)platformDb["AuxWBDIFAvailable"];
+            // "AuxWBDIFAvailable" must hold a boxed bool, because the cast unboxes it directly. No
+            // database counts as the auxiliary path being unavailable.
+            bool wbdifEnable = platformDb != null && (bool)platformDb["AuxWBDIFAvailable"];
 
             // The order of this list is the order the advanced settings appear on screen. Entries
             // added conditionally below are slotted in between the fixed ones.
