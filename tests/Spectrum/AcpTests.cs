@@ -128,7 +128,7 @@ namespace Xsa.Presentation.Tests.Spectrum
     
 
         [Fact]
-        public void Reference_panel_has_the_psd_reference_editable_only_under_the_psd_reference_type()
+        public void Reference_panel_makes_the_psd_or_the_total_power_reference_editable_by_the_reference_type()
         {
             var meas = new SpectrumMeasurement("ACP");
             var type = new EnumParameter(typeof(Agilent.SA.Measurements.Acpr.MeasurementType)) { Value = Agilent.SA.Measurements.Acpr.MeasurementType.TotalPowerReference };
@@ -137,47 +137,25 @@ namespace Xsa.Presentation.Tests.Spectrum
             info.KeyMap.Add("AcpMeasurementType", "AcpMeasurementType");
             info.KeyMap.Add("AcpPsdReference", "AcpPsdReferenceArray");
             info.KeyMap.Add("PSD Unit", "PSD Unit");
-
-            AcpReferencePanelViewModelBase.SuppressAddChildCalls = true;
-            try
-            {
-                var panel = new AcpReferencePanelViewModel(new Keysight.XFramework.ViewData(meas, info, SpectrumMeasurement.Context), null, SpectrumMeasurement.Locator("Reference"), SpectrumMeasurement.Context);
-                var psd = (NumericParamValue)panel.Values["AcpPsdReference"];
-
-                Assert.Equal("PsdRef", psd.Label);
-                Assert.True(((Keysight.XFramework.Presentation.ParamValue)panel.Values["PSD Unit"]).IsReadOnly);
-                psd.Modifier.Attach(psd);
-                Assert.True(psd.IsReadOnly);
-
-                type.Value = Agilent.SA.Measurements.Acpr.MeasurementType.PsdReference;
-                psd.Modifier.Attach(psd);
-                Assert.False(psd.IsReadOnly);
-            }
-            finally
-            {
-                AcpReferencePanelViewModelBase.SuppressAddChildCalls = false;
-            }
-        }
-
-        [Fact]
-        public void Reference_panel_has_the_total_power_reference_editable_only_under_the_total_power_reference_type()
-        {
-            var meas = new SpectrumMeasurement("ACP");
-            var type = new EnumParameter(typeof(Agilent.SA.Measurements.Acpr.MeasurementType)) { Value = Agilent.SA.Measurements.Acpr.MeasurementType.TotalPowerReference };
-            meas.Data["AcpMeasurementType"] = type;
-            var info = new ValuesInfo();
-            info.KeyMap.Add("AcpMeasurementType", "AcpMeasurementType");
             info.KeyMap.Add("AcpTotalPowerReference", "AcpTotalPowerReferenceArray");
 
             AcpReferencePanelViewModelBase.SuppressAddChildCalls = true;
             try
             {
                 var panel = new AcpReferencePanelViewModel(new Keysight.XFramework.ViewData(meas, info, SpectrumMeasurement.Context), null, SpectrumMeasurement.Locator("Reference"), SpectrumMeasurement.Context);
+                var psd = (NumericParamValue)panel.Values["AcpPsdReference"];
                 var total = (NumericParamValue)panel.Values["AcpTotalPowerReference"];
 
+                Assert.Equal("PsdRef", psd.Label);
+                Assert.True(((Keysight.XFramework.Presentation.ParamValue)panel.Values["PSD Unit"]).IsReadOnly);
                 Assert.False(total.IsReadOnly);
+                psd.Modifier.Attach(psd);
+                Assert.True(psd.IsReadOnly);
+
                 type.Value = Agilent.SA.Measurements.Acpr.MeasurementType.PsdReference;
+                psd.Modifier.Attach(psd);
                 total.Modifier.Attach(total);
+                Assert.False(psd.IsReadOnly);
                 Assert.True(total.IsReadOnly);
             }
             finally
