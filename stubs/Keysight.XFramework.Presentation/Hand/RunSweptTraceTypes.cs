@@ -8,7 +8,7 @@ namespace Keysight.XFramework.Presentation
 
     public static partial class StandInEngine
     {
-        private static readonly bool Singles3 = Add(data =>
+        private static readonly bool SweptTraceTypes = Add(data =>
         {
             // The swept measurements (by the names the host gives them) keep a trace type per trace, an enum array over
             // the trace types, each at clear/write (the trace panel labels each trace's restart by it); one per trace of the

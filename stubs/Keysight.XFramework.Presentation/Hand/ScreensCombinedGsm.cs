@@ -14,7 +14,7 @@ namespace Keysight.XFramework.Presentation
         /// <summary>The frequencies the combined GSM measurement holds traces for (its RF envelope array keeps eight a kind).</summary>
         private const int CgsmFrequencies = 8;
 
-        private static readonly bool ScreensBurst2 = Add(data =>
+        private static readonly bool ScreensCombinedGsm = Add(data =>
         {
             if (data.Name == "Cgsm" || data.Name == "LteCevm")
             {
