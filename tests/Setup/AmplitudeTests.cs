@@ -168,7 +168,7 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
-        public void Q_range_follows_i_while_q_same_as_i_is_on_and_range_auto_reads_the_shadow_now()
+        public void Q_range_follows_i_while_q_same_as_i_is_on_and_range_auto_reads_the_shadow()
         {
             var sameAsI = new OnOffParameter { Value = OnOffValue.Off };
             var shadow = new OnOffParameter { Value = OnOffValue.On };
