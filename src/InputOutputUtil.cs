@@ -50,9 +50,9 @@ namespace Xsa.Presentation
 			Hashtable platFormDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
 			// Input 2 is offered if either its 75 ohm or its mmWave variant exists. Each flag is
 			// cast straight from the table, so a missing key or a non-bool value throws.
-			bool flag = (bool)platFormDatabase["RFInput2_75ohm_Available"] || (bool)platFormDatabase["RFInput2mmWaveAvailable"];
-			bool flag2 = (bool)platFormDatabase["RFIOHDAvailable"];
-			bool flag3 = (bool)platFormDatabase["RFIOFDAvailable"];
+			bool rfInput2Available = (bool)platFormDatabase["RFInput2_75ohm_Available"] || (bool)platFormDatabase["RFInput2mmWaveAvailable"];
+			bool rfioHdAvailable = (bool)platFormDatabase["RFIOHDAvailable"];
+			bool rfioFdAvailable = (bool)platFormDatabase["RFIOFDAvailable"];
 			Dictionary<object, LabelProvider> options = new Dictionary<object, LabelProvider>
 			{
 				{
@@ -63,7 +63,7 @@ namespace Xsa.Presentation
 					}
 				}
 			};
-			if (flag)
+			if (rfInput2Available)
 			{
 				options.Add(RfInputPort.RFInput2, new LabelProvider
 				{
@@ -72,14 +72,14 @@ namespace Xsa.Presentation
 			}
 			// The full-duplex port is added before the half-duplex one, which sets their order in
 			// the option list.
-			if (flag3)
+			if (rfioFdAvailable)
 			{
 				options.Add(RfInputPort.RFIOFD, new LabelProvider
 				{
 					LabelFunc = () => (RfInputPort.RFIOFD).GetGuiName((RfInputPort.RFIOFD).ToString())
 				});
 			}
-			if (flag2)
+			if (rfioHdAvailable)
 			{
 				options.Add(RfInputPort.RFIOHD, new LabelProvider
 				{
@@ -98,21 +98,21 @@ namespace Xsa.Presentation
 		public static EnumParamValue GetIfRfInputPorts(IDataDictionary data)
 		{
 			Hashtable platFormDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
-			// Flags 1 to 3 are read but never used to add options; they still throw if their keys
+			// The RF input 2 and RFIO flags are read but never used to add options; they still throw if their keys
 			// are missing.
-			bool flag = (bool)platFormDatabase["RFInput2_75ohm_Available"] || (bool)platFormDatabase["RFInput2mmWaveAvailable"];
-			bool flag2 = (bool)platFormDatabase["RFIOHDAvailable"];
-			bool flag3 = (bool)platFormDatabase["RFIOFDAvailable"];
-			bool flag4 = (bool)platFormDatabase["IFInputOutputAvailable"];
-			bool flag5 = (bool)platFormDatabase["RFInputHeadA1Available"];
-			bool flag6 = (bool)platFormDatabase["RFInputHeadA2Available"];
-			bool flag7 = (bool)platFormDatabase["RFInputHeadA3Available"];
-			bool flag8 = (bool)platFormDatabase["RFInputHeadB1Available"];
-			bool flag9 = (bool)platFormDatabase["RFInputHeadB2Available"];
-			bool flag10 = (bool)platFormDatabase["RFInputHeadB3Available"];
+			bool rfInput2Available = (bool)platFormDatabase["RFInput2_75ohm_Available"] || (bool)platFormDatabase["RFInput2mmWaveAvailable"];
+			bool rfioHdAvailable = (bool)platFormDatabase["RFIOHDAvailable"];
+			bool rfioFdAvailable = (bool)platFormDatabase["RFIOFDAvailable"];
+			bool ifInputOutputAvailable = (bool)platFormDatabase["IFInputOutputAvailable"];
+			bool headA1Available = (bool)platFormDatabase["RFInputHeadA1Available"];
+			bool headA2Available = (bool)platFormDatabase["RFInputHeadA2Available"];
+			bool headA3Available = (bool)platFormDatabase["RFInputHeadA3Available"];
+			bool headB1Available = (bool)platFormDatabase["RFInputHeadB1Available"];
+			bool headB2Available = (bool)platFormDatabase["RFInputHeadB2Available"];
+			bool headB3Available = (bool)platFormDatabase["RFInputHeadB3Available"];
 			Dictionary<object, LabelProvider> options = new Dictionary<object, LabelProvider>();
-			// One IF availability flag adds both IF inputs together.
-			if (flag4)
+			// One IF availability rfInput2Available adds both IF inputs together.
+			if (ifInputOutputAvailable)
 			{
 				options.Add(RfInputPort.IFInput1, new LabelProvider
 				{
@@ -123,42 +123,42 @@ namespace Xsa.Presentation
 					LabelFunc = () => (RfInputPort.IFInput2).GetGuiName((RfInputPort.IFInput2).ToString())
 				});
 			}
-			if (flag5)
+			if (headA1Available)
 			{
 				options.Add(RfInputPort.A1, new LabelProvider
 				{
 					LabelFunc = () => (RfInputPort.A1).GetGuiName((RfInputPort.A1).ToString())
 				});
 			}
-			if (flag6)
+			if (headA2Available)
 			{
 				options.Add(RfInputPort.A2, new LabelProvider
 				{
 					LabelFunc = () => (RfInputPort.A2).GetGuiName((RfInputPort.A2).ToString())
 				});
 			}
-			if (flag7)
+			if (headA3Available)
 			{
 				options.Add(RfInputPort.A3, new LabelProvider
 				{
 					LabelFunc = () => (RfInputPort.A3).GetGuiName((RfInputPort.A3).ToString())
 				});
 			}
-			if (flag8)
+			if (headB1Available)
 			{
 				options.Add(RfInputPort.B1, new LabelProvider
 				{
 					LabelFunc = () => (RfInputPort.B1).GetGuiName((RfInputPort.B1).ToString())
 				});
 			}
-			if (flag9)
+			if (headB2Available)
 			{
 				options.Add(RfInputPort.B2, new LabelProvider
 				{
 					LabelFunc = () => (RfInputPort.B2).GetGuiName((RfInputPort.B2).ToString())
 				});
 			}
-			if (flag10)
+			if (headB3Available)
 			{
 				options.Add(RfInputPort.B3, new LabelProvider
 				{
@@ -209,13 +209,13 @@ namespace Xsa.Presentation
 			IEnumParameter parameter = data["Input Coupling"] as IEnumParameter;
 			if (parameter != null)
 			{
-				EnumParamValue enumParamValue2 = new EnumParamValue(parameter, null, null);
-				enumParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.RFCoupling);
-				enumParamValue2.LabelNoteFunc = new Func<string>(SoftpanelResources.Methods.RFCouplingNote);
+				EnumParamValue inputCoupling = new EnumParamValue(parameter, null, null);
+				inputCoupling.LabelFunc = new Func<string>(SoftpanelResources.Methods.RFCoupling);
+				inputCoupling.LabelNoteFunc = new Func<string>(SoftpanelResources.Methods.RFCouplingNote);
 				// Visibility is fixed when the value is built and has no modifier, so it does not
 				// follow later changes.
-				enumParamValue2.IsVisible = IsInputCouplingVisible(data);
-				enumParamValue = enumParamValue2;
+				inputCoupling.IsVisible = IsInputCouplingVisible(data);
+				enumParamValue = inputCoupling;
 			}
 			return enumParamValue;
 		}
@@ -251,10 +251,10 @@ namespace Xsa.Presentation
 		/// </summary>
 		public static bool IsMixerPathVisible(IDataDictionary data)
 		{
-			IEnumParameter param = data.SafeGet<IEnumParameter>("Input Port");
-			IBooleanParameter param2 = data.SafeGet<IBooleanParameter>("External Mixer Ready");
-			IEnumParameter param3 = data.SafeGet<IEnumParameter>("ExtMixBand");
-			return param.Value.Equals(SignalInput.ExternalMixer) && param2.Value && (param3.Value.Equals(ExtMixSelection.Q) || param3.Value.Equals(ExtMixSelection.Q2) || param3.Value.Equals(ExtMixSelection.Q3));
+			IEnumParameter inputPort = data.SafeGet<IEnumParameter>("Input Port");
+			IBooleanParameter mixerReady = data.SafeGet<IBooleanParameter>("External Mixer Ready");
+			IEnumParameter mixerBand = data.SafeGet<IEnumParameter>("ExtMixBand");
+			return inputPort.Value.Equals(SignalInput.ExternalMixer) && mixerReady.Value && (mixerBand.Value.Equals(ExtMixSelection.Q) || mixerBand.Value.Equals(ExtMixSelection.Q2) || mixerBand.Value.Equals(ExtMixSelection.Q3));
 		}
 
 		/// <summary>
@@ -263,33 +263,33 @@ namespace Xsa.Presentation
 		/// </summary>
 		public static bool IsMixerIFFreqVisible(IDataDictionary data)
 		{
-			IEnumParameter param = data.SafeGet<IEnumParameter>("Input Port");
-			IBooleanParameter param2 = data.SafeGet<IBooleanParameter>("External Mixer Ready");
-			IEnumParameter param3 = data.SafeGet<IEnumParameter>("ExtMixBand");
-			IEnumParameter param4 = data.SafeGet<IEnumParameter>("ExternalMixerIFPath");
-			return param.Value.Equals(SignalInput.ExternalMixer) && param2.Value && (param3.Value.Equals(ExtMixSelection.Q) || param3.Value.Equals(ExtMixSelection.Q2) || param3.Value.Equals(ExtMixSelection.Q3)) && param4.Value.Equals(MixerIFPath.User);
+			IEnumParameter inputPort = data.SafeGet<IEnumParameter>("Input Port");
+			IBooleanParameter mixerReady = data.SafeGet<IBooleanParameter>("External Mixer Ready");
+			IEnumParameter mixerBand = data.SafeGet<IEnumParameter>("ExtMixBand");
+			IEnumParameter ifPath = data.SafeGet<IEnumParameter>("ExternalMixerIFPath");
+			return inputPort.Value.Equals(SignalInput.ExternalMixer) && mixerReady.Value && (mixerBand.Value.Equals(ExtMixSelection.Q) || mixerBand.Value.Equals(ExtMixSelection.Q2) || mixerBand.Value.Equals(ExtMixSelection.Q3)) && ifPath.Value.Equals(MixerIFPath.User);
 		}
 
 		public static bool IsInputCouplingVisible(IDataDictionary data)
 		{
 			Hashtable platFormDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
-			bool flag = (bool)platFormDatabase["RFInputDCCoupling"];
-			bool flag2 = (bool)platFormDatabase["RFInputACCoupling"];
+			bool dcCouplingAvailable = (bool)platFormDatabase["RFInputDCCoupling"];
+			bool acCouplingAvailable = (bool)platFormDatabase["RFInputACCoupling"];
 			// Coupling is shown only when both DC and AC are supported; with just one there is
 			// nothing to choose.
-			return flag & flag2;
+			return dcCouplingAvailable & acCouplingAvailable;
 		}
 
 		public static bool IsRfInputVisible(IDataDictionary data)
 		{
 			Hashtable platFormDatabase = data.SafeGet<Hashtable>("PlatformDatabase");
-			bool result = (bool)platFormDatabase["RFIOAvailable"];
-			bool result2 = (bool)platFormDatabase["RFInput2_75ohm_Available"] || (bool)platFormDatabase["RFInput2mmWaveAvailable"];
-			bool result3 = (bool)platFormDatabase["HighPowerRFIOAvailable"];
+			bool rfioAvailable = (bool)platFormDatabase["RFIOAvailable"];
+			bool rfInput2Available = (bool)platFormDatabase["RFInput2_75ohm_Available"] || (bool)platFormDatabase["RFInput2mmWaveAvailable"];
+			bool highPowerRfioAvailable = (bool)platFormDatabase["HighPowerRFIOAvailable"];
 			// SafeGet is used only for the preselector flag, so that key may be missing. The other
 			// three keys are cast directly and must be present.
-			bool result4 = platFormDatabase.SafeGet<bool>("RF Preselector Avail");
-			return result | result2 | result3 | result4;
+			bool preselectorAvailable = platFormDatabase.SafeGet<bool>("RF Preselector Avail");
+			return rfioAvailable | rfInput2Available | highPowerRfioAvailable | preselectorAvailable;
 		}
 
 		public static bool IsRfCalibratorVisible(IDataDictionary data)
@@ -301,46 +301,46 @@ namespace Xsa.Presentation
 
 		public static EnumParamValue GetMixerIFPath(IDataDictionary data)
 		{
-			IEnumParameter param = data.SafeGet<IEnumParameter>("Input Port");
-			IBooleanParameter param2 = data.SafeGet<IBooleanParameter>("External Mixer Ready");
-			IEnumParameter param3 = data.SafeGet<IEnumParameter>("ExtMixBand");
-			IEnumParameter param4 = data.SafeGet<IEnumParameter>("ExtMixUSBModel");
+			IEnumParameter inputPort = data.SafeGet<IEnumParameter>("Input Port");
+			IBooleanParameter mixerReady = data.SafeGet<IBooleanParameter>("External Mixer Ready");
+			IEnumParameter mixerBand = data.SafeGet<IEnumParameter>("ExtMixBand");
+			IEnumParameter usbModel = data.SafeGet<IEnumParameter>("ExtMixUSBModel");
 			EnumParamValue enumParamValue = new EnumParamValue(data, "ExternalMixerIFPath");
 			enumParamValue.LabelFunc = new Func<string>(SoftpanelResources.Methods.MixerPath);
 			enumParamValue.IsVisible = IsMixerPathVisible(data);
-			IBooleanParameter param5 = param2;
-			IEnumParameter param6 = param3;
-			IEnumParameter param7 = param4;
+			IBooleanParameter mixerReadyDependency = mixerReady;
+			IEnumParameter mixerBandDependency = mixerBand;
+			IEnumParameter usbModelDependency = usbModel;
 			// Recomputes visibility whenever any listed parameter changes. The USB model is in the
 			// list even though the visibility test does not read it.
 			enumParamValue.Modifier = new ValueModifier<ParamValue>(delegate(ParamValue pv)
 			{
 				((ValueMetadataBase)pv).IsVisible = IsMixerPathVisible(data);
-			}, new object[4] { param5, param6, param7, param });
+			}, new object[4] { mixerReadyDependency, mixerBandDependency, usbModelDependency, inputPort });
 			return enumParamValue;
 		}
 
 		public static NumericParamValue GetUserIFFreq(IDataDictionary data)
 		{
-			IEnumParameter param = data.SafeGet<IEnumParameter>("Input Port");
-			IBooleanParameter param2 = data.SafeGet<IBooleanParameter>("External Mixer Ready");
-			IEnumParameter param3 = data.SafeGet<IEnumParameter>("ExtMixBand");
-			IEnumParameter param4 = data.SafeGet<IEnumParameter>("ExtMixUSBModel");
-			IEnumParameter param5 = data.SafeGet<IEnumParameter>("ExternalMixerIFPath");
+			IEnumParameter inputPort = data.SafeGet<IEnumParameter>("Input Port");
+			IBooleanParameter mixerReady = data.SafeGet<IBooleanParameter>("External Mixer Ready");
+			IEnumParameter mixerBand = data.SafeGet<IEnumParameter>("ExtMixBand");
+			IEnumParameter usbModel = data.SafeGet<IEnumParameter>("ExtMixUSBModel");
+			IEnumParameter ifPath = data.SafeGet<IEnumParameter>("ExternalMixerIFPath");
 			NumericParamValue numericParamValue = new NumericParamValue(data, "ExternalMixerUserIFFreq");
 			numericParamValue.LabelFunc = new Func<string>(SoftpanelResources.Methods.UserIFFreq);
 			numericParamValue.Units = Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
 			numericParamValue.IsVisible = IsMixerIFFreqVisible(data);
-			IBooleanParameter param6 = param2;
-			IEnumParameter param7 = param3;
-			IEnumParameter param8 = param4;
-			IEnumParameter param9 = param5;
+			IBooleanParameter mixerReadyDependency = mixerReady;
+			IEnumParameter mixerBandDependency = mixerBand;
+			IEnumParameter usbModelDependency = usbModel;
+			IEnumParameter ifPathDependency = ifPath;
 			// Five parameters trigger the recheck, including the IF path that decides whether the
 			// frequency is shown.
 			numericParamValue.Modifier = new ValueModifier<ParamValue>(delegate(ParamValue pv)
 			{
 				((ValueMetadataBase)pv).IsVisible = IsMixerIFFreqVisible(data);
-			}, new object[5] { param6, param7, param8, param9, param });
+			}, new object[5] { mixerReadyDependency, mixerBandDependency, usbModelDependency, ifPathDependency, inputPort });
 			return numericParamValue;
 		}
 	}
