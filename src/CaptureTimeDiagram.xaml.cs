@@ -113,16 +113,16 @@ namespace Xsa.Presentation
         /// </summary>
         private static void IsCaptureIntervalFocusedChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            var obj = (CaptureTimeDiagram)dependencyObject;
+            var diagram = (CaptureTimeDiagram)dependencyObject;
             var isFocused = (bool)args.NewValue;
             // Brushes are looked up by key. The keys must match the Canvas resources in the XAML,
             // because a missing key yields null and the arrow loses its stroke.
-            var defaultColor = (Brush)obj.Canvas.Resources["DefaultLineColor"];
-            var focusedColor = (Brush)obj.Canvas.Resources["FocusedLineColor"];
+            var defaultColor = (Brush)diagram.Canvas.Resources["DefaultLineColor"];
+            var focusedColor = (Brush)diagram.Canvas.Resources["FocusedLineColor"];
             var lineColor = isFocused ? focusedColor : defaultColor;
-            obj.CaptureIntervalArrow.Stroke = lineColor;
-            obj.CaptureIntervalArrowCircle.Stroke = lineColor;
-            obj.CaptureIntervalArrowCircle.Fill = lineColor;
+            diagram.CaptureIntervalArrow.Stroke = lineColor;
+            diagram.CaptureIntervalArrowCircle.Stroke = lineColor;
+            diagram.CaptureIntervalArrowCircle.Fill = lineColor;
         }
 
         public bool IsCaptureIntervalFocused
@@ -150,14 +150,14 @@ namespace Xsa.Presentation
         /// </summary>
         private static void IsMeasOffsetFocusedChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            var obj = (CaptureTimeDiagram)dependencyObject;
+            var diagram = (CaptureTimeDiagram)dependencyObject;
             var isFocused = (bool)args.NewValue;
-            var defaultColor = (Brush)obj.Canvas.Resources["DefaultLineColor"];
-            var focusedColor = (Brush)obj.Canvas.Resources["FocusedLineColor"];
+            var defaultColor = (Brush)diagram.Canvas.Resources["DefaultLineColor"];
+            var focusedColor = (Brush)diagram.Canvas.Resources["FocusedLineColor"];
             var lineColor = isFocused ? focusedColor : defaultColor;
-            obj.MeasOffsetArrow.Stroke = lineColor;
-            obj.MeasOffsetArrowCircle.Stroke = lineColor;
-            obj.MeasOffsetArrowCircle.Fill = lineColor;
+            diagram.MeasOffsetArrow.Stroke = lineColor;
+            diagram.MeasOffsetArrowCircle.Stroke = lineColor;
+            diagram.MeasOffsetArrowCircle.Fill = lineColor;
         }
 
         public bool IsMeasOffsetFocused
@@ -184,14 +184,14 @@ namespace Xsa.Presentation
         /// </summary>
         private static void IsMeasIntervalFocusedChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs args)
         {
-            var obj = (CaptureTimeDiagram)dependencyObject;
+            var diagram = (CaptureTimeDiagram)dependencyObject;
             var isFocused = (bool)args.NewValue;
-            var defaultColor = (Brush)obj.Canvas.Resources["DefaultLineColor"];
-            var focusedColor = (Brush)obj.Canvas.Resources["FocusedLineColor"];
+            var defaultColor = (Brush)diagram.Canvas.Resources["DefaultLineColor"];
+            var focusedColor = (Brush)diagram.Canvas.Resources["FocusedLineColor"];
             var lineColor = isFocused ? focusedColor : defaultColor;
-            obj.MeasIntervalArrow.Stroke = lineColor;
-            obj.MeasIntervalArrowCircle.Stroke = lineColor;
-            obj.MeasIntervalArrowCircle.Fill = lineColor;
+            diagram.MeasIntervalArrow.Stroke = lineColor;
+            diagram.MeasIntervalArrowCircle.Stroke = lineColor;
+            diagram.MeasIntervalArrowCircle.Fill = lineColor;
         }
 
         public bool IsMeasIntervalFocused

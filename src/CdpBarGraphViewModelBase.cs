@@ -65,28 +65,28 @@ namespace Xsa.Presentation
             public static GraphViewInfo CreateBarGraphViewInfo(string resultName, string suffix, bool isCdp, IViewDataEx viewData)
             {
                 var data = viewData.Data;
-                GraphViewInfo obj = new GraphViewInfo() { ResultName = resultName, WindowNameSuffix = suffix, IsCdp = isCdp, IsComposite = data.SafeGet<IBooleanParameter>(DisplayNameStrings.CodeDomainComposite) };
-                obj.MeasurementMarkerAdapter = new CdpMarkerAdapter(viewData) { MarkerTraceList = isCdp? new List<MarkerTrace>() { MarkerTrace.CdpLog } : new List<MarkerTrace>() { MarkerTrace.CdxLog } };
-                obj.MarkerTraceNumber = isCdp ? 2 : 13;
+                GraphViewInfo graphViewInfo = new GraphViewInfo() { ResultName = resultName, WindowNameSuffix = suffix, IsCdp = isCdp, IsComposite = data.SafeGet<IBooleanParameter>(DisplayNameStrings.CodeDomainComposite) };
+                graphViewInfo.MeasurementMarkerAdapter = new CdpMarkerAdapter(viewData) { MarkerTraceList = isCdp? new List<MarkerTrace>() { MarkerTrace.CdpLog } : new List<MarkerTrace>() { MarkerTrace.CdxLog } };
+                graphViewInfo.MarkerTraceNumber = isCdp ? 2 : 13;
                 // Index 3 of the trace array holds the per-code symbol rates that GetChannelConfig
                 // reads; index 4 holds the active-state trace.
-                obj.SingleSlotSymbolRate = data.SafeGet<SAListParameterArray<double>>(NameStrings.TraceArray)[3];
-                obj.CdxTrace = GetCdxTrace(isCdp, data);
-                obj.SymbolWidthTrace = data.SafeGet<SAListParameter<double>>(NameStrings.TraceSymbolWidth);
-                obj.ActiveStateTrace = data.SafeGet<SAListParameterArray<double>>(NameStrings.TraceArray)[4];
+                graphViewInfo.SingleSlotSymbolRate = data.SafeGet<SAListParameterArray<double>>(NameStrings.TraceArray)[3];
+                graphViewInfo.CdxTrace = GetCdxTrace(isCdp, data);
+                graphViewInfo.SymbolWidthTrace = data.SafeGet<SAListParameter<double>>(NameStrings.TraceSymbolWidth);
+                graphViewInfo.ActiveStateTrace = data.SafeGet<SAListParameterArray<double>>(NameStrings.TraceArray)[4];
 
-                obj.YRef = DisplayNameStrings.YScaleRef + suffix;
-                obj.YScalePerDiv = DisplayNameStrings.YScaleDiv + suffix;
-                obj.MeasType = NameStrings.MeasType;
-                obj.CodeSpanStart = DisplayNameStrings.CodeSpan + DisplayNameStrings.StartCodeNumber;
-                obj.CodeSpanStop = DisplayNameStrings.CodeSpan + DisplayNameStrings.StopCodeNumber;
-                obj.SresComposite = NameStrings.SresCodeDomainComposite;
-                obj.PrimaryScrambleCode = NameStrings.PrimaryScrambleCode;
-                obj.PrimaryScrambleCodeAuto = NameStrings.PrimaryScrambleCodeAuto;
-                obj.ScrambleCodeOffset = NameStrings.ScrambleCodeOffset;
-                obj.FirstSlotNumber = null;
-                obj.SresMeasOffsetSlotIndex = NameStrings.SresMeasOffsetSlotIndex;
-                return obj;
+                graphViewInfo.YRef = DisplayNameStrings.YScaleRef + suffix;
+                graphViewInfo.YScalePerDiv = DisplayNameStrings.YScaleDiv + suffix;
+                graphViewInfo.MeasType = NameStrings.MeasType;
+                graphViewInfo.CodeSpanStart = DisplayNameStrings.CodeSpan + DisplayNameStrings.StartCodeNumber;
+                graphViewInfo.CodeSpanStop = DisplayNameStrings.CodeSpan + DisplayNameStrings.StopCodeNumber;
+                graphViewInfo.SresComposite = NameStrings.SresCodeDomainComposite;
+                graphViewInfo.PrimaryScrambleCode = NameStrings.PrimaryScrambleCode;
+                graphViewInfo.PrimaryScrambleCodeAuto = NameStrings.PrimaryScrambleCodeAuto;
+                graphViewInfo.ScrambleCodeOffset = NameStrings.ScrambleCodeOffset;
+                graphViewInfo.FirstSlotNumber = null;
+                graphViewInfo.SresMeasOffsetSlotIndex = NameStrings.SresMeasOffsetSlotIndex;
+                return graphViewInfo;
             }
 
             /// <summary>

@@ -151,13 +151,13 @@ namespace Xsa.Presentation
                 // With a small max, the step shrinks by alternating ÷5 and ÷2 (5, 1, 0.5, 0.1 …),
                 // and it keeps the last step whose ×5 still covers max. For example, max 3 gives a
                 // step of 1, so the axis is ±5.
-                bool flag = false;
+                bool divideByTwo = false;
                 double prev = mod_2_5_or_5;
                 do
                 {
                     mod_2_5_or_5 = prev;
-                    prev = !flag ? prev / 5.0 : prev / 2.0;
-                    flag = !flag;
+                    prev = !divideByTwo ? prev / 5.0 : prev / 2.0;
+                    divideByTwo = !divideByTwo;
                 }
                 while (max < prev * 5.0);
             }

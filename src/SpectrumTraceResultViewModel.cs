@@ -49,13 +49,13 @@ namespace Xsa.Presentation
             // this call must come first.
             base.Initialize(info);
             var map = info.KeyMap;
-            var obj = new MappedParameter(Data, info);
+            var mappedParameter = new MappedParameter(Data, info);
             //create left and right frequency annotations
             var unit = Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
             Func<string> centerLabel = SoftpanelResources.Methods.CenterFrequency;
             // Each block runs only when the parameter is mapped. The typed properties below cast
             // Values entries by key and fail if the entry was never added.
-            if (obj.ItemExists("ViewCenterFreq"))
+            if (mappedParameter.ItemExists("ViewCenterFreq"))
             { 
                 if (ValuesInfo.LabelFuncs.ContainsKey("ViewCenterFreq"))
                     centerLabel = ValuesInfo.LabelFuncs["ViewCenterFreq"];
@@ -69,7 +69,7 @@ namespace Xsa.Presentation
                 };
                 SetLeftFrequencyAnnotation(centerFreqAnnotation);
             }
-            if (obj.ItemExists("ViewSpan"))
+            if (mappedParameter.ItemExists("ViewSpan"))
             {
                 //adding the Span control
                 var span = new NumericParamValue(Data, "ViewSpan", map)
@@ -78,7 +78,7 @@ namespace Xsa.Presentation
                     Units = unit,
                 };
                 AddValue(span);
-                if (obj.ItemExists("ZeroSpanBoolean"))
+                if (mappedParameter.ItemExists("ZeroSpanBoolean"))
                 {
                     var zeroSpan = new BooleanParamValue(Data, "ZeroSpanBoolean", map)
                     {
@@ -100,7 +100,7 @@ namespace Xsa.Presentation
             }
 
             //video bandwidth
-            if (obj.ItemExists("Vbw"))
+            if (mappedParameter.ItemExists("Vbw"))
             {
               
                 // Allow ValuesInfo.MiscItems to configure the value's Modifier.
@@ -128,7 +128,7 @@ namespace Xsa.Presentation
             }
 
             //resolution bandwidth
-            if (obj.ItemExists("Rbw"))
+            if (mappedParameter.ItemExists("Rbw"))
             {
                 // Allow ValuesInfo.MiscItems to configure the value's Modifier.
                 var rbwModifier = default(ValueModifier<ParamValue>);
@@ -154,14 +154,14 @@ namespace Xsa.Presentation
 
                 // The filter-shape annotation needs all three parameters; if any is missing, only
                 // the plain RBW value is shown.
-                if (obj.ItemExists("RbwFilterType") && obj.ItemExists("RbwFilterBw") && obj.ItemExists(Agilent.SA.Names.EmcStandard))
+                if (mappedParameter.ItemExists("RbwFilterType") && mappedParameter.ItemExists("RbwFilterBw") && mappedParameter.ItemExists(Agilent.SA.Names.EmcStandard))
                     AddRbwTypeAnnotationViewValue(Rbw, "RbwMode", map["RbwFilterType"], map["RbwFilterBw"], map[Agilent.SA.Names.EmcStandard], "RbwAnnotation", rbwMode_modifier);
                 else
                     AddAnnotationViewValue(Rbw, "RbwMode", "RbwAnnotation", rbwMode_modifier);
             }
 
             //sweep time
-            if (obj.ItemExists("SweepTime"))
+            if (mappedParameter.ItemExists("SweepTime"))
             {
                 var sweepTimeLabel = SoftpanelResources.Methods.SweepTime;
                 if (info.LabelFuncs.ContainsKey("SweepTime"))
@@ -171,7 +171,7 @@ namespace Xsa.Presentation
                 // of SweepTime; see AddSweepAnnotationViewValue.
                 if (Data.Contains("SweepTimeDisplayed"))
                     AddValue("SweepTimeDisplayed", new NumericParamValue(Data, "SweepTimeDisplayed", map) { LabelFunc = sweepTimeLabel, Units = Units.ParseWithoutSemantics(UnitTerminations.TimeTerminations) });
-                if (obj.ItemExists("SweepType"))
+                if (mappedParameter.ItemExists("SweepType"))
                 {
                     AddSweepAnnotationViewValue(SweepTime, "SweepTimeAuto", map["SweepType"],
                                                 "SweepTimeAnnotation", info);
@@ -194,7 +194,7 @@ namespace Xsa.Presentation
             }
 
             //sweep points
-            if (obj.ItemExists("SweepPoints"))
+            if (mappedParameter.ItemExists("SweepPoints"))
             {
                 AddSweepPointViewValue(map["SweepPoints"]);
             }

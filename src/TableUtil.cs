@@ -114,10 +114,10 @@ namespace Xsa.Presentation
             int count = int.MaxValue;
             for (int i = 0; i < listParameterArrays.Count; i++)
             {
-                IListParameterArray aa = listParameterArrays[i];
+                IListParameterArray listParameterArray = listParameterArrays[i];
                 // selectedTarget is 1-based.
-                IListParameter a = aa[selectedTarget - 1];
-                count = System.Math.Min(count, a.Value.Length);
+                IListParameter listParameter = listParameterArray[selectedTarget - 1];
+                count = System.Math.Min(count, listParameter.Value.Length);
             }
             return count;
         }

@@ -1300,13 +1300,13 @@ namespace Xsa.Presentation
                 // Maps the X range onto buffer indexes in proportion to the valid point count,
                 // widened outward by Floor and Ceiling. The result is shifted by the buffer's
                 // inner offset and clamped to the buffer bounds.
-                var i1 = (int)Math.Floor((range.XMin - xMin) / xRange * displayTrace.ValidNumberOfPoints);
-                var i2 = (int)Math.Ceiling((range.XMax - xMin) / xRange * displayTrace.ValidNumberOfPoints);
-                var index1 = Math.Max(i1 + displayTrace.BufferInnerOffset, 0);
-                var index2 = Math.Min(i2 + displayTrace.BufferInnerOffset, displayTrace.BufferArrayY.Count - 1);
+                var startPoint = (int)Math.Floor((range.XMin - xMin) / xRange * displayTrace.ValidNumberOfPoints);
+                var endPoint = (int)Math.Ceiling((range.XMax - xMin) / xRange * displayTrace.ValidNumberOfPoints);
+                var startIndex = Math.Max(startPoint + displayTrace.BufferInnerOffset, 0);
+                var endIndex = Math.Min(endPoint + displayTrace.BufferInnerOffset, displayTrace.BufferArrayY.Count - 1);
                 double? last = null;
 
-                for (int i = index1; i <= index2; i++)
+                for (int i = startIndex; i <= endIndex; i++)
                 {
                     var value = Convert.ToDouble(displayTrace.BufferArrayY[i]);
 
