@@ -503,15 +503,15 @@ namespace Xsa.Presentation
 
                 // Rf and Preampified are always offered, and the RFIO ports are added only when
                 // that hardware is present.
-                var enumMemberCollection2 = new List<EnumMemberInfo>() { { new EnumMemberInfo(RfCorrectionPort.Rf, perference: true) },
+                var rfPortMemberCollection = new List<EnumMemberInfo>() { { new EnumMemberInfo(RfCorrectionPort.Rf, perference: true) },
                                                                             { new EnumMemberInfo(RfCorrectionPort.Preampified, perference: true) } };
                 if (rfioHdAvil)
                 {
-                    enumMemberCollection2.Add(new EnumMemberInfo(RfCorrectionPort.RfioHd, perference: true));
+                    rfPortMemberCollection.Add(new EnumMemberInfo(RfCorrectionPort.RfioHd, perference: true));
                 }
                 if (rfioFdAvil)
                 {
-                    enumMemberCollection2.Add(new EnumMemberInfo(RfCorrectionPort.RfioFd, perference: true));
+                    rfPortMemberCollection.Add(new EnumMemberInfo(RfCorrectionPort.RfioFd, perference: true));
                 }
 
                 var ampCorRfportControl = new LocalEnumValue<RfCorrectionPort>("AmpCorRfport");
@@ -562,12 +562,12 @@ namespace Xsa.Presentation
                     };
 
                     ampCorRfportControl.Values.Clear();
-                    foreach (var value in enumMemberCollection2)
+                    foreach (var value in rfPortMemberCollection)
                     {
                         ampCorRfportControl.Values.Add(value);
                     }
 
-                    ampCorRfportControl.Converter = new LimitRfPortEnumConverter(enumMemberCollection2);
+                    ampCorRfportControl.Converter = new LimitRfPortEnumConverter(rfPortMemberCollection);
 
                     AddValue(ampCorRfportControl);
 
@@ -702,12 +702,12 @@ namespace Xsa.Presentation
                 return;
             }
 
-            bool can; bool can2;
+            bool xChanged; bool yChanged;
             _xyTableUndoRedoManager.RestorePreviousXYValues(
-                   freqList, amptdList, selectedCorrectionNum, out can, out can2);
+                   freqList, amptdList, selectedCorrectionNum, out xChanged, out yChanged);
 
             // We need to reorder (sort) _ampCorXArray and _ampCorYArray for the table to be updated properly
-            if (!can && !can2)
+            if (!xChanged && !yChanged)
             {
                 return;
             }

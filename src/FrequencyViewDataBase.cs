@@ -80,7 +80,7 @@ namespace Xsa.Presentation
 			if (Data.Contains("ZeroSpanBoolean") || (keyToParamMap.ContainsKey("ZeroSpanBoolean") && Data.Contains(keyToParamMap["ZeroSpanBoolean"])))
 			{
 				tempBoolean = true;
-				Func<string> f1 = SoftpanelResources.Methods.ZeroSpan, getLabel = SoftpanelResources.Methods.SweptSpan;
+				Func<string> trueLabel = SoftpanelResources.Methods.ZeroSpan, getLabel = SoftpanelResources.Methods.SweptSpan;
 
 				if (keyToParamMap.ContainsKey("ZeroSpanBoolean"))
 				{
@@ -88,12 +88,12 @@ namespace Xsa.Presentation
 					// over Auto/Man.
 					if (Data.Contains("ObwSpanAutoMan"))
 					{
-						f1 = SoftpanelResources.Methods.AutoDetect;
+						trueLabel = SoftpanelResources.Methods.AutoDetect;
 						getLabel = SoftpanelResources.Methods.Manual;
 					}
 					else
 					{
-						f1 = SoftpanelResources.Methods.Auto;
+						trueLabel = SoftpanelResources.Methods.Auto;
 						getLabel = SoftpanelResources.Methods.Man;
 					}
 					tempBoolean = false;
@@ -104,7 +104,7 @@ namespace Xsa.Presentation
 				if (ValuesInfo.ExcludeKeys == null || !ValuesInfo.ExcludeKeys.Contains("ZeroSpanBoolean"))
 				{
                 	var boolVal = new BooleanParamValue(Data, "ZeroSpanBoolean", keyToParamMap, BoolLabelType.Off)
-                	              {LabelFunc = SoftpanelResources.Methods.ZeroSpan, TrueLabelFunc = f1, FalseLabelFunc = getLabel};
+                	              {LabelFunc = SoftpanelResources.Methods.ZeroSpan, TrueLabelFunc = trueLabel, FalseLabelFunc = getLabel};
                 	AddValue(boolVal);
 
                 	// Used to implement the swap order functionality
@@ -568,12 +568,12 @@ namespace Xsa.Presentation
 			//Adjust Span to Carrier Configuration (AdjustSpan)-Frequency
 			if (keyToParamMap.ContainsKey("AdjustSpan"))
 			{
-				Func<string> f1 = SoftpanelResources.Methods.AdjustSpantoCarrierConfig;
+				Func<string> adjustSpanLabel = SoftpanelResources.Methods.AdjustSpantoCarrierConfig;
 				if (this.ValuesInfo.LabelFuncs.ContainsKey("AdjustSpan"))
 				{
-					f1 = this.ValuesInfo.LabelFuncs["AdjustSpan"];
+					adjustSpanLabel = this.ValuesInfo.LabelFuncs["AdjustSpan"];
 				}
-				AddUndoRedoActionValue("AdjustSpan", f1, null, ValuesInfo);
+				AddUndoRedoActionValue("AdjustSpan", adjustSpanLabel, null, ValuesInfo);
 			}
 
 			// Start Freq Full Scale State

@@ -354,10 +354,10 @@ internal class GateViewData : TriggerBaseViewData
         {
             if (!info.VisibleState.ContainsKey("GateFrameSyncHoldoff") || info.VisibleState["GateFrameSyncHoldoff"])
             {
-                NumericParamValue parameter2 = new NumericParamValue(this.Data, "GateFrameSyncHoldoff", (IDictionary<string, string>)null, true);
-                parameter2.LabelFunc = SoftpanelResources.Methods.SyncHoldoff;
-                parameter2.Units = UnitTerminations.TimeUnits;
-                this.AddValue(parameter2);
+                NumericParamValue syncHoldoff = new NumericParamValue(this.Data, "GateFrameSyncHoldoff", (IDictionary<string, string>)null, true);
+                syncHoldoff.LabelFunc = SoftpanelResources.Methods.SyncHoldoff;
+                syncHoldoff.Units = UnitTerminations.TimeUnits;
+                this.AddValue(syncHoldoff);
             }
         }
 
@@ -406,12 +406,12 @@ internal class GateViewData : TriggerBaseViewData
         if (this.Data.Contains("Pxi Backplane Trigger Line"))
         {
             var dictionary = new Dictionary<object,LabelProvider>();            
-            var parameter1 = this.Data.SafeGet<IIntParameter>("Pxi Backplane Trigger Line");
+            var triggerLine = this.Data.SafeGet<IIntParameter>("Pxi Backplane Trigger Line");
 
             // MaxValue is inclusive, so MaxValue + 1 choices are built. Each key is the zero-based
             // line index and each label shows the index plus one. With MaxValue 7, keys 0..7 are
             // labelled as lines 1..8.
-            for (int i = 0; i <= parameter1.MaxValue; i++)
+            for (int i = 0; i <= triggerLine.MaxValue; i++)
             {
                 // The loop variable is copied into a local so each label lambda captures its own
                 // number rather than the shared counter.

@@ -123,17 +123,17 @@ namespace Xsa.Presentation
         /// </summary>
         private String GetRegisterDateText(int register)
         {
-            String str = " ";
+            String dateText = " ";
             int index = register - 1;
             if (_iVsaMeasBase.DataRegisters != null)
             {
                 DateTime dt = _iVsaMeasBase.DataRegisters[index].MeasureTime;
                 if (dt != DateTime.MinValue)
                 {
-                    str = dt.ToString("MMM dd yyyy  hh:mm tt");
+                    dateText = dt.ToString("MMM dd yyyy  hh:mm tt");
                 }
             }
-            return str;
+            return dateText;
         }
         #endregion
 

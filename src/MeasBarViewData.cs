@@ -581,16 +581,16 @@ namespace Xsa.Presentation
         //Changes the string for Mixer Bias System annotations based on value of ExtMixBias and ExtMixBias state
         protected string GetMixerBias()
         {
-            string text = string.Empty;
+            string biasText = string.Empty;
             // Both bias parameters are dereferenced without null checks, which is sound only
             // because this getter is attached only when _extMixingBias is non-null.
             if (_extMixingBiasState.Value)
             {
-                text = MIX_BIAS_POS;
+                biasText = MIX_BIAS_POS;
                 if (_extMixingBias.Value != 0 && _extMixingBias.Value < 0)
-                    text = MIX_BIAS_NEG;
+                    biasText = MIX_BIAS_NEG;
             }
-            return text;
+            return biasText;
         }
 
         /// <summary>

@@ -155,8 +155,8 @@ namespace Xsa.Presentation
                 }
                 else if (_meas.GetType() == typeof(Agilent.SA.Measurements.IFMonitorSpectrum.MonitorSpectrumMeasurement))
                 {
-                    IFrequencyParameter rbw2 = Data.SafeGet<IFrequencyParameter>(IN.IFRBW);
-                    rbw = rbw2.ToString();
+                    IFrequencyParameter ifRbw = Data.SafeGet<IFrequencyParameter>(IN.IFRBW);
+                    rbw = ifRbw.ToString();
                 }
             }
             return rbw;

@@ -21,12 +21,12 @@ namespace Xsa.Presentation
 		private void AddParameters()
 		{
 			ViewDataList[0].AddOnOffValue("NormalizeState", SoftpanelResources.Methods.Normalize);
-			var ch1 = new ActionValue("StoreReferenceTrace");
-			ch1.LabelFunc = SoftpanelResources.Methods.StoreReference;
-			ch1.LabelNoteFunc = SoftpanelResources.Methods.Trace1Trace3;
+			var storeReference = new ActionValue("StoreReferenceTrace");
+			storeReference.LabelFunc = SoftpanelResources.Methods.StoreReference;
+			storeReference.LabelNoteFunc = SoftpanelResources.Methods.Trace1Trace3;
 			// The source and target must be set before the copy is invoked. Trace 1 is always
 			// copied into Trace 3.
-			ch1.Action = delegate()
+			storeReference.Action = delegate()
 			{
 				var copyFrom = ViewDataList[0].Data.SafeGet<IEnumParameter>("CopyFromTrace");
 				copyFrom.Value = WhichTrace.Trace1;
@@ -35,11 +35,11 @@ namespace Xsa.Presentation
 				var copyAction = ViewDataList[0].Data.SafeGet<ImmediateAction>("TraceCopy");
 				copyAction.CallbackDelegate.DynamicInvoke(null);
 			};
-			ViewDataList[0].AddValue(ch1);
+			ViewDataList[0].AddValue(storeReference);
 			// Index 2 of the display array is the third trace, which is the one the store action
 			// writes.
-			var ch3 = ViewDataList[0].Data.SafeGet<IBooleanParameterArray>("Trace Display");
-			ViewDataList[0].AddOnOffValue(ch3, 2, SoftpanelResources.Methods.ShowReference, SoftpanelResources.Methods.Trace3WithBrackets);
+			var traceDisplay = ViewDataList[0].Data.SafeGet<IBooleanParameterArray>("Trace Display");
+			ViewDataList[0].AddOnOffValue(traceDisplay, 2, SoftpanelResources.Methods.ShowReference, SoftpanelResources.Methods.Trace3WithBrackets);
 			ViewDataList[0].AddNumericValue("NormalizeRefLevel", Units.ParseWithoutSemantics(UnitTerminations.DbTermination), SoftpanelResources.Methods.NormalRefLevel);
 			ViewDataList[0].AddNumericValue("NormalizeRefPosition", Units.NoUnits, SoftpanelResources.Methods.NormalRefPosition);
 		}

@@ -290,13 +290,13 @@ namespace Xsa.Presentation
             {
                 // Starts as a button before the label and is otherwise shown as a checkbox before
                 // it.
-                BooleanParamValue paramValue1 = new BooleanParamValue(microwavePathCntlAuto, null,
+                BooleanParamValue autoValue = new BooleanParamValue(microwavePathCntlAuto, null,
                     BoolLabelType.CheckBoxBefore)
                 {
                     InitLabelType = BoolLabelType.ButtonBefore
                 };                
 
-                this.AddValue(paramValue1);
+                this.AddValue(autoValue);
             }
         }
     }
