@@ -131,7 +131,7 @@ namespace Xsa.Presentation
 
         StandardItem CreateDvbtStandard()
         {
-            var customItems2 = CreateCollectionView(
+            var dvbtWidthItems = CreateCollectionView(
                 CreateItem(() => EnumUtils.GetGuiName(RadioStandard.DVBT_8MHz), ApplyRadioStandardAction, RadioStandard.DVBT_8MHz),
                 CreateItem(() => EnumUtils.GetGuiName(RadioStandard.DVBT_7MHz), ApplyRadioStandardAction, RadioStandard.DVBT_7MHz),
                 CreateItem(() => EnumUtils.GetGuiName(RadioStandard.DVBT_6MHz), ApplyRadioStandardAction, RadioStandard.DVBT_6MHz)
@@ -140,7 +140,7 @@ namespace Xsa.Presentation
             // The parent item lists all three DVB-T widths so a lookup by any width finds DVB-T;
             // being multi-valued, its own Apply does nothing and the width comes from the second
             // list.
-            return CreateStandardItem(SoftpanelResources.Methods.DvbT, () => "DVBT", customItems2, (ICollectionView)null, RadioStandard.DVBT_8MHz, RadioStandard.DVBT_7MHz, RadioStandard.DVBT_6MHz);
+            return CreateStandardItem(SoftpanelResources.Methods.DvbT, () => "DVBT", dvbtWidthItems, (ICollectionView)null, RadioStandard.DVBT_8MHz, RadioStandard.DVBT_7MHz, RadioStandard.DVBT_6MHz);
         }
 
         StandardItem CreateSdmbStandard()
@@ -245,7 +245,7 @@ namespace Xsa.Presentation
             // The WLAN standard item carries every WLAN variant so SelectItems finds it for any of
             // them. Its display name is given explicitly because automatic naming only works for a
             // single value.
-            var customItems1 = CreateStandardItem(SoftpanelResources.Methods.WLAN, () => String.Empty, null, (ICollectionView)null,
+            var wlanStandard = CreateStandardItem(SoftpanelResources.Methods.WLAN, () => String.Empty, null, (ICollectionView)null,
                 RadioStandard.Wlan_802_11a, RadioStandard.Wlan_802_11b, RadioStandard.Wlan_802_11g, RadioStandard.Wlan_802_11n_20MHZ, RadioStandard.Wlan_802_11n_40MHZ,
                 RadioStandard.Wlan_802_11ac_20MHZ, RadioStandard.Wlan_802_11ac_40MHZ, RadioStandard.Wlan_802_11ac_80MHZ, RadioStandard.Wlan_802_11ac_160MHZ,
                 RadioStandard.Wlan_802_11ad, RadioStandard.Hiperlan2);
@@ -285,33 +285,33 @@ namespace Xsa.Presentation
                 {
                     case RadioStandard.Wlan_802_11n_20MHZ:
                     case RadioStandard.Wlan_802_11n_40MHZ:
-                        customItems1.CustomItems2 = _wlan11NBWItems;
+                        wlanStandard.CustomItems2 = _wlan11NBWItems;
                         break;
 
                     case RadioStandard.Wlan_802_11ac_20MHZ:
                     case RadioStandard.Wlan_802_11ac_40MHZ:
                     case RadioStandard.Wlan_802_11ac_80MHZ:
                     case RadioStandard.Wlan_802_11ac_160MHZ:
-                        customItems1.CustomItems2 = _wlan11ACBWItems;
+                        wlanStandard.CustomItems2 = _wlan11ACBWItems;
                         break;
 
                     default:
-                        customItems1.CustomItems2 = null;
+                        wlanStandard.CustomItems2 = null;
                         break;
                 }
 
                 // Refreshes the exposed lists only while WLAN is the standard shown, so a change
                 // made while another standard is on screen does not replace its lists.
-                if (StandardItems != null && StandardItems.CurrentItem == customItems1)
+                if (StandardItems != null && StandardItems.CurrentItem == wlanStandard)
                 {
-                    SelectStandard(customItems1);
+                    SelectStandard(wlanStandard);
                 }
             };
             // Assigned after the handler is attached; the handler's first run happens only on a
             // later selection change, and CustomItems2 starts as null until then.
-            customItems1.CustomItems1 = wlanStandardItems;
+            wlanStandard.CustomItems1 = wlanStandardItems;
 
-            return customItems1;
+            return wlanStandard;
         }
 
         StandardItem CreateBluetoothStandard()
