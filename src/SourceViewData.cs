@@ -349,10 +349,8 @@ namespace Xsa.Presentation
             };
             AddValue(ax);
             // Both flags start false for each new view data instance.
-            var l1 = new LocalBoolValue("VerifiedConnection") { Value = false };
-            AddValue(l1);
-            var l2 = new LocalBoolValue("FailedVerification") { Value = false };
-            AddValue(l2);
+            AddValue(new LocalBoolValue("VerifiedConnection") { Value = false });
+            AddValue(new LocalBoolValue("FailedVerification") { Value = false });
         }
 
         private void ScanSource(object arg)

@@ -105,8 +105,7 @@ namespace Xsa.Presentation.Graph
             {
                 _iqSb.Append(Q_NULL_STRING);
             }
-            var str= _iqSb.ToString();
-            return str;
+            return _iqSb.ToString();
         }
         #endregion methods
 

@@ -46,10 +46,9 @@ namespace Xsa.Presentation.Utils
                     info.KeyMap.Add("PeakToAverage", "Peak To Mean Ratio For Standard");
                     info.KeyMap.Add("MixerLevelOffset", "Mixer Level Offset");
 
-                    Dictionary<object, LabelProvider> dict3 = ConstructPreAdjustClipEntriesForPowerRange(dictionary);
                     // The enum entries are stored under the same name as the KeyMap key, so the
                     // panel can find the choices for "PreAdjustRange".
-                    info.EnumTypeDictionary.Add("PreAdjustRange", dict3);
+                    info.EnumTypeDictionary.Add("PreAdjustRange", ConstructPreAdjustClipEntriesForPowerRange(dictionary));
                 }
             }
             else
@@ -61,8 +60,7 @@ namespace Xsa.Presentation.Utils
                     info.KeyMap.Add("AdjustAttenType", "Adjust Atten Type");
                     info.KeyMap.Add("PreAdjustAtten", "Pre-Adjust Atten");
 
-                    Dictionary<object, LabelProvider> dict1 = ConstructPreAdjustClipEntries(dictionary);
-                    info.EnumTypeDictionary.Add("PreAdjustAtten", dict1);
+                    info.EnumTypeDictionary.Add("PreAdjustAtten", ConstructPreAdjustClipEntries(dictionary));
                 }
                 AddDefaultKeyMapCommon(info, dictionary);
             }
@@ -122,8 +120,7 @@ namespace Xsa.Presentation.Utils
             info.KeyMap.Add("MicrowavePathControl", "Microwave Path Control");
             // The preamp band choices carry labels, so they go into the dictionary. The microwave
             // path choices are plain values, so they go into a list.
-            var dict2 = ConstructPreampEntries(dictionary);
-            info.EnumTypeDictionary.Add("InternalPreampBand", dict2);
+            info.EnumTypeDictionary.Add("InternalPreampBand", ConstructPreampEntries(dictionary));
             var list = ConstructMicrowavePathControlEntries(dictionary);
             info.EnumTypeLists.Add("MicrowavePathControl", list);
         }
@@ -279,9 +276,9 @@ namespace Xsa.Presentation.Utils
 
         public static Dictionary<object, LabelProvider> ConstructPreAdjustClipEntries(IDataDictionary data)
         {
-            var dict2 = new Dictionary<object, LabelProvider>();
+            var dict = new Dictionary<object, LabelProvider>();
             
-            dict2.Add(PreAdjustAttenMethod.None,
+            dict.Add(PreAdjustAttenMethod.None,
                 new LabelProvider { EnumToLabelFunc = EnumDisplayNames.Methods.CommonOff });
 
             var platformDatabase = HardwareAvailabilityUtils.GetPlatformDatabase(data);
@@ -291,18 +288,18 @@ namespace Xsa.Presentation.Utils
             // Combined are offered as separate choices.
             if (isSingleAtten)
             {
-                dict2.Add(PreAdjustAttenMethod.Electrical,
+                dict.Add(PreAdjustAttenMethod.Electrical,
                     new LabelProvider { EnumToLabelFunc = EnumDisplayNames.Methods.CommonOn });
             }
             else
             {
-                dict2.Add(PreAdjustAttenMethod.Electrical,
+                dict.Add(PreAdjustAttenMethod.Electrical,
                     new LabelProvider { EnumToLabelFunc = EnumDisplayNames.Methods.PreAdjustAttenElecUxa });
-                dict2.Add(PreAdjustAttenMethod.Combined,
+                dict.Add(PreAdjustAttenMethod.Combined,
                     new LabelProvider { EnumToLabelFunc = EnumDisplayNames.Methods.PreAdjustAttenCombinedUxa });
             }
 
-            return dict2;
+            return dict;
         }
 
         /// <summary>
@@ -311,15 +308,15 @@ namespace Xsa.Presentation.Utils
         /// <returns>Dictionary</returns>
         public static Dictionary<object, LabelProvider> ConstructPreAdjustClipEntriesForPowerRange(IDataDictionary data)
         {
-            var dict2 = new Dictionary<object, LabelProvider>();
+            var dict = new Dictionary<object, LabelProvider>();
 
-            dict2.Add(PreAdjustAttenMethod.None,
+            dict.Add(PreAdjustAttenMethod.None,
                 new LabelProvider { EnumToLabelFunc = EnumDisplayNames.Methods.CommonOff });
 
-            dict2.Add(PreAdjustAttenMethod.Electrical,
+            dict.Add(PreAdjustAttenMethod.Electrical,
                 new LabelProvider { EnumToLabelFunc = EnumDisplayNames.Methods.CommonOn });
 
-            return dict2;
+            return dict;
         }
 
         public static bool IsPreselReadonly(IBooleanParameter isBandZero, IIntParameter bandlock,

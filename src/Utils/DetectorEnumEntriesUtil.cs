@@ -78,14 +78,13 @@ namespace Xsa.Presentation.Utils
         /// </summary>
         public static void UpdateParamValueProperties(IDataDictionary data, int index, ParamValue pv, string key)
         {
-            var arr1 = data.SafeGet<IEnumParameterArray>(key);
-            var arr = arr1[index];
+            var enumParameter = data.SafeGet<IEnumParameterArray>(key)[index];
             // pv must implement IEnumViewValue and every value must be an Enum, or the casts
             // throw.
             foreach (var enumValue in ((IEnumViewValue)pv).Values)
             {
-                enumValue.IsEnabled = arr.GetEnumMemberInfo((Enum)enumValue.Value).Enabled;
-                enumValue.DisabledErrorMsg = arr.GetEnumMemberInfo((Enum)enumValue.Value).DisabledErrorMessage;
+                enumValue.IsEnabled = enumParameter.GetEnumMemberInfo((Enum)enumValue.Value).Enabled;
+                enumValue.DisabledErrorMsg = enumParameter.GetEnumMemberInfo((Enum)enumValue.Value).DisabledErrorMessage;
             }
         }
     }
