@@ -322,7 +322,7 @@ namespace Xsa.Presentation
                 return;
             }
 
-            codeNumber = WcdmaCommonUtil.GetCodeNumber((int)(codeIndex / 2), symbolRate, BASE_SYMBOL_RATE_WCDMA_UPLINK);
+            codeNumber = WcdmaCommonUtil.GetCodeNumber(codeIndex / 2, symbolRate, BASE_SYMBOL_RATE_WCDMA_UPLINK);
             iqPhase = (codeIndex & 0x1) == 0 ? DemodIqBranchType.I : DemodIqBranchType.Q;
         }
 

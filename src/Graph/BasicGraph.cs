@@ -66,15 +66,15 @@ namespace Xsa.Presentation.Graph
             get => (MarkerCollection) this.GetValue(BasicGraph.MarkersProperty);
             set
             {
-                this.SetValue(BasicGraph.MarkersProperty, (object) value);
+                this.SetValue(BasicGraph.MarkersProperty, value);
                 // ForceRepaint runs after SetValue so the coerce callback has already resynced the
                 // markers with this graph.
                 value.ForceRepaint();
             }
         }
-        public ObservableCollection<IRenderCallback> BeforeBackgroundRenderCallbacks { get => (ObservableCollection<IRenderCallback>) this.GetValue(BasicGraph.BeforeBackgroundRenderCallbacksProperty); set => this.SetValue(BasicGraph.BeforeBackgroundRenderCallbacksProperty, (object) value); }
-        public ObservableCollection<IRenderCallback> BeforeDataRenderCallbacks { get => (ObservableCollection<IRenderCallback>) this.GetValue(BasicGraph.BeforeDataRenderCallbacksProperty); set => this.SetValue(BasicGraph.BeforeDataRenderCallbacksProperty, (object) value); }
-        public ObservableCollection<IRenderCallback> AfterDataRenderCallbacks { get => (ObservableCollection<IRenderCallback>) this.GetValue(BasicGraph.AfterDataRenderCallbacksProperty); set => this.SetValue(BasicGraph.AfterDataRenderCallbacksProperty, (object) value); }
+        public ObservableCollection<IRenderCallback> BeforeBackgroundRenderCallbacks { get => (ObservableCollection<IRenderCallback>) this.GetValue(BasicGraph.BeforeBackgroundRenderCallbacksProperty); set => this.SetValue(BasicGraph.BeforeBackgroundRenderCallbacksProperty, value); }
+        public ObservableCollection<IRenderCallback> BeforeDataRenderCallbacks { get => (ObservableCollection<IRenderCallback>) this.GetValue(BasicGraph.BeforeDataRenderCallbacksProperty); set => this.SetValue(BasicGraph.BeforeDataRenderCallbacksProperty, value); }
+        public ObservableCollection<IRenderCallback> AfterDataRenderCallbacks { get => (ObservableCollection<IRenderCallback>) this.GetValue(BasicGraph.AfterDataRenderCallbacksProperty); set => this.SetValue(BasicGraph.AfterDataRenderCallbacksProperty, value); }
         /// <summary>
         /// Converts an x-axis value to a pixel offset from the left edge of the grid. On a log
         /// scale both the value and the axis minimum go through log10, so values must be positive.
@@ -874,7 +874,7 @@ namespace Xsa.Presentation.Graph
                 if (this.PositionReference != null)
                 {
                     var refPoint = new Point(point.X, point.Y);
-                    return (Point)this.PositionReference.TranslatePoint(refPoint, this._traceControl);
+                    return this.PositionReference.TranslatePoint(refPoint, this._traceControl);
                 }
 
                 return new Point(point.X, point.Y);

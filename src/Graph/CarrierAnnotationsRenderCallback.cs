@@ -65,10 +65,10 @@ namespace Xsa.Presentation.Graph
 
                 // Band rectangle spans the full plot height between the transformed band edges.
                 System.Drawing.Rectangle area = CarrierAnnotationsRenderCallbackHelper.GetArea(
-                                    (int)drawEngineAdapter.XTransform(flow),
-                                    (int)drawEngineAdapter.XTransform(fhigh),
-                                    (int)drawEngineAdapter.YTransform(drawEngineAdapter.GraphProperties.YAxisMax),
-                                    (int)drawEngineAdapter.YTransform(drawEngineAdapter.GraphProperties.YAxisMin));
+                                    drawEngineAdapter.XTransform(flow),
+                                    drawEngineAdapter.XTransform(fhigh),
+                                    drawEngineAdapter.YTransform(drawEngineAdapter.GraphProperties.YAxisMax),
+                                    drawEngineAdapter.YTransform(drawEngineAdapter.GraphProperties.YAxisMin));
 
 
                 CarrierAnnotationsRenderCallbackHelper.DrawAnnotation(g, fhigh, flow, xMax, xMin, area, ai, index);
