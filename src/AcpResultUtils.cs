@@ -220,7 +220,7 @@ namespace Xsa.Presentation
         {    
             // Only the innermost numOfOffsets slots are used. With 2 offsets, bars 4 and 5 are
             // lower offsets.
-            return 6 - numOfOffsets <= index && index < 6;
+            return MaxNumOfOffsets - numOfOffsets <= index && index < MaxNumOfOffsets;
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace Xsa.Presentation
         /// <returns>bool</returns>
         public static bool IsCarrier(int index, int numOfCarriers)
         {
-            return 6 <= index && index < 6 + numOfCarriers;
+            return MaxNumOfOffsets <= index && index < MaxNumOfOffsets + numOfCarriers;
         }
 
         /// <summary>
