@@ -185,7 +185,7 @@ namespace Xsa.Presentation.Cgsm
         {
         }
 
-        private string dmg()
+        private string GetMarkerMeasWindowTitle()
         {
             return GetWindowTitle(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.MarkerMeas);
         }

@@ -301,7 +301,7 @@ namespace Xsa.Presentation.DDemod
 
         #region Test Case Related
 
-        private void dit()
+        private void ReloadSymbolTable()
         {
             // The hex width must be set before the list is reloaded, so the values are shown with
             // the new number of digits.
