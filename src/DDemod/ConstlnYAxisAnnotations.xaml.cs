@@ -265,15 +265,14 @@ namespace Xsa.Presentation.DDemod
             {
                 return "0 ";
             }
-            // num is the decade of the value, num2 that decade rounded down to a multiple of 3 and
-            // capped at 12, the tera prefix.
-            int num = (int)Math.Floor(Math.Log10(Math.Abs(value)));
-            int num2 = Math.Min(12, 3 * (int)Math.Floor((double)num / 3.0));
-            double num3 = value / Math.Pow(10.0, (double)num2);
+            // The prefix decade is the decade rounded down to a multiple of 3 and capped at 12, the tera prefix.
+            int decade = (int)Math.Floor(Math.Log10(Math.Abs(value)));
+            int prefixDecade = Math.Min(12, 3 * (int)Math.Floor((double)decade / 3.0));
+            double scaledValue = value / Math.Pow(10.0, (double)prefixDecade);
 
             // Decimals are chosen to give the requested significant digits; 0.0123 with 3 digits
             // gives decade -2 and group -3, so 12.3 scaled with 1 decimal shows "12.3 m".
-            return num3.ToString("f" + (digits - num + num2 - 1)) + " " + UnitModifier[num2 / 3 + 3];
+            return scaledValue.ToString("f" + (digits - decade + prefixDecade - 1)) + " " + UnitModifier[prefixDecade / 3 + 3];
         }
 
         private void UserControl_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

@@ -138,10 +138,10 @@ namespace Xsa.Presentation.DDemod
                         // disabled. Each result/format pair can then appear in only one window.
                         selectedResultSet.Results.ForEach(result =>
                         {
-                            var obj = result as IDDemodResultViewModel;
-                            if (obj != null)
+                            var ddemodResult = result as IDDemodResultViewModel;
+                            if (ddemodResult != null)
                             {
-                                disabledSelections.Add(obj.ResultIndex);
+                                disabledSelections.Add(ddemodResult.ResultIndex);
                             }
                         });
                         menu.Show(((DependencyObject)View).FindChild<ResultPanelTitle>(), true, selectedResultSet.EditModeEnabled.Value, _params, disabledSelections, paras =>

@@ -154,20 +154,20 @@ namespace Xsa.Presentation.DDemod
         private int GetNumOfHexPerSymbol()
         {
             int bitsPerSymbol = DDemodMeasUtils.GetBitsPerSymbol(this.Data);
-            int num = 1;
+            int numOfHexDigits = 1;
             if(bitsPerSymbol > 8)
             {
-                num = 3;
+                numOfHexDigits = 3;
             }
             else if(bitsPerSymbol > 4)
             {
-                num = 2;
+                numOfHexDigits = 2;
             }
             else
             {
-                num = 1;
+                numOfHexDigits = 1;
             }
-            return num;
+            return numOfHexDigits;
         }
 
         private void OnInputValueChanged(string inputString)

@@ -96,11 +96,11 @@ namespace Xsa.Presentation.Emi
         private void AddMarkerPeakSearchContextMenu(Dictionary<Func<string>, Action> items)
         {
             // Registration follows the dictionary's key enumeration order.
-            foreach (var obj in items.Keys)
+            foreach (var labelFunc in items.Keys)
             {
-                if (items.TryGetValue(obj, out Action action))
+                if (items.TryGetValue(labelFunc, out Action action))
                 {
-                    ContextMenuViewModel.RegisterMarkerPeakSearchItem(obj, action);
+                    ContextMenuViewModel.RegisterMarkerPeakSearchItem(labelFunc, action);
                 }
             }
         }

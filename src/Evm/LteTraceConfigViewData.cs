@@ -28,7 +28,7 @@ namespace Xsa.Presentation.Evm
         /// The active-trace parameter is one-based. The handlers subtract 1 before indexing the
         /// per-trace name arrays.
         /// </summary>
-        private IIntParameter _selectedTraceIndex1;
+        private IIntParameter _selectedTraceIndex;
 
         public LteTraceConfigViewData(IMeasurementEx meas, ValuesInfo info, ServiceContext serviceContext)
             : base(meas, info, serviceContext)
@@ -38,7 +38,7 @@ namespace Xsa.Presentation.Evm
             _activeTraceIndexProvider = Measurement.GetInterface<ILteAdvUserDataProviders>().ActiveTraceIndexProvider;
             // The DependencyValue items in AddParameters watch this parameter. Their changed
             // actions re-point the OBW and ACP values to the new trace.
-            _selectedTraceIndex1 = Data.SafeGet<IIntParameter>(NameStringTraces.ActiveTrace);
+            _selectedTraceIndex = Data.SafeGet<IIntParameter>(NameStringTraces.ActiveTrace);
 
             AddParameters();
         }
@@ -53,7 +53,7 @@ namespace Xsa.Presentation.Evm
                     // The changed action reads the ObwVisible, ObwThreshold and ObwThresholdOn
                     // entries from Values. Those entries are added further down, so the action
                     // must not fire before they exist.
-                    AddValue(new DependencyValue(Data, "ActiveTraceShadowObwTabView", true, _selectedTraceIndex1) { ChangedAction = OnSelectedTraceChangedObw });
+                    AddValue(new DependencyValue(Data, "ActiveTraceShadowObwTabView", true, _selectedTraceIndex) { ChangedAction = OnSelectedTraceChangedObw });
 
                 #endregion// OBW shadowing
 
@@ -208,7 +208,7 @@ namespace Xsa.Presentation.Evm
 
             // The ACP counterpart of the OBW shadowing. It re-points the six ACP values below
             // whenever the selected trace changes.
-            AddValue(new DependencyValue(Data, "ActiveTraceShadowAcpTabView", true, _selectedTraceIndex1) { ChangedAction = OnSelectedTraceChangedAcp });
+            AddValue(new DependencyValue(Data, "ActiveTraceShadowAcpTabView", true, _selectedTraceIndex) { ChangedAction = OnSelectedTraceChangedAcp });
 
                 #region ACP - ACP tab
                 var acpVisible = new BooleanParamValue(Data, NameStringAcp.AcpVisible);
@@ -255,7 +255,7 @@ namespace Xsa.Presentation.Evm
 
             // Converts the one-based trace number to a zero-based array index. For example, trace
             // 1 uses element 0 of each array.
-            var index = _selectedTraceIndex1.Value - 1;
+            var index = _selectedTraceIndex.Value - 1;
 
             // The interface type asked for must match the value kind: boolean for visibility,
             // frequency for the threshold.
@@ -270,7 +270,7 @@ namespace Xsa.Presentation.Evm
         /// </summary>
         void OnSelectedTraceChangedAcp()
         {
-            var index = _selectedTraceIndex1.Value - 1;
+            var index = _selectedTraceIndex.Value - 1;
 
             var paramActiveAcp = (BooleanParamValue)Values[NameStringAcp.AcpVisible];
             paramActiveAcp.SafeSwapParam(Data.SafeGet<IBooleanParameter>(NameStringAcp.AcpVisibleArray[index]));

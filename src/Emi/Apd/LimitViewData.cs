@@ -229,7 +229,7 @@ namespace Xsa.Presentation.Emi.Apd
         /// Builds one table over an X/Y pair of list parameters. When the two lists differ in
         /// length, the row count is the shorter one.
         /// </summary>
-        private LocalDataTable AddDataTable(string name, string name2, Func<string> column1Label, Func<string> column2Label, IListParameter limitX, IListParameter limitY, bool isAmplitude = true)
+        private LocalDataTable AddDataTable(string name, string selectedTableName, Func<string> column1Label, Func<string> column2Label, IListParameter limitX, IListParameter limitY, bool isAmplitude = true)
         {
             LocalDataTable.TableCollectionChangedNotifier notifier = new LocalDataTable.TableCollectionChangedNotifier();
             var limitTable = new LocalDataTable(name)
@@ -274,8 +274,8 @@ namespace Xsa.Presentation.Emi.Apd
 
             AddValue(limitTable);
 
-            var value2 = new ListParamValue(limitY);
-            value2.OnChange = () =>
+            var limitYValue = new ListParamValue(limitY);
+            limitYValue.OnChange = () =>
             {
                 // A change that alters the number of Y entries resets the table so that the rows
                 // get rebuilt.
@@ -285,11 +285,11 @@ namespace Xsa.Presentation.Emi.Apd
                 }
             };
 
-            AddValue(value2);
+            AddValue(limitYValue);
 
             _tableCollection.Add(limitTable.Name, limitTable);
 
-            var selectedTable = new LocalValue<LocalDataTable>(name2);
+            var selectedTable = new LocalValue<LocalDataTable>(selectedTableName);
             selectedTable.Value = limitTable;
 
             AddValue(selectedTable);

@@ -362,12 +362,12 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
         {
             base.UpdateMarkers();
 
-            for (int num = 0; num < DanMeasurement.MARKER_NUM; num++)
+            for (int markerIndex = 0; markerIndex < DanMeasurement.MARKER_NUM; markerIndex++)
             {
                 // Only markers that are on and not of type TMKR have their Y value synced.
-                if (_meas.MarkerDataHandler.GetMarkerState(num) && _meas.MarkerDataHandler.GetMarkerType(num) != MarkerDepInfos.MarkerType.TMKR)
+                if (_meas.MarkerDataHandler.GetMarkerState(markerIndex) && _meas.MarkerDataHandler.GetMarkerType(markerIndex) != MarkerDepInfos.MarkerType.TMKR)
                 {
-                    _meas.MarkerDataHandler.SyncYSCPIandValue(num);
+                    _meas.MarkerDataHandler.SyncYSCPIandValue(markerIndex);
                 }
             }
         }

@@ -28,8 +28,8 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
             base.Initialize();
             // The result view data is built over the same measurement and its values are merged
             // into this panel by name, so the result tables below can be read through Values.
-            DanMeasResultViewData ctg = new DanMeasResultViewData(this.Measurement, new ValuesInfo(), this.ServiceContext);
-            ValueUtils.AddValuesByName(this, ctg, null, null);
+            DanMeasResultViewData resultViewData = new DanMeasResultViewData(this.Measurement, new ValuesInfo(), this.ServiceContext);
+            ValueUtils.AddValuesByName(this, resultViewData, null, null);
             this.Name.GetFunction = SoftpanelResources.Methods.MeasurementReport;
             // The panel key matches the SaveMeasDataSaveToFile constant; the slider label is
             // passed as a function so it is resolved when shown.

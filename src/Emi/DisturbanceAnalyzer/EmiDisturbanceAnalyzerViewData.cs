@@ -169,7 +169,7 @@ namespace Xsa.Presentation.Emi.DisturbanceAnalyzer
             actionValue.LabelFunc = SoftpanelResources.Methods.StartAnalysis;
             // The graph is shown first, then the analysis action runs only if the action and its
             // callback exist.
-            actionValue.Action = () => { this._showAnalysisGraph.Value = true; var dma = Data.SafeGet<ImmediateAction>(NameStrings.StartAnalysis); if (dma != null && dma.CallbackDelegate != null) dma.CallbackDelegate.DynamicInvoke(); };
+            actionValue.Action = () => { this._showAnalysisGraph.Value = true; var startAnalysis = Data.SafeGet<ImmediateAction>(NameStrings.StartAnalysis); if (startAnalysis != null && startAnalysis.CallbackDelegate != null) startAnalysis.CallbackDelegate.DynamicInvoke(); };
             actionValue.Modifier = new ValueModifier<ActionValue>(av =>
             {
                 // Analysis cannot be started while a measurement is running.

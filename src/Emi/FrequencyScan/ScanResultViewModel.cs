@@ -482,11 +482,11 @@ namespace Xsa.Presentation.Emi.FrequencyScan
 		{
 			string[] units = { " Hz", " kHz", " MHz", " GHz", " THz" };
 
-			double num = 1000;
+			double unitRatio = 1000;
 			int i = 0;
-			while (Math.Abs(stepSize) >= num && i < (units.Length - 1))
+			while (Math.Abs(stepSize) >= unitRatio && i < (units.Length - 1))
 			{
-				stepSize /= num;
+				stepSize /= unitRatio;
 				++i;
 			}
 			return stepSize.ToString("G4") + units[i];

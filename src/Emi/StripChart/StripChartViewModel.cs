@@ -211,7 +211,7 @@ namespace Xsa.Presentation.Emi.StripChart
             traceList.Add(MarkerTraceEnum.TraceOne);
             traceList.Add(MarkerTraceEnum.TraceTwo);
             traceList.Add(MarkerTraceEnum.TraceThree);
-            var subPanels1 = new[]
+            var subPanels = new[]
             {
                 factory.CreateMarkerSettings(
                     null,
@@ -232,7 +232,7 @@ namespace Xsa.Presentation.Emi.StripChart
             // Marker X values in this measurement are times, so entry uses time terminations and
             // delta markers are labelled as delta time.
             var hk = factory.CreateMarkerHardkeyViewModel(
-                subPanels1, SoftpanelResources.Methods.MarkerDeltaTime,
+                subPanels, SoftpanelResources.Methods.MarkerDeltaTime,
                 SoftpanelResources.Methods.MarkerTime);
 
             hk.SetDefaultMarkerTraceBrushFunc();
