@@ -303,8 +303,7 @@ namespace Xsa.Presentation.Cdp
         /// </summary>
         protected override double GetYAxisMax()
         {
-            double yAxisMax = ReferenceLevel.Value + (int)_yRefPositionData.Value * ScalePerDivision.Value;
-            return yAxisMax;
+            return ReferenceLevel.Value + (int)_yRefPositionData.Value * ScalePerDivision.Value;
         }
 
         /// <summary>
@@ -314,8 +313,7 @@ namespace Xsa.Presentation.Cdp
         protected override double GetYAxisMin()
         {
             int yRefPosition = 10 - (int)_yRefPositionData.Value;
-            double yAxisMin = ReferenceLevel.Value - yRefPosition * ScalePerDivision.Value;
-            return yAxisMin;
+            return ReferenceLevel.Value - yRefPosition * ScalePerDivision.Value;
         }
 
         /// <summary>

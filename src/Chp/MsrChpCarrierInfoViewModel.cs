@@ -108,12 +108,10 @@ namespace Xsa.Presentation.Chp
                     // The suffix only tells per-Hz apart from any other unit. Every other PSD unit
                     // is labelled "/ MHz".
                     string psdUnit = Data.SafeGetValue<Enum>("PSD Unit").Equals(PowerSpectralDensityUnit.PerHz) ? " / Hz" : " / MHz";
-                    string psd = Data.SafeGet<IDoubleParameter>("PowerSpecralDensityResult").FormattedValue + psdUnit;
-                    return psd;
+                    return Data.SafeGet<IDoubleParameter>("PowerSpecralDensityResult").FormattedValue + psdUnit;
 
                 case 2:
-                    string rfBw = GetFourDigitsString(MsrEntireCarrierInfo.RFBW);
-                    return rfBw;
+                    return GetFourDigitsString(MsrEntireCarrierInfo.RFBW);
 
                 default:
                     string integBW = GetFourDigitsString(Data.SafeGetValue<double>("Integ BW"));

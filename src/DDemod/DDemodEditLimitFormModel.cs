@@ -93,8 +93,7 @@ namespace Xsa.Presentation.DDemod
         {
             get
             {
-                var selectLimitTable = Values["SelectedLimitTable"] as LocalValue<LocalDataTable>;
-                return selectLimitTable;
+                return Values["SelectedLimitTable"] as LocalValue<LocalDataTable>;
             }
         }
 

@@ -587,8 +587,7 @@ namespace Xsa.Presentation.DDemod
         protected virtual bool MarkerIsOnTrace(int index)
         {
             MarkerMode mode = base.GetMode(index);
-            bool isOnTrace = true;
-            return isOnTrace;
+            return true;
         }
     }
 }

@@ -209,8 +209,7 @@ namespace Xsa.Presentation.DDemod
         return "---";
       }
 
-      var s = _frequencyValueConverter.ConvertToString(value, ValueConverterCulture.CurrentCulture, null);
-      return s;
+      return _frequencyValueConverter.ConvertToString(value, ValueConverterCulture.CurrentCulture, null);
     }
   }
 

@@ -47,8 +47,7 @@ namespace Xsa.Presentation.DDemod
         {
             get
             {
-                var constlnStateTable = Values["ConstlnStateTable"] as LocalValue<LocalDataTable>;
-                return constlnStateTable;
+                return Values["ConstlnStateTable"] as LocalValue<LocalDataTable>;
             }
         }
 
@@ -268,8 +267,7 @@ namespace Xsa.Presentation.DDemod
                 // The listed formats show no rows.
                 return 0;
             }
-            int total = DDemodMeasUtils.GetNumberOfState(format);
-            return total;
+            return DDemodMeasUtils.GetNumberOfState(format);
         }
 
         #endregion Operation

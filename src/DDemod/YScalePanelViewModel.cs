@@ -498,8 +498,7 @@ namespace Xsa.Presentation.DDemod
             {
                 // For an unrecognized unit, the assertion fires only in debug builds. The param
                 // keeps its previous units and converter.
-                var text = "Unspecified units in YScalePanelViewModel.SetUnit()";
-                AssertUtil.DebugAssert(text, false);
+                AssertUtil.DebugAssert("Unspecified units in YScalePanelViewModel.SetUnit()", false);
             }
         }
         #endregion

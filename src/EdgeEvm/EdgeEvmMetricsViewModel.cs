@@ -352,8 +352,7 @@ namespace Xsa.Presentation.EdgeEvm
 
             var value = traceArray[25].Value[index];
             // The test is an exact equality, so any other value, including NaN, counts as a pass.
-            var isFailVisible = value == 1.0;
-            return isFailVisible;
+            return value == 1.0;
         }
 
         /// <summary>

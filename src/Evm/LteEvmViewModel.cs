@@ -560,8 +560,7 @@ namespace Xsa.Presentation.Evm
             if (subViewModelStates == null)
                 return -1;
 
-            int newWindowIndex = subViewModelStates.Item2;
-            return newWindowIndex;
+            return subViewModelStates.Item2;
         }
 
         /// <summary>

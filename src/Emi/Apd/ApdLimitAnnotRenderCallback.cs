@@ -107,8 +107,7 @@ namespace Xsa.Presentation.Emi.Apd
 			var isPointInYRange = yPosition >= drawEngineAdapter.GraphProperties.YAxisMin
 				&& yPosition <= drawEngineAdapter.GraphProperties.YAxisMax;
 
-			var isPointInGraph = isPointInXRange && isPointInYRange;
-			return isPointInGraph;
+			return isPointInXRange && isPointInYRange;
 		}
 
 		/// <summary>

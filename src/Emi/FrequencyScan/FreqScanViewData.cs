@@ -168,8 +168,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
             info.ExcludeKeys.Add("Average State");
             info.LabelFuncs.Add("Average Number", SoftpanelResources.Methods.NumberOfScans);
 
-            var val = new FscMeasBarViewData(Measurement, info, ServiceContext);
-            MeasBar = val;
+            MeasBar = new FscMeasBarViewData(Measurement, info, ServiceContext);
         }
         bool IsPassFailAnnotationVisible()
         {

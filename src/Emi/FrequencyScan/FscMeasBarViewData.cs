@@ -170,8 +170,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
         #region Private Methods
         private string GetAttenuationScan()
         {
-            string ret = _uiAtten.Value.ToString() + " dB";
-            return ret; 
+            return _uiAtten.Value.ToString() + " dB";
         }
 
         private string GetPreampScan()

@@ -606,8 +606,7 @@ namespace Xsa.Presentation.Emi.FrequencyScan
 		/// </summary>
 		protected override bool GetSweepIndicatorVisible()
 		{
-			bool indicatorVisible = (this._freqScanMeas.ResultTraceHolder.ValidTotalNumberOfPoints != this._freqScanMeas.ResultTraceHolder.TotalNumberOfPoints);
-			return indicatorVisible;
+			return (this._freqScanMeas.ResultTraceHolder.ValidTotalNumberOfPoints != this._freqScanMeas.ResultTraceHolder.TotalNumberOfPoints);
 		}
 
 		/// <summary>
