@@ -1372,8 +1372,8 @@ namespace Xsa.Presentation.DDemod
         {
             int selectedMarker = Data.SafeGet<IIntParameter>("SelectedMarker").Value;
             // SelectedMarker is 1-based. Only a Fixed marker gets an editable Y value.
-            object val = Data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[selectedMarker - 1].Value;
-            return (MarkerType)val == MarkerType.Fixed;
+            object markerType = Data.SafeGet<IEnumParameterArray>("MarkerTypeEnum")[selectedMarker - 1].Value;
+            return (MarkerType)markerType == MarkerType.Fixed;
         }
 
         private bool IsMarkerYImagEnabled()
