@@ -293,7 +293,7 @@ namespace Xsa.Presentation.Cdp
             xStop = xStop / chipsPerSymbol;
 
             int xRefPosition = (int)_xRefPositionData.Value;
-            _xScaleDiv.Value = Math.Round((xStop - xStart) / 10);
+            _xScaleDiv.Value = Math.Round((xStop - xStart) / CdpViewModel.NUM_OF_X_DIVS);
             _xScaleRef.Value = Math.Round(xStart + xRefPosition * _xScaleDiv.Value);
         }
 
@@ -312,7 +312,7 @@ namespace Xsa.Presentation.Cdp
         /// </summary>
         protected override double GetYAxisMin()
         {
-            int yRefPosition = 10 - (int)_yRefPositionData.Value;
+            int yRefPosition = CdpViewModel.NUM_OF_Y_DIVS - (int)_yRefPositionData.Value;
             return ReferenceLevel.Value - yRefPosition * ScalePerDivision.Value;
         }
 
@@ -325,7 +325,7 @@ namespace Xsa.Presentation.Cdp
         {
             int xRefPosition = (int)_xRefPositionData.Value;
             double xMinInSymbol = _xScaleRef.Value - xRefPosition * _xScaleDiv.Value;
-            double xMaxInSymbol = _xScaleRef.Value + (10 - xRefPosition) * _xScaleDiv.Value;
+            double xMaxInSymbol = _xScaleRef.Value + (CdpViewModel.NUM_OF_X_DIVS - xRefPosition) * _xScaleDiv.Value;
 
             return new Tuple<double, double>(xMinInSymbol, xMaxInSymbol);
         }
@@ -426,7 +426,7 @@ namespace Xsa.Presentation.Cdp
             double yScaleMin = Math.Min(symbolPowerMin, chipPowerMin);
             double yScaleMax = Math.Max(symbolPowerMax, chipPowerMax);
             int yRefPosition = (int)_yRefPositionData.Value;
-            _scalePerDivData.Value = (yScaleMax - yScaleMin) / 10;
+            _scalePerDivData.Value = (yScaleMax - yScaleMin) / CdpViewModel.NUM_OF_Y_DIVS;
             _refLevelData.Value = yScaleMax - yRefPosition * _scalePerDivData.Value;
             _yScaleAuto.Value = true;
         }
@@ -437,7 +437,7 @@ namespace Xsa.Presentation.Cdp
             // Uses integer division, so the result truncates. For example, 38400 chips at 256
             // chips per symbol gives 150 symbols and 15 symbols per division. The reference is
             // then placed so that the axis starts at symbol 0.
-            _xScaleDiv.Value = chipLength / chipsPerSymbol / 10;
+            _xScaleDiv.Value = chipLength / chipsPerSymbol / CdpViewModel.NUM_OF_X_DIVS;
             _xScaleRef.Value = xRefPosition * _xScaleDiv.Value;
             _xScaleAuto.Value = true;
         }
