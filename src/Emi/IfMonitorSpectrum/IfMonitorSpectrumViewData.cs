@@ -50,7 +50,7 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
             var info = new ValuesInfo();
             info.KeyMap.Add("Rbw", "Resolution Band Width");
             info.KeyMap.Add("RbwMode", "RbwMode");
-            info.LabelFuncs.Add("Rbw", SoftpanelResources.Methods.ResBWMeters);  //CR1579
+            info.LabelFuncs.Add("Rbw", SoftpanelResources.Methods.ResBWMeters);
             info.KeyMap.Add("RbwSpectrum", IFMonitorSpectrum.NameStrings.IFRBW);
 
 
@@ -93,7 +93,7 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
             // Mechanical Attenuation is At 0dB if Auto optimize ref level..
             // or no need if not available.
             info.KeyMap.Add("MechanicalAttenWithoutAuto", "Mechanical Atten");
-            info.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Atten);  //CR1579
+            info.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Atten);
 
             // Preselector and preamp
             info.KeyMap.Add("PreselectorCenter", "Preselector Center");
@@ -152,7 +152,7 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
 
             // Mechanical Attenuation no available if auto-opt.
             info.KeyMap.Add("MechanicalAttenWithoutAuto", "Mechanical Atten");
-            info.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Atten);  //CR1579
+            info.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Atten);
 
             // Only Video, Log and RMS averaging are offered on this measurement's bar.
             var averageTypes = new List<object> { AverageType.Video, AverageType.Log, AverageType.RmsAverage };
@@ -178,7 +178,6 @@ namespace Xsa.Presentation.Emi.IfMonitorSpectrum
             // Frequency Offset is left out of this measurement's frequency panel.
             info.ExcludeKeys.Add("Frequency Offset");
 
-            //CR1579 start using the workaround that was in place
             info.LabelFuncs.Add("CenterFrequency", SoftpanelResources.Methods.Frequency);
 
             Frequency = new IfMonFrequencyViewData(Measurement,
