@@ -151,34 +151,32 @@ namespace Xsa.Presentation.WlanEvm
             return result == false ? string.Empty : "F";
         }
 
-        #region complib
+        #region result text getters
+        // These helpers return the same text as the table's getter functions, one per key. Keep
+        // their keys and units in step with ConfigTable.
         // ReSharper disable UnusedMember.Local
-        private object dbk() { return GetDoubleResult(NameStrings.RmsEvmAvg, "%"); }
-        /// <summary>
-        /// These helpers return the same text as the table's getter functions, one per key. Keep
-        /// their keys and units in step with ConfigTable.
-        /// </summary>
-        private object dbl() { return GetDoubleResult(NameStrings.PeakEvmAvg, "%"); }
-        private object dbm() { return GetDoubleResult(NameStrings.ChipPeakEvmAvg, "%"); }
-        private object dbn() { return GetDoubleResult(NameStrings.RmsMagErrorAvg, "%"); }
-        private object dbo() { return GetDoubleResult(NameStrings.RmsPhaseErrorAvg, "°"); }
-        private object dbp() { return GetDoubleResult(NameStrings.FreqErrorAvgHz); }
-        private object dbq() { return GetDoubleResult(NameStrings.IQOffsetAvg, "dB"); }
-        private object dbs() { return GetDoubleResult(NameStrings.PeakBurstPowerAvg, "dBm"); }
-        private object dbt() { return GetDoubleResult(NameStrings.AvgBurstPowerAvg, "dBm"); }
-        private object dbu() { return GetDoubleResult(NameStrings.RmsEvmMax, "%"); }
-        private object dbv() { return GetDoubleResult(NameStrings.PeakEvmMax, "%"); }
-        private object dbw() { return GetDoubleResult(NameStrings.ChipPeakEvmMax, "%"); }
-        private object dbx() { return GetDoubleResult(NameStrings.RmsMagErrorMax, "%"); }
-        private object dby() { return GetDoubleResult(NameStrings.RmsPhaseErrorMax, "°"); }
-        private object dbz() { return GetDoubleResult(NameStrings.FreqErrorMaxHz); }
-        private object dca() { return GetDoubleResult(NameStrings.IQOffsetMax, "dB"); }
-        private object dcb() { return GetDoubleResult(NameStrings.PeakBurstPowerMax, "dBm"); }
-        private object dcc() { return GetDoubleResult(NameStrings.AvgBurstPowerMax, "dBm"); }
-        private object dcd() { return GetFailIndicator(NameStrings.RmsEvmFailStatus); }
-        private object dce() { return GetFailIndicator(NameStrings.FreqErrorFailStatus); }
-        private object dcf() { return GetFailIndicator(NameStrings.IQOffsetFailStatus); }
-        private object dcg() { return GetFailIndicator(NameStrings.ChipsEvmFailStatus); }
+        private object GetRmsEvmAvg() { return GetDoubleResult(NameStrings.RmsEvmAvg, "%"); }
+        private object GetPeakEvmAvg() { return GetDoubleResult(NameStrings.PeakEvmAvg, "%"); }
+        private object GetChipPeakEvmAvg() { return GetDoubleResult(NameStrings.ChipPeakEvmAvg, "%"); }
+        private object GetRmsMagErrorAvg() { return GetDoubleResult(NameStrings.RmsMagErrorAvg, "%"); }
+        private object GetRmsPhaseErrorAvg() { return GetDoubleResult(NameStrings.RmsPhaseErrorAvg, "°"); }
+        private object GetFreqErrorAvg() { return GetDoubleResult(NameStrings.FreqErrorAvgHz); }
+        private object GetIqOffsetAvg() { return GetDoubleResult(NameStrings.IQOffsetAvg, "dB"); }
+        private object GetPeakBurstPowerAvg() { return GetDoubleResult(NameStrings.PeakBurstPowerAvg, "dBm"); }
+        private object GetAvgBurstPowerAvg() { return GetDoubleResult(NameStrings.AvgBurstPowerAvg, "dBm"); }
+        private object GetRmsEvmMax() { return GetDoubleResult(NameStrings.RmsEvmMax, "%"); }
+        private object GetPeakEvmMax() { return GetDoubleResult(NameStrings.PeakEvmMax, "%"); }
+        private object GetChipPeakEvmMax() { return GetDoubleResult(NameStrings.ChipPeakEvmMax, "%"); }
+        private object GetRmsMagErrorMax() { return GetDoubleResult(NameStrings.RmsMagErrorMax, "%"); }
+        private object GetRmsPhaseErrorMax() { return GetDoubleResult(NameStrings.RmsPhaseErrorMax, "°"); }
+        private object GetFreqErrorMax() { return GetDoubleResult(NameStrings.FreqErrorMaxHz); }
+        private object GetIqOffsetMax() { return GetDoubleResult(NameStrings.IQOffsetMax, "dB"); }
+        private object GetPeakBurstPowerMax() { return GetDoubleResult(NameStrings.PeakBurstPowerMax, "dBm"); }
+        private object GetAvgBurstPowerMax() { return GetDoubleResult(NameStrings.AvgBurstPowerMax, "dBm"); }
+        private object GetRmsEvmFail() { return GetFailIndicator(NameStrings.RmsEvmFailStatus); }
+        private object GetFreqErrorFail() { return GetFailIndicator(NameStrings.FreqErrorFailStatus); }
+        private object GetIqOffsetFail() { return GetFailIndicator(NameStrings.IQOffsetFailStatus); }
+        private object GetChipsEvmFail() { return GetFailIndicator(NameStrings.ChipsEvmFailStatus); }
         // ReSharper restore UnusedMember.Local
         #endregion
     }
