@@ -393,7 +393,7 @@ namespace Xsa.Presentation.Pvt
             return ma;
         }
 
-        string cnn()
+        string GetActiveCCText()
         {
             return _numActiveCC.Value <= 1
                 ? SoftpanelResources.ActiveCCs + " " + _numActiveCC.Value.ToString()
