@@ -62,43 +62,43 @@ namespace Xsa.Presentation.Pfer
                 return;
             }
             // An odd length drops the final unpaired value; for example, 7 values give 3 points.
-            int num = resultArray.Length / 2;
+            int pointCount = resultArray.Length / 2;
             SpannedArray<float> x = null;
             SpannedArray<float> y = null;
-            SpannedArray<float> array = null;
-            SpannedArray<float> array2 = null;
-            WcdmaCommonUtil.AllocateArray(ref x, num);
-            WcdmaCommonUtil.AllocateArray(ref y, num);
+            SpannedArray<float> symbolX = null;
+            SpannedArray<float> symbolY = null;
+            WcdmaCommonUtil.AllocateArray(ref x, pointCount);
+            WcdmaCommonUtil.AllocateArray(ref y, pointCount);
 
-            for (int num2 = 0; num2 < num; num2++)
+            for (int pointIndex = 0; pointIndex < pointCount; pointIndex++)
             {
-                x[num2] = (float)resultArray[2 * num2];
-                y[num2] = (float)resultArray[2 * num2 + 1];
+                x[pointIndex] = (float)resultArray[2 * pointIndex];
+                y[pointIndex] = (float)resultArray[2 * pointIndex + 1];
             }
 
             IEnumParameter burstAlign = Data.SafeGet<IEnumParameter>("BurstAlign");
             // When burst alignment is Off, the picked points start at offset 5; otherwise they
             // start at 0.
-            int num3 = 0;
+            int symbolOffset = 0;
             if (((GsmBurstAlign)burstAlign.Value) == GsmBurstAlign.Off)
             {
-                num3 = 5;
+                symbolOffset = 5;
             }
             // One symbol point is taken every 10 samples. With 1000 samples, points 0, 10, …, 990
             // are taken when the offset is 0, or 5, 15, …, 995 when it is 5.
-            int num4 = num / 10;
-            WcdmaCommonUtil.AllocateArray(ref array, num);
-            WcdmaCommonUtil.AllocateArray(ref array2, num);
-            for (int i = 0; i < num4; i++)
+            int symbolCount = pointCount / 10;
+            WcdmaCommonUtil.AllocateArray(ref symbolX, pointCount);
+            WcdmaCommonUtil.AllocateArray(ref symbolY, pointCount);
+            for (int i = 0; i < symbolCount; i++)
             {
-                array[i] = x[num3 + i * 10];
-                array2[i] = y[num3 + i * 10];
+                symbolX[i] = x[symbolOffset + i * 10];
+                symbolY[i] = y[symbolOffset + i * 10];
             }
             // The unused tail is filled with -999 rather than left as zeros.
-            for (int j = num4; j < num; j++)
+            for (int j = symbolCount; j < pointCount; j++)
             {
-                array[j] = -999f;
-                array2[j] = -999f;
+                symbolX[j] = -999f;
+                symbolY[j] = -999f;
             }
             Color symbolColor = Colors.Blue;
             var trace1 = ((ConstellationTrace)Traces[0]);
@@ -112,7 +112,7 @@ namespace Xsa.Presentation.Pfer
             {
                 trace1.IsVisible = true;
                 // Int32.MaxValue is passed as the last argument to Update for both traces.
-                trace1.Update(x, y, num, Int32.MaxValue);
+                trace1.Update(x, y, pointCount, Int32.MaxValue);
                 trace1.XStart = new double?(0.0);
                 trace1.XDelta = new double?(5.0);
                 trace1.IsOnlySymbols = false;
@@ -129,7 +129,7 @@ namespace Xsa.Presentation.Pfer
             else
             {
                 trace2.IsVisible = true;
-                trace2.Update(array, array2, num, Int32.MaxValue);
+                trace2.Update(symbolX, symbolY, pointCount, Int32.MaxValue);
                 trace2.XStart = new double?(0.0);
                 trace2.XDelta = new double?(1.0);
                 trace2.IsOnlySymbols = true;
@@ -148,28 +148,28 @@ namespace Xsa.Presentation.Pfer
         /// </summary>
         protected override void SetMarkerPositionOverride(int markerIndex, double xValue, double yValue)
         {
-            float[] numArray = (float[])Traces[0].BufferArrayX;
-            float[] numArray2 = (float[])(object)Traces[0].BufferArrayY;
-            int num = 1;
+            float[] traceX = (float[])Traces[0].BufferArrayX;
+            float[] traceY = (float[])(object)Traces[0].BufferArrayY;
+            int stride = 1;
             // With a stride of 1, this is simply TotalNumberOfPoints.
-            int num2 = (Traces[0].TotalNumberOfPoints - 1) / num + 1;
-            double num3 = double.MaxValue;
-            int num4 = -1;
-            for (int i = 0; i < num2; i++)
+            int pointCount = (Traces[0].TotalNumberOfPoints - 1) / stride + 1;
+            double minSquaredDistance = double.MaxValue;
+            int nearestIndex = -1;
+            for (int i = 0; i < pointCount; i++)
             {
-                int num5 = i * num;
-                double num6 = Math.Pow(numArray[num5] - xValue, 2.0) + Math.Pow(numArray2[num5] - yValue, 2.0);
-                if (num6 < num3)
+                int bufferIndex = i * stride;
+                double squaredDistance = Math.Pow(traceX[bufferIndex] - xValue, 2.0) + Math.Pow(traceY[bufferIndex] - yValue, 2.0);
+                if (squaredDistance < minSquaredDistance)
                 {
-                    num3 = num6;
-                    num4 = i;
+                    minSquaredDistance = squaredDistance;
+                    nearestIndex = i;
                 }
             }
-            // num4 stays -1 only when the trace has no points, and then the marker is left where
+            // nearestIndex stays -1 only when the trace has no points, and then the marker is left where
             // it was.
-            if (num4 >= 0)
+            if (nearestIndex >= 0)
             {
-                MarkerAdapter.SetX(markerIndex, num4);
+                MarkerAdapter.SetX(markerIndex, nearestIndex);
             }
         }
     }
