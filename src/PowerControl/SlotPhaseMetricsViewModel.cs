@@ -88,50 +88,49 @@ namespace Xsa.Presentation.PowerControl
         {
             // This must use the same formula as the array length in Initialize and in
             // GetSlotIndex; otherwise rows and slot labels fall out of step.
-            bool flag = PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value);
-            int num = this._numberOfSlots.Value * (flag ? 2 : 1);
-            return num;
+            bool isHalfslotMode = PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value);
+            return this._numberOfSlots.Value * (isHalfslotMode ? 2 : 1);
         }
 
         private string GetSlotIndex(int index)
         {
             string str = string.Empty;
-            // Half-slot mode doubles the row count, so num1 is 2 there and 1 in full-slot mode.
+            // Half-slot mode doubles the row count, so rowsPerSlot is 2 there and 1 in full-slot mode.
             // The same factor scales the modulus below, so numbering wraps at 15 slots in either
             // mode.
-            int num1 = PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value) ? 2 : 1;
+            int rowsPerSlot = PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value) ? 2 : 1;
             // The slot count and the measurement interval can change after construction, so the
             // cache is resized whenever its length no longer matches the current row count.
-            if (this._slotIndex == null || this._slotIndex.Length != this._numberOfSlots.Value * num1)
-                this._slotIndex = new double[this._numberOfSlots.Value * num1];
+            if (this._slotIndex == null || this._slotIndex.Length != this._numberOfSlots.Value * rowsPerSlot)
+                this._slotIndex = new double[this._numberOfSlots.Value * rowsPerSlot];
             // The whole index array is rebuilt on every cell request, so a change in numbering
             // mode or first slot shows up on the next redraw.
-            for (int index1 = 0; index1 < this._numberOfSlots.Value * num1; ++index1)
+            for (int row = 0; row < this._numberOfSlots.Value * rowsPerSlot; ++row)
             {
                 // Absolute numbering is counted in half-slot units, starting at the first slot and
                 // wrapping every 15 slots. Example: first slot 14 in half-slot mode gives 28, 29,
                 // then 0 at row 2, shown as 14-1, 14-2, 0-1.
                 if ((AbsRelEnum)this._slotNumber.Value == AbsRelEnum.Abs)
-                    this._slotIndex[index1] = (double)((index1 + this._firstSlotNumber.Value * num1) % (15 * num1));
+                    this._slotIndex[row] = (double)((row + this._firstSlotNumber.Value * rowsPerSlot) % (15 * rowsPerSlot));
                 else
-                    this._slotIndex[index1] = (double)index1;
+                    this._slotIndex[row] = (double)row;
             }
             // Absolute numbers are shown as computed, while relative numbers are shifted by one so
             // that the first row shows 1.
-            int num2 = (AbsRelEnum)this._slotNumber.Value == AbsRelEnum.Abs ? 0 : 1;
+            int numberOffset = (AbsRelEnum)this._slotNumber.Value == AbsRelEnum.Abs ? 0 : 1;
             // A row index past the cached array yields an empty label rather than an exception.
             if (index < this._slotIndex.Length)
             {
                 if (!PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value))
-                    str = (this._slotIndex[index] + (double)num2).ToString();
+                    str = (this._slotIndex[index] + (double)numberOffset).ToString();
                 else
                 {
                     // In half-slot mode each value is split into a slot number and a half (1 or
                     // 2). Example: relative row 3 gives 3 / 2 = 1, plus 1, then "-", then 3 % 2 +
                     // 1, so the label is "2-2".
-                    string str1 = ((int)(this._slotIndex[index] / 2.0) + num2).ToString();
-                    string str2 = ((int)this._slotIndex[index] % 2 + 1).ToString();
-                    str = str1 + "-" + str2;
+                    string slotText = ((int)(this._slotIndex[index] / 2.0) + numberOffset).ToString();
+                    string halfText = ((int)this._slotIndex[index] % 2 + 1).ToString();
+                    str = slotText + "-" + halfText;
                 }
             }
             return str;
