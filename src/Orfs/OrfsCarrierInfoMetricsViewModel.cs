@@ -393,8 +393,7 @@ namespace Xsa.Presentation.Orfs
             // RefCarrier 2 and carrier frequencies 900.0, 900.2 and 900.4 MHz, row 0 gets an
             // offset of -0.2 MHz, which displays as "-200 kHz".
             double refFreqValue = (GsmBtsClass)btsClassParam.Value == GsmBtsClass.Wide ? refCarrierFreqArrayParam[0].Value : refCarrierFreqArrayParam[refcarrierParam.Value - 1].Value;
-            double offsetFreqValue = refCarrierFreqArrayParam[rowIndex].Value - refFreqValue;
-            return offsetFreqValue;
+            return refCarrierFreqArrayParam[rowIndex].Value - refFreqValue;
         }
 
         private string GetAbsoluteFreqString(int rowIndex)
@@ -493,8 +492,7 @@ namespace Xsa.Presentation.Orfs
             IAmplitudeParameterArray carrPowerArray = Data.SafeGet<IAmplitudeParameterArray>("CarrPowerArray");
             double amp = carrPowerArray[rowIndex].Value;
             //hardcode "dBm" here
-            string ampStr = GetStringFromAmplitude(amp, "{0:F2} dBm");
-            return ampStr;
+            return GetStringFromAmplitude(amp, "{0:F2} dBm");
         }
 
         private string GetRbwString()
@@ -655,8 +653,7 @@ namespace Xsa.Presentation.Orfs
             double amp = carrRefPowerArray[rowIndex].Value;
 
             //hardcode "dBm" here
-            string ampStr = GetStringFromAmplitude(amp, "{0:F2} dBm");
-            return ampStr;
+            return GetStringFromAmplitude(amp, "{0:F2} dBm");
         }
 
         private string GetModRefPowerString(int rowIndex)

@@ -390,8 +390,7 @@ namespace Xsa.Presentation.PowerControl
         {
             var blackColor = (Brush)diagram.Canvas.Resources["DefaultLineColor"];
             var blueColor = (Brush)diagram.Canvas.Resources["FocusedLineColor"];
-            var color = newValue ? blueColor : blackColor;
-            return color;
+            return newValue ? blueColor : blackColor;
         }
 
         #endregion

@@ -88,8 +88,7 @@ namespace Xsa.Presentation.PowerControl
         {
             // This must use the same formula as the array length in Initialize and in
             // GetSlotIndex; otherwise rows and slot labels fall out of step.
-            bool isHalfslotMode = PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value);
-            return this._numberOfSlots.Value * (isHalfslotMode ? 2 : 1);
+            return this._numberOfSlots.Value * (PowerStepMeasUtils.IsHalfslotMode(this.Data.SafeGet<IDoubleParameter>("Meas Intvl Slot Phase").Value) ? 2 : 1);
         }
 
         private string GetSlotIndex(int index)

@@ -1070,8 +1070,7 @@ namespace Xsa.Presentation.Pulse
         {
             // The label is a deferred function, so the GUI name is looked up when it is shown
             // rather than when the node is built.
-            var node = new XCascadingListNode(tableMetric, () => EnumUtils.GetGuiName(tableMetric));
-            return node;
+            return new XCascadingListNode(tableMetric, () => EnumUtils.GetGuiName(tableMetric));
         }
 
         /// <summary>

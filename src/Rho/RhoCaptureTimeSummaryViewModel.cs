@@ -247,8 +247,7 @@ namespace Xsa.Presentation.Rho
                 int num = Convert.ToInt32(slotNumber);
                 // -999 in the slot number list marks a slot with no number; it shows as dashes
                 // like any other missing value.
-                string ret = num == -999 ? ThreeHyphens : num.ToString();
-                return ret;
+                return num == -999 ? ThreeHyphens : num.ToString();
             }
 
             return ThreeHyphens;
@@ -280,8 +279,7 @@ namespace Xsa.Presentation.Rho
             if (IsSlotTraceValid(totalNumSlots) && !RhoCommon.IsPrachPreambleEVM(Data) && index < _activeSlotFlagVector.Value.Length && index < dataListParameter.Value.Length)
             {
                 // A zero flag marks an inactive slot, whose value shows as dashes.
-                bool flag = Convert.ToBoolean(_activeSlotFlagVector.Value[index]);
-                return GetDoubleValueString(flag, Convert.ToDouble(dataListParameter.Value[index]), precision);
+                return GetDoubleValueString(Convert.ToBoolean(_activeSlotFlagVector.Value[index]), Convert.ToDouble(dataListParameter.Value[index]), precision);
             }
 
             return ThreeHyphens;
@@ -306,8 +304,7 @@ namespace Xsa.Presentation.Rho
             }
             // Array.IndexOf returns the first match, so when two slots tie only the earlier one is
             // highlighted; with no match it returns -1 and no row is highlighted.
-            int ret = Array.IndexOf(_ar, maxValue);
-            return ret;
+            return Array.IndexOf(_ar, maxValue);
         }
 
         private bool IsSlotTraceValid(int totalNumSlots)
@@ -347,8 +344,7 @@ namespace Xsa.Presentation.Rho
             if (IsSlotTraceValid(totalNumSlots) && !RhoCommon.IsPrachPreambleEVM(Data) && index < activeSlotFlagVector.Value.Length && index < slotPeakCdeCodeLevel.Value.Length
                 && index < slotPeakCdeCodeIndex.Value.Length && index < slotPeakCdeIqPart.Value.Length)
             {
-                bool flag = Convert.ToBoolean(activeSlotFlagVector.Value[index]);
-                return RhoCommon.CreateCdeCodeInfo(index, flag, radioDevice, slotPeakCdeCodeLevel, slotPeakCdeCodeIndex, slotPeakCdeIqPart);
+                return RhoCommon.CreateCdeCodeInfo(index, Convert.ToBoolean(activeSlotFlagVector.Value[index]), radioDevice, slotPeakCdeCodeLevel, slotPeakCdeCodeIndex, slotPeakCdeIqPart);
             }
 
             return ThreeHyphens;

@@ -118,8 +118,7 @@ namespace Xsa.Presentation.Rho
             var arrayTest = (double[])failIndicatorList.Value.ToArray();
             if (arrayTest.Length < maxLength) return true;
             // Any non-zero entry at this index counts as a fail.
-            var isVisible = !AlmostEqual(arrayTest[index], 0.0d);
-            return isVisible;
+            return !AlmostEqual(arrayTest[index], 0.0d);
         }
 
         protected string GetFreqErrorLabel()

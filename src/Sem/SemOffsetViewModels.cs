@@ -205,8 +205,7 @@ namespace Xsa.Presentation.Sem
             /// </summary>
             public string ConvertToString(object value, ValueConverterCulture culture = ValueConverterCulture.Ui, object parameter = null)
             {
-                string returnVal = value.ToString() + " × " + SoftpanelResources.ResBw;
-                return returnVal;
+                return value.ToString() + " × " + SoftpanelResources.ResBw;
             }
 
             public object ConvertFromString(string value, System.Type type, ValueConverterCulture culture = ValueConverterCulture.Ui, object parameter = null)

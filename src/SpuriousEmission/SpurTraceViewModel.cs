@@ -268,14 +268,12 @@ namespace Xsa.Presentation.SpuriousEmission
         /// </summary>
         protected override double GetXAxisMax()
         {
-            var rangeStop = _xStopArray[GetCurrentRangeIndex(Data)].Value;
-            return rangeStop;
+            return _xStopArray[GetCurrentRangeIndex(Data)].Value;
         }
 
         protected override double GetXAxisMin()
         {
-            var rangeStart = _xStartArray[GetCurrentRangeIndex(Data)].Value;
-            return rangeStart;
+            return _xStartArray[GetCurrentRangeIndex(Data)].Value;
         }
 
         protected override void UpdateResults()

@@ -124,8 +124,7 @@ namespace Xsa.Presentation.SweptSA
 		private string GetAmplitudeString(int index)
 		{
 			string unit = GetYUnitString();
-			string valueString = PeakTableStateHelpers.GetFormattedYString(Data, index, unit);
-			return valueString;
+			return PeakTableStateHelpers.GetFormattedYString(Data, index, unit);
 		}
 
 		/// <summary>

@@ -250,8 +250,7 @@ namespace Xsa.Presentation.SweptSA
             double zoomCenterFrequency = Data.SafeGet<IFrequencyParameter>("TraceZoomCF").Value;
             double zoomSpan = Data.SafeGet<IFrequencyParameter>("TraceZoomSpan").Value;
             // For example, a zoom center of 1 GHz with a 2 MHz zoom span gives a start of 999 MHz.
-            double zoomStartFreq = zoomCenterFrequency - (zoomSpan / 2);
-            return zoomStartFreq;
+            return zoomCenterFrequency - (zoomSpan / 2);
         }
 
         private double GetZoomDeltaFrequency()
@@ -260,8 +259,7 @@ namespace Xsa.Presentation.SweptSA
             int traceZoomPoints = Data.SafeGet<IIntParameter>("TraceZoomPoints").Value;
             // Divides by the point count, not by count-1. For example, a 1 MHz zoom span over 100
             // points gives 10 kHz per point.
-            double deltaPerPoint = zoomSpan / traceZoomPoints;
-            return deltaPerPoint;
+            return zoomSpan / traceZoomPoints;
         }
 
         /// <summary>

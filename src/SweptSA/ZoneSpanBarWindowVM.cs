@@ -151,8 +151,7 @@ namespace Xsa.Presentation.SweptSA
             // Falls back to the live axis when the saved start frequency is still null.
             if (_zoneSpanZoomWindowOn.Value && _zoneSavedTop["Start Frequency UI"] != null)
             {
-                double _startFreq = (double) _zoneSavedTop["Start Frequency UI"];
-                return _startFreq;
+                return (double) _zoneSavedTop["Start Frequency UI"];
             }
 
             return base.GetXAxisMin();
@@ -162,8 +161,7 @@ namespace Xsa.Presentation.SweptSA
         {
             if (_zoneSpanZoomWindowOn.Value && _zoneSavedTop["Stop Frequency UI"] != null)
             {
-                double _stopFreq = (double) _zoneSavedTop["Stop Frequency UI"];
-                return _stopFreq;
+                return (double) _zoneSavedTop["Stop Frequency UI"];
             }
 
             return base.GetXAxisMax();
@@ -177,8 +175,7 @@ namespace Xsa.Presentation.SweptSA
                 // With ydiv equal to 10 the bracket reduces to the division count, so the bottom
                 // is the saved reference minus scale per division times divisions; for example -10
                 // dBm, 10 dB/div and 10 divisions give -110.
-                double min = _refLvlUI_Saved - (_yScalePerDiv_Saved * (GetNumberOfYAxisDivisions() - (10 - ydiv)));
-                return min;
+                return _refLvlUI_Saved - (_yScalePerDiv_Saved * (GetNumberOfYAxisDivisions() - (10 - ydiv)));
             }
 
             return base.GetYAxisMin();

@@ -122,13 +122,11 @@ namespace Xsa.Presentation.Toi
             // Results are fetched again on every cell and header call, so the table always shows
             // the latest metrics.
             ToiResults results = Data.SafeGet<ToiResults>("Metrics");
-            var result = results.Tone;
-            return result;
+            return results.Tone;
         }
         private string GetFrequencyHeader()
         {
-            string finalHeader = string.Format("{0}\r\n(MHz)", SoftpanelResources.Methods.Frequency());
-            return finalHeader;
+            return string.Format("{0}\r\n(MHz)", SoftpanelResources.Methods.Frequency());
         }
         private string GetAmplitudeHeader()
         {
@@ -154,8 +152,7 @@ namespace Xsa.Presentation.Toi
         private string GetRelAmplitudeHeader()
         {
             // The relative column reuses the Amplitude label with a fixed dBc unit.
-            string finalHeader = string.Format("{0}\r\n(dBc)", SoftpanelResources.Methods.Amplitude());
-            return finalHeader;
+            return string.Format("{0}\r\n(dBc)", SoftpanelResources.Methods.Amplitude());
         }
         private string GetToiHeader()
         {

@@ -360,8 +360,7 @@ namespace Xsa.Presentation.TxBandSpur
         {
             // No validity predicate is passed, so the sentinel value takes part in the >= 0 check.
             double? result = GetListInListParam<double>(resultIndex, stateArray, amplitudeArray);
-            string passFail = result != null && result.Value >= 0d ? "F" : string.Empty;
-            return passFail;
+            return result != null && result.Value >= 0d ? "F" : string.Empty;
         }
 
         protected override void Activated(object view)

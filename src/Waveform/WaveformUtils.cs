@@ -102,8 +102,7 @@ namespace Xsa.Presentation.Waveform
         {
             // Auto label style, so this parameter shows as the auto toggle beside the dither
             // state.
-            var adcDither = new BooleanParamValue(data, "WAV_AdcDitherAuto", BoolLabelType.Auto);
-            return adcDither;
+            return new BooleanParamValue(data, "WAV_AdcDitherAuto", BoolLabelType.Auto);
         }
 
         public static EnumParamValue GetIfGainStateValue(IDataDictionary data, ValuesInfo info = null)

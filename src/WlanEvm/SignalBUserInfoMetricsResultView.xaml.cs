@@ -163,8 +163,7 @@ namespace Xsa.Presentation.WlanEvm
         /// </summary>
         int GetUserInfoCount()
         {
-            int count = _11acUserInfoV.Length / 20;
-            return count;
+            return _11acUserInfoV.Length / 20;
         }
 
         string GetUserId(int i)
