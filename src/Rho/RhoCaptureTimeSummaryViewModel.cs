@@ -263,12 +263,12 @@ namespace Xsa.Presentation.Rho
             return "(" + SoftpanelResources.Methods.PercentUnit() + ")";
         }
 
-        private string GetDoubleValueString(bool flag, double val, int precision)
+        private string GetDoubleValueString(bool isSlotActive, double val, int precision)
         {
             ValueConverter numConverter = new NumericConverter(Units.NoUnits, precision);
             // Dashes are shown for inactive slots and for values at or below InvalidValue, so
             // sentinel readings never reach the table.
-            return (flag && (val > InvalidValue)) ? numConverter.ConvertToString(val, ValueConverterCulture.Default, null) : ThreeHyphens;
+            return (isSlotActive && (val > InvalidValue)) ? numConverter.ConvertToString(val, ValueConverterCulture.Default, null) : ThreeHyphens;
         }
 
         private string GetResultValueForDouble(int index, SAListParameter<double> dataListParameter, int precision)
@@ -370,12 +370,12 @@ namespace Xsa.Presentation.Rho
             int totalNumSlots = RhoCommon.GetTotalNumSlots(Data);
             if (IsSlotTraceValid(totalNumSlots) && !RhoCommon.IsPrachPreambleEVM(Data) && index < _activeSlotFlagVector.Value.Length && index < slotCpichPower.Value.Length)
             {
-                bool flag = Convert.ToBoolean(_activeSlotFlagVector.Value[index]);
+                bool isSlotActive = Convert.ToBoolean(_activeSlotFlagVector.Value[index]);
                 // CPICH power has a value only for the UEAntenna radio device; for any other
                 // device the row shows dashes even for active slots.
                 if ((RadioDevice)radioDevice.Value == ((RadioDevice)WcdmaRadioDevice.UEAntenna))
                 {
-                    return GetDoubleValueString(flag, Convert.ToDouble(slotCpichPower.Value[index]), precision);
+                    return GetDoubleValueString(isSlotActive, Convert.ToDouble(slotCpichPower.Value[index]), precision);
                 }
                 return GetDoubleValueString(false, Convert.ToDouble(slotCpichPower.Value[index]), precision);
             }
