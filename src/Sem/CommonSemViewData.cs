@@ -31,27 +31,27 @@ namespace Xsa.Presentation.Sem
         /// </summary>
         protected virtual void AddFrequencyViewData()
         {
-            var obj = new ValuesInfo();
-            obj.KeyMap.Add("CenterFrequency", "Center Frequency UI");
-            obj.VisibleState.Add("Span", false);
-            var freqViewData = new FrequencyViewData(Measurement, obj, _serviceContext);
+            var info = new ValuesInfo();
+            info.KeyMap.Add("CenterFrequency", "Center Frequency UI");
+            info.VisibleState.Add("Span", false);
+            var freqViewData = new FrequencyViewData(Measurement, info, _serviceContext);
             Frequency = freqViewData;
         }
 
         private void AddMeasSetupViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // The noise correction control is shown only when the measurement data holds an
             // adaptive noise correction parameter.
-            obj.VisibleState.Add("NoiseCorrectionsGui", Data.Contains("NoiseCorrectionsAdaptive"));
-            obj.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
+            info.VisibleState.Add("NoiseCorrectionsGui", Data.Contains("NoiseCorrectionsAdaptive"));
+            info.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
 
             // One ValuesInfo is shared by the setup view data and every view data merged into it,
             // so the key map and visibility rules apply to all of them.
-            var measSetupViewData = GetMeasSetupViewData(obj);
-            measSetupViewData.Merge(new GlobalViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new MeasStandardViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, obj, _serviceContext));
+            var measSetupViewData = GetMeasSetupViewData(info);
+            measSetupViewData.Merge(new GlobalViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new MeasStandardViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, info, _serviceContext));
 
             MeasSetup = measSetupViewData;
         }

@@ -30,14 +30,14 @@ namespace Xsa.Presentation.Sem
 
         private void AddFrequencyViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // Maps the average mode key to an empty string.
-            obj.KeyMap.Add("Average Mode", string.Empty);
-            obj.VisibleState.Add("Span", false);
+            info.KeyMap.Add("Average Mode", string.Empty);
+            info.VisibleState.Add("Span", false);
             // Center frequency step and its state are hidden, along with span.
-            obj.VisibleState.Add("Center Frequency Step", false);
-            obj.VisibleState.Add("Center Frequency Step State", false);
-            Frequency = new FrequencyViewData(Measurement, obj, _serviceContext);
+            info.VisibleState.Add("Center Frequency Step", false);
+            info.VisibleState.Add("Center Frequency Step State", false);
+            Frequency = new FrequencyViewData(Measurement, info, _serviceContext);
         }
 
         protected override void AddMeasBarViewData()
@@ -51,20 +51,20 @@ namespace Xsa.Presentation.Sem
 
         private void AddMeasSetupViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // Both outer and inner offset definitions map to their array parameters. The inner
             // ones exist only in this variant.
-            obj.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
-            obj.KeyMap.Add("InnerOffsetFrequencyDefine", "InnerOffsetFreqDefineArray");
+            info.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
+            info.KeyMap.Add("InnerOffsetFrequencyDefine", "InnerOffsetFreqDefineArray");
 
             // Radio, standard, carrier, global and advanced panels are all merged into one LTE
             // setup panel through the shared ValuesInfo.
-            var measSetupViewData = new LTEASemMeasSetupViewData(Measurement, obj, _serviceContext);
-            measSetupViewData.Merge(new LteRadioViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new LteMeasStandardViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new LteCcViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new GlobalViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, obj, _serviceContext));
+            var measSetupViewData = new LTEASemMeasSetupViewData(Measurement, info, _serviceContext);
+            measSetupViewData.Merge(new LteRadioViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new LteMeasStandardViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new LteCcViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new GlobalViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, info, _serviceContext));
 
             MeasSetup = measSetupViewData;
         }

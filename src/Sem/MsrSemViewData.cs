@@ -13,15 +13,15 @@ namespace Xsa.Presentation.Sem
 
         protected override void AddFrequencyViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // Adds an empty-to-empty key mapping in place of the base class's center frequency
             // mapping.
-            obj.KeyMap.Add(string.Empty, string.Empty);
-            obj.VisibleState.Add("Span", false);
+            info.KeyMap.Add(string.Empty, string.Empty);
+            info.VisibleState.Add("Span", false);
             // Span and center frequency step controls are all hidden.
-            obj.VisibleState.Add("Center Frequency Step", false);
-            obj.VisibleState.Add("Center Frequency Step State", false);
-            Frequency = new FrequencyViewData(Measurement, obj, _serviceContext);
+            info.VisibleState.Add("Center Frequency Step", false);
+            info.VisibleState.Add("Center Frequency Step State", false);
+            Frequency = new FrequencyViewData(Measurement, info, _serviceContext);
         }
     }
 }

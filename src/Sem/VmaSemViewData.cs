@@ -27,25 +27,25 @@ namespace Xsa.Presentation.Sem
 
         private void AddFrequencyViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // Maps to the plain center frequency key. Span is hidden because it is not set from
             // this panel.
-            obj.KeyMap.Add("CenterFrequency", "Center Frequency");
-            obj.VisibleState.Add("Span", false);
-            var freqViewData = new FrequencyViewData(Measurement, obj, _serviceContext);
+            info.KeyMap.Add("CenterFrequency", "Center Frequency");
+            info.VisibleState.Add("Span", false);
+            var freqViewData = new FrequencyViewData(Measurement, info, _serviceContext);
             Frequency = freqViewData;
         }
 
         private void AddMeasSetupViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // Only the outer offset definition is remapped. No standard panel is merged here, only
             // global and advanced.
-            obj.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
+            info.KeyMap.Add("OffsetFrequencyDefine", "OffsetFreqDefineArray");
 
-            var measSetupViewData = new VmaSemMeasSetupViewData(Measurement, obj, _serviceContext);
-            measSetupViewData.Merge(new GlobalViewData(Measurement, obj, _serviceContext));
-            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, obj, _serviceContext));
+            var measSetupViewData = new VmaSemMeasSetupViewData(Measurement, info, _serviceContext);
+            measSetupViewData.Merge(new GlobalViewData(Measurement, info, _serviceContext));
+            measSetupViewData.Merge(new MeasSetupAdvancedViewData(Measurement, info, _serviceContext));
 
             MeasSetup = measSetupViewData;
         }

@@ -23,15 +23,15 @@ namespace Xsa.Presentation.Sem
 
         protected override void AddFrequencyViewData()
         {
-            var obj = new ValuesInfo();
+            var info = new ValuesInfo();
             // Maps to the plain center frequency key rather than the UI variant the base class
             // uses.
-            obj.KeyMap.Add("CenterFrequency", "Center Frequency");
-            obj.VisibleState.Add("Span", false);
+            info.KeyMap.Add("CenterFrequency", "Center Frequency");
+            info.VisibleState.Add("Span", false);
             // Segment-related keys and visibility are added to the same ValuesInfo before the view
             // data reads it.
-            WlanFrequencyDataUtil.ConfigFrequencySegmentValuesInfo(Data, ref obj);
-            var freqViewData = new FrequencyViewData(Measurement, obj, _serviceContext);
+            WlanFrequencyDataUtil.ConfigFrequencySegmentValuesInfo(Data, ref info);
+            var freqViewData = new FrequencyViewData(Measurement, info, _serviceContext);
             Frequency = freqViewData;
         }
     }
