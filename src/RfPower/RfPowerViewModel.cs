@@ -108,9 +108,7 @@ namespace Xsa.Presentation.RfPower
 
         private ValuesInfo CreateValuesInfo()
         {
-            var info = new ValuesInfo();
-
-            return info;
+            return new ValuesInfo();
         }
         
         /// <summary>

@@ -34,10 +34,9 @@ namespace Xsa.Presentation.SpectralFlatness
             // Marker numbers on screen start at 1, and marker indices start at 0; marker 1 is
             // index 0.
             int markerIndex = GetSelectedNumber() - 1;
-            var label = this.GetMode(markerIndex) == MarkerMode.Delta
+            return this.GetMode(markerIndex) == MarkerMode.Delta
                                 ? SoftpanelResources.MarkerDeltaXValue
                                 : SoftpanelResources.MarkerXValue;
-            return label;
         }
 
         protected override string GetXFormattedValue(int index)

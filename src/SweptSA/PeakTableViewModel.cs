@@ -194,9 +194,7 @@ namespace Xsa.Presentation.SweptSA
 			PeakTableStateHelpers.GetXSuffix(Data, out unused, out suffix, timeEnabled);
 			var format = PeakTableStateHelpers.GetXFormatString(Data, unused, spanZoom);
 
-			string ret = PeakTableStateHelpers.GetFinalXString(Data, index, unused, format, timeEnabled);
-
-			return ret;
+			return PeakTableStateHelpers.GetFinalXString(Data, index, unused, format, timeEnabled);
 		}
 
 		private string GetDeltaLabel()

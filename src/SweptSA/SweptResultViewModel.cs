@@ -1898,9 +1898,7 @@ namespace Xsa.Presentation.SweptSA
 		/// <returns></returns>
 		protected override double GetYAxisMin()
 		{
-            double yAxisMin = CalcYAxisMin(_refLevelUI.Value, ScalePerDivision.Value, (ScaleType)_yScaleType.Value, _normalize.Value, _normalizeRefLevel.Value, _normalizeRefPosition.Value);
-             
-			return yAxisMin;
+            return CalcYAxisMin(_refLevelUI.Value, ScalePerDivision.Value, (ScaleType)_yScaleType.Value, _normalize.Value, _normalizeRefLevel.Value, _normalizeRefPosition.Value);
 		}
 
 		protected virtual double CalcYAxisMin(double refValue, double scalePerDiv, ScaleType yScaleType, bool normalizeState, double normRefLevel, int normRefPos)

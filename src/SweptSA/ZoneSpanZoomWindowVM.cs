@@ -97,9 +97,7 @@ namespace Xsa.Presentation.SweptSA
             // ResultName is set here rather than in Initialize because the marker adapter is built
             // with it.
             ResultName = "ZoneSpanZoom";
-            MarkerAdapter result = new GpsaMarkerAdapter(viewData, ResultName);
-
-            return result;
+            return new GpsaMarkerAdapter(viewData, ResultName);
         }
 
         #endregion
@@ -198,15 +196,11 @@ namespace Xsa.Presentation.SweptSA
                 // is null the live base value is used instead.
                 if (_zoneSavedBottom["Start Frequency UI"] != null)
                 {
-                    double xMin = (double)_zoneSavedBottom["Start Frequency UI"];
-
-                    return xMin;
+                    return (double)_zoneSavedBottom["Start Frequency UI"];
                 }
             }
 
-            var temp = base.GetXAxisMin();
-
-            return temp;
+            return base.GetXAxisMin();
         }
 
         protected override double GetXAxisMax()
@@ -215,15 +209,11 @@ namespace Xsa.Presentation.SweptSA
             {
                 if (_zoneSavedBottom["Stop Frequency UI"] != null)
                 {
-                    double xMax = (double)_zoneSavedBottom["Stop Frequency UI"];
-
-                    return xMax;
+                    return (double)_zoneSavedBottom["Stop Frequency UI"];
                 }
             }
 
-            var temp = base.GetXAxisMax();
-
-            return temp;
+            return base.GetXAxisMax();
         }
 
         protected override double GetYAxisMin()
@@ -234,15 +224,11 @@ namespace Xsa.Presentation.SweptSA
                 // scale/div times the number of divisions, e.g. 0 - 10 * 10 = -100.
                 int diff = 10;
 
-                double yMin = _refLvlUI_Saved 
+                return _refLvlUI_Saved 
                     - ((_yScalePerDiv_Saved) * (GetNumberOfYAxisDivisions() - (10 - diff)));
-
-                return yMin;
             }
 
-            var temp = base.GetYAxisMin();
-
-            return temp;
+            return base.GetYAxisMin();
         }
 
         protected override double GetYAxisMax()
@@ -254,9 +240,7 @@ namespace Xsa.Presentation.SweptSA
                 return _refLvlUI_Saved;
             }
 
-            var temp = base.GetYAxisMax();
-
-            return temp;
+            return base.GetYAxisMax();
         }
 
         protected override double CalcYAxisMin(double refValue, double scalePerDiv, ScaleType yScaleType, bool normalizeState, double normRefLevel, int normRefPos)
@@ -265,24 +249,20 @@ namespace Xsa.Presentation.SweptSA
             // are used instead.
             if (_zoneSpanZoomWindowOn.Value == false)
             {
-                var temp = base.CalcYAxisMin(_refLvlUI_Saved,
+                return base.CalcYAxisMin(_refLvlUI_Saved,
                     _yScalePerDiv_Saved,
                     _yScaleType_Saved,
                     _normalizeState_Saved,
                     _normRefLevel_Saved,
                     _normRefPos_Saved);
-
-                return temp;
             }
 
-            var result = base.CalcYAxisMin(refValue,
+            return base.CalcYAxisMin(refValue,
                 scalePerDiv,
                 yScaleType,
                 normalizeState,
                 normRefLevel,
                 normRefPos);
-
-            return result;
         }
 
         protected override double GetYAxisMaxOffset(double scalePerDiv, IEnumParameter yRefPositionData, int numYDivision)
@@ -291,19 +271,15 @@ namespace Xsa.Presentation.SweptSA
             {
                 // With zoom off the saved scale/div is used; with zoom on the live scale/div
                 // parameter is used instead of the argument.
-                var temp = base.GetYAxisMaxOffset(_yScalePerDiv_Saved,
+                return base.GetYAxisMaxOffset(_yScalePerDiv_Saved,
                     _yRefPositionData,
                     GetNumberOfYAxisDivisions());
-
-                return temp;
             }
 
             {
-                var result = base.GetYAxisMaxOffset(_scalePerDivData.Value,
+                return base.GetYAxisMaxOffset(_scalePerDivData.Value,
                 _yRefPositionData,
                 GetNumberOfYAxisDivisions());
-
-                return result;
             }
         }
 

@@ -101,9 +101,7 @@ namespace Xsa.Presentation.Trfl
 
     private ValuesInfo CreateValuesInfo()
     {
-      var valuesInfo = new ValuesInfo();
-
-      return valuesInfo;
+      return new ValuesInfo();
     }
 
     protected void AddMeasBar()

@@ -78,10 +78,9 @@ namespace Xsa.Presentation.WlanEvm
         {
             // Selected marker numbers start at 1, while indexes start at 0.
             int index = GetSelectedNumber() - 1;
-            var label = GetMode(index) == MarkerMode.Delta ?
+            return GetMode(index) == MarkerMode.Delta ?
                 Agilent.SA.Application.ResourceCatalog.SoftpanelResources.MarkerDeltaXValue :
                 Agilent.SA.Application.ResourceCatalog.SoftpanelResources.MarkerXValue;
-            return label;
         }
 
         protected override string GetXFormattedValue(int index)
