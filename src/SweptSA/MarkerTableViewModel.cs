@@ -178,8 +178,7 @@ namespace Xsa.Presentation.SweptSA
 			{
 				return "";
 			}
-			var str = Measurement.DataDictionary.SafeGet<__AgilentType.IDoubleParameterArray>("MarkerXAnnot")[index].FormattedValue;
-			return (InsertWhiteSpace.Format(str));
+			return (InsertWhiteSpace.Format(Measurement.DataDictionary.SafeGet<__AgilentType.IDoubleParameterArray>("MarkerXAnnot")[index].FormattedValue));
 		}
 		
 		protected virtual string GetYString(int index)
