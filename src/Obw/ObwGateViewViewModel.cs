@@ -50,13 +50,13 @@ namespace Xsa.Presentation.Obw
 			base.Refresh();
 
 			//Use the parameter from IViewdata(Measurementobject?) to update the traces with current data.
-			Keysight.SA.Data.SAListValue<float> temp = Data.SafeGet<Keysight.SA.Data.SAListParameter<float>>("GateViewTrace").Value;
+			Keysight.SA.Data.SAListValue<float> gateViewTrace = Data.SafeGet<Keysight.SA.Data.SAListParameter<float>>("GateViewTrace").Value;
 			// This needs at least two traces: index 0 is the gate trace, and index 1 below is the
 			// sync trace.
 			Traces[0].IsVisible = true;
 			// Only the holder's NumberOfValidPoints are used from the trace data, so points past
 			// that count are not drawn.
-			Traces[0].Update(temp, _zeroSpanTraceHolder.NumberOfValidPoints);
+			Traces[0].Update(gateViewTrace, _zeroSpanTraceHolder.NumberOfValidPoints);
 
 			//Use the parameter from IViewdata(Measurementobject?) to update the traces with current data.
 			if (_zeroSpanTraceHolder.EnableUnseenTrace)

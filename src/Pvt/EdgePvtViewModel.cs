@@ -346,10 +346,10 @@ namespace Xsa.Presentation.Pvt
 
             // Dbm is the only Y axis unit offered, which matches the dBm-only reference level
             // above.
-            var list2 = new List<object>();
-            list2.Add(AntennaAmplitudeUnit.dBm);
+            var yAxisUnits = new List<object>();
+            yAxisUnits.Add(AntennaAmplitudeUnit.dBm);
             traceInfo.EnumTypes.Add("YAxisUnit", typeof(AntennaAmplitudeUnit));
-            traceInfo.EnumTypeLists.Add("YAxisUnit", list2);
+            traceInfo.EnumTypeLists.Add("YAxisUnit", yAxisUnits);
 
             //need to map ResutlWindow RefPosition 0, 1 and 2 to others
             var  refMap = new Dictionary<int, int>();

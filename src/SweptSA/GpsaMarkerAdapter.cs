@@ -269,11 +269,11 @@ namespace Xsa.Presentation.SweptSA
             {
                 // Both branches give the same number: when the two differ, GetSelectedNumber() is
                 // used, and otherwise they are equal.
-                int num = GetSelectedNumber() != selectedMarker.Value ?
+                int markerNumber = GetSelectedNumber() != selectedMarker.Value ?
                     GetSelectedNumber() : selectedMarker.Value;
                 // Clamps to index 0 so a marker number of 0 cannot give a negative index.
-                int index = num - 1 > 0 ? num - 1 : 0;
-                string s = "Mkr" + num;
+                int index = markerNumber - 1 > 0 ? markerNumber - 1 : 0;
+                string s = "Mkr" + markerNumber;
 
                 if (MarkerInfo.IsDelta(this.GetMode(index)))
                 {

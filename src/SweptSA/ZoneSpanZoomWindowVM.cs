@@ -373,9 +373,9 @@ namespace Xsa.Presentation.SweptSA
             {
                 this.Values.ForEach(val =>
                 {
-                    var temp = val as ComputedValue<string>;
-                    if (temp != null)
-                        temp.RefreshMetadata();
+                    var computedValue = val as ComputedValue<string>;
+                    if (computedValue != null)
+                        computedValue.RefreshMetadata();
 
                     var dep = val as DependencyValue;
 

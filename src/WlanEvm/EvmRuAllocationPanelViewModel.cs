@@ -34,15 +34,15 @@ namespace Xsa.Presentation.WlanEvm
             EvmEditRuAllocationDialogViewModel editRuAllocationDialog = new EvmEditRuAllocationDialogViewModel(base.ViewData, this, base.ViewLocator.CreateChild("EditRuAllocationDialog", LocatorTokenFlags.None), base.ServiceContext);
             base.AddChild(editRuAllocationDialog, true, false);
             IEnumParameter radioStd = base.Data.SafeGet<IEnumParameter>("WLANRadioStd");
-            ActionValue value2 = new ActionValue("EditRuAllocation", null);
-            value2.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditRuAllocation);
-            value2.Action = delegate {
+            ActionValue editRuAllocationAction = new ActionValue("EditRuAllocation", null);
+            editRuAllocationAction.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditRuAllocation);
+            editRuAllocationAction.Action = delegate {
                 base.NavigationService.OpenDialog(editRuAllocationDialog);
                 return;
             };
             // The modifier depends on radioStd, so visibility is recomputed when the standard
             // changes and the button is shown only for 11ax.
-            value2.Modifier = new ValueModifier<ActionValue>(delegate (ActionValue paramValue) {
+            editRuAllocationAction.Modifier = new ValueModifier<ActionValue>(delegate (ActionValue paramValue) {
                 if (Utilities.Is11ax(radioStd))
                 {
                     paramValue.Visibility = VisibilityType.Visible;
@@ -53,7 +53,7 @@ namespace Xsa.Presentation.WlanEvm
                 }
                 return;
             }, new object[] { radioStd });
-            base.AddValue(value2);
+            base.AddValue(editRuAllocationAction);
         }
     }
 }

@@ -106,16 +106,16 @@ namespace Xsa.Presentation.WlanEvm
         {
             string unit = "";
 
-            double temp2 = Math.Abs(val);
-            if (temp2 >= 1e9)
+            double absValue = Math.Abs(val);
+            if (absValue >= 1e9)
             {
                 unit = " GHz";
             }
-            else if (temp2 >= 1e6)
+            else if (absValue >= 1e6)
             {
                 unit = " MHz";
             }
-            else if (temp2 >= 1e3)
+            else if (absValue >= 1e3)
             {
                 unit = " kHz";
             }
@@ -128,43 +128,43 @@ namespace Xsa.Presentation.WlanEvm
         }
         private double ConvertFreqValue(double val)
         {
-            double temp = 0.0;
-            double temp2 = Math.Abs(val);
-            if (temp2 >= 1e9)
+            double scaledValue = 0.0;
+            double absValue = Math.Abs(val);
+            if (absValue >= 1e9)
             {
-                temp = val / 1e9;
+                scaledValue = val / 1e9;
             }
-            else if (temp2 >= 1e6)
+            else if (absValue >= 1e6)
             {
-                temp = val / 1e6;
+                scaledValue = val / 1e6;
             }
-            else if (temp2 >= 1e3)
+            else if (absValue >= 1e3)
             {
-                temp = val / 1e3;
+                scaledValue = val / 1e3;
             }
             else
             {
-                temp = val;
+                scaledValue = val;
             }
-            return temp;
+            return scaledValue;
         }
 
         private string ConvertTimeUnit(double val)
         {
             string unit = "";
 
-            double temp2 = Math.Abs(val);
+            double absValue = Math.Abs(val);
             // Zero and values above 1 s stay in seconds. The boundaries are exclusive, so exactly
             // 1e-3 is shown as 1000 μs.
-            if (temp2 == 0.0 || temp2 > 1)
+            if (absValue == 0.0 || absValue > 1)
             {
                 unit = " s";
             }
-            else if (temp2 > 1e-3)
+            else if (absValue > 1e-3)
             {
                 unit = " ms";
             }
-            else if (temp2 > 1e-6)
+            else if (absValue > 1e-6)
             {
                 unit = " μs";
             }
@@ -181,25 +181,25 @@ namespace Xsa.Presentation.WlanEvm
         /// </summary>
         private double ConvertTimeValue(double val)
         {
-            double temp = 0.0;
-            double temp2 = Math.Abs(val);
-            if (temp2 == 0.0 || temp2 > 1)
+            double scaledValue = 0.0;
+            double absValue = Math.Abs(val);
+            if (absValue == 0.0 || absValue > 1)
             {
-                temp = val;
+                scaledValue = val;
             }
-            else if (temp2 > 1e-3)
+            else if (absValue > 1e-3)
             {
-                temp = val / 1e-3;
+                scaledValue = val / 1e-3;
             }
-            else if (temp2 > 1e-6)
+            else if (absValue > 1e-6)
             {
-                temp = val / 1e-6;
+                scaledValue = val / 1e-6;
             }
             else
             {
-                temp = val / 1e-9;
+                scaledValue = val / 1e-9;
             }
-            return temp;
+            return scaledValue;
         }
     }
 }
