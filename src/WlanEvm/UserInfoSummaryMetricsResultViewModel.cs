@@ -251,10 +251,10 @@ namespace Xsa.Presentation.WlanEvm
         {
             // Start and stop tone indices are shown as "start : stop" with no validity check, so
             // negative indices appear as they are.
-            int n1 = (int)_11acUserInfoV[i * UserLength + ToneIndexStartPosition];
-            int n2 = (int)_11acUserInfoV[i * UserLength + ToneIndexStopPosition];
+            int startTone = (int)_11acUserInfoV[i * UserLength + ToneIndexStartPosition];
+            int stopTone = (int)_11acUserInfoV[i * UserLength + ToneIndexStopPosition];
 
-            return n1.ToString() + " : " + n2.ToString();
+            return startTone.ToString() + " : " + stopTone.ToString();
         }
 
         private string GetPower(int i)
@@ -281,10 +281,10 @@ namespace Xsa.Presentation.WlanEvm
 
         private string GetEvmFailIndicator(int i)
         {
-            int n1 = (int)_11acUserInfoV[i * UserLength + EvmFailIndicator];
+            int failIndicator = (int)_11acUserInfoV[i * UserLength + EvmFailIndicator];
             // Any nonzero value, including a fractional one that truncates to nonzero, counts as a
             // fail.
-            if (n1 != 0)
+            if (failIndicator != 0)
             {
                 return "F";
             }
@@ -296,8 +296,7 @@ namespace Xsa.Presentation.WlanEvm
 
         private string GetRuSize(int i)
         {
-            int n1 = (int)_11acUserInfoV[i * UserLength + RuSizePosition];
-            return n1.ToString();
+            return ((int)_11acUserInfoV[i * UserLength + RuSizePosition]).ToString();
         }
 
         private string GetIqGainInbalance(int i)
