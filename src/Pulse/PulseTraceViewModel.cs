@@ -1577,10 +1577,10 @@ namespace Xsa.Presentation.Pulse
             // enum value is the index into the table array.
             var key = Data.SafeGetValue<bool>("IsScatterPlotBasedOnFullRangeAnalysis") ? "LongPulseTableResultArray" : "PulseTableResultArray";
             var parameter = Data.SafeGet<IListParameterArray>(key);
-            var key2 = (TableMetric)Data.SafeGet<IParameterArray>("XScatterMetric")[scatterIndex].Value;
-            var xData = (float[])parameter[(int)key2].Value.ToArray();
-            var key3 = (TableMetric)Data.SafeGet<IParameterArray>("YScatterMetric")[scatterIndex].Value;
-            var yData = (float[])parameter[(int)key3].Value.ToArray();
+            var xMetric = (TableMetric)Data.SafeGet<IParameterArray>("XScatterMetric")[scatterIndex].Value;
+            var xData = (float[])parameter[(int)xMetric].Value.ToArray();
+            var yMetric = (TableMetric)Data.SafeGet<IParameterArray>("YScatterMetric")[scatterIndex].Value;
+            var yData = (float[])parameter[(int)yMetric].Value.ToArray();
             // This refreshes the field as a side effect. Because this is an iterator, that happens
             // only when enumeration starts.
             _emitterIds = (float[])Data.SafeGet<IListParameter>("DetectedEmitterIdTraces").Value.ToArray();

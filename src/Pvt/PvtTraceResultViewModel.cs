@@ -229,8 +229,8 @@ namespace Xsa.Presentation.Pvt
             // for a range.
             _xAxisUtil = new XAxisTimeDomain(_xRefLevelData, _xScalePerDivData, _xRefPositionData, dictionary, 10);
             XAxisTimeAnnotation xAxisAnnot = new XAxisTimeAnnotation(3);
-            Units units1 = Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
-            Units units2 = Units.ParseWithoutSemantics(UnitTerminations.TimeTerminations);
+            Units frequencyUnits = Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
+            Units timeUnits = Units.ParseWithoutSemantics(UnitTerminations.TimeTerminations);
             // The left and right edge labels need the reference, the scale and the reference
             // position all bound. Without the position the edges cannot be placed, so these labels
             // are left out.
@@ -248,14 +248,14 @@ namespace Xsa.Presentation.Pvt
                 Func<string> func = () => SoftpanelResources.Methods.InfoBw();
                 NumericParamValue numericParamValue = new NumericParamValue(base.Data, "XLeftRow2Value", keyMap);
                 numericParamValue.LabelFunc = func;
-                numericParamValue.Units = units1;
+                numericParamValue.Units = frequencyUnits;
                 AddValue((IViewValue)numericParamValue);
             }
             if (keyMap.ContainsKey("XLeftPopup1"))
             {
                 NumericParamValue numericParamValue = new NumericParamValue(base.Data, "XLeftPopup1", keyMap);
                 numericParamValue.LabelFunc = () => SoftpanelResources.Methods.RefValue();
-                numericParamValue.Units = units2;
+                numericParamValue.Units = timeUnits;
                 AddValue((IViewValue)numericParamValue);
             }
             if (keyMap.ContainsKey("XLeftPopup2"))
@@ -263,7 +263,7 @@ namespace Xsa.Presentation.Pvt
                 Func<string> func = () => SoftpanelResources.Methods.InfoBw();
                 NumericParamValue numericParamValue = new NumericParamValue(base.Data, "XLeftPopup2", info.KeyMap);
                 numericParamValue.LabelFunc = func;
-                numericParamValue.Units = units1;
+                numericParamValue.Units = frequencyUnits;
                 AddValue((IViewValue)numericParamValue);
             }
             if (keyMap.ContainsKey("XLeftPopup2Toggle"))
@@ -272,7 +272,7 @@ namespace Xsa.Presentation.Pvt
             {
                 NumericParamValue numericParamValue = new NumericParamValue(base.Data, "XCenterRow1Value", keyMap);
                 numericParamValue.LabelFunc = () => SoftpanelResources.Methods.ScalePerDiv();
-                numericParamValue.Units = units2;
+                numericParamValue.Units = timeUnits;
                 AddValue((IViewValue)numericParamValue);
             }
             if (keyMap.ContainsKey("XCenterRow2Value"))
@@ -285,7 +285,7 @@ namespace Xsa.Presentation.Pvt
             {
                 NumericParamValue numericParamValue = new NumericParamValue(base.Data, "XCenterPopup1", keyMap);
                 numericParamValue.LabelFunc = () => SoftpanelResources.Methods.ScalePerDiv();
-                numericParamValue.Units = units2;
+                numericParamValue.Units = timeUnits;
                 AddValue((IViewValue)numericParamValue);
             }
             if (_xRefLevelData != null && _xScalePerDivData != null && _xRefPositionData != null)
@@ -300,10 +300,10 @@ namespace Xsa.Presentation.Pvt
             // when XRightPopup1 is mapped.
             if (!keyMap.ContainsKey("XRightPopup1"))
                 return;
-            NumericParamValue numericParamValue1 = new NumericParamValue(base.Data, "XRightPopup1", keyMap);
-            numericParamValue1.LabelFunc = () => SoftpanelResources.Methods.ScalePerDiv();
-            numericParamValue1.Units = units2;
-            AddValue((IViewValue)numericParamValue1);
+            NumericParamValue xRightPopupValue = new NumericParamValue(base.Data, "XRightPopup1", keyMap);
+            xRightPopupValue.LabelFunc = () => SoftpanelResources.Methods.ScalePerDiv();
+            xRightPopupValue.Units = timeUnits;
+            AddValue((IViewValue)xRightPopupValue);
         }
 
         protected virtual void AddLinesValue()
@@ -417,9 +417,9 @@ namespace Xsa.Presentation.Pvt
             // it.
             if (_rampLineState == null)
                 return;
-            ComputedValue<Color> computedValue1 = new ComputedValue<Color>(base.Data, "RampLineColor", true, _rampLineState);
-            computedValue1.GetFunction = (() => Color.Blue);
-            AddValue((IViewValue)computedValue1);
+            ComputedValue<Color> rampLineColorValue = new ComputedValue<Color>(base.Data, "RampLineColor", true, _rampLineState);
+            rampLineColorValue.GetFunction = (() => Color.Blue);
+            AddValue((IViewValue)rampLineColorValue);
         }
 
         /// <summary>
@@ -462,9 +462,9 @@ namespace Xsa.Presentation.Pvt
             // it will be lost when LimitMaskState is unbound.
             if (_limitMaskState == null)
                 return;
-            DependencyValue dependencyValue1 = new DependencyValue(base.Data, "PVT_LimitMaskState", true, _limitMaskState);
-            dependencyValue1.ChangedAction = new Action(UpdateDisplaySyncRootTimeStamp);
-            AddValue((IViewValue)dependencyValue1);
+            DependencyValue limitMaskStateValue = new DependencyValue(base.Data, "PVT_LimitMaskState", true, _limitMaskState);
+            limitMaskStateValue.ChangedAction = new Action(UpdateDisplaySyncRootTimeStamp);
+            AddValue((IViewValue)limitMaskStateValue);
         }
 
         private void InitializeContextMenus()

@@ -16,9 +16,9 @@ namespace Xsa.Presentation.Rtsa
         static public ValuesInfo GetPvtValuesInfo(ValuesInfo info)
         {
             // Works on a clone, so the KeyMap of the caller's info is left unchanged.
-            ValuesInfo info1 = info.Clone();
-            info1.KeyMap["SweepTime"] = "PvtSweepTime";
-            return info1;
+            ValuesInfo pvtInfo = info.Clone();
+            pvtInfo.KeyMap["SweepTime"] = "PvtSweepTime";
+            return pvtInfo;
         }
 
         /// <summary>

@@ -61,9 +61,9 @@ namespace Xsa.Presentation.Sem
                 {
                     return instance;
                 }
-                foreach (var instance2 in control.ChildViewModels)
+                foreach (var childViewModel in control.ChildViewModels)
                 {
-                    instance = instance2 as T;
+                    instance = childViewModel as T;
                     if (instance != null)
                     {
                         return instance;

@@ -41,11 +41,11 @@ namespace Xsa.Presentation.Sem
                 // screen.
                 if (_zeroSpanTraceHolder.EnableUnseenTrace == true)
                 {
-                    Keysight.SA.Data.SAListParameter<float> listParameter2 =
+                    Keysight.SA.Data.SAListParameter<float> syncTraceParameter =
                                 Data.SafeGet<Keysight.SA.Data.SAListParameter<float>>("ZeroSpanSyncTrace");
 
                     Traces[1].IsVisible = true;
-                    Traces[1].Update(listParameter2.Value, _zeroSpanTraceHolder.NumberOfValidPoints);
+                    Traces[1].Update(syncTraceParameter.Value, _zeroSpanTraceHolder.NumberOfValidPoints);
                 }
                 else
                 {

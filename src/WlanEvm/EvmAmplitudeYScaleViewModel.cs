@@ -67,9 +67,9 @@ namespace Xsa.Presentation.WlanEvm
             {
                 viewModel = base.NavigationService.GetViewModel(e.Selection);
             }
-            TraceResultViewModelBase base2 = viewModel as TraceResultViewModelBase;
+            TraceResultViewModelBase traceViewModel = viewModel as TraceResultViewModelBase;
             // Anything that is not a trace result has no Y scale, so all four controls are hidden.
-            if (base2 == null)
+            if (traceViewModel == null)
             {
                 scaleRef.IsVisible = false;
                 scaleDiv.IsVisible = false;
@@ -80,7 +80,7 @@ namespace Xsa.Presentation.WlanEvm
             {
                 // Matching uses the localized display name, so a trace is recognised only while
                 // its Name equals the resource string.
-                string name = base2.Name.Value;
+                string name = traceViewModel.Name.Value;
                 // The polar IQ view has no vertical axis to scale, so the controls are hidden.
                 if (name == SoftpanelResources.IQMeasuredPolar)
                 {
