@@ -668,8 +668,7 @@ namespace Xsa.Presentation.Orfs
 		/// </summary>
 		private int GetNumOfOffsets(string key)
 		{
-			var num = Data.SafeGet<IIntParameter>(key);
-			var numOfOffsets = num.Value - 1;
+			var numOfOffsets = Data.SafeGet<IIntParameter>(key).Value - 1;
 			return numOfOffsets < 0 ? 0 : numOfOffsets;
 		}
 

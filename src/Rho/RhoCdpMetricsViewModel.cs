@@ -111,8 +111,7 @@ namespace Xsa.Presentation.Rho
 
         private string GetFormattedResult(string key)
         {
-            var num = Data.SafeGet<IAmplitudeParameter>(key).Value;
-            return String.Format("{0:f2}", num) + " dBm";
+            return String.Format("{0:f2}", Data.SafeGet<IAmplitudeParameter>(key).Value) + " dBm";
         }
 
         private string GetIntResult(int num)

@@ -54,9 +54,7 @@ namespace Xsa.Presentation.SweptSA
                 IParameterArray values = Data.SafeGet<IAmplitudeParameterArray>("MAMDetValue");
                 string key = "MAMDetValue";
 
-                string s = key + (i + 1);
-
-                ResultValueEx valueAmplitude = new ResultValueEx(s);
+                ResultValueEx valueAmplitude = new ResultValueEx(key + (i + 1));
 
                 valueAmplitude.GetFunction = () => {
                     return GetValueAsString(loc_index);

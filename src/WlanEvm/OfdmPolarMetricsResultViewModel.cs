@@ -353,8 +353,7 @@ namespace Xsa.Presentation.WlanEvm
         /// </summary>
         private string GetDoubleResult(string key, string unit = "")
         {
-            var val =  Data.SafeGet<INumericParameter>(key);
-            return val.FormattedValue + " " + unit;
+            return Data.SafeGet<INumericParameter>(key).FormattedValue + " " + unit;
         }
 
         /// <summary>
