@@ -57,7 +57,7 @@ namespace Xsa.Presentation.PowerControl
             default(bool), IsPreambleLengthFocusedChanged));
 
         public static readonly DependencyProperty MessageLengthProperty = DependencyProperty.Register(
-            "MessageLength", typeof(double), typeof(CaptureTimeFigure), new PropertyMetadata((double)0.02, DoubleParamValueChanged));
+            "MessageLength", typeof(double), typeof(CaptureTimeFigure), new PropertyMetadata(0.02, DoubleParamValueChanged));
 
         public static readonly DependencyProperty IsMessageLengthFocusedProperty = DependencyProperty.Register(
             "IsMessageLengthFocused", typeof(bool), typeof(CaptureTimeFigure), new PropertyMetadata(

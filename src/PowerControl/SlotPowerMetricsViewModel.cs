@@ -45,15 +45,15 @@ namespace Xsa.Presentation.PowerControl
             // from the "Slot Index" result list.
             this.AddValue((IViewValue)new LocalDataTable("ResultMetrics") { RowCountFunction = (Func<int>)(() => this._numberOfSlots.Value) });
             // Before data arrives the slot column falls back to 0 rather than an empty cell.
-            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Slot") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.SlotUpperCase()), GetFunction = (Func<int, object>)(i => { double num = 0.0; if (this._slotIndex.Value.Length > i) num = (double)this._slotIndex.Value[i]; return (object)num; }) });
+            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Slot") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.SlotUpperCase()), GetFunction = (Func<int, object>)(i => { double num = 0.0; if (this._slotIndex.Value.Length > i) num = (double)this._slotIndex.Value[i]; return num; }) });
             // Absolute power is the only column in dBm; the delta and relative columns are
             // differences in dB.
-            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Result") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.Result()), GetFunction = (Func<int, object>)(i => { string str = string.Empty; if (this._slotAbsResults.Value.Length > i) str = ((double)this._slotAbsResults.Value[i]).ToString("N2") + "\x0020dBm"; return (object)str; }) });
+            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Result") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.Result()), GetFunction = (Func<int, object>)(i => { string str = string.Empty; if (this._slotAbsResults.Value.Length > i) str = ((double)this._slotAbsResults.Value[i]).ToString("N2") + "\x0020dBm"; return str; }) });
             // The first slot has no previous slot, so its delta is always "---".
-            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Delta Adj Pwr") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.DeltaAdjacentPwr()), GetFunction = (Func<int, object>)(i => { string str = string.Empty; if (i == 0) str = "---"; else if (this._slotDeltaResults.Value.Length > i) str = ((double)this._slotDeltaResults.Value[i]).ToString("N2") + "\x0020dB"; return (object)str; }) });
+            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Delta Adj Pwr") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.DeltaAdjacentPwr()), GetFunction = (Func<int, object>)(i => { string str = string.Empty; if (i == 0) str = "---"; else if (this._slotDeltaResults.Value.Length > i) str = ((double)this._slotDeltaResults.Value[i]).ToString("N2") + "\x0020dB"; return str; }) });
             // The first slot is the reference for relative power, so it shows the reference label
             // instead of a value.
-            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Rel Pwr") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.RelativePwr()), GetFunction = (Func<int, object>)(i => { string str = string.Empty; if (i == 0) str = SoftpanelResources.Reference; else if (this._slotRelResults.Value.Length > i) str = ((double)this._slotRelResults.Value[i]).ToString("N2") + "\x0020dB"; return (object)str; }) });
+            this.ResultMetrics.AddColumn((TableColumnBase)new TableResultColumn("Rel Pwr") { LabelFunction = (Func<string>)(() => SoftpanelResources.Methods.RelativePwr()), GetFunction = (Func<int, object>)(i => { string str = string.Empty; if (i == 0) str = SoftpanelResources.Reference; else if (this._slotRelResults.Value.Length > i) str = ((double)this._slotRelResults.Value[i]).ToString("N2") + "\x0020dB"; return str; }) });
         }
 
         public LocalDataTable NumberOfSlotsTable => (LocalDataTable)this.Values["NumberOfSlotsTable"];

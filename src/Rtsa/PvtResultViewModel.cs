@@ -110,7 +110,7 @@ namespace Xsa.Presentation.Rtsa
                     return;
                 }
 
-                _colorBarColumn[(int)side] = (Xsa.Presentation.Graph.ColorBarColumn)_view.LeftColorBar;
+                _colorBarColumn[(int)side] = _view.LeftColorBar;
                 _colorBarColumn[(int)side].Visibility = _useColorBarColumn[(int)side] ? Visibility.Visible : Visibility.Collapsed;
 
                 // An existing callback is detached before the color bar may be rebuilt, so the

@@ -77,11 +77,11 @@ namespace Xsa.Presentation.SpectralFlatness
         {
             // The sync sequence is shown only for 802.11a, g, j and the two 802.11p bandwidths;
             // for every other standard it is hidden.
-            if ((WLANRadioStandard)_radioStd.Value == (WLANRadioStandard)WLANRadioStandard.dot11a 
-                || (WLANRadioStandard)_radioStd.Value == (WLANRadioStandard)WLANRadioStandard.dot11g 
-                || (WLANRadioStandard)_radioStd.Value == (WLANRadioStandard)WLANRadioStandard.dot11j
-                || (WLANRadioStandard)_radioStd.Value == (WLANRadioStandard)WLANRadioStandard.dot11p20M
-                || (WLANRadioStandard)_radioStd.Value == (WLANRadioStandard)WLANRadioStandard.dot11p10M)
+            if ((WLANRadioStandard)_radioStd.Value == WLANRadioStandard.dot11a 
+                || (WLANRadioStandard)_radioStd.Value == WLANRadioStandard.dot11g 
+                || (WLANRadioStandard)_radioStd.Value == WLANRadioStandard.dot11j
+                || (WLANRadioStandard)_radioStd.Value == WLANRadioStandard.dot11p20M
+                || (WLANRadioStandard)_radioStd.Value == WLANRadioStandard.dot11p10M)
             {
                 return true;
             }
