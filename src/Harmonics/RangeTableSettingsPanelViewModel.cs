@@ -77,7 +77,7 @@ namespace Xsa.Presentation.Harmonics
         /// <summary>
         /// Handling the open dialog for range table quick view
         /// </summary>        
-        private void ccv()
+        private void OpenRangeTableQuickView()
         {
             NavigationService.OpenDialog(_rangeTableQuickView);
         }
