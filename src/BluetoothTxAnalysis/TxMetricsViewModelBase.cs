@@ -41,11 +41,11 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       // so the text follows later limit changes.
       IDoubleParameter lowerLimit = (IDoubleParameter) this.Data.SafeGet(lowerLimitKey);
       IDoubleParameter upperLimit = (IDoubleParameter) this.Data.SafeGet(upperLimitKey);
-      ResultValueEx f = new ResultValueEx(name);
+      ResultValueEx rangeLimitValue = new ResultValueEx(name);
       // Shows both limits as a pair, for example "(-20,20)" when the lower limit is -20 and the
       // upper is 20.
-      f.GetFunction = (Func<object>) (() => (object) ("(" + lowerLimit.FormattedValue + "," + upperLimit.FormattedValue + ")"));
-      this.AddValue((IViewValue) f);
+      rangeLimitValue.GetFunction = (Func<object>) (() => (object) ("(" + lowerLimit.FormattedValue + "," + upperLimit.FormattedValue + ")"));
+      this.AddValue((IViewValue) rangeLimitValue);
       if (modifierFunc == null)
         return;
       ((ResultValueEx) this.Values[name]).Modifier = modifierFunc();
@@ -58,10 +58,10 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       Func<string, ValueModifier<ResultValueEx>> modifierFunc = null)
     {
       IDoubleParameter limit = (IDoubleParameter) this.Data.SafeGet(limitKey);
-      ResultValueEx f = new ResultValueEx(name);
+      ResultValueEx limitValue = new ResultValueEx(name);
       // The prefix is prepended to the limit text, so "<" with a limit of 20 gives "<20".
-      f.GetFunction = (Func<object>) (() => (object) (character + limit.FormattedValue));
-      this.AddValue((IViewValue) f);
+      limitValue.GetFunction = (Func<object>) (() => (object) (character + limit.FormattedValue));
+      this.AddValue((IViewValue) limitValue);
       if (modifierFunc == null)
         return;
       ((ResultValueEx) this.Values[name]).Modifier = modifierFunc(character);
@@ -70,14 +70,14 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     protected void AddFailIndicator(string name, string dataKey)
     {
       IEnumParameter state = (IEnumParameter) this.Data.SafeGet(dataKey);
-      ResultValueEx d = new ResultValueEx(name);
-      d.GetFunction = (Func<object>) (() => {
+      ResultValueEx failValue = new ResultValueEx(name);
+      failValue.GetFunction = (Func<object>) (() => {
         // Shows "F" only for a failed test and an empty string otherwise; the red style is always
         // set, but with an empty string nothing is drawn.
         return (Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult) state.Value == Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult.Fail ? (object) "F" : (object) string.Empty;
       });
-      d.StyleFunc = (Func<object>) (() => FilledColorMethods.Red());
-      this.AddValue((IViewValue) d);
+      failValue.StyleFunc = (Func<object>) (() => FilledColorMethods.Red());
+      this.AddValue((IViewValue) failValue);
     }
 
     protected string GetDoubleValue(IDoubleParameter param, bool isNullString = false)
@@ -100,24 +100,24 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     protected void AddPacketType()
     {
       IEnumParameter param = (IEnumParameter) this.Data.SafeGet("DetectPacketType");
-      ResultValueEx e = new ResultValueEx("PacketType");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx packetTypeValue = new ResultValueEx("PacketType");
+      packetTypeValue.GetFunction = (Func<object>) (() => {
         // Detected packet type values 36 through 42 inclusive all show one shared "Advertising"
         // label; any other value uses the parameter's own formatted text.
         return (int) param.Value < 36 || (int) param.Value > 42 ? (object) param.FormattedValue : (object) "Advertising";
       });
-      this.AddValue((IViewValue) e);
+      this.AddValue((IViewValue) packetTypeValue);
     }
 
     protected void AddPacketLength(int burst)
     {
       IIntParameterArray param = (IIntParameterArray) this.Data.SafeGet("PayloadLength");
-      ResultValueEx e = new ResultValueEx("PacketLength");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx packetLengthValue = new ResultValueEx("PacketLength");
+      packetLengthValue.GetFunction = (Func<object>) (() => {
         // A negative length for this burst means no payload was measured.
         return param[burst].Value < 0 ? (object) this.nullResult : (object) param[burst].FormattedValue;
       });
-      this.AddValue((IViewValue) e);
+      this.AddValue((IViewValue) packetLengthValue);
     }
 
     /// <summary>
@@ -174,13 +174,13 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     {
       IIntParameterArray param = (IIntParameterArray) this.Data.SafeGet("Payload");
       IEnumParameter packetType = (IEnumParameter) this.Data.SafeGet("DetectPacketType");
-      ResultValueEx e = new ResultValueEx("Payload");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx payloadValue = new ResultValueEx("Payload");
+      payloadValue.GetFunction = (Func<object>) (() => {
         // The packet type is read again on each refresh, so the decoding follows the currently
         // detected type.
         return (object) this.GetPayload(param[burst].Value, (PacketTypeEnum) packetType.Value);
       });
-      this.AddValue((IViewValue) e);
+      this.AddValue((IViewValue) payloadValue);
     }
 
     /// <summary>
@@ -190,21 +190,21 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     protected void AddDoubleResultValues(string name, string dataKey, int burst)
     {
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
-      ResultValueEx e = new ResultValueEx(name + "Max");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx maxValue = new ResultValueEx(name + "Max");
+      maxValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetDoubleValue(resultArray[burst + 1], false);
       });
-      this.AddValue((IViewValue) e);
-      ResultValueEx g = new ResultValueEx(name + "Min");
-      g.GetFunction = (Func<object>) (() => {
+      this.AddValue((IViewValue) maxValue);
+      ResultValueEx minValue = new ResultValueEx(name + "Min");
+      minValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetDoubleValue(resultArray[burst + 2], false);
       });
-      this.AddValue((IViewValue) g);
-      ResultValueEx j = new ResultValueEx(name + "Average");
-      j.GetFunction = (Func<object>) (() => {
+      this.AddValue((IViewValue) minValue);
+      ResultValueEx averageValue = new ResultValueEx(name + "Average");
+      averageValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetDoubleValue(resultArray[burst + 3], false);
       });
-      this.AddValue((IViewValue) j);
+      this.AddValue((IViewValue) averageValue);
     }
 
     /// <summary>
@@ -213,52 +213,52 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
     protected void AddIntResultValues(string name, string dataKey, int burst)
     {
       IIntParameterArray resultArray = (IIntParameterArray) this.Data.SafeGet(dataKey);
-      ResultValueEx e = new ResultValueEx(name + "Max");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx maxValue = new ResultValueEx(name + "Max");
+      maxValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetIntValue(resultArray[burst + 1], false);
       });
-      this.AddValue((IViewValue) e);
-      ResultValueEx g = new ResultValueEx(name + "Min");
-      g.GetFunction = (Func<object>) (() => {
+      this.AddValue((IViewValue) maxValue);
+      ResultValueEx minValue = new ResultValueEx(name + "Min");
+      minValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetIntValue(resultArray[burst + 2], false);
       });
-      this.AddValue((IViewValue) g);
-      ResultValueEx j = new ResultValueEx(name + "Average");
-      j.GetFunction = (Func<object>) (() => {
+      this.AddValue((IViewValue) minValue);
+      ResultValueEx averageValue = new ResultValueEx(name + "Average");
+      averageValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetIntValue(resultArray[burst + 3], false);
       });
-      this.AddValue((IViewValue) j);
+      this.AddValue((IViewValue) averageValue);
     }
 
     protected void AddMaxResultValue(string name, string dataKey, int burst)
     {
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
-      ResultValueEx e = new ResultValueEx(name + "Max");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx maxValue = new ResultValueEx(name + "Max");
+      maxValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetDoubleValue(resultArray[burst + 1], false);
       });
-      this.AddValue((IViewValue) e);
+      this.AddValue((IViewValue) maxValue);
     }
 
     protected void AddMinResultValue(string name, string dataKey, int burst)
     {
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
-      ResultValueEx e = new ResultValueEx(name + "Min");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx minValue = new ResultValueEx(name + "Min");
+      minValue.GetFunction = (Func<object>) (() => {
         return (object) this.GetDoubleValue(resultArray[burst + 2], false);
       });
-      this.AddValue((IViewValue) e);
+      this.AddValue((IViewValue) minValue);
     }
 
     protected void AddAvgResultValue(string name, string dataKey, int burst, bool isNullString = false)
     {
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
-      ResultValueEx e = new ResultValueEx(name + "Average");
-      e.GetFunction = (Func<object>) (() => {
+      ResultValueEx averageValue = new ResultValueEx(name + "Average");
+      averageValue.GetFunction = (Func<object>) (() => {
         // Average reads offset burst + 3 here, the same slot the three-value methods read it from.
         return (object) this.GetDoubleValue(resultArray[burst + 3], isNullString);
       });
-      this.AddValue((IViewValue) e);
+      this.AddValue((IViewValue) averageValue);
     }
 
     protected void AddLabel(string name, Func<string> func, Func<ValueModifier<LocalLabelEx>> modifierFunc = null)
