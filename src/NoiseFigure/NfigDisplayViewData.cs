@@ -112,40 +112,40 @@ namespace Xsa.Presentation.NoiseFigure
 
         private void AddResultDisplayViewData()
         {
-            var show1 = new BooleanParamValue(Data, NameStrings.ShowNfig);
-            show1.InitLabelType = BoolLabelType.TrueFalse;
-            show1.LabelFunc = MethodsResources.NoiseFigure;
-            AddValue(show1);
+            var showNoiseFigure = new BooleanParamValue(Data, NameStrings.ShowNfig);
+            showNoiseFigure.InitLabelType = BoolLabelType.TrueFalse;
+            showNoiseFigure.LabelFunc = MethodsResources.NoiseFigure;
+            AddValue(showNoiseFigure);
 
-            var show2 = new BooleanParamValue(Data, NameStrings.ShowGain);
-            show2.InitLabelType = BoolLabelType.TrueFalse;
-            show2.LabelFunc = MethodsResources.Gain;
-            AddValue(show2);
+            var showGain = new BooleanParamValue(Data, NameStrings.ShowGain);
+            showGain.InitLabelType = BoolLabelType.TrueFalse;
+            showGain.LabelFunc = MethodsResources.Gain;
+            AddValue(showGain);
 
-            var show3 = new BooleanParamValue(Data, NameStrings.ShowNFac);
-            show3.InitLabelType = BoolLabelType.TrueFalse;
-            show3.LabelFunc = MethodsResources.NoiseFactor;
-            AddValue(show3);
+            var showNoiseFactor = new BooleanParamValue(Data, NameStrings.ShowNFac);
+            showNoiseFactor.InitLabelType = BoolLabelType.TrueFalse;
+            showNoiseFactor.LabelFunc = MethodsResources.NoiseFactor;
+            AddValue(showNoiseFactor);
 
-            var show4 = new BooleanParamValue(Data, NameStrings.ShowYFac);
-            show4.InitLabelType = BoolLabelType.TrueFalse;
-            show4.LabelFunc = MethodsResources.YFactor;
-            AddValue(show4);
+            var showYFactor = new BooleanParamValue(Data, NameStrings.ShowYFac);
+            showYFactor.InitLabelType = BoolLabelType.TrueFalse;
+            showYFactor.LabelFunc = MethodsResources.YFactor;
+            AddValue(showYFactor);
 
-            var show5 = new BooleanParamValue(Data, NameStrings.ShowTeff);
-            show5.InitLabelType = BoolLabelType.TrueFalse;
-            show5.LabelFunc = MethodsResources.TEffective;
-            AddValue(show5);
+            var showTEffective = new BooleanParamValue(Data, NameStrings.ShowTeff);
+            showTEffective.InitLabelType = BoolLabelType.TrueFalse;
+            showTEffective.LabelFunc = MethodsResources.TEffective;
+            AddValue(showTEffective);
 
-            var show6 = new BooleanParamValue(Data, NameStrings.ShowPHot);
-            show6.InitLabelType = BoolLabelType.TrueFalse;
-            show6.LabelFunc = MethodsResources.PHot;
-            AddValue(show6);
+            var showPHot = new BooleanParamValue(Data, NameStrings.ShowPHot);
+            showPHot.InitLabelType = BoolLabelType.TrueFalse;
+            showPHot.LabelFunc = MethodsResources.PHot;
+            AddValue(showPHot);
 
-            var show7 = new BooleanParamValue(Data, NameStrings.ShowPCold);
-            show7.InitLabelType = BoolLabelType.TrueFalse;
-            show7.LabelFunc = MethodsResources.PCold;
-            AddValue(show7);
+            var showPCold = new BooleanParamValue(Data, NameStrings.ShowPCold);
+            showPCold.InitLabelType = BoolLabelType.TrueFalse;
+            showPCold.LabelFunc = MethodsResources.PCold;
+            AddValue(showPCold);
         }
     }
 }

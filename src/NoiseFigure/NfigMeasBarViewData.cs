@@ -155,12 +155,12 @@ namespace Xsa.Presentation.NoiseFigure
 
         private object GetLossAnnot()
         {
-            var lossType1 = Data.SafeGet<IEnumParameter>("Loss Before DUT Mode");
-            var lossType2 = Data.SafeGet<IEnumParameter>("Loss After DUT Mode");
+            var lossBeforeMode = Data.SafeGet<IEnumParameter>("Loss Before DUT Mode");
+            var lossAfterMode = Data.SafeGet<IEnumParameter>("Loss After DUT Mode");
 
             // "LOSS" appears when compensation before or after the DUT is anything but Off; with
             // both Off the text is empty.
-            if((LossCompMode)lossType2.Value != LossCompMode.Off || (LossCompMode)lossType1.Value != LossCompMode.Off)
+            if((LossCompMode)lossAfterMode.Value != LossCompMode.Off || (LossCompMode)lossBeforeMode.Value != LossCompMode.Off)
             {
                 return "LOSS";
             }

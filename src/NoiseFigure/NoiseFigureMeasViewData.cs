@@ -37,21 +37,21 @@ namespace Xsa.Presentation.NoiseFigure
     private void AddTraceViewData()
     {
       // The trace panel gets a fresh, empty ValuesInfo and so uses none of the shared key maps.
-      NfigTraceViewData traceViewData1 = new NfigTraceViewData(Measurement, new ValuesInfo(), ServiceContext);
+      NfigTraceViewData traceViewData = new NfigTraceViewData(Measurement, new ValuesInfo(), ServiceContext);
 
-      Trace = traceViewData1;
+      Trace = traceViewData;
     }
 
     private void AddFrequencyViewData()
     {
-      FrequencyViewData frequencyViewData1 = new FrequencyViewData(Measurement, ValuesInfo, ServiceContext);
-      List<string> sweepExcludedList1 = new List<string>();
-      sweepExcludedList1.Add("Sweep Points");
+      FrequencyViewData frequencyViewData = new FrequencyViewData(Measurement, ValuesInfo, ServiceContext);
+      List<string> sweepExcludedList = new List<string>();
+      sweepExcludedList.Add("Sweep Points");
       // Frequency takes on the sweep settings except "Sweep Points", so the frequency panel does
       // not show the point count.
-      frequencyViewData1.Merge((ViewData)Sweep, null, sweepExcludedList1);
+      frequencyViewData.Merge((ViewData)Sweep, null, sweepExcludedList);
 
-      Frequency = frequencyViewData1;
+      Frequency = frequencyViewData;
     }
 
     private void AddMeasBarViewData()
@@ -67,42 +67,42 @@ namespace Xsa.Presentation.NoiseFigure
 
       measBarInfo.LabelFuncs.Add("MechanicalAttenWithoutAuto", SoftpanelResources.Methods.Attenuation);
 
-      NfigMeasBarViewData measBarViewData1 = new NfigMeasBarViewData(Measurement, measBarInfo, ServiceContext);
+      NfigMeasBarViewData measBarViewData = new NfigMeasBarViewData(Measurement, measBarInfo, ServiceContext);
       // Relies on AddMeasSetupViewData having run first and stored an NfigMeasSetupViewData; if
       // MeasSetup is unset or another type, the cast yields null and the next line throws.
-      NfigMeasSetupViewData measSetupViewData1 = MeasSetup as NfigMeasSetupViewData;
-      DutSetupViewData dutSetupViewData1 = measSetupViewData1.MeasSetupSettingsViewData.DutSetupViewData;
+      NfigMeasSetupViewData measSetupViewData = MeasSetup as NfigMeasSetupViewData;
+      DutSetupViewData dutSetupViewData = measSetupViewData.MeasSetupSettingsViewData.DutSetupViewData;
       // DUT setup keys left off the bar: the system and DUT down/up-conversion, sideband, LO mode
       // and context settings are not shown there.
-      List<string> dutSetupExcludedList1 = new List<string>();
-      dutSetupExcludedList1.Add("SysDownConv");
-      dutSetupExcludedList1.Add("SystDownConvSideband");
-      dutSetupExcludedList1.Add(Agilent.SA.Names.NFSysLOFreqMode);
-      dutSetupExcludedList1.Add("LOFixedFreqSystDownConv");
-      dutSetupExcludedList1.Add("IFFixedFreqSystDownConv");
-      dutSetupExcludedList1.Add("DUT");
-      dutSetupExcludedList1.Add("DutSidebandAnnot");
-      dutSetupExcludedList1.Add("DownconvSideband");
-      dutSetupExcludedList1.Add("UpConvSideband");
-      dutSetupExcludedList1.Add("DutSidebandDep");
-      dutSetupExcludedList1.Add("LOFreqMode");
-      dutSetupExcludedList1.Add("Context");
+      List<string> dutSetupExcludedList = new List<string>();
+      dutSetupExcludedList.Add("SysDownConv");
+      dutSetupExcludedList.Add("SystDownConvSideband");
+      dutSetupExcludedList.Add(Agilent.SA.Names.NFSysLOFreqMode);
+      dutSetupExcludedList.Add("LOFixedFreqSystDownConv");
+      dutSetupExcludedList.Add("IFFixedFreqSystDownConv");
+      dutSetupExcludedList.Add("DUT");
+      dutSetupExcludedList.Add("DutSidebandAnnot");
+      dutSetupExcludedList.Add("DownconvSideband");
+      dutSetupExcludedList.Add("UpConvSideband");
+      dutSetupExcludedList.Add("DutSidebandDep");
+      dutSetupExcludedList.Add("LOFreqMode");
+      dutSetupExcludedList.Add("Context");
 
-      measBarViewData1.Merge(dutSetupViewData1, null, dutSetupExcludedList1);
+      measBarViewData.Merge(dutSetupViewData, null, dutSetupExcludedList);
 
       // Sweep averaging settings from measurement setup are kept off the bar.
-      List<string> measSetupSettingExcludedList1 = new List<string>();
-      measSetupSettingExcludedList1.Add("Sweep Average Number");
-      measSetupSettingExcludedList1.Add("Sweep Average State");
+      List<string> measSetupSettingExcludedList = new List<string>();
+      measSetupSettingExcludedList.Add("Sweep Average Number");
+      measSetupSettingExcludedList.Add("Sweep Average State");
 
-      measBarViewData1.Merge(measSetupViewData1.MeasSetupSettingsViewData, null, measSetupSettingExcludedList1);
+      measBarViewData.Merge(measSetupViewData.MeasSetupSettingsViewData, null, measSetupSettingExcludedList);
 
-      List<string> calSetupExcludedList1 = new List<string>();
-      calSetupExcludedList1.Add("ApplyCal");
+      List<string> calSetupExcludedList = new List<string>();
+      calSetupExcludedList.Add("ApplyCal");
 
-      measBarViewData1.Merge(measSetupViewData1.CalSetupViewData, null, calSetupExcludedList1);
+      measBarViewData.Merge(measSetupViewData.CalSetupViewData, null, calSetupExcludedList);
 
-      MeasBar = measBarViewData1;
+      MeasBar = measBarViewData;
     }
 
     private void AddAmplitudeViewData()
@@ -187,9 +187,9 @@ namespace Xsa.Presentation.NoiseFigure
 
     private void AddDisplayViewData()
     {
-      NfigDisplayViewData displayViewData1 = new NfigDisplayViewData(Measurement, ValuesInfo, ServiceContext);
+      NfigDisplayViewData displayViewData = new NfigDisplayViewData(Measurement, ValuesInfo, ServiceContext);
 
-      Display = displayViewData1;
+      Display = displayViewData;
     }
 
     /// <summary>
