@@ -118,10 +118,10 @@ namespace Xsa.Presentation.Ccdf {
 
             // Both measurement bar parts read the same key map; the count part is merged into the
             // base bar.
-            var viewData1 = new MeasBarViewData(this.Measurement, viewData, this.ServiceContext);
-            var viewData2 = new CcdfMeasBarCountViewData(this.Measurement, viewData, this.ServiceContext);
-            viewData1.Merge(viewData2);
-            this.MeasBar = viewData1;
+            var measBarViewData = new MeasBarViewData(this.Measurement, viewData, this.ServiceContext);
+            var countViewData = new CcdfMeasBarCountViewData(this.Measurement, viewData, this.ServiceContext);
+            measBarViewData.Merge(countViewData);
+            this.MeasBar = measBarViewData;
         }
     }
 }

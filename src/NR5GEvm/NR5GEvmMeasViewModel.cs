@@ -76,7 +76,7 @@ namespace Xsa.Presentation.NR5GEvm
 
             // Each result view gets its own child locator, named to match its ResultName, so its
             // state is addressed separately from the other panes.
-            var rfEnvelopeTraceViewModel1 = new RfEnvelopeTraceViewModel(
+            var rfEnvelopeTraceViewModel = new RfEnvelopeTraceViewModel(
                 rfEnvelopeTraceExport,
                 ViewData,
                 this,
@@ -84,7 +84,7 @@ namespace Xsa.Presentation.NR5GEvm
                 ServiceContext);
 
 
-            var _vm = (IViewModel)rfEnvelopeTraceViewModel1;
+            var _vm = (IViewModel)rfEnvelopeTraceViewModel;
             AddChild(_vm);
 
             var exportIqTrace = new IqConstTrcViewModel.GraphViewInfo
@@ -138,7 +138,7 @@ namespace Xsa.Presentation.NR5GEvm
             // envelope and error summary fill the bottom row.
             resultSet.SetResultByIndex(iqTrace, "0, 0");
             resultSet.SetResultByIndex(measBurstVm, "1, 0");
-            resultSet.SetResultByIndex(rfEnvelopeTraceViewModel1, "0, 1");
+            resultSet.SetResultByIndex(rfEnvelopeTraceViewModel, "0, 1");
             resultSet.SetResultByIndex(measErrorVm, "1, 1");
             AddResultView(resultSet);
         }
