@@ -78,10 +78,10 @@ namespace Xsa.Presentation.AnalogDemod
 				return MarkerWingType.Off;
 			};
 
-			TraceNumberConverter = num =>
+			TraceNumberConverter = traceNumber =>
 			{
 				// Trace numbers in the model are 1-based, while the graph uses 0-based indexes.
-				return num - 1;
+				return traceNumber - 1;
 			};
 
 			_meas = (ADemodMeasurement) Measurement;

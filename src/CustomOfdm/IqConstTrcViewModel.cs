@@ -313,20 +313,20 @@ namespace Xsa.Presentation.CustomOfdm
             // Generate string from left annotation data
             if (Traces[0] != null && Traces[0] is ScalableConstlnTrace)
             {
-                var temp = ((ScalableConstlnTrace)Traces[0]).XAxisLeft;   // unit: Volt
+                var xAxisLeft = ((ScalableConstlnTrace)Traces[0]).XAxisLeft;   // unit: Volt
                 // when IqNormalizeState parameter is there, we use IqNormalizeState to determine Xaxis units or not
                 if (_iqNormalizeState != null)
                 {
                     // The "V" suffix is appended after formatting, so any scale prefix that
                     // DisplayString produces comes just before it.
                     var display = _iqNormalizeState.Value == false
-                                ? DDemodDisplayUtils.DisplayString(temp, 4) + "V"   // mVolt
-                                : DDemodDisplayUtils.DisplayString(temp, 4);        // No Units
+                                ? DDemodDisplayUtils.DisplayString(xAxisLeft, 4) + "V"   // mVolt
+                                : DDemodDisplayUtils.DisplayString(xAxisLeft, 4);        // No Units
                     return display;
                 }
                 else
                 {
-                    var display = DDemodDisplayUtils.DisplayString(temp, 4);   // No Units
+                    var display = DDemodDisplayUtils.DisplayString(xAxisLeft, 4);   // No Units
                     return display;
                 }
             }
@@ -341,20 +341,20 @@ namespace Xsa.Presentation.CustomOfdm
             // Generate string from right annotation data
             if (Traces[0] != null && Traces[0] is ScalableConstlnTrace)
             {
-                var temp = ((ScalableConstlnTrace)Traces[0]).XAxisRight;   // unit: Volt
+                var xAxisRight = ((ScalableConstlnTrace)Traces[0]).XAxisRight;   // unit: Volt
                 // when IqNormalizeState parameter is there, we use IqNormalizeState to determine Xaxis units or not
                 if (_iqNormalizeState != null)
                 {
                     // Formatted the same way as the left annotation, so both ends always show
                     // matching units.
                     var display = _iqNormalizeState.Value == false
-                                ? DDemodDisplayUtils.DisplayString(temp, 4) + "V"   // mVolt
-                                : DDemodDisplayUtils.DisplayString(temp, 4);        // No Units
+                                ? DDemodDisplayUtils.DisplayString(xAxisRight, 4) + "V"   // mVolt
+                                : DDemodDisplayUtils.DisplayString(xAxisRight, 4);        // No Units
                     return display;
                 }
                 else
                 {
-                    var display = DDemodDisplayUtils.DisplayString(temp, 4);   // No Units
+                    var display = DDemodDisplayUtils.DisplayString(xAxisRight, 4);   // No Units
                     return display;
                 }
             }
