@@ -167,7 +167,7 @@ namespace Xsa.Presentation.Fsp
         {
           IEnumParameter sel = meas.DataDictionary.SafeGet<IEnumParameter>("FftLimitWidthSel");
           IBooleanParameter eauto = meas.DataDictionary.SafeGet<IBooleanParameter>("FftLimitWidthAuto");
-          IFrequencyParameter vat = meas.DataDictionary.SafeGet<IFrequencyParameter>("FftLimitWidth");
+          IFrequencyParameter width = meas.DataDictionary.SafeGet<IFrequencyParameter>("FftLimitWidth");
           switch ((MAXFFTWidth)sel.Value)
           {
             // Auto and any unlisted value hand the width back to automatic control and leave
@@ -176,18 +176,18 @@ namespace Xsa.Presentation.Fsp
             // Each fixed choice writes its width in Hz and turns automatic off, so the width now
             // in force matches the label picked; I18MHz and I32MHz write 7.99 MHz and 10 MHz, as
             // their labels show, not the widths their member names suggest.
-            case MAXFFTWidth.I4kHz: vat.Value = 4010.0; eauto.Value = false; break;
-            case MAXFFTWidth.I29kHz: vat.Value = 28810.0; eauto.Value = false; break;
-            case MAXFFTWidth.I168kHz: vat.Value = 167400.0; eauto.Value = false; break;
-            case MAXFFTWidth.I412kHz: vat.Value = 411900.0; eauto.Value = false; break;
-            case MAXFFTWidth.I18MHz: vat.Value = 7990000; eauto.Value = false; break;
-            case MAXFFTWidth.I32MHz: vat.Value = 10000000; eauto.Value = false; break;
-            case MAXFFTWidth.I25MHz: vat.Value = 25000000; eauto.Value = false; break;
-            case MAXFFTWidth.I44MHz: vat.Value = 40000000; eauto.Value = false; break;
+            case MAXFFTWidth.I4kHz: width.Value = 4010.0; eauto.Value = false; break;
+            case MAXFFTWidth.I29kHz: width.Value = 28810.0; eauto.Value = false; break;
+            case MAXFFTWidth.I168kHz: width.Value = 167400.0; eauto.Value = false; break;
+            case MAXFFTWidth.I412kHz: width.Value = 411900.0; eauto.Value = false; break;
+            case MAXFFTWidth.I18MHz: width.Value = 7990000; eauto.Value = false; break;
+            case MAXFFTWidth.I32MHz: width.Value = 10000000; eauto.Value = false; break;
+            case MAXFFTWidth.I25MHz: width.Value = 25000000; eauto.Value = false; break;
+            case MAXFFTWidth.I44MHz: width.Value = 40000000; eauto.Value = false; break;
             // intermedBw and maxIFBw are captured by this closure, so the width written is the one
             // worked out when this view was built, not a fresh database lookup.
-            case MAXFFTWidth.IMix: vat.Value = intermedBw; eauto.Value = false; break;
-            case MAXFFTWidth.IMax: vat.Value = maxIFBw; eauto.Value = false; break;
+            case MAXFFTWidth.IMix: width.Value = intermedBw; eauto.Value = false; break;
+            case MAXFFTWidth.IMax: width.Value = maxIFBw; eauto.Value = false; break;
           }
         }
       });
