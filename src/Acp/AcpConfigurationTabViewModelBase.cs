@@ -90,8 +90,7 @@ namespace Xsa.Presentation.Acp
 
             // The reference level units are copied only when the parent declares them, and
             // otherwise the trace falls back to its defaults.
-            bool flag = this.ViewData.ValuesInfo != null && this.ViewData.ValuesInfo.Units.ContainsKey("ReferenceLevel");
-            if (flag)
+            if (this.ViewData.ValuesInfo != null && this.ViewData.ValuesInfo.Units.ContainsKey("ReferenceLevel"))
             {
                 Units units = this.ViewData.ValuesInfo.Units["ReferenceLevel"];
                 valuesInfo.Units.Add("ReferenceLevel", units);

@@ -20,8 +20,7 @@ namespace Xsa.Presentation.Acp
         public int ConvertToLowerSideIndex(IViewValue selectedRowIndexValue)
         {
             var physcalIndex = (int)selectedRowIndexValue.Value;
-            var index = 5 - physcalIndex;
-            return index;
+            return 5 - physcalIndex;
         }
 
         /// <summary>
@@ -37,8 +36,7 @@ namespace Xsa.Presentation.Acp
             // array.
             var lastIndex = masterIndexArray[radioDevice.Value].Value + 6;
 
-            var index = lastIndex + physcalIndex;
-            return index;
+            return lastIndex + physcalIndex;
         }
     }
 }

@@ -23,8 +23,7 @@ namespace Xsa.Presentation.AnalogDemod
         protected override IViewModel CreateEditLimitDialogViewModel(IViewDataEx viewData, Locator viewLocator,
             ServiceContext serviceContext)
         {
-            var editLimitDialogViewModel = new ADemodEditLimitDialogViewModel(viewData, this, viewLocator.CreateChild("EditLimitDialog"), serviceContext);
-            return editLimitDialogViewModel;
+            return new ADemodEditLimitDialogViewModel(viewData, this, viewLocator.CreateChild("EditLimitDialog"), serviceContext);
         }
 
         /// <summary>

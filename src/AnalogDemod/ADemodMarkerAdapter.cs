@@ -144,8 +144,7 @@ namespace Xsa.Presentation.AnalogDemod
 
 			AssignYUnits(index);
 
-			string result = data.FormattedValue;
-			return result;
+			return data.FormattedValue;
 		}
 
 		public override double GetGraphY(int index)
@@ -780,8 +779,7 @@ namespace Xsa.Presentation.AnalogDemod
 
 			AssignYUnits(index);
 
-			string result = data.FormattedValue;
-			return result;
+			return data.FormattedValue;
 		}
 
 		private void AssignYUnits(int index)

@@ -255,13 +255,11 @@ namespace Xsa.Presentation.AnalogDemod
         {
             if (_demodType == DemodType.Fm || _demodType == DemodType.Am || _demodType == DemodType.FmPlusFm)
             {
-                IEnumParameter enumParameter = Data["ExportTraceType"] as IEnumParameter;
-                return enumParameter;
+                return Data["ExportTraceType"] as IEnumParameter;
             }
             else if (_demodType == DemodType.FM_Stereo)
             {
-                IEnumParameter enumParameter = Data["ExportTraceType_Stereo"] as IEnumParameter;
-                return enumParameter;
+                return Data["ExportTraceType_Stereo"] as IEnumParameter;
             }
             else
             {

@@ -263,8 +263,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
         private ResultViewModel GetRadioDepndentVM(ResultViewModel basicVM, ResultViewModel edrVM)
         {
             var radioEnum = this.Data.SafeGet<IEnumParameter>("RadioMode");
-            var metrics = (BtModeStateFactory.RadioStd)radioEnum.Value == BtModeStateFactory.RadioStd.EDR ? edrVM : basicVM;
-            return metrics;
+            return (BtModeStateFactory.RadioStd)radioEnum.Value == BtModeStateFactory.RadioStd.EDR ? edrVM : basicVM;
         }
 
         protected void AddBlockDiagram()
@@ -749,8 +748,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
         {
             get
             {
-                var radioSelection = this.Data.SafeGet<IEnumParameter>("RadioMode");
-                return radioSelection;
+                return this.Data.SafeGet<IEnumParameter>("RadioMode");
             }
         }
 

@@ -53,8 +53,7 @@ namespace Xsa.Presentation.Ccdf
             // Marker numbers start at 1 and the mode lookup is zero-based, so marker 1 reads index
             // 0.
             int marker = GetSelectedNumber() - 1;
-            string xLabel = (GetMode(marker) == MarkerMode.Delta) ? SoftpanelResources.MarkerDeltaXValue : SoftpanelResources.MarkerXValue;
-            return xLabel;
+            return (GetMode(marker) == MarkerMode.Delta) ? SoftpanelResources.MarkerDeltaXValue : SoftpanelResources.MarkerXValue;
         }
 
         #endregion MarkerViewAdapter
