@@ -39,7 +39,7 @@ namespace Xsa.Presentation.ComplexSpectrum
         {
             // An OrderedDictionary keeps the insertion order, which is the order the tabs appear.
             // The keys name the tabs and each value is the view model type created for that tab.
-            var temp = new OrderedDictionary
+            TabList = new OrderedDictionary
                        {
                            {"Settings", typeof (MeasSetupSettingsPanelViewModel)},
                            {"Filter", typeof (FilterSettingsPanelViewModel)},
@@ -47,8 +47,6 @@ namespace Xsa.Presentation.ComplexSpectrum
                            {"IF Path", typeof (IFPathViewModel)},
                            {"Advanced", typeof (AdvancedSettingsPanelViewModel)}
                        };
-
-            TabList = temp;
         }
 
         private ValuesInfo CreateKeys()

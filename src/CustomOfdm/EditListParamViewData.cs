@@ -332,8 +332,7 @@ namespace Xsa.Presentation.CustomOfdm
             // The parameter set is chosen by the selected carrier's enum value, e.g. carrier value
             // 2 reads "DemodFlexOfdmParamSet2".
             IDataDictionary dictionary = base.Data.SafeGet<IDataDictionary>("DemodFlexOfdmParamSet" + ((int)enumParam.Value));
-            IListParameter listParameter = dictionary.SafeGet<IListParameter>(_listParamKey);
-            return listParameter;
+            return dictionary.SafeGet<IListParameter>(_listParamKey);
         }
 
         private void ActiveCcProviderDataChanged(object sender, EventArgs e)

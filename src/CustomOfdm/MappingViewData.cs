@@ -29,8 +29,7 @@ namespace Xsa.Presentation.CustomOfdm
             {
                 // True once the live row count differs from the captured one. The owner must then
                 // build a new instance, because indexes past the captured count throw.
-                bool isDirty = _rowCountCache != (int)_rowCount.Value;
-                return isDirty;
+                return _rowCountCache != (int)_rowCount.Value;
             }
         }
 
@@ -40,17 +39,13 @@ namespace Xsa.Presentation.CustomOfdm
             {
                 // Builds each row at most once, even when two threads race. Calls on the same
                 // index get the same instance.
-                T row = LazyInitializer.EnsureInitialized(ref _rows[index], () => this.CreateRow(index));
-
-                return row;
+                return LazyInitializer.EnsureInitialized(ref _rows[index], () => this.CreateRow(index));
             }
         }
 
         private T CreateRow(int index)
         {
-            T t = _createRowFunc(index);
-
-            return t;
+            return _createRowFunc(index);
         }
 
         #region Fields

@@ -112,8 +112,7 @@ namespace Xsa.Presentation.FreqCounter
 
         private ValuesInfo CreateValuesInfo()
         {
-            ValuesInfo info = new ValuesInfo();
-            return info;
+            return new ValuesInfo();
         }
 
         /// <summary>
