@@ -33,8 +33,7 @@ namespace Xsa.Presentation.LogPlot
 
         protected override IViewModel CreateEditLimitDialogViewModel(IViewDataEx viewData, Locator viewLocator, ServiceContext serviceContext)
         {
-            var result = new LogPlotEditLimitDialogViewModel(viewData, this, viewLocator.CreateChild("EditLimitDialog"), serviceContext);
-            return result;
+            return new LogPlotEditLimitDialogViewModel(viewData, this, viewLocator.CreateChild("EditLimitDialog"), serviceContext);
         }
 
         /// <summary>

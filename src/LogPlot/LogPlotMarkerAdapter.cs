@@ -118,8 +118,7 @@ namespace Xsa.Presentation.LogPlot
 			// a negative offset.
 			if(xOut<startOffset.MinValue)
 				xOut = startOffset.MinValue;
-			double xOutLog = Math.Log10(xOut);
-			return xOutLog;
+			return Math.Log10(xOut);
 		}
 
 		public override double GetLeftWidth(int index)
@@ -132,8 +131,7 @@ namespace Xsa.Presentation.LogPlot
 			// off the left of the plot.
 			if(SpanLeftLimit<StartOffset.Value)
 				SpanLeftLimit = StartOffset.Value;
-			double widthLogValue = Math.Log10(SpanLeftLimit);
-			return widthLogValue;
+			return Math.Log10(SpanLeftLimit);
 		}
 
 		public override void SetLeftWidth(int index, double value)
@@ -154,8 +152,7 @@ namespace Xsa.Presentation.LogPlot
 			// The right band edge is clamped to the stop offset so the wing stays inside the plot.
 			if(SpanRightLimit>StopOffset.Value)
 				SpanRightLimit = StopOffset.Value;
-			double widthLogValue = Math.Log10(SpanRightLimit);
-			return widthLogValue;
+			return Math.Log10(SpanRightLimit);
 		}
 
 		public override void SetRightWidth(int index, double value)

@@ -169,8 +169,7 @@ namespace Xsa.Presentation.LogPlot
                    var charnum = value.Last();
                    // Subtracting 48, the code of '0', turns the digit into its value, for example
                    // '3' (51) gives 3. Only one digit is read, so results are 0 to 9.
-                   var num = charnum - 48;
-                   return num;
+                   return charnum - 48;
                    
                }
                // Null, empty, or text not ending in a digit falls back to trace 1.

@@ -210,8 +210,7 @@ namespace Xsa.Presentation.LteAdvCevm
         {
             // Always 100 below the last accepted top, whether or not GetYAxisMax just changed it.
             // For example, a top of -10 gives -110.
-            var ret = _oldRange - 100.0;
-            return ret;
+            return _oldRange - 100.0;
         }
 
         protected override double GetXAxisMax()

@@ -18,8 +18,7 @@ namespace Xsa.Presentation.NoiseFigure {
         protected override IViewModel CreateEditLimitDialogViewModel(IViewDataEx viewData, Locator viewLocator, ServiceContext serviceContext) {
             // The parameters are ignored. The dialog is built from this panel's own locator and
             // service context, and always uses the view data passed to the method.
-            var viewModel = new NfigEditLimitDialogViewModel(viewData, this, ViewLocator.CreateChild("EditLimitDialog"), ServiceContext);
-            return viewModel;
+            return new NfigEditLimitDialogViewModel(viewData, this, ViewLocator.CreateChild("EditLimitDialog"), ServiceContext);
         }
 
         protected override IViewModel CreateLimitPropertyPanelViewModel(IViewDataEx viewData, int i) {

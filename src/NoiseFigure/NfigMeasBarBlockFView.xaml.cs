@@ -141,8 +141,7 @@ namespace Xsa.Presentation.NoiseFigure
             const string format = "{0:A8}Hz";
             // LO mode shows the fixed LO frequency and every other mode shows the fixed IF
             // frequency, so the value and the label chosen in the modifier always agree.
-            var freqAnnotation = (ExtLOMode)_sysDownconvLoMode.Value == ExtLOMode.LOMode ? _sysLOFixedFreq.FormatValue(format) : _sysIFFixedFreq.FormatValue(format);
-            return freqAnnotation;
+            return (ExtLOMode)_sysDownconvLoMode.Value == ExtLOMode.LOMode ? _sysLOFixedFreq.FormatValue(format) : _sysIFFixedFreq.FormatValue(format);
         }
     }
 }
