@@ -81,8 +81,8 @@ namespace Xsa.Presentation.AnalogDemod
 
             // The scale type can be set to linear or log only.
             List<object> yScaleTypeList = new List<object>();
-            yScaleTypeList.Add((ScaleType)ScaleType.Linear);
-            yScaleTypeList.Add((ScaleType)ScaleType.Log);
+            yScaleTypeList.Add(ScaleType.Linear);
+            yScaleTypeList.Add(ScaleType.Log);
 
             info.EnumTypeLists.Add("YScaleType", yScaleTypeList);
             
@@ -90,10 +90,10 @@ namespace Xsa.Presentation.AnalogDemod
             // offered for the Y axis unit. The waveform unit mapped to YAxisUnit2 gets no list
             // here.
             List<object> yAxisUnitList = new List<object>();
-            yAxisUnitList.Add((AfSpectrumUnitPM)AfSpectrumUnitPM.AfSpectrumUnitRad);
-            yAxisUnitList.Add((AfSpectrumUnitPM)AfSpectrumUnitPM.AfSpectrumUnitDeg);
-            yAxisUnitList.Add((AfSpectrumUnitPM)AfSpectrumUnitPM.AfSpectrumUnitRadPeak);
-            yAxisUnitList.Add((AfSpectrumUnitPM)AfSpectrumUnitPM.AfSpectrumUnitDegPeak);
+            yAxisUnitList.Add(AfSpectrumUnitPM.AfSpectrumUnitRad);
+            yAxisUnitList.Add(AfSpectrumUnitPM.AfSpectrumUnitDeg);
+            yAxisUnitList.Add(AfSpectrumUnitPM.AfSpectrumUnitRadPeak);
+            yAxisUnitList.Add(AfSpectrumUnitPM.AfSpectrumUnitDegPeak);
 
             info.EnumTypeLists.Add("YAxisUnit", yAxisUnitList);
             List<object> yRefPosList = AmplitudePanelUtils.ConstructYRefPositionEntries();

@@ -132,10 +132,10 @@ namespace Xsa.Presentation.Audio
             {
                 // The detector row is a constant label, not read from a parameter.
                 case 0: return SoftpanelResources.Methods.RmsUpperCase();
-                case 1: return (string)_lpfStrings[lpf.Value];
-                case 2: return (string)_hpfStrings[hpf.Value];
-                case 3: return (string)_bpfStrings[bpf.Value];
-                case 4: return (string)_deemphasisStrings[deEmphasis.Value];
+                case 1: return _lpfStrings[lpf.Value];
+                case 2: return _hpfStrings[hpf.Value];
+                case 3: return _bpfStrings[bpf.Value];
+                case 4: return _deemphasisStrings[deEmphasis.Value];
                 default: return string.Empty;
             }
         }
