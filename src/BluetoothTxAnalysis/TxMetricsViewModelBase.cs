@@ -44,7 +44,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       ResultValueEx rangeLimitValue = new ResultValueEx(name);
       // Shows both limits as a pair, for example "(-20,20)" when the lower limit is -20 and the
       // upper is 20.
-      rangeLimitValue.GetFunction = (Func<object>) (() => (object) ("(" + lowerLimit.FormattedValue + "," + upperLimit.FormattedValue + ")"));
+      rangeLimitValue.GetFunction = (Func<object>) (() => ("(" + lowerLimit.FormattedValue + "," + upperLimit.FormattedValue + ")"));
       this.AddValue((IViewValue) rangeLimitValue);
       if (modifierFunc == null)
         return;
@@ -60,7 +60,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       IDoubleParameter limit = (IDoubleParameter) this.Data.SafeGet(limitKey);
       ResultValueEx limitValue = new ResultValueEx(name);
       // The prefix is prepended to the limit text, so "<" with a limit of 20 gives "<20".
-      limitValue.GetFunction = (Func<object>) (() => (object) (character + limit.FormattedValue));
+      limitValue.GetFunction = (Func<object>) (() => (character + limit.FormattedValue));
       this.AddValue((IViewValue) limitValue);
       if (modifierFunc == null)
         return;
@@ -74,7 +74,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       failValue.GetFunction = (Func<object>) (() => {
         // Shows "F" only for a failed test and an empty string otherwise; the red style is always
         // set, but with an empty string nothing is drawn.
-        return (Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult) state.Value == Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult.Fail ? (object) "F" : (object) string.Empty;
+        return (Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult) state.Value == Agilent.SA.Measurements.TransmitAnalysisMeasurement.LimitTestResult.Fail ? (object) "F" : string.Empty;
       });
       failValue.StyleFunc = (Func<object>) (() => FilledColorMethods.Red());
       this.AddValue((IViewValue) failValue);
@@ -104,7 +104,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       packetTypeValue.GetFunction = (Func<object>) (() => {
         // Detected packet type values 36 through 42 inclusive all show one shared "Advertising"
         // label; any other value uses the parameter's own formatted text.
-        return (int) param.Value < 36 || (int) param.Value > 42 ? (object) param.FormattedValue : (object) "Advertising";
+        return (int) param.Value < 36 || (int) param.Value > 42 ? (object) param.FormattedValue : "Advertising";
       });
       this.AddValue((IViewValue) packetTypeValue);
     }
@@ -115,7 +115,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       ResultValueEx packetLengthValue = new ResultValueEx("PacketLength");
       packetLengthValue.GetFunction = (Func<object>) (() => {
         // A negative length for this burst means no payload was measured.
-        return param[burst].Value < 0 ? (object) this.nullResult : (object) param[burst].FormattedValue;
+        return param[burst].Value < 0 ? this.nullResult : (object) param[burst].FormattedValue;
       });
       this.AddValue((IViewValue) packetLengthValue);
     }
@@ -178,7 +178,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       payloadValue.GetFunction = (Func<object>) (() => {
         // The packet type is read again on each refresh, so the decoding follows the currently
         // detected type.
-        return (object) this.GetPayload(param[burst].Value, (PacketTypeEnum) packetType.Value);
+        return this.GetPayload(param[burst].Value, (PacketTypeEnum) packetType.Value);
       });
       this.AddValue((IViewValue) payloadValue);
     }
@@ -192,17 +192,17 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
       ResultValueEx maxValue = new ResultValueEx(name + "Max");
       maxValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetDoubleValue(resultArray[burst + 1], false);
+        return this.GetDoubleValue(resultArray[burst + 1], false);
       });
       this.AddValue((IViewValue) maxValue);
       ResultValueEx minValue = new ResultValueEx(name + "Min");
       minValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetDoubleValue(resultArray[burst + 2], false);
+        return this.GetDoubleValue(resultArray[burst + 2], false);
       });
       this.AddValue((IViewValue) minValue);
       ResultValueEx averageValue = new ResultValueEx(name + "Average");
       averageValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetDoubleValue(resultArray[burst + 3], false);
+        return this.GetDoubleValue(resultArray[burst + 3], false);
       });
       this.AddValue((IViewValue) averageValue);
     }
@@ -215,17 +215,17 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       IIntParameterArray resultArray = (IIntParameterArray) this.Data.SafeGet(dataKey);
       ResultValueEx maxValue = new ResultValueEx(name + "Max");
       maxValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetIntValue(resultArray[burst + 1], false);
+        return this.GetIntValue(resultArray[burst + 1], false);
       });
       this.AddValue((IViewValue) maxValue);
       ResultValueEx minValue = new ResultValueEx(name + "Min");
       minValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetIntValue(resultArray[burst + 2], false);
+        return this.GetIntValue(resultArray[burst + 2], false);
       });
       this.AddValue((IViewValue) minValue);
       ResultValueEx averageValue = new ResultValueEx(name + "Average");
       averageValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetIntValue(resultArray[burst + 3], false);
+        return this.GetIntValue(resultArray[burst + 3], false);
       });
       this.AddValue((IViewValue) averageValue);
     }
@@ -235,7 +235,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
       ResultValueEx maxValue = new ResultValueEx(name + "Max");
       maxValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetDoubleValue(resultArray[burst + 1], false);
+        return this.GetDoubleValue(resultArray[burst + 1], false);
       });
       this.AddValue((IViewValue) maxValue);
     }
@@ -245,7 +245,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       IDoubleParameterArray resultArray = (IDoubleParameterArray) this.Data.SafeGet(dataKey);
       ResultValueEx minValue = new ResultValueEx(name + "Min");
       minValue.GetFunction = (Func<object>) (() => {
-        return (object) this.GetDoubleValue(resultArray[burst + 2], false);
+        return this.GetDoubleValue(resultArray[burst + 2], false);
       });
       this.AddValue((IViewValue) minValue);
     }
@@ -256,7 +256,7 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
       ResultValueEx averageValue = new ResultValueEx(name + "Average");
       averageValue.GetFunction = (Func<object>) (() => {
         // Average reads offset burst + 3 here, the same slot the three-value methods read it from.
-        return (object) this.GetDoubleValue(resultArray[burst + 3], isNullString);
+        return this.GetDoubleValue(resultArray[burst + 3], isNullString);
       });
       this.AddValue((IViewValue) averageValue);
     }
