@@ -102,7 +102,7 @@ namespace Xsa.Presentation.FreqCounter
         {
             StringBuilder sb = new StringBuilder();
             int lengthRemainder = integer.Length % 3;
-            int innerCount = (int)(integer.Length / 3);
+            int innerCount = integer.Length / 3;
             if(lengthRemainder != 0)
             {
                 // The trailing space is always added here; the loop appends no space after its
