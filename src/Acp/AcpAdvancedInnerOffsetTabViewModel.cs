@@ -39,8 +39,8 @@ namespace Xsa.Presentation.Acp
 
             // Uses the inner offset key sets, which carry the power reference type keys read by
             // the extra columns in CreateDataTable.
-            AddLocalDataTable(0, CreateDataTable(@"AcpAdvancedOffsetDataBts", AcpKeyNames.NamesForBtsInnerOffset));
-            AddLocalDataTable(1, CreateDataTable(@"AcpAdvancedOffsetDataMs", AcpKeyNames.NamesForMsInnerOffset));
+            AddLocalDataTable(RadioDeviceBtsIndex, CreateDataTable(@"AcpAdvancedOffsetDataBts", AcpKeyNames.NamesForBtsInnerOffset));
+            AddLocalDataTable(RadioDeviceMsIndex, CreateDataTable(@"AcpAdvancedOffsetDataMs", AcpKeyNames.NamesForMsInnerOffset));
 
             // The watched parameters come from the inner offset base and mobile station names;
             // changes to the power reference type do not refresh metadata.

@@ -41,8 +41,8 @@ namespace Xsa.Presentation.Acp
 
             // Index 0 holds the base station table and index 1 the mobile station table, each
             // built from its own key set.
-            AddLocalDataTable(0, CreateDataTable(@"AcpAdvancedOffsetDataBts", AcpKeyNames.NamesForBts));
-            AddLocalDataTable(1, CreateDataTable(@"AcpAdvancedOffsetDataMs", AcpKeyNames.NamesForMs));
+            AddLocalDataTable(RadioDeviceBtsIndex, CreateDataTable(@"AcpAdvancedOffsetDataBts", AcpKeyNames.NamesForBts));
+            AddLocalDataTable(RadioDeviceMsIndex, CreateDataTable(@"AcpAdvancedOffsetDataMs", AcpKeyNames.NamesForMs));
 
             // Any change to the method, the filter settings or the radio device refreshes the
             // metadata of whichever table is shown.

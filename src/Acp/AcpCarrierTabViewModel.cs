@@ -52,8 +52,8 @@ namespace Xsa.Presentation.Acp
             AddNumOfCarrsParameters();
 
             // Table 0 uses the base-station key names and table 1 the mobile-station key names.
-            AddLocalDataTable(0, CreateDataTable("AcpCarrierDataBts", AcpKeyNames.NamesForBts));
-            AddLocalDataTable(1, CreateDataTable("AcpCarrierDataMs", AcpKeyNames.NamesForMs));
+            AddLocalDataTable(RadioDeviceBtsIndex, CreateDataTable("AcpCarrierDataBts", AcpKeyNames.NamesForBts));
+            AddLocalDataTable(RadioDeviceMsIndex, CreateDataTable("AcpCarrierDataMs", AcpKeyNames.NamesForMs));
 
             // When either method array changes, the table metadata is refreshed so the Filter
             // Alpha cells re-evaluate their visibility.

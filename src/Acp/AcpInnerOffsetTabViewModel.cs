@@ -73,8 +73,8 @@ namespace Xsa.Presentation.Acp
 
             // Table index 0 holds base station rows and index 1 holds mobile rows; other code that
             // picks the current table depends on this order.
-            this.AddLocalDataTable(0, this.CreateDataTable("AcpInnerOffsetDataBts", AcpKeyNames.NamesForBtsInnerOffset));
-            this.AddLocalDataTable(1, this.CreateDataTable("AcpInnerOffsetDataMs", AcpKeyNames.NamesForMsInnerOffset));
+            this.AddLocalDataTable(RadioDeviceBtsIndex, this.CreateDataTable("AcpInnerOffsetDataBts", AcpKeyNames.NamesForBtsInnerOffset));
+            this.AddLocalDataTable(RadioDeviceMsIndex, this.CreateDataTable("AcpInnerOffsetDataMs", AcpKeyNames.NamesForMsInnerOffset));
 
             // InnerOffsetMethodDependency is used by InnerOffsetOptResultsDependency. In InnerOffsetOptResultsDependency, we refresh UI metadata of individual value rather than the metadata of the table because the latter will cause the whole table get refreshed and result in data flickering.
             // As UI metadata of the values related to its measurement resuolts will change along with InnerOffsetMethodDependency, we need to refresh UI metadata of the table after AcpInnerOffsetMethodArray_UI is changed, e.g. upon preset or switching stadna
