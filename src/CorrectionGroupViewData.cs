@@ -271,7 +271,7 @@ namespace Xsa.Presentation
         }
 
         /// <summary>
-        /// Keeps frequency range 'increment, decrement, and spin knob' behavior compatible with Bug 5557: adjusts stop freq range based on freq invariance rule.
+        /// Keeps frequency range 'increment, decrement, and spin knob' behavior: adjusts stop freq range based on freq invariance rule.
         /// Specialized for Delete case.
         /// </summary>
         /// <param name="index">Row Index</param>
@@ -298,7 +298,7 @@ namespace Xsa.Presentation
             notifier.Reset();
         }
 
-        // Keeps frequency range 'increment, decrement, and spin knob' behavior compatible with Bug 5557: adjusts stop freq range based on freq invariance rule.
+        // Keeps frequency range 'increment, decrement, and spin knob' behavior: adjusts stop freq range based on freq invariance rule.
         // Specialized for Insert case.
         private void OnNewRowInitializationAction(IViewTable viewTable, ITableRow newRow, int newRowIndex)
         {
@@ -345,7 +345,7 @@ namespace Xsa.Presentation
             // StartFreqColumn to 0 and StopFreqColumn to 1, which is what DoRangeFreqCoupling
             // expects. A commit from any other column gives a value other than 0 or 1, and no
             // coupling is done.
-            DoRangeFreqCoupling(index, currentCell.ColumnIndex-1);                          //Then apply Bug 5557 freq adjustment.
+            DoRangeFreqCoupling(index, currentCell.ColumnIndex-1);                          //Then apply the freq adjustment.
         }
 
         // 'minSpan' is second SET priority when any of rows are set less than minSpan

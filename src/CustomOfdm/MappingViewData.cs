@@ -94,7 +94,7 @@ namespace Xsa.Presentation.CustomOfdm
             // dependency.
             this.SubcarrIndex = new StringParamValue(_activeCcProvider, "DemodFlexOfdmSubcarrIndexArray", _index);
 
-            // Check bug 21967 - When ModulationEVMMapping resource, we need to hide "None".
+            // When ModulationEVMMapping resource, we need to hide "None".
             this.Modulation = new EnumParamValue(_activeCcProvider, "DemodFlexOfdmModulationArray", _index, typeof(OfdmModulationType))
             {
                 Modifier = new ValueModifier<ParamValue>(this.UpdateModulationVisibility, this.ResourceType)

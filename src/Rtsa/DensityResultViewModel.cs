@@ -104,7 +104,7 @@ namespace Xsa.Presentation.Rtsa
             // A hard cast, so it throws if "Rbw" is not a NumericParamValue. RBW stays read-only
             // in the density view.
             NumericParamValue pv_rbw = (NumericParamValue)Values["Rbw"];
-            pv_rbw.IsReadOnly = true; // fix for bug 23194 - RBW should bot be editable for density
+            pv_rbw.IsReadOnly = true; // RBW should not be editable for density
             // add histogram renderer
             _renderer = new HistogramRenderer();
             // The bridge's data events follow activation: ConnectEvents in Activated,

@@ -57,7 +57,7 @@ namespace Xsa.Presentation.Rtsa
                     break;
             }
 
-            // Bug 24335 - Phase Noise Opt should disappear when phase annotation is off
+            // Phase Noise Opt should disappear when phase annotation is off
             var vm = Values["Phase Noise Opt"] as EnumParamValue;
             if (vm != null)
             {
