@@ -290,7 +290,7 @@ namespace Xsa.Presentation
 				};
 				pv.LabelFunc = customLabelFunc ?? SoftpanelResources.Methods.BandSpan;
 				pv.Units = units ?? Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
-				//CR 13121 The message should be "This information is available when Zero Span is off"
+				//The message should be "This information is available when Zero Span is off"
 				pv.DisabledMessageFunc = () => ApplicationResourceHelper.GetMessage(Agilent.SA.Application.ResourceCatalog.files.Common.CommonResources.CommonMessages_ThisInfoRequiresZeroSpanToBeOff);
 				if (null != zeroSpanOn)
 				{
@@ -312,7 +312,7 @@ namespace Xsa.Presentation
 				};
 				pv.LabelFunc = labelFunc ?? SoftpanelResources.Methods.BandLeft;
 				pv.Units = units ?? Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
-				//CR 13121 The message should be "This information is available when Zero Span is off"
+				//The message should be "This information is available when Zero Span is off"
 				pv.DisabledMessageFunc = () => ApplicationResourceHelper.GetMessage(Agilent.SA.Application.ResourceCatalog.files.Common.CommonResources.CommonMessages_ThisInfoRequiresZeroSpanToBeOff);
 				if (null != zeroSpanOn)
 				{
@@ -334,7 +334,7 @@ namespace Xsa.Presentation
 				};
 				pv.LabelFunc = customLabelFunc ?? SoftpanelResources.Methods.BandRight;
 				pv.Units = units ?? Units.ParseWithoutSemantics(UnitTerminations.FrequencyTerminations);
-				//CR 13121 The message should be "This information is available when Zero Span is off"
+				//The message should be "This information is available when Zero Span is off"
 				pv.DisabledMessageFunc = () => ApplicationResourceHelper.GetMessage(Agilent.SA.Application.ResourceCatalog.files.Common.CommonResources.CommonMessages_ThisInfoRequiresZeroSpanToBeOff);
 				if (null != zeroSpanOn)
 				{
