@@ -13,17 +13,17 @@ namespace Xsa.Presentation
 {
     public abstract partial class LteEvmMeasSetupViewData : LteViewDataBase
     {
-    private sealed partial class fj {
-        public LteEvmMeasSetupViewData fle;
-        public Func<string> flf;
+    private sealed partial class DownlinkDetectModeScope {
+        public LteEvmMeasSetupViewData owner;
+        public Func<string> pdschLabelFunc;
         public ComputedValue<int> detectModeDemodTableRowCount;
 
         public Keysight.XFramework.Common.IEnumViewValue GetManualIncludeValue(int i)
         {
             // Element i of the manual include array, shown according to _modDlManualVisible.
-            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new EnumParamValue(this.fle._activeCcProvider, "DemodLTE_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
+            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new EnumParamValue(this.owner._activeCcProvider, "DemodLTE_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
             {
-                Modifier = this.fle._modDlManualVisible
+                Modifier = this.owner._modDlManualVisible
             });
         }
 
@@ -31,9 +31,9 @@ namespace Xsa.Presentation
         {
             // Element i of the auto-decode include array, shown according to
             // _modDlNonPowerBasedVisible.
-            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new EnumParamValue(this.fle._activeCcProvider, "DemodLTE_Auto_Decode_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
+            return (Keysight.XFramework.Common.IEnumViewValue)((Keysight.XFramework.Presentation.ValueMetadataBase)new EnumParamValue(this.owner._activeCcProvider, "DemodLTE_Auto_Decode_DL_U_Include_Array", i, typeof(global::Agilent.SA.Measurements.Lte.LteInclude), ((System.Collections.Generic.IDictionary<string, string>)(null)))
             {
-                Modifier = this.fle._modDlNonPowerBasedVisible
+                Modifier = this.owner._modDlNonPowerBasedVisible
             });
         }
 
@@ -41,7 +41,7 @@ namespace Xsa.Presentation
         {
             // When auto detect is off the auto table has zero rows, whatever the stored auto count
             // is.
-            return (bool)((ParamValue)this.fle._rbAutoDetectEnabled).Value ? (int)this.fle._dlAutoUserCount.Value : 0;
+            return (bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value ? (int)this.owner._dlAutoUserCount.Value : 0;
         }
 
         public int GetDetectModeRowCount()
@@ -51,24 +51,24 @@ namespace Xsa.Presentation
 
         public void UpdateAutoDetectTable(LocalDataTableEx table)
         {
-            ((Keysight.XFramework.Presentation.LocalDataTable)table).IsVisible = (bool)((ParamValue)this.fle._rbAutoDetectEnabled).Value;
+            ((Keysight.XFramework.Presentation.LocalDataTable)table).IsVisible = (bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value;
         }
 
         public void InitAutoDetectLabel(LocalLabelEx label)
         {
-            ((Keysight.XFramework.Presentation.ValueMetadataBase)label).LabelFunc = this.flf ?? (this.flf = this.GetPdschLabel);
+            ((Keysight.XFramework.Presentation.ValueMetadataBase)label).LabelFunc = this.pdschLabelFunc ?? (this.pdschLabelFunc = this.GetPdschLabel);
         }
 
         public string GetPdschLabel()
         {
             // The label text switches between the auto-decoded and manual PDSCH resources
             // according to the auto detect flag.
-            return (bool)((ParamValue)this.fle._rbAutoDetectEnabled).Value ? global::Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.AutoDecodedPDSCH() : global::Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.ManPDSCH();
+            return (bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value ? global::Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.AutoDecodedPDSCH() : global::Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Methods.ManPDSCH();
         }
 
         public void UpdateAutoDetectLabel(LocalLabelEx label)
         {
-            ((Keysight.XFramework.Presentation.ValueMetadataBase)label).IsVisible = (bool)((ParamValue)this.fle._rbAutoDetectEnabled).Value;
+            ((Keysight.XFramework.Presentation.ValueMetadataBase)label).IsVisible = (bool)((ParamValue)this.owner._rbAutoDetectEnabled).Value;
         }
     }
 
@@ -441,7 +441,7 @@ namespace Xsa.Presentation
         }
     }
 
-    private sealed partial class fv {
+    private sealed partial class UplinkPuschScope {
         public BooleanParamValue puschActive;
         public LteEvmMeasSetupViewData owner;
         public BooleanParamValue puschAutoSync;
