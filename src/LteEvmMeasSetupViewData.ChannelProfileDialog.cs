@@ -456,100 +456,100 @@ namespace Xsa.Presentation
       // 
       // DemodLTEMBSFNRSScaleFactor
       // 
-      NumericParamValue numericParamValue7 = new NumericParamValue(this._activeCcProvider, "DemodLTEMBSFNRSScaleFactor", (IDictionary<string, string>) null, true);
-      numericParamValue7.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnScaleFactor);
+      NumericParamValue mbsfnRsScaleFactor = new NumericParamValue(this._activeCcProvider, "DemodLTEMBSFNRSScaleFactor", (IDictionary<string, string>) null, true);
+      mbsfnRsScaleFactor.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnScaleFactor);
       // MBSFN scale factor, area ID and region length all follow _modDlMbsfnActive, so they are
       // gated by MBSFN activity rather than by direction alone.
-      numericParamValue7.Modifier = this._modDlMbsfnActive;
-      this.AddValue((IViewValue) numericParamValue7);
+      mbsfnRsScaleFactor.Modifier = this._modDlMbsfnActive;
+      this.AddValue((IViewValue) mbsfnRsScaleFactor);
       // 
       // DemodLTEMBSFNAreaId
       // 
-      NumericParamValue numericParamValue8 = new NumericParamValue(this._activeCcProvider, "DemodLTEMBSFNAreaId", (IDictionary<string, string>) null, true);
-      numericParamValue8.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnAreaId);
-      numericParamValue8.Modifier = this._modDlMbsfnActive;
-      this.AddValue((IViewValue) numericParamValue8);
+      NumericParamValue mbsfnAreaId = new NumericParamValue(this._activeCcProvider, "DemodLTEMBSFNAreaId", (IDictionary<string, string>) null, true);
+      mbsfnAreaId.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnAreaId);
+      mbsfnAreaId.Modifier = this._modDlMbsfnActive;
+      this.AddValue((IViewValue) mbsfnAreaId);
       // 
       // DemodLTENonMBSFNRegionLength
       // 
-      NumericParamValue numericParamValue9 = new NumericParamValue(this._activeCcProvider, "DemodLTENonMBSFNRegionLength", (IDictionary<string, string>) null, true);
-      numericParamValue9.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnRegionLength);
-      numericParamValue9.Modifier = this._modDlMbsfnActive;
-      this.AddValue((IViewValue) numericParamValue9);
+      NumericParamValue nonMbsfnRegionLength = new NumericParamValue(this._activeCcProvider, "DemodLTENonMBSFNRegionLength", (IDictionary<string, string>) null, true);
+      nonMbsfnRegionLength.LabelFunc = new Func<string>(SoftpanelResources.Methods.MbsfnRegionLength);
+      nonMbsfnRegionLength.Modifier = this._modDlMbsfnActive;
+      this.AddValue((IViewValue) nonMbsfnRegionLength);
       // 
       // DemodLTEPRSBandwidth
       // 
-      EnumParamValue enumParamValue16 = new EnumParamValue(this._activeCcProvider, "DemodLTEPRSBandwidth", (IEnumerable<object>) null);
-      enumParamValue16.LabelFunc = new Func<string>(SoftpanelResources.Methods.BandWidth2);
+      EnumParamValue prsBandwidth = new EnumParamValue(this._activeCcProvider, "DemodLTEPRSBandwidth", (IEnumerable<object>) null);
+      prsBandwidth.LabelFunc = new Func<string>(SoftpanelResources.Methods.BandWidth2);
       // The PRS bandwidth, boost, configuration index and subframe count share _modDlPrsActive.
-      enumParamValue16.Modifier = this._modDlPrsActive;
-      this.AddValue((IViewValue) enumParamValue16);
+      prsBandwidth.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) prsBandwidth);
       // 
       // DemodLTEPRSScaleFactor
       // 
-      NumericParamValue numericParamValue10 = new NumericParamValue(this._activeCcProvider, "DemodLTEPRSScaleFactor", (IDictionary<string, string>) null, true);
-      numericParamValue10.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
-      numericParamValue10.Modifier = this._modDlPrsActive;
-      this.AddValue((IViewValue) numericParamValue10);
+      NumericParamValue prsScaleFactor = new NumericParamValue(this._activeCcProvider, "DemodLTEPRSScaleFactor", (IDictionary<string, string>) null, true);
+      prsScaleFactor.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      prsScaleFactor.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) prsScaleFactor);
       // 
       // DemodLTEPRSConfigIndex
       // 
-      NumericParamValue numericParamValue11 = new NumericParamValue(this._activeCcProvider, "DemodLTEPRSConfigIndex", (IDictionary<string, string>) null, true);
-      numericParamValue11.LabelFunc = new Func<string>(SoftpanelResources.Methods.PrsConfigIndex);
-      numericParamValue11.Modifier = this._modDlPrsActive;
-      this.AddValue((IViewValue) numericParamValue11);
+      NumericParamValue prsConfigIndex = new NumericParamValue(this._activeCcProvider, "DemodLTEPRSConfigIndex", (IDictionary<string, string>) null, true);
+      prsConfigIndex.LabelFunc = new Func<string>(SoftpanelResources.Methods.PrsConfigIndex);
+      prsConfigIndex.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) prsConfigIndex);
       // 
       // DemodLTEPRSNumSubframes
       // 
-      EnumParamValue enumParamValue17 = new EnumParamValue(this._activeCcProvider, "DemodLTEPRSNumSubframes", (IEnumerable<object>) null);
-      enumParamValue17.LabelFunc = new Func<string>(SoftpanelResources.Methods.PrsNprs);
-      enumParamValue17.Modifier = this._modDlPrsActive;
-      this.AddValue((IViewValue) enumParamValue17);
+      EnumParamValue prsNumSubframes = new EnumParamValue(this._activeCcProvider, "DemodLTEPRSNumSubframes", (IEnumerable<object>) null);
+      prsNumSubframes.LabelFunc = new Func<string>(SoftpanelResources.Methods.PrsNprs);
+      prsNumSubframes.Modifier = this._modDlPrsActive;
+      this.AddValue((IViewValue) prsNumSubframes);
       // 
       // DemodLTEMBSFNActive
       // 
-      BooleanParamValue booleanParamValue4 = ViewDataExtension.SafeGetValue<BooleanParamValue>(this.Values, "DemodLTEMBSFNActive");
+      BooleanParamValue mbsfnActive = ViewDataExtension.SafeGetValue<BooleanParamValue>(this.Values, "DemodLTEMBSFNActive");
       // 
       // DemodLTEPMCHScaleFactorV
       // 
-      NumericParamValue numericParamValue12 = new NumericParamValue(this._activeCcProvider, "DemodLTEPMCHScaleFactorV", (IUiDataProvider<int>) new SimpleUiIndexProvider(0), (IDictionary<string, string>) null, true);
-      numericParamValue12.LabelFunc = new Func<string>(SoftpanelResources.Methods.PmchScaleFactorArray);
-      numericParamValue12.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      NumericParamValue pmchScaleFactor = new NumericParamValue(this._activeCcProvider, "DemodLTEPMCHScaleFactorV", (IUiDataProvider<int>) new SimpleUiIndexProvider(0), (IDictionary<string, string>) null, true);
+      pmchScaleFactor.LabelFunc = new Func<string>(SoftpanelResources.Methods.PmchScaleFactorArray);
+      pmchScaleFactor.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
         // PMCH is shown only on downlink with RB auto-detect enabled. It is editable only while
         // MBSFN is active, so it can appear locked.
         pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink && (bool) this._rbAutoDetectEnabled.Value;
-        pv.IsReadOnly = !(bool) booleanParamValue4.Value;
-      }), (object) booleanParamValue4, this._direction, (object) this._rbAutoDetectEnabled);
-      this.AddValue((IViewValue) numericParamValue12);
+        pv.IsReadOnly = !(bool) mbsfnActive.Value;
+      }), (object) mbsfnActive, this._direction, (object) this._rbAutoDetectEnabled);
+      this.AddValue((IViewValue) pmchScaleFactor);
       // 
       // DemodLTECSIRSNumPorts
       // 
-      EnumParamValue enumParamValue18 = new EnumParamValue(this._activeCcProvider, "DemodLTECSIRSNumPorts", (IEnumerable<object>) null);
-      enumParamValue18.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNumPorts);
-      enumParamValue18.Modifier = csiRsModifier;
-      this.AddValue((IViewValue) enumParamValue18);
+      EnumParamValue csiRsNumPorts = new EnumParamValue(this._activeCcProvider, "DemodLTECSIRSNumPorts", (IEnumerable<object>) null);
+      csiRsNumPorts.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNumPorts);
+      csiRsNumPorts.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) csiRsNumPorts);
       // 
       // DemodLTECsiRscaleFactor
       //
-      NumericParamValue numericParamValue13 = new NumericParamValue(this._activeCcProvider, "DemodLTECsiRscaleFactor", (IDictionary<string, string>) null, true);
-      numericParamValue13.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
-      numericParamValue13.Modifier = csiRsModifier;
-      this.AddValue((IViewValue) numericParamValue13);
+      NumericParamValue csiRsScaleFactor = new NumericParamValue(this._activeCcProvider, "DemodLTECsiRscaleFactor", (IDictionary<string, string>) null, true);
+      csiRsScaleFactor.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      csiRsScaleFactor.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) csiRsScaleFactor);
       // 
       // DemodLTECSIRSNonZeroConfigIndex
       // 
-      NumericParamValue numericParamValue14 = new NumericParamValue(this._activeCcProvider, "DemodLTECSIRSNonZeroConfigIndex", (IDictionary<string, string>) null, true);
-      numericParamValue14.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNonZeroConfigIndex);
-      numericParamValue14.Modifier = csiRsModifier;
-      this.AddValue((IViewValue) numericParamValue14);
+      NumericParamValue csiRsNonZeroConfigIndex = new NumericParamValue(this._activeCcProvider, "DemodLTECSIRSNonZeroConfigIndex", (IDictionary<string, string>) null, true);
+      csiRsNonZeroConfigIndex.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNonZeroConfigIndex);
+      csiRsNonZeroConfigIndex.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) csiRsNonZeroConfigIndex);
       // 
       // DemodLTECSIRSNonZeroSubframeConfigIndex
       // 
-      NumericParamValue numericParamValue15 = new NumericParamValue(this._activeCcProvider, "DemodLTECSIRSNonZeroSubframeConfigIndex", (IDictionary<string, string>) null, true);
-      numericParamValue15.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNonzeroSubframeConfigIndex);
-      numericParamValue15.Modifier = csiRsModifier;
-      this.AddValue((IViewValue) numericParamValue15);
+      NumericParamValue csiRsNonZeroSubframeConfigIndex = new NumericParamValue(this._activeCcProvider, "DemodLTECSIRSNonZeroSubframeConfigIndex", (IDictionary<string, string>) null, true);
+      csiRsNonZeroSubframeConfigIndex.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsNonzeroSubframeConfigIndex);
+      csiRsNonZeroSubframeConfigIndex.Modifier = csiRsModifier;
+      this.AddValue((IViewValue) csiRsNonZeroSubframeConfigIndex);
       // 
       // EditUserMappingSlideKeyButtonString
       // 
