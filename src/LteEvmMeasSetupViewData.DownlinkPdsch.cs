@@ -440,10 +440,10 @@ namespace Xsa.Presentation
             };
             base.AddValue(autoCw0Enabled);
 
-            // Despite its name, this value is the manual CW0 enable array. It is passed as the
+            // This is the manual CW0 enable array. It is passed as the
             // second argument to the CW0 modulation type and boost modifiers, and as the first
             // argument to their couple flags.
-            var allCw0ModTypeCpl = new BooleanParamValue(
+            var manCw0Enabled = new BooleanParamValue(
                 _activeCcProvider, 
                 "DemodLTE_DL_U_CW0_Enabled_Array", 
                 _dlUserIndexProvider, 
@@ -454,7 +454,7 @@ namespace Xsa.Presentation
                 LabelFunc = SoftpanelResources.Methods.CW0,
                 Modifier = CreateDLManUserValueModifier()
             }; 
-            base.AddValue(allCw0ModTypeCpl);
+            base.AddValue(manCw0Enabled);
 
             // DL modulation type
             var allModTypeCpl = new BooleanParamValue(
@@ -464,7 +464,7 @@ namespace Xsa.Presentation
                 null)
             {
                 TrueLabelFunc = SoftpanelResources.Methods.Couple,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(allCw0ModTypeCpl, null)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(manCw0Enabled, null)
             }; 
             base.AddValue(allModTypeCpl);
 
@@ -475,7 +475,7 @@ namespace Xsa.Presentation
                 typeof(LteModFmt))
             {
                 LabelFunc = SoftpanelResources.Methods.DlUserCW0ModTypeArray,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(allModTypeCpl, allCw0ModTypeCpl)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(allModTypeCpl, manCw0Enabled)
             });
 
             // DL powerboost
@@ -542,7 +542,7 @@ namespace Xsa.Presentation
                 null)
             {
                 TrueLabelFunc = SoftpanelResources.Methods.Couple,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(allCw0ModTypeCpl, null)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(manCw0Enabled, null)
             }; 
             base.AddValue(allPowerBoostCpl);
 
@@ -554,7 +554,7 @@ namespace Xsa.Presentation
                 true)
             {
                 LabelFunc = SoftpanelResources.Methods.DlUserCW0PowerBoostArray,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(allPowerBoostCpl, allCw0ModTypeCpl)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(allPowerBoostCpl, manCw0Enabled)
             };
             base.AddValue(manPowerBoost);
 
@@ -622,7 +622,7 @@ namespace Xsa.Presentation
 
             // This is the CW1 enable array. The CW1 modulation type, boost and couple flags take
             // it in the same positions as the CW0 enable for codeword 0.
-            var cw1ModTypeCpl = new BooleanParamValue(
+            var manCw1Enabled = new BooleanParamValue(
                 _activeCcProvider, 
                 "DemodLTE_DL_U_CW1_Enabled_Array", 
                 _dlUserIndexProvider, 
@@ -633,7 +633,7 @@ namespace Xsa.Presentation
                 LabelFunc = SoftpanelResources.Methods.CW1,
                 Modifier = CreateDLManUserValueModifier()
             }; 
-            base.AddValue(cw1ModTypeCpl);
+            base.AddValue(manCw1Enabled);
 
             // DL modulation type
             var cw1AllModTypeCpl = new BooleanParamValue(
@@ -643,7 +643,7 @@ namespace Xsa.Presentation
                 null)
             {
                 TrueLabelFunc = SoftpanelResources.Methods.Couple,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(cw1ModTypeCpl, null)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(manCw1Enabled, null)
             }; 
             base.AddValue(cw1AllModTypeCpl);
 
@@ -654,7 +654,7 @@ namespace Xsa.Presentation
                 typeof(LteModFmt))
             {
                 LabelFunc = SoftpanelResources.Methods.DlUserCW1ModTypeArray,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(cw1AllModTypeCpl, cw1ModTypeCpl)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(cw1AllModTypeCpl, manCw1Enabled)
             });
 
             // DL powerboost
@@ -721,7 +721,7 @@ namespace Xsa.Presentation
                 null)
             {
                 TrueLabelFunc = SoftpanelResources.Methods.Couple,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(cw1ModTypeCpl, null)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(manCw1Enabled, null)
             }; 
             base.AddValue(cw1AllPowerBoostCpl);
 
@@ -733,7 +733,7 @@ namespace Xsa.Presentation
                 true)
             {
                 LabelFunc = SoftpanelResources.Methods.DlUserCW1PowerBoostArray,
-                Modifier = CreateDLManUser4CoupleEnabledValueModifier(cw1AllPowerBoostCpl, cw1ModTypeCpl)
+                Modifier = CreateDLManUser4CoupleEnabledValueModifier(cw1AllPowerBoostCpl, manCw1Enabled)
             };
             base.AddValue(cw1ManPowerBoost);
         }
