@@ -314,13 +314,13 @@ namespace Xsa.Presentation
 			ExtendNumeric(prefix + nameof(UserChInfoSegment.CellId), _activeCcProvider.CurrentCc.ChannelCount);
 			ExtendNumeric(prefix + nameof(UserChInfoSegment.Rnti), null);
 			ExtendNumeric(prefix + nameof(UserChInfoSegment.NBIoT_AbsoluteFrameNumber), null);
-			ChannelInfo[] result = _activeCcProvider.CurrentCc.SupportedChannels.ToArray();
+			ChannelInfo[] supportedChannels = _activeCcProvider.CurrentCc.SupportedChannels.ToArray();
 			// Frame pattern entries are created only for channels using TDD or half-duplex FDD;
 			// inband pattern entries only for half-duplex FDD channels.
-			var n = result.Where(ch => ch.Duplex == Duplexing.TDD || ch.Duplex == Duplexing.HalfDuplexFDD).Count();
-			var n2 = result.Where(ch => ch.Duplex == Duplexing.HalfDuplexFDD).Count();
-			ExtendEnum<NBIoTAbsoluteFramePattern>(prefix + nameof(NBIoTAbsoluteFramePattern), n, false);
-			ExtendEnum<NBIoTInbandPattern>(prefix + nameof(NBIoTInbandPattern), n2, false);
+			var framePatternChannelCount = supportedChannels.Where(ch => ch.Duplex == Duplexing.TDD || ch.Duplex == Duplexing.HalfDuplexFDD).Count();
+			var inbandPatternChannelCount = supportedChannels.Where(ch => ch.Duplex == Duplexing.HalfDuplexFDD).Count();
+			ExtendEnum<NBIoTAbsoluteFramePattern>(prefix + nameof(NBIoTAbsoluteFramePattern), framePatternChannelCount, false);
+			ExtendEnum<NBIoTInbandPattern>(prefix + nameof(NBIoTInbandPattern), inbandPatternChannelCount, false);
 			ExtendIntArray<int>(prefix + nameof(UserChInfoSegment.NrsPower), nameof(NrsPower), optionalNumCount, pv =>
 			{
 				((ValueMetadataBase)pv).IsReadOnly = (NBIoTNumTxAntenna)numNrsPorts.Value == NBIoTNumTxAntenna.One;

@@ -32,18 +32,18 @@ namespace Xsa.Presentation
                         // True only for the 200 kHz NB-IoT bandwidth. The operating modes apply
                         // there, and Undefined is hidden. For any other bandwidth, only Undefined
                         // is offered.
-                        bool linkDir = (LteBWType)_activeCcBw.Value == LteBWType.Nbiot200kHz;
+                        bool isNbiot200kHz = (LteBWType)_activeCcBw.Value == LteBWType.Nbiot200kHz;
                         foreach (EnumMemberInfo enumMember in ((IEnumViewValue)pv).Values)
                         {
                             if (enumMember.Value.Equals(ModeOfOperationsType.Undefined))
                             {
                                 // Undefined and the real modes are mutually exclusive in the list,
                                 // depending on the bandwidth.
-                                enumMember.IsVisible = !linkDir;
+                                enumMember.IsVisible = !isNbiot200kHz;
                             }
                             else
                             {
-                                enumMember.IsVisible = linkDir;
+                                enumMember.IsVisible = isNbiot200kHz;
                             }
                         }
                     }, this._activeCcBw),

@@ -317,7 +317,7 @@ namespace Xsa.Presentation
 
 			// This one modifier is shared by Include, subcarrier count, offset, preamble format
 			// and repetitions, so all of them lock together whenever the PRACH is not active.
-			ValueModifier<ParamValue> nyqGuardModifier = this.AddUplinkVisible(new ValueModifier<ParamValue>(
+			ValueModifier<ParamValue> nPrachActiveModifier = this.AddUplinkVisible(new ValueModifier<ParamValue>(
 				v => v.IsReadOnly = !((Boolean)nPrachActive.Value),
 				nPrachActive));
 
@@ -331,7 +331,7 @@ namespace Xsa.Presentation
 			var nprachInclude = new EnumParamValue(this._activeCcProvider,
 				"DemodNBIoT_PRACH_Include", null, null)
 				{
-					Modifier = nyqGuardModifier
+					Modifier = nPrachActiveModifier
 				};
 
 			nPrachConfigTable.AddColumn(new EnumViewValueWrapperColumn("Include")
@@ -344,7 +344,7 @@ namespace Xsa.Presentation
 				"DemodNBIoT_PRACH_Number_Subcarriers", null, null)
 				{
 					LabelFunc = SoftpanelResources.Methods.NumberOfSubcarriers,
-					Modifier = nyqGuardModifier
+					Modifier = nPrachActiveModifier
 				};
 			this.AddValue(nPrachNumSubCarriers);
 
@@ -352,7 +352,7 @@ namespace Xsa.Presentation
 				"DemodNBIoT_PRACH_Subcarrier_Offset", null, null)
 				{
 					LabelFunc = SoftpanelResources.Methods.NPrachSubcarrierOffset,
-					Modifier = nyqGuardModifier
+					Modifier = nPrachActiveModifier
 				};
 			this.AddValue(nPrachScOffset);
 
@@ -360,7 +360,7 @@ namespace Xsa.Presentation
 				"DemodNBIoT_PRACH_Preamble_Format", null, null)
 				{
 					LabelFunc = SoftpanelResources.Methods.PreambleFormat,
-					Modifier = nyqGuardModifier
+					Modifier = nPrachActiveModifier
 				};
 			this.AddValue(nPrachPreambleFormat);
 
@@ -368,7 +368,7 @@ namespace Xsa.Presentation
 				"DemodNBIoT_PRACH_Number_Repetitions", null, null)
 				{
 					LabelFunc = SoftpanelResources.Methods.NumberOfRepetitions,
-					Modifier = nyqGuardModifier
+					Modifier = nPrachActiveModifier
 				};
 			this.AddValue(nPrachNumReps);
 		}

@@ -471,14 +471,14 @@ namespace Xsa.Presentation
         {
             // True only for the 3, 5 and 10 bandwidths. At those bandwidths the Inter and Subband
             // hop types are hidden, while at every other bandwidth they are shown.
-            bool c = (global::Agilent.SA.Types.LteBWType)((ParamValue)this.owner._activeCcBw).Value == global::Agilent.SA.Types.LteBWType.LteBW3 || (global::Agilent.SA.Types.LteBWType)((ParamValue)this.owner._activeCcBw).Value == global::Agilent.SA.Types.LteBWType.LteBW5 || (global::Agilent.SA.Types.LteBWType)((ParamValue)this.owner._activeCcBw).Value == global::Agilent.SA.Types.LteBWType.LteBW10;
+            bool hideInterAndSubband = (global::Agilent.SA.Types.LteBWType)((ParamValue)this.owner._activeCcBw).Value == global::Agilent.SA.Types.LteBWType.LteBW3 || (global::Agilent.SA.Types.LteBWType)((ParamValue)this.owner._activeCcBw).Value == global::Agilent.SA.Types.LteBWType.LteBW5 || (global::Agilent.SA.Types.LteBWType)((ParamValue)this.owner._activeCcBw).Value == global::Agilent.SA.Types.LteBWType.LteBW10;
             foreach (Keysight.XFramework.Common.EnumMemberInfo e in ((Keysight.XFramework.Common.IEnumViewValue)pv).Values)
             {
                 // Only these two members are touched. Every other hop type keeps whatever
                 // visibility it already had.
                 if (e.Value.Equals(global::Agilent.SA.Measurements.Lte.LtePuschFreqHopType.Inter) || e.Value.Equals(global::Agilent.SA.Measurements.Lte.LtePuschFreqHopType.Subband))
                 {
-                    e.IsVisible = !c;
+                    e.IsVisible = !hideInterAndSubband;
                 }
             }
         }
@@ -499,11 +499,11 @@ namespace Xsa.Presentation
             // The combined hopping value is passed together with the mode last returned, which the
             // helper receives as a fallback. The result is stored so the next read starts from it,
             // so the value this returns can depend on the previous call.
-            global::Agilent.SA.Measurements.Lte.LtePuschFreqHopMode c = LteEvmMeasSetupViewData.GetPuschFreqHopMode((global::Agilent.SA.Measurements.Lte.LtePUSCHFreqHopping)((Keysight.SA.Data.IDataObject)param).Value, this.prevHopMode);
+            global::Agilent.SA.Measurements.Lte.LtePuschFreqHopMode mode = LteEvmMeasSetupViewData.GetPuschFreqHopMode((global::Agilent.SA.Measurements.Lte.LtePUSCHFreqHopping)((Keysight.SA.Data.IDataObject)param).Value, this.prevHopMode);
 
-            this.prevHopMode = c;
+            this.prevHopMode = mode;
 
-            return c;
+            return mode;
         }
 
         public void SetFreqHopMode(Keysight.SA.Data.IParameter param, global::Agilent.SA.Measurements.Lte.LtePuschFreqHopMode newValue)

@@ -56,8 +56,8 @@ namespace Xsa.Presentation
             var pucchUlN2Array = new NumericParamValue(_activeCcProvider, "DemodLTE_UL_U_PUCCH_N2_Array", "DemodLTE_Auto_UL_U1_PUCCH_N2", _ulAutoUserIndexProvider) { LabelFunc = SoftpanelResources.Methods.UlUserPucchN2Array, Modifier = pucchChParamsModifier };
             AddValue(pucchUlN2Array);
 
-            var pucchUlDeltaModifier = new NumericParamValue(_activeCcProvider, "DemodLTE_UL_U_PUCCH_Delta_shift_Array", "DemodLTE_Auto_UL_U1_PUCCH_Delta_shift", _ulAutoUserIndexProvider) { LabelFunc = SoftpanelResources.Methods.UlUserPucchDeltaShiftArray, Modifier = pucchChParamsModifier };
-            AddValue(pucchUlDeltaModifier);
+            var pucchUlDeltaShiftArray = new NumericParamValue(_activeCcProvider, "DemodLTE_UL_U_PUCCH_Delta_shift_Array", "DemodLTE_Auto_UL_U1_PUCCH_Delta_shift", _ulAutoUserIndexProvider) { LabelFunc = SoftpanelResources.Methods.UlUserPucchDeltaShiftArray, Modifier = pucchChParamsModifier };
+            AddValue(pucchUlDeltaShiftArray);
 
             // This allocation provider selects the (user, slot) entry that the per-slot arrays
             // below read and write.

@@ -116,9 +116,9 @@ namespace Xsa.Presentation
             // user survives a switch to None and back.
             puschFreqHopMode.GetFunction = (param) =>
             {
-                var ev = GetPuschFreqHopMode((LtePUSCHFreqHopping)param.Value, prevHopMode);
-                prevHopMode = ev;
-                return ev;
+                var mode = GetPuschFreqHopMode((LtePUSCHFreqHopping)param.Value, prevHopMode);
+                prevHopMode = mode;
+                return mode;
             };
             // This mirrors the hop type setter: the new mode is merged with the current hop type
             // before the single FreqHopping parameter is written.
