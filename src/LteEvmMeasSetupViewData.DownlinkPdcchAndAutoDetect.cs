@@ -185,7 +185,7 @@ namespace Xsa.Presentation
             // caller adds it before the column loop, so moving that AddValue below the loop would
             // break the cast or the lookup.
             BooleanParamValue autoDetect = (BooleanParamValue)this.Values["DemodLTEPDCCHAllocAutoDetect"];
-            ValueModifier<ParamValue> mod = new ValueModifier<ParamValue>(
+            return new ValueModifier<ParamValue>(
                 pv =>
                 {
                     pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Downlink;
@@ -195,7 +195,6 @@ namespace Xsa.Presentation
                     // soon as DemodLTEPDCCHAllocAutoDetect is false.
                     pv.IsReadOnly = index == 0 || index == 1 || index == 5 || index == 6 ? (bool)autoDetect.Value : true;
                 }, _direction, autoDetect);
-            return mod;
         }
 
         protected SimpleCellGetter<INumericViewValue> GetSimpleNumericCellGetter(string name, ValueModifier<ParamValue> mod)

@@ -396,9 +396,7 @@ namespace Xsa.Presentation
 							// Port entries whose value is not above the port count stay visible,
 							// for example at most 2 with two ports; any other count leaves
 							// visibility unchanged.
-							var num = (NBIoTNumTxAntenna)numNrsPorts.Value;
-
-							switch (num)
+							switch ((NBIoTNumTxAntenna)numNrsPorts.Value)
 							{
 								case NBIoTNumTxAntenna.OnePortTxAntenna:
 									foreach (var each in pv.Values)

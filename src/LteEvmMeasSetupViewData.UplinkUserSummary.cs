@@ -358,27 +358,25 @@ namespace Xsa.Presentation
                             {
                                 // A new auto SRS include value is built per cell request and is
                                 // read-only while the auto SRS active flag is off.
-                                var viewVal = new EnumParamValue(_activeCcProvider,
+                                return new EnumParamValue(_activeCcProvider,
                                                                 "SrsAutoInclude",
                                                                 typeof(LteInclude), null)
                                 {
                                     Modifier = new ValueModifier<ParamValue>(pv => pv.IsReadOnly = !(bool)ulAutoSRSActive.Value,
                                                                                 ulAutoSRSActive)
                                 };
-                                return viewVal;
                             }
                             else
                             {
                                 // Unlike PUSCH and PUCCH, the per-user SRS include is built on
                                 // each cell request from the base array name and row index, with
                                 // no parameter map and no AddValue call.
-                                var viewVal = new EnumParamValue(_activeCcProvider,
+                                return new EnumParamValue(_activeCcProvider,
                                                 "DemodLTE_UL_U_SRS_Include_Array", i,
                                                                 typeof(LteInclude), null)
                                 {
                                     Modifier = srsPresentIncludeVMs[i]
                                 };
-                                return viewVal;
                             }
                         }
                     }
@@ -436,27 +434,25 @@ namespace Xsa.Presentation
                             {
                                 // A new auto PRACH include value is built per cell request and is
                                 // read-only while the auto PRACH active flag is off.
-                                var viewVal = new EnumParamValue(_activeCcProvider,
+                                return new EnumParamValue(_activeCcProvider,
                                                                 "PrachAutoInclude",
                                                                 typeof(LteInclude), null)
                                 {
                                     Modifier = new ValueModifier<ParamValue>(pv => pv.IsReadOnly = !(bool)ulAutoPrachActive.Value,
                                                                                 ulAutoPrachActive)
                                 };
-                                return viewVal;
                             }
                             else
                             {
                                 // As with SRS, the per-user PRACH include is built per cell
                                 // request from the base array name and row index, without a
                                 // parameter map or registration.
-                                var viewVal = new EnumParamValue(_activeCcProvider,
+                                return new EnumParamValue(_activeCcProvider,
                                                 "DemodLTE_UL_U_PRACH_Include_Array", i,
                                                                 typeof(LteInclude), null)
                                 {
                                     Modifier = prachPresentIncludeVMs[i]
                                 };
-                                return viewVal;
                             }
                         }
                     }
