@@ -303,8 +303,7 @@ namespace Xsa.Presentation
         // Added mode. For example, decode Auto with auto-detect off, RB auto-detect on and mode
         // Added gives (true || false) && (false || false || false), which is false, so the field
         // stays editable.
-        bool flag = ((LtePDCCHDecodeType)pdcchDecodeType.Value == LtePDCCHDecodeType.Auto || (bool)autoDetCtlChPwrLvl.Value) && (!(bool)this._rbAutoDetectEnabled.Value || (LteDLAutoDetectMode)this._rbAutoDetectMode.Value != LteDLAutoDetectMode.Added || (bool)autoDetCtlChPwrLvl.Value);
-        pv.IsReadOnly = (bool) flag;
+        pv.IsReadOnly = ((LtePDCCHDecodeType)pdcchDecodeType.Value == LtePDCCHDecodeType.Auto || (bool)autoDetCtlChPwrLvl.Value) && (!(bool)this._rbAutoDetectEnabled.Value || (LteDLAutoDetectMode)this._rbAutoDetectMode.Value != LteDLAutoDetectMode.Added || (bool)autoDetCtlChPwrLvl.Value);
       }), this._direction, this._rbAutoDetectEnabled, this._rbAutoDetectMode, autoDetCtlChPwrLvl, pdcchDecodeType);
       this.AddValue((IViewValue) numericParamValue2);
       // 
