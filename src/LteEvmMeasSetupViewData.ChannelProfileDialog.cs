@@ -37,129 +37,129 @@ namespace Xsa.Presentation
       // 
       // DLCompositIncludeAllTatbeString
       //
-      ActionValue actionValue1 = new ActionValue("CompositeIncludeAll", (IEnumerable) null);
-      actionValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.CompositeIncludeAll);
+      ActionValue includeAll = new ActionValue("CompositeIncludeAll", (IEnumerable) null);
+      includeAll.LabelFunc = new Func<string>(SoftpanelResources.Methods.CompositeIncludeAll);
       // The mapping is fetched when the action runs, not during setup. Each click therefore acts
       // on the mapping returned at that moment.
-      actionValue1.Action = (Action) (() => lteAdvUserMappingGetter.GetUserMapping(-1).DLIncludeAll());
-      this.AddValue((IViewValue) actionValue1);
+      includeAll.Action = (Action) (() => lteAdvUserMappingGetter.GetUserMapping(-1).DLIncludeAll());
+      this.AddValue((IViewValue) includeAll);
       // 
       // DLCompositExcludeAllTatbeString
       //
-      ActionValue actionValue2 = new ActionValue("CompositeExcludeAll", (IEnumerable) null);
-      actionValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.CompositeExcludeAll);
-      actionValue2.Action = (Action) (() => lteAdvUserMappingGetter.GetUserMapping(-1).DLExcludeAll());
-      this.AddValue((IViewValue) actionValue2);
+      ActionValue excludeAll = new ActionValue("CompositeExcludeAll", (IEnumerable) null);
+      excludeAll.LabelFunc = new Func<string>(SoftpanelResources.Methods.CompositeExcludeAll);
+      excludeAll.Action = (Action) (() => lteAdvUserMappingGetter.GetUserMapping(-1).DLExcludeAll());
+      this.AddValue((IViewValue) excludeAll);
       // 
       // EditBasicCtrlChButtonString
       //
-      ActionValue actionValue3 = new ActionValue("EditBasicCtrlCh", (IEnumerable) null);
-      actionValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditBasicCtrlCh);
-      this.AddValue((IViewValue) actionValue3);
+      ActionValue editBasicCtrlCh = new ActionValue("EditBasicCtrlCh", (IEnumerable) null);
+      editBasicCtrlCh.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditBasicCtrlCh);
+      this.AddValue((IViewValue) editBasicCtrlCh);
       // 
       // EditPDCCHCtrlChButtonString
       //
-      ActionValue actionValue4 = new ActionValue("EditPDCCHCtrlCh", (IEnumerable) null);
-      actionValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditPDCCHCtrlCh);
-      this.AddValue((IViewValue) actionValue4);
+      ActionValue editPdcchCtrlCh = new ActionValue("EditPDCCHCtrlCh", (IEnumerable) null);
+      editPdcchCtrlCh.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditPDCCHCtrlCh);
+      this.AddValue((IViewValue) editPdcchCtrlCh);
       // 
       // PSSIncludeString
       // 
-      EnumParamValue enumParamValue1 = new EnumParamValue(this._activeCcProvider, "PSSInclude", (IEnumerable<object>) null);
-      enumParamValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.PSSInclude);
-      enumParamValue1.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue1);
+      EnumParamValue pssInclude = new EnumParamValue(this._activeCcProvider, "PSSInclude", (IEnumerable<object>) null);
+      pssInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PSSInclude);
+      pssInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) pssInclude);
       // 
       // SSSIncludeString
       // 
-      EnumParamValue enumParamValue2 = new EnumParamValue(this._activeCcProvider, "SSSInclude", (IEnumerable<object>) null);
-      enumParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.SSSInclude);
-      enumParamValue2.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue2);
+      EnumParamValue sssInclude = new EnumParamValue(this._activeCcProvider, "SSSInclude", (IEnumerable<object>) null);
+      sssInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.SSSInclude);
+      sssInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) sssInclude);
       // 
       // PBCHIncludeString
       // 
-      EnumParamValue enumParamValue3 = new EnumParamValue(this._activeCcProvider, "PBCHInclude", (IEnumerable<object>) null);
-      enumParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.PBCHInclude);
-      enumParamValue3.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue3);
+      EnumParamValue pbchInclude = new EnumParamValue(this._activeCcProvider, "PBCHInclude", (IEnumerable<object>) null);
+      pbchInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PBCHInclude);
+      pbchInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) pbchInclude);
       // 
       // PCFICHIncludeString
       // 
-      EnumParamValue enumParamValue4 = new EnumParamValue(this._activeCcProvider, "PCFICHInclude", (IEnumerable<object>) null);
-      enumParamValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.PCFICHInclude);
-      enumParamValue4.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue4);
+      EnumParamValue pcfichInclude = new EnumParamValue(this._activeCcProvider, "PCFICHInclude", (IEnumerable<object>) null);
+      pcfichInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PCFICHInclude);
+      pcfichInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) pcfichInclude);
       // 
       // PHICHIncludeString
       // 
-      EnumParamValue enumParamValue5 = new EnumParamValue(this._activeCcProvider, "PHICHInclude", (IEnumerable<object>) null);
-      enumParamValue5.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHInclude);
-      enumParamValue5.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue5);
+      EnumParamValue phichInclude = new EnumParamValue(this._activeCcProvider, "PHICHInclude", (IEnumerable<object>) null);
+      phichInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHInclude);
+      phichInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) phichInclude);
       // 
       // RSIncludeString
       // 
-      EnumParamValue enumParamValue6 = new EnumParamValue(this._activeCcProvider, "RSInclude", (IEnumerable<object>) null);
-      enumParamValue6.LabelFunc = new Func<string>(SoftpanelResources.Methods.RSInclude);
-      enumParamValue6.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue6);
+      EnumParamValue rsInclude = new EnumParamValue(this._activeCcProvider, "RSInclude", (IEnumerable<object>) null);
+      rsInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.RSInclude);
+      rsInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) rsInclude);
       // 
       // PDCCHIncludeString
       // 
-      EnumParamValue enumParamValue7 = new EnumParamValue(this._activeCcProvider, "PDCCHInclude", (IEnumerable<object>) null);
-      enumParamValue7.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHInclude);
-      enumParamValue7.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue7);
+      EnumParamValue pdcchInclude = new EnumParamValue(this._activeCcProvider, "PDCCHInclude", (IEnumerable<object>) null);
+      pdcchInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHInclude);
+      pdcchInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) pdcchInclude);
       // 
       // PRSIncludeString
       // 
-      EnumParamValue enumParamValue8 = new EnumParamValue(this._activeCcProvider, "PRSInclude", (IEnumerable<object>) null);
-      enumParamValue8.LabelFunc = new Func<string>(SoftpanelResources.Methods.PRSInclude);
-      enumParamValue8.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue8);
+      EnumParamValue prsInclude = new EnumParamValue(this._activeCcProvider, "PRSInclude", (IEnumerable<object>) null);
+      prsInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PRSInclude);
+      prsInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) prsInclude);
       // 
       // MBSFNRSIncludeString
       // 
-      EnumParamValue enumParamValue9 = new EnumParamValue(this._activeCcProvider, "MBSFNRSInclude", (IEnumerable<object>) null);
-      enumParamValue9.LabelFunc = new Func<string>(SoftpanelResources.Methods.MBSFNRSInclude);
-      enumParamValue9.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue9);
+      EnumParamValue mbsfnRsInclude = new EnumParamValue(this._activeCcProvider, "MBSFNRSInclude", (IEnumerable<object>) null);
+      mbsfnRsInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.MBSFNRSInclude);
+      mbsfnRsInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) mbsfnRsInclude);
       // 
       // PMCHIncludeString
       // 
-      EnumParamValue enumParamValue10 = new EnumParamValue(this._activeCcProvider, "PMCHInclude", (IEnumerable<object>) null);
-      enumParamValue10.LabelFunc = new Func<string>(SoftpanelResources.Methods.PMCHInclude);
-      enumParamValue10.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue10);
+      EnumParamValue pmchInclude = new EnumParamValue(this._activeCcProvider, "PMCHInclude", (IEnumerable<object>) null);
+      pmchInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.PMCHInclude);
+      pmchInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) pmchInclude);
       // 
       // CsiRsIncludeString
       // 
-      EnumParamValue enumParamValue11 = new EnumParamValue(this._activeCcProvider, "CsiRsInclude", (IEnumerable<object>) null);
-      enumParamValue11.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsInclude);
-      enumParamValue11.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue11);
+      EnumParamValue csiRsInclude = new EnumParamValue(this._activeCcProvider, "CsiRsInclude", (IEnumerable<object>) null);
+      csiRsInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.CsiRsInclude);
+      csiRsInclude.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) csiRsInclude);
       // 
       // NonAllocIncludeString
       // 
-      EnumParamValue enumParamValue12 = new EnumParamValue(this._activeCcProvider, "NonAllocInclude", (IEnumerable<object>) null);
+      EnumParamValue nonAllocInclude = new EnumParamValue(this._activeCcProvider, "NonAllocInclude", (IEnumerable<object>) null);
       // This downlink non-allocated switch has no direction modifier, unlike the other include
       // switches. Its visibility is therefore not tied to downlink.
-      enumParamValue12.LabelFunc = new Func<string>(SoftpanelResources.Methods.NonAllocInclude);
-      this.AddValue((IViewValue) enumParamValue12);
+      nonAllocInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.NonAllocInclude);
+      this.AddValue((IViewValue) nonAllocInclude);
       // 
       // NonAllocIncludeString
       this.ValuesInfo.KeyMap.Add("ULNonAllocInclude", "NonAllocInclude");
       // 
       // ULNonAllocInclude
       //
-      EnumParamValue enumParamValue13 = new EnumParamValue(this._activeCcProvider, "ULNonAllocInclude", typeof (LteInclude), this.ValuesInfo.KeyMap);
+      EnumParamValue ulNonAllocInclude = new EnumParamValue(this._activeCcProvider, "ULNonAllocInclude", typeof (LteInclude), this.ValuesInfo.KeyMap);
       // The uplink switch is created with the KeyMap entry added just above, which links
       // "ULNonAllocInclude" to "NonAllocInclude". It reuses the same label and is shown through
       // the uplink modifier.
-      enumParamValue13.LabelFunc = new Func<string>(SoftpanelResources.Methods.NonAllocInclude);
-      enumParamValue13.Modifier = this._modUlVisible;
-      this.AddValue((IViewValue) enumParamValue13);
+      ulNonAllocInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.NonAllocInclude);
+      ulNonAllocInclude.Modifier = this._modUlVisible;
+      this.AddValue((IViewValue) ulNonAllocInclude);
       // 
       // DemodLTEAutoDetectCtlChPowerLevels
       //
@@ -282,10 +282,10 @@ namespace Xsa.Presentation
       // 
       // DemodLTEPDCCHScaleFactor
       // 
-      NumericParamValue numericParamValue1 = new NumericParamValue(this._activeCcProvider, "DemodLTEPDCCHScaleFactor", (IDictionary<string, string>) null, true);
-      numericParamValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
-      numericParamValue1.Modifier = autoCtrlChPwrModifier;
-      this.AddValue((IViewValue) numericParamValue1);
+      NumericParamValue pdcchScaleFactor = new NumericParamValue(this._activeCcProvider, "DemodLTEPDCCHScaleFactor", (IDictionary<string, string>) null, true);
+      pdcchScaleFactor.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      pdcchScaleFactor.Modifier = autoCtrlChPwrModifier;
+      this.AddValue((IViewValue) pdcchScaleFactor);
       // This cast reads a value registered before this method runs, not one created here. If
       // "DemodLTEPDCCHBitVectorSelect" is not yet in Values, or is not an EnumParamValue, setup
       // fails here. The modifier below depends on it, so it must stay ahead of that modifier.
@@ -293,9 +293,9 @@ namespace Xsa.Presentation
       // 
       // DemodLTEPDCCHScaleFactorIncr
       // 
-      NumericParamValue numericParamValue2 = new NumericParamValue(this._activeCcProvider, "DemodLTEPDCCHScaleFactorIncr", (IDictionary<string, string>) null, true);
-      numericParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHScaleFactorIncr);
-      numericParamValue2.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      NumericParamValue pdcchScaleFactorIncr = new NumericParamValue(this._activeCcProvider, "DemodLTEPDCCHScaleFactorIncr", (IDictionary<string, string>) null, true);
+      pdcchScaleFactorIncr.LabelFunc = new Func<string>(SoftpanelResources.Methods.PDCCHScaleFactorIncr);
+      pdcchScaleFactorIncr.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
         pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The field is read-only in two cases. The first is when control-channel power auto-detect
@@ -305,7 +305,7 @@ namespace Xsa.Presentation
         // stays editable.
         pv.IsReadOnly = ((LtePDCCHDecodeType)pdcchDecodeType.Value == LtePDCCHDecodeType.Auto || (bool)autoDetCtlChPwrLvl.Value) && (!(bool)this._rbAutoDetectEnabled.Value || (LteDLAutoDetectMode)this._rbAutoDetectMode.Value != LteDLAutoDetectMode.Added || (bool)autoDetCtlChPwrLvl.Value);
       }), this._direction, this._rbAutoDetectEnabled, this._rbAutoDetectMode, autoDetCtlChPwrLvl, pdcchDecodeType);
-      this.AddValue((IViewValue) numericParamValue2);
+      this.AddValue((IViewValue) pdcchScaleFactorIncr);
       // 
       // DemodLTECrossCarrierSchedulingEnabled
       // 
@@ -331,45 +331,45 @@ namespace Xsa.Presentation
       // 
       // DemodLTESchedulingCellID
       // 
-      NumericParamValue numericParamValue3 = new NumericParamValue(this._activeCcProvider, "DemodLTESchedulingCellID", (IDictionary<string, string>) null, true);
-      numericParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.SchedulingCellID);
-      numericParamValue3.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      NumericParamValue schedulingCellId = new NumericParamValue(this._activeCcProvider, "DemodLTESchedulingCellID", (IDictionary<string, string>) null, true);
+      schedulingCellId.LabelFunc = new Func<string>(SoftpanelResources.Methods.SchedulingCellID);
+      schedulingCellId.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
         pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The scheduling cell ID can be edited only while cross-carrier scheduling is on. This is
         // the reverse of the carrier-indicator rule above.
         pv.IsReadOnly = !(bool) crossCarrierSchedulingEnabled.Value;
       }), this._direction, (object) crossCarrierSchedulingEnabled);
-      this.AddValue((IViewValue) numericParamValue3);
+      this.AddValue((IViewValue) schedulingCellId);
       // 
       // DemodLTEPdschStartOfdmSym
       // 
-      NumericParamValue numericParamValue4 = new NumericParamValue(this._activeCcProvider, "DemodLTEPdschStartOfdmSym", (IDictionary<string, string>) null, true);
-      numericParamValue4.LabelFunc = new Func<string>(SoftpanelResources.Methods.PdschStartOfdmSym);
-      numericParamValue4.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      NumericParamValue pdschStartOfdmSym = new NumericParamValue(this._activeCcProvider, "DemodLTEPdschStartOfdmSym", (IDictionary<string, string>) null, true);
+      pdschStartOfdmSym.LabelFunc = new Func<string>(SoftpanelResources.Methods.PdschStartOfdmSym);
+      pdschStartOfdmSym.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
         pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The PDSCH start symbol follows the same rule as the scheduling cell ID: it is editable
         // only with cross-carrier scheduling on.
         pv.IsReadOnly = !(bool) crossCarrierSchedulingEnabled.Value;
       }), this._direction, (object) crossCarrierSchedulingEnabled);
-      this.AddValue((IViewValue) numericParamValue4);
+      this.AddValue((IViewValue) pdschStartOfdmSym);
       // 
       // DemodLTEPHICHScaleFactor
       //
-      NumericParamValue numericParamValue5 = new NumericParamValue(this._activeCcProvider, "DemodLTEPHICHScaleFactor", (IDictionary<string, string>) null, true);
-      numericParamValue5.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
+      NumericParamValue phichScaleFactor = new NumericParamValue(this._activeCcProvider, "DemodLTEPHICHScaleFactor", (IDictionary<string, string>) null, true);
+      phichScaleFactor.LabelFunc = new Func<string>(SoftpanelResources.Methods.PowerBoost);
       // The PHICH boost and its increment share the auto-detect modifier, so both are locked
       // together when auto-detect is on.
-      numericParamValue5.Modifier = autoCtrlChPwrModifier;
-      this.AddValue((IViewValue) numericParamValue5);
+      phichScaleFactor.Modifier = autoCtrlChPwrModifier;
+      this.AddValue((IViewValue) phichScaleFactor);
       // 
       // DemodLTEPHICHScaleFactorIncr
       // 
-      NumericParamValue numericParamValue6 = new NumericParamValue(this._activeCcProvider, "DemodLTEPHICHScaleFactorIncr", (IDictionary<string, string>) null, true);
-      numericParamValue6.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHScaleFactorIncr);
-      numericParamValue6.Modifier = autoCtrlChPwrModifier;
-      this.AddValue((IViewValue) numericParamValue6);
+      NumericParamValue phichScaleFactorIncr = new NumericParamValue(this._activeCcProvider, "DemodLTEPHICHScaleFactorIncr", (IDictionary<string, string>) null, true);
+      phichScaleFactorIncr.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHScaleFactorIncr);
+      phichScaleFactorIncr.Modifier = autoCtrlChPwrModifier;
+      this.AddValue((IViewValue) phichScaleFactorIncr);
       // 
       // DemodLTEPHICHDespread
       // 
@@ -381,29 +381,29 @@ namespace Xsa.Presentation
       // 
       // DemodLTEPhichAlloc
       // 
-      EnumParamValue enumParamValue14 = new EnumParamValue(this._activeCcProvider, "DemodLTEPhichAlloc", (IEnumerable<object>) null);
-      enumParamValue14.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHAlloc);
-      enumParamValue14.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue14);
+      EnumParamValue phichAlloc = new EnumParamValue(this._activeCcProvider, "DemodLTEPhichAlloc", (IEnumerable<object>) null);
+      phichAlloc.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHAlloc);
+      phichAlloc.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) phichAlloc);
       // 
       // DemodLTEPhichDurationMode
       // 
-      EnumParamValue enumParamValue15 = new EnumParamValue(this._activeCcProvider, "DemodLTEPhichDurationMode", (IEnumerable<object>) null);
-      enumParamValue15.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHDuration);
-      enumParamValue15.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) enumParamValue15);
+      EnumParamValue phichDurationMode = new EnumParamValue(this._activeCcProvider, "DemodLTEPhichDurationMode", (IEnumerable<object>) null);
+      phichDurationMode.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHDuration);
+      phichDurationMode.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) phichDurationMode);
       // 
       // EditPRSMBMSCtrlChButtonString
       //
-      ActionValue actionValue5 = new ActionValue("EditPRSMBMSCtrlCh", (IEnumerable) null);
-      actionValue5.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditPRSMBMSCtrlCh);
-      this.AddValue((IViewValue) actionValue5);
+      ActionValue editPrsMbmsCtrlCh = new ActionValue("EditPRSMBMSCtrlCh", (IEnumerable) null);
+      editPrsMbmsCtrlCh.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditPRSMBMSCtrlCh);
+      this.AddValue((IViewValue) editPrsMbmsCtrlCh);
       // 
       // EditCSIRSCtrlChButtonString
       //
-      ActionValue actionValue6 = new ActionValue("EditCSIRSCtrlCh", (IEnumerable) null);
-      actionValue6.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditCSIRSCtrlCh);
-      this.AddValue((IViewValue) actionValue6);
+      ActionValue editCsiRsCtrlCh = new ActionValue("EditCSIRSCtrlCh", (IEnumerable) null);
+      editCsiRsCtrlCh.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditCSIRSCtrlCh);
+      this.AddValue((IViewValue) editCsiRsCtrlCh);
       // 
       // DemodLTECSIRSActive
       //
@@ -552,41 +552,41 @@ namespace Xsa.Presentation
       // 
       // EditUserMappingSlideKeyButtonString
       // 
-      ActionValue actionValue7 = new ActionValue("EditUserMappingSlideKey", (IEnumerable) null);
-      actionValue7.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditUserMappingSlideKey);
-      this.AddValue((IViewValue) actionValue7);
+      ActionValue editUserMappingSlideKey = new ActionValue("EditUserMappingSlideKey", (IEnumerable) null);
+      editUserMappingSlideKey.LabelFunc = new Func<string>(SoftpanelResources.Methods.EditUserMappingSlideKey);
+      this.AddValue((IViewValue) editUserMappingSlideKey);
       // 
       // QPSK Include
       // 
-      EnumParamValue enumParamValue19 = new EnumParamValue(this._activeCcProvider, "QPSKInclude", (IEnumerable<object>) null);
+      EnumParamValue qpskInclude = new EnumParamValue(this._activeCcProvider, "QPSKInclude", (IEnumerable<object>) null);
       // All four modulation switches use the generic Include label. They are told apart only by
       // their key and by where the view places them.
-      enumParamValue19.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      qpskInclude.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
       // The modulation include switches follow _modDlPowerBasedVisible rather than the plain
       // downlink modifier.
-      enumParamValue19.Modifier = this._modDlPowerBasedVisible;
-      this.AddValue((IViewValue) enumParamValue19);
+      qpskInclude.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) qpskInclude);
       // 
       // 16-QAM Include
       // 
-      EnumParamValue enumParamValue20 = new EnumParamValue(this._activeCcProvider, "QAM16Include", (IEnumerable<object>) null);
-      enumParamValue20.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
-      enumParamValue20.Modifier = this._modDlPowerBasedVisible;
-      this.AddValue((IViewValue) enumParamValue20);
+      EnumParamValue qam16Include = new EnumParamValue(this._activeCcProvider, "QAM16Include", (IEnumerable<object>) null);
+      qam16Include.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      qam16Include.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) qam16Include);
       // 
       // 64-QAM Include
       // 
-      EnumParamValue enumParamValue21 = new EnumParamValue(this._activeCcProvider, "QAM64Include", (IEnumerable<object>) null);
-      enumParamValue21.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
-      enumParamValue21.Modifier = this._modDlPowerBasedVisible;
-      this.AddValue((IViewValue) enumParamValue21);
+      EnumParamValue qam64Include = new EnumParamValue(this._activeCcProvider, "QAM64Include", (IEnumerable<object>) null);
+      qam64Include.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      qam64Include.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) qam64Include);
       // 
       // 256-QAM Include
       // 
-      EnumParamValue enumParamValue22 = new EnumParamValue(this._activeCcProvider, "QAM256Include", (IEnumerable<object>) null);
-      enumParamValue22.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
-      enumParamValue22.Modifier = this._modDlPowerBasedVisible;
-      this.AddValue((IViewValue) enumParamValue22);
+      EnumParamValue qam256Include = new EnumParamValue(this._activeCcProvider, "QAM256Include", (IEnumerable<object>) null);
+      qam256Include.LabelFunc = new Func<string>(SoftpanelResources.Methods.Include);
+      qam256Include.Modifier = this._modDlPowerBasedVisible;
+      this.AddValue((IViewValue) qam256Include);
       // The downlink builders run after every shared value above has been registered, in
       // auto-detect, user tables, summaries, PDSCH, per-slot order.
       this.AddDownlinkAutoDetectionViewData();
