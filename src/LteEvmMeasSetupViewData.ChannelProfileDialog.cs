@@ -373,11 +373,11 @@ namespace Xsa.Presentation
       // 
       // DemodLTEPHICHDespread
       // 
-      BooleanParamValue booleanParamValue2 = new BooleanParamValue(this._activeCcProvider, "DemodLTEPHICHDespread", (IDictionary<string, string>) null);
-      booleanParamValue2.InitLabelType = BoolLabelType.Default;
-      booleanParamValue2.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHDespread);
-      booleanParamValue2.Modifier = this._modDlVisible;
-      this.AddValue((IViewValue) booleanParamValue2);
+      BooleanParamValue phichDespread = new BooleanParamValue(this._activeCcProvider, "DemodLTEPHICHDespread", (IDictionary<string, string>) null);
+      phichDespread.InitLabelType = BoolLabelType.Default;
+      phichDespread.LabelFunc = new Func<string>(SoftpanelResources.Methods.PHICHDespread);
+      phichDespread.Modifier = this._modDlVisible;
+      this.AddValue((IViewValue) phichDespread);
       // 
       // DemodLTEPhichAlloc
       // 
