@@ -163,15 +163,14 @@ namespace Xsa.Presentation
       // 
       // DemodLTEAutoDetectCtlChPowerLevels
       //
-      BooleanParamValue booleanParamValue1 = new BooleanParamValue(this._activeCcProvider, "DemodLTEAutoDetectCtlChPowerLevels", (IDictionary<string, string>) null);
+      BooleanParamValue autoDetCtlChPwrLvl = new BooleanParamValue(this._activeCcProvider, "DemodLTEAutoDetectCtlChPowerLevels", (IDictionary<string, string>) null);
       // Auto-detect is kept in autoDetCtlChPwrLvl because several modifiers below read its value
       // and list it as a dependency.
-      booleanParamValue1.InitLabelType = BoolLabelType.Default;
-      booleanParamValue1.LabelFunc = new Func<string>(SoftpanelResources.Methods.AutoDetectCtlChPowerBoost);
-      booleanParamValue1.Modifier = this._modDlVisible;
+      autoDetCtlChPwrLvl.InitLabelType = BoolLabelType.Default;
+      autoDetCtlChPwrLvl.LabelFunc = new Func<string>(SoftpanelResources.Methods.AutoDetectCtlChPowerBoost);
+      autoDetCtlChPwrLvl.Modifier = this._modDlVisible;
       // Input parameters
       // AutoDetect - AutoDetect Control Channels and Power Boost state
-      BooleanParamValue autoDetCtlChPwrLvl = booleanParamValue1;
       this.AddValue((IViewValue) autoDetCtlChPwrLvl);
       LocalDataTable localDataTable1 = new LocalDataTable("BasicCtrlInclude1Table");
       // The row count must equal the length of cellFuncsBasicCtrlInclude1 and the number of keys
@@ -309,25 +308,24 @@ namespace Xsa.Presentation
       // 
       // DemodLTECrossCarrierSchedulingEnabled
       // 
-      BooleanParamValue booleanParam1 = new BooleanParamValue(this._activeCcProvider, "DemodLTECrossCarrierSchedulingEnabled", (IDictionary<string, string>) null);
-      booleanParam1.InitLabelType = BoolLabelType.Default;
-      booleanParam1.LabelFunc = new Func<string>(SoftpanelResources.Methods.CrossCarrierSchedulingEnabled);
-      booleanParam1.Modifier = this._modDlVisible;
-      BooleanParamValue crossCarrierSchedulingEnabled = booleanParam1;
+      BooleanParamValue crossCarrierSchedulingEnabled = new BooleanParamValue(this._activeCcProvider, "DemodLTECrossCarrierSchedulingEnabled", (IDictionary<string, string>) null);
+      crossCarrierSchedulingEnabled.InitLabelType = BoolLabelType.Default;
+      crossCarrierSchedulingEnabled.LabelFunc = new Func<string>(SoftpanelResources.Methods.CrossCarrierSchedulingEnabled);
+      crossCarrierSchedulingEnabled.Modifier = this._modDlVisible;
       this.AddValue((IViewValue) crossCarrierSchedulingEnabled);
       // 
       // DemodLTECarrierIndicatorFieldPresent
       // 
-      BooleanParamValue booleanParam2 = new BooleanParamValue(this._activeCcProvider, "DemodLTECarrierIndicatorFieldPresent", (IDictionary<string, string>) null);
-      booleanParam2.InitLabelType = BoolLabelType.Default;
-      booleanParam2.LabelFunc = new Func<string>(SoftpanelResources.Methods.CarrierIndicatorFieldPresent);
-      booleanParam2.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
+      BooleanParamValue carrierIndicatorFieldPresent = new BooleanParamValue(this._activeCcProvider, "DemodLTECarrierIndicatorFieldPresent", (IDictionary<string, string>) null);
+      carrierIndicatorFieldPresent.InitLabelType = BoolLabelType.Default;
+      carrierIndicatorFieldPresent.LabelFunc = new Func<string>(SoftpanelResources.Methods.CarrierIndicatorFieldPresent);
+      carrierIndicatorFieldPresent.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>) (pv =>
       {
         pv.IsVisible = (LteLinkType)this._direction.Value == LteLinkType.DownLink;
         // The carrier-indicator flag is locked while cross-carrier scheduling is on.
         pv.IsReadOnly = (bool) crossCarrierSchedulingEnabled.Value;
       }), this._direction, (object) crossCarrierSchedulingEnabled);
-      this.AddValue((IViewValue) booleanParam2);
+      this.AddValue((IViewValue) carrierIndicatorFieldPresent);
       // 
       // DemodLTESchedulingCellID
       // 
@@ -407,11 +405,10 @@ namespace Xsa.Presentation
       // 
       // DemodLTECSIRSActive
       //
-      BooleanParamValue booleanParamValue3 = new BooleanParamValue(this._activeCcProvider, "DemodLTECSIRSActive", (IDictionary<string, string>) null);
-      booleanParamValue3.InitLabelType = BoolLabelType.Default;
-      booleanParamValue3.LabelFunc = new Func<string>(SoftpanelResources.Methods.CSIRSActive);
-      booleanParamValue3.Modifier = this._modDlVisible;
-      BooleanParamValue csiRsActive = booleanParamValue3;
+      BooleanParamValue csiRsActive = new BooleanParamValue(this._activeCcProvider, "DemodLTECSIRSActive", (IDictionary<string, string>) null);
+      csiRsActive.InitLabelType = BoolLabelType.Default;
+      csiRsActive.LabelFunc = new Func<string>(SoftpanelResources.Methods.CSIRSActive);
+      csiRsActive.Modifier = this._modDlVisible;
       this.AddValue((IViewValue) csiRsActive);
       // This modifier is shared by the CSI-RS port, boost and configuration fields. They stay
       // visible on downlink but are locked until CSI-RS is marked active.

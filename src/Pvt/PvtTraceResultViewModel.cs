@@ -471,21 +471,19 @@ namespace Xsa.Presentation.Pvt
         {
             IParameterArray parameterArray = base.Data.SafeGet<IParameterArray>(MarkerAdapter.Keys.Mode);
             IIntParameter selectedMarkerParameter = (IIntParameter)base.Data.SafeGet<IIntParameter>(MarkerAdapter.Keys.SelectedMarker);
-            EnumParamValue enumParamValue1 = new EnumParamValue((IParameterArray)parameterArray, 0, typeof(MarkerDepInfos.MarkerType));
+            EnumParamValue markerMode = new EnumParamValue((IParameterArray)parameterArray, 0, typeof(MarkerDepInfos.MarkerType));
             // The selected marker number is 1-based and ActiveIndex is 0-based. Selecting marker
             // 3, for example, makes the mode menu edit array entry 2. The modifier is tied to
             // selectedMarkerParameter, so changing the selected marker retargets the menu.
-            enumParamValue1.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>)(paramValue => paramValue.ActiveIndex = selectedMarkerParameter.Value - 1), (object)selectedMarkerParameter);
-            EnumParamValue enumParamValue2 = enumParamValue1;
-
-            AddValue((IViewValue)enumParamValue2);
+            markerMode.Modifier = new ValueModifier<ParamValue>((Action<ParamValue>)(paramValue => paramValue.ActiveIndex = selectedMarkerParameter.Value - 1), (object)selectedMarkerParameter);
+            AddValue((IViewValue)markerMode);
 
             ContextMenuViewModel.RegisterMarkerPropertiesItem();
             ContextMenuViewModel.RegisterTracePropertiesItem(typeof(PvtTraceDetectorHardkeyPanelViewModel));
             ContextMenuViewModel.RegisterYAxisPropertiesItem();
-            ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName((Enum)MarkerDepInfos.MarkerType.Normal, (string)null), enumParamValue2, (object)MarkerDepInfos.MarkerType.Normal);
-            ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName((Enum)MarkerDepInfos.MarkerType.OffsetNormalRef, (string)null), enumParamValue2, (object)MarkerDepInfos.MarkerType.OffsetNormalRef);
-            ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName((Enum)MarkerDepInfos.MarkerType.Delta, (string)null), enumParamValue2, (object)MarkerDepInfos.MarkerType.Delta);
+            ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName((Enum)MarkerDepInfos.MarkerType.Normal, (string)null), markerMode, (object)MarkerDepInfos.MarkerType.Normal);
+            ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName((Enum)MarkerDepInfos.MarkerType.OffsetNormalRef, (string)null), markerMode, (object)MarkerDepInfos.MarkerType.OffsetNormalRef);
+            ContextMenuViewModel.RegisterMarkerModeItem(() => EnumUtils.GetGuiName((Enum)MarkerDepInfos.MarkerType.Delta, (string)null), markerMode, (object)MarkerDepInfos.MarkerType.Delta);
             ContextMenuViewModel.RegisterMarkerPeakSearchItem(() => SoftpanelResources.Methods.PeakSearch(), (Action)(() => ExecuteMarkerAction("PeakSearchAction")));
             ContextMenuViewModel.CreateItems();
         }
