@@ -17,10 +17,10 @@ namespace Xsa.Presentation.AnalogDemod
     [View(typeof(DemodWaveformTraceView))]
     public class DemodWaveformTraceViewModel : GeneralTraceResultViewModel
     {
-        NumericConverter percentConverter;
-        NumericConverter freqConverter;
-        NumericConverter radianConverter;
-        NumericConverter degreeConverter;
+        NumericConverter percentConverter = new NumericConverter(new Units("%"), 3);
+        NumericConverter freqConverter = new NumericConverter(new Units("Hz, GHz, MHz, kHz"), 3);
+        NumericConverter radianConverter = new NumericConverter(new Units("rad"), 3);
+        NumericConverter degreeConverter = new NumericConverter(new Units("deg"), 3);
 
         private ITimeParameter _xStartOffset;
         private ITimeParameter _xDuration;
