@@ -184,9 +184,8 @@ namespace Xsa.Presentation.LogPlot
 
             if (this.ViewData != null)
             {
-                // The circle handler exists only when view data does. UpdateLimitCircles still
-                // sets Enabled on it in its else branch, so that branch expects the handler to
-                // have been created.
+                // The circle handler exists only when view data does; UpdateLimitCircles only
+                // touches it when it was created.
                 this.LimitCircleHandler = new XAxisLogTouchableCircleHandler(this.ViewData, "SelectedLimitIndex", "SelectedLimitXArray", "SelectedLimitYArray", "LimitXOffset", "LimitYOffset")
                 {
                     StartFrequency = this.XStart,
@@ -198,7 +197,7 @@ namespace Xsa.Presentation.LogPlot
 
             var limitX = this.Data.SafeGet<IListParameterArray>("LimitX");
             var limitUpper = this.Data.SafeGet<IListParameterArray>("LimitUpper");
-            var limitGoToRow = this.ViewData["LimitGoToRow"];
+            var limitGoToRow = this.ViewData?["LimitGoToRow"];
 
             // Editing the XY limit table or jumping to a row goes through the same path as
             // changing the selected limit.
@@ -521,7 +520,7 @@ namespace Xsa.Presentation.LogPlot
                 this.TouchableCirclePositions = this.UpdateDrawCircleInfo(this.ViewData);
                 this.NotifyOfPropertyChange(() => this.TouchableCirclePositions);
             }
-            else
+            else if (this.LimitCircleHandler != null)
             {
                 this.LimitCircleHandler.Enabled = false;
             }
