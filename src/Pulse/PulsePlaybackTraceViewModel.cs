@@ -52,6 +52,7 @@ namespace Xsa.Presentation.Pulse
             _xRefValue = Data.SafeGet<IDoubleParameter>(PulseViewData.PlaybackXRefValue);
             _xScalePerDiv = Data.SafeGet<IDoubleParameter>(PulseViewData.PlaybackXScalePerDiv);
             _xRefPosition = Data.SafeGet<IEnumParameter>(PulseViewData.PlaybackXRefPosition);
+            _xValueConverter = new PulseNumericConverter(PulseViewData.TimeUnits, 2);
             // The annotations recompute when the reference value, scale or reference position
             // changes, since all three move the axis ends.
             AddValue(new ComputedValue<string>(Data, "XLeftAnnotation", true, _xRefValue, _xScalePerDiv, _xRefPosition) { GetFunction = () => _xValueConverter.ConvertToString(GetXAxisMin()) });
