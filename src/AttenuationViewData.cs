@@ -6,6 +6,7 @@ using Keysight.SA.Data;
 using Keysight.XFramework.Common;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.Measurements;
+using Agilent.SA.Utils;
 using Keysight.XFramework;
 using Keysight.XFramework.Presentation;
 
@@ -147,14 +148,15 @@ namespace Xsa.Presentation
                 ActionValue actionValue = new ActionValue("AdjustAttenMinClip", null);
                 actionValue.Action = OnAdjustAttenMinClip;
                 actionValue.LabelFunc = SoftpanelResources.Methods.AdjustAttenuationForMinClipUL;
-                // The action locks when the measurement supports the second RF input or baseband
-                // I/Q is active; the modifier is re-run when either input parameter changes.
+                // The action locks when the measurement supports the second RF input and it is
+                // selected, or baseband I/Q is active; the modifier is re-run when an input
+                // parameter changes.
                 actionValue.Modifier = new ValueModifier<ActionValue>(pv =>
                 {
-                    bool ro = InputOutputUtility.IsRfInput2SupportedByMeas(Data);
+                    bool ro = InputOutputUtility.IsRfInput2SupportedByMeas(Data) && IoUtils.RF2Selected;
                     ro |= HardwareAvailabilityUtils.BbiqActive(_supportedInput, _inputPort);
                     pv.IsReadOnly = ro;
-                }, _supportedInput, _inputPort);
+                }, _supportedInput, _inputPort, _rf2InputPort);
                 // The message shows the baseband I/Q reason when that is active, otherwise the
                 // second RF input reason, matching the two read-only causes above.
                 actionValue.DisabledMessageFunc = () =>
