@@ -164,9 +164,9 @@ namespace Xsa.Presentation
         /// </summary>
         private void DoCalibration()
         {
-            // A handler is added on every Next press and is never removed here, so repeated
-            // presses leave several handlers on the same calibrator.
-            _cableCalibrator.CalibrationCompleted += CableCalibrationCompleted;
+            // A handler is added on every Next press and removes itself when that calibration
+            // completes.
+            _cableCalibrator.CalibrationCompleted += new EventHandler<BbiqCalEventArgs>(CableCalibrationCompleted);
 
             // The calibration runs off the UI thread so the busy indicator can show and the dialog
             // stays responsive.
@@ -181,24 +181,35 @@ namespace Xsa.Presentation
         }
 
         /// <summary>
+        /// Close the busy indicator when a port calibration completes and show the port the
+        /// calibrator now reports
+        /// </summary>
+        private void CableCalibrationCompleted(object sender, BbiqCalEventArgs e)
+        {
+            _cableCalibrator.CalibrationCompleted -= new EventHandler<BbiqCalEventArgs>(CableCalibrationCompleted);
+            CloseBusyIndicator();
+            UpdateImageAndStrings();
+        }
+
+        /// <summary>
         /// Show the port calibration message and bring up "XBusyIndicator" 
         /// to indicate that calibration is in progress
         /// </summary>
         private void ShowPortCalAndBusyIndicator()
         {
-            // A new indicator is made for each run, and CloseBusyIndicator closes and disposes the
-            // one stored here.
-            _busyIndicator = new XBusyIndicator();//Ignore whatever is in layout
-
             Action action = () =>
             {
+                // A new indicator is made for each run, on the dispatcher thread that shows it, and
+                // CloseBusyIndicator closes and disposes the one stored here.
+                _busyIndicator = new XBusyIndicator();//Ignore whatever is in layout
+
                 LocalStringValueEx calibrationInfo = (LocalStringValueEx)Values[_calInfoKey];
                 calibrationInfo.Value = SoftpanelResources.DoingPortCal;
                 DialogService.Show(_busyIndicator, null, null, true, Placement.Center);
 
             };
-            // Values and the dialog service are UI objects, so this work is marshalled to the
-            // dispatcher thread.
+            // The indicator, Values and the dialog service are UI objects, so this work is
+            // marshalled to the dispatcher thread.
             RunOnDispatcherThread(action);
         }
 
