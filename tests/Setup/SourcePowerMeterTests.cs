@@ -5,6 +5,7 @@ namespace Xsa.Presentation.Tests.Setup
     using Keysight.SA.Data;
     using Keysight.XFramework.Common;
     using Keysight.XFramework.Presentation;
+    using Xsa.Presentation.Common.HkPanel.IO.Source;
     using Xunit;
     using static SetupData;
 
@@ -110,6 +111,17 @@ namespace Xsa.Presentation.Tests.Setup
             Get(source, "SelectedIndex").Value = 1;
 
             Assert.Equal(1, ((IntParameter)meas.DataDictionary["SourceOrder"]).Value);
+        }
+
+        [Fact]
+        public void Arb_waveform_page_offers_delete_only_when_selecting()
+        {
+            SelectInsertWaveformViewModel Page(string title) => new SelectInsertWaveformViewModel(title, null, null, new Locator(null, "Waveform"), new ServiceContext());
+
+            Assert.True(Page(SoftpanelResources.SourceArbSelectWaveform).Values.ContainsKey(InternalSourceDialogKeys.Delete));
+            var insert = Page(SoftpanelResources.SourceArbInsertWaveform);
+            Assert.False(insert.Values.ContainsKey(InternalSourceDialogKeys.Delete));
+            Assert.False(insert.Values.ContainsKey(InternalSourceDialogKeys.DeleteAll));
         }
 
         [Fact]

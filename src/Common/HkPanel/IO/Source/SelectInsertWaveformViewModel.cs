@@ -36,12 +36,14 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
             ServiceContext serviceContext)
             : base(viewData, parent, viewLocator, serviceContext)
         {
+            // The title is set first, as Initialize reads it to leave out the delete actions in
+            // insert mode.
+            Name.Value = title;
+
             if (GetType() == typeof(SelectInsertWaveformViewModel))
             {
                 Initialize();
             }
-
-            Name.Value = title;
         }
 
         protected void Initialize()
