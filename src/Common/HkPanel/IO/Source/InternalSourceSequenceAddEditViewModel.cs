@@ -91,7 +91,7 @@ namespace Xsa.Presentation.Common.HkPanel.IO.Source
 
 			table.AddColumn(new TableResultColumn(SourceArbWaveformListColumnKeys.Waveform)
 			{
-				GetFunction = (i) => _sequenceEditTable[i, SourceArbWaveformListColumnKeys.Waveform],
+				GetFunction = (i) => _internalSourceCtrl.WfmSequenceRecords[i].WaveformName,
 				LabelFunction = () => SourceArbWaveformListColumnKeys.Waveform,
 				CellVisibilityFunction = (index) => { return VisibilityType.Read; }
 			});
