@@ -312,10 +312,11 @@ namespace Xsa.Presentation
                 // present.
                 var scanRange = this.Data.SafeGet<IIntParameter>(info.KeyMap["Current Scan Range"]);
                 // The scan range is 1-based while the array index is 0-based, so range 1 edits
-                // element 0. The index is taken once, when the panel is built.
+                // element 0; the modifier moves the value to the range selected later.
                 var attenScanParam = new NumericParamValue(mappedParameter.GetParameterArray("AttenScan"), scanRange.Value - 1, "AttenScan", true);
                 attenScanParam.LabelFunc = SoftpanelResources.Methods.AttenScan;
                 attenScanParam.Units = UnitTerminations.DbUnits;
+                attenScanParam.Modifier = new ValueModifier<ParamValue>(pv => pv.ActiveIndex = scanRange.Value - 1, scanRange);
                 AddValue(attenScanParam);
             }
         }

@@ -158,6 +158,19 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
+        public void Attenuation_scan_follows_the_current_scan_range()
+        {
+            var range = new IntParameter { Value = 1 };
+            var meas = Meas(("Current Scan Range", range), ("Atten Scan", new RelativeAmplitudeParameterArray { Size = 3 }));
+
+            var scan = (ParamValue)Get(Atten(meas, Info(("Current Scan Range", "Current Scan Range"), ("AttenScan", "Atten Scan"))), "AttenScan");
+            range.Value = 3;
+            Attach(scan, scan.Modifier);
+
+            Assert.Equal(2, scan.ActiveIndex);
+        }
+
+        [Fact]
         public void Baseband_iq_counts_as_active_only_when_the_instrument_supports_it()
         {
             var port = Enum(SignalInput.BBIQ);
