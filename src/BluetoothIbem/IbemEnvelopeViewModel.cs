@@ -100,10 +100,10 @@ namespace Xsa.Presentation.BluetoothIbem
             // The input is shown only when the selected marker is on and placed on the envelope
             // trace, which is trace 0.
             pv.IsVisible = MarkerAdapter.GetState(i) && MarkerAdapter.GetTraceNumber(i) == 0;
-            pv.NotifyChange();
-            // LabelFunc is set after NotifyChange, so a label change only appears at the next
-            // notification.
+            // LabelFunc is set before NotifyChange, so the notification shows the label of the
+            // marker's current mode.
             pv.LabelFunc = MarkerInfo.IsDelta(MarkerAdapter.GetMode(i)) ? SoftpanelResources.Methods.MarkerDeltaTime : SoftpanelResources.Methods.MarkerTime;
+            pv.NotifyChange();
         }
 
         /// <summary>

@@ -70,12 +70,12 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
                     pv.SafeSwapParam(Data.SafeGet<IParameterArray>(MarkerAdapter.Keys.X)[markerNumber]);
                     // The X input is shown only for a marker that is on and placed on trace 0.
                     pv.IsVisible = MarkerAdapter.GetState(markerNumber) && (MarkerAdapter.GetTraceNumber(markerNumber) == 0);
-                    pv.NotifyChange();
                     // Delta markers are labelled as a delta time, and all other modes as an
                     // absolute time.
                     pv.LabelFunc = MarkerInfo.IsDelta(MarkerAdapter.GetMode(markerNumber)) ?
                                 new Func<string>(SoftpanelResources.Methods.MarkerDeltaTime) :
                                 SoftpanelResources.Methods.MarkerTime;
+                    pv.NotifyChange();
                 }, Data[MarkerAdapter.Keys.SelectedMarker],
                 Data[MarkerAdapter.Keys.Mode],
                 Data["DisplayEnable"],
