@@ -197,13 +197,13 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
                     yAxisMax = refLevel + (yScalePerDiv * (numYDivision / 2));
                     break;
                 case YRefPosition.Bottom:
-                    yAxisMax = refLevel;
+                    yAxisMax = refLevel + (yScalePerDiv * numYDivision);
                     break;
                 case YRefPosition.Top:
-                    // With Top selected this returns ref + full span, and GetYAxisMin returns ref;
-                    // Bottom returns ref here and ref - full span there. Keep both methods in
+                    // With Top selected this returns ref, and GetYAxisMin returns ref - full span;
+                    // Bottom returns ref + full span here and ref there. Keep both methods in
                     // step.
-                    yAxisMax = refLevel + (yScalePerDiv * numYDivision);
+                    yAxisMax = refLevel;
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("yRefPosition Max");
@@ -226,10 +226,10 @@ namespace Xsa.Presentation.BluetoothTxAnalysis
                     yAxisMin = refLevel - (yScalePerDiv * (numYDivision / 2));
                     break;
                 case YRefPosition.Bottom:
-                    yAxisMin = refLevel - (yScalePerDiv * numYDivision);
+                    yAxisMin = refLevel;
                     break;
                 case YRefPosition.Top:
-                    yAxisMin = refLevel;
+                    yAxisMin = refLevel - (yScalePerDiv * numYDivision);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("yRefPosition Min");
