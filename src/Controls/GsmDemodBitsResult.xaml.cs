@@ -54,13 +54,11 @@ namespace Xsa.Presentation.Controls
                       new CoerceValueCallback(DemodBitsCoerceValueCallback)));
 
         //----------------------------------------------------------------------
-        public BitData Bits
+        public BitLineContainer Bits
         {
             get
             {
-                // The property is registered with the BitLineContainer type, so this cast only
-                // succeeds if the stored value is also a BitData.
-                return (BitData)GetValue(DemodBitsProperty);
+                return (BitLineContainer)GetValue(DemodBitsProperty);
             }
 
             set
