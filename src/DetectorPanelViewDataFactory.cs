@@ -76,7 +76,8 @@ namespace Xsa.Presentation
 
         /// <summary>
         /// Label sources are tried in order: a factory delegate in MiscItems, then the labels from
-        /// the constructor, then the default labels built from the "Detector" array.
+        /// the constructor, then the default labels; the last two bind the mapped "DetectorArray"
+        /// parameter.
         /// </summary>
         private void AddDetectorArrayParamValue(int traceNumber, IEnumerable<KeyValuePair<object, LabelProvider>> detctorEnumLabels)
         {
@@ -97,7 +98,7 @@ namespace Xsa.Presentation
             else
             {
                 // Create an array EnumParamValue at index traceNumber.
-                viewData.AddValue(TraceDetectorUtils.GetDetector(viewData.Data.SafeGet<IParameterArray>("Detector"), traceNumber, viewData.Data));
+                viewData.AddValue(TraceDetectorUtils.GetDetector(detectorParam, traceNumber, viewData.Data));
             }
         }
 

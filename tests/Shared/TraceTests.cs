@@ -134,6 +134,21 @@ namespace Xsa.Presentation.Tests.Shared
         }
 
         [Fact]
+        public void Detector_panel_of_each_trace_binds_its_element_of_the_mapped_detector_array()
+        {
+            var meas = new EngineMeasurement("Test");
+            meas.Data()["Detector"] = new EnumParameter(typeof(Agilent.SA.Types.Detector));
+            var detectors = new EnumParameterArray();
+            meas.Data()["TraceDetector"] = detectors;
+            var info = new ValuesInfo();
+            info.KeyMap.Add("DetectorArray", "TraceDetector");
+
+            var vd = new DetectorPanelViewDataFactory(meas, info, new ServiceContext(), 2).ViewDataList[1];
+
+            Assert.Same(detectors[1], vd.Values.OfType<EnumParamValue>().Single().Parameter);
+        }
+
+        [Fact]
         public void Detector_labels_are_shorter_on_the_meas_bar()
         {
             var panel = TraceDetectorUtils.GetDetectorEnumLabels("Detector", null).ToDictionary(p => p.Key, p => p.Value);
