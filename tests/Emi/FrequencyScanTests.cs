@@ -7,7 +7,7 @@ namespace Xsa.Presentation.Tests.Emi
     using Xunit;
     using FscNames = Agilent.SA.Measurements.FrequencyScan.NameStrings;
 
-    /// <summary>The frequency scan's meas bar: the number-of-scans count, scan type and scan sequence annotations.</summary>
+    /// <summary>The frequency scan's meas bar: the number-of-scans count, the scan range's attenuation and preamp, scan type and scan sequence annotations.</summary>
     public class FrequencyScanTests
     {
         private readonly FscTestMeasurement _meas = new FscTestMeasurement();
@@ -26,6 +26,8 @@ namespace Xsa.Presentation.Tests.Emi
             data[FscNames.ScanType] = new EnumParameter(typeof(ScanType));
             data[FscNames.ScanSequence] = new EnumParameter(typeof(ScanSequence));
             data[FscNames.RemeasureType] = new EnumParameter();
+            data[FscNames.RangeAtten] = new RelativeAmplitudeParameterArray { Size = 3 };
+            data[FscNames.UIAttenuation] = new RelativeAmplitudeParameter();
             ViewData vd = new Xsa.Presentation.Emi.FrequencyScan.FreqScanViewData(_meas, new ValuesInfo(), new ServiceContext()).GetInitialized();
             _bar = (ViewData)vd.MeasBar;
         }
@@ -67,6 +69,29 @@ namespace Xsa.Presentation.Tests.Emi
             Param<IIntParameter>("Average Counter").Value = 3;
             Param<IIntParameter>(FscNames.NumberOfScans).Value = 8;
             Assert.Equal("NumberOfScans: --/8", Scans);
+        }
+
+        [Fact]
+        public void Scan_attenuation_follows_a_new_current_scan_range()
+        {
+            Param<IRelativeAmplitudeParameterArray>(FscNames.RangeAtten)[2].Value = 20.0;
+            var atten = (ParamValue)_bar["AttenScan"];
+
+            Param<IIntParameter>(FscNames.SelectedDisplayRange).Value = 3;
+            atten.Modifier.Attach(atten);
+
+            Assert.Equal(20.0, (double)atten.Value);
+        }
+
+        [Fact]
+        public void Preamp_annotation_changes_with_the_current_scan_range()
+        {
+            var changed = false;
+            ((ViewValueBase)_bar["PreampScanAnnotation"]).Changed += (s, e) => changed = true;
+
+            Param<IIntParameter>(FscNames.SelectedDisplayRange).Value = 2;
+
+            Assert.True(changed);
         }
 
         [Fact]

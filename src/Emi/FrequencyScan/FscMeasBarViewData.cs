@@ -87,12 +87,13 @@ namespace Xsa.Presentation.Emi.FrequencyScan
             if (_scanAtten != null && _uiAtten != null)
             {
                 // Current Scan Range is 1-based while the attenuation array is 0-based, so range 1
-                // reads element 0.
+                // reads element 0; the modifier moves the value to the range selected later.
                 var currentScanRange = Data.SafeGet<IIntParameter>(ValuesInfo.KeyMap["Current Scan Range"]);
                 var dvAttenScan = new NumericParamValue(_scanAtten, currentScanRange.Value - 1, "AttenScan")
                     {
                         LabelFunc = SoftpanelResources.Methods.AttenScan,
-                        Units = UnitTerminations.DbUnits
+                        Units = UnitTerminations.DbUnits,
+                        Modifier = new ValueModifier<ParamValue>(pv => pv.ActiveIndex = currentScanRange.Value - 1, currentScanRange)
                     };
                 AddValue(dvAttenScan);
 
@@ -109,9 +110,9 @@ namespace Xsa.Presentation.Emi.FrequencyScan
             _intPreampScan = Data[NameStrings.RangeIntPreampState] as IBooleanParameterArray;
             _intPreampBandScan = Data[NameStrings.RangeIntPreampBand] as IEnumParameterArray;
             // Added even when the preamp arrays are absent; GetPreampScan then returns an empty
-            // string.
+            // string. It follows the current scan range too, whose element it shows.
             var intPreampScanAnnot = new ComputedValue<string>(Data, PreampScanAnnotationKey, GetPreampScan,
-                new object[] { _intPreampScan, _intPreampBandScan })
+                new object[] { _intPreampScan, _intPreampBandScan, Data.SafeGet<IIntParameter>(ValuesInfo.KeyMap["Current Scan Range"]) })
             {
                 LabelFunc = SoftpanelResources.Methods.AnnotBar_IntPreamp,
             };
