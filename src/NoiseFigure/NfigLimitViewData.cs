@@ -75,14 +75,15 @@ namespace Xsa.Presentation.NoiseFigure
                 currentTraceDataType = (NFTraceDataType)_lowerTraceType.Value;
 
             string unit;
-            // None gives a bare label, Y factor is shown in K, and every other type is in dB, for
-            // example "Amptd (dB)".
+            // None and the noise factor ratio give a bare label, effective temperature is shown in
+            // K, and every other type is in dB, for example "Amptd (dB)".
             switch (currentTraceDataType)
             {
                 case NFTraceDataType.None:
+                case NFTraceDataType.NoiseFactor:
                     unit = String.Empty;
                     break;
-                case NFTraceDataType.Y_FACTOR:
+                case NFTraceDataType.TEffective:
                     unit = " (K)";
                     break;
                 default:

@@ -19,6 +19,24 @@ namespace Xsa.Presentation.Tests.Emi
         }
 
         [Fact]
+        public void Limit_table_amplitude_is_bare_for_noise_factor_kelvin_for_t_effective_and_db_for_y_factor()
+        {
+            var meas = new NfigTestMeasurement();
+            ((IParameterArray)meas.DataDictionary.SafeGet<IBooleanParameterArray>("LimitDisplay")).Size = 1;
+            var limits = new NfigLimitViewData(meas, new ValuesInfo(), new ServiceContext());
+            limits.SetLimitTable(meas.DataDictionary.SafeGet<IIntParameter>("SelectedLimit"));
+            var table = (Keysight.XFramework.Presentation.LocalDataTable)limits["SelectedLimitTable"].Value;
+            var traceType = meas.DataDictionary.SafeGet<IEnumParameter>(NameStrings.Trace1DataType);
+
+            traceType.Value = NFTraceDataType.YFactor;
+            Assert.Equal("Amptd (dB)", table.Columns["YAxisColumn"].LabelFunction());
+            traceType.Value = NFTraceDataType.TEffective;
+            Assert.Equal("Amptd (K)", table.Columns["YAxisColumn"].LabelFunction());
+            traceType.Value = NFTraceDataType.NoiseFactor;
+            Assert.Equal("Amptd", table.Columns["YAxisColumn"].LabelFunction());
+        }
+
+        [Fact]
         public void Scale_parameters_follow_the_trace_data_type()
         {
             var data = new Keysight.XFramework.Presentation.EngineMeasurement("Noise Figure").DataDictionary;
