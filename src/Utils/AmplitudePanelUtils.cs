@@ -503,7 +503,8 @@ namespace Xsa.Presentation.Utils
                     info.EnumTypeDictionary["InternalPreampBandScan"],
                     "InternalPreampBandScan")
                 {
-                    LabelFunc = info.LabelFuncs["InternalPreampBandScan"]
+                    LabelFunc = info.LabelFuncs["InternalPreampBandScan"],
+                    Modifier = new ValueModifier<ParamValue>(pv => pv.ActiveIndex = scanRange.Value - 1, scanRange)
                 });
             }
         }
@@ -534,10 +535,12 @@ namespace Xsa.Presentation.Utils
             {
                 var scanRange = data.SafeGet<IIntParameter>(info.KeyMap["Current Scan Range"]);
 
-                // The same 1-based to 0-based shift applies here, so range 3 reads element 2.
+                // The same 1-based to 0-based shift applies here, so range 3 reads element 2; the
+                // modifier moves the value to the range selected later.
                 viewData.AddValue(new BooleanParamValue(
                                       data.SafeGet<BooleanParameterArray>(info.KeyMap["InternalPreampScan"]),
-                                      scanRange.Value - 1, "InternalPreampScan") {InitLabelType = BoolLabelType.Off_On});
+                                      scanRange.Value - 1, "InternalPreampScan") {InitLabelType = BoolLabelType.Off_On,
+                                      Modifier = new ValueModifier<ParamValue>(pv => pv.ActiveIndex = scanRange.Value - 1, scanRange)});
             }
         }
     }

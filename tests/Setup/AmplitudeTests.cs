@@ -158,16 +158,24 @@ namespace Xsa.Presentation.Tests.Setup
         }
 
         [Fact]
-        public void Attenuation_scan_follows_the_current_scan_range()
+        public void Attenuation_and_preamp_scan_follow_the_current_scan_range()
         {
             var range = new IntParameter { Value = 1 };
-            var meas = Meas(("Current Scan Range", range), ("Atten Scan", new RelativeAmplitudeParameterArray { Size = 3 }));
+            var meas = Meas(("Current Scan Range", range), ("Atten Scan", new RelativeAmplitudeParameterArray { Size = 3 }),
+                ("Preamp Scan", new BooleanParameterArray { Size = 3 }));
+            Pdb(meas)["PreampMaxFreq"] = 3.6e9;
+            var info = Info(("Current Scan Range", "Current Scan Range"), ("AttenScan", "Atten Scan"), ("InternalPreampScan", "Preamp Scan"));
 
-            var scan = (ParamValue)Get(Atten(meas, Info(("Current Scan Range", "Current Scan Range"), ("AttenScan", "Atten Scan"))), "AttenScan");
+            var atten = Atten(meas, info);
+            AmplitudePanelUtils.AddInternalPreampButtonsIfNecessary(atten, meas.DataDictionary, info);
+            var scan = (ParamValue)Get(atten, "AttenScan");
+            var preamp = (ParamValue)Get(atten, "InternalPreampScan");
             range.Value = 3;
             Attach(scan, scan.Modifier);
+            Attach(preamp, preamp.Modifier);
 
             Assert.Equal(2, scan.ActiveIndex);
+            Assert.Equal(2, preamp.ActiveIndex);
         }
 
         [Fact]
