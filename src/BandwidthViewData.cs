@@ -166,8 +166,8 @@ namespace Xsa.Presentation
             {
                 Func<string> labelFunc = SoftpanelResources.Methods.ResBwScan;
                 // The scan range value is 1-based, and the array slot is the value minus 1. For
-                // example, range 3 edits element 2. The index is fixed when the value is built, so
-                // a later change of range does not move it.
+                // example, range 3 edits element 2; the modifier moves the value to the range
+                // selected later.
                 var currentScanRange = Data.SafeGetIfExists<IIntParameter>(ValuesInfo.KeyMap["Current Scan Range"]);
                 IParameterArray resBws = Data.SafeGet<IFrequencyParameterArray>(ValuesInfo.KeyMap["RbwScan"]);
                 // SafeGetIfExists may return nothing. This line dereferences the result, so
@@ -175,7 +175,8 @@ namespace Xsa.Presentation
                 AddValue(new NumericParamValue(resBws, currentScanRange.Value - 1, "RbwScan", hasDependents: true)
                     {
                         LabelFunc = labelFunc,
-                        Units = freqUnits
+                        Units = freqUnits,
+                        Modifier = new ValueModifier<ParamValue>(pv => pv.ActiveIndex = currentScanRange.Value - 1, currentScanRange)
                     });
             }
 
@@ -183,13 +184,14 @@ namespace Xsa.Presentation
             {
                 var scanBw = Data.SafeGetIfExists<IIntParameter>(ValuesInfo.KeyMap["Current Scan Range"]);
                 // Uses the same 1-based to 0-based mapping as RbwScan, so the scan mode follows
-                // the scan range that is active when the panel is built.
+                // the current scan range.
                 var boolValue = new BooleanParamValue(Data.SafeGet<IBooleanParameterArray>(ValuesInfo.KeyMap["RbwScanMode"]),
                                        scanBw.Value - 1,
                                        "RbwScanMode",
                                        BoolLabelType.Format);
                 boolValue.InitLabelType = BoolLabelType.OnOff;
                 boolValue.LabelFunc = SoftpanelResources.Methods.ResBwScan;
+                boolValue.Modifier = new ValueModifier<ParamValue>(pv => pv.ActiveIndex = scanBw.Value - 1, scanBw);
                 AddValue(boolValue);
             }
 

@@ -86,13 +86,20 @@ namespace Xsa.Presentation.Tests.Setup
             var rbws = new FrequencyParameterArray { Size = 3 };
             rbws[1].Value = 9e3;
             rbws[2].Value = 1.2e5;
-            var meas = Meas(("Scan Range", new IntParameter { Value = 2 }), ("Scan RBW", rbws));
+            var range = new IntParameter { Value = 2 };
+            var meas = Meas(("Scan Range", range), ("Scan RBW", rbws));
             var info = Info(("Current Scan Range", "Scan Range"), ("RbwScan", "Scan RBW"));
 
             var bw = Bandwidth(meas, info);
 
             Assert.Equal(9e3, (double)ValueOf(bw, "RbwScan"));
             Assert.Equal(Text(SoftpanelResources.Methods.ResBwScan), Get(bw, "RbwScan").Label);
+
+            // A range chosen after the panel is built moves the value to that range's element.
+            var scan = (ParamValue)Get(bw, "RbwScan");
+            range.Value = 3;
+            Attach(scan, scan.Modifier);
+            Assert.Equal(1.2e5, (double)ValueOf(bw, "RbwScan"));
         }
 
         [Fact]
