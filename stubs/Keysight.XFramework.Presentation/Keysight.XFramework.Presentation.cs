@@ -1102,7 +1102,6 @@ namespace Keysight.XFramework.Presentation
         public virtual dynamic BitmapApplied { get; set; }
         public virtual dynamic BitmapFactory { get; set; }
         public virtual dynamic BitmapKeysight1153 { get; set; }
-        public virtual dynamic CableCalibrationCompleted { get; set; }
         public virtual dynamic SoftPanelUtils { get; set; }
         public virtual dynamic WaveformSlotStatus { get; set; }
         public DialogPageViewModelEx() { }
