@@ -69,7 +69,7 @@ namespace Xsa.Presentation.DDemod
             // falls back to the Hz path.
             this.AddValue(new ResultValueEx("FreqError")
             {
-                GetFunction = () => (freqErrUnit.Value.Equals(HertzPpm.ppm) ? GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm")
+                GetFunction = () => (freqErrUnit.Value.Equals(HertzPpm.Ppm) ? GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm")
                 : GetFrequencyFormattedValue(freqErrInHz.Value))
             });
 

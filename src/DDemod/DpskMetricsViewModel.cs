@@ -87,14 +87,14 @@ namespace Xsa.Presentation.DDemod
       var freqErrValue = new ResultValueEx("FreqError");
       // The unit is checked on every evaluation rather than once at construction, so changing
       // FreqErrorTestUnit switches between the ppm and Hz results without rebuilding the table.
-      freqErrValue.GetFunction = () => freqErrUnit.Value.Equals(HertzPpm.PPM)
+      freqErrValue.GetFunction = () => freqErrUnit.Value.Equals(HertzPpm.Ppm)
         ? GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm")
         : GetFrequencyFormattedValue(freqErrInHz.Value);
       AddValue(freqErrValue);
 
       var clkErrValue = new ResultValueEx("ClockError");
       // Same per-evaluation unit switch as the frequency error, driven by ClockErrorTestUnit.
-      clkErrValue.GetFunction = () => clkErrUnit.Value.Equals(HertzPpm.PPM) 
+      clkErrValue.GetFunction = () => clkErrUnit.Value.Equals(HertzPpm.Ppm) 
         ? GetFixedUnitFormattedValue(clkErrInPpm.Value, "ppm") 
         : GetFrequencyFormattedValue(clkErrInHz.Value);
       AddValue(clkErrValue);

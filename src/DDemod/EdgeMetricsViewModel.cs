@@ -63,7 +63,7 @@ namespace Xsa.Presentation.DDemod
             // The unit parameter only picks which stored result is shown; both Hz and ppm values
             // are read, and any choice other than ppm falls back to the Hz reading with the
             // frequency converter's scaled units.
-            AddValue(new ResultValueEx("FreqError") { GetFunction = () => freqErrUnit.Value.Equals(HertzPpm.ppm) ? GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm") : GetFrequencyFormattedValue(freqErrInHz.Value) });
+            AddValue(new ResultValueEx("FreqError") { GetFunction = () => freqErrUnit.Value.Equals(HertzPpm.Ppm) ? GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm") : GetFrequencyFormattedValue(freqErrInHz.Value) });
             AddValue(new ResultValueEx("IqOffset") { GetFunction = () => GetFixedUnitFormattedValue(iqOffset.Value, "dB") });
             AddValue(new ResultValueEx("QuadError") { GetFunction = () => GetFixedUnitFormattedValue(quadErr.Value, "°") });
             AddValue(new ResultValueEx("GainImb") { GetFunction = () => GetFixedUnitFormattedValue(gainErr.Value, "dB") });

@@ -67,7 +67,7 @@ namespace Xsa.Presentation.DDemod
             // The unit setting is read on every refresh, so switching between ppm and Hz takes
             // effect without rebuilding the value.
             this.AddValue(new ResultValueEx("FreqError") { GetFunction = () => 
-                freqErrUnit.Value.Equals(HertzPpm.ppm) 
+                freqErrUnit.Value.Equals(HertzPpm.Ppm) 
                     ? GetFixedUnitFormattedValue(freqErrInPpm.Value, "ppm") 
                     : GetFrequencyFormattedValue(freqErrInHz.Value)
             });

@@ -270,8 +270,6 @@ namespace Keysight.SA.Data
     {
         Hertz = 0,
         Ppm = 1,
-        ppm = 1,
-        PPM = 1,
     }
     public partial interface IAcpResultsHolder
     {
