@@ -33,8 +33,8 @@ namespace Xsa.Presentation.SpuriousEmission
             MarkerAdapter.TraceNumberConverter = n => 0;// no multi trace
         }
 
-        public NumericParamValue XStart { get { return (NumericParamValue)Values["XStart"]; } }
-        public NumericParamValue XStop { get { return (NumericParamValue)Values["XStop"]; } }
+        public ComputedValue<string> XStart { get { return (ComputedValue<string>)Values["XStart"]; } }
+        public ComputedValue<string> XStop { get { return (ComputedValue<string>)Values["XStop"]; } }
         public ComputedValue<double> XAxisMin { get { return (ComputedValue<double>)Values["XAxisMin"]; } }
         public ComputedValue<double> XAxisMax { get { return (ComputedValue<double>)Values["XAxisMax"]; } }
 
