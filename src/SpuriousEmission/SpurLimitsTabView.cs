@@ -48,8 +48,10 @@ namespace Xsa.Presentation.SpuriousEmission
             base.Initialize();
             Name.GetFunction = SoftpanelResources.Methods.Limits;
 
-            // This column is added before its band, while every other column here follows its
-            // band, so moving either call changes which band the start limit sits under.
+            DialogTable.AddBand(new TableBand("BandAbsStartLimit")
+            {
+                LabelFunction = SoftpanelResources.Methods.AbsStartLimit2Line,
+            });
             DialogTable.AddColumn(new TableNumericViewParameterArrayColumn("AbsStartLimit", Data)
                                   {
                                       Units = AmplitudeUnits,
@@ -58,11 +60,6 @@ namespace Xsa.Presentation.SpuriousEmission
                                       ParameterKeyName = SpuriousEmissionNameStrings.RangeStartLimitArray,
                                       IsAutoAmplitudeUnit = IsAutoAmplitudeUnit,
                                   });
-
-            DialogTable.AddBand(new TableBand("BandAbsStartLimit")
-            {
-                LabelFunction = SoftpanelResources.Methods.AbsStartLimit2Line,
-            });
 
             DialogTable.AddBand(new TableBand("BandAbsStopLimit")
             {
