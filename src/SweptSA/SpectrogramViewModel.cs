@@ -51,14 +51,13 @@ namespace Xsa.Presentation.SweptSA
 						{
 							((SweptResultViewModel)primary).LeftGraphMargin = ((SpectrogramResultViewModel)secondary).LeftGraphMargin;
 						}
+					}
 
-						// The right margin is copied only when the left margins differed in this
-						// refresh. When the left margins already match, a difference in the right
-						// margins is left alone.
-						if (((SpectrogramResultViewModel)secondary).RightGraphMargin != ((SweptResultViewModel)primary).RightGraphMargin)
-						{
-							((SpectrogramResultViewModel)secondary).RightGraphMargin = ((SweptResultViewModel)primary).RightGraphMargin;
-						}
+					// The spectrogram takes the swept trace's right margin too, whether or not the
+					// left margins differed.
+					if (((SpectrogramResultViewModel)secondary).RightGraphMargin != ((SweptResultViewModel)primary).RightGraphMargin)
+					{
+						((SpectrogramResultViewModel)secondary).RightGraphMargin = ((SweptResultViewModel)primary).RightGraphMargin;
 					}
 				}
 			}
