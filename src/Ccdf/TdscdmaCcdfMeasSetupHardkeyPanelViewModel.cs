@@ -30,13 +30,14 @@ namespace Xsa.Presentation.Ccdf {
         /// </summary>
         /// <param name="viewData">MeasSetupViewData</param>
         protected override void ConfigureTabs(MeasSetupViewData viewData) {
-            // Starts from the default tabs; the default Settings panel is kept here because no
-            // replacement is assigned.
+            // Starts from the default tabs; Meas Standard and Advanced are dropped and Settings
+            // shows the CCDF panel.
             this.TabList = this.GetDefaultTabList();
 
             // Remove tab: Meas Standard
             this.TabList.Remove("Meas Standard");
             this.TabList.Remove("Advanced");
+            this.TabList["Settings"] = typeof(CcdfSettingsPanelViewModel);
         }
 
         /// <summary>

@@ -88,5 +88,14 @@ namespace Xsa.Presentation.Tests.Spectrum
             Assert.Null(sweep.KeyMap["Pause"]);
             Assert.Equal("Continuous Mode", sweep.KeyMap["SweepMeasure"]);
         }
+
+        [Fact]
+        public void Td_scdma_meas_setup_settings_tab_is_the_ccdf_settings_panel()
+        {
+            var vd = new TdscdmaCcdfViewData(new SpectrumMeasurement("CCDF"), new ValuesInfo(), SpectrumMeasurement.Context).GetInitialized();
+            var panel = new TdscdmaCcdfMeasSetupHardkeyPanelViewModel(vd.MeasSetup, null, SpectrumMeasurement.Locator("MeasSetup"), SpectrumMeasurement.Context);
+
+            Assert.Contains(panel.ChildViewModels, child => child is CcdfSettingsPanelViewModel);
+        }
     }
 }
