@@ -92,7 +92,7 @@ namespace Xsa.Presentation
                 Modifier = new ValueModifier<ParamValue>(
                     pv =>
                     {
-                        pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.SL;
+                        pv.IsVisible = (LteLinkType)_direction.Value == LteLinkType.Uplink;
                         // Mode is locked when hopping type is None, because with no hopping there
                         // is no mode to choose.
                         pv.IsReadOnly = !(bool)puschActive.Value || !_ulAutoUserIndexProvider.IsValid || puschFreqHopType.Value == LtePuschFreqHopType.None;

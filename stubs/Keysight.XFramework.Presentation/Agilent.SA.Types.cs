@@ -397,7 +397,6 @@ namespace Agilent.SA.Types
         Downlink = 0,
         Uplink = 1,
         NBIoT = 2,
-        SL = 3,
         Tdd = 4,
         AT_LTE_LINK_DL = Downlink,
         Down = Downlink,
