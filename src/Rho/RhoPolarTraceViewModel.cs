@@ -112,14 +112,14 @@ namespace Xsa.Presentation.Rho
         }
 
         /// <summary>
-        /// True only for a non-BTS radio device whose MS sync type is RandomAccess.
+        /// True only for a non-BTS radio device whose MS sync type is the PRACH preamble.
         /// </summary>
         public static bool IsPrachPreambleEvm(IDataDictionary data)
         {
             var radioDevice = data.SafeGet<IEnumParameter<RadioDevice>>("Radio Device");
             bool isBts =  radioDevice.Value == RadioDevice.Bts;
             var syncType = (WcdmaEnums.DemodSyncTypeMs)DDUtil.ExtractEnumVal(data, "Sync Type for MS");
-            return !isBts && syncType == WcdmaEnums.DemodSyncTypeMs.RandomAccess;
+            return !isBts && syncType == WcdmaEnums.DemodSyncTypeMs.Prach;
         }
     }
 }

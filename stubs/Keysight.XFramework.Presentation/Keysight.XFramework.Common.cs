@@ -612,7 +612,6 @@ namespace Keysight.XFramework.Common
         public partial class DemodSyncTypeMs
         {
             public static global::Keysight.XFramework.Common.WcdmaEnums.DemodSyncTypeMs Prach { get; set; }
-            public static global::Keysight.XFramework.Common.WcdmaEnums.DemodSyncTypeMs RandomAccess { get; set; }
             public DemodSyncTypeMs() { }
         }
         public enum VecConstlnEnum
