@@ -348,7 +348,7 @@ internal class EyeDiagramTraceViewModel : DDemodTraceResultViewModelBase
             IBooleanParameter normalizeState = Data["IqNormalizeState"] as IBooleanParameter;
             if (normalizeState != null)
             {
-                base.AddValue(new DependencyValue(Data, _trcDataType + "IqNormDepValue", normalizeState)
+                base.AddValue(new DependencyValue(Data, _trcDataType + "IqNormDepValue", normalizeState, Data.SafeGet<IEnumParameter>("ModulationFormat"))
                 {
                     ChangedAction = () =>
                     {

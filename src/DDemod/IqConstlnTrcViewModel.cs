@@ -196,7 +196,7 @@ namespace Xsa.Presentation.DDemod
                 var normalizeState = Data["IqNormalizeState"] as IBooleanParameter;
                 if (normalizeState != null)
                 {
-                    AddValue(new DependencyValue(Data, _trcDataType + "ConstlnNormDepValue",normalizeState)
+                    AddValue(new DependencyValue(Data, _trcDataType + "ConstlnNormDepValue",normalizeState, Data.SafeGet<IEnumParameter>("ModulationFormat"))
                                  {ChangedAction = () =>
                                  {
                                      // Normalized I/Q values carry no unit, so the converters are

@@ -93,13 +93,12 @@ namespace Xsa.Presentation.DDemod
             var normalizeState = Data["IqNormalizeState"] as IBooleanParameter;
             if (normalizeState != null)
             {
-                AddValue(new DependencyValue(Data, "IqNormalizeStateDependencyValue", normalizeState)
+                AddValue(new DependencyValue(Data, "IqNormalizeStateDependencyValue", normalizeState, Data.SafeGet<IEnumParameter>("ModulationFormat"))
                 {
                     ChangedAction = () =>
                     {
-                        // Every unit field is recomputed on each change, and the format is read
-                        // again each time, so a change in the format alone only takes effect on
-                        // the next normalize change.
+                        // Every unit field is recomputed when the normalize state or the
+                        // modulation format changes, and the format is read again each time.
                         _iqPolarYAxisUnit = normalizeState.Value
                                 ? Units.NoUnits
                                 : DDemodMeasUtils.IsFskFormat(Data) || DDemodMeasUtils.IsCpmFmFormat(Data)
