@@ -217,10 +217,15 @@ namespace Xsa.Presentation.Pulse
             // are used.
             var length = System.Math.Min(TopLevelData.Length, System.Math.Min(RisingEdgeData.Length, PulseWidthData.Length));
 
-            // With no pulses, the trace and the arrays' change notifications are left as they
-            // were.
+            // With no pulses, the new arrays are announced and the trace is set to one floor
+            // point, so the pulses of an earlier result are no longer drawn.
             if (length == 0)
             {
+                NotifyOfPropertyChange(() => TopLevelData);
+                NotifyOfPropertyChange(() => RisingEdgeData);
+                NotifyOfPropertyChange(() => PulseWidthData);
+                Traces[0].Update(new[] { 0.0f, float.NegativeInfinity }, 1, 1, null, null);
+                NotifyOfPropertyChange(() => Traces);
                 return;
             }
 
