@@ -427,11 +427,12 @@ namespace Xsa.Presentation.LogPlot
             // xStart and xStop arrive in log10 units, and the span here is measured in decades, so
             // a pan keeps the visible number of decades the same.
             double span = Math.Log10(this.XStop.Value) - Math.Log10(this.XStart.Value);
-            if (xStart < Math.Log10(startOffset.MinValue))
+            double minXStart = Math.Log10(startOffset.MinValue);
+            if (xStart < minXStart)
             {
                 // When panning falls below the minimum offset, the range is pinned at the log of
                 // that minimum and the same decade span is kept.
-                xStart = Math.Log10(startOffset.MinValue);
+                xStart = minXStart;
                 xStop = xStart + span;
             }
 
